@@ -119,11 +119,13 @@ namespace GALVENO.UI.Concrete.ServicePoint
             // base-typed members; a derived type not listed here makes Serialize throw
             // InvalidOperationException.
             XmlSerializer xmlSerializer = new XmlSerializer(typeof(T), plugins.ToArray());
-            // FileMode.Create truncates an existing file; if Serialize throws, the stream is not
-            // closed and the file stays open and partly written.
-            FileStream fs = new FileStream(fileName, FileMode.Create);
-            xmlSerializer.Serialize(fs, obj);
-            fs.Close();
+            // FileMode.Create truncates an existing file; if Serialize throws, the stream is still
+            // closed but the file is left partly written.
+            using (FileStream fs = new FileStream(fileName, FileMode.Create))
+            {
+                xmlSerializer.Serialize(fs, obj);
+                fs.Close();
+            }
         }
 
         public static T DeserializeFromXml<T>(string xml)
@@ -134,10 +136,12 @@ namespace GALVENO.UI.Concrete.ServicePoint
             plugins.Add(typeof(GALVENO.Services.Concrete.ServicePoint.Results.Ec2.ResSLSCrackWidthOneCombiEC2));
             XmlSerializer xmlSerializer = new XmlSerializer(typeof(T), plugins.ToArray());
             // The argument is opened as a file path by StreamReader, not parsed as XML text.
-            TextReader textReader = new StreamReader(xml);
-            T test = (T)xmlSerializer.Deserialize(textReader);
-            textReader.Close();
-            return test;
+            using (TextReader textReader = new StreamReader(xml))
+            {
+                T test = (T)xmlSerializer.Deserialize(textReader);
+                textReader.Close();
+                return test;
+            }
         }
 
         private void SavePointsToXMLCrackWidth(GALVENO.Services.Concrete.ServicePoint.Results.ResListChecks results, string path) {
