@@ -63,8 +63,8 @@ namespace GALVENO.UI.Concrete.ServicePoint
                 dynamic excelWorkBook = excelDynamic.Workbooks.Add(missing);
                 dynamic excelWorkSheet = excelWorkBook.ActiveSheet;
 
-                // Only row 1 is made bold, and that row stays empty because rowIdx is incremented
-                // before each write, so table headers and column titles are not bold.
+                // Row 1 stays empty because rowIdx is incremented before each write; table headers
+                // and column titles are made bold as they are written.
                 excelWorkSheet.Rows[1].Font.Bold = true;
 
                 int rowIdx = 1;
@@ -76,6 +76,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
                     // goes to row 2 and row 1 is left blank.
                     rowIdx++;
                     excelWorkSheet.Cells[rowIdx, 1] = table.Header;
+                    excelWorkSheet.Rows[rowIdx].Font.Bold = true;
                     // The forces line takes its own row only when there is text for it; otherwise
                     // the column titles follow the header directly.
                     if (!string.IsNullOrEmpty(table.Forces))
@@ -90,6 +91,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
                     excelWorkSheet.Cells[rowIdx, 3] = "Z";
                     excelWorkSheet.Cells[rowIdx, 4] = "Strain";
                     excelWorkSheet.Cells[rowIdx, 5] = "Stress";
+                    excelWorkSheet.Rows[rowIdx].Font.Bold = true;
 
                     // A table with no rows still gets its header and column titles.
                     for (int j = 0; j < table.Count; j++)
