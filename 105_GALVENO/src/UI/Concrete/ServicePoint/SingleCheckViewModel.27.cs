@@ -473,7 +473,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
                     // cesta
                     if (Project.RcsModeler.GetFunctionality().Any(c=>c == RcsFuncion.PART_OF_MSS))
                     {
-                        string path = Project.ProjectFileName;
+                        string path = System.IO.Path.GetDirectoryName(Project.ProjectPathName);
                         if (!string.IsNullOrEmpty(path))
                         {
                             windowTitle += " (" + path + ")";
