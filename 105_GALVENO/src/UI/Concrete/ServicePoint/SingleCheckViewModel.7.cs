@@ -163,7 +163,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 
           // copy PresentationAttribute if exists
           var attr = (sectionViewModel.Section as IMemberAttributes).GetAttribute<IPresentationAttribute>() as PresentationAttribute;
-          if (attr != null)
+          if (attr != null && newSection != null)
             (newSection as IMemberAttributes).AddAttribute(new PresentationAttribute(attr));
 
           if (newSection != null)
