@@ -432,8 +432,8 @@ namespace GALVENO.UI.Concrete.ServicePoint
 						bool result = flag3;
 						if (result)
 						{
-							IConcreteMemberData memberAttributes;
-							bool flag4 = this.SelectedSingleCheckSection.CheckMember.GetAttribute(out memberAttributes);
+							IConcreteMemberData memberAttributes = null;
+							bool flag4 = this.SelectedSingleCheckSection != null && this.SelectedSingleCheckSection.CheckMember.GetAttribute(out memberAttributes);
 							if (flag4)
 							{
 								bool flag5 = memberAttributes.MemberType == MemberType.Beam || memberAttributes.MemberType == MemberType.Column;
