@@ -201,7 +201,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
             this.comboCoordType.SelectedIndex = 0;
 
             // present points
-            if (vmd.ReinfSection.CrossSection != null)
+            if (vmd.ReinfSection != null && vmd.ReinfSection.CrossSection != null)
             {
                 IList<string> vertexesInComponent = new List<string>();
                 foreach (ICssComponent component in vmd.ReinfSection.CrossSection.Components.Items)
