@@ -414,6 +414,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
             // The mandrel cell holds the inner diameter; when it is missing, the value 0 is
             // assigned.
             this.InnerDiameterOfMandrel = diameterOfMandrel;
+            this.CheckStirrupDiameterOfMandrel();
             this.SetPoints(listPoint);
 
             return true;
