@@ -42,6 +42,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
         private PlaneDeformation currentPlane;
         private IIntDiagramSetting diagramSetting;
         private object intDiagramDlg;
+        private int integrationVersion;
 
 
         public StrainVisualizerWindow(IReinforcedSection reinfSection, IReinforcedSectModel model, IIntDiagramSetting intDiagSetting, SetupPresenter setupPresent)
@@ -105,6 +106,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
                 currentPlane = limitingPlanes.GetTensionPlane(planeStep, true);
             else
                 currentPlane = limitingPlanes.GetCompressionPlane(planeStep, true);
+            int version = ++integrationVersion;
             if(IntegrateStress.IsChecked==true)
             {
                 // The task works on its own copy, because currentPlane is replaced on the UI
@@ -118,6 +120,8 @@ namespace GALVENO.UI.Concrete.ServicePoint
                     Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal,
                         new ThreadStart(() =>
                         {
+                            if (version != integrationVersion)
+                                return;
                             // The components are multiplied by 0.001 so the printed numbers match
                             // the kN labels; 12500 becomes 12.500.
                             Info.Text = string.Format("ULS force N = {0} kN, My = {1} kN, Mz ={2} kN", (internalForce.N * 0.001).ToString("F3") ,(internalForce.My * 0.001).ToString("F3"), (internalForce.Mz * 0.001).ToString("F3"));
