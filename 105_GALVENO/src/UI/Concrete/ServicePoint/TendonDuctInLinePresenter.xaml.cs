@@ -437,6 +437,8 @@ namespace GALVENO.UI.Concrete.ServicePoint
         private void ReadFile(string filePath)
         {
             string strFile = null;
+            try
+            {
             using (System.IO.StreamReader reader = new StreamReader(filePath))
             {
                 // Leading whitespace and control characters are skipped one at a time. The first
@@ -502,6 +504,13 @@ namespace GALVENO.UI.Concrete.ServicePoint
                         reader.Read();
                 }
             }
+            }
+            catch (System.IO.IOException exception)
+            {
+                MessageBox.Show(Properties.Resources.ReadLongReinfFromFileError + "\n" + exception.Message);
+                strFile = null;
+            }
+            List<TendonDuctCreatorInLayer> previousLayers = null;
             if (strFile != null)
             {
                 try
@@ -510,10 +519,10 @@ namespace GALVENO.UI.Concrete.ServicePoint
                     if (lines != null)
                     {
 
+                        previousLayers = (this.DataContext as TendonDuctCreatorInLayerCollection).Layers.ToList();
                         (this.DataContext as TendonDuctCreatorInLayerCollection).Layers.Clear();
                         // Existing layers are removed before parsing. If a line fails,
-                        // ParseBarLine throws, and the layers already added from earlier lines
-                        // remain in the list.
+                        // ParseBarLine throws, and the previous layers are put back.
                         this.grid.SelectedIndex = -1;
 
                         foreach (string line in lines)
@@ -532,13 +541,30 @@ namespace GALVENO.UI.Concrete.ServicePoint
                     {
                         strFile = strFile.Substring(0, 512) + "...";
                     }
+                    RestoreLayers(previousLayers);
                     MessageBox.Show(strFile);
                 }
                 catch
                 {
+                    RestoreLayers(previousLayers);
                     MessageBox.Show(Properties.Resources.ReadLongReinfFromFileError);
                 }
             }
+        }
+
+        private void RestoreLayers(List<TendonDuctCreatorInLayer> previousLayers)
+        {
+            if (previousLayers == null)
+            {
+                return;
+            }
+            TendonDuctCreatorInLayerCollection collection = this.DataContext as TendonDuctCreatorInLayerCollection;
+            collection.Layers.Clear();
+            foreach (TendonDuctCreatorInLayer layer in previousLayers)
+            {
+                collection.Layers.Add(layer);
+            }
+            RewriteScene();
         }
 
         private void ParseBarLine(string line, IValueConverter unitLen)
