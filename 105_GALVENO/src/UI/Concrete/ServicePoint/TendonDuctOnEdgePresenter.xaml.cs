@@ -28,6 +28,10 @@ namespace GALVENO.UI.Concrete.ServicePoint
         /// </summary>
         private int actCompEdge;
         /// <summary>
+        /// True once the edge-type columns have been inserted into the grid.
+        /// </summary>
+        private bool edgeColumnsInserted;
+        /// <summary>
         /// Scene for draw
         /// </summary>
         Scene2D scene = new Scene2D();
@@ -100,21 +104,21 @@ namespace GALVENO.UI.Concrete.ServicePoint
                 item.IndexCompEdge = lowerEdgeId;
             }
 
-            if (collection.ExistOnlyArcEdges())
+            if (!this.edgeColumnsInserted && collection.ExistOnlyArcEdges())
             {
                 // Columns 0 to 5 are component, edge, n, D, debonding tube and material. Inserting
                 // at 6 puts the edge-type columns between material and the cover column "c", which
                 // moves "c" and the +/- column to the right.
                 this.grid.Columns.Insert(6, new TendonColumnsPresenter(null).TypeEnds);
             }
-            else if (collection.ExistOnlyLineEdges())
+            else if (!this.edgeColumnsInserted && collection.ExistOnlyLineEdges())
             {
                 // Straight edges only: left and right end covers apply, while end-bar type does
                 // not.
                 this.grid.Columns.Insert(6, new TendonColumnsPresenter(null).LeftEdgeCover);
                 this.grid.Columns.Insert(7, new TendonColumnsPresenter(null).RightEdgeCover);
             }
-            else
+            else if (!this.edgeColumnsInserted)
             {
                 // Mixed arced and straight edges need both cover columns and the end-type column,
                 // at indices 6, 7 and 8.
@@ -122,6 +126,8 @@ namespace GALVENO.UI.Concrete.ServicePoint
                 this.grid.Columns.Insert(7, new TendonColumnsPresenter(null).RightEdgeCover);
                 this.grid.Columns.Insert(8, new TendonColumnsPresenter(null).TypeEnds);
             }
+
+            this.edgeColumnsInserted = true;
 
             // Makes sure a row is selected so that one layer is highlighted in the first drawing.
             if ((this.grid.SelectedIndex < 0) || ((this.grid.SelectedItem == null) && collection.Layers != null && collection.Layers.Count > 0))
@@ -164,7 +170,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
             if (collection.ReinfSection != null)
             {
                 CrossSectionPresenter.PresentCrossSectionInDlg(collection.ReinfSection.CrossSection, reinfSectionLeftDimScene, this.cssSetup);
-                if (collection.DrawComponentEdgeNumbers)
+                if (collection.DrawComponentEdgeNumbers && collection.RegionsCss != null)
                 {
                     CrossSectionPresenter.LabelRegionsEdges(collection.RegionsCss.Values.ToList(), this.cssSetup.LcsRotation, reinfSectionLeftDimScene);
                 }
