@@ -228,17 +228,17 @@ namespace GALVENO.UI.Concrete.ServicePoint
             {
                 IReinfBarsGroupBase newDuctLayer = null;
                 IReinfBarsGroupBase newLayer = null;
-                // The tendon layer is built only after the duct layer has been positioned. A row
-                // without a duct gets a null duct layer, so newLayer stays null when passed to
-                // PresentTendonInclinations. No non-conformity collector is passed here, so this
+                // The tendon layer is built only after the duct layer, if any, has been
+                // positioned. A row without a duct gets a null duct layer and its tendon layer is
+                // built directly. No non-conformity collector is passed here, so this
                 // view never adds messages.
                 if (tendonCreatorInLayer != null)
                 {
                     newDuctLayer = CreateNewTendonDuctLayer(tendonCreatorInLayer);
-                    if (newDuctLayer != null && newDuctLayer.UpdateBarsPositions(rsObj.ReinfSection, false, null, null))
+                    if (newDuctLayer == null || newDuctLayer.UpdateBarsPositions(rsObj.ReinfSection, false, null, null))
                     {
                         newLayer = CreateNewTendonLayer(tendonCreatorInLayer);
-                        newLayer.UpdateBarsPositions(rsObj.ReinfSection, false, null, null);
+                        newLayer?.UpdateBarsPositions(rsObj.ReinfSection, false, null, null);
                     }
                 }
 
@@ -566,11 +566,11 @@ namespace GALVENO.UI.Concrete.ServicePoint
 
                 (grid.CurrentCell.Item as TendonCreatorInLayer).AddDuct = true;
                 (grid.CurrentCell.Item as TendonCreatorInLayer).NumStrandsInTendon = 6;
-                (grid.CurrentCell.Item as TendonCreatorInLayer).TendonDuctDiameterPresent = (grid.CurrentCell.Item as TendonCreatorInLayer).TendonDuctDiameter;
                 if ((grid.CurrentCell.Item as TendonCreatorInLayer).TendonDuctDiameter.IsZero())
                 {
                     (grid.CurrentCell.Item as TendonCreatorInLayer).TendonDuctDiameter = (grid.CurrentCell.Item as TendonCreatorInLayer).TendonDiameter;
                 }
+                (grid.CurrentCell.Item as TendonCreatorInLayer).TendonDuctDiameterPresent = (grid.CurrentCell.Item as TendonCreatorInLayer).TendonDuctDiameter;
                 RewriteScene();
             }
         }
