@@ -131,7 +131,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
             if (creator.ReinfSection != null)
             {
                 CrossSectionPresenter.PresentCrossSectionInDlg(creator.ReinfSection.CrossSection, mainScene, cssSetup, -1);
-                if (creator.DrawComponentEdgeNumbers == true)
+                if (creator.DrawComponentEdgeNumbers == true && creator.RegionsCss != null)
                 {
                     CrossSectionPresenter.LabelRegionsEdges(creator.RegionsCss.Values.ToList(), cssSetup.LcsRotation, mainScene);
                 }
@@ -596,13 +596,13 @@ namespace GALVENO.UI.Concrete.ServicePoint
             {
                 (grid.CurrentCell.Item as TendonCreatorOnCssEdge).AddDuct = true;
                 (grid.CurrentCell.Item as TendonCreatorOnCssEdge).NumStrandsInTendon = 6;
-                (grid.CurrentCell.Item as TendonCreatorOnCssEdge).TendonDuctDiameterPresent = (grid.CurrentCell.Item as TendonCreatorOnCssEdge).TendonDuctDiameter;
                 // A duct with zero diameter is given the tendon diameter so that dDuct starts at 0
                 // and no negative gap is produced.
                 if ((grid.CurrentCell.Item as TendonCreatorOnCssEdge).TendonDuctDiameter.IsZero(1e-9))
                 {
                     (grid.CurrentCell.Item as TendonCreatorOnCssEdge).TendonDuctDiameter = (grid.CurrentCell.Item as TendonCreatorOnCssEdge).TendonDiameter;
                 }
+                (grid.CurrentCell.Item as TendonCreatorOnCssEdge).TendonDuctDiameterPresent = (grid.CurrentCell.Item as TendonCreatorOnCssEdge).TendonDuctDiameter;
                 RewriteScene();
             }
         }
