@@ -465,6 +465,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 
             if (readText != null)
             {
+                List<TwoWaySlabLayerCreator> oldLayers = null;
                 try
                 {
                     // separate lines
@@ -472,6 +473,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
                     // don't perform any operations on data grid if there are no line to parse (parse impossible)
                     if (lines != null)
                     {
+                        oldLayers = (this.DataContext as TwoWaySlabLayerCreatorCollection).Layers.ToList();
                         // clear old grid
                         (this.DataContext as TwoWaySlabLayerCreatorCollection).Layers.Clear();
                         // for each line create new layer
@@ -483,6 +485,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
                             ParseBarLine(line, unitConverter, angleConverter);
                         }
                         RewriteScene();
+                        oldLayers = null;
                     }
                 }
                 catch (IOException e)
@@ -497,6 +500,17 @@ namespace GALVENO.UI.Concrete.ServicePoint
                 catch 
                 {
                     MessageBox.Show(Resources.ReadLongReinfFromFileError);                    
+                }
+                if (oldLayers != null)
+                {
+                    // restore the layers that were in the grid before the import
+                    TwoWaySlabLayerCreatorCollection layerCreator = this.DataContext as TwoWaySlabLayerCreatorCollection;
+                    layerCreator.Layers.Clear();
+                    foreach (TwoWaySlabLayerCreator layer in oldLayers)
+                    {
+                        layerCreator.Layers.Add(layer);
+                    }
+                    RewriteScene();
                 }
             }
         }
