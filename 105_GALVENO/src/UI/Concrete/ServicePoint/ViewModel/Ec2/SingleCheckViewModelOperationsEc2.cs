@@ -418,12 +418,13 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.Ec2
 
       var result = new ResULSDiagramCapacityEC2(sectionExtremeResult.Results.OfType<ResULSDiagramCapacityEC2>().FirstOrDefault().CalculatorId);
 
-      // Combinations from every extreme are merged into one result. Each extreme in the set is
-      // expected to hold a ResULSDiagramCapacityEC2, because its CombiResults is read directly.
+      // Combinations from every extreme are merged into one result. Extremes without a
+      // ResULSDiagramCapacityEC2 are skipped.
       foreach (var extremeResultOverall in sectionResults)
       {
         var resultOverall = extremeResultOverall.Results.OfType<ResULSDiagramCapacityEC2>().FirstOrDefault();
-        result.AddCombiResults(resultOverall.CombiResults);
+        if (resultOverall != null)
+          result.AddCombiResults(resultOverall.CombiResults);
       }
       return result;
     }
@@ -1446,7 +1447,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.Ec2
 
     public override void UpdateViewResultLongTermLosses(ISingleCheckSection section, IResultInSectionProvider results)
     {
-      ResLongthermLosses longthermLosses = GetLongTermLossesResult(section, results) as ResLongthermLosses;
+      ResLongthermLosses longthermLosses = (GetLongTermLossesResult(section, results) as ResActionStagesInSectionEC2)?.ResLongthermLosses as ResLongthermLosses;
       if (longthermLosses == null)
       {
         return;
@@ -2597,7 +2598,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.Ec2
         if ((resShrinkageEC2 as ResCreepAndShrinkageOneTimeInterval) is ResShrinkageEC2 shrinkage)
         {
           double time = shrinkage.T;
-          double developmentCoefficient = shrinkage.Epsca;
+          double developmentCoefficient = shrinkage.Epscd + shrinkage.Epsca;
           Point ax = graph.GetPoint_X_axis(time);
           Point ay = graph.GetPoint_Y_axis(developmentCoefficient);
           setup.UserValues.Add(new UserValueInGraph(ax, ay));
@@ -2661,7 +2662,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.Ec2
     {
       List<ValueDescriptionPair> timeIntervals = new List<ValueDescriptionPair>();
 
-      ResLongthermLosses longthermLosses = GetLongTermLossesResult(section, results) as ResLongthermLosses;
+      ResLongthermLosses longthermLosses = (GetLongTermLossesResult(section, results) as ResActionStagesInSectionEC2)?.ResLongthermLosses as ResLongthermLosses;
       if (longthermLosses != null)
       {
         foreach (var combiResult in longthermLosses.TimeIntervalsElasticLosses.CombiResults)
