@@ -531,7 +531,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.GFRP
                     mnKappaResult = mnKappaDiagramOneCombi.Mu;
                 }
 
-                GALVENO.Services.Concrete.SectionModel.IReinforcedSectModel model = modelFactory.GetModel(mnKappaResult.ModelTypeTot, reinfSection, diagram);
+                GALVENO.Services.Concrete.SectionModel.IReinforcedSectModel model = mnKappaResult != null ? modelFactory.GetModel(mnKappaResult.ModelTypeTot, reinfSection, diagram) : null;
 
                 if (mnKappaResult != null && model != null)
                 {
