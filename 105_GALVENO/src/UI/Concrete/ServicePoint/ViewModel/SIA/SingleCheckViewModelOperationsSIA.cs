@@ -293,7 +293,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.SIA
 
             if (result != null)
             {
-                double? checkAngle = GetActSelectedResCheckAngle(section, result, ActualResultCombi.Actual);
+                double? checkAngle = GetActSelectedResCheckAngle(section, result, actualResultCombi);
                 return result.GetCombiResultAccAngle(checkAngle);
             }
 
@@ -2137,7 +2137,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.SIA
         public override List<ValueDescriptionPair> LongTermLossesTimeInterval(ISingleCheckSection section, IResultInSectionProvider results)
         {
             List<ValueDescriptionPair> timeIntervals = new List<ValueDescriptionPair>();
-            if (GetLongTermLossesResult(section, results) is ResLongthermLosses resALL)
+            if ((GetLongTermLossesResult(section, results) as ResActionStagesInSectionSIA)?.ResLongthermLosses is ResLongthermLosses resALL)
             {
                 foreach (ResTimeIntervalElasticLosses resTime in (resALL.TimeIntervalsElasticLosses as ResListChecks).CombiResults)
                 {
@@ -2479,9 +2479,9 @@ namespace GALVENO.UI.Concrete.ServicePoint.ViewModel.SIA
                     firstPointX = firstGraph.GetPoint_X_axis(relativeHumidity);
                     if (phiRhA.HasValue)
                         firstPointY = firstGraph.GetPoint_Y_axis(phiRhA.Value);
-                    // The second X point is taken from the first graph; the other two-graph case
-                    // uses the second graph.
-                    secondPointX = firstGraph.GetPoint_X_axis(relativeHumidity);
+                    // The second X point is taken from the second graph, as in the other two-graph
+                    // case.
+                    secondPointX = secondGraph.GetPoint_X_axis(relativeHumidity);
                     if (phiRhB.HasValue)
                         secondPointY = secondGraph.GetPoint_Y_axis(phiRhB.Value);
                     break;
