@@ -442,7 +442,7 @@ namespace GALVENO.UI.Services.CodeValuesPresenter
                     {
                         return new ItemConcreteSetupEc2VMNadBelgium(setupValueBase, setupValueBase.NadValue)
                         {
-                            PrefixesNad = new string[] { string.Empty, PrideZa.Translation.Resources.CodeValuesDictionary_FactorName, PrideZa.Translation.Resources.CodeValuesDictionary_DistanceName },
+                            PrefixesNad = new string[] { string.Empty, PrideZa.Translation.Resources.CodeValuesDictionary_DistanceName, PrideZa.Translation.Resources.CodeValuesDictionary_FactorName },
                             ValueConverterNad = new object[] { null, new PLConverter(), new CoeffConverter() }
                         };
                     }
