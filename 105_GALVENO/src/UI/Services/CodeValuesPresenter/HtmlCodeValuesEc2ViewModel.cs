@@ -1470,9 +1470,8 @@ namespace GALVENO.UI.Services.CodeValuesPresenter
 			item.CheckType = 512;
 			item.MemberType = 15;
 			item.CodeType = 7;
-			// The horizontal duct row reuses the "dv,min" subscript of the vertical row, so the
-			// two rows are told apart only by their descriptions.
-			item.Name = ProtocolHelpersCs.WriteSubscriptValue("s", "dv,min").ToString();
+			// The horizontal duct row uses the "dh,min" subscript, matching the tendon rows above.
+			item.Name = ProtocolHelpersCs.WriteSubscriptValue("s", "dh,min").ToString();
 			item.Prefixes = new String[]
 			{
 				"",
