@@ -169,13 +169,13 @@ namespace GALVENO.UI.Services.CodeValuesPresenter
             sb.AppendLine("		<tr>");
 
             // This first table holds the reinforced-member limits. The exposure-class header spans
-            // three rows, and the member header spans the two columns that follow.
+            // one row, and the member header spans the two columns that follow.
             panelWidth = 15.0;
             sb.Append("			<th");
             sb.AppendFormat(" style=\"width: {0}\"", string.Format("{0:0.###}%", panelWidth));
-            // The exposure-class column spans three rows, so later rows must not emit a cell for
-            // that column again.
-            sb.Append(" rowspan=\"3\"");
+            // The exposure-class header covers only the header row, because each body row emits
+            // its own exposure label cell for that column.
+            sb.Append(" rowspan=\"1\"");
             sb.AppendFormat("><div>{0}</div>", Resources.CodeValuesDictionary_ExposureClass);
             sb.AppendLine("</th>");
 
@@ -196,7 +196,7 @@ namespace GALVENO.UI.Services.CodeValuesPresenter
             sb.Append("    <td");
             sb.Append(" class=\"right\"");
             // Each value row has three cells: the row label, the w_max caption, and the converted
-            // crack width. This matches the one rowspan column and the two colspan columns of the
+            // crack width. This matches the exposure column and the two colspan columns of the
             // header.
             sb.AppendFormat(">{0}</td>", crackWidthConverter.Convert(setupTableW_max.X0_AND_XC1_RC, typeof(double), null, Thread.CurrentThread.CurrentUICulture).ToString());
             sb.AppendLine("\r\n\t\t</tr>");
