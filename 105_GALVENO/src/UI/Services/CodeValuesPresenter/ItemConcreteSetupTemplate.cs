@@ -29,7 +29,8 @@ namespace GALVENO.UI.Services.CodeValuesPresenter
 		public override string GetValue(object value)
 		{
 			string result = string.Empty;
-			this.enumValues.TryGetValue(value, out result);
+			if (!this.enumValues.TryGetValue(value, out result))
+				result = string.Empty;
 			return result;
 		}
 	}
