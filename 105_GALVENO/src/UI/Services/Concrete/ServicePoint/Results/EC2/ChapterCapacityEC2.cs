@@ -45,6 +45,10 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.Ec2
 				Source = new Uri("pack://application:,,,/CI.ConcServicePresentation;component/Presenters/ResultsPresentations/DictionaryConcreteResults.xaml")
 			});
 			this.result = (base.DataContext as ResultCheckViewModel);
+			if (this.result == null)
+			{
+				return;
+			}
 			ResULSDiagramCapacityEC2 result = this.result.Result as ResULSDiagramCapacityEC2;
 			if (result == null)
 			{
