@@ -60,8 +60,14 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.Ec2
         /// </summary>
         private void SetItemsSource()
         {
-            // The DataContext is assumed to be a ResultCheckViewModel.
+            // The chapter is only built when the DataContext is a ResultCheckViewModel.
             result = DataContext as GALVENO.Services.Concrete.ServicePoint.Results.ResultCheckViewModel;
+            Blocks.Clear();
+            if (result == null)
+            {
+                return;
+            }
+            if (Resources.MergedDictionaries.Count == 0)
             Resources.MergedDictionaries.Add(new ResourceDictionary()
             {
                 Source = new Uri(@"pack://application:,,,/GALVENO.ConcServicePresentation;component/Presenters/ResultsPresentations/DictionaryConcreteResults.xaml")
