@@ -309,7 +309,7 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.Ec2
 
             // Intermediate crack-width details only exist for the final crack-width check. Any
             // other extreme check type produces no intermediate section.
-            if (resSLSCrackWidthBaseEC2.CrackWidthExtremeCombi.TypeCheck != TypeSLSCrackWidthCheck.WkFinal)
+            if (resSLSCrackWidthBaseEC2.CrackWidthExtremeCombi is null || resSLSCrackWidthBaseEC2.CrackWidthExtremeCombi.TypeCheck != TypeSLSCrackWidthCheck.WkFinal)
                 return;
 
             // The first WkFinal combination is the one detailed, even if several combinations
