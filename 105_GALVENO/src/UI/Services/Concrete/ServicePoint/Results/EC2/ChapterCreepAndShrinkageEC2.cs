@@ -62,9 +62,9 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.Ec2
                 Source = new Uri(@"pack://application:,,,/GALVENO.ConcServicePresentation;component/Presenters/ResultsPresentations/DictionaryConcreteResults.xaml")
             });
             result = DataContext as GALVENO.Services.Concrete.ServicePoint.Results.ResultCheckViewModel;
-            // The cast yields null for other result types. The table block below allows for that,
-            // but the non-conformity step does not.
-            var res = result.Result as CreepAndShrinkageCoefficientsEC2;
+            // The cast yields null for other result types. The table block and the non-conformity
+            // step below allow for that.
+            var res = result?.Result as CreepAndShrinkageCoefficientsEC2;
 
             // The description is added first, so the chapter heading appears even when there are
             // no coefficients.
@@ -88,9 +88,9 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.Ec2
                    HtmlDocumentBlocksEc2.ShrinkageDetailed(this,dataShrinkage, result.AddExplanations);
             }
 
-            // The non-conformity table reads res.NonConformityInSection, so it assumes res is not
-            // null.
-            if (result.AddNonConformities)
+            // The non-conformity table reads res.NonConformityInSection, so it is only written
+            // when res is not null.
+            if (res != null && result.AddNonConformities)
             {
                 AddText(ProtocolHelpersCs.WriteNonconformityTable(res.NonConformityInSection, result.Setup.NonConformity, true, true).ToString(), TranslationResources.DictionaryConcreteResultsString_TableNonconformity, false, -1, -1);
             }
