@@ -148,8 +148,7 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.EC2 {
 
       Resources.MergedDictionaries.Add(new ResourceDictionary() { Source = new System.Uri(@"pack://application:,,,/GALVENO.ConcServicePresentation;component/Presenters/ResultsPresentationsEC2/DictionaryConcreteResultsEC2.xaml", System.UriKind.Absolute) });
 
-      // Only the automatic table receives the distinct items; the user table below is given the
-      // unfiltered list.
+      // Both the automatic table and the user table below receive the distinct items.
       var filterDistinct = filter.Distinct();
 
       SimpleTable table;
@@ -169,7 +168,7 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.EC2 {
       }
 
       // Reached only when the first item is not automatic.
-      table = new ConcServicePresentation.Presenters.EC2.HtmlShrinkageTableEC2User(filter, Resources).Table();
+      table = new ConcServicePresentation.Presenters.EC2.HtmlShrinkageTableEC2User(filterDistinct, Resources).Table();
       if (table != null)
       {
         AddTable(table, Properties.Resources.TableShrinkageCoefficient, false, addExplanations);
@@ -224,10 +223,14 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.EC2 {
 
       var table = new ConcServicePresentation.Presenters.EC2.HtmlShrinkageTableEC2Detailed(filter, Resources).Table();
 
-      // Here a null table leaves isEmpty false, unlike the other two chapters.
+      // A null table sets isEmpty, as in the other two chapters.
       if (table != null)
       {
         AddTable(table, null, false, addExplanations);
+      }
+      else
+      {
+        isEmpty = true;
       }
     }
   }
