@@ -105,7 +105,7 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.Ec2
         {
             // Adds a header and a table only when the table holds data. With explanations on, it
             // also collects the table's explanations for the chapter's explanation table.
-            var tablesection = new GeometricalCrossSectionCharacteristics();
+            var tablesection = new GeometricalCrossSectionCharacteristics { DataContext = resCrossSectionCharacteristicsBaseEC2 };
             
             // An empty table adds neither the header nor any explanations.
             if(!tablesection.IsTableEmpty)
