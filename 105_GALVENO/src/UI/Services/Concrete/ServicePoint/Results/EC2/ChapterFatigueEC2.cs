@@ -45,6 +45,8 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.Ec2
 
         private ResultCheckViewModel result;
 
+        private bool dictionariesMerged;
+
         /// <summary>
         /// Builds the chapter in a fixed order: forces, overall result, fatigue forces,
         /// reinforcement, tendons, concrete, shear, nonconformities. Each table is added only when
@@ -61,8 +63,9 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.Ec2
             this.result = DataContext as ResultCheckViewModel;
 
             // The dictionaries are merged before any table is built because the table builders
-            // receive this.Resources. Each data context change merges them again, so repeated
-            // changes keep adding copies.
+            // receive this.Resources. They are merged only on the first data context change.
+            if (!dictionariesMerged)
+            {
             this.Resources.MergedDictionaries.Add(new ResourceDictionary()
                 {
                     Source = new Uri(@"pack://application:,,,/GALVENO.ConcServicePresentation;component/Presenters/ResultsPresentations/DictionaryConcreteResults.xaml")
@@ -77,6 +80,8 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.Ec2
                 {
                     Source = new Uri(@"pack://application:,,,/GALVENO.ConcServicePresentation;component/Presenters/ResultsPresentationsEC2/DictionaryConcreteResultsEc2.xaml")
                 });
+                dictionariesMerged = true;
+            }
 
             // The result is either one combination directly or a container of combinations; for
             // the container, the first ResFatigueOneCombiEC2 found is reported.
