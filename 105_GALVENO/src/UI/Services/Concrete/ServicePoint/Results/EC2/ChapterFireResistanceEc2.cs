@@ -46,12 +46,12 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.Ec2
             // duplicate dictionaries on Resources.
             Resources.MergedDictionaries.Add(new ResourceDictionary { Source = new Uri("pack://application:,,,/CI.ConcServicePresentation;component/Presenters/ResultsPresentationsEc2/DictionaryConcreteResultsEc2.xaml") });
             // Solid value nonconformity
-            var fireResistance = result.Result as IResFireResistanceEC2;
+            var fireResistance = result?.Result as IResFireResistanceEC2;
             // A solid value nonconformity replaces the whole result; only the heading and that
             // nonconformity are printed, and nothing at all when nonconformities are switched off.
-            // fireResistance is dereferenced here before the null test below, so a result of
-            // another type reaches this line.
-            if (fireResistance.NonConformityInSection.ExtremeSeverity == NonConformitySeverity.SolidValueNonConformity)
+            // fireResistance is null here for a result of another type, and the chapter is then
+            // left empty.
+            if (fireResistance?.NonConformityInSection.ExtremeSeverity == NonConformitySeverity.SolidValueNonConformity)
             {
                 if (result.AddNonConformities)
                 {
