@@ -36,6 +36,8 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.Ec2
         private void SetItemsSource()
         {
             var result = DataContext as ResultCheckViewModel;
+            if (result == null)
+                return;
             // Merged before any table is created, because the table builders below are given this
             // Resources collection. Each rebuild adds one more merged dictionary.
             Resources.MergedDictionaries.Add(new ResourceDictionary() { Source = new System.Uri("pack://application:,,,/CI.ConcServicePresentation;component/Presenters/ResultsPresentationsEC2/DictionaryConcreteResultsEc2.xaml") });
