@@ -144,10 +144,12 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.Ec2
             // The DataContext here must be a list of intervals. Any other value leaves the section
             // empty.
             var res = DataContext as System.Collections.Generic.List<ResCreepAndShrinkageOneTimeInterval>;
+            Blocks.Clear();
             if (res == null)
                 return;
             // An empty list, or a null first entry, adds nothing and merges no dictionary.
             if (res.Count == 0 || res[0] == null) return;
+            Resources.MergedDictionaries.Clear();
             Resources.MergedDictionaries.Add(new ResourceDictionary()
             {
                 Source = new System.Uri(@"pack://application:,,,/GALVENO.ConcServicePresentation;component/Presenters/ResultsPresentations/DictionaryConcreteResults.xaml")
