@@ -52,13 +52,17 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.Ec2
             // which is read without a check.
             var res = DataContext as global::GALVENO.Services.Concrete.ServicePoint.Results.ResStateOfCrossSection;
           
-            // An empty list marks the table empty and keeps the previous ItemsSource.
+            // An empty list marks the table empty and shows no rows.
             if (res.CombiResults.Count != 0)
             {
                 ItemsSource = res.CombiResults;
                 tableIsEmpty = false;
             }
-            else tableIsEmpty = true;
+            else
+            {
+                ItemsSource = res.CombiResults;
+                tableIsEmpty = true;
+            }
         }
         #endregion
 
