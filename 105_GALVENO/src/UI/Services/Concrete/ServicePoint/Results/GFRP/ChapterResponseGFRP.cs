@@ -101,16 +101,16 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.GFRP
                 // starts on a new line.
                 string explenatoryText = GALVENO.UI.Concrete.ServicePoint.Properties.Resources.ResultCombination + nameOfCombiResult;
 
-                // This is triggered by the result's angle but prints the combination's angle. Both
-                // branches below may append the same angle.
-                if (res.CheckAngle.HasValue)
+                // The result's angle is printed only when the combination has none; otherwise the
+                // combination's angle is printed once.
+                if (res.CheckAngle.HasValue && !extremeResponse.CheckAngle.HasValue)
                 {
                     if (!string.IsNullOrEmpty(explenatoryText))
                     {
                         explenatoryText += ProtocolHelpersCs.NewLine;
                     }
 
-                    explenatoryText += new CheckAngleConverter().Convert(extremeResponse.CheckAngle.Value,
+                    explenatoryText += new CheckAngleConverter().Convert(res.CheckAngle.Value,
                         typeof(string), null, System.Threading.Thread.CurrentThread.CurrentCulture).ToString();
                 }
 
