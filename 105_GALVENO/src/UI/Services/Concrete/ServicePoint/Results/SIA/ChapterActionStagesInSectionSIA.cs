@@ -45,9 +45,11 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.SIA
                 @"Presenters/ResultsPresentations/DictionaryConcreteResultsString.xaml") });
 
             ResultCheckViewModel resResult = this.DataContext as ResultCheckViewModel;
-            // The result is assumed to be ResActionStagesInSectionSIA. Any other type yields null
-            // and the next line throws.
-            var actionStages = resResult.Result as ResActionStagesInSectionSIA;
+            // The result is expected to be ResActionStagesInSectionSIA. Any other type, or no
+            // DataContext, yields null and nothing is appended.
+            var actionStages = resResult?.Result as ResActionStagesInSectionSIA;
+            if (actionStages is null)
+                return;
             if (actionStages.ResLongthermLosses is not null)
             {
                 ChapterLongTermLossesSIA.Body(resResult,
