@@ -39,7 +39,7 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.SIA
 
             result = DataContext as ResultCheckViewModel;
             // Any result that is not an SIA capacity result leaves the chapter empty.
-            ResULSDiagramCapacitySIA check = result.Result as ResULSDiagramCapacitySIA;
+            ResULSDiagramCapacitySIA check = result?.Result as ResULSDiagramCapacitySIA;
 
             if (check == null)
             {
