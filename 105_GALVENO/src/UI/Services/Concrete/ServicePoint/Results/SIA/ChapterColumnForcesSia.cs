@@ -35,9 +35,9 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.SIA
 
             bool firstChapterName = true;
             
-            // When the result is not IResListChecks, the ?. yields null and the foreach throws a
-            // NullReferenceException.
-            foreach (var item in (result.Result as IResListChecks)?.CombiResults.OfType<IResColumnForcesSia>())
+            // When the result is not IResListChecks, the ?. yields null and the foreach goes over
+            // an empty sequence.
+            foreach (var item in (result?.Result as IResListChecks)?.CombiResults.OfType<IResColumnForcesSia>() ?? Enumerable.Empty<IResColumnForcesSia>())
             {
                 if(item is null)
                 {
