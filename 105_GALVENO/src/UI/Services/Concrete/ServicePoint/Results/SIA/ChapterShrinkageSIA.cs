@@ -46,6 +46,7 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.SIA
         private void SetItemsSource()
         {
             IEnumerable<IResShrinkage> shrinkage = DataContext as IEnumerable<IResShrinkage>;
+            isEmpty = false;
 
             // The emptiness check runs on the raw list, not on the distinct set.
             if (shrinkage == null || shrinkage.Count() == 0)
@@ -82,7 +83,7 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.SIA
             else
             {
                 //USER
-                var ds1=new GALVENO.ConcServicePresentation.Presenters.SIA.HtmlShrinkageTableSIAUser(shrinkage, Resources).Table();
+                var ds1=new GALVENO.ConcServicePresentation.Presenters.SIA.HtmlShrinkageTableSIAUser(distinctShrinkages, Resources).Table();
 
                 //Shrinkage
                 if (ds1 != null)
