@@ -38,6 +38,9 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.SIA
             // This path differs in case from the shear chapter's dictionary path.
             Resources.MergedDictionaries.Add(new ResourceDictionary() { Source = new Uri("pack://application:,,,/GALVENO.ConcServicePresentation;component/Presenters/ResultsPresentationSIA/DictionaryConcreteResultsSIA.xaml") });
 
+            if (content == null)
+                return;
+
             var thisResult = content.Result as IResULSTorsionSIA;
             if (thisResult == null)
                 return;
