@@ -44,9 +44,13 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.SIA
 
 
 			// The stage, short and long results are all read from this cast, so a result of
-			// another type makes resSLSCrackWidthSIA null and the next line throws; the stiffness,
-			// deflection and brittle-failure chapters check for null first.
-			ResSLSCrackWidthSIA resSLSCrackWidthSIA = result.Result as ResSLSCrackWidthSIA;
+			// another type makes resSLSCrackWidthSIA null and the chapter stays empty, as in the
+			// stiffness, deflection and brittle-failure chapters.
+			ResSLSCrackWidthSIA resSLSCrackWidthSIA = result?.Result as ResSLSCrackWidthSIA;
+
+			if (resSLSCrackWidthSIA == null)
+				return;
+
 			ResSLSCrackWidthSIA resSLSCrackWidthShortSIA = resSLSCrackWidthSIA.ShortCrackWidth as ResSLSCrackWidthSIA;
 			ResSLSCrackWidthSIA resSLSCrackWidthLongSIA = resSLSCrackWidthSIA.LongCrackWidth as ResSLSCrackWidthSIA;
 
