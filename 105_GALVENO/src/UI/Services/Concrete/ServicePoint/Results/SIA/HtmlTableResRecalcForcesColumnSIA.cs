@@ -26,9 +26,9 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.SIA
                 N = result.TotalDesignForce.N;
                 Md = yDir ? result.TotalDesignForce.My : result.TotalDesignForce.Mz;
                 M1d = yDir ? result.LinearForce.My : result.LinearForce.Mz;
-                // If either axis result is missing, both axes show zero for M0, M2, E0d and E2d,
+                // If this axis result is missing, this row shows zero for M0, M2, E0d and E2d,
                 // not NaN, so those cells print a value.
-                if (result.ResultDataY == null || result.ResultDataZ == null)
+                if ((yDir ? result.ResultDataY : result.ResultDataZ) == null)
                 {
                     M0 = 0;
                     M2 = 0;
