@@ -40,7 +40,7 @@ namespace PrideZa.SolutionRepository
 			this.exclusiveFileStream = new ExclusiveFileStream(cacheFilePath, FileMode.OpenOrCreate);
 			this.stopwatch.Stop();
 			var waitingTime = this.stopwatch.Elapsed;
-			ideaLogger.LogTrace($"The cache file storage '{cacheFilePath}' successfully opened, waiting time {waitingTime.Milliseconds} ms.");
+			ideaLogger.LogTrace($"The cache file storage '{cacheFilePath}' successfully opened, waiting time {waitingTime.TotalMilliseconds} ms.");
 			// Restarted after the open so the elapsed time also measures the lock period.
 			this.stopwatch.Start();
 
@@ -55,7 +55,7 @@ namespace PrideZa.SolutionRepository
 			{
 				this.stopwatch.Stop();
 				var lockingDuration = this.stopwatch.Elapsed;
-				ideaLogger.LogTrace($"Closing the cache file storage '{this.cacheFilePath}', lock time {lockingDuration.Milliseconds} ms.");
+				ideaLogger.LogTrace($"Closing the cache file storage '{this.cacheFilePath}', lock time {lockingDuration.TotalMilliseconds} ms.");
 				this.exclusiveFileStream.Dispose();
 				this.exclusiveFileStream = null;
 			}
