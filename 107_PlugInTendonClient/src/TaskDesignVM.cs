@@ -123,7 +123,7 @@ namespace PlugIn.TendonClient
 			set
 			{
 				selectedTabIndex = value;
-				OnPropertyChanged("WrOpenModel");
+				OnPropertyChanged("SelectedTabIndex");
 				if (selectedTabIndex == 0)
 				{
 					if (LTBPointRestraints != null)
@@ -226,7 +226,7 @@ namespace PlugIn.TendonClient
 
 		internal void GoPrestress()
 		{
-			UnityContainer.Resolve<IEventAggregator>().GetEvent<GlobalActionEvent>().Publish("DeleteLTBRestraint");
+			UnityContainer.Resolve<IEventAggregator>().GetEvent<GlobalActionEvent>().Publish("GoPrestress");
 		}
 
 		/// <summary>
@@ -334,8 +334,8 @@ namespace PlugIn.TendonClient
 		}
 
 		/// <summary>
-		/// With no active model this reports true, so OnAction may call NewMemberData without a
-		/// model.
+		/// With no active model this reports false, so OnAction does not call NewMemberData without
+		/// a model.
 		/// </summary>
 		private bool CanNewMemberData()
 		{
@@ -344,7 +344,7 @@ namespace PlugIn.TendonClient
 			{
 				return myOwner.Project.ActiveModel.DesignData.SelectedMember1D.SteelMemberData.ActualItemS == null;
 			}
-			return true;
+			return false;
 		}
 
 		private void DeleteMemberData()
