@@ -68,8 +68,8 @@ namespace PlugIn.TendonClient
 
         /// <summary>
         /// Runs when the selected design member changes. It moves the member-list subscription to
-        /// the new design member's list, then writes both ids into the setup: the design member's
-        /// MID and the selected member's id.
+        /// the new design member's list, then writes the design member's MID into the setup as
+        /// both ActualDesignMember and CheckMember.
         /// </summary>
         private void myDesignMembers_OnChangedActualItem(DesignMemberVM arg1, DesignMemberVM arg2)
         {
@@ -78,7 +78,7 @@ namespace PlugIn.TendonClient
             if (myMembers != null)
                 myMembers.OnChangedActualItem -= myMembers_OnChangedActualItem;
 
-            myMembers = arg2.Members;
+            myMembers = arg2?.Members;
             if (myMembers != null)
             {
                 myMembers.OnChangedActualItem += myMembers_OnChangedActualItem;
@@ -92,8 +92,11 @@ namespace PlugIn.TendonClient
                 myMembers_OnChangedActualItem(null, myMembers.ActualItem);
             }
 
-            ActualDesignMember = arg2.MID;
-            mySetupWr.CheckMember = myMembers.ActualItemId;
+            if (arg2 != null)
+            {
+                ActualDesignMember = arg2.MID;
+                mySetupWr.CheckMember = arg2.MID;
+            }
             RaisePropertyChanged(nameof(SelectedItemDM));
         }
         #endregion
