@@ -80,6 +80,7 @@ namespace PrideZa.Common.HttpClientDelegatingHandler
 					{
 						string correlationId = GetCorrelationId(outcome.Result.RequestMessage);
 						ideaLogger.LogDebug("Refreshing the authentication token to retry the HTTP request with id '{CorrelationId}'.", correlationId);
+						outcome.Result.Dispose();
 					}
 					else
 					{
@@ -168,8 +169,8 @@ namespace PrideZa.Common.HttpClientDelegatingHandler
 			// Take a lock to prevent multiple concurrent runs of the license process, used for the token refresh.
 			GetTokenRefreshLockPath(out var lockFilePath);
 
-			// The placeholder is passed no argument, so it is logged unfilled.
-			ideaLogger.LogDebug("Requesting authentication token refresh into '{tokenPath}'.");
+			GetTokenPaths(out var tokenPath, out _);
+			ideaLogger.LogDebug("Requesting authentication token refresh into '{tokenPath}'.", tokenPath);
 
 			// The lock spans the timestamp check and the process run, so concurrent callers
 			// serialize and later ones can see the fresh timestamp and skip.
