@@ -35,10 +35,10 @@ namespace PrideZa.Common.HttpClientDelegatingHandler
 				// An existing id is kept, so the value survives retries of the same request.
 				if (!request.Headers.Contains("X-Amzn-Trace-Id"))
 				{
-					// Takes 24 hex characters of a GUID without dashes, e.g. Root=1-1700000000-<24
-					// hex chars>, with the second part being Unix seconds.
+					// Takes 24 hex characters of a GUID without dashes, e.g. Root=1-<8 hex chars>-<24
+					// hex chars>, with the second part being Unix seconds as 8 hex digits.
 					string id = Guid.NewGuid().ToString().Replace("-", "").Substring(0, 24);
-					correlationId = $"Root=1-{DateTimeOffset.Now.ToUnixTimeSeconds()}-{id}";
+					correlationId = $"Root=1-{DateTimeOffset.Now.ToUnixTimeSeconds().ToString("x8")}-{id}";
 					request.Headers.Add("X-Amzn-Trace-Id", correlationId);
 				}
 				else
@@ -57,10 +57,11 @@ namespace PrideZa.Common.HttpClientDelegatingHandler
 			catch (Exception ex)
 			{
 				ideaLogger.LogDebug(
-					"Processing of the correlation id enhanced HTTP {RequestMethod} request to '{RequestUri}' with id '{CorrelationId}' failed: " + ex.Message,
+					"Processing of the correlation id enhanced HTTP {RequestMethod} request to '{RequestUri}' with id '{CorrelationId}' failed: {ErrorMessage}",
 					request.Method,
 					request.RequestUri,
-					correlationId);
+					correlationId,
+					ex.Message);
 				// Only logs; the exception still propagates to the caller.
 				throw;
 			}
