@@ -20,10 +20,10 @@ public static class CorrelationIdExtensions
 
 	public static string GenerateUniueCorrelationId()
 	{
-		// Keeps the first 24 hex digits of a GUID, so an id looks like "Root=1-1700000000-"
+		// Keeps the first 24 hex digits of a GUID, so an id looks like "Root=1-6553f100-"
 		// followed by 24 hex characters.
 		string random = Guid.NewGuid().ToString().Replace("-", "").Substring(0, 24);
-		return $"Root=1-{DateTimeOffset.Now.ToUnixTimeSeconds()}-{random}";
+		return $"Root=1-{DateTimeOffset.Now.ToUnixTimeSeconds().ToString("x8")}-{random}";
 	}
 
 	public static string EnrichWithUniqueCorrelationId(this HttpRequestMessage request)
