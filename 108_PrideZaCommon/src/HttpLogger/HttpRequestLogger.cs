@@ -49,10 +49,10 @@ namespace PrideZa.Common.HttpLogger
 			catch (Exception ex)
 			{
 				string exMessage = ex.Message;
-				// The exception text is concatenated into the template instead of passed as an
-				// argument, so braces in it become part of the template.
-				ideaLogger.LogDebug("Processing of the HTTP request {RequestMethod} '{RequestUri}' with id '{CorrelationId}' failed with error '" + exMessage + "' (" + ex.GetType().Name + ") after {Elapsed} ms.",
-					request.Method, request.RequestUri, correlationId, sw.ElapsedMilliseconds);
+				// The exception text is passed as an argument, so braces in it are not read as
+				// part of the template.
+				ideaLogger.LogDebug("Processing of the HTTP request {RequestMethod} '{RequestUri}' with id '{CorrelationId}' failed with error '{ErrorMessage}' ({ExceptionType}) after {Elapsed} ms.",
+					request.Method, request.RequestUri, correlationId, exMessage, ex.GetType().Name, sw.ElapsedMilliseconds);
 				// Rethrown unchanged so callers see the original exception and stack.
 				throw;
 			}
