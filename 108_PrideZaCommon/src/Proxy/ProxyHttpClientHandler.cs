@@ -47,13 +47,13 @@ public class ProxyHttpClientHandler : HttpClientHandler
 			proxy.Credentials = new NetworkCredential(configuration.ProxyUsername, configuration.ProxyPassword);
 
 			webProxyConfiguration.SwitchProxy(proxy);
-			// Bypass is only ever cleared here; switching back to the unconfigured proxy leaves it
-			// false.
+			// Bypass is cleared here; switching back to the unconfigured proxy sets it again.
 			webProxyConfiguration.isBypassed = false;
 		}
 		else
 		{
 			webProxyConfiguration.SwitchProxy(unconfiguredProxy);
+			webProxyConfiguration.isBypassed = true;
 		}
 	}
 }
