@@ -68,14 +68,14 @@ namespace PrideZa.Store.Actions
 		/// <param name="project">project</param>
 		public CreateConnectionPointAction(IStructuralModelService structModelService, IConnProjectCreator conProjectCreator, ContainerStorageImmutable currentStorage, List<(IPoint3D node, List<IModelItem> connectedMembers)> newPoints, IIdeaProject project)
 		{
-			// Every call passes the original currentStorage, so each iteration replaces Storage
-			// and only the last point's container survives as Storage. An empty list leaves
+			// Each call builds on the storage produced by the previous one, so Storage ends up
+			// holding every new point. An empty list leaves
 			// Storage and NewConnectionPoints null.
 			foreach (var item in newPoints)
 			{ // Create many connectiocs in one step.
 				var node = item.node;
 				var connectiedMembers = item.connectedMembers;
-				CreateNewConnection(structModelService, conProjectCreator, currentStorage, node, connectiedMembers, project);
+				CreateNewConnection(structModelService, conProjectCreator, this.Storage ?? currentStorage, node, connectiedMembers, project);
 			}
 
 		}
