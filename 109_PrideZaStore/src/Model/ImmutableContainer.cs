@@ -134,8 +134,9 @@ namespace PrideZa.Store.Model
         public void Clear()
         {
             // Unlike Add, this does not create a dictionary when none exists for the type.
-            var newDict = containerStorage.GetImmutableDict<InterfaceT>().Clear();
-            containerStorage.SetDictionary(newDict);
+            var newDict = containerStorage.GetImmutableDict<InterfaceT>()?.Clear();
+            if (newDict != null)
+                containerStorage.SetDictionary(newDict);
         }
 
         public void CopyTo(Array array, int index)
