@@ -41,10 +41,10 @@ namespace PrideZa.Store.Model
         public int Count => map.Count;
 
         /// <summary>
-        /// Reports the inner dictionary's flag, which is true, even though this wrapper does accept
+        /// Reports false, since this wrapper does accept
         /// writes.
         /// </summary>
-        public bool IsReadOnly => ((IDictionary<string, object>)map).IsReadOnly;
+        public bool IsReadOnly => false;
 
         public void Add(string key, object value)
         {
@@ -84,17 +84,22 @@ namespace PrideZa.Store.Model
         }
 
         /// <summary>
-        /// Always returns true, whether or not the key was present.
+        /// Returns true only if the key was present.
         /// </summary>
         public bool Remove(string key)
         {
+            bool found = map.ContainsKey(key);
             map = map.Remove(key);
-            return true;
+            return found;
         }
 
         public bool Remove(KeyValuePair<string, object> item)
         {
-            // Removes by key only; the value in item is not compared.
+            // Removes only when both the key and the value in item match.
+            if (!map.Contains(item))
+            {
+                return false;
+            }
             map = map.Remove(item.Key);
             return true;
         }
