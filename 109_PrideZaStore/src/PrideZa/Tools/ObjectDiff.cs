@@ -56,9 +56,9 @@ namespace PrideZa.Tools
                         difference.ID = (int)newProp;
                     }
 
-                    // A property that goes from null to a value is not recorded, because a null
-                    // old value skips the comparison.
-                    if (oldProp != null && !oldProp.Equals(newProp))
+                    // A property that goes from null to a value, or from a value to null, is
+                    // recorded as well.
+                    if (!object.Equals(oldProp, newProp))
                     {
                         difference.Differencies.Add(new Difference() { PropertyName = property.Name });
                     }
