@@ -52,7 +52,8 @@ namespace PrideZa.Structure.Presentation
       // ProjectSettings is set only here, so removing this line would leave copies at false.
       this.ProjectSettings = source.ProjectSettings;
       this.SoftwareInfo = source.SoftwareInfo;
-      // WithoutImages is not copied, so every copy starts with it false.
+      // WithoutImages is copied as well, so every copy keeps the source's choice.
+      this.WithoutImages = source.WithoutImages;
       this.TheoreticalBckg = source.TheoreticalBckg;
     }
 
