@@ -128,9 +128,9 @@ namespace PrideZa.Structure.Services
             if (analysis.ImportAvailable())
             {
               importedLinResults = true;
-              // The imported model is taken directly from parameters, not from the fallback
-              // amImported, so it may be null here.
-              analysis.RunImportLIN(parameters.AnalysisModelImported);
+              // The imported model is amImported, which falls back to its own model when the
+              // caller supplies none.
+              analysis.RunImportLIN(amImported);
             }
             else
               analysis.RunFrameLIN();
