@@ -246,7 +246,7 @@ namespace PrideZa.Structure.Services
 									femSurface.BaseMeshIndex = memSurface.BaseMesh.Count;
 									foreach (var item in mesh.Bars)
 									{
-										if (!idToRebar.TryGetValue(item.Id, out RebarBase rb))
+										if (!idToRebar.TryGetValue(item.Id, out RebarBase rb) && beam != null)
 										{
 											IRebar rebarFind = null;
 											// beam may be null when no member in substructure
@@ -367,10 +367,12 @@ namespace PrideZa.Structure.Services
 										}
 
 										trianglesTotal.Clear();
-										nodeListTotal.Clear();
-										namesTotal.Clear();
+										nodeListTotal = new List<IPoint3D>();
+										namesTotal = new List<int>();
 										nodeMapTotalCsd.Clear();	
-										mapDepended.Clear();
+										mapDepended = new Dictionary<int, IList<CrossSection3D>>();
+										edgesTotal = new List<Tuple<int, int>>();
+										femSurface.BaseMeshIndex = memSurface.BaseMesh.Count;
 
 										// The clone gets new node ids placed at the begin frame;
 										// MapNodes links each clone node (side 0) to the source
@@ -548,11 +550,15 @@ namespace PrideZa.Structure.Services
 						if (analysisModel.SolverStatus(out var ss))
 						{
 							var instatements = GetNumberIncrement(analysisModel);
+							if (instatements == null)
+								continue;
 
 							var seekers = GetSeekElements(analysisModel, 30);
 							FloatBlockFile fileR = new FloatBlockFile();
 							string fileRName = analysisModel.NameSolverInputFileNoExt + string.Format(".r{0:00}", 30);
 							fileR.OpenFile(fileRName, false);
+							try
+							{
 
 							foreach (IDesignMemberInSubStructure realMember in analysisModel.Substructure.Geometry.RealMembers)
 							{
@@ -571,7 +577,7 @@ namespace PrideZa.Structure.Services
 									{
 										var start = designMemberWrapper.GetRelativePosition(elem1D, 0, false) * designMemberWrapper.Length;
 										var end = designMemberWrapper.GetRelativePosition(elem1D, 1, true) * designMemberWrapper.Length;
-										var results1D = concreteResult.ElementResults[elem1D.Id];
+										concreteResult.ElementResults.TryGetValue(elem1D.Id, out IList<Element1DResult> results1D);
 										if (analysisModel.MapStructureElem1D.TryGetValue(elem1D.Id, out IList<IFemElement1D> femElems))
 										{
 											// Ratio of summed FEM lengths to the member-relative
@@ -587,8 +593,8 @@ namespace PrideZa.Structure.Services
 												// Only the last increment (Count - 1) is read, so
 												// each check uses the final state of the nonlinear
 												// analysis. GetNumberIncrement returns null when the
-												// .s99 or .r99 file is absent, and Count then
-												// throws.
+												// .s99 or .r99 file is absent, and the load case is
+												// then skipped.
 												var allEls = ReadAllElementPositionResult(fileR, femPositions, instatements.Count, instatements.Count - 1);
 												int pt = 0;
 												foreach (var elPos in allEls)
@@ -814,7 +820,11 @@ namespace PrideZa.Structure.Services
 								}
 								}
 							}
-							fileR.Dispose();
+							}
+							finally
+							{
+								fileR.Dispose();
+							}
 							fileR = null;
 						}
 					}
