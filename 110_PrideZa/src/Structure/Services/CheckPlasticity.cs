@@ -233,11 +233,14 @@ namespace PrideZa.Structure.Services
                 if (load.Direction == LoadDirection.Local)
                 {
                     // The local system comes from the beam plate whose geometry equals the load
-                    // region. PlateSubstructure returns null when nothing matches, and the next
-                    // line then dereferences that null.
+                    // region. PlateSubstructure returns null when nothing matches, and such a
+                    // load is then left out of the resultant.
                     var plate = PlateSubstructure(steelStructureModel, load.ReferencedGeometry);
-                    Vector3D transfLoad = plate.LCS.TransformToGCS(loadVector);
-                    result += transfLoad;
+                    if (plate != null)
+                    {
+                        Vector3D transfLoad = plate.LCS.TransformToGCS(loadVector);
+                        result += transfLoad;
+                    }
                 }
                 else
                 {
