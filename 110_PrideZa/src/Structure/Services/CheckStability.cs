@@ -59,6 +59,11 @@ namespace PrideZa.Structure.Services
                             loadFactors.RemoveAt(0);
                         }
 
+                        // With no factor left the load case gets no entry, so every stored
+                        // array holds at least mode 1.
+                        if (loadFactors.Count == 0)
+                            continue;
+
                         EigenArray eigenArray = new EigenArray();
                         stabilityAnalysisResults.EigenValues.Add(loadCase.Id, eigenArray);
 
@@ -73,8 +78,7 @@ namespace PrideZa.Structure.Services
                             }
                         }
                         // When no factor is positive, the first one is stored as mode 1 so the
-                        // load case still has a value. If the list is empty here, indexing it
-                        // throws.
+                        // load case still has a value.
                         if (!eigenArray.Any())
                         {
                             eigenArray.Add(1, loadFactors[0]);
