@@ -21,7 +21,7 @@ namespace PrideZa.Structure.Util
         {
             rootPath = NormalizeFilepath(rootPath);
             fullPath = NormalizeFilepath(fullPath);
-            if (!fullPath.StartsWith(rootPath))
+            if (fullPath != rootPath && !fullPath.StartsWith(rootPath + "\\"))
             {
                 throw new Exception("Could not find rootPath in fullPath when calculating relative path.");
             }
