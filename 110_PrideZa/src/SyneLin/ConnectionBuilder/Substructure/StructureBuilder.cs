@@ -588,7 +588,7 @@ namespace SyneLin.ConnectionBuilder.Substructure
                 MirrorY = false,
                 MirrorZ = false,
                 EccentricityBeginY = memberStructure.EccentricityBeginY,
-                EccentricityEndY = memberStructure.EccentricityBeginY,
+                EccentricityEndY = memberStructure.EccentricityEndY,
                 EccentricityBeginZ = memberStructure.EccentricityBeginZ,
                 EccentricityEndZ = memberStructure.EccentricityEndZ,
                 RigidLinkX = beginPoint.X,
@@ -780,10 +780,9 @@ namespace SyneLin.ConnectionBuilder.Substructure
 								endi *= designMember.Length;
 							}
 
-							// A part is taken when it covers the start of the span or its end.
+							// A part is taken when it overlaps the span.
 							// Both checks use tolerant comparisons.
-							if ((starti.IsLesserOrEqual(startx) && endi.IsGreater(startx)) ||
-								(starti.IsLesser(endx) && endi.IsGreaterOrEqual(endx)))
+							if (starti.IsLesser(endx) && endi.IsGreater(startx))
 							{
 								// we need intersection
 								starti = Math.Max(starti, startx);
