@@ -52,7 +52,7 @@ namespace SyneLin.ConnectionBuilder.Substructure
                     if (!(connectedMember.DesignMember is IDesignMember)) //пока DesignMember не из м1д, то...
                     {
                         IMember1D mbC;
-                        mbCon.GetElements().TryGetValue(connectedMember.DesignMember.Id, out mbC); //находим итемы м1д по id
+                        if (!mbCon.GetElements().TryGetValue(connectedMember.DesignMember.Id, out mbC)) continue; //находим итемы м1д по id
 
                         //добавить поиск дизайнмембера по id м1д и установить это знач.
                         var designMember = MemberDesignGroupTools.GetDesignMemberSafe(serviceInputParam.StructuralModel.ContainerStorage, mbC);
