@@ -84,7 +84,7 @@ namespace SyneLin.ConnectionBuilder.Substructure
 				}
 			}
 			ResultOnMembers resultsOnimpulses = new ResultOnMembers();
-			IList<CombiDescription> dangerCombiList = null;
+			IList<CombiDescription> dangerCombiList = new List<CombiDescription>();
 
 			Dictionary<int, IList<IDictionary<float, IList<ResultVectorBeam>>>> resImpulses = new Dictionary<int, IList<IDictionary<float, IList<ResultVectorBeam>>>>();
 			ReadResults(list, serviceInputParam, structureLoading, resultsOnimpulses, ref dangerCombiList, resImpulses);
