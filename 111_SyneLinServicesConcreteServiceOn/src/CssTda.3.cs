@@ -213,7 +213,7 @@ namespace SyneLin.Services.Concrete.ServiceOne
 						string ideaProjectName = projectData.GetIdeaProjectName();
 						DateTime now = DateTime.Now;
 
-						string dirName = ideaProjectName + now.ToString("_B_TDA");
+						string dirName = ideaProjectName + "_B_TDA" + now.ToString("_yyyyMMdd_HHmmss");
 						var dirPath = Path.Combine(CAuthState.ExecutableDirPath, dirName);
 
 						var di = Directory.CreateDirectory(dirPath);
