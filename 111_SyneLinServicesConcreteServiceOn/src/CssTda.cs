@@ -187,8 +187,8 @@ namespace SyneLin.Services.Concrete.ServiceOne
 
                 MemberStiffnessZones stiffness = CreateMemberStiffnessZones(mZones, serviceInputParam, progress);
                 // The calculation works on a clone of the model setup set to split type 1. The
-                // shared setup was switched to split type 2 by PrepareMesh, and that change is not
-                // undone.
+                // shared setup is switched to split type 2 by PrepareMesh only while the mesh is
+                // built.
                 analysisModelSetupData = structuralModel.GetAnalysisModelSetup().Clone() as IAnalysisModelSetup;
                 analysisModelSetupData.SetTessellationSplitType(1);
 
@@ -335,14 +335,14 @@ namespace SyneLin.Services.Concrete.ServiceOne
 
         /// <summary>
         /// Builds the mesh, with extra bound points where tendons cross 1D elements. This changes
-        /// the shared analysis model setup: it sets split type 2 and a maximal arc segment area.
+        /// the shared analysis model setup: it sets a maximal arc segment area, and split type 2 while the mesh is built.
         /// </summary>
         private IDictionary<ISegment3D, IList<BindedPointPosition>> PrepareMesh(IServiceInputParam serviceInputParam, IDictionary<ITendon, ITendonResult> tendonResultMap)
         {
             IStructuralModel structuralModel = serviceInputParam.GetStructuralModel();
             IAnalysisModelSetup analysisModelSetup = structuralModel.GetAnalysisModelSetup();
 
-            // The step and angle values read here are not put back after the setup is changed.
+            // The split type read here is put back once the mesh is built.
             int step = analysisModelSetup.GetTessellationSplitType();
             double angle = analysisModelSetup.GetMaximumAngleBetweenSegments();
 
@@ -357,7 +357,14 @@ namespace SyneLin.Services.Concrete.ServiceOne
             // tendonResultMap may be null, and its keys are passed on with the null-conditional
             // operator.
             IDictionary<IElement1D, IList<double>> additionalBindedPoints = Mesher.CreateBindedPointsFroTendons(tendonResultMap?.Keys, members, tendonResultMap);
-            return Mesher.CreateMeshFor(serviceInputParam.GetStructuralModel(), additionalBindedPoints);
+            try
+            {
+                return Mesher.CreateMeshFor(serviceInputParam.GetStructuralModel(), additionalBindedPoints);
+            }
+            finally
+            {
+                analysisModelSetup.SetTessellationSplitType(step);
+            }
         }
 
         /// <summary>
