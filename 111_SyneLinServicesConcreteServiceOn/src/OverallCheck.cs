@@ -306,20 +306,35 @@ namespace SyneLin.Services.Concrete.ServiceOne
             sectionBuildParam.ProgressAction = progr;
             sectionBuildParam.CancellationTokenSource = calculationStatus.CancellationTokenSource;            
 
-            SingleCheckProject rcsProject = serviceInputParam.SectionBuilder(sectionBuildParam, checkPosCache) as SingleCheckProject;
+            SingleCheckProject rcsProject = null;
+            try
+            {
+                rcsProject = serviceInputParam.SectionBuilder(sectionBuildParam, checkPosCache) as SingleCheckProject;
 
             if (ProgressAction != null)
             {
                 ProgressAction(0.2, Resource.serviceNamePrepare);
             }
-
-            sectionBuildParam.ProgressAction = null;
-            sectionBuildParam.CancellationTokenSource = null;
-            serviceInputParam.SetRCSExportStrategy(exportRcsFullGraphTemp);
+            }
+            catch
+            {
+                serviceInputParam.SetCheckItems(checkItemsPrep);
+                throw;
+            }
+            finally
+            {
+                sectionBuildParam.ProgressAction = null;
+                sectionBuildParam.CancellationTokenSource = null;
+                serviceInputParam.SetRCSExportStrategy(exportRcsFullGraphTemp);
+            }
 
             // A null project ends the run here. The export strategy has already been restored
-            // above, but the check items are not put back.
-            if (rcsProject == null) return;
+            // above, and the check items are put back before returning.
+            if (rcsProject == null)
+            {
+                serviceInputParam.SetCheckItems(checkItemsPrep);
+                return;
+            }
             
             ReinforcedSectModelCache modelCache = new ReinforcedSectModelCache();
             ReinforcedSectModelFactory modelFactory = new ReinforcedSectModelFactory(GetModelCreatorFactory(serviceInputParam, rcsProject.CalculationSetup), modelCache);
@@ -339,12 +354,21 @@ namespace SyneLin.Services.Concrete.ServiceOne
                 // below always sees a completed calculation.
                 GetCalculationController(serviceInputParam).Check(calculationStatus, calculatorManager, checkSection, rcsProject.ProcessOptions).Wait();
             }
+            catch
+            {
+                serviceInputParam.SetCheckItems(checkItemsPrep);
+                throw;
+            }
             finally
             {
                 (calculationStatus as CalulationStatusImpl).Changed -= CalculationChanged;
                 CancellationToken token = calculationStatus.CancellationTokenSource.Token;
                 // Cancellation is raised only after the handler has been detached. When the user
-                // cancelled, the exception skips result processing and restoring the check items.
+                // cancelled, the check items are restored and the exception skips result processing.
+                if (token.IsCancellationRequested)
+                {
+                    serviceInputParam.SetCheckItems(checkItemsPrep);
+                }
                 token.ThrowIfCancellationRequested();
             }
 
