@@ -347,7 +347,7 @@ namespace SyneLin.Services.Concrete.ServiceOne
         {
             List<OverallCheckColumnsParams> resColl = new List<OverallCheckColumnsParams>();
             ResSecondOrderEffectEc2 resSecondOrderEc21 =
-                result.NonConformityEurocode as ResSecondOrderEffectEc2;
+                result.ResSecondOrderEffectEc2 as ResSecondOrderEffectEc2;
             ResSecondOrderEffectEc2 resSecondOrderEc22 = result.ResSecondOrderEffectEc2 as ResSecondOrderEffectEc2;
             // Without both one-direction second-order results the result is returned unchanged as
             // the only entry.
@@ -474,10 +474,10 @@ namespace SyneLin.Services.Concrete.ServiceOne
                         // sign of the original initial eccentricity is then restored.
                         double eccY = xx * Math.Sign(num2);
                         double eccZ = yy * Math.Sign(num);
-                        // These projected moments are written to scaledForce, which is not read
-                        // again afterwards; the stored imperfection still comes from imperf.
-                        scaledForce.MomentY = eccY * -resSecondOrderEc22.ResSecondOrderEffectOneDirY.NormalForce;
-                        scaledForce.MomentZ = eccZ * -resSecondOrderEc21.ResSecondOrderEffectOneDirZ.NormalForce;
+                        // These projected moments are written to imperf, from which the stored
+                        // imperfection is taken.
+                        imperf.MomentY = eccY * -resSecondOrderEc22.ResSecondOrderEffectOneDirY.NormalForce;
+                        imperf.MomentZ = eccZ * -resSecondOrderEc21.ResSecondOrderEffectOneDirZ.NormalForce;
 
                         result.ImperfectionMoments = imperf * resSecondOrderEc21.LoadFactor;
                         resColl.Add(result);
