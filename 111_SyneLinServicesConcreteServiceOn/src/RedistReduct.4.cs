@@ -77,9 +77,8 @@ public abstract partial class RedistReduct : IRedistReduct
 						{
 							resultRedistReduct.RebarResult = resultRedistReductInSupport.LeftSection.RebarResult;
 							// A previous result for this side already exists, so its rebar,
-							// tension and original shear force carry over into the new result; the
-							// tension value is scaled by 1E-06 each time it is copied.
-							resultRedistReduct.TensionResult = Math2.Mul(resultRedistReductInSupport.LeftSection.TensionResult, 1E-06);
+							// tension and original shear force carry over into the new result.
+							resultRedistReduct.TensionResult = resultRedistReductInSupport.LeftSection.TensionResult;
 							resultRedistReduct.DesignShearForceBefore = resultRedistReductInSupport.LeftSection.DesignShearForceBefore;
 						}
 						// The new result replaces any earlier one for the left side, so the last
@@ -96,7 +95,7 @@ public abstract partial class RedistReduct : IRedistReduct
 						if (resultRedistReductInSupport.RightSection != null)
 						{
 							resultRedistReduct2.RebarResult = resultRedistReductInSupport.RightSection.RebarResult;
-							resultRedistReduct2.TensionResult = Math2.Mul(resultRedistReductInSupport.RightSection.TensionResult, 1E-06);
+							resultRedistReduct2.TensionResult = resultRedistReductInSupport.RightSection.TensionResult;
 							resultRedistReduct2.DesignShearForceBefore = resultRedistReductInSupport.RightSection.DesignShearForceBefore;
 						}
 						resultRedistReductInSupport.RightSection = resultRedistReduct2;
