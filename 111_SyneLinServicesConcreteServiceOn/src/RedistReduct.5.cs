@@ -127,9 +127,9 @@ namespace SyneLin.Services.Concrete.ServiceOne
           // the force member comes later than the support member.
           if (designMemberMemberId == beforeMemberId)
           {
-            // On the same member with coincident positions, start and end are swapped; within the
-            // 1e-10 tolerance this only swaps near-equal values.
-            if (MathOperations.Equality(reduction.SupportPosition, reduction.ForcePosition, 1e-10))
+            // On the same member, start and end are swapped when the support position lies before
+            // the force position, so the item runs forward along the member.
+            if (reduction.SupportPosition < reduction.ForcePosition)
             {
               supportPosition = reduction.SupportPosition;
               opositeSupportPosition = reduction.ForcePosition;
@@ -177,9 +177,9 @@ namespace SyneLin.Services.Concrete.ServiceOne
         return false;
       }
 
-      // Snaps av to exactly 0.5·d when it is within 1e-10, so downstream comparisons against 0.5·d
-      // see an exact value rather than rounding noise.
-      if (MathOperations.Equality(av, 0.5 * d, 1e-10))
+      // Raises av to exactly 0.5·d when it is smaller or within 1e-10, since load distances below
+      // 0.5·d are taken as 0.5·d.
+      if (av < 0.5 * d || MathOperations.Equality(av, 0.5 * d, 1e-10))
       {
         av = 0.5 * d;
       }
