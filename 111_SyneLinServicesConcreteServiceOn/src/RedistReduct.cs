@@ -97,8 +97,8 @@ namespace SyneLin.Services.Concrete.ServiceOne
                                     DangerousCombinations.DangerousCombiCodeStorageSharedData.Instance(
                                     extremCombiStorage.DangerousCombinationsStorage);
                                 // This list is new for every item, so duplicates are removed only
-                                // within one item. Across items of the same design member,
-                                // dangerous combinations can be added more than once.
+                                // within one item. Derived dangerous combinations are checked
+                                // against the member's whole list before being stored.
                                 var alreadyUsedCombinations =
                                     new List<CombiDescription>();
 
@@ -117,6 +117,11 @@ namespace SyneLin.Services.Concrete.ServiceOne
                                     alreadyUsedCombinations);
                                 foreach (var dangerousCombination in dangerousCombinations)
                                 {
+                                    if (usedCombinations.Any(x => x == dangerousCombination))
+                                    {
+                                        continue;
+                                    }
+
                                     serviceInputParam.ResultStorage.ModelResults.DangerousCombinationsStorage
                                         .MarkAsCombiFromVo(dangerousCombination);
                                     usedCombinations.Add(
