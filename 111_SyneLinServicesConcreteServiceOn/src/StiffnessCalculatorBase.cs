@@ -436,6 +436,7 @@ namespace SyneLin.Services.Concrete.ServiceOne
         {
             var groupBefore = new SectionSelection(rcsProjectTo.Sections as IEnumerable<ISingleCheckSection>, null);
             rcsProjectTo.SetSectionSelection(groupBefore, null);
+            var initialTimeFrom = timeFrom;
 
             foreach (StagedSection section in groupBefore.Sections)
             {
@@ -443,6 +444,8 @@ namespace SyneLin.Services.Concrete.ServiceOne
                 {
                     continue;
                 }
+
+                timeFrom = initialTimeFrom;
 
                 // The end time comes from the latest time point of the concrete time axis, or from
                 // a fallback of 100 years.
@@ -461,8 +464,8 @@ namespace SyneLin.Services.Concrete.ServiceOne
                         // loads and evaluates at a single time.
                         if (!timeFrom.HasValue)
                         {
-                            // timeFrom is shared by the whole loop, so after the first section
-                            // sets it, later sections keep the first section's value.
+                            // timeFrom is reset for each section, so every section uses the
+                            // start derived from its own time axis.
                             timeFrom = time;
                         }
                     }
