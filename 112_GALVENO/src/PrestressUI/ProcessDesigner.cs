@@ -109,7 +109,7 @@ namespace GALVENO.PrestressUI
 						{
 							for (int k = 4; k < num; k++)
 							{
-								iLGenerator.Emit(OpCodes.Ldarg_S, k);
+								iLGenerator.Emit(OpCodes.Ldarg_S, (byte)k);
 							}
 						}
 						// Newobj allocates and initialises in one step, so each delegate call
