@@ -334,8 +334,8 @@ namespace GALVENO.UI.Services.Prestress
 				if (IsCalculated)
 				{
 					//Nal[kN] = bAkp max{bAkp ; bpm }
-					double valueBegin = Indication != TendonIndication.End ? InitialStressBegin.Value / LimitTendonStress.Value : 0;
-					double valueEnd = Indication != TendonIndication.Begin ? InitialStressEnd.Value / LimitTendonStress.Value : 0;
+					double valueBegin = Indication != TendonIndication.End ? InitialStressBegin.GetValueOrDefault() / LimitTendonStress.Value : 0;
+					double valueEnd = Indication != TendonIndication.Begin ? InitialStressEnd.GetValueOrDefault() / LimitTendonStress.Value : 0;
 					return Math.Max(valueBegin,valueEnd);
 				}
 				else 
