@@ -287,12 +287,11 @@ namespace GALVENO.UI.Services.Prestress
             get { return _durationOfShortTermRelaxation; }
             set
             {
-                // Value is read without a check. A binding that pushes null here throws
-                // InvalidOperationException instead of clearing the value. The same applies to the
-                // other nullable setters.
-                if (_durationOfShortTermRelaxation != value.Value)
+                // A binding that pushes null here clears the value to the default of zero. The
+                // same applies to the other nullable setters.
+                if (_durationOfShortTermRelaxation != value.GetValueOrDefault())
                 {
-                    _durationOfShortTermRelaxation = value.Value;
+                    _durationOfShortTermRelaxation = value.GetValueOrDefault();
                     OnPropertyChanged(nameof(DurationOfShortTermRelaxation));
                 }
             }
@@ -314,9 +313,9 @@ namespace GALVENO.UI.Services.Prestress
             }
             set
             {
-                if (_anchorageSetBegin != value.Value)
+                if (_anchorageSetBegin != value.GetValueOrDefault())
                 {
-                    _anchorageSetBegin = value.Value;
+                    _anchorageSetBegin = value.GetValueOrDefault();
                     OnPropertyChanged(nameof(AnchorageSetBegin));
                 }
             }
@@ -337,9 +336,9 @@ namespace GALVENO.UI.Services.Prestress
             }
             set
             {
-                if (_anchorageSetEnd != value.Value)
+                if (_anchorageSetEnd != value.GetValueOrDefault())
                 {
-                    _anchorageSetEnd = value.Value;
+                    _anchorageSetEnd = value.GetValueOrDefault();
                     OnPropertyChanged(nameof(AnchorageSetEnd));
                 }
             }
@@ -360,9 +359,9 @@ namespace GALVENO.UI.Services.Prestress
             }
             set
             {
-                if (_stressDuringCorrectingBegin != value.Value)
+                if (_stressDuringCorrectingBegin != value.GetValueOrDefault())
                 {
-                    _stressDuringCorrectingBegin = value.Value;
+                    _stressDuringCorrectingBegin = value.GetValueOrDefault();
                     OnPropertyChanged(nameof(StressDuringCorrectingBegin));
                 }
             }
@@ -382,9 +381,9 @@ namespace GALVENO.UI.Services.Prestress
             }
             set
             {
-                if (_stressDuringCorrectingEnd != value.Value)
+                if (_stressDuringCorrectingEnd != value.GetValueOrDefault())
                 {
-                    _stressDuringCorrectingEnd = value.Value;
+                    _stressDuringCorrectingEnd = value.GetValueOrDefault();
                     OnPropertyChanged(nameof(StressDuringCorrectingEnd));
                 }
             }
@@ -403,9 +402,9 @@ namespace GALVENO.UI.Services.Prestress
             }
             set
             {
-                if (_durationOfKeepingStress != value.Value)
+                if (_durationOfKeepingStress != value.GetValueOrDefault())
                 {
-                    _durationOfKeepingStress = value.Value;
+                    _durationOfKeepingStress = value.GetValueOrDefault();
                     OnPropertyChanged(nameof(DurationOfKeepingStress));
                 }
             }
@@ -425,9 +424,9 @@ namespace GALVENO.UI.Services.Prestress
             }
             set
             {
-                if (_initialStressBegin != value.Value)
+                if (_initialStressBegin != value.GetValueOrDefault())
                 {
-                    _initialStressBegin = value.Value;
+                    _initialStressBegin = value.GetValueOrDefault();
                     OnPropertyChanged(nameof(InitialStressBegin));
                 }
             }
@@ -447,9 +446,9 @@ namespace GALVENO.UI.Services.Prestress
             }
             set
             {
-                if (_initialStressEnd != value.Value)
+                if (_initialStressEnd != value.GetValueOrDefault())
                 {
-                    _initialStressEnd = value.Value;
+                    _initialStressEnd = value.GetValueOrDefault();
                     OnPropertyChanged(nameof(InitialStressEnd));
                 }
             }
