@@ -237,6 +237,7 @@ namespace GALVENO.UI.Services.Prestress
 				return false;
 			}
 			cm1D.RemoveCheckPosition(position);
+			cm.Modify();
 			project.StructuralModel.Commit();
 			return true;
 		}
@@ -296,7 +297,7 @@ namespace GALVENO.UI.Services.Prestress
 				checkPositionOnDesignMember1D.Member = checkMember;
 				checkPositionOnDesignMember1D.OnMember = onMember;
 				checkPositionOnDesignMember1D.Relative = relative;
-				checkPositionOnDesignMember1D.Position = position;
+				checkPositionOnDesignMember1D.Position = checkPosition;
 				if(cm1D.AddCheckPosition(checkPositionOnDesignMember1D))
 				{
 					return checkPositionOnDesignMember1D;
