@@ -491,8 +491,11 @@ namespace GALVENO.UI.Services.Prestress
 		public object Clone()
 		{
 			// MemberwiseClone shares structuralModel, modeler, parent and the PropertyChanged
-			// handlers; only the check position is replaced by a shallow copy.
+			// handlers; the own handler is moved to the clone and the check position is replaced
+			// by a shallow copy.
 			CheckPositionViewModel clone = this.MemberwiseClone() as CheckPositionViewModel;
+			clone.PropertyChanged -= this.OnPropertyChanged;
+			clone.PropertyChanged += clone.OnPropertyChanged;
 			if (clone.checkPosition != null)
 			{
 				clone.checkPosition = (this.checkPosition as ICopyable).GetShallowCopy() as ICheckPositionOnDesignMember1D;
@@ -525,7 +528,7 @@ namespace GALVENO.UI.Services.Prestress
 		{
 			// Only the "DeleteResults" notification raised by this view model itself clears
 			// results; every other property change passes through.
-			if (sender is CheckPositionViewModel && e.PropertyName.Equals("DeleteResults"))
+			if (sender is CheckPositionViewModel && "DeleteResults".Equals(e.PropertyName))
 			{
 				this.DeleteResultsCheckPosition();
 				if (this.parent != null && this.parent.ActualDesignMember != null)
