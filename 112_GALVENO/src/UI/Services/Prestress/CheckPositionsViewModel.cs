@@ -66,8 +66,8 @@ namespace GALVENO.UI.Services.Prestress
             get => selectedCheckPosition;
             set
             {
-                // When no SelectionChanged handler is attached, PropertyChanged for
-                // ActualCheckPosition is not raised either.
+                // PropertyChanged for ActualCheckPosition is raised even when no
+                // SelectionChanged handler is attached.
                 if (selectedCheckPosition == value)
                 {
                     return;
@@ -77,6 +77,7 @@ namespace GALVENO.UI.Services.Prestress
 
                 if (SelectionChanged == null)
                 {
+                    this.OnPropertyChanged(new PropertyChangedEventArgs(nameof(ActualCheckPosition)));
                     return;
                 }
                 SelectionChanged(this, prevSelected, selectedCheckPosition);
