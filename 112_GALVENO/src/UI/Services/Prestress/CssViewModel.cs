@@ -78,6 +78,7 @@ public class CssViewModel : NotifyPropertyChangedImpl, IDisposable
         OnPropertyChanged("CssPosition");
         OnPropertyChanged("CssPositionInfo");
         OnPropertyChanged("ActualMember");
+        OnPropertyChanged("ActualCssMaterial");
         OnPropertyChanged("CssPresentation");
         OnPropertyChanged("MaxCssPosition");
     }
