@@ -49,11 +49,13 @@ namespace GALVENO.UI.Services.Prestress
                         if (value > fromNextStageTimeInSeconds)
                         {
                             viewModel.PrestressedAttribute.LocalStageTime = fromNextStageTimeInSeconds;
+                            Update();
                             OnPropertyChanged("LocalStageTime");
                             return;
                         }
                     }
                     viewModel.PrestressedAttribute.LocalStageTime = value;
+                    Update();
                     OnPropertyChanged("LocalStageTime");
                 }
             }
