@@ -186,9 +186,8 @@ namespace GALVENO.UI.Services.Prestress
                       else if (combi != combinStage)
                       {   
                           // The index is taken from the model stage's list, not the design
-                          // stage's, so the replacement lands where the stage itself orders it; if
-                          // combi is not in that list the index is -1 and Insert throws.
-                          int i = stage.Combinations.IndexOf(combi);
+                          // stage's, so the replacement lands where the stage itself orders it.
+                          int i = stage.Combinations.IndexOf(combinStage);
                           designStage.Combinations.Remove(combi);
                           designStage.Combinations.Insert(i, combinStage);
                           changed = true;
@@ -302,9 +301,9 @@ namespace GALVENO.UI.Services.Prestress
         if (this.designMember != value)
         {
           this.designMember = value;
-          // The setter creates the attribute (last argument true), unlike the constructor, so a
-          // newly assigned member always gets prestress data.
-          this.prestressedAttribute = PrestressedDesignMemberTools.GetPrestressedAttribute(this.structuralModel, this.designMember, true);
+          // The setter reads the attribute without creating it; CheckPrestressedAtributeData then
+          // creates and syncs it when missing, so a newly assigned member always gets prestress data.
+          this.prestressedAttribute = PrestressedDesignMemberTools.GetPrestressedAttribute(this.structuralModel, this.designMember, false);
           this.CheckPrestressedAtributeData();
           this.OnPropertyChanged("DesignMember");
           this.OnPropertyChanged("PrestressedAttribute");
@@ -1411,9 +1410,8 @@ namespace GALVENO.UI.Services.Prestress
     }
 
     /// <summary>
-    /// With contexts, this returns true as soon as the first valid part has exactly one concrete
-    /// material, and false as soon as a part fails geometry; a valid part with mixed materials
-    /// moves on to the next part. No pretensioned context at all yields true.
+    /// With contexts, this returns false as soon as a part fails geometry or does not have exactly
+    /// one concrete material; otherwise true. No pretensioned context at all yields true.
     /// </summary>
     public bool IsValidForPretensionedTendon
     {
@@ -1432,9 +1430,9 @@ namespace GALVENO.UI.Services.Prestress
                 if (BeamDecomposition.IsValidPretensioned(part.Members, this.structuralModel, stage, PrestressedDesignMemberTools.IsWsBeam(this.structuralModel), out isStraight, out isSimpleSupport))
                 {
                   var materials = GetAllMaterialOnMembers(new List<int>() { 0, 1 }, part.Members);
-                  if (materials.Count() == 1 && materials.First() is IMatConcrete)
+                  if (!(materials.Count() == 1 && materials.First() is IMatConcrete))
                   {
-                    return true;
+                    return false;
                   }
                 }
                 else
