@@ -114,10 +114,11 @@ namespace GALVENO.UI.Services.Prestress
                 }
                 var old = selectedDesignMember;
                 selectedDesignMember = value;
-                // With no SelectionChanged subscriber, the field is updated but no property-change
-                // notification is raised.
+                // With no SelectionChanged subscriber, the field is updated and only the
+                // property-change notification is raised.
                 if (SelectionChanged == null)
                 {
+                    OnPropertyChanged(new PropertyChangedEventArgs("ActualDesignMember"));
                     return;
                 }
                 // The wait cursor is restored only if the handlers don't throw, because there is
