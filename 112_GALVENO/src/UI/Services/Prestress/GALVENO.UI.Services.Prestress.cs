@@ -54,7 +54,7 @@ namespace GALVENO.UI.Services.Prestress {
 
 		public GALVENO.UI.Services.Prestress.TendonViewModel Tendon {
 			get {
-				return tendon.Target as GALVENO.UI.Services.Prestress.TendonViewModel;
+				return tendon != null ? tendon.Target as GALVENO.UI.Services.Prestress.TendonViewModel : null;
 			}
 		}
 
