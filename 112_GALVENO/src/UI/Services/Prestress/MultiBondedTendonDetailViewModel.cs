@@ -435,12 +435,11 @@ namespace GALVENO.UI.Services.Prestress
 			}
 			set
 			{
-				// These setters dereference value, so assigning null throws
-				// InvalidOperationException. Once a blank field has been filled in, it cannot be
-				// cleared again.
-				if (durationOfShortTermRelaxation != value.Value)
+				// These setters accept null, so a field can be cleared again after it has been
+				// filled in.
+				if (durationOfShortTermRelaxation != value)
 				{
-					durationOfShortTermRelaxation = value.Value;
+					durationOfShortTermRelaxation = value;
 					OnPropertyChanged("DurationOfShortTermRelaxation");
 				}
 			}
@@ -463,9 +462,9 @@ namespace GALVENO.UI.Services.Prestress
 			}
 			set
 			{
-				if (anchorageSetBegin != value.Value)
+				if (anchorageSetBegin != value)
 				{
-					anchorageSetBegin = value.Value;
+					anchorageSetBegin = value;
 					OnPropertyChanged("AnchorageSetBegin");
 				}
 			}
@@ -486,9 +485,9 @@ namespace GALVENO.UI.Services.Prestress
 			}
 			set
 			{
-				if (anchorageSetEnd != value.Value)
+				if (anchorageSetEnd != value)
 				{
-					anchorageSetEnd = value.Value;
+					anchorageSetEnd = value;
 					OnPropertyChanged("AnchorageSetEnd");
 				}
 			}
@@ -509,9 +508,9 @@ namespace GALVENO.UI.Services.Prestress
 			}
 			set
 			{
-				if (stressDuringCorrectingBegin != value.Value)
+				if (stressDuringCorrectingBegin != value)
 				{
-					stressDuringCorrectingBegin = value.Value;
+					stressDuringCorrectingBegin = value;
 					OnPropertyChanged("StressDuringCorrectingBegin");
 				}
 			}
@@ -532,9 +531,9 @@ namespace GALVENO.UI.Services.Prestress
 			}
 			set
 			{
-				if (stressDuringCorrectingEnd != value.Value)
+				if (stressDuringCorrectingEnd != value)
 				{
-					stressDuringCorrectingEnd = value.Value;
+					stressDuringCorrectingEnd = value;
 					OnPropertyChanged("StressDuringCorrectingEnd");
 				}
 			}
@@ -557,9 +556,9 @@ namespace GALVENO.UI.Services.Prestress
 			}
 			set
 			{
-				if (durationOfKeepingStress != value.Value)
+				if (durationOfKeepingStress != value)
 				{
-					durationOfKeepingStress = value.Value;
+					durationOfKeepingStress = value;
 					OnPropertyChanged("DurationOfKeepingStress");
 				}
 			}
@@ -580,9 +579,9 @@ namespace GALVENO.UI.Services.Prestress
 			}
 			set
 			{
-				if (initialStressBegin != value.Value)
+				if (initialStressBegin != value)
 				{
-					initialStressBegin = value.Value;
+					initialStressBegin = value;
 					OnPropertyChanged("InitialStressBegin");
 				}
 			}
@@ -603,9 +602,9 @@ namespace GALVENO.UI.Services.Prestress
 			}
 			set
 			{
-				if (initialStressEnd != value.Value)
+				if (initialStressEnd != value)
 				{
-					initialStressEnd = value.Value;
+					initialStressEnd = value;
 					OnPropertyChanged("InitialStressEnd");
 				}
 			}
@@ -774,16 +773,15 @@ namespace GALVENO.UI.Services.Prestress
 		{
 			get
 			{
-				// IsCalculated only guarantees a positive limit. The .Value calls below throw if
-				// the initial stress on an active side is blank, for example when the tendons
-				// differ in that value.
+				// IsCalculated only guarantees a positive limit. A blank or inactive side counts
+				// as 0, for example when the tendons differ in that value.
 				if (IsCalculated)
 				{
 					// Ratio of initial stress to jack limit, taking the larger of the two sides.
 					// For example, 1300 / 1400 gives about 0.93, which is OK; 1450 / 1400 gives
 					// about 1.04, which is NG.
-					double begStress = (Indication == TendonIndication.End) ? 0 : InitialStressBegin.Value / LimitTendonStress.Value;
-					double endStress = (Indication == TendonIndication.Beginning) ? 0 : InitialStressEnd.Value / LimitTendonStress.Value;
+					double begStress = (IsStressingFromBegin && InitialStressBegin.HasValue) ? InitialStressBegin.Value / LimitTendonStress.Value : 0;
+					double endStress = (IsStressingFromEnd && InitialStressEnd.HasValue) ? InitialStressEnd.Value / LimitTendonStress.Value : 0;
 
 					return Math.Max(begStress, endStress);
 				}
