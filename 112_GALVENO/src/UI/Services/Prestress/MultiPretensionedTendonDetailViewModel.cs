@@ -177,8 +177,8 @@ namespace GALVENO.UI.Services.Prestress
         }
 
         /// <summary>
-        /// The InitialStressBegin setter reads value.Value, so a null assignment is not handled as
-        /// "mixed" here.
+        /// The InitialStressBegin setter ignores null input, so a mixed value stays null until a
+        /// number is entered.
         /// </summary>
         [CI.DataModel.LimitingValues(0.0, 1e12)]
         public double? InitialStressBegin
@@ -189,7 +189,7 @@ namespace GALVENO.UI.Services.Prestress
             }
             set
             {
-                if (initialStressBegin != value.Value)
+                if (value.HasValue && initialStressBegin != value.Value)
                 {
                     initialStressBegin = value.Value;
                     OnPropertyChanged(nameof(InitialStressBegin));
