@@ -6,6 +6,8 @@ namespace GALVENO.UI.Services.Prestress.Presenters
 {
 	public partial class FergusonControlPointPresenter
 	{
+		private GridLength? nextDirectionHeight;
+
 		public FergusonControlPointPresenter()
 		{
 			InitializeComponent();
@@ -22,8 +24,17 @@ namespace GALVENO.UI.Services.Prestress.Presenters
 				// A NaN next direction gets no visible row: zero height and a collapsed line.
 				if (double.IsNaN(fergusonControlPoint.NextDirection))
 				{
+					if (this.nextDirectionHeight == null)
+					{
+						this.nextDirectionHeight = this.nextDirection.Height;
+					}
 					this.nextDirection.Height = new GridLength(0);
 					this.nextDirectionLine.Visibility = Visibility.Collapsed;
+				}
+				else if (this.nextDirectionHeight.HasValue)
+				{
+					this.nextDirection.Height = this.nextDirectionHeight.Value;
+					this.nextDirectionLine.Visibility = Visibility.Visible;
 				}
 
 				this.DataContext = new FergusonControlPointViewModel(fergusonControlPoint);
