@@ -172,7 +172,7 @@ namespace GALVENO.UI.Services.Prestress
                 if (stressingProcedure != value)
                 {
                     stressingProcedure = value;
-                    OnPropertyChanged("StressingProcedure");
+                    OnPropertyChanged("StressingProcedureType");
                     OnPropertyChanged("DurationOfKeepingStress");
                     OnPropertyChanged("IsEnableDurationOfKeepingStress");
                 }
