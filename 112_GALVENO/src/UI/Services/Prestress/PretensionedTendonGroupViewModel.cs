@@ -165,7 +165,7 @@ namespace GALVENO.UI.Services.Prestress
       {
         var att = GetPretensionedTendonAttribute();
 	    // A null value is ignored, so clearing the cell keeps the stored bond strength.
-	    if(value != null && att.Fbpt != value.Value)
+	    if(value != null && att != null && att.Fbpt != value.Value)
 		{
 			att.Fbpt = value.Value;
 			// Modify marks the tendon as changed so that the new strength is taken into the
@@ -192,7 +192,7 @@ namespace GALVENO.UI.Services.Prestress
       set
       {
         var att = GetPretensionedTendonAttribute();
-	  if(value != null && att.Fbpd != value.Value)
+	  if(value != null && att != null && att.Fbpd != value.Value)
 		{
 			att.Fbpd = value.Value;
 			att.Modify();
