@@ -196,7 +196,7 @@ namespace GALVENO.UI.Services.Prestress
 				int counterTendons = 0;
 				foreach (DesignMemberViewModel m in parameters.SelectedDesignMembers)
 				{
-					if ((m.Print || parameters.ActualDesignMember))
+					if (m != null && (m.Print || parameters.ActualDesignMember))
 					{
 						counterDesignMembers++;
 						counterTendons += m.PrestressedAttribute.Tendons.Count;
