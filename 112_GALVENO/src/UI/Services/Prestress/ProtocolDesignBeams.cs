@@ -351,7 +351,7 @@ namespace GALVENO.UI.Services.Prestress
         /// </summary>
         private bool BeamChapterEmpty(IInputParam inputParameters, DesignMemberViewModel beam)
         {
-            if (beam == null)
+            if (beam == null || beam.PrestressedAttribute == null)
             {
                 return true;
             }
