@@ -28,13 +28,15 @@ namespace GALVENO.UI.Services.Prestress
         }
 
         /// <summary>
-        /// Hides the sections the current item has no content for. It only collapses and never
-        /// makes anything visible again, so a control that later gets an item with more content
-        /// keeps those sections hidden. The data context must be an IProtocolSettingsItem; null or
-        /// any other type throws.
+        /// Hides the sections the current item has no content for and shows the sections it has
+        /// content for, so a control that later gets an item with more content shows those sections
+        /// again. When the data context is not an IProtocolSettingsItem, nothing is changed.
         /// </summary>
         private void SetControlsEnabling()
         {
+            if (!(DataContext is IProtocolSettingsItem))
+                return;
+
             if (!(DataContext as IProtocolSettingsItem).ResultPictures)
             {
                 pictureHeader.Visibility = Visibility.Collapsed;
@@ -45,6 +47,12 @@ namespace GALVENO.UI.Services.Prestress
             }
             else
             {
+                pictureHeader.Visibility = Visibility.Visible;
+                pictureTable.Visibility = Visibility.Visible;
+                ProtocolSettingsItemPictureList.Visibility = Visibility.Visible;
+                Line3.Visibility = Visibility.Visible;
+                Line4.Visibility = Visibility.Visible;
+
                 // The picture list gets its data context and an explicit ItemsSource binding, both
                 // pointing at the item's PictureList.
                 ProtocolSettingsItemPictureList.DataContext = (DataContext as IProtocolSettingsItem).PictureList;
@@ -63,16 +71,29 @@ namespace GALVENO.UI.Services.Prestress
             }
             else
             {
+                Prop0.Visibility = Visibility.Visible;
+                Tables.Visibility = Visibility.Visible;
+
                 if ((DataContext as IProtocolSettingsItem).ResultExplanation == null)
                 {
                     sExplanation.Visibility = Visibility.Collapsed;
                     chExplanation.Visibility = Visibility.Collapsed;
+                }
+                else
+                {
+                    sExplanation.Visibility = Visibility.Visible;
+                    chExplanation.Visibility = Visibility.Visible;
                 }
 
                 if ((DataContext as IProtocolSettingsItem).ResultNonconformity == null)
                 {
                     sNonconformity.Visibility = Visibility.Collapsed;
                     chNonconformity.Visibility = Visibility.Collapsed;
+                }
+                else
+                {
+                    sNonconformity.Visibility = Visibility.Visible;
+                    chNonconformity.Visibility = Visibility.Visible;
                 }
             }
 
@@ -83,6 +104,9 @@ namespace GALVENO.UI.Services.Prestress
             }
             else
             {
+                Line1.Visibility = Visibility.Visible;
+                ProtocolSettingsItemTableList.Visibility = Visibility.Visible;
+
                 // Same wiring as the picture list, here for TableList.
                 ProtocolSettingsItemTableList.DataContext = (DataContext as IProtocolSettingsItem).TableList;
 
