@@ -274,7 +274,7 @@ namespace GALVENO.UI.Services.Prestress
 						retList.Add(ptData);
 					}
 					else
-						ind--;
+						continue;
 				}
 				//---calculated pts
 				if (span.Curve != null && span.Curve.Segments != null)
