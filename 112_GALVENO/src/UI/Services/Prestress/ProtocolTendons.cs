@@ -115,7 +115,7 @@ namespace GALVENO.UI.Services.Prestress
                         foreach (DesignMemberViewModel designMemberVM in inputParam.SelectedDesignMembers)
                         {
                             // Members without a prestressed attribute are skipped here. The stress
-                            // loop further down does not make this check.
+                            // loop further down skips them as well.
                             if (designMemberVM != null &&
                                 designMemberVM.PrestressedAttribute != null)
                             {
@@ -223,11 +223,10 @@ namespace GALVENO.UI.Services.Prestress
                                                 // zjistim stavy, pokud maji nejake ztraty
                                                 ITendonStageResult state0 = null;
                                                 ITendonStageResult stateN = null;
-                                                // tendonResult is dereferenced here even though the
-                                                // null check above allows for null. Stage results
-                                                // are queried only when short-term losses exist;
-                                                // otherwise both states stay null.
-                                                if (tendonResult.ListShortTermLosses.Any())
+                                                // Stage results are queried only when a result
+                                                // exists and has short-term losses; otherwise both
+                                                // states stay null.
+                                                if (tendonResult != null && tendonResult.ListShortTermLosses.Any())
                                                 {
                                                     var listStages = inputParam.TendonsStageResultProvider.GetTendonPrestressedStageResult(tendon, tendonResult);
                                                     // state0 and stateN are the first and last
@@ -285,8 +284,8 @@ namespace GALVENO.UI.Services.Prestress
                                             CalculationSetup calcSetup = inputParam.Project.ConcreteSetup;
                                             // The result and stages are fetched again in this
                                             // branch. The same rule applies: losses decide whether
-                                            // stage states are read, and tendonResult is
-                                            // dereferenced without a null guard.
+                                            // stage states are read, and tendonResult may be
+                                            // null when no result is stored.
                                             ITendonResult tendonResult = inputParam.TendonResults.GetResult(tendon,
                                                 designMemberVM.PrestressedAttribute.GetPretensionedCalculationData(tendon, calcSetup, inputParam.Project.ProjectConcreteCalcData));
                                             if (tendonResult != null)
@@ -296,7 +295,7 @@ namespace GALVENO.UI.Services.Prestress
 
                                             ITendonStageResult state0 = null;
                                             ITendonStageResult stateN = null;
-                                            if (tendonResult.ListShortTermLosses.Any())
+                                            if (tendonResult != null && tendonResult.ListShortTermLosses.Any())
                                             {
                                                 var listStages = inputParam.TendonsStageResultProvider.GetTendonPrestressedStageResult(tendon, tendonResult);
                                                 state0 = listStages != null && listStages.Any() ? listStages.FirstOrDefault() : null;
@@ -394,7 +393,7 @@ namespace GALVENO.UI.Services.Prestress
                                             // Equivalent-load tables and the drawing are built
                                             // from tendonResult.EquivalentLoad, so they need a
                                             // result for this tendon.
-                                            if (settings.EquivalentLoadEx)
+                                            if (settings.EquivalentLoadEx && tendonResult != null)
                                             {
                                                 HtmlProtocolChapter equivalentLoadChapterRow = new HtmlProtocolChapter()
                                                 {
@@ -463,7 +462,7 @@ namespace GALVENO.UI.Services.Prestress
                                                 }
                                                 tendonChapterRow.AddProtocolChapter(equivalentLoadChapterRow);
                                             }
-                                            if (settings.LossesEx)
+                                            if (settings.LossesEx && tendonResult != null)
                                             {
                                                 // A fresh default TendonResultSetting picks which
                                                 // short-term losses are presented. It is not the
@@ -557,6 +556,10 @@ namespace GALVENO.UI.Services.Prestress
                         // NaPnuti
                         foreach (DesignMemberViewModel designMemberVM in inputParam.SelectedDesignMembers)
                         {
+                            if (designMemberVM == null || designMemberVM.PrestressedAttribute == null)
+                            {
+                                continue;
+                            }
                             // Stresses are read from the check result storage for this member, at
                             // mesh points, with ultimate extremes.
                             LinearElasticMemberStress linearElasticMemberStress = new LinearElasticMemberStress(inputParam.Project.CheckResultStorage.QueryWithElement(designMemberVM.DesignMember), StressPointType.Mesh, ResultsExtreme.Ultimate);
@@ -653,10 +656,10 @@ namespace GALVENO.UI.Services.Prestress
                 {
                     foreach (DesignMemberViewModel designMemberVM in inputParam.SelectedDesignMembers)
                     {
-                        if (designMemberVM != null)
+                        if (designMemberVM != null && designMemberVM.PrestressedAttribute != null)
                         {
-                            // This dereferences PrestressedAttribute without a null check.
-                            // GenerateDetailed checks it before this point.
+                            // Members without a prestressed attribute are skipped, as in
+                            // GenerateDetailed.
                             if (designMemberVM.PrestressedAttribute.ReportSetting.Print || inputParam.ActualDesignMember)
                             {
                                 if (designMemberVM.PrestressedAttribute.Tendons.Any())
