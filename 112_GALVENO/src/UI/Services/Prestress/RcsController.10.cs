@@ -230,16 +230,18 @@ namespace GALVENO.UI.Services.Prestress {
                                     if (prestressedAttribute != null) {
                                         foreach (var tendon in prestressedAttribute.Tendons.Where(td => td is IPretensionedTendon)) {
                                             var ptg = tendon as IPretensionedTendonGroup;
+                                            tendonResult = null;
                                             if (ptg != null && ptg.Tendons.Any()) 
                                             {
                                                 // Short-term losses are calculated for the first
                                                 // tendon of the group only, and its result stands
-                                                // for the whole group. tendonResult is passed by
-                                                // ref, so a group with no tendons reuses the
-                                                // previous group's result.
+                                                // for the whole group. A tendon without a result
+                                                // is skipped.
                                                 var pretensionedCalcData3 = GetPretensionedCalcData(rcsProject, designMember, ptg.Tendons.First(), tendonDesignerProject);
                                                 lossesCalculatorProvider.CalculateShorttermLosses(ptg.Tendons.First() as ITendonCalculationData, pretensionedCalcData3, losesCalculationSetup, ref tendonResult);
                                             }
+                                            if (tendonResult == null)
+                                                continue;
                                             double trlBegin;
                                             tendonResult.GetCharacteristicPointValue(CharacteristicPoint.MAX_TRANSMISSION_LENGTH, out trlBegin);
                                             double trlEnd;
@@ -402,16 +404,15 @@ namespace GALVENO.UI.Services.Prestress {
                     TendonLptMap item;
                     if(previousMapTendonLpt.TryGetValue(tndRes.Tendon, out item))
                     {
-                        // Begining and End are read without a null check, so a previous map entry
-                        // must hold both items.
-                        if (item.Begining.Result2 is TransmissionZoneDIN)
+                        // Begining and End are each read only when present in the previous map entry.
+                        if (item.Begining != null && item.Begining.Result2 is TransmissionZoneDIN)
                         {
                             var tZone = item.Begining.Result2 as TransmissionZoneDIN;
                             if (tZone.Cracked == true)
                                 coefBegin = 1.0d - tZone.CrackedLength;
                         }
 
-                        if (item.End.Result2 is TransmissionZoneDIN)
+                        if (item.End != null && item.End.Result2 is TransmissionZoneDIN)
                         {
                             var tZone = item.End.Result2 as TransmissionZoneDIN;
                             if (tZone.Cracked == true)
