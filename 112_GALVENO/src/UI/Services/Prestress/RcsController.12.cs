@@ -623,7 +623,7 @@ namespace GALVENO.UI.Services.Prestress
 										{
 											var stageAgeResult = stages.FirstOrDefault(s => s.UniqueID == lossAge.StageGUID);
 
-											if (stageAgeResult != axis.Item1)
+											if (lossAge.StageGUID != axis.Item1.Stage.UniqueID)
 											{
 												if (stageAgeResult != null)
 												{
