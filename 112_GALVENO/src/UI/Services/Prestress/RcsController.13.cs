@@ -261,6 +261,10 @@ namespace GALVENO.UI.Services.Prestress {
 		    IPretensionedCalculationData pereCalc = GetPretensionedCalcData(rcsApp, designMember, ptg.Tendons.First(), tendonDesignerProject);
 		    tendonResult = tendonResults.GetResult(ptg, pereCalc, null, true, false);
 		}
+		if (tendonResult == null)
+		{
+		    continue;
+		}
 			    
 		// jen pro nasledujici stop pointy - point of contraflexure, point of zero moment, Xi
 		foreach (var specialPointValues in new[] { CharacteristicPoint.PointOfContraflexure, CharacteristicPoint.PointOfZeroMoment, CharacteristicPoint.Xi, CharacteristicPoint.Transfer })
@@ -396,7 +400,7 @@ namespace GALVENO.UI.Services.Prestress {
 				foreach (var result in relPosList)
 				{
 					//jeste se vyhodnoti jestli pozice uz v seznamu pozic neni
-					if (!designMemberPositions.Any(dmp => dmp.Member == beamMember && dmp.PositionAbsolute.IsEqual(result, 1e-6)))
+					if (!designMemberPositions.Any(dmp => dmp.Member == beamMember && dmp.MemberPositionRelative.IsEqual(result, 1e-6)))
 					{
 						for (int ii = 0; ii < designMemberPositions.Count; ii++)
 						{
