@@ -238,8 +238,9 @@ namespace GALVENO.UI.Services.Prestress
                     // The last construction stage by time is used to read the member history. The
                     // result is null when no stage exists.
                     var lastConstrStage = tendonDesignerProject.StructuralModel.ContainerStorage.GetContainer<IConstructionStage>().GetElements().Values.OrderBy(st => st.Time).LastOrDefault();
-                    // tendonsLptMaps is never filled on this path, so this loop depends on the
-                    // maps being non-null when the finite element branch is reached.
+                    // tendonsLptMaps is filled here with a beginning and an end entry per tendon.
+                    IDictionary<ISingleCheckSection, IDictionary<ITendonBar, TendonPosition>> sectionTendonsMap;
+                    this.CreateRcsProjectForTransmissionLength(null, out tendonsLptMaps, out sectionTendonsMap);
                     foreach (var data in tendonsLptMaps)
                     {
                         ILoadingHistory history =null;
@@ -388,9 +389,8 @@ namespace GALVENO.UI.Services.Prestress
                                     nonConformityItems,
                                     typeof(CheckMemberNotValid).GUID,
                                     designMember.Name);
-                                // Unlike the other failed checks, this one leaves the whole member
-                                // loop, so later design members are not imported.
-                                break;
+                                // Like the other failed checks, this one skips only this member.
+                                continue;
                             }
                             else
                             {
