@@ -656,9 +656,12 @@ namespace GALVENO.UI.Services.Prestress
 			// Done by distance.
 			double positionOnElem;
 			int index;
-			// This uses the position relative to the design member, while the caller uses the
-			// member position for its own segment lookup.
-			GeomOperation.GetSegmentAtPosition(designMemberPosition.Member.Geometry, designMemberPosition.PositionRelative, out positionOnElem, out index);
+			// This uses the member position, as the caller does for its own segment lookup.
+			if (GeomOperation.GetSegmentAtPosition(designMemberPosition.Member.Geometry, designMemberPosition.MemberPositionRelative, out positionOnElem, out index) == null)
+			{
+				index = 0;
+			}
+
 			IElement1D element1D = designMemberPosition.Member.Elements1D[index];
 			var crossSection = element1D.CrossSectionBegin;
 
