@@ -315,10 +315,7 @@ public class UncoiledViewPresentationSettings : SettingsDataBase
             if( this.beamReportType != value)
             {
                 this.beamReportType = value;
-                if (this.beamReportType == BeamReportType.RcBeamModeling)
-                {
-                    this.NotifyPropertyChanged("BeamReportType");
-                }
+                this.NotifyPropertyChanged("BeamReportType");
             }
         }
     }
