@@ -97,7 +97,11 @@ namespace GALVENO.UI.Services.Prestress
       {
         // The final index reaches or passes the beam end and is clamped back to it. Example:
         // length 10 and distance 3 give count 5, at 0, 3, 6, 9 and 10. A PositionsDistance of zero
-        // makes the count infinite.
+        // generates no positions.
+        if (sliceGenerationViewModel.PositionsDistance == 0.0)
+        {
+          return;
+        }
         double count = Math.Ceiling(length / sliceGenerationViewModel.PositionsDistance) + 1;
         for (int i = 0; i < count; i++)
         {
@@ -156,6 +160,10 @@ namespace GALVENO.UI.Services.Prestress
         double length = GeomOperation.GetLength(member.Geometry);
         // Example: a member 7 long with distance 2 gives count 5. The relative positions are 0,
         // 2/7, 4/7, 6/7 and 1 after the clamp.
+        if (sliceGenerationViewModel.PositionsDistance == 0.0)
+        {
+          return;
+        }
         double count = Math.Ceiling(length / sliceGenerationViewModel.PositionsDistance) + 1;
         for (int i = 0; i < count; i++)
         {
