@@ -251,6 +251,8 @@ namespace GALVENO.UI.Services.Prestress
       {
         clone.slicePosition = (this.slicePosition as ICopyable).GetShallowCopy() as ISlicePosition;
       }
+      clone.PropertyChanged -= this.OnPropertyChanged;
+      clone.PropertyChanged += clone.OnPropertyChanged;
       return clone;
     }
 
@@ -270,7 +272,7 @@ namespace GALVENO.UI.Services.Prestress
       {
         // "DeleteResults" is a signal rather than a real property. It clears this slice's results
         // and asks the design beam to refresh.
-        if (e.PropertyName.Equals("DeleteResults"))
+        if (e.PropertyName == "DeleteResults")
         {
           DeleteResultsSlicePosition();
           designBeam.NotifyPropertyChanged("Positions");
