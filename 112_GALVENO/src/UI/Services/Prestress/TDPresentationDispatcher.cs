@@ -79,10 +79,10 @@ namespace GALVENO.UI.Services.Prestress
                 }
             else if (sceneType == TendonDesignerScene2DPresenters.TendonLosses)
                 {
-                // Only the tendon is checked. designMember may be null here, and project,
+                // Only the tendon and its result are checked. designMember may be null here, and project,
                 // presentationSettings and tendonsStageResultProvider are dereferenced without a
                 // check.
-                if (tendon == null)
+                if (tendon == null || tendonResult == null)
                     {
                     return false;
                     }
