@@ -316,10 +316,12 @@ namespace GALVENO.UI.Services.Prestress
 
         private void BuildProtocol(ProtocolType type, IEnumerable selectedBeams, bool actualDesignMember)
         {
-            // The previous override cursor is saved so it can be restored at the end. An exception
-            // before that point leaves the wait cursor set.
+            // The previous override cursor is saved so it can be restored at the end, also when
+            // report generation throws.
             var currentCursor = Mouse.OverrideCursor;
             Mouse.OverrideCursor = Cursors.Wait;
+            try
+            {
 
             foreach (var db in selectedBeams)
             {
@@ -428,7 +430,11 @@ namespace GALVENO.UI.Services.Prestress
                 // refreshed after the protocol view is activated.
                 PrintCommand.RaiseCanExecuteChanged();
             }
-            Mouse.OverrideCursor = currentCursor;
+            }
+            finally
+            {
+                Mouse.OverrideCursor = currentCursor;
+            }
         }
 
         /// <summary>
