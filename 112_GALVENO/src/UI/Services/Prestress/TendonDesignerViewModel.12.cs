@@ -452,7 +452,7 @@ namespace GALVENO.UI.Services.Prestress
                             }
                             else
                             {
-                                var exc = ex.InnerExceptions.FirstOrDefault(e => e is OperationCanceledException);
+                                var exc = ex.InnerExceptions.FirstOrDefault();
                                 if (exc != null)
                                 {
                                     throw exc;
@@ -512,7 +512,7 @@ namespace GALVENO.UI.Services.Prestress
                 }
                 else
                 {
-                    var exc = ex.InnerExceptions.FirstOrDefault(e => e is OperationCanceledException);
+                    var exc = ex.InnerExceptions.FirstOrDefault();
                     if (exc != null)
                     {
                         throw exc;
