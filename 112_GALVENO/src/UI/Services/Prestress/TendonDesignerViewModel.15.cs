@@ -666,7 +666,7 @@ namespace GALVENO.UI.Services.Prestress
                 }
                 else
                 {
-                    Exception ex = e.InnerExceptions.FirstOrDefault(x => x is OperationCanceledException);
+                    Exception ex = e.InnerExceptions.FirstOrDefault();
                     // throw exception to main app
                     if (ex != null)
                     {
