@@ -521,7 +521,17 @@ namespace GALVENO.UI.Services.Prestress
                 if (copiedTendon == null)
                 {
                     availableMainRefresh = true;
-                    return;
+                    if (copiedTendons.Any())
+                    {
+                        container.Refresh(false);
+                        designMembersViewModel.ActualDesignMember.DataChanged(null);
+                        ActualTendon = copiedTendons.Last();
+                        Project.ContainerStorage.GetContainer<ITendonSourceGeometry>().Refresh(false);
+                        Project.StructuralModel.Commit();
+                        TendonCommand.RaiseCanExecuteChanged();
+                    }
+
+                    break;
                 }
 
                 copiedTendons.Add(copiedTendon);
@@ -632,6 +642,7 @@ namespace GALVENO.UI.Services.Prestress
 
             object view = regionManager.Regions["MainRegion"].GetView("View3D");
             List<ITendon> copiedTendons = new List<ITendon>();
+            bool copyFailed = false;
             foreach (var itTen in listTendon)
             {
                 // get source tendon for copying
@@ -643,7 +654,18 @@ namespace GALVENO.UI.Services.Prestress
                     if (copiedTendon == null)
                     {
                         availableMainRefresh = true;
-                        return;
+                        if (copiedTendons.Any())
+                        {
+                            container.Refresh(false);
+                            designMembersViewModel.ActualDesignMember.DataChanged(null);
+                            ActualTendon = copiedTendons.Last();
+                            Project.ContainerStorage.GetContainer<ITendonSourceGeometry>().Refresh(false);
+                            Project.StructuralModel.Commit();
+                            TendonCommand.RaiseCanExecuteChanged();
+                        }
+
+                        copyFailed = true;
+                        break;
                     }
 
                     copiedTendons.Add(copiedTendon);
@@ -665,6 +687,11 @@ namespace GALVENO.UI.Services.Prestress
                     }
 
                     lastTendon = copiedTendon;
+                }
+
+                if (copyFailed)
+                {
+                    break;
                 }
             }
 
