@@ -100,8 +100,8 @@ namespace GALVENO.UI.Services.Prestress
 
             // Both tables are sorted by X so the first and last points give each curve's start and
             // end; a table the user left out of order still yields a valid polygon.
-            List<System.Windows.Point> pointsYSorted = pointsTable.PointsY.OrderBy(p => p.X).ToList();
-            List<System.Windows.Point> pointsZSorted = pointsTable.PointsZ.OrderBy(p => p.X).ToList();
+            List<System.Windows.Point> pointsYSorted = (pointsTable.PointsY ?? new List<System.Windows.Point>()).OrderBy(p => p.X).ToList();
+            List<System.Windows.Point> pointsZSorted = (pointsTable.PointsZ ?? new List<System.Windows.Point>()).OrderBy(p => p.X).ToList();
 
             double lengthY = 0;
             double lengthZ = 0;
@@ -381,7 +381,7 @@ namespace GALVENO.UI.Services.Prestress
             if (DesignMembers != null && DesignMembers.ActualDesignMember != null && DesignMembers.ActualDesignMember.IsLoadCaseContext)
             {
                 memberAllocation = (Tendons.ActualTendon.Tendon as ITendonSolverData).Allocation;
-                constructionStage = DesignMembers.ActualDesignMember.ActualLoadCasePartContext.StageContext.Stage;
+                constructionStage = DesignMembers.ActualDesignMember.ActualLoadCasePartContext != null ? DesignMembers.ActualDesignMember.ActualLoadCasePartContext.StageContext.Stage : null;
             }
             else
             {
