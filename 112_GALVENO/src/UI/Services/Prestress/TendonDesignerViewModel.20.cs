@@ -365,6 +365,8 @@ namespace GALVENO.UI.Services.Prestress
                 var doubleComp = new DoubleEqualityComparer();
                 doubleComp.Tolerance = 0.0001;
 
+                Matrix baseLocalMatrix = localMatrix;
+
                 for (int i = 0; i < actualDesignMember.Members.Count; i++)
                 {
                     bool isInUeExhibitionVisibleCS = true;
@@ -376,10 +378,10 @@ namespace GALVENO.UI.Services.Prestress
                     // becomes the horizontal offset of this member. Only the linear part of the
                     // matrix acts on a Vector, so its translation is not added twice.
                     System.Windows.Vector v = matrix.Transform(new System.Windows.Vector(dx, 0)); //maintain3DDir
+                    localMatrix = baseLocalMatrix;
                     localMatrix.OffsetX = v.X;
-                    // The scale is applied to the local matrix and is not reset between
-                    // iterations, so a member whose direction differs from the previous one flips
-                    // the mirrored state again.
+                    // The local matrix starts again from the base matrix for each member, so the
+                    // horizontal mirroring depends only on this member's direction.
                     localMatrix.Scale(beamSegmentsDirections[i] > 0 ? 1 : -1, 1);
 
                     var outlinePen = brushOutline;
@@ -520,8 +522,8 @@ namespace GALVENO.UI.Services.Prestress
             {
                 new System.Windows.Point(span.BeginDx, span.BeginProjectionPoint[span.BeginProjectionPoint.Count - 1]),
                 new System.Windows.Point(span.EndDx, span.EndProjectionPoint[span.EndProjectionPoint.Count - 1]),
-                new System.Windows.Point(span.EndDx, span.BeginProjectionPoint[0]),
-                new System.Windows.Point(span.BeginDx, span.EndProjectionPoint[0])
+                new System.Windows.Point(span.EndDx, span.EndProjectionPoint[0]),
+                new System.Windows.Point(span.BeginDx, span.BeginProjectionPoint[0])
 
             };
         }
