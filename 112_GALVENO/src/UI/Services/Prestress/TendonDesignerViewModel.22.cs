@@ -156,7 +156,7 @@ namespace GALVENO.UI.Services.Prestress
             if (segment is LineSegment2D)
             {
               // Distance from start of beam
-              Point fromPt = (Point)(crv.StartPoint + mv);
+              Point fromPt = (Point)crv.StartPoint;
               // The reference start point is passed by ref as the segment's start, since segments
               // carry only their end point.
               double distSp = segment.GetLength(ref fromPt);
@@ -166,7 +166,7 @@ namespace GALVENO.UI.Services.Prestress
               szLabel += "\t" + GLConverter.Instance.Convert(distSp, typeof(string), null, System.Globalization.CultureInfo.CurrentUICulture);
 
               // Add text
-              var pos = new Point((fromPt.X + segment.EndPoint.X + mv.X) / 2, (fromPt.Y + segment.EndPoint.Y) / 2);
+              var pos = new Point((fromPt.X + segment.EndPoint.X) / 2 + mv.X, (fromPt.Y + segment.EndPoint.Y) / 2);
               sceneTendon.AddText(szLabel, textHeight, pos, 0, Scene2D.TextAlign.Center, null, null);
 
               return null;
@@ -200,7 +200,7 @@ namespace GALVENO.UI.Services.Prestress
         int pointSeg = 1;
         // Create text labels
         string extHd;
-        Point startPt = (Point)(crv.StartPoint + mv);
+        Point startPt = (Point)crv.StartPoint;
         for (int i = 0; i < crv.Segments.Count; ++i)
         {
           var segment = crv.Segments[i];
@@ -246,7 +246,7 @@ namespace GALVENO.UI.Services.Prestress
           }
 
           // Find reference point on segment
-          IdaComPoint2D endPt = segment.EndPoint + mv;
+          IdaComPoint2D endPt = segment.EndPoint;
           // The label anchor sits at the horizontal midpoint of the segment, and the curve height
           // there is looked up by X.
           double refCoord = startPt.X + (endPt.X - startPt.X) * 0.5;
@@ -275,8 +275,8 @@ namespace GALVENO.UI.Services.Prestress
 
             // Add leader
             Point[] pts = new Point[1];
-            pts[0] = (localMatrix).Transform((new Point(refCoord, coords[0])));
-            Point ptText = new Point(refCoord - 0.2, boundBox.Top - 0.5);
+            pts[0] = (localMatrix).Transform((new Point(refCoord + mv.X, coords[0])));
+            Point ptText = new Point(refCoord + mv.X - 0.2, boundBox.Top - 0.5);
             sceneTendon.AddLeader(pts, leaderTag, null, ptText, textHeight * coeffHeightHeader, Scene2D.DimAlign.Horizontal,
                 dp, null, false, false, false);
 
@@ -293,8 +293,8 @@ namespace GALVENO.UI.Services.Prestress
             // tangent decides whether a point label is drawn; a smooth join gives zero and is
             // skipped.
             var tg = segment.GetTangentOnSegment(ref startPt, 1.0);
-            endPt = segment.EndPoint + mv;
-            Point pt = (Point)(segment.EndPoint + mv);
+            endPt = segment.EndPoint;
+            Point pt = (Point)segment.EndPoint;
             var tg2 = nextSegment.GetTangentOnSegment(ref pt, 0.0);
             angle = Math.Abs(Vector.AngleBetween(tg, tg2));
 
@@ -302,8 +302,8 @@ namespace GALVENO.UI.Services.Prestress
             {
               // Add leader
               Point[] pts = new Point[1];
-              pts[0] = (localMatrix).Transform((Point)endPt);
-              Point ptText = new Point(endPt.X - 0.2, boundBox.Top - 0.5);
+              pts[0] = (localMatrix).Transform((Point)endPt + mv);
+              Point ptText = new Point(endPt.X + mv.X - 0.2, boundBox.Top - 0.5);
               sceneTendon.AddLeader(pts, "P" + pointSeg, null, ptText, textHeight * coeffHeightHeader, Scene2D.DimAlign.Horizontal,
                   dp, null, false, false, false);
 
@@ -317,8 +317,8 @@ namespace GALVENO.UI.Services.Prestress
             }
           }
 
-          // The end point, already shifted by mv, becomes the start of the next segment, which
-          // keeps every segment in the same absolute frame.
+          // The end point, in the curve's local frame, becomes the start of the next segment, which
+          // keeps every segment in the same frame.
           startPt = (Point)(endPt);
         }
 
@@ -327,9 +327,9 @@ namespace GALVENO.UI.Services.Prestress
           int maxColCount = 10;
           if (sceneSegments.Count > maxColCount)
           {
-            // Integer division plus one always leaves at least one row: 25 labels give 25 / 10 + 1
-            // = 3 rows, and exactly 20 labels give 3 rows with the first row left empty.
-            int rowCount = sceneSegments.Count / maxColCount + 1;
+            // Rounding the division up gives just enough rows: 25 labels give 3 rows, and exactly
+            // 20 labels give 2 rows.
+            int rowCount = (sceneSegments.Count + maxColCount - 1) / maxColCount;
             Scene2D[,] sceneGrd = new Scene2D[maxColCount, rowCount];
             // Rows fill from the last index down to zero, so the first labels land in the bottom
             // row of the grid.
