@@ -184,7 +184,7 @@ namespace GALVENO.UI.Services.Prestress
       //body z tendonu
       foreach (Point pp in distancePoints)
       {
-        if (stationB.Any(p => GALVENO.Extension.IsEqual(p.X, pp.X)))
+        if (stationB.Any(p => GALVENO.Extension.IsEqual(p.X, pp.X + moveVector.X)))
           continue;
 
         stationB.Add(new Point(pp.X + moveVector.X, 0));
@@ -208,7 +208,7 @@ namespace GALVENO.UI.Services.Prestress
       //body z tendonu
       foreach (Point pp in entityPoints)
       {
-        if (stationB.Any(p => GALVENO.Extension.IsEqual(p.X, pp.X)))
+        if (stationB.Any(p => GALVENO.Extension.IsEqual(p.X, pp.X + moveVector.X)))
           continue;
 
         stationB.Add(new Point(pp.X + moveVector.X, 0));
