@@ -138,7 +138,7 @@ namespace GALVENO.UI.Services.Prestress
 				if (element != null && element.HasEccentricity)
 				{
 					// point origin
-					var tmp = lip.Geometry;
+					var tmp = clip.Geometry = new Point3D(lip.Geometry);
 					// eccentricities
 					double ex = element.GetEccentricityX(relPosition);
 					double ey = element.GetEccentricityY(relPosition);
@@ -493,13 +493,14 @@ namespace GALVENO.UI.Services.Prestress
 
 			}
 
-			if ((settings.TextDepict == TextDepiction.Extreme && globalExtremes.IsInitialized) || xAxis) {
+			if ((settings.TextDepict == TextDepiction.Extreme || xAxis) && globalExtremes.IsInitialized) {
 				PresentExtremeForce(scene, settings, concConv, provider, globalExtremes.MaxNegative);
 				PresentExtremeForce(scene, settings, concConv, provider, globalExtremes.MaxPositive);
 				PresentExtremeForce(scene, settings, concConv, provider, globalExtremes.MinNegative);
 				PresentExtremeForce(scene, settings, concConv, provider, globalExtremes.MinPositive);
 
-			} else if (settings.TextDepict == TextDepiction.LocalExtreme) {
+			}
+			if (settings.TextDepict == TextDepiction.LocalExtreme) {
 
 				// The last extreme still being tracked is added here, as it is only stored when
 				// the sign changes.
