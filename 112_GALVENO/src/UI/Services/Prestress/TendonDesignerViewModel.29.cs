@@ -386,6 +386,15 @@ namespace GALVENO.UI.Services.Prestress
 				tendonSettings.DimensionHorizontalPosition = 0.5;
 				bool highlightAllTendons = drawSetting.HighlightAllTendons;
 				double memberPositionXReal = 0.0;
+				GALVENO.StructModel.Structure.IMember1D member3DGeometry = (actualTendon.Geometry.ReferenceGeometry as GALVENO.StructModel.Structure.ITendonReferenceGeometryMember1D).SortedMembers.FirstOrDefault<GALVENO.StructModel.Structure.IMember1D>();
+				foreach (GALVENO.StructModel.Structure.IMember1D member in actualDesignMember.Members.OfType<GALVENO.StructModel.Structure.IMember1D>())
+				{
+					if (member == member3DGeometry)
+					{
+						break;
+					}
+					memberPositionXReal += CI.Geometry3D.GeomOperation.GetLength(member.Geometry) * scaleGlobal;
+				}
                 rect.Union(DrawTendon(beamScene, matrix, actualTendon, projection, rect, highlightAllTendons, -1, tendonSettings, localScale, null, drawSetting.TendonDimLines, false, false, false, dimTextHeight, false, memberPositionXReal));
 				string title = GALVENO.UI.Services.Prestress.Properties.Resources.Plane + " XZ";
 				if (projection == CI.Geometry2D.Projection2D.XY)
