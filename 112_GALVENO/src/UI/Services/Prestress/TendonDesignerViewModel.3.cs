@@ -589,11 +589,14 @@ namespace GALVENO.UI.Services.Prestress
 								this.Project.ResetResults();
 								// The object is created only for its constructor's effect on the
 								// check positions; the reference itself is never used.
-								CheckPositionCollectionDispose items =
-									new CheckPositionCollectionDispose(
-										DesignMembers.ActualDesignMember.ActualCommonTendon
-												.ChosenTendons.DesignMember.CheckPositions);
-								DesignMembers.ActualDesignMember.NotifyPropertyChanged("CheckPositions");
+								if (DesignMembers.ActualDesignMember != null)
+								{
+									CheckPositionCollectionDispose items =
+										new CheckPositionCollectionDispose(
+											DesignMembers.ActualDesignMember.ActualCommonTendon
+													.ChosenTendons.DesignMember.CheckPositions);
+									DesignMembers.ActualDesignMember.NotifyPropertyChanged("CheckPositions");
+								}
 							}
 							else if (this.currentCalculationStatus ==
 									 CalculationControl.CalculationStatus.FirstStepFinished)
@@ -606,8 +609,11 @@ namespace GALVENO.UI.Services.Prestress
 
 							// The new status is copied to the tendon's calculation control last,
 							// after the results have been reset.
-							DesignMembers.ActualDesignMember.ActualCommonTendon.CalculateControl.CurrentCalculationStatus =
-								this.currentCalculationStatus;
+							if (DesignMembers.ActualDesignMember != null)
+							{
+								DesignMembers.ActualDesignMember.ActualCommonTendon.CalculateControl.CurrentCalculationStatus =
+									this.currentCalculationStatus;
+							}
 						}
 					}));
 			}
@@ -625,7 +631,7 @@ namespace GALVENO.UI.Services.Prestress
 		{
 			// Static and structural loads and prestress loads are summed into one InternalForce;
 			// loads whose impulse is not an InternalForce add nothing to the total.
-			var first = combiLoads.FirstOrDefault();
+			var first = combiLoads.FirstOrDefault() ?? prestress.FirstOrDefault();
 
 			var totalForce = new InternalForce();
 			foreach (var load in combiLoads)
@@ -644,9 +650,9 @@ namespace GALVENO.UI.Services.Prestress
 				}
 			}
 
-			// first is null when combiLoads is empty, so this throws; callers only pass a list
-			// when the matching combination flag is set, and CombiType and Time are taken from the
-			// first static/structural load, never from the prestress loads.
+			// Callers only pass a list when the matching combination flag is set; CombiType and
+			// Time are taken from the first static/structural load, or from the first prestress
+			// load when there is no static/structural load.
 			var res = new InputLoad
 			{
 				LoadImpulse = totalForce,
