@@ -355,7 +355,7 @@ namespace GALVENO.UI.Services.Prestress
             // The icon is a tenth of the axis length.
             double iconSize = p2.X / 10;
 
-            new Scene2D().AddImage(mixerImage, new Rect(0, 0, iconSize, iconSize));
+            news.AddImage(mixerImage, new Rect(0, 0, iconSize, iconSize));
 
             // spojeni os s nazvy LC
             List<Scene2D> sceneList = new List<Scene2D>();
