@@ -161,9 +161,8 @@ namespace GALVENO.UI.Services.Prestress
 
         InitializeRcsProject();
 
-        // RcsProject is dereferenced here before the null check below, so InitializeRcsProject is
-        // expected to leave a non-null project.
-        if (RcsProject.Sections.Count == 0)
+        // A missing project is treated like a project without sections.
+        if (RcsProject == null || RcsProject.Sections.Count == 0)
         {
           var rcsWindow = new MessageBoxDetail(GALVENO.UI.Services.Prestress.Properties.Resources.NoSections, GALVENO.UI.Services.Prestress.Properties.Resources.SectionsCheck,RcsProject == null?null: RcsProject.ImportIssues);
           rcsWindow.Owner = Application.Current.MainWindow;
@@ -199,9 +198,9 @@ namespace GALVENO.UI.Services.Prestress
         }
         catch (Exception ex)
         {
-          // Any failure opening the check window ends the action silently, so no results are saved
-          // and the view is not refreshed.
-          _ = ex.Message;
+          // Any failure opening the check window is reported and ends the action, so no results are
+          // saved and the view is not refreshed.
+          MessageBox.Show(ex.Message, GALVENO.UI.Services.Prestress.Properties.Resources.SectionsCheck, MessageBoxButton.OK, MessageBoxImage.Error);
           return;
         }
         IList<IDesignMember> designMembers = new List<IDesignMember>(1);
@@ -257,7 +256,8 @@ namespace GALVENO.UI.Services.Prestress
         SingleCheckProject rcsProject = rcsInProject.CreateRcsProject(checkPositionMap);
         // Import issues are saved before the empty check, so members keep their nonconformities
         // even when nothing can be calculated.
-        SaveRcsProject(rcsProject, designMembers);
+        if (rcsProject != null)
+          SaveRcsProject(rcsProject, designMembers);
         if (rcsProject == null || rcsProject.Sections.Count == 0)
         {
           MessageBox.Show(GALVENO.UI.Services.Prestress.Properties.Resources.NoSectionExported, GALVENO.UI.Services.Prestress.Properties.Resources.SectionsCheck, MessageBoxButton.OK, MessageBoxImage.Asterisk);
@@ -550,7 +550,8 @@ namespace GALVENO.UI.Services.Prestress
         // With activateEvent the handler is attached before selecting, so selecting the first
         // position also moves the section; otherwise it is attached afterwards and selection stays
         // silent.
-        newValue.CheckPositions.SelectionChanged += CheckPositionOnSelectedChanged;
+        if (newValue != null)
+          newValue.CheckPositions.SelectionChanged += CheckPositionOnSelectedChanged;
       }
       if (newValue != null)
       {
@@ -635,8 +636,9 @@ namespace GALVENO.UI.Services.Prestress
       status.Total = selection.ExtremesCount;
       status.Tag = rcsCalc;
 
-      // The handler is added on every run and never removed in the shown code, so each hidden run
-      // adds another subscription to the shared status object.
+      // The handler is removed before it is added, so the shared status object keeps a single
+      // subscription across hidden runs.
+      status.CalculationChanged -= CalculationChanged;
       status.CalculationChanged += CalculationChanged;
 
       Control statusBar = regionManager.Regions["StatusBarRegion"].GetView("MainStatusBar") as Control;
