@@ -247,12 +247,12 @@ namespace GALVENO.UI.Services.Prestress
                                           obj = tag.Item2;
                                         if (obj != null)
                                         {
-                                          // Dictionary.Add throws on a duplicate key. That happens
-                                          // if the same result object is tagged twice, for example
-                                          // when one extreme's result reaches the overall
-                                          // dictionary through more than one stage.
+                                          // Dictionary.Add throws on a duplicate key within one
+                                          // stage. The overall dictionary is set by key, since one
+                                          // extreme's result can reach it through more than one
+                                          // stage.
                                           collectionCheckTags1.Add((IResultCheckBase) resOneCombiBase2, obj);
-                                          collectionCheckTags.Add((IResultCheckBase) resOneCombiBase2, obj);
+                                          collectionCheckTags[(IResultCheckBase) resOneCombiBase2] = obj;
                                         }
                                       }
                                     }
@@ -283,7 +283,7 @@ namespace GALVENO.UI.Services.Prestress
                                           // model item. Results whose description has no model
                                           // item get no entry.
                                           combiDescription2.Add((IResultCheckBase) resOneCombiBase3, num);
-                                          combiDescription.Add((IResultCheckBase) resOneCombiBase3, num);
+                                          combiDescription[(IResultCheckBase) resOneCombiBase3] = num;
                                         }
                                       }
                                     }
