@@ -149,11 +149,10 @@ namespace GALVENO.UI.Services.Prestress
                 }
                 else if (type == ProjectParams.ItemType.DesignMember)
                 {
-                    // With an empty Items list the id stays -1, which clears the design member
-                    // selection; the Beam Definition view is still shown. Items is not checked for
-                    // null in this branch.
+                    // With an empty or null Items list the id stays -1, which clears the design
+                    // member selection; the Beam Definition view is still shown.
                     int id = -1;
-                    if (this.Project.Params.Items.Any<int>())
+                    if (this.Project.Params.Items != null && this.Project.Params.Items.Any<int>())
                     {
                         id = this.Project.Params.Items[0];
                     }
