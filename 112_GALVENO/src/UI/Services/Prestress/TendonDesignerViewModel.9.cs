@@ -404,7 +404,9 @@ namespace GALVENO.UI.Services.Prestress
             var windows = new System.Windows.Window();
             var imPre = new GALVENO.UI.Services.Nonconformities.ImportNonConformityPresenter();
             var ignoreIList = GetIgnoreListIP();
-            // Needs a current design member; a null ActualDesignMember throws here.
+            // Needs a current design member; without one the dialog is not shown.
+            if (this.DesignMembers == null || this.DesignMembers.ActualDesignMember == null)
+                return;
             imPre.DataContext = new GALVENO.UI.Services.Nonconformities.ImportNonConformityVM(this.DesignMembers.ActualDesignMember.ImportIssues, ignoreIList);
             windows.Owner = this.MainWindow;
             windows.Title = GALVENO.UI.Services.Prestress.Properties.Resources.ImportCheck;
