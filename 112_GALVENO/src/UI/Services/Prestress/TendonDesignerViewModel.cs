@@ -430,6 +430,8 @@ namespace GALVENO.UI.Services.Prestress
         private void ChangeSelectedBeam(Object obj)
         {
             string command = obj.ToString();
+            if (this.DesignMembers == null)
+                return;
             int index = this.DesignMembers.IndexOf(DesignMembers.ActualDesignMember);
             int counter = DesignMembers.Count;
 
