@@ -414,7 +414,7 @@ namespace GALVENO.UI.Services.Prestress
 				TendonOperation.UpdateSpansPositions(((ITendonSourceGeometry2DSpans)tendonSourceGeometry2DSpan).SpansXY, spansMapper);
 				TendonOperation.CreateTendonSourceGeometrySpanList(tendonGeometryItemFactory, elements.Elements("BondedTendonSpansXZ"), Projection2D.XZ, length, ((ITendonSourceGeometry2DSpans)tendonSourceGeometry2DSpan).SpansXZ, flag);
 				TendonOperation.UpdateSpansPositions(((ITendonSourceGeometry2DSpans)tendonSourceGeometry2DSpan).SpansXZ, spansMapper);
-				double x = ((ITendonSourceGeometry2DSpans)tendonSourceGeometry2DSpan).SpansXZ.Last<ITendonSourceGeometrySpan>().BottomLine.Segments.Last<ISegment2D>().EndPoint.X;
+				double x = ((ITendonSourceGeometry2DSpans)tendonSourceGeometry2DSpan).SpansXZ.Any<ITendonSourceGeometrySpan>() && ((ITendonSourceGeometry2DSpans)tendonSourceGeometry2DSpan).SpansXZ.Last<ITendonSourceGeometrySpan>().BottomLine.Segments.Any<ISegment2D>() ? ((ITendonSourceGeometry2DSpans)tendonSourceGeometry2DSpan).SpansXZ.Last<ITendonSourceGeometrySpan>().BottomLine.Segments.Last<ISegment2D>().EndPoint.X : double.NaN;
 				double length1 = 0;
 				foreach (IMember1D member1D1 in designMember.Members.OfType<IMember1D>())
 				{
@@ -478,7 +478,7 @@ namespace GALVENO.UI.Services.Prestress
 								}
 								case HorizontalDistanceFrom.Middle:
 								{
-									horizontalDistanceValue1 = x1 - x;
+									horizontalDistanceValue1 = (x + x1) / 2;
 									break;
 								}
 								case HorizontalDistanceFrom.Right:
@@ -497,7 +497,7 @@ namespace GALVENO.UI.Services.Prestress
 							// 2 and value 3 give an end at 5; if the master positions are 2.5 and
 							// 6.25, the new distance is 3.75 and the ratio is 1.25, so the point
 							// length is stretched by the same factor.
-							double num1 = num / (horizontalDistanceValue - horizontalDistanceValue1);
+							double num1 = horizontalDistanceValue == horizontalDistanceValue1 ? 1 : num / (horizontalDistanceValue - horizontalDistanceValue1);
 							item.SetHorizontalDistanceValue(num, 0);
 							item.SetLength(item.Length * num1, 0);
 						}
