@@ -15,6 +15,9 @@ namespace GALVENO.UI.Concrete.ServicePoint
   /// </summary>
   public partial class ReinfCreatorSlabDesignGrid : Grid
   {
+    private bool mImgHandlersAttached;
+    private bool mImg1HandlersAttached;
+
     public ReinfCreatorSlabDesignGrid()
     {
       InitializeComponent();
@@ -68,12 +71,16 @@ namespace GALVENO.UI.Concrete.ServicePoint
 
       pop.PlacementTarget = img;
       pop.Child = lpPopBorder;
-      img.MouseEnter += (s, ee) => { pop.IsOpen = true; };
-      img.MouseLeave += (s, ee) => { pop.IsOpen = false; };
+      if (!mImgHandlersAttached)
+      {
+        mImgHandlersAttached = true;
+        img.MouseEnter += (s, ee) => { pop.IsOpen = true; };
+        img.MouseLeave += (s, ee) => { pop.IsOpen = false; };
 
-      // Marking mouse down and up as handled keeps clicks on the icon from bubbling to the parent.
-      img.MouseDown += (s, ee) => { ee.Handled = true; };
-      img.MouseUp += (s, ee) => { ee.Handled = true; };
+        // Marking mouse down and up as handled keeps clicks on the icon from bubbling to the parent.
+        img.MouseDown += (s, ee) => { ee.Handled = true; };
+        img.MouseUp += (s, ee) => { ee.Handled = true; };
+      }
 
       img.HorizontalAlignment = HorizontalAlignment.Right;
 
@@ -189,13 +196,17 @@ namespace GALVENO.UI.Concrete.ServicePoint
 
       pop1.PlacementTarget = img1;
       pop1.Child = lpPopBorder;
-      // This method runs on load and after every design, so handlers pile up on each run; all of
-      // them toggle the same popup, whose child is replaced each time.
-      img1.MouseEnter += (s, ee) => { pop1.IsOpen = true; };
-      img1.MouseLeave += (s, ee) => { pop1.IsOpen = false; };
+      // This method runs on load and after every design, but the handlers are attached only
+      // once; the popup child is replaced each time, so the handlers open the current popup.
+      if (!mImg1HandlersAttached)
+      {
+        mImg1HandlersAttached = true;
+        img1.MouseEnter += (s, ee) => { pop1.IsOpen = true; };
+        img1.MouseLeave += (s, ee) => { pop1.IsOpen = false; };
 
-      img1.MouseDown += (s, ee) => { ee.Handled = true; };
-      img1.MouseUp += (s, ee) => { ee.Handled = true; };
+        img1.MouseDown += (s, ee) => { ee.Handled = true; };
+        img1.MouseUp += (s, ee) => { ee.Handled = true; };
+      }
 
       img1.HorizontalAlignment = HorizontalAlignment.Right;
     }
