@@ -14,6 +14,9 @@ namespace GALVENO.UI.Concrete.ServicePoint
 {
     public partial class ReinfCreatorSlabWithLinksDesignGrid : Grid
     {
+        private bool imgHandlersAttached;
+        private bool img1HandlersAttached;
+
         /// <summary>
         /// Code-behind for the slab design row: an info icon whose popup lists the design
         /// assumptions, a button that runs the design, and a status icon that shows only when
@@ -81,12 +84,16 @@ namespace GALVENO.UI.Concrete.ServicePoint
             pop.PlacementTarget = img;
             pop.Child = border;
 
-            img.MouseEnter += (s, ee) => pop.IsOpen = true;
-            img.MouseLeave += (s, ee) => pop.IsOpen = false;
-            // The lambdas mark the mouse event args as handled, so mouse clicks on the icon stop
-            // routing.
-            img.MouseDown += (s, ee) => ee.Handled = true;
-            img.MouseUp += (s, ee) => ee.Handled = true;
+            if (!imgHandlersAttached)
+            {
+                imgHandlersAttached = true;
+                img.MouseEnter += (s, ee) => pop.IsOpen = true;
+                img.MouseLeave += (s, ee) => pop.IsOpen = false;
+                // The lambdas mark the mouse event args as handled, so mouse clicks on the icon stop
+                // routing.
+                img.MouseDown += (s, ee) => ee.Handled = true;
+                img.MouseUp += (s, ee) => ee.Handled = true;
+            }
             img.HorizontalAlignment = HorizontalAlignment.Right;
 
             // Runs once on load so a creator that already holds nonconformities shows the status
@@ -207,12 +214,16 @@ namespace GALVENO.UI.Concrete.ServicePoint
             pop1.PlacementTarget = img1;
             pop1.Child = border;
 
-            // Each call adds another pair of handlers to img1, so after repeated designs several
-            // handlers all set the same IsOpen value.
-            img1.MouseEnter += (s, ee) => pop1.IsOpen = true;
-            img1.MouseLeave += (s, ee) => pop1.IsOpen = false;
-            img1.MouseDown += (s, ee) => ee.Handled = true;
-            img1.MouseUp += (s, ee) => ee.Handled = true;
+            // The handlers are attached to img1 only once; the popup child is replaced on each
+            // call, so they open the current popup.
+            if (!img1HandlersAttached)
+            {
+                img1HandlersAttached = true;
+                img1.MouseEnter += (s, ee) => pop1.IsOpen = true;
+                img1.MouseLeave += (s, ee) => pop1.IsOpen = false;
+                img1.MouseDown += (s, ee) => ee.Handled = true;
+                img1.MouseUp += (s, ee) => ee.Handled = true;
+            }
             img1.HorizontalAlignment = HorizontalAlignment.Right;
         }
     }
