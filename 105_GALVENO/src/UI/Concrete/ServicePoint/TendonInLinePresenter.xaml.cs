@@ -694,6 +694,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 
             if (fileText != null)
             {
+                List<TendonCreatorInLayer> oldLayers = new List<TendonCreatorInLayer>((DataContext as TendonCreatorInLayerCollection).Layers);
                 try
                 {
                     var lines = StringHelper.ParseLine(fileText);
@@ -711,6 +712,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
                 }
                 catch (IOException ex)
                 {
+                    RestoreLayers(oldLayers);
                     fileText = Properties.Resources.ReadLongReinfFromFileError + "\n" + ex.Message;
                     if (fileText.Length > 512)
                     {
@@ -720,9 +722,25 @@ namespace GALVENO.UI.Concrete.ServicePoint
                 }
                 catch
                 {
+                    RestoreLayers(oldLayers);
                     MessageBox.Show(Properties.Resources.ReadLongReinfFromFileError);
                 }
             }
+        }
+
+        /// <summary>
+        /// Puts back the layers that existed before an import and redraws the scene.
+        /// </summary>
+        private void RestoreLayers(List<TendonCreatorInLayer> oldLayers)
+        {
+            TendonCreatorInLayerCollection collection = DataContext as TendonCreatorInLayerCollection;
+            collection.Layers.Clear();
+            foreach (TendonCreatorInLayer layer in oldLayers)
+            {
+                collection.Layers.Add(layer);
+            }
+            grid.SelectedIndex = -1;
+            RewriteScene();
         }
 
         /// <summary>
