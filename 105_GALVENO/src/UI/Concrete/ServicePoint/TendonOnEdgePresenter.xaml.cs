@@ -28,6 +28,10 @@ namespace GALVENO.UI.Concrete.ServicePoint
     {
         Scene2D scene = new Scene2D();
         int actCompEdge;
+        /// <summary>
+        /// True once the edge-type columns have been inserted into the grid.
+        /// </summary>
+        bool edgeColumnsInserted;
         CrossSectionPresenterSetup cssSetup;
         ReinfSectDrawingSetup drawingSetup;
         SetupPresenter setupPresent;
@@ -83,20 +87,22 @@ namespace GALVENO.UI.Concrete.ServicePoint
             // The extra cover columns depend on the edge types. Arc edges only get the end type
             // column, line edges only get left and right cover, and mixed sections get both. The
             // indices 10 to 12 place them after the fixed columns.
-            if (creator.ExistOnlyArcEdges())
+            if (!this.edgeColumnsInserted && creator.ExistOnlyArcEdges())
             {
                 this.grid.Columns.Insert(10, new TendonColumnsPresenter(null).TypeEnds);
             }
-            else if (creator.ExistOnlyLineEdges())
+            else if (!this.edgeColumnsInserted && creator.ExistOnlyLineEdges())
             {
                 this.grid.Columns.Insert(10, new TendonColumnsPresenter(null).LeftEdgeCover);
                 this.grid.Columns.Insert(11, new TendonColumnsPresenter(null).RightEdgeCover);
             }
-            else
+            else if (!this.edgeColumnsInserted)
             {
                 this.grid.Columns.Insert(10, new TendonColumnsPresenter(this).LeftRightCover);
                 this.grid.Columns.Insert(12, new TendonColumnsPresenter(null).TypeEnds);
             }
+
+            this.edgeColumnsInserted = true;
 
             // Selecting the first row makes sure one layer is highlighted and dimensioned on the
             // first draw.
@@ -741,6 +747,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
             }
             if (xmlStr != null)
             {
+                List<TendonCreatorOnCssEdge> oldLayers = new List<TendonCreatorOnCssEdge>((this.DataContext as TendonCreatorOnCssEdgeCollection).Layers);
                 try
                 {
                     string[] lines = StringHelper.ParseLine(xmlStr);
@@ -748,8 +755,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
                     {
                         TendonCreatorOnCssEdgeCollection creator = this.DataContext as TendonCreatorOnCssEdgeCollection;
                         // Existing layers are cleared and the selection reset before parsing. Rows
-                        // are added line by line, so an exception part way leaves only the rows
-                        // read so far.
+                        // are added line by line; an exception part way puts the earlier rows back.
                         creator.Layers.Clear();
                         this.grid.SelectedIndex = -1;
                         foreach (string line in lines)
@@ -761,6 +767,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
                 }
                 catch (IOException e)
                 {
+                    RestoreLayers(oldLayers);
                     xmlStr = Properties.Resources.ReadLongReinfFromFileError + "\n" + e.Message;
                     if (xmlStr.Length > 512)
                         xmlStr = xmlStr.Substring(0, 512) + "...";
@@ -768,9 +775,25 @@ namespace GALVENO.UI.Concrete.ServicePoint
                 }
                 catch
                 {
+                    RestoreLayers(oldLayers);
                     MessageBox.Show(Properties.Resources.ReadLongReinfFromFileError);
                 }
             }
+        }
+
+        /// <summary>
+        /// Puts back the layers that existed before an import and redraws the scene.
+        /// </summary>
+        private void RestoreLayers(List<TendonCreatorOnCssEdge> oldLayers)
+        {
+            TendonCreatorOnCssEdgeCollection creator = this.DataContext as TendonCreatorOnCssEdgeCollection;
+            creator.Layers.Clear();
+            foreach (TendonCreatorOnCssEdge layer in oldLayers)
+            {
+                creator.Layers.Add(layer);
+            }
+            this.grid.SelectedIndex = -1;
+            RewriteScene();
         }
         private void ParseBarLine(string line, IValueConverter unitLen, IValueConverter unitAngle)
         {
