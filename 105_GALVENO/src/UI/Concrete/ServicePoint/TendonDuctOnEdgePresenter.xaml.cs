@@ -711,14 +711,15 @@ namespace GALVENO.UI.Concrete.ServicePoint
 
             if (barString != null)
             {
+                List<TendonDuctCreatorOnCssEdge> oldLayers = new List<TendonDuctCreatorOnCssEdge>((this.DataContext as TendonDuctCreatorOnCssEdgeCollection).Layers);
                 try
                 {
                     string[] lines = Common.StringHelper.ParseLine(barString);
                     if (lines != null)
                     {
                         TendonDuctCreatorOnCssEdgeCollection collection = this.DataContext as TendonDuctCreatorOnCssEdgeCollection;
-                        // Existing layers are removed before parsing. Rows parsed before a bad
-                        // line stay in place, and later lines are not read.
+                        // Existing layers are removed before parsing. A bad line ends the
+                        // reading and the earlier layers are put back.
                         collection.Layers.Clear();
                         // Clearing the selection first keeps it from pointing into the removed
                         // rows.
@@ -740,13 +741,32 @@ namespace GALVENO.UI.Concrete.ServicePoint
                         barString = barString.Substring(0, 512) + "...";
                     }
 
+                    this.RestoreLayers(oldLayers);
                     MessageBox.Show(barString);
                 }
                 catch
                 {
+                    this.RestoreLayers(oldLayers);
                     MessageBox.Show(UI.Concrete.ServicePoint.Properties.Resources.ReadLongReinfFromFileError);
                 }
             }
+        }
+
+        /// <summary>
+        /// Puts back the layers that existed before an import and redraws the scene.
+        /// </summary>
+        /// <param name="oldLayers">The layers to put back.</param>
+        private void RestoreLayers(List<TendonDuctCreatorOnCssEdge> oldLayers)
+        {
+            TendonDuctCreatorOnCssEdgeCollection collection = this.DataContext as TendonDuctCreatorOnCssEdgeCollection;
+            collection.Layers.Clear();
+            foreach (TendonDuctCreatorOnCssEdge layer in oldLayers)
+            {
+                collection.Layers.Add(layer);
+            }
+
+            this.grid.SelectedIndex = -1;
+            this.RewriteScene();
         }
 
         /// <summary>
