@@ -37,6 +37,10 @@ namespace GALVENO.UI.Concrete.ServicePoint
     private ReinfSectDrawingSetup drawingSetup;
     private SetupPresenter setupPresent;
     private IDimLinesSetting barDimLineSetting;
+    /// <summary>
+    /// True once the edge-type columns have been inserted into the grid.
+    /// </summary>
+    private bool edgeColumnsInserted;
     #endregion //Private Members
 
     #region Constructor
@@ -97,19 +101,19 @@ namespace GALVENO.UI.Concrete.ServicePoint
       }
 
       //insert Grip for edge command         
-      if (drc.ExistOnlyArcEdges())
+      if (!edgeColumnsInserted && drc.ExistOnlyArcEdges())
       {
         // Extra columns are inserted from index 8 onward, so the positions depend on the fixed
         // column order in the XAML: arc-only sections get end type, line-only get left/right
         // covers, mixed sections get all three.
         grid.Columns.Insert(8, new TendonColumnsPresenter(null).TypeEnds);
       }
-      else if (drc.ExistOnlyLineEdges())
+      else if (!edgeColumnsInserted && drc.ExistOnlyLineEdges())
       {
         grid.Columns.Insert(8, new TendonColumnsPresenter(null).LeftEdgeCover);
         grid.Columns.Insert(9, new TendonColumnsPresenter(null).RightEdgeCover);
       }
-      else
+      else if (!edgeColumnsInserted)
       {
         grid.Columns.Insert(8, new TendonColumnsPresenter(null).LeftEdgeCover);
         grid.Columns.Insert(9, new TendonColumnsPresenter(null).RightEdgeCover);
@@ -117,12 +121,14 @@ namespace GALVENO.UI.Concrete.ServicePoint
       }
 
       //remove 'By CSS' column if not purepolygon
-      if (!drc.PurePolygon)
+      if (!edgeColumnsInserted && !drc.PurePolygon)
       {
         // Index 6 is the cover-type column in the XAML order; it is removed only after the inserts
         // at 8 and later, so the earlier indices are unaffected.
         grid.Columns.RemoveAt(6);
       }
+
+      edgeColumnsInserted = true;
 
       if (grid.SelectedIndex < 0 || (grid.SelectedItem == null && drc.Layers != null && drc.Layers.Count > 0))
       {
@@ -156,7 +162,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
         drawingSetup.LcsRotation = drc.LcsRotation;
         ReinfSectionPresenter.PresentReinfSectionInDlg(drc.ReinfSection, cssSetup, sceneSct, -1, true); // work with standalone rcs without problems 
 
-        if (drc.DrawComponentEdgeNumbers)
+        if (drc.DrawComponentEdgeNumbers && drc.RegionsCss != null)
         {
           CrossSectionPresenter.LabelRegionsEdges(drc.RegionsCss.Values.ToList<IRegion2D>(), cssSetup.LcsRotation, sceneSct, false);
         }
