@@ -21,15 +21,15 @@ namespace GALVENO.ConcServicePresentation.Presenters
     {
         /// <summary>
         /// Adds "/m" to the unit only when the parameter asks for the unit sign, which makes the
-        /// mass per metre of member length. Any other parameter returns the plain converted value,
-        /// and a null parameter throws on ToString.
+        /// mass per metre of member length. Any other parameter, or none, returns the plain converted
+        /// value.
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             CI.Common.UnitConverters.MassConverter converter = new CI.Common.UnitConverters.MassConverter();
             object val = converter.Convert(value, targetType, parameter, culture);
 
-            if (parameter.ToString() == "signOnly" || parameter.ToString() == "htmlSign")
+            if (parameter != null && (parameter.ToString() == "signOnly" || parameter.ToString() == "htmlSign"))
             {
                 return (val as string) + "/m";
             }
@@ -63,7 +63,7 @@ namespace GALVENO.ConcServicePresentation.Presenters
             CI.Common.UnitConverters.MassConverter converter = new CI.Common.UnitConverters.MassConverter();
             object val = converter.Convert(value, targetType, parameter, culture);
 
-            if (parameter.ToString() == "signOnly" || parameter.ToString() == "htmlSign")
+            if (parameter != null && (parameter.ToString() == "signOnly" || parameter.ToString() == "htmlSign"))
             {
                 return (val as string) + "/m2";
             }
