@@ -68,6 +68,8 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.Ec2
         /// </summary>
         private void SetItemsSource()
         {
+            Blocks.Clear();
+            Resources.MergedDictionaries.Clear();
             Resources.MergedDictionaries.Add(new ResourceDictionary()
             {
                 Source = new System.Uri(@"pack://application:,,,/GALVENO.ConcServicePresentation;component/Presenters/ResultsPresentations/DictionaryConcreteResults.xaml")
