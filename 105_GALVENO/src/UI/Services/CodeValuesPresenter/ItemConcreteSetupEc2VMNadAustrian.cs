@@ -594,9 +594,9 @@ namespace GALVENO.UI.Services.CodeValuesPresenter
 			absoluteTableWidth = 15;
 			strBuilder.Append("			<th");
 			strBuilder.AppendFormat(" style=\"width: {0}\"", $"{absoluteTableWidth:0.###}%");
-			// The exposure class header spans three rows, but this table's body follows right
-			// after one header row.
-			strBuilder.Append(" rowspan=\"3\"");
+			// The exposure class header covers only the header row, because each body row emits
+			// its own exposure label cell for that column.
+			strBuilder.Append(" rowspan=\"1\"");
 			strBuilder.AppendFormat("><div>{0}</div>", Resources.CodeValuesDictionary_ExposureClass);
 			strBuilder.AppendLine("</th>");
 			absoluteTableWidth = 25;
