@@ -39,10 +39,9 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.Ec2
         private void OnDataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
             TablesCount = 0;
-            // result is dereferenced without a null check, so the new DataContext must be a
-            // ResultCheckViewModel.
+            // Any other DataContext, or none, leaves the chapter empty.
             var result = e.NewValue as ResultCheckViewModel;
-            var resColumnsEc2OverallParent = result.Result as IResColumnsEc2Overall;
+            var resColumnsEc2OverallParent = result?.Result as IResColumnsEc2Overall;
 
             if (resColumnsEc2OverallParent == null)
                 return;
