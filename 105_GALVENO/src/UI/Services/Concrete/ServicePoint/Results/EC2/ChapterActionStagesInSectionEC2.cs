@@ -36,9 +36,11 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.Ec2
 				Source = new Uri(@"pack://application:,,,/GALVENO.ConcServicePresentation;component/Presenters/ResultsPresentations/DictionaryConcreteResultsString.xaml")
 			});
             // Expects a ResultCheckViewModel holding a ResActionStagesInSectionEC2; any other
-            // context fails with a null reference here or below.
+            // context, or none, appends nothing.
             var result = DataContext as ResultCheckViewModel;
-			var resEc2 = result.Result as ResActionStagesInSectionEC2;
+			var resEc2 = result?.Result as ResActionStagesInSectionEC2;
+			if (resEc2 == null)
+				return;
 			// Each part is optional and written only when present, losses first, then the initial
 			// state.
 			if (resEc2.ResLongthermLosses != null)
