@@ -1,4 +1,7 @@
+using CI.Common;
+using GALVENO.Services.Concrete.ServicePoint.Results.SIA;
 using GALVENO.UI.Services.Concrete.ReinforcedSection;
+using GALVENO.UI.Services.Concrete.ServicePoint.Results.SIA;
 using Xunit;
 
 namespace Tests
@@ -34,6 +37,25 @@ namespace Tests
 			setup.TypeOfGraph = TypeOfPresentaionGraphs.Creep;
 			Assert.False(setup.IsSetSIAGraphs);
 			Assert.True(setup.IsSetAnyCreepOrShrinkageGraphs);
+		}
+
+		// The SIA column forces report, one row per axis. By hand: a column bent about y alone has
+		// a y result and no z result; the y row still shows its own imperfection and second order
+		// moments and eccentricities (6, 9 kNm; 12, 18 mm), not zeros.
+		[Fact]
+		public void SiaColumnForcesRowKeepsItsAxisValuesWhenTheOtherAxisHasNone()
+		{
+			var res = new ResColumnForcesSia
+			{
+				LinearForce = new InternalForce(-500e3, 0, 0, 0, 40e3, 0),
+				TotalDesignForce = new InternalForce(-500e3, 0, 0, 0, 55e3, 0),
+				ResultDataY = new ResNominalCurvatureSia { M0 = 6e3, M2 = 9e3, Ecc0 = 0.012, Ecc2 = 0.018 },
+			};
+			var row = new HtmlTableResRecalcForcesColumnSiaVM(res, true);
+			Assert.Equal(6e3, row.M0);
+			Assert.Equal(9e3, row.M2);
+			Assert.Equal(0.012, row.E0d);
+			Assert.Equal(0.018, row.E2d);
 		}
 	}
 }
