@@ -127,9 +127,9 @@ namespace PrideZa.Common.HttpClientDelegatingHandler
 						catch (Exception ex)
 						{
 							ideaLogger.LogDebug(
-								"Processing of the autheticated HTTP {RequestMethod} request to '{RequestUri}' with id '{CorrelationId}' failed: " + ex.Message,
+								"Processing of the autheticated HTTP {RequestMethod} request to '{RequestUri}' with id '{CorrelationId}' failed: {ErrorMessage}",
 								request.Method,
-								request.RequestUri, correlationId);
+								request.RequestUri, correlationId, ex.Message);
 							// Rethrowing lets the policy see the exception and trigger a refresh
 							// and retry.
 							throw;
