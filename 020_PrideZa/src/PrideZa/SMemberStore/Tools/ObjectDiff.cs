@@ -140,9 +140,8 @@ namespace PrideZa.SMemberStore.Tools
 
                     // Reference types without an Equals override compare by reference, so every
                     // such property counts as changed unless both objects share the same instance.
-                    // A null old value never counts as a difference, even when the new value is
-                    // set.
-                    if (value != null && !value.Equals(value2))
+                    // A property that goes from null to a value is recorded as well.
+                    if (!object.Equals(value, value2))
                     {
                         List<Difference> differencies = result.Differencies;
                         Difference difference = new Difference();
@@ -189,7 +188,7 @@ namespace PrideZa.SMemberStore.Tools
                         }
                     }
 
-                    if (value != null && !value.Equals(value2))
+                    if (!object.Equals(value, value2))
                     {
                         List<Difference> differencies = result.Differencies;
                         Difference difference = new Difference();
