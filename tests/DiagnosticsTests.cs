@@ -106,6 +106,31 @@ namespace Tests
 			Assert.True(provider.GetRequiredService<PrideZa.Common.Proxy.ProxyHttpClientHandler>().Proxy.IsBypassed(target));
 		}
 
+		// The program's handler reads the proxy settings again on each request: one made while the
+		// saved proxy was on goes direct on its next request once the proxy is switched off.
+		[Fact]
+		public void HandlerGoesDirectOnceTheSavedProxyIsSwitchedOff()
+		{
+			ServiceProvider provider = PrideZa.Common.Proxy.ProxyServiceCollectionExtensions.AddProxy(new ServiceCollection()).BuildServiceProvider();
+			var settings = provider.GetRequiredService<PrideZa.Common.Proxy.IIdeaProxyConfigurationStorage>();
+			var target = new Uri("http://127.0.0.1:1/");
+			PrideZa.Common.Proxy.ProxyHttpClientHandler handler;
+			try
+			{
+				settings.SaveProxyConfiguration(o => { o.UseProxy = true; o.ProxyUrl = "http://proxy.test"; o.ProxyPort = 3128; });
+				handler = provider.GetRequiredService<PrideZa.Common.Proxy.ProxyHttpClientHandler>();
+				Assert.False(handler.Proxy.IsBypassed(target));
+			}
+			finally
+			{
+				settings.SaveProxyConfiguration(o => o.UseProxy = false);
+			}
+
+			// Nothing listens there: the request fails, after the handler has read the settings.
+			Assert.ThrowsAny<Exception>(() => new HttpClient(handler).GetAsync(target).Result);
+			Assert.True(handler.Proxy.IsBypassed(target));
+		}
+
 		// An HTTP client built as the version check builds it logs each request and its response,
 		// with the request's values in the message, and logs a failed request before it rethrows.
 		[Fact]
