@@ -165,6 +165,8 @@ namespace Tests
 		private sealed class Held
 		{
 			public int Size { get; set; } = 3;
+
+			public string Name { get; set; }
 		}
 
 		// The member store's difference tool logs a failed comparison (the objects' types differ)
@@ -183,6 +185,15 @@ namespace Tests
 			string log = ReadLog(path);
 			Assert.Contains("ERROR ObjectDiffTools: Error in getting differences." + Environment.NewLine + "System.Reflection.", log);
 			File.Delete(path);
+		}
+
+		// The store's difference tool records a property that had no value and now has one.
+		[Fact]
+		public void ObjectDifferenceRecordsAPropertyThatGetsAValue()
+		{
+			PrideZa.Tools.ObjectDiff diff = PrideZa.Tools.ObjectDiffTools.GetDifferences(new Held(), new Held { Name = "IPE200" });
+
+			Assert.Equal("Name", Assert.Single(diff.Differencies).PropertyName);
 		}
 
 		private sealed class StoredStatus : PrideZa.License.Auth.IAuthenticationStorage
