@@ -1309,8 +1309,11 @@ namespace PrideZa.Structure.Services
 				if (load.Direction == GALVENO.StructModel.Loading.LoadDirection.LdrLCS)
 				{
 					IPlate loadedPlate = PlateSubstructure(steelStructureModel, load.ReferencedGeometry);
-					Vector3D globalVector = loadedPlate.LCS.TransformToGCS(loadValues);
-					sum += globalVector;
+					if (loadedPlate != null)
+					{
+						Vector3D globalVector = loadedPlate.LCS.TransformToGCS(loadValues);
+						sum += globalVector;
+					}
 				}
 				else
 				{
