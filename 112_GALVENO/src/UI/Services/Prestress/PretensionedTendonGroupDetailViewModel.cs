@@ -194,7 +194,7 @@ namespace GALVENO.UI.Services.Prestress
             {
                 if (durationOfShortTermRelaxation != value)
                 {
-                    durationOfShortTermRelaxation = (double)value;
+                    durationOfShortTermRelaxation = value.GetValueOrDefault();
                     OnPropertyChanged("DurationOfShortTermRelaxation");
                 }
             }
@@ -211,7 +211,7 @@ namespace GALVENO.UI.Services.Prestress
             {
                 if (anchorageSetBegin != value)
                 {
-                    anchorageSetBegin = (double)value;
+                    anchorageSetBegin = value.GetValueOrDefault();
                     OnPropertyChanged("AnchorageSetBegin");
                 }
             }
@@ -225,7 +225,7 @@ namespace GALVENO.UI.Services.Prestress
             {
                 if (anchorageSetEnd != value)
                 {
-                    anchorageSetEnd = (double)value;
+                    anchorageSetEnd = value.GetValueOrDefault();
                     OnPropertyChanged("AnchorageSetEnd");
                 }
             }
@@ -240,7 +240,7 @@ namespace GALVENO.UI.Services.Prestress
             {
                 if (stressDuringCorrectingBegin != value)
                 {
-                    stressDuringCorrectingBegin = (double)value;
+                    stressDuringCorrectingBegin = value.GetValueOrDefault();
                     OnPropertyChanged("StressDuringCorrectingBegin");
                 }
             }
@@ -255,7 +255,7 @@ namespace GALVENO.UI.Services.Prestress
             {
                 if (stressDuringCorrectingEnd != value)
                 {
-                    stressDuringCorrectingEnd = (double)value;
+                    stressDuringCorrectingEnd = value.GetValueOrDefault();
                     OnPropertyChanged("StressDuringCorrectingEnd");
                 }
             }
@@ -272,7 +272,7 @@ namespace GALVENO.UI.Services.Prestress
             {
                 if (durationOfKeepingStress != value)
                 {
-                    durationOfKeepingStress = (double)value;
+                    durationOfKeepingStress = value.GetValueOrDefault();
                     OnPropertyChanged("DurationOfKeepingStress");
                 }
             }
@@ -287,7 +287,7 @@ namespace GALVENO.UI.Services.Prestress
             {
                 if (initialStressBegin != value)
                 {
-                    initialStressBegin = (double)value;
+                    initialStressBegin = value.GetValueOrDefault();
                     OnPropertyChanged("InitialStressBegin");
                 }
             }
@@ -302,7 +302,7 @@ namespace GALVENO.UI.Services.Prestress
             {
                 if (initialStressEnd != value)
                 {
-                    initialStressEnd = (double)value;
+                    initialStressEnd = value.GetValueOrDefault();
                     OnPropertyChanged("InitialStressEnd");
                 }
             }
