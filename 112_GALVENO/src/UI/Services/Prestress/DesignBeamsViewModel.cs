@@ -90,7 +90,7 @@ namespace GALVENO.UI.Services.Prestress
 					DesignBeamViewModel oldDesignBeam = selectedBeam;
 					selectedBeam = value;
 
-					// Without a SelectionChanged subscriber the selection is stored but no
+					// Without a SelectionChanged subscriber the selection is stored and only the
 					// ActualDesignBeam notification is raised.
 					if (this.SelectionChanged != null)
 					{
@@ -102,6 +102,8 @@ namespace GALVENO.UI.Services.Prestress
 						OnPropertyChanged(new PropertyChangedEventArgs("ActualDesignBeam"));
 						Mouse.OverrideCursor = oldCursor;
 					}
+					else
+						OnPropertyChanged(new PropertyChangedEventArgs("ActualDesignBeam"));
 				}
 			}
 		}
