@@ -91,7 +91,12 @@ namespace GALVENO.UI.Services.Prestress
 			else
 			{
 				// Slots include both ends, so a length of 10 with a distance of 3 gives ceil(3.33)
-				// + 1 = 5 slots at 0, 3, 6, 9 and 12, and the last is clamped to 10.
+				// + 1 = 5 slots at 0, 3, 6, 9 and 12, and the last is clamped to 10. A distance of
+				// zero generates no positions.
+				if(checkPositionGenerationViewModel.PositionsDistance == 0.0)
+				{
+					return;
+				}
 				double count1 = Math.Ceiling(length / checkPositionGenerationViewModel.PositionsDistance) + 1;
 				for(int i1 = 0; i1 < count1; i1++)
 				{
@@ -143,6 +148,10 @@ namespace GALVENO.UI.Services.Prestress
 			else
 			{
 				double length = CI.Geometry3D.GeomOperation.GetLength(member.Geometry);
+				if(checkPositionGenerationViewModel.PositionsDistance == 0.0)
+				{
+					return;
+				}
 				double count1 = Math.Ceiling(length / checkPositionGenerationViewModel.PositionsDistance) + 1;
 				for(int i1 = 0; i1 < count1; i1++)
 				{
