@@ -228,17 +228,17 @@ namespace GALVENO.UI.Concrete.ServicePoint
             {
                 IReinfBarsGroupBase newDuctLayer = null;
                 IReinfBarsGroupBase newLayer = null;
-                // The tendon layer is built only after the duct layer has been positioned. A row
-                // without a duct gets a null duct layer, so newLayer stays null when passed to
-                // PresentTendonInclinations. No non-conformity collector is passed here, so this
+                // The tendon layer is built only after the duct layer, if any, has been
+                // positioned. A row without a duct gets a null duct layer and its tendon layer is
+                // built directly. No non-conformity collector is passed here, so this
                 // view never adds messages.
                 if (tendonCreatorInLayer != null)
                 {
                     newDuctLayer = CreateNewTendonDuctLayer(tendonCreatorInLayer);
-                    if (newDuctLayer != null && newDuctLayer.UpdateBarsPositions(rsObj.ReinfSection, false, null, null))
+                    if (newDuctLayer == null || newDuctLayer.UpdateBarsPositions(rsObj.ReinfSection, false, null, null))
                     {
                         newLayer = CreateNewTendonLayer(tendonCreatorInLayer);
-                        newLayer.UpdateBarsPositions(rsObj.ReinfSection, false, null, null);
+                        newLayer?.UpdateBarsPositions(rsObj.ReinfSection, false, null, null);
                     }
                 }
 
@@ -566,11 +566,11 @@ namespace GALVENO.UI.Concrete.ServicePoint
 
                 (grid.CurrentCell.Item as TendonCreatorInLayer).AddDuct = true;
                 (grid.CurrentCell.Item as TendonCreatorInLayer).NumStrandsInTendon = 6;
-                (grid.CurrentCell.Item as TendonCreatorInLayer).TendonDuctDiameterPresent = (grid.CurrentCell.Item as TendonCreatorInLayer).TendonDuctDiameter;
                 if ((grid.CurrentCell.Item as TendonCreatorInLayer).TendonDuctDiameter.IsZero())
                 {
                     (grid.CurrentCell.Item as TendonCreatorInLayer).TendonDuctDiameter = (grid.CurrentCell.Item as TendonCreatorInLayer).TendonDiameter;
                 }
+                (grid.CurrentCell.Item as TendonCreatorInLayer).TendonDuctDiameterPresent = (grid.CurrentCell.Item as TendonCreatorInLayer).TendonDuctDiameter;
                 RewriteScene();
             }
         }
@@ -694,6 +694,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 
             if (fileText != null)
             {
+                List<TendonCreatorInLayer> oldLayers = new List<TendonCreatorInLayer>((DataContext as TendonCreatorInLayerCollection).Layers);
                 try
                 {
                     var lines = StringHelper.ParseLine(fileText);
@@ -711,6 +712,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
                 }
                 catch (IOException ex)
                 {
+                    RestoreLayers(oldLayers);
                     fileText = Properties.Resources.ReadLongReinfFromFileError + "\n" + ex.Message;
                     if (fileText.Length > 512)
                     {
@@ -720,9 +722,25 @@ namespace GALVENO.UI.Concrete.ServicePoint
                 }
                 catch
                 {
+                    RestoreLayers(oldLayers);
                     MessageBox.Show(Properties.Resources.ReadLongReinfFromFileError);
                 }
             }
+        }
+
+        /// <summary>
+        /// Puts back the layers that existed before an import and redraws the scene.
+        /// </summary>
+        private void RestoreLayers(List<TendonCreatorInLayer> oldLayers)
+        {
+            TendonCreatorInLayerCollection collection = DataContext as TendonCreatorInLayerCollection;
+            collection.Layers.Clear();
+            foreach (TendonCreatorInLayer layer in oldLayers)
+            {
+                collection.Layers.Add(layer);
+            }
+            grid.SelectedIndex = -1;
+            RewriteScene();
         }
 
         /// <summary>
