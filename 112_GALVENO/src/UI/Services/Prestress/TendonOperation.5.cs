@@ -458,7 +458,9 @@ namespace GALVENO.UI.Services.Prestress
                 if (!double.TryParse(arr[6].Replace(',', '.'), style, System.Globalization.CultureInfo.InvariantCulture, out posX))
                     return null;
 
-                // The length column is not passed through the unit converter, unlike the distance
+                posX = (double)glconv.ConvertBack(posX, typeof(double), null, System.Globalization.CultureInfo.InvariantCulture);
+
+                // The length column is passed through the unit converter, like the distance
                 // column above. It is scaled only for absolute values on a trimmed span.
                 if (!pointType6.Relative && reductionCoeff.IsLesser(1.0))
                     posX *= reductionCoeff;
