@@ -257,7 +257,7 @@ namespace GALVENO.UI.Services.Prestress
                 (bondedTendon as GALVENO.Services.Prestress.ITendonCalculationData).DurationOfKeepingStress = 300;
                 (bondedTendon as GALVENO.Services.Prestress.ITendonCalculationData).DurationOfShortTermRelaxation = 500;
                 (bondedTendon as GALVENO.Services.Prestress.ITendonCalculationData).Indication = TendonIndication.Out;
-                (bondedTendon as GALVENO.Services.Prestress.ITendonCalculationData).StressingProcedure = project.StructuralModel.PrestressFactory.CreateStressingProcedureType(ProcedureType.PreTension);
+                (bondedTendon as GALVENO.Services.Prestress.ITendonCalculationData).StressingProcedure = project.StructuralModel.PrestressFactory.CreateStressingProcedureType(ProcedureType.PostTension);
                 // The duct diameter is copied from the tendon after the material and strand count
                 // are set, so it reflects those values.
                 bondedTendon.Duct.Diameter = tendon.Diameter;
