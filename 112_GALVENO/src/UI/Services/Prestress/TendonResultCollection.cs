@@ -522,12 +522,12 @@ namespace GALVENO.UI.Services.Prestress
 
                 if (simpleTableConcentraced != null)
                 {
-                    chapter.AddTable(simpleTableConcentraced, Resources.LoadBalancingDistributed);
+                    chapter.AddTable(simpleTableConcentraced, Resources.LoadBalancingConcentraced);
                 }
 
                 if (simpleTableDistributed != null)
                 {
-                    chapter.AddTable(simpleTableDistributed, Resources.LoadBalancingConcentraced);
+                    chapter.AddTable(simpleTableDistributed, Resources.LoadBalancingDistributed);
                 }
 
 
@@ -666,7 +666,7 @@ namespace GALVENO.UI.Services.Prestress
 
             // linear -+ or +-
             // length1/length2 = v1/v2
-            double length1 = v1*length/Math.Abs(v1 - v2);
+            double length1 = Math.Abs(v1)*length/Math.Abs(v1 - v2);
 
             // value of position:  length1
             double value1 = 0.5*v1*length1;
@@ -761,6 +761,7 @@ namespace GALVENO.UI.Services.Prestress
                 view.Clear();
             }
 
+            ExistInfinityValue = false;
             foreach (var result in this.results)
             {
                 LoadBalancingViewModel vm = new LoadBalancingViewModel()
@@ -848,6 +849,7 @@ namespace GALVENO.UI.Services.Prestress
         /// </summary>
         private void UpdateSectionLoadBalancing()
         {
+            ExistInfinityValue = false;
             foreach (LoadBalancingViewModel vm in view)
             {
                 UpdateSectionLoadBalancing(vm);
