@@ -23,6 +23,7 @@ namespace GALVENO.UI.Services.Prestress
 		private TendonSourceGeometrySpansViewModel _spansXZ;
 		private TendonSourceGeometryPointsDataViewModel _pointsSpanXY;
 		private TendonSourceGeometryPointsDataViewModel _pointsSpanXZ;
+		private TendonDesignerViewModel _mainVM;
 		#endregion
 
 		#region Properties
@@ -203,6 +204,8 @@ namespace GALVENO.UI.Services.Prestress
 				{
 					_pointsSpanXY = TendonSourceGeometryPointsDataViewModel.CreateInstance(StructuralModel, SourceGeometry, Projection2D.XY, this.SpansXY);
 					_pointsSpanXY.PropertyChanged += new PropertyChangedEventHandler(PointsSpanPropertyChanged);
+					if (_mainVM != null)
+						_pointsSpanXY.SelectionChanged += _mainVM.TendonPointOnSelectedChanged;
 					// Uses the field because the SpansXY getter above has already created it; the
 					// current span is told to re-read its points from the new list.
 					if (_spansXY.ActualSpan != null)
@@ -250,6 +253,8 @@ namespace GALVENO.UI.Services.Prestress
 				{
 					_pointsSpanXZ = TendonSourceGeometryPointsDataViewModel.CreateInstance(StructuralModel, SourceGeometry, Projection2D.XZ, this.SpansXZ);
 					_pointsSpanXZ.PropertyChanged += new PropertyChangedEventHandler(PointsSpanPropertyChanged);
+					if (_mainVM != null)
+						_pointsSpanXZ.SelectionChanged += _mainVM.TendonPointOnSelectedChanged;
 
 					if (_spansXZ.ActualSpan != null)
 					{
@@ -267,6 +272,9 @@ namespace GALVENO.UI.Services.Prestress
 			if (_pointsSpanXZ != null)
 			{
 				_pointsSpanXZ.PropertyChanged -= new PropertyChangedEventHandler(PointsSpanPropertyChanged);
+				if (_mainVM != null)
+					_pointsSpanXZ.SelectionChanged -= _mainVM.TendonPointOnSelectedChanged;
+				_pointsSpanXZ.Dispose();
 				// Only the cached list is dropped; the next read of PointsSpanXZ builds a new one
 				// from the current spans, and the tendon re-reads its points and length.
 				_pointsSpanXZ = null;
@@ -280,6 +288,9 @@ namespace GALVENO.UI.Services.Prestress
 			if (_pointsSpanXY != null)
 			{
 				_pointsSpanXY.PropertyChanged -= new PropertyChangedEventHandler(PointsSpanPropertyChanged);
+				if (_mainVM != null)
+					_pointsSpanXY.SelectionChanged -= _mainVM.TendonPointOnSelectedChanged;
+				_pointsSpanXY.Dispose();
 				_pointsSpanXY = null;
 				this.Tendon.NotifyPropertyChanged(nameof(TendonViewModel.PointsSpanXY));
 				this.Tendon.NotifyPropertyChanged(nameof(TendonViewModel.Length));
@@ -296,9 +307,10 @@ namespace GALVENO.UI.Services.Prestress
 			this.SpansXZ.SelectionChanged += mainVM.TendonSpanOnSelectedChanged;
 
 			// A point list rebuilt later by ResetPointsSpanXY or ResetPointsSpanXZ is a new
-			// instance that these subscriptions do not cover.
+			// instance that its getter subscribes through the stored main view model.
 			this.PointsSpanXY.SelectionChanged += mainVM.TendonPointOnSelectedChanged;
 			this.PointsSpanXZ.SelectionChanged += mainVM.TendonPointOnSelectedChanged;
+			_mainVM = mainVM;
 		}
 
 		// MainWindow event handler removing
@@ -309,6 +321,7 @@ namespace GALVENO.UI.Services.Prestress
 
 			this.PointsSpanXY.SelectionChanged -= mainVM.TendonPointOnSelectedChanged;
 			this.PointsSpanXZ.SelectionChanged -= mainVM.TendonPointOnSelectedChanged;
+			_mainVM = null;
 			base.DisconnectFromMainVM(mainVM);
 		}
 
@@ -349,8 +362,8 @@ namespace GALVENO.UI.Services.Prestress
 					nextSpan = spanVM.NextSpan();
 				}
 			}
-			// spanVM still holds the XY result if no XZ span matches, so the XY span may be used
-			// below.
+			// spanVM is cleared so only an XZ span is used below.
+			spanVM = null;
 			foreach (TendonSourceGeometrySpanViewModel span_ in (IEnumerable<TendonSourceGeometrySpanViewModel>)SpansXZ)
 			{
 				if (span_.BeginDx.IsLesser(beamLength, 1e-10) &&
