@@ -113,7 +113,8 @@ namespace GALVENO.UI.Services.Prestress
 									double nxDiff = n.Point.HorizontalDistanceValue - vm.Point.HorizontalDistanceValue;
 									// If the other polygon's first segment is too short, neither
 									// view moves, so both start points stay equal.
-									if (GALVENO.Extension.IsGreaterOrEqual(nxDiff, diff + TendonSourceGeometryPolygonPointViewModel.diffMin, 1e-10))
+									if (GALVENO.Extension.IsGreaterOrEqual(nxDiff, diff + TendonSourceGeometryPolygonPointViewModel.diffMin, 1e-10)
+										&& GALVENO.Extension.IsGreaterOrEqual(nextDiff, diff + TendonSourceGeometryPolygonPointViewModel.diffMin, 1e-10))
 									{
 										vm.Point.HorizontalDistanceValue = value;
 										vm.OnPropertyChanged("X");
@@ -181,7 +182,8 @@ namespace GALVENO.UI.Services.Prestress
 								if (b != null)
 								{
 									double bxDiff = vm.Point.HorizontalDistanceValue - b.Point.HorizontalDistanceValue;
-									if (GALVENO.Extension.IsGreaterOrEqual(bxDiff, diff + TendonSourceGeometryPolygonPointViewModel.diffMin, 1e-10))
+									if (GALVENO.Extension.IsGreaterOrEqual(bxDiff, diff + TendonSourceGeometryPolygonPointViewModel.diffMin, 1e-10)
+										&& GALVENO.Extension.IsGreaterOrEqual(beforeDiff, diff + TendonSourceGeometryPolygonPointViewModel.diffMin, 1e-10))
 									{
 										vm.Point.HorizontalDistanceValue = value;
 										vm.OnPropertyChanged("X");
