@@ -210,11 +210,11 @@ namespace GALVENO.UI.Services.Prestress
                             TendonSourceGeometryPretensionedDrapeViewModel newVm = new TendonSourceGeometryPretensionedDrapeViewModel(newDrape, this);
                             if (newTendonPos == this.Count)
                             {
-                                this.Add(newVm);
+                                AddNewDrape(newVm);
                             }
                             else
                             {
-                                this.Insert(newTendonPos, newVm);
+                                InsertNewDrape(nextDrape, newVm);
                             }
 
                             ActualDrape = newVm;
