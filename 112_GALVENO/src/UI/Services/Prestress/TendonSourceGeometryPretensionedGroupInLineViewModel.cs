@@ -635,7 +635,7 @@ namespace GALVENO.UI.Services.Prestress
             }
             // Re-raises the collection and both points so bound selectors reselect after the list
             // was replaced.
-            NotifyPropertyChanged("CompEdgeCollection");
+            NotifyPropertyChanged("CompPointCollection");
             NotifyPropertyChanged("BeginPoint");
             NotifyPropertyChanged("EndPoint");
             NotifyPropertyChanged("Scene");
