@@ -343,6 +343,8 @@ namespace GALVENO.UI.Services.Prestress
 			item.SetParent(null);
 			Remove(item);
 			item.PropertyChanged -= OnItemPropertyChanged;
+			if (selectedSpan == item)
+				SetActualSpan(null);
 			InvokeDataChanged(item);
 			item.Release();
 			RefreshIndexes();
@@ -401,15 +403,14 @@ namespace GALVENO.UI.Services.Prestress
 		{
 			var old = selectedSpan;
 			selectedSpan = actSpan;
-			// The property notifications are raised only when SelectionChanged has listeners, so
-			// bindings miss the change otherwise.
+			// The property notifications are raised whether or not SelectionChanged has listeners.
 			if (SelectionChanged != null)
 			{
 				SelectionChanged(this, old, selectedSpan);
-				OnPropertyChanged(new PropertyChangedEventArgs("ActualSpan"));
-				OnPropertyChanged(new PropertyChangedEventArgs("PictureName"));
-				OnPropertyChanged(new PropertyChangedEventArgs("PictureNameHeader"));
 			}
+			OnPropertyChanged(new PropertyChangedEventArgs("ActualSpan"));
+			OnPropertyChanged(new PropertyChangedEventArgs("PictureName"));
+			OnPropertyChanged(new PropertyChangedEventArgs("PictureNameHeader"));
 		}
 
 		private static void CreateSpansViewModels(IStructuralModel structuralModel, IList<ITendonSourceGeometrySpan> spans, ITendonSourceGeometry2DSpans sgSpans2d, Action<TendonSourceGeometrySpanViewModel> action)
