@@ -218,7 +218,7 @@ namespace GALVENO.UI.Services.Prestress
             }
             //Stage
             item = container.GetElements().Values.MaxByOrDefault(c => c.Time);
-            if(item != null)
+            if(item != null && !res.Contains(item))
             {
                 res.Add(item);
             }
@@ -232,16 +232,20 @@ namespace GALVENO.UI.Services.Prestress
 
         private IList<ITendonStageResult> CalculateResult(ITendon tendon, IList<IConstructionStage> stages, IDictionary<IConstructionStage, ITendonStageResult> stageRes, ITendonResult tendonResult)
         {
-            // Keeps the previous override cursor so it can be put back afterwards; an exception
-            // thrown before the end leaves the wait cursor showing.
+            // Keeps the previous override cursor so it can be put back afterwards, also when an
+            // exception is thrown.
             Cursor c = Mouse.OverrideCursor;
             System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
             IList<ITendonStageResult> result = null;
+            try
+            {
             // Without a completed FEM calculation nothing is calculated or cached, and null is
             // returned, so the caller returns an empty list.
             if (this.IsResultAvailable())
             {
                 ResultHelper1D resultHelper = new ResultHelper1D(project.ServiceInputParam, InternalForceDirection.LOCAL);
+                try
+                {
                 switch(resultHelper.CalculationType)
                 {
                     case CalculationType.Standard:
@@ -261,10 +265,9 @@ namespace GALVENO.UI.Services.Prestress
                                         stageRes = new Dictionary<IConstructionStage, ITendonStageResult>();
                                         results.Add(resI.Tendon, stageRes);
                                     }
-                                    // Dictionary.Add throws on a duplicate stage, so a stage that
-                                    // is already cached for a tendon in this result set causes an
-                                    // exception.
-                                    stageRes.Add(resI.Stage, resI);
+                                    // A stage that is already cached for a tendon in this result
+                                    // set is replaced by the new result.
+                                    stageRes[resI.Stage] = resI;
                                     // Tendons are matched by TendonUniqueId rather than by
                                     // reference; results for other tendons are cached but not
                                     // returned.
@@ -284,8 +287,8 @@ namespace GALVENO.UI.Services.Prestress
                             foreach (var r in result)
                             {
                                 // Uses the caller's stageRes, which belongs to the requested
-                                // tendon; Add throws if the stage is already cached.
-                                stageRes.Add(r.Stage, r);
+                                // tendon; a stage already cached is replaced.
+                                stageRes[r.Stage] = r;
                             }
                         }
                         break;
@@ -294,9 +297,17 @@ namespace GALVENO.UI.Services.Prestress
                         // Calculation types other than Standard and TDA are not supported.
                         throw new NotImplementedException("CalculateResult");
                 }
-                resultHelper.Close();
+                }
+                finally
+                {
+                    resultHelper.Close();
+                }
             }
-            System.Windows.Input.Mouse.OverrideCursor = c;
+            }
+            finally
+            {
+                System.Windows.Input.Mouse.OverrideCursor = c;
+            }
             return result;
         }
 
