@@ -219,14 +219,14 @@ namespace GALVENO.UI.Services.Prestress
 
                 if (exeptSelections)
                 {
-                    // When the counts are equal, exeptSelections becomes false and the selection
-                    // is replaced. When the counts differ, the set comparison below decides. So
-                    // same-sized sets are always reassigned.
-                    exeptSelections = !(this.selectedTendons.Count() == value.Count());
+                    // When the counts differ, exeptSelections becomes false and the selection
+                    // is replaced. When the counts are equal, the set comparison below decides. So
+                    // different-sized sets are always reassigned.
+                    exeptSelections = this.selectedTendons.Count() == value.Count();
                     if (exeptSelections)
                     {
                         // Except compares by reference and ignores duplicates. For example,
-                        // selecting {A, A} while {A} is held counts as the same set.
+                        // Except alone treats {A, A} and {A} as the same set.
                         exeptSelections = !this.selectedTendons.Except(value).Any() && !value.Except(this.selectedTendons).Any();
                     }
                 }
@@ -300,7 +300,7 @@ namespace GALVENO.UI.Services.Prestress
 
                 if (exeptSelections)
                 {
-                    exeptSelections = !(this.selectedTendons.Count() == value.Count());
+                    exeptSelections = this.selectedTendons.Count() == value.Count();
                     if (exeptSelections)
                     {
                         exeptSelections = !this.selectedTendons.Except(value).Any() && !value.Except(this.selectedTendons).Any();
@@ -516,9 +516,8 @@ namespace GALVENO.UI.Services.Prestress
                 }
 
                 this.SetActualTabIndex();
-                // With a null tendon the selection becomes a one-item list holding null, not an
-                // empty list.
-                this.selectedTendons = new List<TendonViewModel>() { this.selectedTendon };
+                // With a null tendon the selection becomes an empty list.
+                this.selectedTendons = this.selectedTendon == null ? new List<TendonViewModel>() : new List<TendonViewModel>() { this.selectedTendon };
                 this.OnPropertyChanged(new System.ComponentModel.PropertyChangedEventArgs("SelectedBondedTendons"));
                 this.OnPropertyChanged(new System.ComponentModel.PropertyChangedEventArgs("SelectedPretensionedTendons"));
                 this.OnPropertyChanged(new System.ComponentModel.PropertyChangedEventArgs("SelectedTendons"));
