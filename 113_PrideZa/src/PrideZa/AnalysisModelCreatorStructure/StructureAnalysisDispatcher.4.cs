@@ -33,12 +33,12 @@ namespace PrideZa.AnalysisModelCreatorStructure
 
         private IConnectedBeam MemberSubstructure(IPolyLine3D loadPolyLine)
         {
-            // Only beams whose part is parallel to the load line count, but the first beam of the
-            // matching substructure is returned, not necessarily the parallel one.
+            // Only beams whose part is parallel to the load line count; the parallel beam of the
+            // matching substructure is returned.
             var member = structure.Substructures.FirstOrDefault(subStructure => subStructure.Beams.FirstOrDefault(beam => loadPolyLine.IsParallelTo(beam.Value.Part)).Value != null);
             if (member == null)
                 return null;
-            return member.Beams.Values.FirstOrDefault();
+            return member.Beams.Values.FirstOrDefault(beam => loadPolyLine.IsParallelTo(beam.Part));
         }
 
         private void AddElems(IConnectedBeam beam, IList<IFemElement2D> femElemsAll, ConnectionPartType topFlange)
