@@ -35,10 +35,10 @@ namespace PrideZa.AnalysisModelCreatorStructure
                     ipForces = (lcsBeam as Matrix44).TransformToGCS(lcsMoment);
                 }
 
-                var m1 = new ForceInNode();
-                m1.SetForce(ipForces.GetLenX());
-                m1.SetShearY(ipForces.GetLenY());
-                m1.SetShearZ(ipForces.GetLenZ());
+                var m1 = new MomentInNode();
+                m1.SetMomentX(ipForces.GetLenX());
+                m1.SetMomentY(ipForces.GetLenY());
+                m1.SetMomentZ(ipForces.GetLenZ());
                 m1.SetLoadCase(analysisLoadCase.Id);
                 m1.SetNode(nd.GetNumber());
                 analysisLoadCase.AddLoad(m1);
@@ -55,10 +55,10 @@ namespace PrideZa.AnalysisModelCreatorStructure
                     ipForces = (lcsBeam as Matrix44).TransformToGCS(lcsMoment);
                 }
 
-                var m = new MomentInNode();
-                m.SetMomentX(ipForces.GetLenX());
-                m.SetMomentY(ipForces.GetLenY());
-                m.SetMomentZ(ipForces.GetLenZ());
+                var m = new ForceInNode();
+                m.SetForce(ipForces.GetLenX());
+                m.SetShearY(ipForces.GetLenY());
+                m.SetShearZ(ipForces.GetLenZ());
                 m.SetLoadCase(analysisLoadCase.Id);
                 m.SetNode(nd.GetNumber());
                 analysisLoadCase.AddLoad(m);
@@ -100,8 +100,9 @@ namespace PrideZa.AnalysisModelCreatorStructure
                             var len = structElem.Segment().GetLength();
                             var lcs = structElem.GetCrossSection(0);
 
-                            var localStart = lcs.TransformToLCS(loadOnLine.SegmentLoadOnLine().Point(loadOnLine.StartCoordinate()));
-                            var localEnd = lcs.TransformToLCS(loadOnLine.SegmentLoadOnLine().Point(loadOnLine.EndCoordinate()));
+                            var cll = loadOnLine.SegmentLoadOnLine() ?? loadOnLine.PointLoadOnLine();
+                            var localStart = lcs.TransformToLCS(cll.Point(loadOnLine.StartCoordinate()));
+                            var localEnd = lcs.TransformToLCS(cll.Point(loadOnLine.EndCoordinate()));
 
                             // The local X coordinate divided by member length gives a relative
                             // position. For example, X 1.5 on a 6.0 member gives 0.25.
