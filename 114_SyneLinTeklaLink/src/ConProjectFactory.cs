@@ -304,7 +304,7 @@ namespace SyneLin.TeklaLink
 					// Set pre-design setting
 					CI.ApplicationSettings.PreDesign.IPDSettings pdSettings = dataService.GetPreDesignSettings();
 					// If no pre-design settings are returned, the default rounding is used here.
-					// The later blocks read PreferredRounding without this fallback.
+					// The later blocks apply the same fallback.
 					var preferredRounding = default(CI.ApplicationSettings.PreDesign.PreferredRounding);
 					if (pdSettings != null) {
 						preferredRounding = pdSettings.PreferredRounding;
@@ -381,7 +381,7 @@ namespace SyneLin.TeklaLink
 					SelfConnectionEditorContextProvider connContextProvider = new SelfConnectionEditorContextProvider(
 						editorContext.DataWs,
 						editorContext.ConnectionModel,
-						pdSettings.PreferredRounding
+						pdSettings != null ? pdSettings.PreferredRounding : default(CI.ApplicationSettings.PreDesign.PreferredRounding)
 						);
 
 					// The order matters: operationId is threaded through each call, so every step
@@ -416,7 +416,7 @@ namespace SyneLin.TeklaLink
 					SelfConnectionEditorContextProvider connContextProvider = new SelfConnectionEditorContextProvider(
 						editorContext.DataWs,
 						editorContext.ConnectionModel,
-						pdSettings.PreferredRounding
+						pdSettings != null ? pdSettings.PreferredRounding : default(CI.ApplicationSettings.PreDesign.PreferredRounding)
 						);
 
 					ideaLogger.LogInformation("Adding bolts");
