@@ -154,7 +154,7 @@ namespace SyneLin.TeklaLink.UI
 			set
 			{
 				this.connections = value;
-				OnPropChanged("LinkObjects");
+				OnPropChanged("Connections");
 			}
 		}
 
@@ -281,10 +281,11 @@ namespace SyneLin.TeklaLink.UI
 					return Directory.GetFiles(ideaDirectory, "*." + IdeaProjExt, System.IO.SearchOption.TopDirectoryOnly)
 							.Select(f => new ConnectionVM(f));
 				}
-				catch
+				catch (Exception ex)
 				{
-					// Any failure to read the folder yields null instead of an exception.
-					return null;
+					// Any failure to read the folder is logged and yields an empty list instead of an exception.
+					Console.WriteLine(ex.Message);
+					return Enumerable.Empty<ConnectionVM>();
 				}
 			});
 		}
@@ -349,14 +350,17 @@ namespace SyneLin.TeklaLink.UI
 				// Removes every file that shares the project's base name, whatever its extension.
 				// For example, "A.ideacon" also removes "A.xml". Deleting the project file then
 				// makes the watcher reload the list.
-				var files = Directory.GetFiles(this.ExportedConDir, Path.GetFileNameWithoutExtension(conn.FileName) + ".*", SearchOption.TopDirectoryOnly);
+				var baseName = Path.GetFileNameWithoutExtension(conn.FileName);
+				var files = Directory.GetFiles(this.ExportedConDir, baseName + ".*", SearchOption.TopDirectoryOnly)
+					.Where(f => string.Equals(Path.GetFileNameWithoutExtension(f), baseName, StringComparison.OrdinalIgnoreCase));
 				foreach (var file in files)
 				{
 					File.Delete(file);
 				}
 			}
-			catch
+			catch (Exception ex)
 			{
+				MessageBox.Show(ex.Message, "Delete Connection");
 			}
 		}
 
