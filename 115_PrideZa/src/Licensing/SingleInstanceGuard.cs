@@ -92,6 +92,8 @@ namespace Licensing
 
 					mutex.ReleaseMutex();
 				}
+
+				mutex.Dispose();
 			}
 
 			return Task.CompletedTask;
