@@ -38,15 +38,15 @@ namespace Licensing
 			bool retry = response?.StatusCode == HttpStatusCode.Unauthorized;
 			if (retry)
             {
-				string forbiddenCode = response?.Headers?.GetValues("Forbidden-Code")?.FirstOrDefault().Normalize() ?? "";
-				string forbiddenDesc = response?.Headers?.GetValues("Forbidden-Description")?.FirstOrDefault().Normalize() ?? "";
+				string forbiddenCode = response.Headers.TryGetValues("Forbidden-Code", out var codeValues) ? codeValues.FirstOrDefault()?.Normalize() ?? "" : "";
+				string forbiddenDesc = response.Headers.TryGetValues("Forbidden-Description", out var descValues) ? descValues.FirstOrDefault()?.Normalize() ?? "" : "";
 				_logger.LogInformation("Community REST API response status code:{StatusCodeNumber} retry:{StatusCode} {ForbiddenCode} {ForbiddenDescription} request:{Content}", (int)response.StatusCode, response.StatusCode, forbiddenCode, forbiddenDesc, content);
 			}
 
 			return retry;
 		}
 
-		private async void RetryAsyncAction(DelegateResult<HttpResponseMessage> result, int number)
+		private async Task RetryAsyncAction(DelegateResult<HttpResponseMessage> result, int number)
 		{
 			//if previous request failed because of invalid token(Unauthorized)- get a new token and retry
 			string requestContent = null;
