@@ -134,7 +134,10 @@ namespace PrideZa.SMemberApp
               errorMessage = ex.Message;
             }
           }
-          // Returns early, so the logger and telemetry below are not closed after a Yes/No prompt.
+          // Closes the logger and telemetry, then returns early after a Yes/No prompt.
+          _ideaLogger.LogEvent(new ApplicationEndedEvent(e.ApplicationExitCode));
+          _rollbar.Dispose();
+          _rollbar = null;
           return;
         }
         else if (e.ApplicationExitCode == -1316942007)
@@ -228,12 +231,12 @@ namespace PrideZa.SMemberApp
               return;
             }
 
-            // Each argument is followed by a space, e.g. args "a" and "b c" become "a b c ".
-            // Arguments are not quoted, so one that contains a space arrives as two.
+            // Each argument is quoted and followed by a space, e.g. args a and b c become "a" "b c" .
+            // Quoting keeps an argument that contains a space as one argument.
             StringBuilder stringBuilder = new StringBuilder();
             foreach (string argument in e.Args)
             {
-              stringBuilder.AppendFormat("{0} ", argument);
+              stringBuilder.AppendFormat("\"{0}\" ", argument);
             }
             AppErrorHandler.Register(this);
             string path = System.Reflection.Assembly.GetExecutingAssembly().Location;
