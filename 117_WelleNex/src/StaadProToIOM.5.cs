@@ -178,10 +178,8 @@ namespace WelleNex
                         }
                         else
                         {
-                            // These defaults are named "S275" but cached under matName. The name
-                            // lookup after the switch matches them only when matName is itself
-                            // "S275". Otherwise that lookup reports a nonconformity and returns
-                            // the first steel in the model.
+                            // These defaults are named "S275" but cached under matName. The
+                            // cached record is what is returned for matName after the switch.
                             var matOM = new MatSteelAISC()
                             {
                                 Id = GetNewmatId(openStructModel, matName),
@@ -1025,6 +1023,21 @@ namespace WelleNex
 
 
                     }
+                    else if (materProps.TYPE == "CONCRETE")
+                    {
+                        var matOM = new MatConcreteEc2()
+                        {
+                            Id = GetNewmatId(openStructModel, matName),
+                            Name = matName,
+                            E = materProps.E,
+                            Poisson = materProps.POISSON,
+                            G = materProps.E / (2 * (1 + materProps.POISSON)),
+                            Fck = materProps.FCU * scale,
+                            UnitMass = materProps.DENSITY,
+                        };
+                        openStructModel.MatConcrete.Add(matOM);
+                        dictMaterial[matName] = matOM;
+                    }
                     break;
                 #endregion
 
@@ -1145,6 +1158,21 @@ namespace WelleNex
 
 
                     }
+                    else if (materProps.TYPE == "CONCRETE")
+                    {
+                        var matOM = new MatConcreteEc2()
+                        {
+                            Id = GetNewmatId(openStructModel, matName),
+                            Name = matName,
+                            E = materProps.E,
+                            Poisson = materProps.POISSON,
+                            G = materProps.E / (2 * (1 + materProps.POISSON)),
+                            Fck = materProps.FCU * scale,
+                            UnitMass = materProps.DENSITY,
+                        };
+                        openStructModel.MatConcrete.Add(matOM);
+                        dictMaterial[matName] = matOM;
+                    }
                     break;
                 #endregion
 
@@ -1260,13 +1288,30 @@ namespace WelleNex
 
 
                     }
+                    else if (materProps.TYPE == "CONCRETE")
+                    {
+                        var matOM = new MatConcreteEc2()
+                        {
+                            Id = GetNewmatId(openStructModel, matName),
+                            Name = matName,
+                            E = materProps.E,
+                            Poisson = materProps.POISSON,
+                            G = materProps.E / (2 * (1 + materProps.POISSON)),
+                            Fck = materProps.FCU * scale,
+                            UnitMass = materProps.DENSITY,
+                        };
+                        openStructModel.MatConcrete.Add(matOM);
+                        dictMaterial[matName] = matOM;
+                    }
                     break;
                     #endregion
             }
 
-            // The result is taken by Name from the model rather than from the record just built.
-            // Steel is searched before concrete, so steel wins if both share a name.
-            mat = openStructModel.MatSteel.FirstOrDefault(c => c.Name == matName);
+            // The result is the record cached for matName, if any; otherwise it is taken by Name
+            // from the model. Steel is searched before concrete, so steel wins if both share a name.
+            dictMaterial.TryGetValue(matName, out mat);
+            if (mat == null)
+                mat = openStructModel.MatSteel.FirstOrDefault(c => c.Name == matName);
 
             if (mat == null)
                 mat = openStructModel.MatConcrete.FirstOrDefault(c => c.Name == matName);
