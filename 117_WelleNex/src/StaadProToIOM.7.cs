@@ -182,13 +182,13 @@ namespace WelleNex
                         default: return 1000; // KN to N
                     }
 
-                // Cross-section coordinates go to millimetres in the metric case but to metres in
-                // the inch case.
+                // Cross-section coordinates go to millimetres in both the metric and the inch
+                // case.
                 case eUC.lengthCSS: //when cross-section is defined directly as x,y coordinates
                     switch (baseUnits)
                     {
                         //inch
-                        case 1: return 0.0254000500832543; //Inch to m
+                        case 1: return 0.0254000500832543 * 1000; //Inch to mm
                         //m
                         default: return 1000; //to mm
                     }
