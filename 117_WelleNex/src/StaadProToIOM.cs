@@ -318,7 +318,8 @@ namespace WelleNex
             cssO.Id = id;
 
             SyneLin.MprlModel.IMprlElementHeader readMprlHdr = SyneLin.MprlModel.StorageManager.StorageManager.Instance.GetStorage().SearchElement(new SyneLin.MprlModel.MprlFilter(), nameSecStruSulLib, null);
-            AddRottationAplha(nameSec, readMprlHdr);
+            if (readMprlHdr != null)
+                AddRottationAplha(nameSec, readMprlHdr);
 
             return cssO;
         }
