@@ -136,12 +136,14 @@ namespace WelleNex
             if (File.Exists(XMLLocation))
             {
                 XmlSerializer ser = new XmlSerializer(typeof(ConversionTable));
-                FileStream fileStream = new FileStream(XMLLocation, System.IO.FileMode.Open);
-                XmlReader reader = XmlReader.Create(fileStream);
-                ct = ser.Deserialize(reader) as ConversionTable;
-                // The stream is closed only after a successful deserialize; an exception leaves it
-                // open.
-                fileStream.Close();
+                using (FileStream fileStream = new FileStream(XMLLocation, System.IO.FileMode.Open))
+                using (XmlReader reader = XmlReader.Create(fileStream))
+                {
+                    ct = ser.Deserialize(reader) as ConversionTable;
+                    // The stream and reader are closed on leaving this block, also when deserialize
+                    // throws.
+                    fileStream.Close();
+                }
             }
 
             if (ct == null)
