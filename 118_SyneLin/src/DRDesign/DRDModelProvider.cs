@@ -1108,7 +1108,7 @@ namespace SyneLin.DRDesign
       if (analysisModelTopoNonlinearOptimization == null)
       {
         Nonconformity.DRModel2DNonConformities nonConformities = this.nonConformitySetup.Setup();
-        var workingDir = GetTopoNonlinearDirectory();
+        var workingDir = GetWorkingDirectoryTopoNonlinear();
         AnalysisModel.IAnalysisModel model = LoadAnalysisModel(workingDir, nonConformities);
         analysisModelTopoNonlinearOptimization = new AlternateModelCollection(workingDir, model, nonConformities);
         if (model != null)
