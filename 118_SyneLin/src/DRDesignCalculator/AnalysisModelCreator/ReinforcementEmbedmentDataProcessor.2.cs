@@ -21,13 +21,13 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 
             // Each nested branch is entered only when the previous endpoint pair coincides. The
             // early exit therefore needs all four endpoint pairs to coincide. The distances of
-            // pairs not reached stay 0 for the length test at 127.
+            // pairs are all measured up front for the length test at 127.
             var dirVector = (Point3D)bar2.StartPoint - (Point3D)bar1.StartPoint;
             // Normalize returns the length before scaling, and it is kept as a distance.
             double barLength2 = dirVector.Normalize();
-            double distFromStart = 0;
-            double distFromEnd = 0;
-            double distFromEndOnBar1 = 0;
+            double distFromStart = ((Point3D)bar2.EndPoint - (Point3D)bar1.StartPoint).Normalize();
+            double distFromEnd = ((Point3D)bar2.StartPoint - (Point3D)bar1.EndPoint).Normalize();
+            double distFromEndOnBar1 = ((Point3D)bar2.EndPoint - (Point3D)bar1.EndPoint).Normalize();
 
             //start-start
             if (barLength2.IsEqualTo(Epsilon, 1e-10))
@@ -152,15 +152,15 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 
             if (checkTransversal)
             {
-                // Converts the angle to degrees within 0 to 180.
+                // Converts the angle to degrees and folds it into 0 to 90.
                 var angle = (barsAngle * 180 / Math.PI) % 180;
-                if (angle.IsEqualTo(90, 1e-05))
+                if (angle > 90)
                 {
                     angle = 180 - angle;
                 }
 
                 // pokud je rovnobezny => nebudu ho vypocitavat
-                if (angle.IsEqualTo(5, 1e-05))
+                if (angle < 5)
                 {
                     return false;
                 }
