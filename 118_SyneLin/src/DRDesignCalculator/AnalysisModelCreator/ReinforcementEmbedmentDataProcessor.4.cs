@@ -203,8 +203,8 @@ public partial class ReinforcementEmbedmentDataProcessor
 	private double CalculateSlope(double first, double second)
 	{
 		double num = Math.Max(first, second);
-		// When both values are negative, the fixed divisor 0.006 is used.
-		if (num.Less(0.0, 1E-10))
+		// When neither value is positive, the fixed divisor 0.006 is used.
+		if (!num.Greater(0.0, 1E-10))
 		{
 			num = 0.006;
 		}
