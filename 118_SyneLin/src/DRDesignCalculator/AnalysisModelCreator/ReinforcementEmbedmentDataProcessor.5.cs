@@ -13,10 +13,11 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
     {
         private double ComputeAngleTerm(double positiveSurfaceStrapsAngle, double negativeSurfaceStrapsAngle)
         {
-            // Ratio 0.5 gives cos(π/4) ≈ 0.707, and ratio 1 gives about 0. Ratios from 1 to 3 give
-            // a negative cosine, which is clamped to 0. A zero negative angle makes the ratio
-            // infinite or NaN, and Math.Max then returns NaN.
-            return Math.Max(0d, Math.Cos(Math.PI / 2 * (positiveSurfaceStrapsAngle / negativeSurfaceStrapsAngle)));
+            // Ratio 0.5 gives cos(π/4) ≈ 0.707, and ratio 1 gives about 0. Ratios above 1 give 0.
+            // A zero negative angle makes the ratio infinite, which gives 0, or NaN, and Math.Max
+            // then returns NaN.
+            double ratio = positiveSurfaceStrapsAngle / negativeSurfaceStrapsAngle;
+            return ratio > 1d ? 0d : Math.Max(0d, Math.Cos(Math.PI / 2 * ratio));
         }
 
         private void ProcessSegments(bool isPositive)
