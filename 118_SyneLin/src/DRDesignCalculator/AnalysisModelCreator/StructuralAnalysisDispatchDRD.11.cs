@@ -28,8 +28,8 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 
             double requiredHorizontalSideOfBalk = FuncLinear(1.0 / 3.0, requiredMaxMeshSide, balkRightOffset, 1);
             // Truncation can give zero when the right side is shorter than the computed mesh side.
-            // The divisions that follow would then be by zero.
-            int numberOfHorizontalSides = (int)(balkRightOffset / requiredHorizontalSideOfBalk);
+            // At least one division is kept, so the divisions that follow stay finite.
+            int numberOfHorizontalSides = Math.Max(1, (int)(balkRightOffset / requiredHorizontalSideOfBalk));
 
             double leftOffsetMainStep = balkLeftOffset / numberOfHorizontalSides;
             // Rescaled so that a whole number of equal steps covers the right side exactly.
