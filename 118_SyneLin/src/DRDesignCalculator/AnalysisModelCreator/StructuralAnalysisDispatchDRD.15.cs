@@ -14,7 +14,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 		{
 			foreach (int item in (from cc in calcCases
 							select cc.LoadGroupId into mlg
-							select mlg).ToList())
+							select mlg).Distinct().ToList())
 			{
 				// The load group name is taken from the first calc case carrying this load group
 				// id.
