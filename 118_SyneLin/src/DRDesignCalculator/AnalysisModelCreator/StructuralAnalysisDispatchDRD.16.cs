@@ -70,7 +70,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 					if (analysisPoint3Ds == null || analysisPoint3Ds.Count == 0 || femElement2Ds == null || femElement2Ds.Count == 0)
 					{
 						// no elements in the wall
-						return;
+						continue;
 					}
 					// create analysis free load
 					AnalysisFreeLoad analysisFreeLoad = new AnalysisFreeLoad(analysisPoint3Ds, femElement2Ds, 2);
