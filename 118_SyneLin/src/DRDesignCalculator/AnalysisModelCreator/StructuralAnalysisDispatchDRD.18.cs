@@ -68,6 +68,19 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                         // add to solver
                         loadCase.ForcesInNode.Add(forceInNode);
                     }
+
+                    if (loadImpulse.LoadType == LoadType.Moment)
+                    {
+                        AnalysisModel.MomentInNode momentInNode = new MomentInNode();
+
+                        momentInNode.NodeId = node.Id;
+                        momentInNode.LoadCase = loadCase.LoadCase;
+                        momentInNode.Mx = 0.0;
+                        momentInNode.My = 0.0;
+                        momentInNode.Mz = loadInMemberEndCoorSystem.Z;
+
+                        loadCase.MomentsInNode.Add(momentInNode);
+                    }
                 }
                 else
                 {
