@@ -51,6 +51,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
             {
                 return analysisModel;
             }
+            bool previousTensionStiffening = IncludeTensionStiffening;
             try
             {
                 IncludeTensionStiffening = false;
@@ -187,7 +188,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
             {
                 // Runs on every exit, including early returns, to restore the flag that was
                 // switched off for this analysis.
-                IncludeTensionStiffening = analysisSetup.HoldAnalysisModel;
+                IncludeTensionStiffening = previousTensionStiffening;
             }
             return analysisModel;
         }
