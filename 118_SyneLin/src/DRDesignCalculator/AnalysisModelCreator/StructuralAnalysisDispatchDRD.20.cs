@@ -123,8 +123,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 								width = (sizeRange.Item1 + sizeRange.Item2) /
 								     2;
 							}
-							if (!widths.Any(memberScope.MatchesMemberEntry))
-								widths.Add(memberScope.memberPart, width);
+							widths[segment.Segment] = width;
 						}
 						IPolyLine2D
 							supportLine =
