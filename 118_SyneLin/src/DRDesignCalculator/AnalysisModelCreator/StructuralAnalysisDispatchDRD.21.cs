@@ -224,7 +224,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                                     Vector value3 = new Vector(vector.Y, -vector.X);
                                     value3.Normalize();
                                     value3 = value3 * (-1E-05 * dHMax);
-                                    value2 = value2 + value3;
+                                    loadPoint = value2 + value3;
                                 }
 
                                 Node nodeModelObject = new Node(loadPoint.X, loadPoint.Y, 0.0);
