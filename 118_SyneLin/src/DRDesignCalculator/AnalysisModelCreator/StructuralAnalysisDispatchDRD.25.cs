@@ -498,7 +498,11 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
             {
                 if (!pointNodeLookup.ContainsKey(fixingDevice.Point))
                 {
-                    RegisterFixingDevice(fixingDevice, fixingDevice.Point.GetRelatedSegments(drd2DModel, true));
+                    var deviceSegments = fixingDevice.Point.GetRelatedSegments(drd2DModel, true);
+                    if (deviceSegments != null)
+                    {
+                        RegisterFixingDevice(fixingDevice, deviceSegments);
+                    }
                 }
             }
 
