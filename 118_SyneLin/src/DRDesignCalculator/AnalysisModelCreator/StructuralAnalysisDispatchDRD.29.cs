@@ -376,12 +376,12 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 							// remaining length to the end.
 							if (tendon is PreTendon2D)
 							{
-								prestress = stressAtPoint[nodeLoop.Index];
+								stressAtPoint.TryGetValue(nodeLoop.Index, out prestress);
 								transferDistance = distanceFromKnown[nodeLoop.Index];
 								double totalDistance = distanceFromKnown[offsetCalculator.Points.Count - 1];
 								if (transferDistance < totalDistance / 2.0)
 								{
-									prestress = stressAtPoint[nodeLoop.Index - 1];
+									stressAtPoint.TryGetValue(nodeLoop.Index - 1, out prestress);
 									transferDistance = distanceFromKnown[nodeLoop.Index - 1];
 								}
 								else
@@ -538,7 +538,11 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 					double sign = (tendon is PreTendon2D) ? -1.0 : 1.0;
 					foreach (KeyValuePair<int, int> pointNode in nodeIdByPoint)
 					{
-						double stress = stressAtPoint[pointNode.Key];
+						double stress;
+						if (!stressAtPoint.TryGetValue(pointNode.Key, out stress))
+						{
+							continue;
+						}
 						InitialStrainNode initialStrainNode = new InitialStrainNode();
 						initialStrainNode.LoadCaseId = analysisResultsLoadCase.Id;
 						initialStrainNode.NodeId = pointNode.Value;
