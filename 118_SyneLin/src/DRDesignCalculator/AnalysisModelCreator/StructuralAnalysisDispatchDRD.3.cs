@@ -243,6 +243,25 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                 var cancellationToken = cancellationSource.Token;
                 cancellationToken.ThrowIfCancellationRequested();
             }
+            finally
+            {
+                // Pairs still recorded when a stage did not complete are undone the same way.
+                foreach (var _mdWall in materialPairs)
+                {
+                    var material = _mdWall.Key;
+                    var concreteDiagram = calcCase.MaterialDiagrams.OfType<MaterialDiagramConcreteULS>().FirstOrDefault(d => d.Material == material);
+                    if (concreteDiagram != null)
+                    {
+                        calcCase.MaterialDiagrams.Remove(concreteDiagram);
+                    }
+
+                    foreach (var wall in model2D.Structure.GetWall2DsAll().OfType<Wall2D>().Where(w => w.Material == material))
+                    {
+                        wall.Material = _mdWall.Value;
+                    }
+                }
+                materialPairs.Clear();
+            }
 
             return analysisModel;
         }
