@@ -104,7 +104,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
             double b2 = ccLocal.DistanceFromPointToLineOfPart(np, mostSimilarSegment, out double b3);
             double positionOfPolygon = 0;
 
-            if (stirrup == DirectionOfConcreting.Right || stirrup == DirectionOfConcreting.Left)
+            if ((stirrup == DirectionOfConcreting.Right || stirrup == DirectionOfConcreting.Left) && highestConcreteSegment != null)
             {
                 Point hpp = arrFunc == 1 ? polygon.Element(0)
                       : polygon.Element(polygon.Count() - 2);
