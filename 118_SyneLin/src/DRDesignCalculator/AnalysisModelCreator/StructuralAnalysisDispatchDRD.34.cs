@@ -90,6 +90,8 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 
             // create mesh of triangles
             var meshSetup = new AnalysisFreeLoad(nodes, finitElements, 2);
+            try
+            {
 
             // Walk through each point link
             foreach (var pLink in model2D.Model.Links.OfType<Point2DLink>())
@@ -211,7 +213,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                         // Change rotation
                         var pDirection = new Vector(1, 0);
 
-                        pDirection = Vector.Multiply(pDirection, support2D.First().Angle);
+                        pDirection = Geometry3D.GeomOperation.Rotate(pDirection, support2D.First().Angle);
                         pDirection.Normalize();
 
                         AddCordAtNode(node, pDirection);
@@ -255,9 +257,12 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 
                 meshSetup.Clear(2);
             }
-
-            // Free mesh that no longer required.
-            meshSetup.Dispose();
+            }
+            finally
+            {
+                // Free mesh that no longer required.
+                meshSetup.Dispose();
+            }
         }
     }
 }
