@@ -315,7 +315,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 
                     // Only bars listed in the reinforcement groups that produced at least one
                     // element join the optimization.
-                    if (reinforcementsInLine.Keys.Contains(member.Id) && newLineElems.Count > 0)
+                    if (reinforcementsInLine.Values.Any(line => line.Contains(member)) && newLineElems.Count > 0)
                     {
                         int groupKey = -1;
                         if (reinforcementGroups != null)
