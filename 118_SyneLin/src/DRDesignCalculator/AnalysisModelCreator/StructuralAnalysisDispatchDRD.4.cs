@@ -110,7 +110,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 				}
 
 				// Other failures are swallowed, so the caller sees only the null return.
-				var tokenCopy = cancellationSource.Token;
+				var tokenCopy = cancellationSource?.Token ?? System.Threading.CancellationToken.None;
 				tokenCopy.ThrowIfCancellationRequested();
 			}
 			finally
