@@ -250,7 +250,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 							}
 						}
 
-						concrNonlin.IsDesign = matDiagCncULS.IsDesign && analysisSetup.UseDesignDiagrams;
+						concrNonlin.IsDesign = matDiagCncULS != null && matDiagCncULS.IsDesign && analysisSetup.UseDesignDiagrams;
 						analysisModel.ConcreteNonlinearities.Add(concrNonlin);
 
 						// Under Eurocode, a model with distributed point supports, partially
