@@ -47,10 +47,13 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                         // next part's FreeLoad.
                         currentLoadGroup?.ClearFnc();
                         currentLoadGroup = GetMemberFreeLoad(part);
-                        // Without a FreeLoad the part is skipped, and currentPart keeps the
-                        // earlier part.
+                        // Without a FreeLoad the part is skipped, and currentPart is reset so the
+                        // next part looks up its own FreeLoad.
                         if (currentLoadGroup == null)
+                        {
+                            currentPart = null;
                             continue;
+                        }
 
                         currentPart = part;          // cache so impulses from sibling LineLoadImpulse2Ds on the same member accumulate into the same FreeLoad.
                     }
@@ -74,8 +77,8 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                             // Global loads are turned into the member's local axes, which run from
                             // start to end.
                             Matrix44 globalTrans = Matrix44.CreateGlobalTranslationsMatrix(start, end);
-                            Vector3D localX = globalTrans.MultiplyVector(new Vector3D(segment.Impulse.X, segment.Impulse.Y, segment.Impulse.Z));
-                            Vector3D localXTo = globalTrans.MultiplyVector(new Vector3D(segment.ImpulseTo.X, segment.ImpulseTo.Y, segment.ImpulseTo.Z));
+                            Vector3D localX = globalTrans.MultiplyVector(new Vector3D(impulseFrom.X, impulseFrom.Y, impulseFrom.Z));
+                            Vector3D localXTo = globalTrans.MultiplyVector(new Vector3D(impulseTo.X, impulseTo.Y, impulseTo.Z));
                             impulseFrom = new LoadImpulse(localX.X, localX.Y, localX.Z);
                             impulseTo = new LoadImpulse(localXTo.X, localXTo.Y, localXTo.Z);
                         }
