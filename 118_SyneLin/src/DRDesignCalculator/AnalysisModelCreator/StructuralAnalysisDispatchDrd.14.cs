@@ -76,7 +76,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 					}
 
 					IList<IPolyLine2D> contLineSegments = ChainSegmentsToPolyLines(beam);
-					double avgLen = double.MinValue, minContLen = 0;
+					double avgLen = double.MaxValue, minContLen = 0;
 
 					foreach (var sgmt in column)
 					{
@@ -111,7 +111,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 					// The contact width is at least the plate's larger bounding dimension, times
 					// 1.5, and at least the summed column segment length. For example, a 200 x 300
 					// plate gives 450, raised to 500 if the column segments total 500.
-					avgLen = Math.Max(avgLen, Math.Max(boundSize.Width, boundSize.Height));
+					avgLen = Math.Max(avgLen == double.MaxValue ? 0 : avgLen, Math.Max(boundSize.Width, boundSize.Height));
 
 					avgLen *= 1.5;
 					avgLen = Math.Max(avgLen, minContLen);
@@ -173,9 +173,9 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 						if (forceInNodes.Count != 0)
 						{
 							bool vypoctiLise = AddForcesToModel(connPoint, connPoint, forceInNodes, analysisModel, null, true);
-							// Loads are cleared only after forces were added.
-							analFreeLoad.ClearLoads(2);
 						}
+						// Loads are cleared before the next node.
+						analFreeLoad.ClearLoads(2);
 					}
 
 					analFreeLoad.ReleaseUnmanagedData();
