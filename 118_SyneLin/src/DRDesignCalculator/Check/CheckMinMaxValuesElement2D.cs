@@ -96,7 +96,10 @@ namespace SyneLin.DRDesignCalculator.Check
 		{
 			//nastaveni noveho modelu
 			if (newDrdResult != null)
+			{
 				this.drdResult = newDrdResult;
+				this.vertices = null;
+			}
 			
 			IDictionary<int, MemberPart2D> wallsDict = new Dictionary<int, MemberPart2D>();
 			this.RefreshMinMaxWith(this.integrationPointValues, wallsDict);
