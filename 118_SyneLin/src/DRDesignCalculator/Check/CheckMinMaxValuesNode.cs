@@ -34,8 +34,7 @@ namespace SyneLin.DRDesignCalculator.Check
 
 		/// <summary>
 		/// Lazy vertex cache built on first use by VerticesComplete. It is not serialized and is
-		/// never rebuilt, so it keeps the vertices of the result that first filled it even after
-		/// Refresh swaps the result.
+		/// cleared when Refresh swaps the result, so it is rebuilt from the new result.
 		/// </summary>
 		[System.NonSerialized]
 		private IDictionary<int, IVertex> m_vertexInformationComplete;
@@ -115,6 +114,7 @@ namespace SyneLin.DRDesignCalculator.Check
 			if (resultNode != null)
 			{
 				this.resultNode = resultNode;
+				this.m_vertexInformationComplete = null;
 			}
 
 			// The part lookup cache lives for one refresh, so each part index is searched in the
