@@ -172,9 +172,9 @@ namespace SyneLin.DRDesignCalculator.Check
                                                 }
 
                                                 // The walk continues only while the remaining half
-                                                // spread equals half this element's length, to
+                                                // spread reaches half this element's length, to
                                                 // 1e-10. Otherwise it stops at this element.
-                                                if (!MathTools.AreEqual(value2, fem11DIndex.Length / 2, 1e-10))
+                                                if (value2 < fem11DIndex.Length / 2 && !MathTools.AreEqual(value2, fem11DIndex.Length / 2, 1e-10))
                                                 {
                                                     break;
                                                 }
@@ -224,7 +224,7 @@ namespace SyneLin.DRDesignCalculator.Check
                                                     break;
                                                 }
 
-                                                if (!MathTools.AreEqual(value2, fem11DIndex.Length / 2, 1e-10))
+                                                if (value2 < fem11DIndex.Length / 2 && !MathTools.AreEqual(value2, fem11DIndex.Length / 2, 1e-10))
                                                 {
                                                     break;
                                                 }
