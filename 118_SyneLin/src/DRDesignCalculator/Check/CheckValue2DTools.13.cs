@@ -115,18 +115,18 @@ namespace SyneLin.DRDesignCalculator.Check
 						}
 
 						Vector u = gaussPoints[element.GetIndexOfNode(element.I)] - pCentre;
-						double v = u.ToAngle();
+						double v = u.Length;
 						rotAngles.Add(Tuple.Create(element, element.I, v));
 						u = gaussPoints[element.GetIndexOfNode(element.J)] - pCentre;
-						v = u.ToAngle();
+						v = u.Length;
 						rotAngles.Add(Tuple.Create(element, element.J, v));
 						u = gaussPoints[element.GetIndexOfNode(element.K)] - pCentre;
-						v = u.ToAngle();
+						v = u.Length;
 						rotAngles.Add(Tuple.Create(element, element.K, v));
 						if (element.IsQuad)
 						{
 							u = gaussPoints[element.GetIndexOfNode(element.L)] - pCentre;
-							v = u.ToAngle();
+							v = u.Length;
 							rotAngles.Add(Tuple.Create(element, element.L, v));
 						}
 
@@ -134,8 +134,8 @@ namespace SyneLin.DRDesignCalculator.Check
 					}
 				}
 
-				// Fallback: nodes are visited by the angle of their point around pCentre, smallest
-				// first, so the nodes taken are chosen by direction, not by distance.
+				// Fallback: nodes are visited by the distance of their point from pCentre, smallest
+				// first, so the closest nodes are taken.
 				var collisionGroups = rotAngles.OrderBy(f => f.Item3);
 				int f1Count = 0;
 
