@@ -318,10 +318,10 @@ namespace SyneLin.DRDesignCalculator.Check
 					}
 				}
 
-				// Nodes (Item3 true) sort before poly points, and OrderBy keeps the insertion
-				// order within each group. Only the first three entries are summed, because the
+				// Entries sort by distance to pCentre (Item4), and OrderBy keeps the insertion
+				// order for equal distances. Only the first three entries are summed, because the
 				// loop stops once num5 reaches 3.
-				var orderedEnumerable = tupleList.OrderBy(f => !f.Item3);
+				var orderedEnumerable = tupleList.OrderBy(f => f.Item4);
 				var num5 = 0;
 				foreach (var tuple in orderedEnumerable)
 				{
