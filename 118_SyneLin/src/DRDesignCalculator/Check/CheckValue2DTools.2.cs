@@ -87,11 +87,11 @@ namespace SyneLin.DRDesignCalculator.Check
 					//Get the average value for the node from all loadcases
 					foreach (var sX in nd.Value)
                     {
-						// A NaN stops summing this node's values; the partial sum then still gets
-						// averaged below.
+						// A NaN is left out of this node's sum and of the count used for the mean.
 						if (double.IsNaN(sX))
 						{
-							break;
+							cntStrains--;
+							continue;
 						}
 						sum += sX;
 					}
@@ -131,14 +131,14 @@ namespace SyneLin.DRDesignCalculator.Check
 							double p = nodeValues[0];
 							if(double.IsNaN(p))
                             {
-								// A NaN average or a NaN in min ends the scan of this element's
-								// remaining nodes.
-								break;
+								// A NaN average is skipped; a NaN in min is replaced by the next
+								// valid average.
+								continue;
                             }
 							float l = min[0];
 							if(double.IsNaN(l))
                             {
-								break;
+								l = float.PositiveInfinity;
                             }
 							if (p < l)
 								min[0] = (float)p;
@@ -151,12 +151,12 @@ namespace SyneLin.DRDesignCalculator.Check
 							double p = nodeValues[0];
 							if(double.IsNaN(p))
                             {
-								break;
+								continue;
                             }
 							float l = max[0];
 							if(double.IsNaN(l))
                             {
-								break;
+								l = float.NegativeInfinity;
                             }
 							if (p > l)
 								max[0] = (float)p;
@@ -199,7 +199,7 @@ namespace SyneLin.DRDesignCalculator.Check
 
 					if (!string.IsNullOrEmpty(valueName))
 					{
-						if (!checkValue.GetType().GetProperty(valueName).CanRead)
+						if (checkValue.GetType().GetProperty(valueName)?.CanRead == false)
 							value = 0;
 					}
 
@@ -221,9 +221,8 @@ namespace SyneLin.DRDesignCalculator.Check
 					float p = min[0];
 					if (double.IsNaN(p))
 					{
-						// A NaN minimum ends the loop, so the remaining elements are neither
-						// averaged nor returned.
-						break;
+						// A NaN minimum is replaced by this element's average.
+						p = float.PositiveInfinity;
 					}
 					if (avg < p)
 						min[0] = (float)avg;
@@ -236,7 +235,7 @@ namespace SyneLin.DRDesignCalculator.Check
 					float p = max[0];
 					if (double.IsNaN(p))
 					{
-						break;
+						p = float.NegativeInfinity;
 					}
 					if (avg > p)
 						max[0] = (float)avg;
