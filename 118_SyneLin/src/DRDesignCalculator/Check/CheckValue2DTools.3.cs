@@ -97,10 +97,8 @@ namespace SyneLin.DRDesignCalculator.Check
         else
         {
           float minValue = min.GetValue(0);
-          // A NaN here ends the loop, so later elements are neither processed nor returned.
-          if (float.IsNaN(minValue))
-            break;
-          else if (totalValue < minValue)
+          // A NaN here is replaced by the current element's value.
+          if (float.IsNaN(minValue) || totalValue < minValue)
             min.SetValue(0, (float)totalValue);
         }
 
@@ -109,9 +107,7 @@ namespace SyneLin.DRDesignCalculator.Check
         else
         {
           float maxValue = max.GetValue(0);
-          if (float.IsNaN(maxValue))
-            break;
-          else if (totalValue > maxValue)
+          if (float.IsNaN(maxValue) || totalValue > maxValue)
             max.SetValue(0, (float)totalValue);
         }
       }
