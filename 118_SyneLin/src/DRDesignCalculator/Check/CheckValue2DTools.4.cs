@@ -90,8 +90,9 @@ namespace SyneLin.DRDesignCalculator.Check
           double maxVal = 0;
           bool first = true;
 
-          // Both branches keep the value with the largest magnitude but its own sign, e.g. -0.8
-          // wins over 0.5. A NaN stops the scan, so only values before it count.
+          // Each branch keeps its value with its own sign: the inverted range (maximum) keeps the
+          // largest magnitude, e.g. -0.8 wins over 0.5, the other the smallest. A NaN stops the
+          // scan, so only values before it count.
           foreach (var v in val.Value)
           {
             if (double.IsNaN(v)) // nan
@@ -107,7 +108,7 @@ namespace SyneLin.DRDesignCalculator.Check
               if (Math.Abs(v) > Math.Abs(maxVal))
                 maxVal = v;
             }
-            else if (Math.Abs(maxVal) < Math.Abs(v))
+            else if (Math.Abs(maxVal) > Math.Abs(v))
               maxVal = v;
           }
 
