@@ -43,13 +43,13 @@ namespace SyneLin.DRDesignCalculator.Check
 					meas += Math.Max(femElement1.Item2.Max(item => item.Item1), femElement1.Item2.Max(item => item.Item2));
 				}
 
-				// A bar matches when either end node lies at the measure from corner A, within
+				// A bar matches when either end node lies within the measure from corner A, plus
 				// 1E-6.
-				if (Math.Abs((mapPoints[femElement1.Item1.FirstNodeId] - A).Length - meas) < 1E-6)
+				if ((mapPoints[femElement1.Item1.FirstNodeId] - A).Length - meas < 1E-6)
 				{
 					result.Add(femElement1);
 				}
-				else if (Math.Abs((mapPoints[femElement1.Item1.SecondNodeId] - A).Length - meas) < 1E-6)
+				else if ((mapPoints[femElement1.Item1.SecondNodeId] - A).Length - meas < 1E-6)
 				{
 					result.Add(femElement1);
 				}
@@ -92,7 +92,7 @@ namespace SyneLin.DRDesignCalculator.Check
 					// The last zone runs up to relative 1.0.
 					if (i < element1D.Item2.Count - 1)
 					{
-						num2 = element1D.Item2[i + 1].ContLen - range.ContLen;
+						num2 = element1D.Item2[i + 1].ContLen;
 					}
 
 					if (relative >= num - 1E-10 && relative <= num2 + 1E-10)
