@@ -38,7 +38,7 @@ namespace SyneLin.DRDesignCalculator.Check
         {
           if (resultIds.Contains(element.ResultId) ||
               resultIds.Contains(element.Node4Id) ||
-              resultIds.Contains(element.Node7Id))
+              resultIds.Contains(element.Node6Id))
             elementsWithNode.Add(element);
           else if (element.IsQuadrilateral)
           {
@@ -53,7 +53,7 @@ namespace SyneLin.DRDesignCalculator.Check
         double sumForWeight = 0;
         foreach (var element in elementsWithNode)
         {
-          var concreteResults = result.GetConcretResults(node.Value, index);
+          var concreteResults = result.GetConcretResults(new List<IFemElement2D> { element }, index);
           foreach (var res in concreteResults)
           {
             foreach (var nodeRes in res.Nodes.Values)
@@ -112,7 +112,7 @@ namespace SyneLin.DRDesignCalculator.Check
           foreach (var element in elementsWithNode)
           {
             // Only the result at this node contributes; elements lacking it are skipped.
-            var nodeRes = element.Nodes.Values.FirstOrDefault(x => x.NodeId == node.Key);
+            var nodeRes = element.Nodes.Values.FirstOrDefault(x => x != null && x.NodeId == node.Key);
             if (nodeRes != null)
             {
               var values = new MainValues(nodeRes[5], nodeRes[6], nodeRes[7]);
