@@ -171,7 +171,7 @@ namespace SyneLin.DRDesignCalculator.Check
 
             // Only the first filament container within 0.1 of the point is mapped.
             IFemElement1D dbFound = dbs.Find(item => GeomUtils1D.IsPointOnPolyLine(item.GetPolyLine2D(), pnt2D, 0.1));
-            if (dbFound != null)
+            if (dbFound != null && !resultsMap.ContainsKey(dbFound))
             {
               resultsMap.Add(dbFound, designInfo.Key);
 
