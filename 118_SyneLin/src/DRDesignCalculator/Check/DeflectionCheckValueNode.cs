@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Windows;
+using System.Runtime.Serialization;
 using SyneLin.DRDesign;
 using SyneLin.DRDesignCalculator.Result;
 
@@ -22,6 +23,15 @@ namespace SyneLin.DRDesignCalculator.Check
         /// readers. That lets the same names drive both node and point lookups.
         /// </summary>
         private IDictionary<string, Tuple<ResultPointReader.ResultType, int>> pointVals;
+
+        /// <summary>
+        /// Drops the cached point readers so they are rebuilt in the current language.
+        /// </summary>
+        [OnDeserialized]
+        private void OnDeserialized(StreamingContext context)
+        {
+            pointVals = null;
+        }
 
         /// <summary>
         /// Direction to calculate
@@ -190,9 +200,8 @@ namespace SyneLin.DRDesignCalculator.Check
                 {
                     //ratio
                     deform = checkData.STLTDef;
-                    // There is no zero guard here, unlike the long-term ratio. A zero STLTDef
-                    // gives an infinite ratio, or NaN when totalValue is also zero.
-                    ratio = Math.Abs(totalValue / deform);
+                    // As for the long-term ratio, a near-zero STLTDef gives a ratio of 1.
+                    ratio = Math.Abs(deform) > 0.000001 ? Math.Abs(totalValue / deform) : 1;
                     
                     // The constant 1 is stored under this key whenever the short+long-term limit
                     // is checked.
@@ -288,8 +297,8 @@ namespace SyneLin.DRDesignCalculator.Check
                 {
                     //ratio
                     deform = checkData.STLTDef;
-                    // A zero STLTDef gives an infinite ratio, or NaN for 0/0.
-                    ratio = Math.Abs(totalValue / deform);
+                    // A near-zero STLTDef gives a ratio of 1.
+                    ratio = Math.Abs(deform) > 0.000001 ? Math.Abs(totalValue / deform) : 1;
 
                     values[Language.ResourceProvider.GetString("M00_402")] = 1;
                     values[Language.ResourceProvider.GetString("M00_414")] = deform;
