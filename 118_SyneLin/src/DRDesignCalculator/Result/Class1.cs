@@ -99,6 +99,10 @@ namespace SyneLin.DRDesignCalculator.Result
 				// The ULS steel diagram is matched by the reinforcement's steel material, and the
 				// first match is used.
 				var multidiagram = result.LastAnalInteraction.Multidiagram.OfType<MaterialDiagramReinfSteelULS>().FirstOrDefault(x => x.Material == reinforcement.ReinforcementSteel);
+				if (multidiagram == null)
+				{
+					return;
+				}
 
 				foreach (var kvp in diagrams)
 				{
