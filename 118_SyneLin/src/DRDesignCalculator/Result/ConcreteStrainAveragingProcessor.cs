@@ -250,6 +250,13 @@ namespace SyneLin.DRDesignCalculator.Result
 		{
 			foreach (var quadElementCentreState in centreState)
 			{
+				var centreResultElement = this.ResultValues.FirstOrDefault(c => c.Element.Id == quadElementCentreState.Element.Id);
+
+				for (int valInx = 0; valInx < this.ValuesInx; valInx++)
+				{
+					quadElementCentreState.Element.Values[valInx] = centreResultElement.Nodes[0][valInx];
+				}
+
 				foreach (var surroundingElement in quadElementCentreState.SurroundingElements)
 				{
 					var resultElement = this.ResultValues.FirstOrDefault(c => c.Element.Id == surroundingElement.Id);
