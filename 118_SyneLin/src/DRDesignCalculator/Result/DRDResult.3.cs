@@ -67,7 +67,10 @@ namespace SyneLin.DRDesignCalculator.Result
                             // spacing. For example, thickness 0.2 and spacing 0.1 give 2, so a
                             // force of 10 becomes 5. Other readers divide by the thickness only.
                             if (resultReader == ResultReader1D)
-                                coeff = (float)material.Thickness / (float)reinforcement.Spacing;
+                            {
+                                if (reinforcement != null)
+                                    coeff = (float)material.Thickness / (float)reinforcement.Spacing;
+                            }
                             else
                                 coeff = (float)material.Thickness;
                         }
