@@ -45,8 +45,8 @@ namespace SyneLin.DRDesignCalculator.Result
                     continue;
                 }
 
-                // The net reinforcement is resolved once, on the first element that has a parent
-                // 2D layer, and reused for all later elements and for the fallback check at the
+                // The net reinforcement is looked up on elements that have a parent 2D layer until
+                // one is found, and reused for all later elements and for the fallback check at the
                 // end.
                 if (netReinforcement == null)
                 {
@@ -61,6 +61,11 @@ namespace SyneLin.DRDesignCalculator.Result
                                 out netReinforcement);
                         }
                     }
+                }
+
+                if (netReinforcement == null)
+                {
+                    continue;
                 }
 
                 var barsBush = new List<IAnalysisElemBase>();
@@ -125,20 +130,32 @@ namespace SyneLin.DRDesignCalculator.Result
                                 resultBars = this.ResultReader1D.ReadFemElementResults((IFemElement1D)cBush);
                             }
                         }
+                        if (resultBars == null || dictElements.ContainsKey(materialBars))
+                        {
+                            continue;
+                        }
                         IList<ResultElement1D> results = new List<ResultElement1D>();
                         // A selectedIndex of -1 keeps all result cases. Otherwise a single entry
-                        // is kept, which is null when no case matches.
+                        // is kept, and the bar is skipped when no case matches.
                         if (selectedIndex == -1)
                         {
                             results = resultBars;
                         }
                         else
                         {
-                            results.Add(resultBars.FirstOrDefault(x => x.MaterialId == selectedIndex));
+                            var selectedResult = resultBars.FirstOrDefault(x => x.MaterialId == selectedIndex);
+                            if (selectedResult == null)
+                            {
+                                continue;
+                            }
+                            results.Add(selectedResult);
                         }
 
                         IList<int> surfacesPlates;
-                        netReinforcement.SurfacesByNode.TryGetValue(materialBars, out surfacesPlates);
+                        if (!netReinforcement.SurfacesByNode.TryGetValue(materialBars, out surfacesPlates))
+                        {
+                            continue;
+                        }
 
                         double surfacesPlatesArea = 0;
 
@@ -172,8 +189,8 @@ namespace SyneLin.DRDesignCalculator.Result
                                 }
                             }
                         }
-                        // A Dictionary key must be unique, so two items with the same material id
-                        // throw here.
+                        // A Dictionary key must be unique, so items with an already collected
+                        // material id are skipped above.
                         dictElements.Add(materialBars, results);
                         // The material id also serves as a node id, both for the bar's position
                         // and for the distance to the element ends.
@@ -188,7 +205,7 @@ namespace SyneLin.DRDesignCalculator.Result
                     BubbleSort(firstBarsInLayer, x => x.Item2);
                     BubbleSort(secondBarsInLayer, x => x.Item2);
 
-                    if (dictElements.Count > 0)
+                    if (dictElements.Count > 1)
                     {
                         // The result cases are taken from the first bar collected. Every other bar
                         // must hold each of these cases, or First throws.
@@ -438,6 +455,10 @@ namespace SyneLin.DRDesignCalculator.Result
                         // 0.
                         dictBarBond.TryGetValue(ss.BondElementMaterial.Id, out elementId);
                         IFemElement1D element1D = all.FirstOrDefault(e => e.Id == elementId);
+                        if (element1D == null || !ss.Nodes.Any(nd => nd.NodeId == element1D.BeginNodeId) || !ss.Nodes.Any(nd => nd.NodeId == element1D.EndNodeId))
+                        {
+                            continue;
+                        }
                         var newResult = new ResultElement1D(element1D, ss.ResultCase);
                         ResultElement1DPosition rep1 = null;
                         if (resultType == ResultElement1DReader.ResultType.Strains)
@@ -501,6 +522,10 @@ namespace SyneLin.DRDesignCalculator.Result
                         // when absent.
                         dictBarBond.TryGetValue(ss.ElementMaterial.Id, out elementId);
                         IFemElement1D element1D = all.FirstOrDefault(e => e.Id == elementId);
+                        if (element1D == null || !ss.Nodes.Any(nd => nd.NodeId == element1D.BeginNodeId) || !ss.Nodes.Any(nd => nd.NodeId == element1D.EndNodeId))
+                        {
+                            continue;
+                        }
                         var a1 = new ResultElement1D(element1D, ss.ResultCase);
                         ResultElement1DPosition rep1 = null;
                         ResultElement1DPosition rep2 = null;
