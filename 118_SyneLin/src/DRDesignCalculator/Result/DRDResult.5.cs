@@ -45,7 +45,7 @@ namespace SyneLin.DRDesignCalculator.Result
                     KeyValuePair<int, IList<IFemElement1D>> elementGroup = this.analysisModel.ElementGroups.FirstOrDefault(x => x.Value.Contains(elementOfSectionId));
                     int reinforcementKey = elementGroup.Key;
                     Reinforcement2D reinforcement = this.Project.DesignData.Reinforcements2D.FirstOrDefault(x => x.Id == reinforcementKey);
-                    if (this.analysisModel.Reinforcement.TryGet2DRoughReinforcementById(reinforcement.RoughSectionMark, out netReinforcement))
+                    if (reinforcement != null && this.analysisModel.Reinforcement.TryGet2DRoughReinforcementById(reinforcement.RoughSectionMark, out netReinforcement))
                     {
                         // If the section marks differ, netReinforcement is replaced by the lookup
                         // in RoughReinforcement. It becomes null if that lookup fails.
@@ -58,7 +58,7 @@ namespace SyneLin.DRDesignCalculator.Result
                     List<IFemElement1D> bars = new List<IFemElement1D>();
                     double scalingCoeff;
                     // A point with no scaling entry is taken unscaled with factor 1.0.
-                    if (!netReinforcement.ScalingParametersDictionary.TryGetValue(element2D.Mark, out scalingCoeff))
+                    if (netReinforcement == null || !netReinforcement.ScalingParametersDictionary.TryGetValue(element2D.Mark, out scalingCoeff))
                     {
                         scalingCoeff = 1.0;
                     }
@@ -80,7 +80,7 @@ namespace SyneLin.DRDesignCalculator.Result
                     IPoint3D point2 = this.analysisModel.Nodes.GetPoint(elementOfSectionId.EndNode);
                     IList<Tuple<int, double>> bubbleSort1 = new List<Tuple<int, double>>();
                     IList<Tuple<int, double>> bubbleSort2 = new List<Tuple<int, double>>();
-                    if (res == ResultElement1DReader.ResultType.Stresses)
+                    if (netReinforcement != null && res == ResultElement1DReader.ResultType.Stresses)
                     {
                         Dictionary<int, IList<ResultElement1D>> dictionary = new Dictionary<int, IList<ResultElement1D>>();
                         foreach (IFemElement1D item2 in bars)
@@ -88,17 +88,20 @@ namespace SyneLin.DRDesignCalculator.Result
                             IList<ResultElement1D> femBarRsFemPointList = this.ResultReader1D.ReadFemElementResults(item2);
                             IList<ResultElement1D> list2 = new List<ResultElement1D>();
                             // -1 selects every result. Any other value keeps only the entry whose
-                            // Id matches, and a null entry is added if none matches.
+                            // Id matches, and nothing is kept if none matches.
                             if (cdgId == -1)
                             {
                                 list2 = femBarRsFemPointList;
                             }
                             else
                             {
-                                list2.Add(femBarRsFemPointList.FirstOrDefault((ResultElement1D x) => x.Id == cdgId));
+                                list2 = femBarRsFemPointList.Where((ResultElement1D x) => x.Id == cdgId).Take(1).ToList();
                             }
 
-                            netReinforcement.AnalysisMesh.TryGet1DElementPointIdsById(item2.EndNode, out IList<int> infos);
+                            if (!netReinforcement.AnalysisMesh.TryGet1DElementPointIdsById(item2.EndNode, out IList<int> infos))
+                            {
+                                continue;
+                            }
                             double num2 = 0.0;
                             foreach (int item3 in infos)
                             {
@@ -141,12 +144,12 @@ namespace SyneLin.DRDesignCalculator.Result
                         }
 
                         // Sorting ascending by distance puts the two nearest bars at [0] and [1].
-                        // At least two bars are required, because indexing [1] throws otherwise.
+                        // At least two bars are required, so fewer give no results.
                         bubbleSort1.BubbleSort((Tuple<int, double> x) => x.Item2);
                         // bubbleSort2 measures from the end node, so the end position is
                         // interpolated from the bars nearest that end.
                         bubbleSort2.BubbleSort((Tuple<int, double> x) => x.Item2);
-                        if (dictionary.Count > 0)
+                        if (dictionary.Count > 1)
                         {
                             // The load ids come from one bar's results. Each id must also exist
                             // for the two nearest bars, or First throws.
@@ -181,7 +184,7 @@ namespace SyneLin.DRDesignCalculator.Result
                             }
                         }
                     }
-                    else if (res == ResultElement1DReader.ResultType.Strains)
+                    else if (netReinforcement != null && res == ResultElement1DReader.ResultType.Strains)
                     {
                         IDictionary<int, IList<Tuple<ResultNode, ResultNode>>> dictionary2 = new Dictionary<int, IList<Tuple<ResultNode, ResultNode>>>();
                         foreach (IFemElement1D item5 in bars)
@@ -223,7 +226,7 @@ namespace SyneLin.DRDesignCalculator.Result
                         // netReinforcement.Direction unchanged.
                         Vector vector = netReinforcement.Direction;
                         vector.Normalize();
-                        if (dictionary2.Count > 0)
+                        if (dictionary2.Count > 1)
                         {
                             foreach (Tuple<ResultNode, ResultNode> item6 in dictionary2.First().Value.ToList())
                             {
@@ -327,7 +330,7 @@ namespace SyneLin.DRDesignCalculator.Result
                             }
                             else
                             {
-                                selectedResults.Add(results2D.FirstOrDefault(x => x.Id == cdgId));
+                                selectedResults = results2D.Where(x => x.Id == cdgId).Take(1).ToList();
                             }
 
                             foreach (ResultElement2DBase result2D in selectedResults)
