@@ -201,6 +201,11 @@ namespace SyneLin.DRDesignCalculator.Result
                 }
 
                 bool ret = analysisModel.get_SolverStatusValid(out ISolverStatus solverStatus);
+                if (!ret || solverStatus == null)
+                {
+                    return StopReasonType.COMPUTING_NOT_STARTED;
+                }
+
                 return solverStatus.get_StopReason();
             }
         }
@@ -259,6 +264,7 @@ namespace SyneLin.DRDesignCalculator.Result
             // result folder.
             element2DMinMax.Clear();
             element1DMinMax.Clear();
+            tendonMinMax1D.Clear();
             nodeMinMax.Clear();
         }
 
