@@ -51,7 +51,8 @@ namespace SyneLin.DRDesignCalculator.Result
                     var lastElem = analysisModel.GetConcreteReinforcementBondElements().FirstOrDefault(e => e.Id == bondId);
                     if (lastElem != null)
                     {
-                        resultBondElements.Add(lastElem);
+                        if (!tendonLastElementIndices.ContainsKey(bondId))
+                            resultBondElements.Add(lastElem);
                         tendonLastElementIndices[bondId] = reinforcement.Id;
                     }
                     else
@@ -59,7 +60,8 @@ namespace SyneLin.DRDesignCalculator.Result
                         IFemElement2D lastConcreteElement = analysisModel.GetFemElements2D().FirstOrDefault(e => e.Id == bondId);
                         if (lastConcreteElement != null)
                         {
-                            resultConcreteElements.Add(lastConcreteElement);
+                            if (!tendonLastElementIndices.ContainsKey(bondId))
+                                resultConcreteElements.Add(lastConcreteElement);
                             tendonLastElementIndices[bondId] = reinforcement.Id;
                         }
                     }
@@ -74,11 +76,15 @@ namespace SyneLin.DRDesignCalculator.Result
                 IList<ResultBondElement2D> resultEmbElem = reader.ReadBondResults(bond);
                 IList<ResultBondElement2D> resultEmbElemForTendon = new List<ResultBondElement2D>();
                 // With -1 the reader's list is used as is. Otherwise at most one entry is kept,
-                // and it is null when no entry has the requested component index.
+                // and none is kept when no entry has the requested component index.
                 if (componentIndex == -1)
                     resultEmbElemForTendon = resultEmbElem;
                 else
-                    resultEmbElemForTendon.Add(resultEmbElem.FirstOrDefault(e => e.ComponentIndex == componentIndex));
+                {
+                    var matchEmb = resultEmbElem.FirstOrDefault(e => e.ComponentIndex == componentIndex);
+                    if (matchEmb != null)
+                        resultEmbElemForTendon.Add(matchEmb);
+                }
 
                 foreach (ResultBondElement2D res in resultEmbElemForTendon)
                 {
@@ -139,7 +145,11 @@ namespace SyneLin.DRDesignCalculator.Result
                 if (componentIndex == -1)
                     results2DElemForTendon = results2DElem;
                 else
-                    results2DElemForTendon.Add(results2DElem.FirstOrDefault(e => e.PropertyNumber == componentIndex));
+                {
+                    var match2D = results2DElem.FirstOrDefault(e => e.PropertyNumber == componentIndex);
+                    if (match2D != null)
+                        results2DElemForTendon.Add(match2D);
+                }
 
                 foreach (ResultElement2D result2D in results2DElemForTendon)
                 {
