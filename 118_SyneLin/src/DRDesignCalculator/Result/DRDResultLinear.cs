@@ -158,7 +158,8 @@ namespace SyneLin.DRDesignCalculator.Result
 
     public IEnumerable<ResultNode> GetDeformationNodes(IEnumerable<int> nodeIds, int calcCaseId)
     {
-      return base.GetDeformationNodes(nodeIds, calcCaseId);
+      var index = GetIndexCase(calcCaseId);
+      return base.GetDeformationNodes(nodeIds, index);
     }
 
     public IEnumerable<ResultNode> GetDeformationPoints(MemberPart2D part, int calcCaseId)
