@@ -417,8 +417,8 @@ namespace SyneLin.DRDesignCalculator.Result
 				var p = _cachedNodes3D[item.NodeI1];
 				var p2 = _cachedNodes3D[item.NodeI2];
 				var vector = p2 - p;
-				var value4 = vector.Normalized();
-				// The line through the query point runs along the element's own direction. The
+				var value4 = new Vector(-vector.Y, vector.X).Normalized();
+				// The line through the query point runs perpendicular to the element. The
 				// resulting intersection is used to test whether it lies between p and p2.
 				var intersectionPoint = Vector2DEx.GetIntersectionPoint(p, vector, value2, value4);
 				var value5 = p - intersectionPoint;
