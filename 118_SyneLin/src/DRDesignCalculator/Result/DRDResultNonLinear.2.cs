@@ -111,7 +111,7 @@ namespace SyneLin.DRDesignCalculator.Result
                             {
                                 // One increment per subcase is used: the lowest DRDIncrement among
                                 // its coefficients, passed through MapIndex.
-                                IEnumerable<MinMaxValue2D> tmp = wrk.GetMinMaxValue2D(value, valueType, parts, MapIndex(increments.Select(it => it.DRDIncrement).Min()));
+                                IEnumerable<MinMaxValue2D> tmp = wrk.GetMinMaxValue2D(value, valueType, parts, increments.Select(it => it.DRDIncrement).Min());
                                 // Null or empty sets are left out, so MergeMinMax only receives
                                 // sets that hold values.
                                 if (tmp != null)
@@ -158,7 +158,7 @@ namespace SyneLin.DRDesignCalculator.Result
                         {
                             if (current is DRDResultNonLinear wrk)
                             {
-                                IEnumerable<MinMaxValue1D> tmp = wrk.GetMinMaxValue1D(value, reinforcements, MapIndex(increments.Select(it => it.DRDIncrement).Min()));
+                                IEnumerable<MinMaxValue1D> tmp = wrk.GetMinMaxValue1D(value, reinforcements, increments.Select(it => it.DRDIncrement).Min());
                                 if (tmp != null)
                                 {
                                     if (tmp.Any())
@@ -213,7 +213,7 @@ namespace SyneLin.DRDesignCalculator.Result
                         IEnumerable<MinMaxTendonValue1D> values = (current as DRDResultNonLinear)?.GetMinMaxValue1D(
                             value,
                             tendons,
-                            MapIndex(increments.Select(it => it.DRDIncrement).Min()));
+                            increments.Select(it => it.DRDIncrement).Min());
 
                         if (values != null)
                         {
