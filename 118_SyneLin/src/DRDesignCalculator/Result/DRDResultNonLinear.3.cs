@@ -63,7 +63,7 @@ namespace SyneLin.DRDesignCalculator.Result
 						double num7 = -dataElement1D.GetValue(0);
 						num7 = num6 + num7;
 						left.Add(dataElement1D.Parent.Id, num7);
-						num6 -= num7;
+						num6 = num7;
 					}
 				}
 				else
@@ -123,7 +123,7 @@ namespace SyneLin.DRDesignCalculator.Result
 						double num16 = dataElement1D.GetValue(0);
 						num16 = num15 + num16;
 						right.Add(dataElement1D.Parent.Id, num16);
-						num15 += num16;
+						num15 = num16;
 					}
 				}
 				else
