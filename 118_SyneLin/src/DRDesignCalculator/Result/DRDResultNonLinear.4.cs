@@ -219,6 +219,9 @@ namespace SyneLin.DRDesignCalculator.Result
 		{
 			// Fills the cache on first use; the cache is created even when no diagram is found.
 			ProcessTendon(tendon);
+			if (lazyValueCache == null)
+				return new Dictionary<int, IPolygon2D>();
+
 			return lazyValueCache.GetPolygonsForReinforcement(tendon);
 		}
 
