@@ -91,7 +91,7 @@ namespace SyneLin.DRDesignCalculator.Result
                         double length = -element.Length(0);
                         length = reminingLength + length;
                         effectiveBondPart.Add(element.FemElement.ID, length);
-                        reminingLength -= length;
+                        reminingLength = length;
                     }
                 }
                 else
@@ -159,7 +159,7 @@ namespace SyneLin.DRDesignCalculator.Result
                         double length = element.Length(0);
                         length = reminingLength + length;
                         endBondPart.Add(element.FemElement.ID, length);
-                        reminingLength += length;
+                        reminingLength = length;
                     }
                 }
                 else
