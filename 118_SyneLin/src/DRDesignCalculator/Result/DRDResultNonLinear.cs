@@ -319,10 +319,10 @@ namespace SyneLin.DRDesignCalculator.Result
                 else if (increment >= 0 && increment < incrementCoefficients.Count) {
                     return incrementCoefficients.ElementAt(increment).IncrementCoeff;
                 }
-                // As above, this is reached only for an increment at or past the count. Max throws
-                // when no increment is flagged as peak, which is possible here because this branch
-                // is gated on the load-combination marker, not on the peak marker.
-                return incrementCoefficients.Where(x => x.IncrementIsPeak == true).Max(x => x.IncrementCoeff);
+                // As above, this is reached only for an increment at or past the count. No increment
+                // may be flagged as peak here because this branch is gated on the load-combination
+                // marker, not on the peak marker, so an empty set yields 0.
+                return incrementCoefficients.Where(x => x.IncrementIsPeak == true).Select(x => x.IncrementCoeff).DefaultIfEmpty(0.0f).Max();
             }
             else if (subCaseType == SubCaseType.MonotonicLoad) {
                 if (peakLoadIndex == int.MaxValue || peakLoadIndex > increment) {
