@@ -313,8 +313,8 @@ namespace SyneLin.DRDesignCalculator.Result
         /// </summary>
         public void DisposeAllResult()
         {
-            // Disposes every result kind; only the area optimization field and the nonlinear
-            // dictionary are cleared afterwards.
+            // Disposes every result kind; each cached field and the nonlinear dictionary are
+            // cleared afterwards.
             this.DisposeNonlinearResult();
             this.DisposeLinearResult();
             this.DisposeTopologyOptimizationResult();
@@ -343,6 +343,7 @@ namespace SyneLin.DRDesignCalculator.Result
         public void DisposeLinearResult()
         {
             this.resultLinear?.DisposeResult();
+            this.resultLinear = null;
         }
 
         /// <summary>
@@ -351,6 +352,7 @@ namespace SyneLin.DRDesignCalculator.Result
         public void DisposeTopologyOptimizationResult()
         {
             this.resultTopologyOptimization?.DisposeResult();
+            this.resultTopologyOptimization = null;
         }
 
         /// <summary>
@@ -370,6 +372,7 @@ namespace SyneLin.DRDesignCalculator.Result
         public void DisposeTopoNonlinearOptimizationResult()
         {
             this.resultTopoNonlinearOptimization?.DisposeResult();
+            this.resultTopoNonlinearOptimization = null;
         }
         #endregion
 
