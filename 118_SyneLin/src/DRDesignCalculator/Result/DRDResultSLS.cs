@@ -173,9 +173,9 @@ namespace SyneLin.DRDesignCalculator.Result
                 bool ok = ActiveModel.AnalysisModel.SolverStatus.GetStatus(out solverStatus);
 
                 // A result counts as present only when the status was read, the solver reports
-                // completion, and the stop reason is MaxNumberOfIterationsReached. Any other stop
-                // reason makes this false even after a completed run.
-                return (ok && solverStatus.IsCompleted && solverStatus.StopReason == AnalysisModel.StopReasonType.MaxNumberOfIterationsReached);
+                // completion, and the stop reason is not MaxNumberOfIterationsReached. Hitting the
+                // iteration limit makes this false even after a completed run.
+                return (ok && solverStatus.IsCompleted && solverStatus.StopReason != AnalysisModel.StopReasonType.MaxNumberOfIterationsReached);
             }
         }
 
