@@ -826,7 +826,7 @@ namespace SyneLin.DRDesignCalculator.Result
 		private static Tuple<double, double> GetBaseTenzorLength(IFemElement2D element, IDictionary<int, IPoint3D> nodes, out Point centre)
 		{
 			// The pair returned is (minimum, maximum) over the distances from the centre to the
-			// edge lines and to the vertices. Both accumulators are seeded with 0.
+			// edge lines and to the vertices. The minimum starts at double.MaxValue, the maximum at 0.
 			centre = GetCentreOfGravity(element, nodes);
 			var p1 = nodes[element.Node1];
 			var p2 = nodes[element.Node2];
@@ -834,7 +834,7 @@ namespace SyneLin.DRDesignCalculator.Result
 			Point _p1 = new Point(p1.X, p1.Y);
 			Point _p2 = new Point(p2.X, p2.Y);
 			Point _p3 = new Point(p3.X, p3.Y);
-			double xY = 0;
+			double xY = double.MaxValue;
 			double yX = 0;
 			var vector = Point.Subtract(_p2, _p1);
 			var dist = Vector2D.DistPointLined(ref _p1, ref vector, ref centre);
@@ -895,9 +895,9 @@ namespace SyneLin.DRDesignCalculator.Result
 		private static Tuple<double, double> GetBaseTenzorLength(IFemElement2DPoly element, IDictionary<int, IPoint3D> nodes, IDictionary<int, IPoint3D> points, out Point centre)
 		{
 			// Only the edge-line distances of the polygon are considered, not the vertex
-			// distances. Both accumulators are seeded with 0.
+			// distances. The minimum starts at double.MaxValue, the maximum at 0.
 			centre = GetCentreOfGravity(element, nodes, points);
-			double xY = 0;
+			double xY = double.MaxValue;
 			double yX = 0;
 			for (int i = 0, l = element.Vertices.Count; i < l; i++)
 			{
@@ -1108,7 +1108,10 @@ namespace SyneLin.DRDesignCalculator.Result
 			// replaced together, and the ellipse weights are built only from slots 5 to 7.
 			foreach (var val in values)
 			{
-				var decrDict = newMainValuesDecreaseForPrincipal[val.ResultElement.ElementId];
+				if (!newMainValuesDecreaseForPrincipal.TryGetValue(val.ResultElement.ElementId, out var decrDict))
+				{
+					continue;
+				}
 				foreach (var nodeResult in val.Nodes)
 				{
 					var decrValues = decrDict[nodeResult.Id];
