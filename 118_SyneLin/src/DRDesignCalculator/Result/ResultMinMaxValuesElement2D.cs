@@ -547,11 +547,14 @@ namespace SyneLin.DRDesignCalculator.Result
 				{
 					IDictionary<int, MinMaxValue2D> max = maxDict[value.Value];
 					IDictionary<int, MinMaxValue2D> min = minDict[value.Value];
-					// Every part in mp2Ds must have produced at least one result. Otherwise the
-					// max and min indexers throw KeyNotFoundException.
+					// Parts in mp2Ds that produced no result are skipped.
 					foreach (var member in mp2Ds)
 					{
 						int element2DId = member.IdMemberPart;
+						if (!max.ContainsKey(element2DId) || !min.ContainsKey(element2DId))
+						{
+							continue;
+						}
 						// A shared reference means the part has a single extreme, so it is stored
 						// as one MinMax item.
 						if (ReferenceEquals(max[element2DId], min[element2DId]))
