@@ -121,8 +121,8 @@ namespace SyneLin.DRDesignCalculator.Result
 				// A null members argument means every stored part is included.
 				foreach (KeyValuePair<int, IList<MinMaxValueNode>> item in value2.Where((KeyValuePair<int, IList<MinMaxValueNode>> kvp) => n?.Contains(kvp.Key) ?? true))
 				{
-					IEnumerable<MinMaxValueNode> enumerable = item.Value.Where((MinMaxValueNode node) => node.Minimum);
-					IEnumerable<MinMaxValueNode> enumerable2 = item.Value.Where((MinMaxValueNode node) => node.Maximum);
+					IEnumerable<MinMaxValueNode> enumerable = item.Value.Where((MinMaxValueNode node) => node.Maximum);
+					IEnumerable<MinMaxValueNode> enumerable2 = item.Value.Where((MinMaxValueNode node) => node.Minimum);
 					foreach (MinMaxValueNode item2 in enumerable)
 					{
 						if (minMaxValueNode == null)
@@ -191,7 +191,7 @@ namespace SyneLin.DRDesignCalculator.Result
 
 		private IEnumerable<MemberPart2D> GetMembers()
 		{
-			return result.GetElements().OfType<Wall2D>().ToList();
+			return result.GetElements().OfType<MemberPart2D>().ToList();
 		}
 
 		private bool FillMinMaxNodalValues(IEnumerable<MemberPart2D> members)
@@ -327,6 +327,10 @@ namespace SyneLin.DRDesignCalculator.Result
 					foreach (MemberPart2D item3 in members)
 					{
 						int id2 = item3.Id;
+						if (!dictionary.ContainsKey(id2) || !dictionary2.ContainsKey(id2))
+						{
+							continue;
+						}
 						// Reference equality: the same object means one node is both the minimum
 						// and the maximum, so it is stored alone.
 						if (dictionary[id2] == dictionary2[id2])
