@@ -62,17 +62,16 @@ namespace SyneLin.DRDesignCalculator.Result
                     {
                         IDictionary<int, int> dictIdNodes = SingletonHolder1295.CreateDictionary();
                         IEnumerable<ResultElement2D> first = SingletonHolder1122.GetResults(nvDRD, item2, i);
-                        // The projection is lazy. The Master/Slave swap runs again on every
-                        // enumeration of second: once in Split and once per element in the
-                        // FirstOrDefault lookup below. The orientation seen therefore depends on
-                        // how often the sequence has been walked.
+                        // The projection is materialised once. The Master/Slave swap runs a single
+                        // time, before Split and the FirstOrDefault lookup below, so the
+                        // orientation seen does not depend on how often second is walked.
                         IEnumerable<ResultElement2D> second = first.Select(delegate (ResultElement2D x)
                         {
                             ResultElement2DNode master = x.Master;
                             x.Master = x.Slave;
                             x.Slave = master;
                             return x;
-                        });
+                        }).ToList();
                         // Every element id of the first result set is marked with 1, so Split
                         // knows which elements belong to this member part.
                         foreach (ResultElement2D element in first)
@@ -81,15 +80,14 @@ namespace SyneLin.DRDesignCalculator.Result
                         }
                         ResultSplitter.Split(second, dictIdNodes, out var element2DNodeTop, out var element2DNodeBot);
                         IEnumerable<ResultElement2D> element2Ds = YarrowToken.GetResults(nvDRD, item2, i);
-                        // Same lazy swap as above. It is re-applied each time first2 or element2Ds
-                        // is enumerated.
+                        // Same swap as above. It is applied once, when first2 is materialised.
                         IEnumerable<ResultElement2D> first2 = element2Ds.Select(delegate (ResultElement2D x)
                         {
                             ResultElement2DNode master = x.Master;
                             x.Master = x.Slave;
                             x.Slave = master;
                             return x;
-                        });
+                        }).ToList();
                         // This reuses the top/bottom out variables, so the values from the first
                         // Split are replaced.
                         ResultSplitter.Split(first2, dictIdNodes, out element2DNodeTop, out element2DNodeBot);
