@@ -149,14 +149,20 @@ namespace SyneLin.DRDesignCalculator.Result
 
                                 // The clamp call takes the upper bound before the lower, in the
                                 // same order on all three clamped columns.
-                                sheet.Cells[rowIndex, 9].NumberValue = A.CsUtil.Clamp(concretePosition[0],
-                                    concreteStress.MaxStress, concreteStress.MinStress);
-                                sheet.Cells[rowIndex, 10].NumberValue = A.CsUtil.Clamp(concretePosition[0],
-                                    reinforcementStress.MaxStress, reinforcementStress.MinStress);
-                                sheet.Cells[rowIndex, 11].NumberValue = A.CsUtil.Clamp(slipPosition[0],
-                                    reinforcementStress.MaxStrain, reinforcementStress.MinStrain);
+                                if (concreteStressSuccess)
+                                {
+                                    sheet.Cells[rowIndex, 9].NumberValue = A.CsUtil.Clamp(concretePosition[0],
+                                        concreteStress.MaxStress, concreteStress.MinStress);
+                                }
+                                if (reinforcementStressSuccess)
+                                {
+                                    sheet.Cells[rowIndex, 10].NumberValue = A.CsUtil.Clamp(concretePosition[0],
+                                        reinforcementStress.MaxStress, reinforcementStress.MinStress);
+                                    sheet.Cells[rowIndex, 11].NumberValue = A.CsUtil.Clamp(slipPosition[0],
+                                        reinforcementStress.MaxStrain, reinforcementStress.MinStrain);
+                                }
 
-                                if (localSlipPosition != null || strainSteelPosition != null)
+                                if (localSlipPosition != null && strainSteelPosition != null && value != null)
                                 {
                                     sheet.Cells[rowIndex, 12].NumberValue = localSlipPosition[0];
                                     sheet.Cells[rowIndex, 13].NumberValue = strainSteelPosition[0];
