@@ -84,13 +84,20 @@ namespace SyneLin.DRDesignCalculator.Result
                         sheet.Cells[cnt, 6].Value = position.GetValue(0);
                         // The TryGetValue results are not checked, so an element missing from a
                         // dictionary falls back to its default value.
-                        v1.TryGetValue(elementId, out var concreteValues);
-                        v2.TryGetValue(elementId, out var tendonValues);
                         // Column 7 limits the tendon stress by the concrete min/max, while column
-                        // 8 uses the tendon min/max.
-                        sheet.Cells[cnt, 7].Value = Clamp(stressPos.GetValue(0), concreteValues.MaxStress, concreteValues.MinStress);
-                        sheet.Cells[cnt, 8].Value = Clamp(stressPos.GetValue(0), tendonValues.MaxStress, tendonValues.MinStress);
-                        sheet.Cells[cnt, 9].Value = Clamp(strainPos.GetValue(0), tendonValues.MaxStrain, tendonValues.MinStrain);
+                        // 8 uses the tendon min/max. A lookup that gave no dictionary leaves its
+                        // columns empty.
+                        if (v1 != null)
+                        {
+                            v1.TryGetValue(elementId, out var concreteValues);
+                            sheet.Cells[cnt, 7].Value = Clamp(stressPos.GetValue(0), concreteValues.MaxStress, concreteValues.MinStress);
+                        }
+                        if (v2 != null)
+                        {
+                            v2.TryGetValue(elementId, out var tendonValues);
+                            sheet.Cells[cnt, 8].Value = Clamp(stressPos.GetValue(0), tendonValues.MaxStress, tendonValues.MinStress);
+                            sheet.Cells[cnt, 9].Value = Clamp(strainPos.GetValue(0), tendonValues.MaxStrain, tendonValues.MinStrain);
+                        }
                         sheet.Cells[cnt, 10].Value = bondStressPos.GetValue(0);
                         sheet.Cells[cnt, 11].Value = bondSlipPos.GetValue(0);
                         // The limits are symmetric about zero from the bond diagram coordinate;
