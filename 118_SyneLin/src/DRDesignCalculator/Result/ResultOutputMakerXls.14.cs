@@ -90,8 +90,8 @@ namespace SyneLin.DRDesignCalculator.Result
 								// and below that by position, not by list order.
 								ResultElement1D stressElement = stressResults.FirstOrDefault((ResultElement1D x2) => x2.Id == id);
 								ResultElement1D strainElement = strainResults.FirstOrDefault((ResultElement1D x2) => x2.Id == id);
-								ResultElement1D ruleElement = ruleResults.FirstOrDefault((ResultElement1D x2) => x2.Id == id);
-								ResultElement1D detailElement = detailResults.FirstOrDefault((ResultElement1D x2) => x2.Id == id);
+								ResultElement1D ruleElement = (ruleResults == null) ? null : ruleResults.FirstOrDefault((ResultElement1D x2) => x2.Id == id);
+								ResultElement1D detailElement = (detailResults == null) ? null : detailResults.FirstOrDefault((ResultElement1D x2) => x2.Id == id);
 								if (stressElement != null && strainElement != null)
 								{
 									using (IEnumerator<ResultElement1DPosition> positionEnumerator = resultElement.Values1D.GetEnumerator())
