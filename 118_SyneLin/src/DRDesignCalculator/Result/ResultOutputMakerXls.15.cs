@@ -84,7 +84,6 @@ namespace SyneLin.DRDesignCalculator.Result
 									// − Fx·dy. Example: Fx = 2 and Fy = 10 at a lever of (3, 1)
 									// give 10·3 − 2·1 = 28.
 									double eccentricMoment = Singletons.DropdownItemMarker.GetResultValue ( node, 1 ) * leverX - Singletons.DropdownItemMarker.GetResultValue ( node, 0 ) * leverY;
-									z += Singletons.DropdownItemMarker.GetResultValue ( node, 5 );
 									eccentricSum += eccentricMoment;
 									// Column 5 holds the node's own moment plus the moment of its
 									// forces about p.
@@ -131,7 +130,6 @@ namespace SyneLin.DRDesignCalculator.Result
 									double leverX = Singletons.SingletonHolder1225.GetX ( nodePoint ) - Singletons.SingletonHolder0056.XOf ( ref p );
 									double leverY = Singletons.InstanceHolder1244.GetY ( nodePoint ) - Singletons.InstanceHolder1374.YOf ( ref p );
 									double eccentricMoment = Singletons.DropdownItemMarker.GetResultValue ( node, 1 ) * leverX - Singletons.DropdownItemMarker.GetResultValue ( node, 0 ) * leverY;
-									z += Singletons.DropdownItemMarker.GetResultValue ( node, 5 );
 									eccentricSum += eccentricMoment;
 									Singletons.CellGrid.GetCells ( sheet )[n, 5].Value = Singletons.DropdownItemMarker.GetResultValue ( node, 5 ) + eccentricMoment;
 								}
@@ -255,7 +253,6 @@ namespace SyneLin.DRDesignCalculator.Result
 						// This uses the same sign convention as the reaction moments, so the two
 						// eccentric columns can be added in the balance row.
 						double eccentricMoment = forceY * leverX - forceX * leverY;
-						loadSumMoment += moment;
 						loadSumEccentric += eccentricMoment;
 						Singletons.CellGrid.GetCells ( sheet )[n, 5].Value = moment + eccentricMoment;
 					}
