@@ -50,6 +50,10 @@ namespace SyneLin.DRDesignCalculator.Result
             for (int i = 0; i < ncol; i++)
             {
                 double Dn = Dn_list[i];
+                NxSum = 0;
+                NzSum = 0;
+                MySum = 0;
+                MySumOut = 0;
                 string B_toString = this.GetSubCaseLabel(SingletonHolder0714.GetSubCase(results, i));
 
                 j = resultsRowStart + i + 1;
@@ -98,7 +102,6 @@ namespace SyneLin.DRDesignCalculator.Result
                                     // the y arm. For example, Fz = 10 at rr = 2 with Fx = 4 at ss
                                     // = 1 gives 10*2 - 4*1 = 16.
                                     double Myn = DropdownItemMarker.GetValue(n, 1) * rr - DropdownItemMarker.GetValue(n, 0) * ss;
-                                    MySum += DropdownItemMarker.GetValue(n, 5);
                                     MySumOut += Myn;
                                     // Column 7 adds the node's own moment to the lever moment
                                     // about p.
@@ -153,7 +156,6 @@ namespace SyneLin.DRDesignCalculator.Result
                                         double rr = SingletonHolder1225.GetX(resultPoint3D) - p.X;
                                         double ss = InstanceHolder1244.GetY(resultPoint3D) - p.Y;
                                         double Myn = DropdownItemMarker.GetValue(n, 1) * rr - DropdownItemMarker.GetValue(n, 0) * ss;
-                                        MySum += DropdownItemMarker.GetValue(n, 5);
                                         MySumOut += Myn;
                                         CellGrid.GetCells(sheet)[j, 7].Value = DropdownItemMarker.GetValue(n, 5) + Myn;
 
@@ -229,7 +231,7 @@ namespace SyneLin.DRDesignCalculator.Result
                     // The node list is a union: force nodes first, then moment nodes that have no
                     // force. Each node gets exactly one row even when it carries both kinds of
                     // load.
-                    List<int> nodesToCalc = InstanceHolder0164.GetForceNodes(sc).Select(x => x.NodeId).ToList();
+                    List<int> nodesToCalc = InstanceHolder0164.GetForceNodes(sc).Select(x => x.NodeId).Distinct().ToList();
                     nodesToCalc = nodesToCalc.Concat(Holder0342.GetMomentNodes(sc).Select(x => x.NodeId).Except(nodesToCalc)).ToList();
                     foreach (int i in nodesToCalc)
                     {
@@ -265,7 +267,6 @@ namespace SyneLin.DRDesignCalculator.Result
                         // This uses the same lever rule as the reactions, about the same point p.
                         // A load and its reaction therefore share one reference.
                         double Myn = xs[1] * rr - xs[0] * ss;
-                        My += xs[2];
                         MyI += Myn;
                         CellGrid.GetCells(sheet)[j, 7].Value = xs[2] + Myn;
 
