@@ -102,7 +102,7 @@ namespace SyneLin.DRDesignCalculator.Result
 			sheet.Cells[row, 1].CellNumber = sx;
 			sheet.Cells[row, 2].CellNumber = sy;
 			sheet.Cells[row, 3].CellNumber = sxy;
-			sheet.Cells[row, 4].CellNumber = Math.Pow(sxy * sxy + sy * sy + sx * sx, 1.0 / 3);
+			sheet.Cells[row, 4].CellNumber = Math.Sqrt(sxy * sxy + sy * sy + sx * sx);
 		}
 
 		/// <summary>
@@ -135,9 +135,9 @@ namespace SyneLin.DRDesignCalculator.Result
 				IList<SegmentValues> data = ComputeFirstSegments(cutLine, TypeLocationResult2D.MaxNodes, Resolve(nonLinearResults[0]), nonLinearResults[0], Increment);
 				IList<SegmentValues> data2 = ComputeSecondSegments(cutLine, TypeLocationResult2D.MaxNodes, Resolve(nonLinearResults[0]), nonLinearResults[0], Increment);
 				IList<SegmentValues> data3 = ComputeThirdSegments(cutLine, TypeLocationResult2D.MaxNodes, Resolve(nonLinearResults[0]), nonLinearResults[0], Increment);
-				// A cut line adds no rows when the first and second computations give different
-				// segment counts.
-				if (data2.Count == data.Count)
+				// A cut line adds no rows when the three computations do not all give the same
+				// segment count.
+				if (data2.Count == data.Count && data3.Count == data.Count)
 				{
 					for (var i = 0; i < data.Count; i++)
 					{
