@@ -469,8 +469,8 @@ namespace SyneLin.DRDesignCalculator.Result
                         lastReinforcement = barReinforcement;
                     }
 
-                    Point beginPoint = vertexPoints[ElementMaterialAccessor1D.GetBeginNode(ElementKeyGetter.GetElement(reinforcementContext.ResultIndex))];
-                    Point endPoint = vertexPoints[InstanceHolder0264.GetEndNode(ElementKeyGetter.GetElement(reinforcementContext.ResultIndex))];
+                    Point beginPoint = nodePoints[ElementMaterialAccessor1D.GetBeginNode(ElementKeyGetter.GetElement(reinforcementContext.ResultIndex))];
+                    Point endPoint = nodePoints[InstanceHolder0264.GetEndNode(ElementKeyGetter.GetElement(reinforcementContext.ResultIndex))];
                     // direction keeps the full bar length so that fractional zone positions scale
                     // along the bar. unitDirection is used for extensions that are measured in
                     // mesh sizes.
@@ -633,8 +633,8 @@ namespace SyneLin.DRDesignCalculator.Result
                             // position, and 7722 is never added.
                             if (memberWidths.ContainsKey(ElementKeyGetter.GetElement(rowResult.PositionContext.ReinforcementContext.ResultIndex)))
                             {
-                                parameters.Add(ResourceStrings.GetText(7692), PairValueReader.Get(memberWidths[ElementKeyGetter.GetElement(rowResult.PositionContext.ReinforcementContext.ResultIndex)]));
-                                parameters.Add(ResourceStrings.GetText(7705), PairValueReader.Get(memberWidths[ElementKeyGetter.GetElement(rowResult.PositionContext.ReinforcementContext.ResultIndex)]));
+                                parameters.Add(ResourceStrings.GetText(7692), memberWidths[ElementKeyGetter.GetElement(rowResult.PositionContext.ReinforcementContext.ResultIndex)].Item1);
+                                parameters.Add(ResourceStrings.GetText(7705), memberWidths[ElementKeyGetter.GetElement(rowResult.PositionContext.ReinforcementContext.ResultIndex)].Item2);
                                 parameters.Add(ResourceStrings.GetText(7722), 1d);
                             }
                             else
