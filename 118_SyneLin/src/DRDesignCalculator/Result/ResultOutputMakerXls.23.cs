@@ -21,12 +21,12 @@ namespace SyneLin.DRDesignCalculator.Result
             if (valueLimitStressCompression == null) return;
             appOut.a1Body[1, 1].value = ResourceStrings.GetText(2257);
             appOut.a1Body[1, 2].value = ResourceStrings.GetText(2248);
-            appOut.a1Body[1, 4].value = ResourceStrings.GetText(3912);
-            appOut.a1Body[1, 5].value = ResourceStrings.GetText(3927);
-            appOut.a1Body[1, 4].value = ResourceStrings.GetText(3204);
-            appOut.a1Body[1, 5].value = ResourceStrings.GetText(8161);
-            appOut.a1Body[1, 6].value = ResourceStrings.GetText(8166);
-            appOut.a1Body[1, 7].value = ResourceStrings.GetText(8179);
+            appOut.a1Body[1, 3].value = ResourceStrings.GetText(3912);
+            appOut.a1Body[1, 4].value = ResourceStrings.GetText(3927);
+            appOut.a1Body[1, 5].value = ResourceStrings.GetText(3204);
+            appOut.a1Body[1, 6].value = ResourceStrings.GetText(8161);
+            appOut.a1Body[1, 7].value = ResourceStrings.GetText(8166);
+            appOut.a1Body[1, 8].value = ResourceStrings.GetText(8179);
 
             int in_row = 1;
             int xnum = drR.LoadingCount();
