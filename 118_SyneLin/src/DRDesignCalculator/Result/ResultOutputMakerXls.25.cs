@@ -144,6 +144,10 @@ namespace SyneLin.DRDesignCalculator.Result
                 var structureModel = ResultElement2DWrapper.CaseModel(result);
                 resultRow.LoadCaseName = result.IsSimpleSurface;
 
+                // A load case with no result values from any part writes no data rows.
+                if (partValues.Count == 0)
+                    continue;
+
                 //Select first because all loading should have same values of check rule path
                 var sampleSelectionCheckRatio = partValues.Keys.First();
 
