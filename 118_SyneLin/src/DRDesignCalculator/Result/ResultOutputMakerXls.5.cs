@@ -380,11 +380,11 @@ namespace SyneLin.DRDesignCalculator.Result
 
                             // For ACI steel the diagram label comes from the result diagram's
                             // bilinear flag, not from the material's diagram type.
-                            if ((materialDiagram as SyneLinWsDRDesign.IMaterialDiagramReinfSteel).IsBiLinear)
+                            if ((materialDiagram as SyneLinWsDRDesign.IMaterialDiagramReinfSteel)?.IsBiLinear == true)
                             {
                                 stype = ResourceStrings.GetText(3394);
                             }
-                            else
+                            else if (materialDiagram is SyneLinWsDRDesign.IMaterialDiagramReinfSteel)
                             {
                                 stype = ResourceStrings.GetText(3403);
                             }
@@ -580,10 +580,11 @@ namespace SyneLin.DRDesignCalculator.Result
                 xls.Cells[row, 1].CellText = string.IsNullOrEmpty(item.Name) ? "" : item.Name;
                 xls.Cells[row, 2].CellNumber = item.Id;
                 xls.Cells[row, 3].CellNumber = item.Part;
+                int itemRow = row;
 
                 // Each part of the bar takes its own row, starting on the bar's own row, with
                 // columns 4 and 5 filled per part.
-                foreach (KeyValuePair<int, int> partItem in nonLinearResults[0].GetReinforcementParts(item))
+                foreach (KeyValuePair<int, int> partItem in nonLinearResults[0].GetReinforcementParts(item) ?? new Dictionary<int, int>())
                 {
                     xls.Cells[row, 4].CellText = string.Format(ResourceStrings.GetText(3276), string.IsNullOrEmpty(item.Material.Name) ? "" : item.Material.Name, partItem.Key);
                     xls.Cells[row, 5].CellNumber = partItem.Value;
@@ -591,10 +592,9 @@ namespace SyneLin.DRDesignCalculator.Result
                 }
 
                 // Steps back over the extra increment left by the last part, so row again points
-                // at the last written row before the next bar's row++. With no parts, this step
-                // returns row to the row before the bar, so the next bar is written onto the same
-                // row.
-                row--;
+                // at the last written row before the next bar's row++. With no parts, row stays
+                // on the bar's own row.
+                row = Math.Max(row - 1, itemRow);
             }
 
             // Leaves one empty row between the bar list and the tendon list.
@@ -606,8 +606,9 @@ namespace SyneLin.DRDesignCalculator.Result
                 xls.Cells[row, 1].CellText = string.IsNullOrEmpty(item.Name) ? "" : item.Name;
                 xls.Cells[row, 2].CellNumber = item.Id;
                 xls.Cells[row, 3].CellNumber = item.Part;
+                int itemRow = row;
 
-                foreach (KeyValuePair<int, int> partItem in nonLinearResults[0].GetTendonParts(item))
+                foreach (KeyValuePair<int, int> partItem in nonLinearResults[0].GetTendonParts(item) ?? new Dictionary<int, int>())
                 {
                     xls.Cells[row, 4].CellText = string.Format(ResourceStrings.GetText(3276), string.IsNullOrEmpty(item.Material.Name) ? "" : item.Material.Name, partItem.Key);
                     xls.Cells[row, 5].CellNumber = partItem.Value;
@@ -615,7 +616,7 @@ namespace SyneLin.DRDesignCalculator.Result
                 }
 
                 // Same step back as for bars, with the same effect when a tendon has no parts.
-                row--;
+                row = Math.Max(row - 1, itemRow);
             }
 
             row++;
