@@ -259,11 +259,11 @@ namespace SyneLin.DRDesignCalculator.Result
                             string diagramType = ResourceStrings.GetText(3291);
                             // For ACI steel, the diagram type comes from the diagram object, not
                             // from the material.
-                            if ((diagram as IMaterialDiagramReinfSteel).IsBilinear)
+                            if ((diagram as IMaterialDiagramReinfSteel)?.IsBilinear == true)
                             {
                                 diagramType = ResourceStrings.GetText(3394);
                             }
-                            else
+                            else if (diagram is IMaterialDiagramReinfSteel)
                             {
                                 diagramType = ResourceStrings.GetText(3403);
                             }
@@ -344,17 +344,18 @@ namespace SyneLin.DRDesignCalculator.Result
                 worksheet.Cells[rowNum, 1].Value = string.IsNullOrEmpty(reinforcement.Name) ? "" : reinforcement.Name;
                 worksheet.Cells[rowNum, 2].NumberValue = reinforcement.Diameter;
                 worksheet.Cells[rowNum, 3].NumberValue = reinforcement.Area;
+                int reinforcementRow = rowNum;
                 // Each id gets its own row, with the name, diameter and area written only on the
                 // first. For example, two ids fill rows r and r+1.
-                foreach (var reinforcementId in nonLinearResults[0].GetReinforcementIds(reinforcement))
+                foreach (var reinforcementId in nonLinearResults[0].GetReinforcementIds(reinforcement) ?? new Dictionary<int, int>())
                 {
                     worksheet.Cells[rowNum, 4].Value = string.Format(ResourceStrings.GetText(3276), string.IsNullOrEmpty(reinforcement.Material.Name) ? "" : reinforcement.Material.Name, reinforcementId.Key);
                     worksheet.Cells[rowNum, 5].NumberValue = reinforcementId.Value;
                     rowNum++;
                 }
-                // This undoes the increment after the last id, so rowNum points at the last row
+                // This undoes the increment after the last id, if any, so rowNum points at the last row
                 // written and the next reinforcement's increment lands on the row right after it.
-                rowNum--;
+                rowNum = Math.Max(reinforcementRow, rowNum - 1);
             }
 
             rowNum++;
