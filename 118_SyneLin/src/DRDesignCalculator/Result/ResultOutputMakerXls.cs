@@ -272,9 +272,9 @@ namespace SyneLin.DRDesignCalculator.Result
         {
             bondNames.Clear();
             bondsById.Clear();
-            // Unlike the other overloads, this does not check Count, so an empty result list
-            // throws an exception instead of returning false. A null first entry returns false.
-            if (nonLinearResults[0] == null || !nonLinearResults[0].IsValid)
+            // Like the other overloads, an empty result list returns false. A null first entry
+            // also returns false.
+            if (nonLinearResults.Count == 0 || nonLinearResults[0] == null || !nonLinearResults[0].IsValid)
                 return false;
 
             // Set after the validity check, so a failed call leaves the previous increment
