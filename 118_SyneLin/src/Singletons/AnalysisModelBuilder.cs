@@ -234,20 +234,20 @@ namespace Singletons
         }
 
         /// <summary>
-        /// Clones each reinforcement net and points its element map at the element objects held in
-        /// the master model, matched by Id. An Id with no match maps to null. A key already present
-        /// in the target throws.
+        /// Clones each reinforcement net and points its element map at the given element objects,
+        /// matched by Id. An Id with no match maps to null. A key already present in the target
+        /// throws.
         /// </summary>
-        private void SetNetsReinforcement(IDictionary<int, AnalysisModel.INetReinforcement> netsReinforcementSource, IDictionary<int, AnalysisModel.INetReinforcement> netsReinforcementTarget)
+        private void SetNetsReinforcement(IDictionary<int, AnalysisModel.INetReinforcement> netsReinforcementSource, IDictionary<int, AnalysisModel.INetReinforcement> netsReinforcementTarget, IEnumerable<AnalysisModel.IFemElement2D> femElements2D)
 		{
 			foreach (KeyValuePair<int, AnalysisModel.INetReinforcement> net in netsReinforcementSource)
 			{
 				AnalysisModel.NetReinforcement nr = (net.Value as AnalysisModel.NetReinforcement).Clone() as AnalysisModel.NetReinforcement;
 				foreach (KeyValuePair<int, AnalysisModel.IFemElement2D> f in net.Value.FemElements2D.ToList())
 				{
-					// The elements come from AnalysisModelFull and not from the copy. The copy's
-					// nets therefore share element instances with the master model.
-					nr.FemElements2D[f.Key] = this.AnalysisModelFull.FemElements2D.FirstOrDefault(x => f.Value.Id == x.Id);
+					// The elements come from the given list, so a copy's nets refer to the
+					// copy's own element instances.
+					nr.FemElements2D[f.Key] = femElements2D.FirstOrDefault(x => f.Value.Id == x.Id);
 				}
 
 				netsReinforcementTarget.Add(net.Key, nr);
@@ -309,10 +309,9 @@ namespace Singletons
             this.AnalysisModelFull.ConcreteReinforcementBondElementParameters.ForEach(x => analysisModel.ConcreteReinforcementBondElementParameters.Add(x.Clone() as IConcreteReinforcementBondElement));
             this.AnalysisModelFull.ConcreteReinforcementBushElementParameters.ForEach(x => analysisModel.ConcreteReinforcementBushElementParameters.Add(x.Clone() as IConcreteReinforcementBushElement));
 
-	        // Nets are set after FemElements2D is copied, but they still refer to the master
-	        // model's elements.
-	        this.SetNetsReinforcement(this.AnalysisModelFull.NetsReinforcement, analysisModel.NetsReinforcement);
-            this.SetNetsReinforcement(this.AnalysisModelFull.NetsReinforcement_70, analysisModel.NetsReinforcement_70);
+	        // Nets are set after FemElements2D is copied, so they refer to the copy's elements.
+	        this.SetNetsReinforcement(this.AnalysisModelFull.NetsReinforcement, analysisModel.NetsReinforcement, analysisModel.FemElements2D);
+            this.SetNetsReinforcement(this.AnalysisModelFull.NetsReinforcement_70, analysisModel.NetsReinforcement_70, analysisModel.FemElements2D);
 
             // These maps are rebuilt from the copied elements by matching Id, so they refer to the
             // copy's own objects. An Id that is missing from the copy simply drops out of the
