@@ -47,8 +47,9 @@ namespace Singletons
             {
                 structureCreator.CreateMeshOf2DRegions(regions, points, created2DFemElements, regionToCreatedFem, regionLines, elementSizes, segmentToPoint, true);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Logger.LogError(ResourceStrings.GetText(11290), ex);
                 return null;
             }
 
@@ -163,7 +164,10 @@ namespace Singletons
                     // segments in order, so consecutive segments repeat their common corner.
                     availablePolygon.AddRange(pointOn2DElem[r]);
                     availableLines.Add(r);
-                    segmentToPoint.Add(r, new List<IPoint3D>());
+                    if (!segmentToPoint.ContainsKey(r))
+                    {
+                        segmentToPoint.Add(r, new List<IPoint3D>());
+                    }
                 }
                 var polylines = new List<IPolygon2D>();
                 foreach (var polylines2D in rtArea.Openings)
@@ -173,7 +177,10 @@ namespace Singletons
                     {
                         polyTemp.AddRange(pointOn2DElem[line]);
                         availableLines.Add(line);
-                        segmentToPoint.Add(line, new List<IPoint3D>());
+                        if (!segmentToPoint.ContainsKey(line))
+                        {
+                            segmentToPoint.Add(line, new List<IPoint3D>());
+                        }
                     }
                     polylines.Add(polyTemp);
                 }
@@ -365,6 +372,7 @@ namespace Singletons
             Voronoi2DMesh resultantMesh = mesher.CreateMesh();
             if (resultantMesh != null)
             {
+                int firstNewVertex = vertices.Count;
                 for (int m = 0; m < resultantMesh.Points.Count; m++)
                 {
                     Point p = resultantMesh.Points[m];
@@ -391,7 +399,7 @@ namespace Singletons
                     for (int s = 0; s < pointCount; s++)
                     {
                         int vertexPos = resultantMesh.Polygons[polygonIndex][s];
-                        IVertex nodeID = vertices[vertexPos];
+                        IVertex nodeID = vertices[firstNewVertex + vertexPos];
                         elementOfMesh.VertexIds.Add(nodeID.ID);
                         // A vertex shared by several polygons of one region is stored once in its
                         // tessellation.
@@ -661,8 +669,8 @@ namespace Singletons
                         IList<double> locations = getPointLoc();
                         locOFLine.Add(line, locations);
                         lengths.Add(line, Divison);
-                        lastPoint = line.EndPoint;
                     }
+                    lastPoint = line.EndPoint;
                 }
 
                 foreach (var pline in area.Openings)
@@ -676,8 +684,8 @@ namespace Singletons
                             IList<double> locations = getPointLoc();
                             locOFLine.Add(line, locations);
                             lengths.Add(line, Divison);
-                            lastPoint = line.EndPoint;
                         }
+                        lastPoint = line.EndPoint;
                     }
                 }
             }
