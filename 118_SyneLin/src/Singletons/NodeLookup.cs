@@ -105,9 +105,9 @@ namespace Singletons
         internal IList<Node> GetNodesOnPolyLine(IPolyLine2D segment)
         {
             List<Node> retVal = new List<Node>();
-            // The chain starts at the outer boundary's start point, not at the start of the
-            // polyline passed in, so the first start node is looked up there.
-            IdaComPoint2D prevPt = Region.OuterBoundary.StartPoint;
+            // The chain starts at the start point of the polyline passed in, so the first start
+            // node is looked up there.
+            IdaComPoint2D prevPt = segment.StartPoint;
             foreach (ISegment2D currentSegment in segment.Segments)
             {
                 IList<Node> tempOut;
