@@ -164,9 +164,9 @@ namespace SyneLin.WsBase.CommunicationSupport
                         if (isOptimization)
                         {
                             stringOptimizationVolume = myMessageElement.Element(XName.Get("Volume", myMessageElement.Name.NamespaceName)).Value;
-                            // The volume is parsed with the current culture and rounded to two
+                            // The volume is parsed with the invariant culture and rounded to two
                             // decimals, e.g. 12.345 shows as "12.35".
-                            if (double.TryParse(stringOptimizationVolume, out double dVolume))
+                            if (double.TryParse(stringOptimizationVolume, NumberStyles.Any, CultureInfo.InvariantCulture, out double dVolume))
                             {
                                 stringOptimizationVolume = string.Format("{0:0.00}", dVolume);
                             }
