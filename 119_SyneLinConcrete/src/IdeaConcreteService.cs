@@ -120,8 +120,8 @@ namespace SyneLin.Concrete
 
             if (concreteService.myCallback != null)
             {
-               // Ready is sent even when the inner RunIC caught and logged an error, because it
-               // does not rethrow.
+               // Ready is sent even when the inner RunIC caught and showed a project error,
+               // because it does not rethrow those.
                concreteService.myCallback.OnServiceStateChanged(ServiceState.Ready);
             }
          }
@@ -290,8 +290,9 @@ namespace SyneLin.Concrete
             {
                SyneLin.ImportUI.SplashWndController.CloseSplash();
             }
-            // Other errors are only logged and swallowed.
+            // Other errors are logged and rethrown so the client is told about them.
             ideaLogger.LogError("IdeaConcreteService Running IdeaConcrete failed ", e);
+            throw;
          }
          finally
          {
