@@ -70,9 +70,9 @@ namespace DraneNia.ThirdParty.SDK.Services.Utils
             {
                 return;
             }
-            watcher.EnableRaisingEvents = true;
             handler = OnChanged;
             watcher.Created += handler;
+            watcher.EnableRaisingEvents = true;
         }
 
         /// <summary>
@@ -83,8 +83,8 @@ namespace DraneNia.ThirdParty.SDK.Services.Utils
         {
             if (watcher != null)
             {
+                watcher.Created -= handler;
                 handler = null;
-                watcher.Changed -= handler;
                 watcher.EnableRaisingEvents = false;
                 watcher?.Dispose();
                 watcher = null;
