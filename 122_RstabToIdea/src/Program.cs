@@ -55,6 +55,7 @@ namespace RstabToIdea
             {
                 // This is logged whether the conversion succeeded or failed.
                 ideaLogger.LogInformation("RstabToIdea - end");
+                ideaDiagnostics?.Dispose();
 
             }
         }
