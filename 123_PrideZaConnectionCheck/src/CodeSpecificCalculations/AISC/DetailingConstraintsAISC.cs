@@ -44,7 +44,12 @@ namespace PrideZa.ConnectionCheck.CodeSpecificCalculations.AISC
 
 		public double GetBoltNominalHoleDimension(ConnectionCheck.Detailing.BoltDetailingData boltDetailingData)
 		{
-			return boltDetailingData.Connector.Properties.Diameter;
+			double d = boltDetailingData.Connector.Properties.Diameter;
+
+			if (BoltNominalHoleDimensions.TryGetValue(Math.Round(d, 3), out double hole))
+				return hole;
+
+			return d;
 		}
 
 		private readonly Dictionary<double, double> FilletWeldMinLegSizeAllowed = new Dictionary<double, double>()
