@@ -181,7 +181,7 @@ namespace PrideZa.ConnectionCheck.CodeSpecificCalculations.EN.BearingGeometryCal
 				Point3D actualPoint = new Point3D(x, y, 0);
 				// Points are built in the ellipse's own XY plane and then mapped through
 				// lcsMatrix, so radiusA lies along the matrix X axis.
-				points.Add(lcsMatrix.TransformToLCS(actualPoint));
+				points.Add(lcsMatrix.TransformToGCS(actualPoint));
 			}
 
 			IList<ISegment3D> polyLineSegments = new List<ISegment3D>();
