@@ -139,7 +139,7 @@ namespace PrideZa.ConnectionCheck.Detailing
             {
                 // Only for AISC360-16 with two plates: plates with non-collinear normals clear the
                 // flag, which suppresses the maximum leg size error below.
-                if (this.weld.ConnectedParts[0] is IOpenPlate op && this.weld.ConnectedParts[1] is IOpenPlate op1)
+                if (this.weld.ConnectedParts.Count > 1 && this.weld.ConnectedParts[0] is IOpenPlate op && this.weld.ConnectedParts[1] is IOpenPlate op1)
                 {
                     if (!op.LCS.AxisZ.IsCollinear(op1.LCS.AxisZ, 0.001))
                     {
@@ -197,9 +197,9 @@ namespace PrideZa.ConnectionCheck.Detailing
             }
 
             double welLengthMin = codeSpecificConstraints.GetWeldMinLength(this.weld.Size);
-            // This cast assumes every connected part is an IOpenPlate; any other IWeldable throws
-            // InvalidCastException.
-            bool weldPlugConditionFlag = this.weld.ConnectedParts.Any(p => ((IOpenPlate)p).PartType == PartType.PlugWeld);
+            // Only connected parts that are IOpenPlate can mark the weld as a plug weld; other
+            // IWeldable parts are ignored here.
+            bool weldPlugConditionFlag = this.weld.ConnectedParts.Any(p => p is IOpenPlate plate && plate.PartType == PartType.PlugWeld);
 
             // The length check only runs when a length was supplied, and it is skipped for plug
             // welds.
