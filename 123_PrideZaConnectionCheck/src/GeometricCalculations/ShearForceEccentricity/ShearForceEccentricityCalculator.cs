@@ -467,7 +467,8 @@ namespace PrideZa.ConnectionCheck.GeometricCalculations.ShearForceEccentricity
             double totalSum = 0;
             foreach (var item in gridGeom.ListOfAnchorGeoms)
             {
-                double r = AnalyticGeometryCalculator.Point2PointDistanceIn3D(gridGeom.GridCenterPoint, item.FlattenPositionInGCS);
+                IPoint3D anchorPositionMain = TransformToMainCS(new Point3D(item.Anchor.PositionInGrid.X, item.Anchor.PositionInGrid.Y, 0), this.rightHandedAnchorGridLcs);
+                double r = AnalyticGeometryCalculator.Point2PointDistanceIn3D(gridGeom.GridCenterPoint, anchorPositionMain);
                 rs.Add(item.Anchor.UniqueId, r);
                 totalSum += r * r;
             }
