@@ -349,10 +349,10 @@ namespace PrideZa.ConnectionCheck.GeometryCalculations
 		{
 			var axisX = matrix.AxisX;
 			var axisY = matrix.AxisY;
-			// The vector product X × Y gives the right-handed Z. Only the Z components are
-			// compared, so a Z axis lying in the horizontal plane reads as not right-handed.
+			// The vector product X × Y gives the right-handed Z. The whole Z axis is compared
+			// with it through the dot product, so a Z axis in any direction is handled.
 			var axisZ = axisX * axisY;
-			if (matrix.AxisZ.DirectionZ * axisZ.DirectionZ > 0.0)
+			if ((matrix.AxisZ | axisZ) > 0.0)
 			{
 				return true;
 			}
