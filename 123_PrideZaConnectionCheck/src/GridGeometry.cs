@@ -297,9 +297,9 @@ namespace PrideZa.ConnectionCheck
                     var forceX = anchorGeom.InternalForces[loadCaseId].Qy -
                                  (sumQy / ListOfAnchorGeoms.Count());
 
-                    // Qy deviation times the AxisZ arm plus Qz deviation times the AxisY arm; both
-                    // terms are added with the same sign.
-                    eccTorsion += (forceX * yProj);
+                    // Qz deviation times the AxisY arm minus Qy deviation times the AxisZ arm; the
+                    // two terms take opposite signs.
+                    eccTorsion -= (forceX * yProj);
 
                     var forceY = anchorGeom.InternalForces[loadCaseId].Qz -
                                  (sumQz / ListOfAnchorGeoms.Count());
@@ -366,6 +366,8 @@ namespace PrideZa.ConnectionCheck
                             break;
                     }
                 }
+
+                GridLoadCaseIntegralForceEccentricities[loadCaseId] = segmentAnchorEccV;
             }
         }
 
