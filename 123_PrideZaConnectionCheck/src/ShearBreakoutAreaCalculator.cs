@@ -125,8 +125,12 @@ public class ShearBreakoutAreaCalculator
     /// </summary>
     private IList<ShearBreakoutAreaSegmentAnchorGroup> SeparateRelPosList(SortedDictionary<double, ShearBreakoutAreaSegmentAnchorGroupItem> relPosList)
     {
-        // If no anchor is critical for the edge, FirstOrDefault yields a default pair. The first
-        // group then holds a null item, and reading its distance below throws.
+        // If no anchor is critical for the edge, there are no groups.
+        if (relPosList.Count == 0)
+        {
+            return new List<ShearBreakoutAreaSegmentAnchorGroup>();
+        }
+
         List<ShearBreakoutAreaSegmentAnchorGroup> sortedLists = new List<ShearBreakoutAreaSegmentAnchorGroup> { new ShearBreakoutAreaSegmentAnchorGroup(new List<ShearBreakoutAreaSegmentAnchorGroupItem> { relPosList.FirstOrDefault().Value }, relPosList.Count, anchorGridGeom) };
 
         // The grouping threshold comes from the first, lowest-position anchor only. For example, a
