@@ -23,11 +23,11 @@ using CI.Translation;
                 var shape = model.CrossSectionShape;
                 if (shape != null && shape.IsBeam)
                 {
-                    WriteTo(__razor_helper_writer, WriteCharacteristicsTable(model.LocalChars, model.Culture));
+                    WriteTo(__razor_helper_writer, WriteCharacteristicsTable(model.LocalChars, requiredCulture));
                     return;
                 }
 
-                WriteTo(__razor_helper_writer, WriteCharacteristicsTableConcreteCss(model.LocalChars, model.Culture));
+                WriteTo(__razor_helper_writer, WriteCharacteristicsTableConcreteCss(model.LocalChars, requiredCulture));
             });
         }
 
