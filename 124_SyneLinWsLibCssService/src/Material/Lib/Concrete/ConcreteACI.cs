@@ -60,7 +60,7 @@ namespace SyneLin.WsLibCssService.Material.Lib.Concrete
 
 				ret.Results[2] = valid ? (bool?)null : false;
 				ret.Results[4] = valid ? (bool?)null : false;
-				ret.Results[(int)Param.Fcc] = false;
+				ret.Results[(int)Param.Fcc] = valid ? (bool?)null : false;
 			}
 			catch (Exception ex)
 			{
