@@ -217,8 +217,8 @@ namespace GALVENO.UI.Services.ServiceOne
 
     private bool CanCreateLTBRestraint()
     {
-      // ActualCheckMember is not checked for null here, unlike the CanExecute methods below.
-      if (root.ActualCheckMember.BeamCheck.Beam == null)
+      // A missing ActualCheckMember is treated the same as a missing member.
+      if (root.ActualCheckMember == null || root.ActualCheckMember.BeamCheck.Beam == null)
       {
         MessageBox.Show("First select the Member then is possible to create a LTB restraint.");
         return false;
@@ -247,7 +247,7 @@ namespace GALVENO.UI.Services.ServiceOne
 
     private bool CanCreateSteelMemberData(object arg)
     {
-      if (root.ActualCheckMember == null)
+      if (root.ActualCheckMember == null || root.ActualCheckMember.BeamCheck.Beam == null)
       {
         return false;
       }
@@ -289,7 +289,7 @@ namespace GALVENO.UI.Services.ServiceOne
 
     private bool CanEditSteelMemberData(object arg)
     {
-      if (root.ActualCheckMember == null)
+      if (root.ActualCheckMember == null || root.ActualCheckMember.BeamCheck.Beam == null)
       {
         return false;
       }
@@ -332,7 +332,7 @@ namespace GALVENO.UI.Services.ServiceOne
 
     private bool CanCopySteelMemberData(object arg)
     {
-      if (root.ActualCheckMember == null)
+      if (root.ActualCheckMember == null || root.ActualCheckMember.BeamCheck.Beam == null)
       {
         return false;
       }
@@ -356,7 +356,7 @@ namespace GALVENO.UI.Services.ServiceOne
 
     private bool CanDeleteSteelMemberData(object arg)
     {
-      if (root.ActualCheckMember == null)
+      if (root.ActualCheckMember == null || root.ActualCheckMember.BeamCheck.Beam == null)
       {
         return false;
       }
