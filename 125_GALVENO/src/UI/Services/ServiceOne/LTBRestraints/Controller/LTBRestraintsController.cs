@@ -165,7 +165,7 @@ namespace GALVENO.UI.Services.ServiceOne.LTBRestraints.Controller
             IMemberAttributes member = selectedMember as IMemberAttributes;
             if (null != member)
             {
-                SelectedLTBRestraint = null;
+                SelectedLTBRestraintVM = null;
                 foreach (ILTBRestraintPoint pntRestrain in member.GetAttributesOfType<ILTBRestraintPoint>())
                 {
                     LTBRestraintPointNewEditVM pntVM = new LTBRestraintPointNewEditVM(pntRestrain, selectedMember);
@@ -257,7 +257,6 @@ namespace GALVENO.UI.Services.ServiceOne.LTBRestraints.Controller
                 // The container is refreshed after the restraint is attached so that views over
                 // all point restraints pick up the new one.
                 var container = structModel.ContainerStorage.GetContainer<ILTBRestraintPoint>();
-                memberWithAttr.AddAttribute("Test");
                 container.Refresh(false);
                 UpdateCommandsState();
             }
