@@ -81,11 +81,11 @@ namespace GALVENO.UI.Services.ServiceOne
 
 			this.HandlerController.NotifyDataModel();
 
-			// The default is stored under the ILTBRestraintPoint key, not Notch, so it does not
-			// feed the Notch default read in Execute.
-			if (!this.HandlerController.DefaultItemsContainer.IsDefaultItemAvailable(typeof(ILTBRestraintPoint)))
+			// The default is stored under the Notch key, so it feeds the Notch default read in
+			// Execute.
+			if (!this.HandlerController.DefaultItemsContainer.IsDefaultItemAvailable(typeof(Notch)))
 			{
-				this.HandlerController.DefaultItemsContainer.UpdateDefaultItem(typeof(ILTBRestraintPoint), attributeElement);
+				this.HandlerController.DefaultItemsContainer.UpdateDefaultItem(typeof(Notch), attributeElement);
 			}
 
 			UnSubscribe();
