@@ -24,11 +24,15 @@ namespace GALVENO.UI.Services.ServiceOne
 		internal event Action<ElementBase> RestraintPointObjectCreated;
 
 		/// <summary>
-		/// Selected1DMember is not checked here; a null or non-Member1D selection throws at
-		/// member1D.Geometry, unlike the other handlers.
+		/// Selected1DMember is checked first; a null or non-Member1D selection shows a message
+		/// and nothing is created.
 		/// </summary>
 		public override void Execute()
 		{
+			if (!CanCreateLTBRestraint())
+			{
+				return;
+			}
 			var member1D = this.HandlerController.Selected1DMember as IMember1D;
 			var pntLoad = new PointOnLine(member1D.Geometry, 0.0, false, true);
 			// The restraint starts at relative position 0 on the member line; a stored default
