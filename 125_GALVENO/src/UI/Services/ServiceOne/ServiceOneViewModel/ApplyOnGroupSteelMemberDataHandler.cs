@@ -144,9 +144,9 @@ namespace GALVENO.UI.Services.ServiceOne.ServiceOneViewModel
 
       IPointOnLine newStartPoint = new PointOnLine();
       newStartPoint.PolyLine = childItem.Geometry;
-      // This factory is built without container storage, so the new data is attached to the member
-      // but not added to the steel member data container here.
-      StructureItemFactory factory = new StructureItemFactory(null);
+      // This factory is built with the model's container storage, so the new data is attached to the member
+      // and added to the steel member data container.
+      StructureItemFactory factory = new StructureItemFactory(this.structModel.ContainerStorage);
       ISteelMemberData newMemberData = factory.CreateSteelMemberData(childItem);
       newMemberData.CheckFieldBegin.IsRelative = true;
       newMemberData.CheckFieldBegin.IsFromStart = true;

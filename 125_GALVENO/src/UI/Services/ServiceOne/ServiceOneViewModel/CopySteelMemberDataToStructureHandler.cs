@@ -54,8 +54,7 @@ namespace GALVENO.UI.Services.ServiceOne.ServiceOneViewModel
         return;
       }
 
-      // This factory has the container storage, unlike the one in the group handler, so the same
-      // factory is reused for every member.
+      // This factory has the container storage, so the same factory is reused for every member.
       StructureItemFactory factory = new StructureItemFactory(this.structModel.ContainerStorage);
 
       // copy the member data to all group member 1D
