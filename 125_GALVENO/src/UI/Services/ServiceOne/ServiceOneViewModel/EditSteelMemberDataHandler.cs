@@ -96,9 +96,8 @@ namespace GALVENO.UI.Services.ServiceOne.ServiceOneViewModel
 		/// <returns>True - everything is fine.</returns>
 		private bool CheckInputParameters()
 		{
-			// Only the member is checked; model and existingData are assumed non-null from here
-			// on.
-			if (member == null)
+			// The member, model and existingData are checked; all are non-null from here on.
+			if (member == null || model == null || existingData == null)
 				return false;
 
 			return true;
