@@ -149,9 +149,9 @@ namespace GALVENO.UI.Services.ServiceOne
             }
 
             // This cast gives null when the focused view is not a CheckDocumentViewer, and then
-            // the next line throws before the null document check is reached.
+            // there is no document, so the null document check below returns.
             CheckDocumentViewer viewer = focusedView as CheckDocumentViewer;
-            FlowDocument document = viewer.Document;
+            FlowDocument document = viewer?.Document;
 
             if (document == null)
             {
@@ -192,8 +192,10 @@ namespace GALVENO.UI.Services.ServiceOne
             if (printDialog.ShowDialog() == true)
             {
                 // Detach the document before paginating so the paginator can lay it out without
-                // the viewer also owning it; line 200 puts it back after printing.
+                // the viewer also owning it; the finally below puts it back.
                 viewer.Document = null;
+                try
+                {
                 string docName;
                 if (string.IsNullOrEmpty(Project.ProjectFileName))
                 {
@@ -213,10 +215,12 @@ namespace GALVENO.UI.Services.ServiceOne
                 HeaderFooterPaginator paginator = new HeaderFooterPaginator(document, protocolHeaderFooterProvider.GetPageDefinition());
 
                 printDialog.PrintDocument(paginator, docName);
-
-                // Restore the document to the viewer. If PrintDocument throws, this line is never
-                // reached and the viewer is left with no document.
-                viewer.Document = document;
+                }
+                finally
+                {
+                    // Restore the document to the viewer, also when printing throws.
+                    viewer.Document = document;
+                }
 
 
 
@@ -563,8 +567,6 @@ namespace GALVENO.UI.Services.ServiceOne
                         // before it is removed.
                         this.StructModel.ModelChanges.NotifyItemDelete(member);
 
-                        // Removing from the container that is being enumerated may fail if
-                        // GetElements returns the live collection and not a copy.
                         containerMembers.Remove(member as ICheckMember);
 
                         containerSteel.Refresh();
@@ -577,6 +579,8 @@ namespace GALVENO.UI.Services.ServiceOne
                         {
                             ActualDesignOptionSteelSWCCData = designOption;
                         }
+
+                        break;
                     }
                     else
                     {
