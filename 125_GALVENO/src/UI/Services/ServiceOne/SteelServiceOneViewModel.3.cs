@@ -446,6 +446,7 @@ namespace GALVENO.UI.Services.ServiceOne
 							}
 							if (ex)
 								break;
+							tmpmember = null;
 						}
 
 						if (tmpmember != null && tmpmember.BeamCheck.Results != null)
@@ -541,7 +542,7 @@ namespace GALVENO.UI.Services.ServiceOne
 		{
 			// The newest entry is taken as the one just added. It fills the ULS or SLS selection
 			// only while that selection is still empty and never replaces a user's choice.
-			var resultClass = (sender as IContainer<IResultClass>).Last();
+			var resultClass = (sender as IContainer<IResultClass>).LastOrDefault();
 			if (resultClass != null)
 			{
 				if (ActualResultClassULS == null && resultClass.TypeResultClass == TypeResultsClass.ULS)
