@@ -522,7 +522,7 @@ namespace GALVENO.UI.Services.ServiceOne
 					{
 						IDesignGroup designGroup3 = current6.Value as IDesignGroup;
 						IDesignOptionSteelData attribute3 = (designGroup3 as IMemberAttributes).GetAttribute<IDesignOptionSteelData>();
-						if (attribute3 != null && current5.Id == attribute3.Id)
+						if (attribute3 != null && current5.Id == designGroup3.Id)
 						{
 							me3 = designGroup3;
 							break;
