@@ -477,7 +477,7 @@ namespace GALVENO.UI.Services.ServiceOne
 
                     if (steelCheckProject.ViewSettings != null)
                     {
-                        steelCheckProject.ViewSettings.ViewMode = ViewMode.View3D;
+                        steelCheckProject.ViewSettings.ViewMode = viewMode;
                     }
 
                     // Clearing the last view type defeats the early return in
@@ -777,8 +777,11 @@ namespace GALVENO.UI.Services.ServiceOne
                     DisconnectFromSM();
                     // Handlers attached to the viewport and the result-class container are
                     // removed, so those long-lived objects stop referencing this instance.
-                    var view3D = regionManager.Regions["MainRegion"].GetView("View3D") as SceneControl3D;
-                    view3D.ViewPort.OnViewportMouseClick -= this.OnViewPortMouseClick;
+                    if (regionManager != null)
+                    {
+                        var view3D = regionManager.Regions["MainRegion"].GetView("View3D") as SceneControl3D;
+                        view3D.ViewPort.OnViewportMouseClick -= this.OnViewPortMouseClick;
+                    }
                     (structModel.ContainerStorage.GetContainer<IResultClass>() as INotifyCollectionChanged).CollectionChanged -= ResultClassCollectionChanged;
 
                     this.observer.Dispose();
@@ -804,7 +807,10 @@ namespace GALVENO.UI.Services.ServiceOne
                     this.uncoiledViewController = null;
                     this.actualCheckMember = null;
 
-                    ((GALVENO.Services.Common.ServiceOne.Controller.PresentationManager)this.presentationManager).Dispose();
+                    if (this.presentationManager != null)
+                    {
+                        ((GALVENO.Services.Common.ServiceOne.Controller.PresentationManager)this.presentationManager).Dispose();
+                    }
 
                     this.resultPresenterSetup = null;
                     this.scene = null;
@@ -904,6 +910,7 @@ namespace GALVENO.UI.Services.ServiceOne
                 // The 3D view must already be registered in MainRegion, or view3D is null and the
                 // next line throws.
                 var view3D = regionManager.Regions["MainRegion"].GetView("View3D") as SceneControl3D;
+                view3D.ViewPort.OnViewportMouseClick -= this.OnViewPortMouseClick;
                 view3D.ViewPort.OnViewportMouseClick += this.OnViewPortMouseClick;
 
                 // Both presenter setups share the project's palette and view settings, so the 3D
@@ -931,6 +938,11 @@ namespace GALVENO.UI.Services.ServiceOne
                 providerData.SwayYY = this.Project.SteelSetupECEN.SwayYY;
                 providerData.MaxRatioBucklingLength = this.Project.SteelSetupECEN.MaxRatioBucklingLength;
                 this.systemLengthProvider = new SystemLengthProvider(steelCheckProject.ServiceInputParam, providerData);
+
+                if (this.steelData != null)
+                {
+                    this.steelData.Dispose();
+                }
 
                 this.steelData = new SteelDataControler(this.container, this.regionManager, structModel, this, systemLengthProvider);
                 // Runs after the project is set, because highlighting reads its view settings.
