@@ -120,7 +120,12 @@ namespace GALVENO.UI.Services.ServiceOne
             // the current view mode. The old menu is detached first, so outside ObjectSelected the
             // viewport has no menu at all.
             ContextMenuStrip contextMenu = new ContextMenuStrip();
+            ContextMenuStrip previousMenu = viewport.ContextMenuStrip;
             viewport.ContextMenuStrip = null;
+            if (previousMenu != null)
+            {
+                previousMenu.Dispose();
+            }
             contextMenu.Items.Clear();
             if (viewport.ViewState == ViewportState.ObjectSelected)
             {
@@ -416,9 +421,8 @@ namespace GALVENO.UI.Services.ServiceOne
                 return;
             }
            
-            // The restraint line takes the target member's own polyline. Its ends are then moved
-            // onto that line by CreateRestraintLine.
-            activeLateral = target.Geometry;
+            // The restraint line keeps its own copied polyline. Its ends are then moved onto the
+            // target member's line by CreateRestraintLine.
            
                 //associate restraint line with member
             ILTBRestraintLine ltbRestraintline = lteral as ILTBRestraintLine;
