@@ -115,11 +115,13 @@ namespace SyneLin.TeklaCBFEM
 					}
 					else if (arg.Equals("--fileContaner", StringComparison.InvariantCultureIgnoreCase))
 					{
-						bFileContainer = true;
 						// The path is the next argument, and that argument is then read again as a
-						// switch; an index error when "--fileContaner" is the last argument is
-						// caught below.
-						fullPathContainer = args[argIndex + 1];
+						// switch; when "--fileContaner" is the last argument it is ignored.
+						if (argIndex + 1 < args.Length)
+						{
+							bFileContainer = true;
+							fullPathContainer = args[argIndex + 1];
+						}
 					}
 					else if (arg.Equals("--manual", StringComparison.InvariantCultureIgnoreCase))
 					{
