@@ -103,9 +103,9 @@ namespace PlugIn.TendonService.Main.Service
             else if (idContract == TenSysPresentationUtils.TendonSteelDesignToolDataContractType)
             {
                 // Delete records reach this method only from the DELETE case of the dispatcher, so
-                // for this contract the action never equals UPDATE here and the method returns
-                // without deleting anything.
-                if (item.Action != WsDataRecordAction.UPDATE)
+                // for this contract the action equals DELETE here and the design data is
+                // deleted.
+                if (item.Action != WsDataRecordAction.DELETE)
                 {
                     return;
                 }
@@ -119,9 +119,9 @@ namespace PlugIn.TendonService.Main.Service
             else if (idContract == TenSysPresentationUtils.TendonMemberDataContractType)
             {
                 // Delete records reach this method only from the DELETE case of the dispatcher, so
-                // for this contract the action never equals UPDATE here and the method returns
-                // without deleting anything.
-                if (item.Action != WsDataRecordAction.UPDATE)
+                // for this contract the action equals DELETE here and the design data is
+                // deleted.
+                if (item.Action != WsDataRecordAction.DELETE)
                 {
                     return;
                 }
