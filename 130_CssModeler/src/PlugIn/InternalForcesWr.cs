@@ -168,6 +168,7 @@ namespace CssModeler.PlugIn
             // GetID and SetID.
             to.MatrixId = from.MatrixId;
             to.Name = from.Name;
+            to.Check = from.Check;
             to.N = from.N;
             to.Vy = from.Vy;
             to.Vz = from.Vz;
