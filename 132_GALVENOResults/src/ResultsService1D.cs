@@ -169,7 +169,7 @@ namespace GALVENO.Results
                 }
 
                 //Add dangerous combination into the description table
-                ResultsCombiDescription combinationDescription = listOfCombinationDescriptions.Where(c => c.Description == itemExtr.CombiDescription.Description).FirstOrDefault();
+                ResultsCombiDescription combinationDescription = listOfCombinationDescriptions.Where(c => c.Description == ProtocolHelpersCs.EncodeSpecialCharacters(itemExtr.CombiDescription.Description)).FirstOrDefault();
                 if (combinationDescription == null)
                 {
                     string name;
@@ -194,8 +194,9 @@ namespace GALVENO.Results
 
                 //Add Beam results into the list for result table
                 BeamResults beam1 = new BeamResults();
-                // ModelItem is used as a 1D member here. Its label is "M" plus the id, e.g. M12.
-                IMember1D memberFEA = itemExtr.ModelItem as IMember1D;
+                // ModelItem is used as a 1D member here, or ModelItem2 when ModelItem is a
+                // cross-section. Its label is "M" plus the id, e.g. M12.
+                IMember1D memberFEA = (itemExtr.ModelItem as IMember1D) ?? (itemExtr.ModelItem2 as IMember1D);
                 beam1.Beam = "M" + memberFEA.Id.ToString();
                 beam1.SetBeam(memberFEA);
                 beam1.Dx = itemExtr.dx.GetDx();
@@ -305,13 +306,13 @@ namespace GALVENO.Results
                 // výber grupy dm
                 if (itemSel is IDesignGroup)
                 {
-                    itemSel = ((itemSel as IDesignGroup).GroupMembers).FirstOrDefault();
-                    foreach (IModelItem mbItem in ((itemSel as IDesignGroup).GroupMembers))
+                    IDesignGroup designGroup = itemSel as IDesignGroup;
+                    foreach (IModelItem mbItem in (designGroup.GroupMembers))
                     {
                         // vyber dm
-                        if (itemSel is IDesignMember)
+                        if (mbItem is IDesignMember)
                         {
-                            GetListOfPositoinsForDM(up, dx, ref retDx, ref mb, ref posMB, itemSel, ref dxSecPrev);
+                            GetListOfPositoinsForDM(up, dx, ref retDx, ref mb, ref posMB, mbItem, ref dxSecPrev);
                             if (up != 0)
                             {
                                 return;
@@ -337,7 +338,7 @@ namespace GALVENO.Results
                 // vyber membru
                 if (itemSel is IMember1D)
                 {
-                    double posSelectMember = 0;
+                    double posSelectMember = pos;
 
                     int numSection = reader.GetNumSection(itemSel);
                     IIdentSection dxSectionLast = null;
@@ -352,6 +353,9 @@ namespace GALVENO.Results
                         {
                             mb = itemSel as IMember1D;
                             posMB = dx - posSelectMember;
+                            mbL.Add(mb);
+                            posMBL.Add(posMB);
+                            return;
                         }
 
                         for (int section = 0; section < numSection; section++)
@@ -801,7 +805,8 @@ namespace GALVENO.Results
             for (int i = 0; i < itemSelCount; i++)
             {
                 IMember1D mb1DSel = resultsServiceSettings.ResultsSettings.SelectionItemList.List[i] as IMember1D;
-                memberList.Add(mb1DSel);
+                if (mb1DSel != null)
+                    memberList.Add(mb1DSel);
             }
 
             IList<CombiDescription> dangerCombiList = resultsServiceSettings.StructuralModel.GetDangerousCombiProvider().GetDangerousCombinations(
@@ -848,7 +853,7 @@ namespace GALVENO.Results
             for (int i = 0; i < itemSelCount; i++)
             {
                 IModelItem itemSel = resultsServiceSettings.ResultsSettings.SelectionItemList.List[i];
-                if (itemSel == null)
+                if (!(itemSel is IMember1D))
                     continue;
                 IMember1D mb1DSel = (itemSel as IMember1D);
                 int numSection = reader.GetNumSection(itemSel);
@@ -1313,7 +1318,8 @@ namespace GALVENO.Results
 
         /// <summary>
         /// Returns the combinations used by the final extremes, keyed by Id. It returns null when
-        /// settings are missing, no combinations are found, or the 2D section cannot be located.
+        /// settings are missing, no combinations are found, the 2D section cannot be located, or the
+        /// evaluation fails.
         /// </summary>
         private IDictionary<int, CombiDescription> FillDataForDocumentStandard(IResultsPresentationService servicePrintObject, IResultClass resultClassSA)
         {
@@ -1353,6 +1359,7 @@ namespace GALVENO.Results
             }
 
             Dictionary<int, CombiDescription> usedCombis = new Dictionary<int, CombiDescription>();
+            var extremeSaved = resultsServiceSettings.ResultsSettings.ResultsSettingsGlobal.Extreme;
             try
             {
                 IList<CombiDescription> dangerCombiList = resultsServiceSettings.StructuralModel.GetDangerousCombiProvider().GetDangerousCombinations(
@@ -1459,7 +1466,7 @@ namespace GALVENO.Results
                                         // Each item keeps a reference to arrResNew, not a copy.
                                         // The stresses written into slots 6..9 afterwards are
                                         // therefore visible through items already added.
-                                        for (int j = 0; j < arrResNew.GetLength(0); j++)
+                                        for (int j = 0; j < 6; j++)
                                         {
                                             AddExtremeItemToList(cssCurrentMember, itemSel, section, ref obj, dxSection, ref dC, arrResNew, j);
                                         }
@@ -1557,9 +1564,11 @@ namespace GALVENO.Results
                     }
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
-                System.Windows.MessageBox.Show(Properties.Resources.ResultsOutOfMemory, Properties.Resources.Error);
+                resultsServiceSettings.ResultsSettings.ResultsSettingsGlobal.Extreme = extremeSaved;
+                System.Windows.MessageBox.Show(ex is OutOfMemoryException ? Properties.Resources.ResultsOutOfMemory : ex.Message, Properties.Resources.Error);
+                return null;
             }
             return usedCombis;
         }
@@ -1582,9 +1591,9 @@ namespace GALVENO.Results
             double cgy = css.CssCharact.Cgy;
             Rect bounds = css.Bounds;
             WyTop = Qy / Math.Abs(bounds.Top - cgy);
-            WyBottom = Qy / Math.Abs(bounds.Bottom + cgy);
-            WzRight = Qy / Math.Abs(bounds.Right - cgx);
-            WzLeft = Qy / Math.Abs(bounds.Left + cgx);
+            WyBottom = Qy / Math.Abs(bounds.Bottom - cgy);
+            WzRight = Qz / Math.Abs(bounds.Right - cgx);
+            WzLeft = Qz / Math.Abs(bounds.Left - cgx);
 
             int numSectionresults = reader.GetNumSection(item);
             double dx1 = 0;
@@ -1606,7 +1615,7 @@ namespace GALVENO.Results
 
                     Array.Copy(arrRes, arrResNew, 6);
 
-                    for (int j = 0; j < arrResNew.GetLength(0); j++)
+                    for (int j = 0; j < 6; j++)
                     {
                         AddExtremeItemToList(css, item, section, ref obj, dxSection2, ref dC, arrResNew, j);
                     }
@@ -1917,7 +1926,7 @@ namespace GALVENO.Results
 
                     reader.GetResultsVal(resultsServiceSettings.ResultsSettings.TypeResults, mbL[i], obj, posMBL[i], ref dC, ref arrRes);
                     Array.Copy(arrRes, arrResNew, 6);
-                    for (int jj = 0; jj < arrResNew.GetLength(0); jj++)
+                    for (int jj = 0; jj < 6; jj++)
                     {
                         ExtremeItem item = new ExtremeItem(mbL[i], ref dC);
                         item.InxArray = 0;
@@ -1969,8 +1978,8 @@ namespace GALVENO.Results
         }
 
         /// <summary>
-        /// A is the area. Each modulus divides Ix by the distance from the centroid to one side of
-        /// the bounding rectangle. Example: Ix = 800 with the top edge 10 from cgy gives WyTop =
+        /// A is the area. The Wy moduli divide Ix and the Wz moduli divide Iy by the distance from
+        /// the centroid to one side of the bounding rectangle. Example: Ix = 800 with the top edge 10 from cgy gives WyTop =
         /// 80.
         /// </summary>
         private void GetCSSCharactForDesignmatrix(ICrossSection css, out double A, out double WyBottom, out double WyTop, out double WzRight, out double WzLeft)
@@ -1990,9 +1999,9 @@ namespace GALVENO.Results
             double cgy = css.CssCharact.Cgy;
             Rect bounds = css.Bounds;
             WyTop = Wx / Math.Abs(bounds.Top - cgy);
-            WyBottom = Wx / Math.Abs(bounds.Bottom + cgy);
-            WzRight = Wx / Math.Abs(bounds.Right - cgx);
-            WzLeft = Wx / Math.Abs(bounds.Left + cgx);
+            WyBottom = Wx / Math.Abs(bounds.Bottom - cgy);
+            WzRight = Qz / Math.Abs(bounds.Right - cgx);
+            WzLeft = Qz / Math.Abs(bounds.Left - cgx);
         }
 
         #endregion
