@@ -437,10 +437,11 @@ namespace SlabModeler.Controllers
         if (sw.UI_Status == UI_Status.TDResults ||
           sw.UI_Status == UI_Status.CSResults)
         {
-          // This dereferences ResultClassSelectedItem, which can be null after a ClassResults
-          // change with no match. Load cases have no min/max envelope, so the extreme choice is
-          // hidden for them.
-          if (ResultClassSelectedItem.Type == TypeClassResults.LoadCase)
+          // ResultClassSelectedItem can be null after a ClassResults change with no match, and
+          // then the extreme choice is hidden. Load cases have no min/max envelope, so the extreme
+          // choice is hidden for them.
+          if (ResultClassSelectedItem == null ||
+            ResultClassSelectedItem.Type == TypeClassResults.LoadCase)
             return Visibility.Collapsed;
 
           return Visibility.Visible;
@@ -664,6 +665,9 @@ namespace SlabModeler.Controllers
     {
       get
       {
+        if (myViewModel == null)
+          return null;
+
         return myTypeArray.FirstOrDefault(o =>
           o.Id == ((StatusWrapper)myViewModel).TypeIntenzity);
       }
