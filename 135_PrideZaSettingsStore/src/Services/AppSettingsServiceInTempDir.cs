@@ -96,10 +96,10 @@ namespace PrideZa.SettingsStore.Services
     /// <param name="templateName">Template name</param>
     public void SetSettingsTemplateAsDefault(SettingsType settingsType, CodeType codeType, string templateName)
     {
-      // Demotes the current default before promoting the new one, so at most one default file
-      // exists; if no default file exists, defaultFile is null and File.Move throws.
-      var defaultFile = Directory.GetFiles(GetTemplateDirectoryPath(settingsType, codeType), "*.defaultideasettingstemplate").ToList().FirstOrDefault();
-      File.Move(defaultFile, Path.ChangeExtension(defaultFile, templateExtension));
+      // Demotes every current default before promoting the new one, so at most one default file
+      // exists.
+      foreach (var defaultFile in Directory.GetFiles(GetTemplateDirectoryPath(settingsType, codeType), "*.defaultideasettingstemplate").ToList())
+        File.Move(defaultFile, Path.ChangeExtension(defaultFile, templateExtension));
       // The path uses the plain template extension, so the named template must not already be the
       // default.
       var newDefaultFile = GetSettingsTemplateFilePath(settingsType, codeType, templateName);
@@ -136,8 +136,8 @@ namespace PrideZa.SettingsStore.Services
       var targetFileFullPath = GetSettingsTemplateFilePath(settingsType, codeType, templateName);
       if (File.Exists(targetFileFullPath))
       {
-        Stream reader = new FileStream(targetFileFullPath, FileMode.Open, FileAccess.Read);
         object settings = null;
+        using (Stream reader = new FileStream(targetFileFullPath, FileMode.Open, FileAccess.Read))
         if (reader != null)
         {
           var type = GetSettingsType(settingsType);
@@ -153,8 +153,8 @@ namespace PrideZa.SettingsStore.Services
       targetFileFullPath = GetSettingsTemplateFilePath(settingsType, codeType, templateName, true);
       if (File.Exists(targetFileFullPath))
       {
-        Stream reader = new FileStream(targetFileFullPath, FileMode.Open, FileAccess.Read);
         object settings = null;
+        using (Stream reader = new FileStream(targetFileFullPath, FileMode.Open, FileAccess.Read))
         if (reader != null)
         {
           var type = GetSettingsType(settingsType);
@@ -399,8 +399,8 @@ namespace PrideZa.SettingsStore.Services
 
       if (File.Exists(targetFileFullPath))
       {
-        Stream reader = new FileStream(targetFileFullPath, FileMode.Open, FileAccess.Read);
         object settings = null;
+        using (Stream reader = new FileStream(targetFileFullPath, FileMode.Open, FileAccess.Read))
         if (reader != null)
         {
           var type = GetSettingsType(settingsType);
