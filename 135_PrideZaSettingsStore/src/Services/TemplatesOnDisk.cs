@@ -38,7 +38,7 @@ namespace PrideZa.SettingsStore.Services
 
 			//based on the current units add to name the "Metric" or "Imperial"
 			string unitsAppendix = settings.UnitSystem != default(CI.Units.EUnitSystem) ?
-				"- "+ settings.UnitSystem.ToString() :
+				" - "+ settings.UnitSystem.ToString() :
 				string.Empty;
 
 			string filePath = CreateSettingsTemplateFilePath(settings.GetSettingsType(), codeType, templateName,
@@ -58,7 +58,7 @@ namespace PrideZa.SettingsStore.Services
 			if (!wasOperationSuccess)
 				return;
 
-			var settingsConfigItem = new SettingsTemplateConfigItem { Name = templateName, IsDefault = isDefault };
+			var settingsConfigItem = new SettingsTemplateConfigItem { Name = templateName ?? Path.GetFileNameWithoutExtension(filePath), IsDefault = isDefault };
 			configHandler.UpdateDefaultTemplatesConfigFile(settings.GetSettingsType(), codeType, settingsConfigItem,
 				(items, newAddedItem) => configHandler.AddSettingsTemplateInfo(items, newAddedItem));
         }
@@ -250,7 +250,7 @@ namespace PrideZa.SettingsStore.Services
 			var files = Directory.GetFiles(fileDirectoryPath, "*")
 				.Select(Path.GetFileName)
 				.ToList();
-			string exactFileName = files.FirstOrDefault(st => st.Contains(fileName));
+			string exactFileName = files.FirstOrDefault(st => Path.GetFileNameWithoutExtension(st) == fileName);
 
 			if (String.IsNullOrEmpty(exactFileName))
 				return String.Empty;
