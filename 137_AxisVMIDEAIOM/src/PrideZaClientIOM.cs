@@ -151,6 +151,9 @@ namespace AxisVM_IDEA_IOM
 				ideaDiagnostics.Dispose();
 				ideaDiagnostics = null;
 			}
+
+			clientStartedEvent.Close();
+			clientFinishedEvent.Close();
 		}
 
 		public void Dispose()
@@ -293,7 +296,14 @@ namespace AxisVM_IDEA_IOM
 		private void IdeaCCMTaskFinished()
 		{
 			ideaLogger.LogDebug("CCM task finished.");
-			clientFinishedEvent.Set();
+			try
+			{
+				clientFinishedEvent.Set();
+			}
+			catch (ObjectDisposedException)
+			{
+				// The client may already be disposed when the run ends.
+			}
 		}
 
 		/// <summary>
