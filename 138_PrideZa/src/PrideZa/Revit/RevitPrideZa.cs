@@ -41,6 +41,7 @@ namespace PrideZa.Revit
         private readonly GetSerializableSelectionEvent getSerializableSelectionEvent;
         private IIdeaLogger ideaLogger;
         private readonly bool skipConversion;
+        private readonly Task loadSelectionsTask;
 
         /// <summary>
         /// Class for implementation of revit aplication. 
@@ -66,15 +67,22 @@ namespace PrideZa.Revit
             this.skipConversion = skipConversion;
             selectionDescriptorDictionary = new Dictionary<int, SelectionDescriptorRevit>();
             // Stored selections are loaded in the background one at a time; each Raise waits for
-            // the previous result, and the dictionary is filled while other methods may already be
-            // reading it.
-            Task.Run(() =>
+            // the previous result, and other methods wait for the load to finish before using the
+            // dictionary.
+            loadSelectionsTask = Task.Run(() =>
             {
-                foreach (var item in SelectionDescriptorRevit.ReadRevitSelectionFiles(GetProjetSelectionPath()))
+                try
                 {
-                    this.fullyLoadSelectionEvent.Raise(item.Value);
-                    SelectionDescriptorRevit selection = fullyLoadSelectionEvent.GetResuls();
-                    selectionDescriptorDictionary.Add(selection.Id, selection);
+                    foreach (var item in SelectionDescriptorRevit.ReadRevitSelectionFiles(GetProjetSelectionPath()))
+                    {
+                        this.fullyLoadSelectionEvent.Raise(item.Value);
+                        SelectionDescriptorRevit selection = fullyLoadSelectionEvent.GetResuls();
+                        selectionDescriptorDictionary.Add(selection.Id, selection);
+                    }
+                }
+                catch (Exception ex)
+                {
+                    IdeaDiagnostics.GetLogger("revit.revittoprideza").LogError("Revit loading stored selections failed with error ", ex);
                 }
             });
             InitConversiontTables();
@@ -106,6 +114,7 @@ namespace PrideZa.Revit
                 null, null);
             try
             {
+                loadSelectionsTask.Wait();
                 // Raising with null comes before the checks, so an empty or unmatched request
                 // still runs the event with no selection.
                 highLightEvent.Raise(null);
@@ -210,6 +219,7 @@ namespace PrideZa.Revit
             {
                 // revit API do not alow to call CadApplicationInSeparateThread, so we commited the selection
                 // data in ImportActive method and passing all needed data into CadApplicationInSeparateThread
+                loadSelectionsTask.Wait();
                 getSelectionEvent.Raise(requestedType);
                 List<SelectionDescriptorRevit> selections =
                     getSelectionEvent.GetResuls();
@@ -375,6 +385,7 @@ namespace PrideZa.Revit
 
             try
             {
+                loadSelectionsTask.Wait();
                 ideaLogger.LogInformation($"selection id {bIMItemsGroup.Id}");
                 if (!selectionDescriptorDictionary.TryGetValue(bIMItemsGroup.Id, out SelectionDescriptorRevit selection))
                 {
