@@ -94,6 +94,10 @@ namespace PrideZa.RevitPlugin
 
 				// make circle - 24 points
 				points = new ASGeometry.Point3d[24];
+				coordinateSystem.GetCoordSystem(out ASGeometry.Point3d csOrigin,
+					out ASGeometry.Vector3d csX,
+					out ASGeometry.Vector3d csY,
+					out ASGeometry.Vector3d csZ);
 				for (int i = 0; i < 24; i++)
 				{
 					// There are 24 points at steps of PI/12 radians, which is 15 degrees, starting
@@ -102,10 +106,12 @@ namespace PrideZa.RevitPlugin
 					double x = radius * Math.Cos(angle);
 					double y = radius * Math.Sin(angle);
 
-					// The z coordinate is always 0, and the points lie in the XY plane through the
-					// centre. A circle on a tilted plate therefore loses its orientation and its
-					// height.
-					var p = new ASGeometry.Point3d(x + center.x, y + center.y, 0);
+					// The points lie in the plate's plane through the centre, using the X and Y
+					// axes of the plate coordinate system.
+					var p = new ASGeometry.Point3d(
+						center.x + x * csX.x + y * csY.x,
+						center.y + x * csX.y + y * csY.y,
+						center.z + x * csX.z + y * csY.z);
 					points[i] = p;
 				}
 			}
@@ -623,8 +629,9 @@ namespace PrideZa.RevitPlugin
 							selections.Add(jointSelcetion);
 						}
 					}
-					catch (ApplicationException)
+					catch (ApplicationException ex)
 					{
+						PrideZa.Diagnostics.IdeaDiagnostics.GetLogger("revit.revittoprideza").LogError("Revit bulk selection failed with error ", ex);
 					}
 				}
 			}
