@@ -921,6 +921,11 @@ namespace SyneLin.ConnectionBuilder
                 FasteningData firstFastening = timberPlate.Fastening1;
                 FasteningData secondFastening = timberPlate.Fastening2;
 
+                if (connectionParts == null)
+                {
+                    connectionParts = connectionData.GetPartsFromOperation(model, cmd.Id);
+                }
+
                 foreach (var part in connectionParts)
                 {
                     if (part is IPlate plate)
@@ -962,6 +967,11 @@ namespace SyneLin.ConnectionBuilder
 
             if (cmd is TimberGussetPlateData gussetPlate)
             {
+                if (connectionParts == null)
+                {
+                    connectionParts = connectionData.GetPartsFromOperation(model, cmd.Id);
+                }
+
                 foreach (IBoltableData memberData in gussetPlate.TimberGussetMembers)
                 {
                     if (memberData?.Fastening?.EditorData != null)
