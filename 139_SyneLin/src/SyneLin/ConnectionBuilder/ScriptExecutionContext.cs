@@ -141,11 +141,12 @@ namespace SyneLin.ConnectionBuilder {
       // when the cross-section is already cached.
       IMaterial material = GetMaterialByName(materialName);
       ICrossSection cs;
-      // The cache is keyed by cross-section name only. A later request with the same name but a
-      // different material returns the section built with the first material.
-      if (!mCrossSections.TryGetValue(cssName, out cs)) {
+      // The cache is keyed by cross-section name and material name, so each material gets its own
+      // section instance.
+      string cacheKey = cssName + "|" + materialName;
+      if (!mCrossSections.TryGetValue(cacheKey, out cs)) {
         cs = GALVENO.StructModel.Libraries.CrossSectionLib.CssLibrary.Instance.GetCrossSection(CssFactory, cssName, material, Guid.Empty, null);
-        mCrossSections.Add(cssName, cs);
+        mCrossSections.Add(cacheKey, cs);
       }
 
       return cs;
