@@ -35,7 +35,7 @@ namespace SyneLin.TeklaCBFEM
 				// The IDEA_TEKLA variable is read from the user scope only, not from the process
 				// or machine scope.
 				string path = Environment.GetEnvironmentVariable("IDEA_TEKLA", EnvironmentVariableTarget.User);
-				path = Path.Combine(path, "PrideZa.TeklaCBFEM.exe");
+				path = path == null ? null : Path.Combine(path, "PrideZa.TeklaCBFEM.exe");
 				if (File.Exists(path))
 				{
 					// The settings editor is started and not waited on. Disposing the Process
