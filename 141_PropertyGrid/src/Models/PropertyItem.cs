@@ -681,7 +681,10 @@ namespace PropertyGrid.Models
                     ?? throw new Exception($"Property v Connection Modelu z InConModel atributu nebyla nalezena. Properta nenalezana: {inGeneratedModel.InConModel}");   
               
                 this.OnPropertyChanged("InternalValue");
-                this.Context = context;
+                if (this.findInModel == null)
+                {
+                    this.Context = context;
+                }
             }
             #endregion
             #region hideifNullAtt
@@ -780,9 +783,9 @@ namespace PropertyGrid.Models
                     if (target is PropertyItemModels.IdeaCheckBoxItem checkIt)
                     {
                         if (item.Invert)
-                            Visibility = checkIt.CheckedValue == null ? ((bool)checkIt.InternalValue ? Visibility.Collapsed : Visibility.Visible) : (checkIt.CheckedValue == checkIt.InternalValue ? Visibility.Collapsed : Visibility.Visible);
+                            Visibility = checkIt.CheckedValue == null ? ((bool)checkIt.InternalValue ? Visibility.Collapsed : Visibility.Visible) : (Equals(checkIt.CheckedValue, checkIt.InternalValue) ? Visibility.Collapsed : Visibility.Visible);
                         else
-                            Visibility = checkIt.CheckedValue == null ? ((bool)checkIt.InternalValue ? Visibility.Visible : Visibility.Collapsed) : (checkIt.CheckedValue == checkIt.InternalValue ? Visibility.Visible : Visibility.Collapsed);
+                            Visibility = checkIt.CheckedValue == null ? ((bool)checkIt.InternalValue ? Visibility.Visible : Visibility.Collapsed) : (Equals(checkIt.CheckedValue, checkIt.InternalValue) ? Visibility.Visible : Visibility.Collapsed);
 
                         OnPropertyChanged("Visibility");
                     }
