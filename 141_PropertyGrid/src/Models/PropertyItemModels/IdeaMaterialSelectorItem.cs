@@ -98,7 +98,10 @@ namespace PropertyGrid.Models.PropertyItemModels
 			{
 				base.SelectedItem = value;
 				// The chosen combo item's InternalValue is mirrored onto this property item.
-				InternalValue = value.InternalValue;
+				if (value != null)
+				{
+					InternalValue = value.InternalValue;
+				}
 				OnPropertyChanged(nameof(SelectedItem));
 			}
 		}
