@@ -52,7 +52,7 @@ namespace GALVENO.ServiceOnePresentation
         /// Falls back to "Element " plus the Id when the name is empty. For example, an unnamed
         /// beam with Id 12 shows "Element 12".
         /// </summary>
-        public string BeamName => selectedSteelBeam.FirstOrDefault().Name.Length > 0 ? selectedSteelBeam.FirstOrDefault().Name : "Element " + selectedSteelBeam.FirstOrDefault().Id;
+        public string BeamName => selectedSteelBeam.FirstOrDefault()?.Name?.Length > 0 ? selectedSteelBeam.FirstOrDefault().Name : "Element " + selectedSteelBeam.FirstOrDefault()?.Id;
 
         public Scene2DAutoZoom Scene2D
         {
@@ -81,7 +81,7 @@ namespace GALVENO.ServiceOnePresentation
             get
             {
                 var element1D = selectedSteelBeam.FirstOrDefault() as IMember1D;
-                var cs = element1D.Element1Ds().First().CrossSectionDescription;
+                var cs = element1D?.Element1Ds().First().CrossSectionDescription;
 
                 if (cs == null)
                     return "No beam selected";
@@ -99,8 +99,8 @@ namespace GALVENO.ServiceOnePresentation
             get
             {
                 var element1D = (selectedSteelBeam.FirstOrDefault() as IMember1D);
-                var e1d = element1D.Element1Ds().First();
-                var cs = (e1d).CrossSectionDescription;
+                var e1d = element1D?.Element1Ds().First();
+                var cs = (e1d)?.CrossSectionDescription;
 
                 if (cs == null)
                     return "No beam selected";
@@ -202,7 +202,7 @@ namespace GALVENO.ServiceOnePresentation
         {
             get
             {
-                if (selectedSteelBeam == null)
+                if (selectedSteelBeam == null || !(selectedSteelBeam.FirstOrDefault() is IMember1D))
                 {
                     return 0;
                 }
