@@ -384,7 +384,7 @@ namespace ConModeler.ConnectionPlugIn
                     actualSegment = segment;
             }
 
-            return e1 >= 0;
+            return actualSegment != null;
         }
 
         /// <summary>
