@@ -77,6 +77,7 @@ namespace ConModeler.ConnectionPlugIn
         }
 
         num = 0;
+        newItemOrder.Add(startItem);
         bool foundAfter = true;
         while (foundAfter)
         {
@@ -89,6 +90,14 @@ namespace ConModeler.ConnectionPlugIn
             {
               foundAfter = false;
             }
+          }
+        }
+
+        if (newItemOrder.Count == weldCheckData.Items.Count && newItemOrder.Distinct().Count() == weldCheckData.Items.Count)
+        {
+          for (int i = 0; i < newItemOrder.Count; i++)
+          {
+            weldCheckData.Items[i] = newItemOrder[i];
           }
         }
       }
