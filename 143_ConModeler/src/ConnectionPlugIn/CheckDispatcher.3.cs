@@ -137,9 +137,9 @@ namespace ConModeler.ConnectionPlugIn
                     #endregion
                     // Only the first connected part is treated as slotted, and only when
                     // SizeFactor is above 1.
-                    criticalBearingData.SlottedHole = j == 0 && bolt.Properties.SizeFactor > 1;
+                    bool slottedHole = j == 0 && bolt.Properties.SizeFactor > 1;
                     double fu = AnalysisModelCreatorOperations.GetMaterialFu(plate.Material, plate.Thickness);
-                    double fbrd = connectionCalculator.BoltBearingResistance(bolt.Properties.Diameter, fu, plate.Thickness, alfab, alfab1, k1, criticalBearingData.SlottedHole);
+                    double fbrd = connectionCalculator.BoltBearingResistance(bolt.Properties.Diameter, fu, plate.Thickness, alfab, alfab1, k1, slottedHole);
                     // A zero or near-zero running minimum counts as unset, so the first plate
                     // always seeds it.
                     if (fBrd > fbrd || fBrd <= 0.001)
@@ -152,6 +152,7 @@ namespace ConModeler.ConnectionPlugIn
                         criticalBearingData.Fu = fu;
                         criticalBearingData.Th_fbrd = plate.Thickness;
                         criticalBearingData.K1 = k1;
+                        criticalBearingData.SlottedHole = slottedHole;
                     }
                 }
                 j++;
@@ -249,8 +250,8 @@ namespace ConModeler.ConnectionPlugIn
 				return bolt.Properties.fy;
 			string[] split = bolt.Properties.GradeName.Split(' ');
 			string gradeName = bolt.Properties.GradeName;
-			// Only the first word of the grade name is matched.
-			if (split.Count() > 1)
+			// Only the first word of the grade name is matched, except for the rebar grades.
+			if (split.Count() > 1 && !new[] { "B400 S", "B500 S", "B400 SD", "B500 SD" }.Contains(gradeName))
 				gradeName = split[0];
 			// An unknown grade keeps ratio 1, so fy equals fu.
 			double numFy = 1.0;
@@ -397,6 +398,11 @@ namespace ConModeler.ConnectionPlugIn
 								for (int plIndx = 0; plIndx < grid.ConnectedParts.Count; plIndx++)
                                 {
                                     var plate = grid.ConnectedParts[plIndx].Plate;
+									if (plate == null)
+									{
+										values.Add(new double[] { 1, 1, 2.5 });
+										continue;
+									}
 									var plateMemResults = ShearForcesPlate(memberResults, plIndx);
 
 									var PlateMemResults = PlateBoltlocations(plate, connectorGrids, boltlocations);
@@ -404,7 +410,7 @@ namespace ConModeler.ConnectionPlugIn
                                     double fY = plateMemResults[1];
                                     double fZ = plateMemResults[2];
                                     // Here fu is the plate's shear resultant, not a strength. At
-                                    // 10 or less, no entry is added for this plate.
+                                    // 10 or less, a default entry is added for this plate.
                                     var fu = Math.Sqrt(fY * fY + fZ * fZ);
                                     var plMat = AnalysisModelCreatorOperations.GetMaterialFu(firstPlate.Material, firstPlate.Thickness);
                                     double factorBearingvbi = Math.Min(indGrid.FastenerProperties.fu / plMat, 1);
@@ -448,8 +454,8 @@ namespace ConModeler.ConnectionPlugIn
 										}
 										else
 										{
-											// If neither a bolt nor an edge is found ahead, no
-											// entry is added for this plate.
+											// If neither a bolt nor an edge is found ahead, a
+											// default entry is added for this plate.
 											double ey = 0.0d;
 											if (GetEdgeInBearingDirectionX(plate, partBoltUniqueId, boltShearSystemOriolo, PlateMemResults, out ey))
 											{
@@ -461,7 +467,15 @@ namespace ConModeler.ConnectionPlugIn
 												double[] newParameters = new double[] { bearingAlfaB_ey, bearingAlfaB_ey1, k1};
 												values.Add(newParameters);
 											}
+											else
+											{
+												values.Add(new double[] { 1, 1, 2.5 });
+											}
 										}
+									}
+									else
+									{
+										values.Add(new double[] { 1, 1, 2.5 });
 									}
 
 
@@ -521,7 +535,7 @@ namespace ConModeler.ConnectionPlugIn
 						int partBoltUniqueId = bolt.UniqueId;
 						foreach (var connectedpart in grid.ConnectedParts)
 						{
-							if (connectedpart.Plate.UniqueId == actualPlate.UniqueId)
+							if (connectedpart.Plate != null && connectedpart.Plate.UniqueId == actualPlate.UniqueId)
 							{
 								IPoint3D boltLocationGCS = null;
 								if (boltlocations.TryGetValue(partBoltUniqueId, out boltLocationGCS))
