@@ -565,18 +565,18 @@ namespace ConModeler.ConnectionPlugIn
 
 		private void SetStiffnesLimits(out double braced, out double pinned)
 		{
-			// Limits are in degrees: 8 braced or 25 unbraced for rigid, 0.5 for pinned; the Euro,
-			// Dutch and NBN codes use 20 and 2 regardless of bracing.
-			double braced1 = connectionSetup.StiffnessFrameBraced ? 8.0 : 25.0; //deg
-			double pinned1 = 0.5;//deg
+			// Limits are in degrees: 20 for rigid and 2 for pinned regardless of bracing; the Euro,
+			// Dutch and NBN codes use 8 braced or 25 unbraced for rigid, 0.5 for pinned.
+			double braced1 = 20.0; //deg
+			double pinned1 = 2.0;//deg
 			switch (DesignCode)
 			{
 				case CodeType.EuroCode:
 				case CodeType.DutchCode:
 				case CodeType.NbnCode:
 					{
-						braced1 = 20.0;
-						pinned1 = 2.0;
+						braced1 = connectionSetup.StiffnessFrameBraced ? 8.0 : 25.0;
+						pinned1 = 0.5;
 					}; break;
 			}
 			braced = braced1; pinned = pinned1;
@@ -597,7 +597,7 @@ namespace ConModeler.ConnectionPlugIn
 					nodeDeformation[p] = 1.0E-9f;
 			}
 			else
-				nodeDeformation[p] = Math.Abs(nd - fr);
+				nodeDeformation[p] = nd - fr;
 		}
 
 		private void SetStiffnessSecant(StiffnessChekData stiff)
