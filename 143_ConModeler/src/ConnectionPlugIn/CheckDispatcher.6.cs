@@ -139,7 +139,10 @@ namespace ConModeler.ConnectionPlugIn
             {
                 // Fill contactBorders whit empty region because
                 // we have zero deformation (pf) but plate is in model
-                contactBorders.Add(basePlate.UniqueId, new List<IRegion2D>());
+                if (!contactBorders.ContainsKey(basePlate.UniqueId))
+                {
+                    contactBorders.Add(basePlate.UniqueId, new List<IRegion2D>());
+                }
                 return;
             }
             polyInsideAeff.Clear();
