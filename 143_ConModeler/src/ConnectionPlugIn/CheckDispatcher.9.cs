@@ -600,7 +600,7 @@ namespace ConModeler.ConnectionPlugIn
                     // The first weld of the group supplies the geometry and plate frames for the
                     // whole group.
                     int i1 = weldData.Items.FirstOrDefault<int>();
-                    IWeld weld = this.ConnectionModel.Welds.Values.Where<IWeld>((Func<IWeld, bool>) (dd => dd.UniqueId == i1)).FirstOrDefault<IWeld>();
+                    IWeld weld = this.ConnectionModel.Welds.Values.Where<IWeld>((Func<IWeld, bool>) (dd => dd != null && dd.UniqueId == i1)).FirstOrDefault<IWeld>();
                     IMatrix44 matrix44_1 = (IMatrix44) null;
                     IMatrix44 matrix44_2 = (IMatrix44) null;
                     if (weld != null)
