@@ -166,9 +166,9 @@ namespace ConModeler.ConnectionPlugIn
 									// as the bolt shear check.
 									double uc = Math.Abs(Fz2Fz2) / anchorCheckData.BoltBearingResistance;
 									
-									// The smaller of the shear and bearing utilizations is kept as
+									// The larger of the shear and bearing utilizations is kept as
 									// the shear result.
-									anchorCheckData.UnityCheckShear = Math.Min(anchorCheckData.UnityCheckShear, uc);
+									anchorCheckData.UnityCheckShear = Math.Max(anchorCheckData.UnityCheckShear, uc);
 									// The governing utilization is the largest of interaction,
 									// shear, bending and compression.
 									anchorCheckData.MaxUnityCheck = Math.Max(Math.Max(Math.Max(anchorCheckData.InteractionTensionShear, anchorCheckData.UnityCheckShear), anchorCheckData.UnityCheckBending), anchorCheckData.UnityCheckCompression);
@@ -328,7 +328,7 @@ namespace ConModeler.ConnectionPlugIn
 											connectionCalculatorFormulas.SetFormulasDataBearing(anchorCheckData, bearingData);
 											
 											double uc = Math.Abs(Fz2Fz2) / anchorCheckData.BoltBearingResistance;
-											anchorCheckData.UnityCheckShear = Math.Min(anchorCheckData.UnityCheckShear, uc);
+											anchorCheckData.UnityCheckShear = Math.Max(anchorCheckData.UnityCheckShear, uc);
 											anchorCheckData.MaxUnityCheck = Math.Max(Math.Max(Math.Max(anchorCheckData.InteractionTensionShear, anchorCheckData.UnityCheckShear), anchorCheckData.UnityCheckBending), anchorCheckData.UnityCheckCompression);
 											anchorCheckData.Form = connectionCalculator.AnchorCompressionFormulas(boltData, Fx, Fz2Fz2, Mx2); 
 
