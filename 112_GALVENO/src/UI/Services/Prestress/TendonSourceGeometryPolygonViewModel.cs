@@ -335,13 +335,11 @@ namespace GALVENO.UI.Services.Prestress
         {
             var oldItem = selectedPoint;
             selectedPoint = actPoint;
-            // The ActualPoint change notification is raised only when something listens to
-            // SelectionChanged; without a subscriber, bindings do not see the new selection.
             if (SelectionChanged != null)
             {
                 SelectionChanged(this, oldItem, selectedPoint);
-                OnPropertyChanged(new PropertyChangedEventArgs("ActualPoint"));
             }
+            OnPropertyChanged(new PropertyChangedEventArgs("ActualPoint"));
         }
 
         /// <summary>

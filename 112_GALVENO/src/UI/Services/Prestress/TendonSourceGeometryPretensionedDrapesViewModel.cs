@@ -361,8 +361,7 @@ namespace GALVENO.UI.Services.Prestress
                 SelectionChanged(this, oldItem, selectedDrape);
             }
 
-            // Unlike the polygon, this raises the ActualDrape change whether or not
-            // SelectionChanged has subscribers.
+            // This raises the ActualDrape change whether or not SelectionChanged has subscribers.
             OnPropertyChanged(new PropertyChangedEventArgs("ActualDrape"));
         }
 
