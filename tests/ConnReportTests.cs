@@ -69,5 +69,18 @@ namespace Tests
 			Assert.Single(uls.InternalForces.Items);
 			Assert.Equal("F2", Assert.Single(sls.InternalForces.Items).Name);
 		}
+
+		// A force set taken out of the checks stays out when it is copied.
+		[Fact]
+		public void CopiedForceSetKeepsItsCheck()
+		{
+			CssDataContract data = CssDataContract.CreateDefault();
+			var forces = new DiWrapperDictionary<InternalForces, InternalForcesWr>(new UnityContainer(), data.InternalForces, DataType.InternalForces.ToString(), true);
+			InternalForcesWr source = forces.GetData(1);
+			source.Check = false;
+
+			int copy = forces.AddCopy(source);
+			Assert.False(data.InternalForces[copy].Check);
+		}
 	}
 }
