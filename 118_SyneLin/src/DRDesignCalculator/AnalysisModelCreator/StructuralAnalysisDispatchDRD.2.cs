@@ -181,7 +181,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                     analysisModel.Dispose();
                     analysisModel = null;
                 }
-                CancellationToken tk = cancellationSource.Token;
+                CancellationToken tk = cancellationSource?.Token ?? CancellationToken.None;
                 tk.ThrowIfCancellationRequested();
             }
             finally
@@ -243,7 +243,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                     analysisModel.Dispose();
                     analysisModel = null;
                 }
-                CancellationToken tk = cancellationSource.Token;
+                CancellationToken tk = cancellationSource?.Token ?? CancellationToken.None;
                 tk.ThrowIfCancellationRequested();
             }
             return analysisModel;
