@@ -61,7 +61,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                     analysisModel = null;
                 }
 
-                var cancellationToken = cancellationSource.Token;
+                var cancellationToken = cancellationSource?.Token ?? System.Threading.CancellationToken.None;
                 cancellationToken.ThrowIfCancellationRequested();
             }
 
@@ -134,7 +134,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                     analysisModel = null;
                 }
 
-                var cancellationToken = cancellationSource.Token;
+                var cancellationToken = cancellationSource?.Token ?? System.Threading.CancellationToken.None;
                 cancellationToken.ThrowIfCancellationRequested();
             }
 
@@ -240,7 +240,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                     analysisModel = null;
                 }
 
-                var cancellationToken = cancellationSource.Token;
+                var cancellationToken = cancellationSource?.Token ?? System.Threading.CancellationToken.None;
                 cancellationToken.ThrowIfCancellationRequested();
             }
             finally
