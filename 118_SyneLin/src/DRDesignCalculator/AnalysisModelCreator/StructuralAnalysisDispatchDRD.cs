@@ -339,7 +339,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                 }
 
                 //break out
-                var helpcan = cancellationSource.Token;
+                var helpcan = cancellationSource?.Token ?? CancellationToken.None;
                 helpcan.ThrowIfCancellationRequested();
 
                 return null;
@@ -445,7 +445,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                 }
 
                 //break out
-                var helpcan = cancellationSource.Token;
+                var helpcan = cancellationSource?.Token ?? CancellationToken.None;
                 helpcan.ThrowIfCancellationRequested();
 
                 return null;
