@@ -65,6 +65,17 @@ namespace Tests
 			Assert.Equal(0.012, check.GetValue("M00_405"), 5);
 		}
 
+		// A zero total limit gives the check ratio 1, as a zero increment limit does, not an
+		// infinite ratio.
+		[Fact]
+		public void ZeroTotalLimitGivesRatioOne()
+		{
+			ResultNode point = ReadPoint(5, new[] { 0f, -0.012f, 0f, 0f, 0f, 0f }).Single();
+			var check = new DeflectionCheckValueNode("deflection", new Vector(0, -1), new DRDeflectionLimitData(true, 0, false, 0));
+
+			Assert.Equal(1, check.GetValue(Deformation(point), null, null, null, null), 5);
+		}
+
 		// With long-term results, the increment limit takes the total and long-term deflections
 		// together.
 		[Fact]
