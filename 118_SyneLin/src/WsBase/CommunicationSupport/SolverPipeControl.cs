@@ -80,8 +80,8 @@ namespace SyneLin.WsBase.CommunicationSupport
                     {
                         var myMessageElement = WsMessageHelper.CreateWsPercentMessage(messageXml);
                         // A value that fails to parse leaves perct at zero; the parse uses the
-                        // current culture, unlike the load-level parse below.
-                        var sendStatus = double.TryParse(myMessageElement.Element(XName.Get("Percent", myMessageElement.Name.NamespaceName)).Value, out perct);
+                        // invariant culture, like the load-level parse below.
+                        var sendStatus = double.TryParse(myMessageElement.Element(XName.Get("Percent", myMessageElement.Name.NamespaceName)).Value, NumberStyles.Any, CultureInfo.InvariantCulture, out perct);
                         ShowMessages();
                         return;
                     }
