@@ -82,19 +82,15 @@ namespace SyneLin.DRDesignCalculator.Result
                         sheet.Cells[cnt, 4].Value = stressPos.GetValue(0);
                         sheet.Cells[cnt, 5].Value = strainPos.GetValue(0);
                         sheet.Cells[cnt, 6].Value = position.GetValue(0);
-                        // The TryGetValue results are not checked, so an element missing from a
-                        // dictionary falls back to its default value.
                         // Column 7 limits the tendon stress by the concrete min/max, while column
-                        // 8 uses the tendon min/max. A lookup that gave no dictionary leaves its
-                        // columns empty.
-                        if (v1 != null)
+                        // 8 uses the tendon min/max. A lookup that gave no dictionary, or an
+                        // element missing from it, leaves its columns empty.
+                        if (v1 != null && v1.TryGetValue(elementId, out var concreteValues))
                         {
-                            v1.TryGetValue(elementId, out var concreteValues);
                             sheet.Cells[cnt, 7].Value = Clamp(stressPos.GetValue(0), concreteValues.MaxStress, concreteValues.MinStress);
                         }
-                        if (v2 != null)
+                        if (v2 != null && v2.TryGetValue(elementId, out var tendonValues))
                         {
-                            v2.TryGetValue(elementId, out var tendonValues);
                             sheet.Cells[cnt, 8].Value = Clamp(stressPos.GetValue(0), tendonValues.MaxStress, tendonValues.MinStress);
                             sheet.Cells[cnt, 9].Value = Clamp(strainPos.GetValue(0), tendonValues.MaxStrain, tendonValues.MinStrain);
                         }
