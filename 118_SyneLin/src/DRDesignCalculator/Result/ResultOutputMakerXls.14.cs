@@ -123,13 +123,16 @@ namespace SyneLin.DRDesignCalculator.Result
 												sheet.Cells[row, 8].NumberValue = position.Values[0];
 												MinMaxStrainStress maxValue;
 												MinMaxStrainStress minValue;
-												// A missing id leaves the struct at its default, so
-												// the limits below are computed from zero values.
-												maxValues.TryGetValue(id, out maxValue);
-												minValues.TryGetValue(id, out minValue);
-												sheet.Cells[row, 9].NumberValue = ResultOutputMaker.GetMinMax(stressPosition.Values[0], maxValue.MaxStress, maxValue.MinStress);
-												sheet.Cells[row, 10].NumberValue = ResultOutputMaker.GetMinMax(stressPosition.Values[0], minValue.MaxStress, minValue.MinStress);
-												sheet.Cells[row, 11].NumberValue = ResultOutputMaker.GetMinMax(strainPosition.Values[0], minValue.MaxStrain, minValue.MinStrain);
+												// A missing id leaves its limit columns empty.
+												if (maxValues.TryGetValue(id, out maxValue))
+												{
+													sheet.Cells[row, 9].NumberValue = ResultOutputMaker.GetMinMax(stressPosition.Values[0], maxValue.MaxStress, maxValue.MinStress);
+												}
+												if (minValues.TryGetValue(id, out minValue))
+												{
+													sheet.Cells[row, 10].NumberValue = ResultOutputMaker.GetMinMax(stressPosition.Values[0], minValue.MaxStress, minValue.MinStress);
+													sheet.Cells[row, 11].NumberValue = ResultOutputMaker.GetMinMax(strainPosition.Values[0], minValue.MaxStrain, minValue.MinStrain);
+												}
 												if (rulePosition != null && detailPosition != null && bondElement != null)
 												{
 													sheet.Cells[row, 12].NumberValue = rulePosition.Values[0];
