@@ -186,7 +186,7 @@ namespace SyneLin.DRDesignCalculator.Result
 				AM.SolverLoadCase solverLoadCase = iSolverLoadCase as AM.SolverLoadCase;
 				// The delegates are cached in static fields on first use, so later calls reuse
 				// them.
-				List<int> nodeIds = Singletons.InstanceHolder0164.GetForceNodes ( solverLoadCase ).Select ( ResultOutputMakerXls.DelegateCache.ForceNodeIdSelector ?? ( ResultOutputMakerXls.DelegateCache.ForceNodeIdSelector = ResultOutputMakerXls.DelegateCache.Selectors.GetForceNodeId ) ).ToList ();
+				List<int> nodeIds = Singletons.InstanceHolder0164.GetForceNodes ( solverLoadCase ).Select ( ResultOutputMakerXls.DelegateCache.ForceNodeIdSelector ?? ( ResultOutputMakerXls.DelegateCache.ForceNodeIdSelector = ResultOutputMakerXls.DelegateCache.Selectors.GetForceNodeId ) ).Distinct ().ToList ();
 				// Nodes that carry only moments are appended after the force nodes. Except drops
 				// any id already listed, so a node with both a force and a moment gets a single
 				// row.
