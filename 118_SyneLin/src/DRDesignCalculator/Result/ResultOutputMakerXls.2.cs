@@ -23,7 +23,7 @@ namespace SyneLin.DRDesignCalculator.Result
 			// export do not carry into this one.
 			bondNames.Clear();
 			bondsById.Clear();
-			if (nonLinearResults[0] == null || !nonLinearResults[0].IsValid)
+			if (nonLinearResults.Count == 0 || nonLinearResults[0] == null || !nonLinearResults[0].IsValid)
 			{
 				return false;
 			}
