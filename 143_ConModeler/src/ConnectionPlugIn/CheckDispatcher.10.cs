@@ -827,7 +827,7 @@ namespace ConModeler.ConnectionPlugIn
       foreach (int idw in itemWelds)
       {
         // Welds are matched on UniqueId, so an id with no weld is skipped.
-        IWeld weld = this.ConnectionModel.Welds.Values.Where(dd => dd.UniqueId == idw).FirstOrDefault();
+        IWeld weld = this.ConnectionModel.Welds.Values.Where(dd => dd != null && dd.UniqueId == idw).FirstOrDefault();
         if (weld != null)
         {
           // Both connected parts are read as plates; the angle between their normals sets the
