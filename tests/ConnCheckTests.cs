@@ -83,6 +83,48 @@ namespace Tests
 			Assert.Equal(0.02, errors[2].ConstraintValue.Value, 9);
 		}
 
+		// Under AISC, bolts of 20 mm with a coefficient of 3 need 3 x the 22 mm standard hole =
+		// 0.066 m between them: bolts 0.062 m apart are too close.
+		[Fact]
+		public void AiscBoltSpacingIsMeasuredInHoleDiameters()
+		{
+			var repository = new SyneLin.Connections.Model.ModeltemsRepository();
+			var plate = (SyneLin.Connections.Model.Plate)repository.CreatePlate(1);
+			plate.LCS = new CI.Geometry3D.Matrix44();
+			plate.ResetGeometry(new CI.Geometry3D.Region3D(CI.Geometry3D.GeomOperation.GetPolylineFromPointList(new List<CI.Geometry3D.IPoint3D> { new CI.Geometry3D.Point3D(0, 0, 0), new CI.Geometry3D.Point3D(0.4, 0, 0), new CI.Geometry3D.Point3D(0.4, 0.4, 0), new CI.Geometry3D.Point3D(0, 0.4, 0) }, true)));
+			var properties = new SyneLin.Connections.Param.ConnectorProperties { Diameter = 0.020 };
+			var bolts = new List<SyneLin.Connections.Model.IConnector> { repository.CreateBolt(1, properties, -0.031, 0), repository.CreateBolt(2, properties, 0.031, 0) };
+			var lcs = new CI.Geometry3D.Matrix44(new CI.Geometry3D.Point3D(0.2, 0.2, 0), new CI.Geometry3D.Vector3D(1, 0, 0), new CI.Geometry3D.Vector3D(0, 1, 0), new CI.Geometry3D.Vector3D(0, 0, 1));
+			var parts = new List<SyneLin.Connections.Model.IOpenConnectorGridPart> { new SyneLin.Connections.Model.SimpleConnectorGridPart(SyneLin.Connections.Model.OpenModelExtensions.ToSimplePlate(plate), new System.Windows.Point()) };
+			var calculator = new PrideZa.ConnectionCheck.Detailing.BoltDetailingCalculator(bolts[0], bolts, parts, new Dictionary<int, CI.Geometry3D.IMatrix44> { [bolts[0].UniqueId] = lcs, [bolts[1].UniqueId] = lcs }, CodeType.AmericanAisc, null, 3.0);
+
+			calculator.ExecuteChecks();
+
+			var error = Assert.Single(calculator.GetDetailingErrorsInfo().DetailingErrors).Value;
+			Assert.Equal(DetailingError.ConnectorTooCloseToConnector, error.DetailingError);
+			Assert.Equal(0.066, error.ConstraintValue.Value, 9);
+		}
+
+		// An AISC fillet weld of 5 mm between two 10 mm plates, 20 mm long, is checked against the
+		// minimum length 4 x 5 mm x √2 (plates are no plug welds) and not stopped by them.
+		[Fact]
+		public void AiscWeldBetweenPlatesGetsItsLengthChecked()
+		{
+			var repository = new SyneLin.Connections.Model.ModeltemsRepository();
+			var plate1 = repository.CreatePlate(1);
+			var plate2 = repository.CreatePlate(2);
+			plate1.Thickness = plate2.Thickness = 0.010;
+			var weld = (SyneLin.Connections.Model.Weld)repository.CreateWeld(1, plate1, plate2);
+			weld.Size = 0.005;
+			var calculator = new PrideZa.ConnectionCheck.Detailing.WeldDetailingCalculator(weld, CodeType.AmericanAisc, 0.020);
+
+			calculator.ExecuteChecks();
+
+			var error = Assert.Single(calculator.GetDetailingErrorsInfo().DetailingErrors).Value;
+			Assert.Equal(DetailingError.WeldLengthMinimum, error.DetailingError);
+			Assert.Equal(0.02 * System.Math.Sqrt(2), error.ConstraintValue.Value, 9);
+		}
+
 		// The anchor's result as a checker fills it (BoltCheckResData stays pending for now).
 		private sealed class AnchorResult : IAnchorCheckResData
 		{
