@@ -141,6 +141,29 @@ namespace Tests
 			Assert.Equal(new[] { "L50505", "L70707" }, model.Element1D.Select(e => ((SyneLin.OpenModel.CrossSection.CrossSection)model.GetObject(e.CrossSectionBegin)).Name));
 		}
 
+		// An angle of the American table (L20202, the library's L(Imp)2X2X1/8) that the section
+		// library lacks still comes in by its name; its missing library entry stopped the import.
+		[Fact]
+		public void StaadAmericanAngleMissingFromTheLibraryComesInByName()
+		{
+			SyneLin.MprlModel.StorageManager.StorageManager.DefaultStorageType = SyneLin.MprlModel.StorageManager.StorageType.XAML;
+			string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			string file = Path.Combine(dir, "Angle.std");
+			File.WriteAllLines(file, new[] { "STAAD SPACE", "SET Z UP", "FINISH" });
+			var staad = new StaadPublicNS.StandInOpenSTAAD(file);
+			staad.AddNode(1, 0, 0, 0);
+			staad.AddNode(2, 0, 0, 3);
+			staad.AddMaterial("STEEL", 2.05e8, 76.8195, 0.3, 1.2e-5);
+			staad.AddMember(1, 1, 2, "L20202", "STEEL", 0, 1);
+			staad.Geometry.SelectNode(2);
+			staad.Geometry.SelectBeam(1);
+			var link = (EvlaNex.StaadPro_PrideZa)new EvlaNex.PluginFactory(staad).Create();
+			link.IxvolixRun = true;
+			var model = BimConvert.ConvertBimModel19(link.GetActiveSelectionModelXML(SyneLin.OpenModel.CountryCode.ECEN, RequestedItemsType.Connections)).Single().Model;
+			Assert.Equal("L20202", ((SyneLin.OpenModel.CrossSection.CrossSection)model.GetObject(model.Element1D.Single().CrossSectionBegin)).Name);
+		}
+
 		private static void WriteConnection(string dir, string name, int designCode, int[] members, int node)
 		{
 			File.WriteAllText(Path.Combine(dir, name + ".ideacon"), "");
