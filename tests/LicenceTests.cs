@@ -113,6 +113,51 @@ namespace Tests
 			Assert.Contains("\"productVersion\":\"V21\"", server.Body);
 		}
 
+		// A licence request refused once as Unauthorized, without the Forbidden headers, is sent
+		// again with the token that the identity server gives anew.
+		[Fact]
+		public async Task UnauthorizedRequestIsSentAgainWithTheNewToken()
+		{
+			var tokens = new TokenSource();
+			var server = new UnauthorizedOnceServer();
+			var client = new System.Net.Http.HttpClient(new Licensing.TokenRefreshHandler(tokens) { InnerHandler = server });
+			var response = await client.PostAsync("http://localhost/", new System.Net.Http.StringContent("{}"));
+			Assert.Equal(System.Net.HttpStatusCode.OK, response.StatusCode);
+			Assert.Equal(new[] { tokens.Old, tokens.New }, server.Tokens);
+		}
+
+		private class TokenSource : IAccessTokenProvider
+		{
+			public readonly string Old = Token("old"), New = Token("new");
+			private string current;
+
+			public TokenSource() => current = Old;
+
+			private static string Token(string sub) => new JwtSecurityTokenHandler().CreateEncodedJwt(null, null, new ClaimsIdentity(new[] { new Claim("sub", sub) }), null, null, null, null);
+
+			public Task<AccessToken> GetAccessTokenAsync(System.Threading.CancellationToken cancellationToken) => Task.FromResult(new AccessToken(current));
+
+			public async Task<AccessToken> RegenerateAccessTokenAsync(System.Threading.CancellationToken cancellationToken)
+			{
+				await Task.Delay(200);
+				current = New;
+				return new AccessToken(current);
+			}
+
+			public Task ClearCachedAccessTokenAsync(System.Threading.CancellationToken cancellationToken) => Task.CompletedTask;
+		}
+
+		private class UnauthorizedOnceServer : System.Net.Http.HttpMessageHandler
+		{
+			public System.Collections.Generic.List<string> Tokens { get; } = new System.Collections.Generic.List<string>();
+
+			protected override Task<System.Net.Http.HttpResponseMessage> SendAsync(System.Net.Http.HttpRequestMessage request, System.Threading.CancellationToken cancellationToken)
+			{
+				Tokens.Add(request.Headers.Authorization.Parameter);
+				return Task.FromResult(new System.Net.Http.HttpResponseMessage(Tokens.Count == 1 ? System.Net.HttpStatusCode.Unauthorized : System.Net.HttpStatusCode.OK) { RequestMessage = request });
+			}
+		}
+
 		private class RefusingServer : System.Net.Http.HttpMessageHandler
 		{
 			public string Body { get; private set; }
