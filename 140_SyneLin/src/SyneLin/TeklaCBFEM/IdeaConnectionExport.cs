@@ -170,7 +170,7 @@ namespace SyneLin.TeklaCBFEM
 						if (string.Equals(text, "/EditIni", StringComparison.InvariantCultureIgnoreCase))
 						{
 							string text2 = Environment.GetEnvironmentVariable("IDEA_TEKLA", EnvironmentVariableTarget.User);
-							text2 = Path.Combine(text2, "PrideZa.TeklaCBFEM.exe");
+							text2 = text2 == null ? null : Path.Combine(text2, "PrideZa.TeklaCBFEM.exe");
 							if (!File.Exists(text2))
 							{
 								Application.ReportMessage("File with settings doesn't exists: " + text2);
