@@ -77,6 +77,7 @@ namespace ConModeler.ConnectionPlugIn
         }
 
         num = 0;
+        newItemOrder.Add(startItem);
         bool foundAfter = true;
         while (foundAfter)
         {
@@ -89,6 +90,14 @@ namespace ConModeler.ConnectionPlugIn
             {
               foundAfter = false;
             }
+          }
+        }
+
+        if (newItemOrder.Count == weldCheckData.Items.Count && newItemOrder.Distinct().Count() == weldCheckData.Items.Count)
+        {
+          for (int i = 0; i < newItemOrder.Count; i++)
+          {
+            weldCheckData.Items[i] = newItemOrder[i];
           }
         }
       }
@@ -818,7 +827,7 @@ namespace ConModeler.ConnectionPlugIn
       foreach (int idw in itemWelds)
       {
         // Welds are matched on UniqueId, so an id with no weld is skipped.
-        IWeld weld = this.ConnectionModel.Welds.Values.Where(dd => dd.UniqueId == idw).FirstOrDefault();
+        IWeld weld = this.ConnectionModel.Welds.Values.Where(dd => dd != null && dd.UniqueId == idw).FirstOrDefault();
         if (weld != null)
         {
           // Both connected parts are read as plates; the angle between their normals sets the

@@ -51,6 +51,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
             {
                 return analysisModel;
             }
+            bool previousTensionStiffening = IncludeTensionStiffening;
             try
             {
                 IncludeTensionStiffening = false;
@@ -180,14 +181,14 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                     analysisModel.Dispose();
                     analysisModel = null;
                 }
-                CancellationToken tk = cancellationSource.Token;
+                CancellationToken tk = cancellationSource?.Token ?? CancellationToken.None;
                 tk.ThrowIfCancellationRequested();
             }
             finally
             {
                 // Runs on every exit, including early returns, to restore the flag that was
                 // switched off for this analysis.
-                IncludeTensionStiffening = analysisSetup.HoldAnalysisModel;
+                IncludeTensionStiffening = previousTensionStiffening;
             }
             return analysisModel;
         }
@@ -242,7 +243,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                     analysisModel.Dispose();
                     analysisModel = null;
                 }
-                CancellationToken tk = cancellationSource.Token;
+                CancellationToken tk = cancellationSource?.Token ?? CancellationToken.None;
                 tk.ThrowIfCancellationRequested();
             }
             return analysisModel;

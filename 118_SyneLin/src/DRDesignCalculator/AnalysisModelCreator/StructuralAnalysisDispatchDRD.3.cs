@@ -61,7 +61,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                     analysisModel = null;
                 }
 
-                var cancellationToken = cancellationSource.Token;
+                var cancellationToken = cancellationSource?.Token ?? System.Threading.CancellationToken.None;
                 cancellationToken.ThrowIfCancellationRequested();
             }
 
@@ -134,7 +134,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                     analysisModel = null;
                 }
 
-                var cancellationToken = cancellationSource.Token;
+                var cancellationToken = cancellationSource?.Token ?? System.Threading.CancellationToken.None;
                 cancellationToken.ThrowIfCancellationRequested();
             }
 
@@ -240,8 +240,27 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                     analysisModel = null;
                 }
 
-                var cancellationToken = cancellationSource.Token;
+                var cancellationToken = cancellationSource?.Token ?? System.Threading.CancellationToken.None;
                 cancellationToken.ThrowIfCancellationRequested();
+            }
+            finally
+            {
+                // Pairs still recorded when a stage did not complete are undone the same way.
+                foreach (var _mdWall in materialPairs)
+                {
+                    var material = _mdWall.Key;
+                    var concreteDiagram = calcCase.MaterialDiagrams.OfType<MaterialDiagramConcreteULS>().FirstOrDefault(d => d.Material == material);
+                    if (concreteDiagram != null)
+                    {
+                        calcCase.MaterialDiagrams.Remove(concreteDiagram);
+                    }
+
+                    foreach (var wall in model2D.Structure.GetWall2DsAll().OfType<Wall2D>().Where(w => w.Material == material))
+                    {
+                        wall.Material = _mdWall.Value;
+                    }
+                }
+                materialPairs.Clear();
             }
 
             return analysisModel;

@@ -80,8 +80,8 @@ namespace SyneLin.WsBase.CommunicationSupport
                     {
                         var myMessageElement = WsMessageHelper.CreateWsPercentMessage(messageXml);
                         // A value that fails to parse leaves perct at zero; the parse uses the
-                        // current culture, unlike the load-level parse below.
-                        var sendStatus = double.TryParse(myMessageElement.Element(XName.Get("Percent", myMessageElement.Name.NamespaceName)).Value, out perct);
+                        // invariant culture, like the load-level parse below.
+                        var sendStatus = double.TryParse(myMessageElement.Element(XName.Get("Percent", myMessageElement.Name.NamespaceName)).Value, NumberStyles.Any, CultureInfo.InvariantCulture, out perct);
                         ShowMessages();
                         return;
                     }
@@ -164,9 +164,9 @@ namespace SyneLin.WsBase.CommunicationSupport
                         if (isOptimization)
                         {
                             stringOptimizationVolume = myMessageElement.Element(XName.Get("Volume", myMessageElement.Name.NamespaceName)).Value;
-                            // The volume is parsed with the current culture and rounded to two
+                            // The volume is parsed with the invariant culture and rounded to two
                             // decimals, e.g. 12.345 shows as "12.35".
-                            if (double.TryParse(stringOptimizationVolume, out double dVolume))
+                            if (double.TryParse(stringOptimizationVolume, NumberStyles.Any, CultureInfo.InvariantCulture, out double dVolume))
                             {
                                 stringOptimizationVolume = string.Format("{0:0.00}", dVolume);
                             }

@@ -35,7 +35,7 @@ namespace SyneLin.TeklaCBFEM
 				// The IDEA_TEKLA variable is read from the user scope only, not from the process
 				// or machine scope.
 				string path = Environment.GetEnvironmentVariable("IDEA_TEKLA", EnvironmentVariableTarget.User);
-				path = Path.Combine(path, "PrideZa.TeklaCBFEM.exe");
+				path = path == null ? null : Path.Combine(path, "PrideZa.TeklaCBFEM.exe");
 				if (File.Exists(path))
 				{
 					// The settings editor is started and not waited on. Disposing the Process
@@ -170,7 +170,7 @@ namespace SyneLin.TeklaCBFEM
 						if (string.Equals(text, "/EditIni", StringComparison.InvariantCultureIgnoreCase))
 						{
 							string text2 = Environment.GetEnvironmentVariable("IDEA_TEKLA", EnvironmentVariableTarget.User);
-							text2 = Path.Combine(text2, "PrideZa.TeklaCBFEM.exe");
+							text2 = text2 == null ? null : Path.Combine(text2, "PrideZa.TeklaCBFEM.exe");
 							if (!File.Exists(text2))
 							{
 								Application.ReportMessage("File with settings doesn't exists: " + text2);

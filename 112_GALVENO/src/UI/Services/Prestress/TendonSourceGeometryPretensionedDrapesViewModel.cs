@@ -210,11 +210,11 @@ namespace GALVENO.UI.Services.Prestress
                             TendonSourceGeometryPretensionedDrapeViewModel newVm = new TendonSourceGeometryPretensionedDrapeViewModel(newDrape, this);
                             if (newTendonPos == this.Count)
                             {
-                                this.Add(newVm);
+                                AddNewDrape(newVm);
                             }
                             else
                             {
-                                this.Insert(newTendonPos, newVm);
+                                InsertNewDrape(nextDrape, newVm);
                             }
 
                             ActualDrape = newVm;
@@ -361,8 +361,7 @@ namespace GALVENO.UI.Services.Prestress
                 SelectionChanged(this, oldItem, selectedDrape);
             }
 
-            // Unlike the polygon, this raises the ActualDrape change whether or not
-            // SelectionChanged has subscribers.
+            // This raises the ActualDrape change whether or not SelectionChanged has subscribers.
             OnPropertyChanged(new PropertyChangedEventArgs("ActualDrape"));
         }
 
