@@ -1174,12 +1174,12 @@ namespace ConModeler.ConnectionPlugIn
 
 		/// <summary>
 		/// Splits anchor results by axial force sign. Zero and tension go to anchor; negative
-		/// values go to anchorCompression. Only anchor is cleared, so the compression map must be
-		/// empty or cleared by the caller.
+		/// values go to anchorCompression. Both maps are cleared first.
 		/// </summary>
 		private void CopyDataProperties(Dictionary<int, BoltCheckResData> anchor, Dictionary<int, BoltCheckResData> anchorCompression, IDictionary<int, IBaseCheckResData> source)
 		{
 			anchor.Clear();
+			anchorCompression.Clear();
 			foreach (KeyValuePair<int, IBaseCheckResData> item in source)
 			{
 				BoltCheckResData boltCheckResData = new BoltCheckResData();
