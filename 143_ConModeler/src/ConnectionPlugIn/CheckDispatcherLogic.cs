@@ -69,6 +69,8 @@ namespace ConModeler.ConnectionPlugIn
                                 // open results
                                 SolverK2Files solverK2Files = new SolverK2Files();
                                 solverK2Files.OpenFondationStressFiles(conItemFEM.AnalysisModel);
+                                try
+                                {
                                 double aeff = 0; //effective area for whole concrete block
                                 double aeffBottom = 0; //effective area for whole concrete block
                                 double addBearingWidth = 0; // absolute offset
@@ -86,7 +88,6 @@ namespace ConModeler.ConnectionPlugIn
                                 // moving on.
                                 if(aeffShapesStress.Count == 0)
                                 {
-                                    solverK2Files.CloseFondationStressFiles();
                                     continue;
                                 }
 
@@ -200,7 +201,11 @@ namespace ConModeler.ConnectionPlugIn
                                     res.Betaj = beta;
                                     res.AlphaCC = connectionSetup.AlphaCC;
                                 }
+                                }
+                                finally
+                                {
                                 solverK2Files.CloseFondationStressFiles();
+                                }
                             }
                         }
                     }
