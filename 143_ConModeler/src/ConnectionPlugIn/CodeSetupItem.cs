@@ -535,7 +535,7 @@ namespace ConModeler.ConnectionPlugIn
 			libData.WriteInt((int)CodeSetupId.NumberIterations, codeSetup.NumberIterations);
 			libData.WriteInt((int)CodeSetupId.Mdiv, codeSetup.Mdiv);
 			libData.WriteDouble((int)CodeSetupId.MemberLengthRatio, codeSetup.MemberLengthRatio);
-			libData.WriteDouble((int)CodeSetupId.FactorPreloadBolt, codeSetup.PretensionForceFpc);
+			libData.WriteDouble((int)CodeSetupId.FactorPreloadBolt, codeSetup.FactorPreloadBolt);
 			libData.WriteBool((int)CodeSetupId.RigidBP, codeSetup.RigidBP);
 			libData.WriteDouble((int)CodeSetupId.ExtensionLengthRationCloseSections, codeSetup.ExtensionLengthRationCloseSections);
 		}
