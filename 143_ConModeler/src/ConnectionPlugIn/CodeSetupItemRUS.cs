@@ -197,9 +197,9 @@ namespace ConModeler.ConnectionPlugIn
 				// levels below allow up to 0.9, and the warning check level is held between 0.5
 				// and 1.
 				ValidateInterval(limitStrain, 0, 0.3, Properties.Resources.PlasticStrain, checkValueConverter);
-				ValidateInterval(warnLimitStrain, 0, 0.9, Properties.Resources.OptimalCheckLevel, checkValueConverter);
+				ValidateInterval(warnLimitStrain, 0, 0.9, Properties.Resources.WarnPlasticStrain, checkValueConverter);
 				ValidateInterval(optimalCheckLevel, 0, 0.9, Properties.Resources.OptimalCheckLevel, checkValueConverter);
-				ValidateInterval(warnCheckLevel, 0.5, 1, Properties.Resources.OptimalCheckLevel, checkValueConverter);
+				ValidateInterval(warnCheckLevel, 0.5, 1, Properties.Resources.WarnCheckLevel, checkValueConverter);
 				ValidateInterval(friction, 0, 1.0, Properties.Resources.FrictionFactor, coeffConverter);
 
 				// Validate service factors of SNIP
@@ -267,7 +267,8 @@ namespace ConModeler.ConnectionPlugIn
 			libData.WriteEnum(SetUpIdCommon.ApplyConeBreakoutResistanceCheck, codeSetup.ApplyConeBreakoutCheck);
 			libData.WriteBool(SetUpIdCommon.StiffnessFrameBraced, codeSetup.BracedSystem);
 			libData.WriteDouble(SetUpIdCommon.FrictionFactor, codeSetup.FrictionCoefficient);
-			libData.WriteDouble(CodeSetupIdRUS.Structural_Fi, setupRUS.Structural_Fi);
+			if (setupRUS != null)
+				libData.WriteDouble(CodeSetupIdRUS.Structural_Fi, setupRUS.Structural_Fi);
 
 			// The common values are written last, so for any id that appears in both places the
 			// common step's value is the one kept.
