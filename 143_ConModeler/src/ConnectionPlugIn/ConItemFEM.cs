@@ -842,10 +842,10 @@ namespace ConModeler.ConnectionPlugIn
 
                 if (setup == null || setup.CurrentExtremCaseItemData == 0)
                 {
-                    // With no cases, LastOrDefault gives key 0 and a null value. That pair gets
-                    // added when the first case was absent.
+                    // With no cases, LastOrDefault gives key 0 and a null value. That pair is
+                    // skipped.
                     var SecondReLcase = this.CalcCases.LastOrDefault();
-                    if (!activeSaps.ContainsKey(SecondReLcase.Key))
+                    if (SecondReLcase.Value != null && !activeSaps.ContainsKey(SecondReLcase.Key))
                     {
                         activeSaps.Add(SecondReLcase.Key, SecondReLcase.Value);
                     }
