@@ -77,9 +77,8 @@ namespace ConModeler.ConnectionPlugIn
                 // found by operation id.
                 if ((bm.Value.OperationId & 0x70000000) <= 0)
                 {
-                    // This looks the beam up by its own operation id, so for a unique id it writes
-                    // the flag back onto the same entry being iterated.
-                    ret.BeamByOperationId(bm.Value.OperationId).IsBearingMember = bm.Value.IsBearingMember;
+                    // The flag is taken from the beam with the same operation id in the current model.
+                    ret.BeamByOperationId(bm.Value.OperationId).IsBearingMember = ConnectionModel.BeamByOperationId(bm.Value.OperationId).IsBearingMember;
                 }
             }
 
