@@ -265,11 +265,12 @@ namespace ConModeler.ConnectionPlugIn
                 csSetupData.LibData = codeSetupItem.CreateDefine().InitData.Clone();
             }
 
-            // New data starts a new recording and drops caches built from the old data's materials
-            // and cross-sections.
+            // New data starts a new recording and drops caches built from the old data's materials,
+            // cross-sections and analysis setup.
             wsDataRecorderInfo = WsDataRecorderInfo.Default;
             cssDictionary = null;
             materialTable = null;
+            connectionAnalysisSetup = null;
 
             var mprl = Container.Resolve<SyneLin.MPRL.IMprlManager>();
 
