@@ -508,6 +508,7 @@ namespace ConModeler.ConnectionPlugIn
 			to.AnalysisCheck = from.AnalysisCheck;
 			to.CheckEquilibrium = from.CheckEquilibrium;
 			to.PercentageLoad = from.PercentageLoad;
+			to.DefaultMaterialID = from.DefaultMaterialID;
 			to.DesignSubcode = from.DesignSubcode;
 			to.DesignCode = from.DesignCode;
 			to.ReportCommentary = from.ReportCommentary;
