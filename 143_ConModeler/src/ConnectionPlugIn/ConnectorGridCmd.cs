@@ -373,6 +373,7 @@ namespace ConModeler.ConnectionPlugIn
             else
             {
                 data.WriteEnum((int)myID.DefinedBy, definedBy);
+                ret.UnVisibility[(int)myID.CoordSystem] = false;
                 string text = data.ReadString((int)myID.CoordSystem);
                 if (string.IsNullOrEmpty(text))
                 {
@@ -720,12 +721,15 @@ namespace ConModeler.ConnectionPlugIn
                         libData.WriteObject((int)myID.NewBlockToMember, new SelectOpCmdProp() { ActualId = beamOpId});
 
                         var beam = context.ConnectionModel.BeamByOperationId(beamOpId);
-                        var plate = beam.GetPlate(beamPltId);
-                        // Stored as the position of the plate in the member's plate list, not its
-                        // id. ToCM reads it back through the same list.
-                        int pltId = beam.Plates.Values.ToList().IndexOf(plate);
+                        if (beam != null)
+                        {
+                            var plate = beam.GetPlate(beamPltId);
+                            // Stored as the position of the plate in the member's plate list, not its
+                            // id. ToCM reads it back through the same list.
+                            int pltId = beam.Plates.Values.ToList().IndexOf(plate);
 
-                        libData.WriteObject((int)myID.NewBlockToMemberPlate, new PlateWithSideCmdProp() { ActualId = pltId, PlateSide = cmdData.PlateSide });
+                            libData.WriteObject((int)myID.NewBlockToMemberPlate, new PlateWithSideCmdProp() { ActualId = pltId, PlateSide = cmdData.PlateSide });
+                        }
                     }
                 }
 
@@ -974,7 +978,7 @@ namespace ConModeler.ConnectionPlugIn
                 int matId = libData.ReadObject<MatOpCmdProp>((int)myID.Concrete).MatId;
                 if (matId == 0)
                 {
-                    matId = context.DataWs.Materials.Values.FirstOrDefault(ob => ob.IdMprl.Type == SyneLin.WsLibCssService.MaterialType.Concrete).IdMprl.Id;
+                    matId = context.DataWs.Materials.Values.FirstOrDefault(ob => ob.IdMprl.Type == SyneLin.WsLibCssService.MaterialType.Concrete)?.IdMprl.Id ?? 0;
                 }
                 blk.MatConcreteName = "#" + matId.ToString();
 
@@ -1114,6 +1118,13 @@ namespace ConModeler.ConnectionPlugIn
                             connectedPlates.Append(InvalidPart);
                         }
                         
+                    }
+                    else
+                    {
+                        // No plate parallel to the main plate: the error token keeps later items
+                        // in their positions.
+                        connectedPlates.Append(charSeparators[0]);
+                        connectedPlates.Append(InvalidPart);
                     }
                     
                 }
