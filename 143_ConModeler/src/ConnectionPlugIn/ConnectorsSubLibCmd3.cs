@@ -423,7 +423,7 @@ namespace ConModeler.ConnectionPlugIn
 			// The editor data is copied only when some grid is flagged IgnoreBolts and every grid
 			// has user bolts; otherwise the stored editor field keeps its previous value.
 			var isAnyBoltGridEditedManually = cmdData.EditorData.BoltGrids.Any(grid => grid.UserBolts == null);
-			if (cmdData.EditorData.BoltGrids.Any(grid => grid.MyFlags == BoltGridEditorData.Flags.IgnoreBolts) && !isAnyBoltGridEditedManually)
+			if (cmdData.EditorData.BoltGrids.Any(grid => (grid.MyFlags & BoltGridEditorData.Flags.IgnoreBolts) > 0) && !isAnyBoltGridEditedManually)
 			{
 				libData.WriteObject<AnchoringEditorData2>((int)myID.ConnectorEditor + shiftId, cmdData.EditorData);
 			}
