@@ -401,17 +401,17 @@ namespace ConModeler.ConnectionPlugIn
                 data.WriteEnum((int)myID.Method, CutMethod.Surface);
             }
 
-            if (visibleCuttingMethod)
+            if (!visibleCuttingMethod)
             {
                 ret.UnVisibility.Add((int)myID.Gap, true);
             }
 
-            if (visibleRemainingPart)
+            if (!visibleRemainingPart)
             {
                 ret.UnVisibility.Add((int)myID.RemainingPart, true);
             }
 
-            if (visibleGapSize)
+            if (!visibleGapSize)
             {
                 ret.UnVisibility.Add((int)myID.CuttingSurface, true);
             }
