@@ -87,9 +87,9 @@ namespace ConModeler.ConnectionPlugIn.DataContract
 				this.myDefaultSteel = value;
 				// A steel assigned with the first table id is stored with the second, so the value
 				// read back differs from the one set. DataContractSerializer goes through this
-				// setter too, so loaded data is rewritten as well. The check reads IdMprl, so
-				// DefaultSteel must not be set to null or to data without IdMprl.
-				if (this.myDefaultSteel.IdMprl.TableId == new Guid("9526398a-2ae8-4d6a-a5fd-64f9d0e51d9b"))
+				// setter too, so loaded data is rewritten as well. A null steel, or one without
+				// IdMprl, is stored as given.
+				if (this.myDefaultSteel != null && this.myDefaultSteel.IdMprl != null && this.myDefaultSteel.IdMprl.TableId == new Guid("9526398a-2ae8-4d6a-a5fd-64f9d0e51d9b"))
 				{
 					this.myDefaultSteel.IdMprl.TableId = new Guid("66c895a7-1f25-456e-a6f9-9701faba6a74");
 				}
@@ -112,8 +112,9 @@ namespace ConModeler.ConnectionPlugIn.DataContract
 			{
 				this.myDefaultConcrete = value;
 				// Same rewrite for concrete. The replacement id is the one the default concrete of
-				// the last branch in Default already uses. IdMprl must be set before assignment.
-				if (this.myDefaultConcrete.IdMprl.TableId == new Guid("25e3fbcb-712e-424f-88a9-1011f24a4b67"))
+				// the last branch in Default already uses. A null concrete, or one without IdMprl,
+				// is stored as given.
+				if (this.myDefaultConcrete != null && this.myDefaultConcrete.IdMprl != null && this.myDefaultConcrete.IdMprl.TableId == new Guid("25e3fbcb-712e-424f-88a9-1011f24a4b67"))
 				{
 					this.myDefaultConcrete.IdMprl.TableId = new Guid("525c95ea-9c81-4247-b464-ae3a6c610405");
 				}
@@ -347,9 +348,7 @@ namespace ConModeler.ConnectionPlugIn.DataContract
 				weldMaterial = null;
 			}
 
-			// The steel and concrete setters read IdMprl.TableId, so both IdMprl values must be
-			// non-null here. DesignSubcode is eAnsiAisc and AnalysisType is eStress for every
-			// code.
+			// DesignSubcode is eAnsiAisc and AnalysisType is eStress for every code.
 			WizardSettings defaults = new WizardSettings
 			{
 				AnalysisType = ConnectionHeaderData.AnalysisCheckType.eStress,
