@@ -471,7 +471,7 @@ namespace ConModeler.ConnectionPlugIn
 
             LibCmdTools.SetFilterForBeam(data, context, currentOperationId, ret, selectedMemberOpCmd, (int)myID.Member1);
 
-            dirty = realMemberID != selectedMemberOpCmd.ActualId;
+            dirty |= realMemberID != selectedMemberOpCmd.ActualId;
 
             // filter members
             var memberProp = data.ReadObject<SelectOpCmdProp>((int) myID.Member2);
