@@ -176,7 +176,7 @@ namespace ConModeler.ConnectionPlugIn
             }
 
             LibCmdTools.SetFilterForBeam(data, context, operationId, ret, member1, (int)myID.Member1, false);
-            bRetVal = (lastMember1Id != member1.ActualId);
+            bRetVal |= (lastMember1Id != member1.ActualId);
 
             // When bit 30 of the selected member id is clear, the remaining-part choice does not
             // apply and is hidden.
@@ -289,8 +289,10 @@ namespace ConModeler.ConnectionPlugIn
             // the beam is not found, the parsed plate id is kept as written.
             int plateId = 1;
             int beamId;
-            if (cmdData.Member1Part != null && ConnectionTemplatesTools.ParsePlateOfBeam(cmdData.Member1Part, out beamId, out plateId))
+            int parsedPlateId;
+            if (cmdData.Member1Part != null && ConnectionTemplatesTools.ParsePlateOfBeam(cmdData.Member1Part, out beamId, out parsedPlateId))
             {
+                plateId = parsedPlateId;
                 IConnectedBeam beam = context.ConnectionModel.Beams?.Values.FirstOrDefault(b => b.OperationId == beamId);
                 if (beam != null)
                 {
