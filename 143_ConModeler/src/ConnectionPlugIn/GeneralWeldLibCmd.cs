@@ -93,9 +93,9 @@ namespace ConModeler.ConnectionPlugIn
             bool predefinedValuesMetric = pDSettings.PreferredRounding == PreferredRounding.Metric;
             int currentOperationId = GetOperationID(libData);
             WeldDataCmdProp.WeldTypeCode weldTypeCode = WeldDataCmdProp.WeldTypeCode.DoubleFillet;
-            // The default size is in metres. 0.00635 m equals 1/4 inch and applies to the metric
+            // The default size is in metres. 0.00635 m equals 1/4 inch and applies to the imperial
             // preferred rounding. The other value, 0.004 m equals 4 mm.
-            double weldSize = predefinedValuesMetric ? 0.00635 : 0.004;
+            double weldSize = predefinedValuesMetric ? 0.004 : 0.00635;
 
             IPlate edgePlate = null;
             IPlate surfacePlate = null;
@@ -114,7 +114,7 @@ namespace ConModeler.ConnectionPlugIn
                     // A zero size falls back to the default. Any other size is rounded up to the
                     // weld precision. For example, with a precision of 0.001 a size of 0.0052
                     // becomes 0.006.
-                    weldSize = weld.Size == 0 ? (predefinedValuesMetric ? 0.00635 : 0.004) : Rounding.Mround2(weld.Size, pDSettings.PrecisionRoundingWeld, "up");
+                    weldSize = weld.Size == 0 ? (predefinedValuesMetric ? 0.004 : 0.00635) : Rounding.Mround2(weld.Size, pDSettings.PrecisionRoundingWeld, "up");
                     if (weld.ConnectedParts.Count > 1)
                     {
                         // The part order is swapped: connected part 1 is treated as the edge and
@@ -407,11 +407,6 @@ namespace ConModeler.ConnectionPlugIn
                 libData.WriteEnum((int)myID.SurfaceItemType, RequiredPartType.PlateOfBeam);
             }
 
-            if (cmdData.Weld != null)
-            {
-                weldSubLibCmd.FromCM(libData, cmdData.Weld, context);
-            }
-
             // The editor has no Contact weld type. Contact is kept in the separate WeldOrContact
             // field and the weld itself is reset to a plain Weld. ToCM reverses this.
             if (cmdData.Weld != null && cmdData.Weld.WeldType == WeldTypeCode.Contact)
@@ -422,6 +417,11 @@ namespace ConModeler.ConnectionPlugIn
             else
             {
                 libData.WriteEnum<WeldOrContact>((int)myID.WeldOrContact, WeldOrContact.Weld);
+            }
+
+            if (cmdData.Weld != null)
+            {
+                weldSubLibCmd.FromCM(libData, cmdData.Weld, context);
             }
 
             // FromCM fills only the older per-kind fields on the beam paths, so the migration has
