@@ -119,9 +119,8 @@ namespace ConModeler.ConnectionPlugIn {
     /// <param name="context"></param>
     /// <returns></returns>
     public ConnectionCmdData ToCM(LibItemData libData, IConnectionEditorContext context = null) {
-      // Fills the shared default command object instead of a new one, so every call returns the
-      // same instance and overwrites what earlier calls wrote.
-      var ret = DefaultCommandData;
+      // Fills a new command object created by the factory, so each call returns its own instance.
+      var ret = myFactory.ConnectionCommandFactory.CreateCommandData(this.GetType().GUID) as T;
       // Synchronizes the data with the define before reading, so each property id read in ToCM is
       // expected to be present.
       CreateDefine().Synchronize(libData);
