@@ -147,7 +147,7 @@ namespace ConModeler.ConnectionPlugIn
 			// five times it, each rounded to its precision: a 10 mm plate gives a 5.5 mm weld and
 			// a 50 mm width before rounding.
 			double opnStiffWeldSize = Rounding.Mround2(plate.Thickness * 0.55, pDSettings.PrecisionRoundingWeld);
-			double num = Rounding.Mround2(plate.Thickness, pDSettings.PrecisionRoundingPlate);
+			double num = Rounding.Mround2(plate.Thickness, pDSettings.PrecisionRoundingPltThickness);
 			double num2 = Rounding.Mround2(plate.Thickness * 5.0, pDSettings.PrecisionRoundingPlate);
 			WeldDataCmdProp.WeldTypeCode weldType = WeldDataCmdProp.WeldTypeCode.DoubleFillet;
 			if (cleanup)
@@ -465,6 +465,7 @@ namespace ConModeler.ConnectionPlugIn
 			case 32:
 				libData.WriteDouble(9, cmdData.Param1);
 				libData.WriteInt(22, cmdData.Param21);
+				libData.WriteDouble(16, cmdData.Rotation);
 				break;
 			}
 			libData.WriteBool(11, cmdData.OpeningStiffener);
@@ -543,8 +544,8 @@ namespace ConModeler.ConnectionPlugIn
 				cmdData.Param11 = libData.ReadString(20);
 				cmdData.Param12 = libData.ReadString(21);
 				break;
-			// Rotation is written back for the polygon but FromCM does not read it in, so the
-			// editor keeps its own rotation value for this shape.
+			// Rotation is written back for the polygon, matching the value FromCM reads in for
+			// this shape.
 			case 32:
 				cmdData.Param1 = libData.ReadDouble(9);
 				cmdData.Param21 = libData.ReadInt(22);
