@@ -555,15 +555,17 @@ namespace ConModeler.ConnectionPlugIn
 		public List<TopologyConnection> ListConnections { get; set; }
 
 		/// <summary>
-		/// Writes this group to the given file, creating it or overwriting it. If Serialize throws,
-		/// the writer is not closed.
+		/// Writes this group to the given file, creating it or overwriting it. The writer is closed
+		/// even when serialization fails.
 		/// </summary>
 		public void WriteXML(string filename)
 		{
 			System.Xml.Serialization.XmlSerializer x = new System.Xml.Serialization.XmlSerializer(typeof(TopologyConnectionGroupe));
-			System.IO.TextWriter output = new System.IO.StreamWriter(filename);
-			x.Serialize(output, this);
-			output.Close();
+			using (System.IO.TextWriter output = new System.IO.StreamWriter(filename))
+			{
+				x.Serialize(output, this);
+				output.Close();
+			}
 		}
 
 		/// <summary>
