@@ -68,7 +68,7 @@ namespace ConModeler.ConnectionPlugIn
       // omega and strain values are not compared.
       if (MaterialFy.IsEqual(compare.MaterialFy, 1.0) && MaterialFyDesign.IsEqual(compare.MaterialFyDesign, 1.0))
       {
-        if (OriginName.Equals(compare.OriginName))
+        if (string.Equals(OriginName, compare.OriginName))
         {
           if (MaterialFu.IsEqual(compare.MaterialFu, 1.0))
           {
