@@ -398,7 +398,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Tools
 			foreach (var beamKeyValue in connectionModel.Beams)
 			{
 				// Plates of timber-section beams are left out of the plate checks.
-				if (beamKeyValue.Value.BeamType == BeamType.TimberSection)
+				if (beamKeyValue.Value.BeamType.HasFlag(BeamType.TimberSection))
 					continue;
 				foreach (var plateKeyValue in beamKeyValue.Value.Plates)
 				{
