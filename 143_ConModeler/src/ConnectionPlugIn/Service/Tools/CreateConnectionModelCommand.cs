@@ -174,9 +174,9 @@ namespace ConModeler.ConnectionPlugIn.Service.Tools
 								|| cs.CrossSectionType == CrossSectionType.CHSD_FIP)
 							{
 								var circularHollow = cs.Components.Items[0].Geometry as CssSteelCircularHollow;
-								// The value stored as the CHS size is the radius, and the largest
+								// The value stored as the CHS size is the diameter, and the largest
 								// across beams is kept.
-								double diamOut = (double) circularHollow.Radius;
+								double diamOut = 2.0 * (double) circularHollow.Radius;
 
 								if (Extension.IsLesser(max_dm, diamOut))
 								{
