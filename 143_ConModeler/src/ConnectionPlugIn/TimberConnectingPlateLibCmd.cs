@@ -1084,10 +1084,11 @@ namespace ConModeler.ConnectionPlugIn
                         break;
                     SyneLin.Connections.ConnectionTemplatesTools.ParsePartOperationId(cmdData.ConnectedToPlatePath, out uint op_id, out uint op_sub_id);
                     var connectedToPlate = context.ConnectionModel.PartByOperationId((int)op_id);
+                    if (connectedToPlate == null)
+                        break;
                     // Only the operation id from the path is used to find the part; the parsed
                     // sub-id is ignored. The stored id is rebuilt from the found part's own
-                    // operation and sub-id, and a path that matches no part makes connectedToPlate
-                    // null.
+                    // operation and sub-id; a path that matches no part leaves the selection unset.
                     cPlateData.ActualId = (int)ConnectionModelTools.GetIdentifier((uint)connectedToPlate.OperationId, (uint)connectedToPlate.OperationSubId);
                     libData.WriteObject<SelectOpCmdProp>((int)myID.Plate, cPlateData);
                     break;
@@ -1105,9 +1106,10 @@ namespace ConModeler.ConnectionPlugIn
                     // find cross-section               
                     if (topBeam == null || bottomMemb == null || !ConnectionModelTools.GetParallelPlatesToVector(bottomMemb.Plates.Values, topBeam.GetToConnectionDir().Direction, out List<IPlate> platesOnMember, 1e-06))
                         break;
-                    // The dictionary indexer throws if the parsed plate id is not a plate of this
-                    // beam.
-                    var plate = bottomMemb.Plates[plateId];
+                    // A parsed plate id that is not a plate of this beam leaves the selection
+                    // unset.
+                    if (!bottomMemb.Plates.TryGetValue(plateId, out var plate))
+                        break;
                     var parsedPlateIndex = platesOnMember.IndexOf(plate);
                     if (parsedPlateIndex < 0)
                         break;
