@@ -220,8 +220,8 @@ namespace ConModeler.ConnectionPlugIn {
           cmdData.Param3 = vz;
           vNor = new Vector3D(vx, vy, vz);
           // Normalizes the user vector, e.g. (0, 3, 4) becomes (0, 0.6, 0.8). A (0, 0, 0) input
-          // has no direction to normalize to.
-          vNor.Normalize();
+          // has no direction to normalize to, so it falls back to the global Z axis.
+          if (vNor.LengthSquared == 0) vNor = new Vector3D(0, 0, 1); else vNor.Normalize();
           break;
         default:
           throw new NotImplementedException();
