@@ -1017,8 +1017,8 @@ namespace ConModeler.Data
 						}
 					}
 
-					// This call sits outside the null check above.
-					libCmd.VersionUpdate(i.Data, 13);
+					// This call is skipped when the command type cannot be resolved.
+					libCmd?.VersionUpdate(i.Data, 13);
 				}
 			}
 		}
@@ -1544,7 +1544,7 @@ namespace ConModeler.Data
 				}
 
 				// dependent values
-				LoadEffectData loadTemplate = connData.Loads.FirstOrDefault().Value;
+				LoadEffectData loadTemplate = connData.Loads?.FirstOrDefault().Value;
 				if (loadTemplate != null && loadTemplate.InternalForces != null)
 				{
 					foreach (int forceId in loadTemplate.InternalForces)
