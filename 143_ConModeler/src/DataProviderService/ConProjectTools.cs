@@ -426,8 +426,15 @@ namespace ConModeler.DataProviderService
 
                     cssFilter.CrossSectionTypeFilter = MprlModel.CssType.IPE | MprlModel.CssType.IPN | MprlModel.CssType.Tubular_circle | MprlModel.CssType.Rectangular | MprlModel.CssType.Equal_leg_angle | MprlModel.CssType.Channel;
                     // The replacement is searched only among the listed section shapes in the
-                    // target country's tables. A result of null would fail on the next line.
+                    // target country's tables. When nothing is found, the cross-section is left as it was.
                     var cs1 = MprlSimpleService.MprlStorage.SearchElement(cssFilter, replacementCssName);
+                    if (cs1 == null)
+                    {
+                        Console.ForegroundColor = ConsoleColor.Red;
+                        Console.WriteLine(string.Format("Cross-section '{0}' not found for '{1}'", replacementCssName, name));
+                        Console.ForegroundColor = tempColor;
+                        continue;
+                    }
                     cssMprl.TableId = cs1.DatabaseTableUniqueId;
                     cssMprl.Name = cs1.Name;
                     CrossSectionData newItem = destinationProject.CrossSection[cs.Key];
@@ -456,6 +463,13 @@ namespace ConModeler.DataProviderService
                 }
                 fasFilter.FastenerTypeFilter = MprlModel.FastenerType.BoltAssembly;
                 var newItem = MprlSimpleService.MprlStorage.SearchElement(fasFilter, replacedName);
+                if (newItem == null)
+                {
+                    Console.ForegroundColor = ConsoleColor.Red;
+                    Console.WriteLine(string.Format("Bolt assembly '{0}' not found for '{1}'", replacedName, boltName));
+                    Console.ForegroundColor = tempColor;
+                    continue;
+                }
                 // Fastener
                 FastenerMprlData fasId = new FastenerMprlData()
                 {
@@ -747,6 +761,8 @@ namespace ConModeler.DataProviderService
                         // When neither lookup finds an element, mprlElement stays null. The steps
                         // below that read the bolt assembly, its country and its bolt grade depend
                         // on it being a fastener bolt assembly.
+                        if (!(mprlElement is MprlModel.Fasteners.IBoltAssembly))
+                            continue;
                         BoltAssembly boltAssemblySM = ConnectionModelHelperLite.ConvertBoltAssembly(mprlElement);
                         MprlModel.Fasteners.IBoltAssembly boltAssemblyMprl = mprlElement as MprlModel.Fasteners.IBoltAssembly;
                         CodeType boltCountryType = (boltAssemblyMprl as MprlModel.Fasteners.IMprlFastener).CountryCode.GetCodeType();
