@@ -72,8 +72,10 @@ namespace PrideZa.ConnectionChecks.ConnectionPlugIn.Service
 
     public void Open()
     {
-      var stream = this.projectContent.Get("");
-      this.ReadFromStream(stream);
+      using (var stream = this.projectContent.Get(""))
+      {
+        this.ReadFromStream(stream);
+      }
     }
 
     private ConDataContract ReadFromStream(System.IO.Stream stream)
