@@ -290,12 +290,12 @@ namespace Sentinels
             // These framework assemblies are loaded before the pack URIs below are resolved
             // against WindowsFormsIntegration and IdeaConvertors themes.
             System.Reflection.Assembly asm = System.Reflection.Assembly.Load("WindowsBase, Version=3.0.0.0, Culture=neutral, PublicKeyToken=31bf3856ad364e35");
-            asm = System.Reflection.Assembly.Load("WindowsFormsIntegration, Version=3.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089");
+            asm = System.Reflection.Assembly.Load("WindowsFormsIntegration, Version=3.0.0.0, Culture=neutral, PublicKeyToken=31bf3856ad364e35");
             asm = System.Reflection.Assembly.Load("System, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089");
             asm = System.Reflection.Assembly.Load("System.Xml, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089");
             asm = System.Reflection.Assembly.Load("System.Xaml, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089");
             asm = System.Reflection.Assembly.Load("System.Data, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089");
-            asm = System.Reflection.Assembly.Load("System.Windows.Forms, Version=2.0.0.0, Culture=neutral, PublicKeyToken=31bf3856ad364e35");
+            asm = System.Reflection.Assembly.Load("System.Windows.Forms, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089");
             asm = System.Reflection.Assembly.Load("PresentationCore, Version=3.0.0.0, Culture=neutral, PublicKeyToken=31bf3856ad364e35");
             asm = System.Reflection.Assembly.Load("PresentationFramework, Version=3.0.0.0, Culture=neutral, PublicKeyToken=31bf3856ad364e35");
             asm = System.Reflection.Assembly.Load("UIAutomationTypes, Version=3.0.0.0, Culture=neutral, PublicKeyToken=31bf3856ad364e35");
