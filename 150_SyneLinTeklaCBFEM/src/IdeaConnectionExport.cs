@@ -129,7 +129,7 @@ namespace SyneLin.TeklaCBFEM
                         plus = true;
                         // IMPORT consumes the following argument as the value for the future
                         // export strategy.
-                        temp = args[i + 1];
+                        temp = i + 1 < args.Length ? args[i + 1] : string.Empty;
                     }
                     else if (args[i].Equals("OK", StringComparison.InvariantCultureIgnoreCase))
                     {
