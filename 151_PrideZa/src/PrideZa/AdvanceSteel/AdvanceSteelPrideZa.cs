@@ -98,6 +98,10 @@ namespace PrideZa.AdvanceSteel
 				{
 					UserInteraction.PrintMess("ERROR");
 					UserInteraction.PrintMess(eee.GetDescription());
+					if (this.selectionDescriptorDictionary == null)
+					{
+						this.selectionDescriptorDictionary = new Dictionary<int, SelectionDescriptor>();
+					}
 				}
 			}
 			DocumentManager.UnlockCurrentDocument();
@@ -118,7 +122,7 @@ namespace PrideZa.AdvanceSteel
 				Task.Run(() =>
 				{
 					// The field is replaced only when this delegate finishes. If reading fails, it
-					// becomes null.
+					// keeps its previous value.
 					this.selectionDescriptorDictionary = this.dispatcher.Invoke<Dictionary<int, SelectionDescriptor>>(() =>
 					{
 						Dictionary<int, SelectionDescriptor> selectionDescriptorDictionary;
@@ -138,7 +142,7 @@ namespace PrideZa.AdvanceSteel
 							{
 								UserInteraction.PrintMess("ERROR");
 								UserInteraction.PrintMess(eee.GetDescription());
-								return null;
+								return this.selectionDescriptorDictionary;
 							}
 						}
 						DocumentManager.UnlockCurrentDocument();
@@ -443,6 +447,7 @@ namespace PrideZa.AdvanceSteel
 
 									// A null ModelBIM is returned to the caller when no selection
 									// list comes back.
+									DocumentManager.UnlockCurrentDocument();
 									return null;
 								}
 
@@ -541,6 +546,7 @@ namespace PrideZa.AdvanceSteel
 						result.Results = null;
 						result.Messages = new OpenMessages();
 						result.Messages.Add(OpenMessage.Create((MessageNumber)MessengerError.MSGERR_EXCEPTION, (OpenObject)null, (string)null, e.Message, (OpenMessage)null));
+						DocumentManager.UnlockCurrentDocument();
 						return result;
 
 					}
@@ -630,6 +636,7 @@ namespace PrideZa.AdvanceSteel
 							else
 							{
 								UserInteraction.PrintMess("ERROR - user selection missing");
+								DocumentManager.UnlockCurrentDocument();
 								return null;
 							}
 						}
@@ -666,6 +673,7 @@ namespace PrideZa.AdvanceSteel
 							Items = null,
 							Messages = messages
 						};
+						DocumentManager.UnlockCurrentDocument();
 						return resultErrorCase;
 					}
 				}
