@@ -141,9 +141,10 @@ namespace PrideZa.AdvanceSteel
                 CrossSectionConversionTable = CrossSectionConversionTable.ETABS_AISC_v14,
                 CountryCode = countryCode
             };
-            // Clearing these caches means nodes and cross-sections are not reused from an earlier
-            // model. dictMaterial and the id counters are not cleared here.
+            // Clearing these caches means nodes, cross-sections and materials are not reused from
+            // an earlier model. The id counters are not cleared here.
             this.myPoint3D.Clear();
+            this.dictMaterial.Clear();
             this.dictNotRecognizedCSS.Clear();
             this.dictCrossSectionParameter.Clear();
             return openStructModel;
@@ -466,10 +467,10 @@ namespace PrideZa.AdvanceSteel
                     {
                         isAdded = true;
                         UserAutoConstructionObject udAuto = beamMultiContourNotch.DrivingPassiveConstructionObject as UserAutoConstructionObject;
-                        // A driver object that is not a UserAutoConstructionObject stops
-                        // processing of all remaining notches for this beam.
+                        // A driver object that is not a UserAutoConstructionObject skips only
+                        // this notch.
                         if (udAuto == null)
-                            return;
+                            continue;
                         foreach (ObjectId driver in udAuto.Drivers)
                         {
                             foreach (var beam in connectionDescriptor.Beams)
@@ -1113,8 +1114,8 @@ namespace PrideZa.AdvanceSteel
             minPointFP -= normalVectorFP * 2 * len;
             var x = normalVectorFP.X;
             var y = normalVectorFP.Y;
-            // Swapping X and Y gives the across-bend direction used to widen the strip.
-            normalVectorFP.X = y;
+            // Rotating X and Y by 90° gives the across-bend direction used to widen the strip.
+            normalVectorFP.X = -y;
             normalVectorFP.Y = x;
 
             var p0 = maxPointFP + normalVectorFP * len;
