@@ -118,6 +118,7 @@ namespace PrideZa.AdvanceSteel
 
 			// Must be registered before the conversion code runs so it can resolve the Unsafe
 			// assembly.
+			AppDomain.CurrentDomain.AssemblyResolve -= new ResolveEventHandler(CurrentDomain_AssemblyResolve);
 			AppDomain.CurrentDomain.AssemblyResolve += new ResolveEventHandler(CurrentDomain_AssemblyResolve);
 
 			new SyneLin.WsBase.ApplicationTracking("TRACKING-ID-PLACEHOLDER").TrackApp("Advance Steel - Command " + GetTextOfDesignCode(this.DesignCode));
@@ -172,6 +173,7 @@ namespace PrideZa.AdvanceSteel
 					// If creation of the project failed, exit
 					if (project == null)
 					{
+						AsDoc.DocumentManager.UnlockCurrentDocument();
 						return;
 					}
 
