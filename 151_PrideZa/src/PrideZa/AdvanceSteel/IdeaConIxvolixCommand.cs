@@ -59,19 +59,23 @@ namespace PrideZa.AdvanceSteel
             ideaLogger.LogDebug($"ExportToFile start.");
 
             AsDoc.DocumentManager.LockCurrentDocument();
+            try
+            {
             using (AdCAS.TransactionManager.StartTransaction())
             {
 				try
 				{
-					AdvSteelToIdea advSteelToIdea = new AdvSteelToIdea(DesignCode);
-					// A null result means nothing was selected, and the command ends without
-					// asking for a file.
-					SelectionDescriptor sd = advSteelToIdea.GetSelection(false);
+					SelectionDescriptor sd;
+					using (AdvSteelToIdea advSteelToIdea = new AdvSteelToIdea(DesignCode))
+					{
+						// A null result means nothing was selected, and the command ends without
+						// asking for a file.
+						sd = advSteelToIdea.GetSelection(false);
+					}
 					if (sd == null)
 					{
 						return;
 					}
-					advSteelToIdea.Dispose();
 
 					// Create a new SaveFileDialog object
 					Microsoft.Win32.SaveFileDialog dlg = new Microsoft.Win32.SaveFileDialog();
@@ -104,7 +108,11 @@ namespace PrideZa.AdvanceSteel
 					AdCAS.UserInteraction.PrintMess(ex.GetDescription());
 				}
 			}
-            AsDoc.DocumentManager.UnlockCurrentDocument();
+            }
+            finally
+            {
+                AsDoc.DocumentManager.UnlockCurrentDocument();
+            }
         }
     }
 }
