@@ -44,6 +44,8 @@ namespace PrideZa.AdvanceSteel
             ideaLogger.LogDebug($"Create started");
 
 			AsDoc.DocumentManager.LockCurrentDocument();
+            try
+            {
             using (AdCAS.TransactionManager.StartTransaction())
             {
                 try
@@ -90,8 +92,11 @@ namespace PrideZa.AdvanceSteel
                     ideaLogger.LogError($"Create failed with error ", ex);
                 }				
             }
-
-            AsDoc.DocumentManager.UnlockCurrentDocument();
+            }
+            finally
+            {
+                AsDoc.DocumentManager.UnlockCurrentDocument();
+            }
         }
 
     }
