@@ -63,6 +63,8 @@ namespace PrideZa.AdvanceSteel
 			ideaLogger.LogDebug("CreateProject start.");
 
 			AsDoc.DocumentManager.LockCurrentDocument();
+			try
+			{
 			using (AdCAS.TransactionManager.StartTransaction())
 			{
 				try
@@ -92,11 +94,14 @@ namespace PrideZa.AdvanceSteel
 
 					// Deserialize the file
 					var serializer = new XmlSerializer(typeof(SelectionDescriptorSerializable));
-					var fs = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.Read);
-					// The file must hold an XML SelectionDescriptorSerializable; any other content
-					// throws and ends up in the catch below.
-					SelectionDescriptorSerializable loadedData = (SelectionDescriptorSerializable)serializer.Deserialize(fs);
-					fs.Close();
+					SelectionDescriptorSerializable loadedData;
+					using (var fs = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.Read))
+					{
+						// The file must hold an XML SelectionDescriptorSerializable; any other content
+						// throws and ends up in the catch below.
+						loadedData = (SelectionDescriptorSerializable)serializer.Deserialize(fs);
+						fs.Close();
+					}
 
 					// Create normal selection descriptor
 					SelectionDescriptor selectionDescriptor = new SelectionDescriptor();
@@ -105,8 +110,15 @@ namespace PrideZa.AdvanceSteel
 
 					AdvSteelToIdea advSteelToIdea = new AdvSteelToIdea(DesignCode);
 					// Generating of a connection project
-					ConDataContract project = advSteelToIdea.CreateIxvolix(selectionDescriptor);
-					advSteelToIdea.Dispose();
+					ConDataContract project;
+					try
+					{
+						project = advSteelToIdea.CreateIxvolix(selectionDescriptor);
+					}
+					finally
+					{
+						advSteelToIdea.Dispose();
+					}
 
 					// If creation of the project failed, exit
 					if (project == null)
@@ -145,6 +157,11 @@ namespace PrideZa.AdvanceSteel
 					AdCAS.UserInteraction.PrintMess("ERROR");
 					AdCAS.UserInteraction.PrintMess(ex.GetDescription());
 				}
+			}
+			}
+			finally
+			{
+				AsDoc.DocumentManager.UnlockCurrentDocument();
 			}
 		}
 	}
