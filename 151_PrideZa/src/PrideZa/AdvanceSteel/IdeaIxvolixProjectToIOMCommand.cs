@@ -58,6 +58,8 @@ namespace PrideZa.AdvanceSteel
 			ideaLogger.LogDebug("CreateIOMProject start.");
 
 			AsDoc.DocumentManager.LockCurrentDocument();
+			try
+			{
 			using (AdCAS.TransactionManager.StartTransaction())
 			{
 				try
@@ -89,9 +91,12 @@ namespace PrideZa.AdvanceSteel
 
 					// Deserialize the file
 					var serializer = new XmlSerializer(typeof(SelectionDescriptorSerializable));
-					var fs = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.Read);
-					SelectionDescriptorSerializable loadedData = (SelectionDescriptorSerializable)serializer.Deserialize(fs);
-					fs.Close();
+					SelectionDescriptorSerializable loadedData;
+					using (var fs = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.Read))
+					{
+						loadedData = (SelectionDescriptorSerializable)serializer.Deserialize(fs);
+						fs.Close();
+					}
 
 					// Create normal selection descriptor
 					SelectionDescriptor selectionDescriptor = new SelectionDescriptor();
@@ -145,6 +150,11 @@ namespace PrideZa.AdvanceSteel
 					AdCAS.UserInteraction.PrintMess("ERROR");
 					AdCAS.UserInteraction.PrintMess(ex.GetDescription());
 				}
+			}
+			}
+			finally
+			{
+				AsDoc.DocumentManager.UnlockCurrentDocument();
 			}
 		}
 	}
