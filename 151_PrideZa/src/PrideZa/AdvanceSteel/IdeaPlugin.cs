@@ -376,8 +376,10 @@ namespace PrideZa.AdvanceSteel
 
             WSRibbonTabSourceReference wsRibbonTabSource = WSRibbonTabSourceReference.Create(ribbonTabSource);
             // If the current workspace name is not in this CUI file, the index returned is not a
-            // valid position, and the indexer on the next line fails.
+            // valid position, so the workspace tab step is skipped.
             int workspaceIndex = cs.Workspaces.IndexOfWorkspaceName(toWorkspace);
+            if (workspaceIndex < 0)
+                return;
 
             WSRibbonRoot wsRibbonRoot = cs.Workspaces[workspaceIndex].WorkspaceRibbonRoot;
             // The reference is parented before the duplicate check. It is only added to
