@@ -394,7 +394,13 @@ namespace PrideZa.AdvanceSteelPlugin
 							fasteners.Add(new FastenerGrid(anchorBolts, mat, vertex));
 
 							// Find a beam to which is the anchor connected
-							Beam beam = FilerObject.GetFilerObjectByHandle(anchorBolts.DrivingPassiveConstructionObject.Drivers.First().Handle) as Beam;
+							var drivers = anchorBolts.DrivingPassiveConstructionObject?.Drivers;
+							if (drivers == null || !drivers.Any())
+							{
+								continue;
+							}
+
+							Beam beam = FilerObject.GetFilerObjectByHandle(drivers.First().Handle) as Beam;
 							if (beam == null)
 							{
 								continue;
@@ -590,13 +596,14 @@ namespace PrideZa.AdvanceSteelPlugin
 						if (selections[i].ConectedObjects.Count >= selections[j].ConectedObjects.Count)
 						{
 							selections.Remove(selections[j]);
+							j--;
 						}
 						else
 						{
 							selections.Remove(selections[i]);
+							i--;
+							break;
 						}
-
-						break;
 					}
 				}
 			}
