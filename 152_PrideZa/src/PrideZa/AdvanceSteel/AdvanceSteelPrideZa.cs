@@ -31,7 +31,7 @@ namespace PrideZa.AdvanceSteel
 	public class AdvanceSteelPrideZa : CADApplicationBIM
 	{
 		readonly Dispatcher dispatcher;
-		Dictionary<int, SelectionDescriptor> selectionFromAS;
+		Dictionary<int, SelectionDescriptor> selectionFromAS = new Dictionary<int, SelectionDescriptor>();
 		IIdeaLogger logger;
 		private readonly bool skipConversion;
 
@@ -77,13 +77,14 @@ namespace PrideZa.AdvanceSteel
 
 			if (writeSelection)
 			{
+				var firstSelections = new Dictionary<int, SelectionDescriptor>(selectionFromAS);
 				// reload the selections on the dispatcher thread
 				Task.Run(() =>
 				{
-					// The constructor does not wait for this task. The field is replaced later on
-					// the dispatcher thread, with the result of the second read, which is null
-					// when reading fails.
-					selectionFromAS = dispatcher.Invoke(() =>
+					// The constructor does not wait for this task. The entries of the second read
+					// are merged later on the dispatcher thread; an entry stored meanwhile is kept,
+					// and nothing changes when reading fails.
+					dispatcher.Invoke(() =>
 					{
 						Dictionary<int, SelectionDescriptor> selections;
 						using (var transaction = TransactionManager.StartTransaction())
@@ -100,11 +101,19 @@ namespace PrideZa.AdvanceSteel
 							{
 								Trace.TraceError("PrideZa.AdvanceSteel - ERROR...");
 								Trace.TraceError(AdvanceSteelUtils.GetExceptionText(e, 10));
-								return null;
+								return;
 							}
 						}
 						DocumentManager.UnlockCurrentDocument();
-						return selections;
+						foreach (var item in selections)
+						{
+							SelectionDescriptor current, first;
+							if (!selectionFromAS.TryGetValue(item.Key, out current)
+								|| (firstSelections.TryGetValue(item.Key, out first) && ReferenceEquals(current, first)))
+							{
+								selectionFromAS[item.Key] = item.Value;
+							}
+						}
 					});
 				});
 			}
@@ -387,6 +396,7 @@ namespace PrideZa.AdvanceSteel
 								if (requestedSelections == null)
 								{
 									// Returning here leaves the transaction by its using block.
+									DocumentManager.UnlockCurrentDocument();
 									return null;
 								}
 								var converter = new AdvanceSteelToIOM()
@@ -501,6 +511,7 @@ namespace PrideZa.AdvanceSteel
 						// On failure the caller receives no model or results, only one message
 						// carrying the exception text.
 						modelBIM.Messages.Add(new OpenMessage(MessageNumber.OpenModel, null, null, exception.Message, null));
+						DocumentManager.UnlockCurrentDocument();
 						return modelBIM;
 					}
 				}
@@ -591,6 +602,7 @@ namespace PrideZa.AdvanceSteel
 							else
 							{
 								Trace.TraceError("Missing selection");
+								DocumentManager.UnlockCurrentDocument();
 								return null;
 							}
 						}
@@ -631,6 +643,7 @@ namespace PrideZa.AdvanceSteel
 						failedModelBIM.Results = null;
 						failedModelBIM.Items = null;
 						failedModelBIM.Messages = messages;
+						DocumentManager.UnlockCurrentDocument();
 						return failedModelBIM;
 					}
 				}
