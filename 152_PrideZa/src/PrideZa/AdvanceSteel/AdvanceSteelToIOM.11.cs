@@ -98,7 +98,7 @@ namespace PrideZa.AdvanceSteel
 
             double directionX = orientY.X;
             double directionY = orientY.Y;
-            orientY.X = directionY;
+            orientY.X = -directionY;
             orientY.Y = directionX;
 
             // Corners are built in order left, right, right, left, so the four points trace the
