@@ -88,7 +88,7 @@ namespace PrideZa.AdvanceSteel
 			foreach (Point3D point in openModel.Point3D)
 			{
 				Point3D point3 = point;
-				if (point3.Id == connection.Node.Id)
+				if (connection != null && point3.Id == connection.Node.Id)
 				{
 					nodePointIom = point3;
 				}
@@ -261,10 +261,9 @@ namespace PrideZa.AdvanceSteel
 					double distFromStartNotch = objectPointNotch.DistanceTo(beamEndPoint);
 					double distFromEndNotch = objectPointNotch.DistanceTo(beamStartPoint);
 					Beam.eEnd pointNotchEnd;
-					// When the node is equally far from both beam ends, within 1e-10, the start
-					// end is used; otherwise the end end. Only shortenings on that end become
-					// cuts.
-					if (Tolerances.IsEqual(distFromStartNotch, distFromEndNotch, 1e-10))
+					// When the node is nearer the beam's start point, the start end is used;
+					// otherwise the end end. Only shortenings on that end become cuts.
+					if (distFromEndNotch < distFromStartNotch)
 					{
 						pointNotchEnd = Beam.eEnd.kStart;
 					}
