@@ -30,9 +30,9 @@ namespace PrideZa.AdvanceSteel
 		{
 			MatConcrete matConcrete = new MatConcreteEc2();
 
-			// Elastic is scaled by 1e6, so 210 becomes 2.1e+08; the NaN check below only catches a
-			// NaN Elastic.
-			double matElasticModulus = (astorMaterialConcrete.Elastic ?? 210) * 1000000;
+			// Elastic is scaled by 1e6, so the default 210000 becomes 2.1e+11; the NaN check below
+			// only catches a NaN Elastic.
+			double matElasticModulus = (astorMaterialConcrete.Elastic ?? 210000) * 1000000;
 			// M0 is scaled by 1e9 when positive; a null, zero or negative M0 falls back to 7850.
 			double density = (astorMaterialConcrete.M0 ?? 0) > 0 ? (astorMaterialConcrete.M0 ?? 0) * 1000000000 : 7850;
 
@@ -90,9 +90,9 @@ namespace PrideZa.AdvanceSteel
 		private MatSteel GetSteelMaterial(SyneLin.OpenModel.OpenModel openSteelModel, string steelMaterialName)
 		{
             MatSteel matSteel = new MatSteelEc2();
-			// These defaults are in the same units as the converted values: E 2.1e+08, fu
+			// These defaults are in the same units as the converted values: E 2.1e+11, fu
 			// 4.30e+08, fy 2.75e+08, density 7850, Poisson ratio 0.3.
-			matSteel = CreateSteelMaterial(openSteelModel, steelMaterialName, matSteel, 2.1e+08, 4.30E+08, 2.75E+08, 7850,
+			matSteel = CreateSteelMaterial(openSteelModel, steelMaterialName, matSteel, 2.1e+11, 4.30E+08, 2.75E+08, 7850,
 				0.3);
 			return matSteel;
 		}
@@ -100,13 +100,11 @@ namespace PrideZa.AdvanceSteel
 		private MatSteel GetSteelMaterial(SyneLin.OpenModel.OpenModel openSteelModel, ASDataObjects.AstorBase.Material astorMaterialICCS)
 		{
             MatSteel matSteel = new MatSteelEc2();
-			var matElasticModulus = (astorMaterialICCS.Elastic ?? 210) * 1000000;
-			// fu reads FCd when FCt is present, and falls back to 430 MPa only when FCt is null; a
-			// null FCd with a non-null FCt throws here.
-			var fu = (astorMaterialICCS.FCt.HasValue ? astorMaterialICCS.FCd.Value : 430) * 1000000;
-			// fy reads FCt when FCd is present, and falls back to 275 MPa only when FCd is null; a
-			// null FCt with a non-null FCd throws here.
-			var fy = (astorMaterialICCS.FCd.HasValue ? astorMaterialICCS.FCt.Value : 275) * 1000000;
+			var matElasticModulus = (astorMaterialICCS.Elastic ?? 210000) * 1000000;
+			// fu reads FCd when FCd is present, and falls back to 430 MPa when FCd is null.
+			var fu = (astorMaterialICCS.FCd.HasValue ? astorMaterialICCS.FCd.Value : 430) * 1000000;
+			// fy reads FCt when FCt is present, and falls back to 275 MPa when FCt is null.
+			var fy = (astorMaterialICCS.FCt.HasValue ? astorMaterialICCS.FCt.Value : 275) * 1000000;
 			var density = (astorMaterialICCS.M0 ?? 0) > 0 ? (astorMaterialICCS.M0 ?? 0) * 1000000000 : 7850;
 
             matSteel = CreateSteelMaterial(openSteelModel, astorMaterialICCS.Name, matSteel, matElasticModulus, fu, fy, density,
