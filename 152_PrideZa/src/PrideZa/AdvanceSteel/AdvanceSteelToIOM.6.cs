@@ -252,9 +252,9 @@ namespace PrideZa.AdvanceSteel
             // below.
             pointNode = ConversionPointIdTable.GetOpenConnectionId(strCoord1 + strCoord2 + strCoord3);
 
-            // Stored points hold scaled coordinates, while this compares them with the unscaled
-            // input values and uses exact equality, not IsEqual.
-            newPt = openStructModel.Point3D.Find(point3D => (point3D.X == point1.X) && (point3D.Y == point1.Y) && (point3D.Z == point1.Z));
+            // Stored points hold scaled coordinates, so the input values are scaled the same way
+            // before the exact comparison.
+            newPt = openStructModel.Point3D.Find(point3D => (point3D.X == point1.X * 0.001) && (point3D.Y == point1.Y * 0.001) && (point3D.Z == point1.Z * 0.001));
             if (newPt != null)
             {
                 return newPt;
