@@ -20,7 +20,7 @@ namespace PrideZa.AdvanceSteel
             Autodesk.AdvanceSteel.Geometry.Point3d sp = default;
             Autodesk.AdvanceSteel.Geometry.Vector3d vr = default, v = default, n = default;
             // The weld location is taken from the origin of the weld's coordinate system.
-            weld.CS.GetCoordSystem(ref sp, ref vr, ref v, ref n);
+            weld.CS.GetCoordSystem(out sp, out vr, out v, out n);
             WeldData wf = w;
             SyneLin.OpenModel.Geometry3D.Point3D wb = new SyneLin.OpenModel.Geometry3D.Point3D();
             // CAD coordinates are scaled by 0.001 into model metres, so 1500 becomes 1.5.
