@@ -16,7 +16,7 @@ namespace PrideZa.AdvanceSteel
     {
     }
 
-    [CommandMethod("TEST_GROUP", "ConCheckRUS", "ConCheckRUS", CommandFlags.Public | CommandFlags.UsePickSet)]
+    [CommandMethod("TEST_GROUP", "ConCheckCHN", "ConCheckCHN", CommandFlags.Public | CommandFlags.UsePickSet)]
     public void Create()
     {
       RunCheck();
