@@ -65,8 +65,8 @@ namespace PrideZa.AdvanceSteel
 		internal void RunCheck()
 		{
 			logger.LogTrace("ConCheckCmdBase.Action");
-			// Each run adds the handler again, so after several runs it is registered several
-			// times.
+			// Each run removes the handler before adding it, so it stays registered only once.
+			AppDomain.CurrentDomain.AssemblyResolve -= CurrentDomain_AssemblyResolve;
 			AppDomain.CurrentDomain.AssemblyResolve += CurrentDomain_AssemblyResolve;
 
 			new TraceSource("main").TraceInformation("Resource file " + this.GetResourceFile(this.DesignCode));
