@@ -38,6 +38,8 @@ namespace PrideZa.AdvanceSteel
       logger.Debug(GetLogPath(2687));
 
       FeaturedObjects.Start();
+      try
+      {
       using (Autodesk.AdvanceSteel.CADAccess.Transaction Tr = Autodesk.AdvanceSteel.CADAccess.TransactionManager.StartTransaction())
       {
         try
@@ -78,7 +80,11 @@ namespace PrideZa.AdvanceSteel
           AdvanceSteel.UI.ASUIRender.DisplayMessage(CalculationCommand.GetExceptionMessageTree(ex, 10));
         }
       }
-      FeaturedObjects.Finish();
+      }
+      finally
+      {
+        FeaturedObjects.Finish();
+      }
     }
   }
 }
