@@ -24,8 +24,15 @@ namespace PrideZa.AdvanceSteel
 				// The converter is disposed right after reading the data and before any dialog is
 				// shown.
 				ModelConverter cadWrapper = new ModelConverter(SyneLin.WsLibCssService.CodeType.EUROCODE);
-				ConDataContract conData = cadWrapper.GetConnectionData(false);
-				cadWrapper.Dispose();
+				ConDataContract conData;
+				try
+				{
+					conData = cadWrapper.GetConnectionData(false);
+				}
+				finally
+				{
+					cadWrapper.Dispose();
+				}
 				
 				// A null result ends the command quietly, with the finally still unlocking the
 				// document.
