@@ -61,11 +61,14 @@ namespace PrideZa.AdvanceSteel
 					}
 
 					XmlSerializer xmlSerializer = new XmlSerializer(typeof(PrideZa.CADCommon.SelectionDescriptorSerializable));
-					FileStream fs = new FileStream(selectedFilePath, FileMode.Open, FileAccess.Read, FileShare.Read);
-					// The file must deserialize as SelectionDescriptorSerializable. Otherwise the
-					// exception reaches the catch below.
-					PrideZa.CADCommon.SelectionDescriptorSerializable selectionDesc = (PrideZa.CADCommon.SelectionDescriptorSerializable)xmlSerializer.Deserialize(fs);
-					fs.Close();
+					PrideZa.CADCommon.SelectionDescriptorSerializable selectionDesc;
+					using (FileStream fs = new FileStream(selectedFilePath, FileMode.Open, FileAccess.Read, FileShare.Read))
+					{
+						// The file must deserialize as SelectionDescriptorSerializable. Otherwise the
+						// exception reaches the catch below.
+						selectionDesc = (PrideZa.CADCommon.SelectionDescriptorSerializable)xmlSerializer.Deserialize(fs);
+						fs.Close();
+					}
 					PrideZa.CADCommon.SelectionDescriptor selectionDescriptor = new PrideZa.CADCommon.SelectionDescriptor();
 					selectionDescriptor.FromSerializable(selectionDesc);
 
