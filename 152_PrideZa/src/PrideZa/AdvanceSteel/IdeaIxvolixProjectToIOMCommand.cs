@@ -65,9 +65,12 @@ namespace PrideZa.AdvanceSteel
           // The file must hold a SelectionDescriptorSerializable as written by ConIxvolix. Malformed
           // XML throws and is reported by the catch below.
           var serializer = new XmlSerializer(typeof(SelectionDescriptorSerializable));
-          System.IO.FileStream fs = new System.IO.FileStream(modelPath, System.IO.FileMode.Open,System.IO.FileAccess.Read, System.IO.FileShare.Read);
-          SelectionDescriptorSerializable o = (SelectionDescriptorSerializable)serializer.Deserialize(fs);
-          fs.Close();
+          SelectionDescriptorSerializable o;
+          using (System.IO.FileStream fs = new System.IO.FileStream(modelPath, System.IO.FileMode.Open,System.IO.FileAccess.Read, System.IO.FileShare.Read))
+          {
+            o = (SelectionDescriptorSerializable)serializer.Deserialize(fs);
+            fs.Close();
+          }
 
           SelectionDescriptor selection = new SelectionDescriptor();
           selection.InitFromSerializableSel(o);
