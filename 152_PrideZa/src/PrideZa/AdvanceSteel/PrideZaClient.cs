@@ -49,6 +49,7 @@ namespace PrideZa.AdvanceSteel
             {
                 // Registered before the factory is used so its dependent assemblies can be
                 // resolved.
+                AppDomain.CurrentDomain.AssemblyResolve -= AssemblyResolver.Domain_AssemblyResolve;
                 AppDomain.CurrentDomain.AssemblyResolve += AssemblyResolver.Domain_AssemblyResolve;
 
                 GrpcBimHostingFactory grpcBimHostingFactory = new GrpcBimHostingFactory(_dispatcher, pluginLogger);
