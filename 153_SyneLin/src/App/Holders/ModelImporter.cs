@@ -83,8 +83,8 @@ namespace App.Holders
                             }
                         }
                         // The project stream is only consumed when it is present and this settings
-                        // check passes. The disposal step at line 124 uses the same test, so a
-                        // stream that was never read is also never disposed here.
+                        // check passes. The disposal step at line 124 disposes it when asked to,
+                        // even if it was never read here.
                         if (projectStream != null && Relay05.Call(context.ImportSettings))
                         {
                             if (context.ImportSettings != null)
@@ -147,7 +147,7 @@ namespace App.Holders
                             {
                                 Holder087.Call(dataStream);
                             }
-                            if (projectStream != null && Relay05.Call(context.ImportSettings))
+                            if (projectStream != null)
                             {
                                 Holder087.Call(projectStream);
                             }
@@ -330,9 +330,12 @@ namespace App.Holders
                     StaticHolder126.Call(project);
                 }
             }
-            // ConvertModel always passes its extra viewer argument and no link. It also starts the
-            // viewer even when the write returned null.
-            RunViewerAndWait(outputPath, importSettings, StringTable.Get(307), null);
+            // ConvertModel always passes its extra viewer argument and no link. It starts the
+            // viewer only when the write returned a path.
+            if (!Holder043.Invoke(outputPath))
+            {
+                RunViewerAndWait(outputPath, importSettings, StringTable.Get(307), null);
+            }
             return outputPath;
         }
         internal static string WriteConvertedModel(GALVENO.Services.Common.IServiceInputParam serviceParam, SyneLin.OpenModel.Connection.IdeaConImportSettings importSettings, string outputPath, List<int> connectionIds, byte[] modelBytes, SyneLin.OpenModel.OpenModel openModel)
