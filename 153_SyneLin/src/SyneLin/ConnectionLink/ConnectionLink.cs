@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Runtime.ExceptionServices;
 using System.Reflection;
 using System.Xml.Serialization;
 using App.Holders;
@@ -158,6 +159,9 @@ namespace SyneLin.ConnectionLink
 				aThread.SetApartmentState(ApartmentState.STA);
 				aThread.Start(parameters);
 				mre.WaitOne();
+				var openError = parameters.OfType<Exception>().FirstOrDefault();
+				if (openError != null)
+					ExceptionDispatchInfo.Capture(openError).Throw();
 			}
 		}
 
@@ -178,11 +182,19 @@ namespace SyneLin.ConnectionLink
 				existingConProjStream = new MemoryStream((byte[])((Tuple<string, Object>)existingConProj).Item2);
 			}
 
-			cl.OpenIdeaConnection(iomStream, null, existingConProjStream, null, null, false);
-			
-			// If the open throws, this line is never reached and the caller waits on the event for
-			// ever, since nothing else sets it.
-			mre.Set();
+			try
+			{
+				cl.OpenIdeaConnection(iomStream, null, existingConProjStream, null, null, false);
+			}
+			catch (Exception e)
+			{
+				// The failure is handed back to the waiting caller, which rethrows it.
+				parameters.Add(e);
+			}
+			finally
+			{
+				mre.Set();
+			}
 		}
 		
 		
@@ -273,29 +285,35 @@ namespace SyneLin.ConnectionLink
 				OpenIdeaConnectionService();
 				startService = true;
 			}
-			ConProjectInfo cpi = m_svcClient.connectionSrv_GetConnectionProject().GetProjectInfo();
+			try
+			{
+				ConProjectInfo cpi = m_svcClient.connectionSrv_GetConnectionProject().GetProjectInfo();
 
-			//serialize the ConProjectInfo object to string to send it via webservice
-			XmlSerializer ser = new XmlSerializer(typeof(ConProjectInfo));
-			String retObj = String.Empty;
-			using (MemoryStream stream = new MemoryStream())
-			{
-				ser.Serialize(stream, cpi);
-				stream.Position = 0;
-				retObj = new StreamReader(stream).ReadToEnd();
-			}
-			if ((m_svcClient != null) && startService)
-			{
-				try
+				//serialize the ConProjectInfo object to string to send it via webservice
+				XmlSerializer ser = new XmlSerializer(typeof(ConProjectInfo));
+				String retObj = String.Empty;
+				using (MemoryStream stream = new MemoryStream())
 				{
-					m_svcClient.CloseClient();
-					m_svcClient = null;
+					ser.Serialize(stream, cpi);
+					stream.Position = 0;
+					retObj = new StreamReader(stream).ReadToEnd();
 				}
-				catch
+				return retObj;
+			}
+			finally
+			{
+				if ((m_svcClient != null) && startService)
 				{
+					try
+					{
+						m_svcClient.CloseClient();
+						m_svcClient = null;
+					}
+					catch
+					{
+					}
 				}
 			}
-			return retObj;
 		}
 
 		public String GetConnectionDataXML(Guid connectionId)
@@ -308,30 +326,35 @@ namespace SyneLin.ConnectionLink
 				startService = true;
 			}
 
-			ConnectionData cd = m_svcClient.connectionSrv_getConnectionData(connectionId);
-			
-			//serialize the ConnectionData object to string to send it via webservice
-			XmlSerializer ser = new XmlSerializer(typeof(ConnectionData));
-			String retObj = String.Empty;
-			using (MemoryStream stream = new MemoryStream())
+			try
 			{
-				ser.Serialize(stream, cd);
-				stream.Position = 0;
-				retObj = new StreamReader(stream).ReadToEnd();
+				ConnectionData cd = m_svcClient.connectionSrv_getConnectionData(connectionId);
+				
+				//serialize the ConnectionData object to string to send it via webservice
+				XmlSerializer ser = new XmlSerializer(typeof(ConnectionData));
+				String retObj = String.Empty;
+				using (MemoryStream stream = new MemoryStream())
+				{
+					ser.Serialize(stream, cd);
+					stream.Position = 0;
+					retObj = new StreamReader(stream).ReadToEnd();
+				}
+				return retObj;
 			}
-			
-			if ((m_svcClient != null) && startService)
+			finally
 			{
-				try
+				if ((m_svcClient != null) && startService)
 				{
-					m_svcClient.CloseClient();
-					m_svcClient = null;
-				}
-				catch
-				{
+					try
+					{
+						m_svcClient.CloseClient();
+						m_svcClient = null;
+					}
+					catch
+					{
+					}
 				}
 			}
-			return retObj;
 		}
 
 		public void CalculateIdeaConnection(string conProjFileName, IdeaConImportSettings importSettings)
@@ -489,6 +512,7 @@ namespace SyneLin.ConnectionLink
 			else
 			{
 				GetCheckResultsFilename();
+				calculateIdeaConnection();
 				return m_tempConCheckResultsString;
 			}
 		}
@@ -710,8 +734,14 @@ namespace SyneLin.ConnectionLink
         public static void SaveAsIdeaProject(string projectFileName, SyneLin.OpenModel.OpenModel openModel, OpenModelResult openRresult, IdeaConImportSettings importSettings)
         {
             IIdeaProject ideaProject = IdeaProjectConstructor.CreateIdeaProject(openModel, openRresult, null);
-            ideaProject.SaveAs(projectFileName);
-            ideaProject.Close();
+            try
+            {
+                ideaProject.SaveAs(projectFileName);
+            }
+            finally
+            {
+                ideaProject.Close();
+            }
         }
 
         #endregion // Private methods
