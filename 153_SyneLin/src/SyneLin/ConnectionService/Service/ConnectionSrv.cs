@@ -167,6 +167,7 @@ namespace SyneLin.ConnectionService.Service
 
             }
 
+            m_connProviderService?.CloseService();
             IWsServiceCallback callback = new WsServiceCallbackAdapter(ProgressCallback);
             m_connProviderService = new ConDataProviderService(callback, null);
             m_IdeakhonnectionService = m_connProviderService;
@@ -365,13 +366,12 @@ namespace SyneLin.ConnectionService.Service
             initData.InitData = conData;
 
             byte[] result = null;
-            // The callback assigns result only when the asynchronous open completes; the method
-            // returns right after Begin without waiting, so result is null unless the service
-            // completed synchronously. DefaultWaitTime is not used here.
-            IAsyncResult res = m_IdeakhonnectionService.BeginOpenAndInitializeService(initData, r => result = m_IdeakhonnectionService.EndOpenAndInitializeService(r), null);
+            // End waits for the asynchronous open to complete and returns its data.
+            // DefaultWaitTime is not used here.
+            IAsyncResult res = m_IdeakhonnectionService.BeginOpenAndInitializeService(initData, null, null);
+            result = m_IdeakhonnectionService.EndOpenAndInitializeService(res);
 
-            // Logs only whether result was already set at this point, not whether the open later
-            // succeeds.
+            // Logs whether the open returned data.
             m_logger.Information($"OpenConnectionService result: {result != null}");
 
             return result;
@@ -406,11 +406,13 @@ namespace SyneLin.ConnectionService.Service
         /// <returns></returns>
         public CheckResultsData GetDetailedConResultsData(Guid connectionId, String culture = "en-US")
         {
+            var currentUICulture = Thread.CurrentThread.CurrentUICulture;
+            var currentCulture = Thread.CurrentThread.CurrentCulture;
             try
             {
                 // An unknown culture name makes CreateSpecificCulture throw, and both thread
-                // cultures then fall back to en-US. Unlike GetConnectionResultsData, the changed
-                // culture is never restored and stays on the calling thread.
+                // cultures then fall back to en-US. As in GetConnectionResultsData, the previous
+                // cultures are restored after the call.
                 Thread.CurrentThread.CurrentUICulture = CultureInfo.CreateSpecificCulture(culture);
                 Thread.CurrentThread.CurrentCulture = CultureInfo.CreateSpecificCulture(culture);
             }
@@ -419,7 +421,15 @@ namespace SyneLin.ConnectionService.Service
                 Thread.CurrentThread.CurrentUICulture = CultureInfo.CreateSpecificCulture("en-US");
                 Thread.CurrentThread.CurrentCulture = CultureInfo.CreateSpecificCulture("en-US");
             }
-            return m_connProviderService.GetDetailedConResultsSync(connectionId);
+            try
+            {
+                return m_connProviderService.GetDetailedConResultsSync(connectionId);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentUICulture = currentUICulture;
+                Thread.CurrentThread.CurrentCulture = currentCulture;
+            }
         }
         
         /// <summary>
