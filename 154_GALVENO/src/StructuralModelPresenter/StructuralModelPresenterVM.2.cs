@@ -295,11 +295,11 @@ namespace GALVENO.StructuralModelPresenter
           ActiveMember = value as IModelItem;
         } else if (ValueSelectionCheckType == ValueSelectionCheckType.GroupItemSelection) {
 
-          // Clearing the active member and redrawing happen only when a group was already selected
-          // before this assignment, so the first group selection skips them.
+          // Clearing the active member and redrawing happen when a group was selected before or
+          // after this assignment.
           bool groupWasActive = ActualGroupInList != null;
           ActualGroupInList = value as ICheckMember;
-          if (groupWasActive) {
+          if (groupWasActive || ActualGroupInList != null) {
             ClearActiveMember();
             NotifyActiveMemberChanged();
             if (StructModelVM != null) {
