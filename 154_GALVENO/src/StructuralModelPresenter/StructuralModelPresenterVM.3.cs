@@ -255,16 +255,18 @@ namespace GALVENO.StructuralModelPresenter
 			{
 				return null;
 			}
-			// Only the text before the first dot is matched.
-			string text = command.Split(new char[1] { '.' }, StringSplitOptions.RemoveEmptyEntries)[0];
+			// Only the text before the first dot is matched, or before the second dot for
+			// Design, CSNonLinear and Check commands.
+			string[] parts = command.Split(new char[1] { '.' }, StringSplitOptions.RemoveEmptyEntries);
+			string text = parts.Length > 1 && (parts[0] == "Design" || parts[0] == "CSNonLinear" || parts[0] == "Check") ? parts[0] + "." + parts[1] : parts[0];
 			switch (text)
 			{
 			case "Design.Plate_1-Stresses":
 			case "CSNonLinear.ConcreteMemb":
 			case "Check.ConcreteMember":
+			case "Member_1-InternalForces":
 				return serviceProviderResults;
 			case "Plate_2-InternalForces":
-			case "Member_1-InternalForces":
 			case "CSNonLinear.Member_1":
 				return serviceProviderResults2D;
 			case "Check.ConcretePlateStress":
