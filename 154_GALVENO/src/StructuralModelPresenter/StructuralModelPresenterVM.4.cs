@@ -303,6 +303,7 @@ namespace GALVENO.StructuralModelPresenter
 					// The exception is absorbed and the issue list is read from its Data; this is
 					// null if the entry is missing or holds another type.
 					importIssues = ex.Data[StringTable.Get(44866)] as List<INonConformityIssues>;
+					Presenter.concreteModel = null;
 				}
 				catch (Exception ex2)
 				{
