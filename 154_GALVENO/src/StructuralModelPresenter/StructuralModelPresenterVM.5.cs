@@ -80,7 +80,7 @@ namespace GALVENO.StructuralModelPresenter
               // only when that class has selected items.
               resultsContainer.GetElements().TryGetValue(this.Owner.selectedContainerItem.Id, out resultClass);
 
-              return resultClass.SelectedItems.Any();
+              return resultClass != null && resultClass.SelectedItems.Any();
             }
         }
       }
