@@ -2,6 +2,7 @@ using CI.Geometry3D;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Windows.Data;
 using GALVENO.StructModel.Structure;
 using CI.Common.CheckMember;
@@ -45,7 +46,7 @@ namespace GALVENO.StructuralModelPresenterGUI.StructuralPresenterView.Converter
 					// shows "ST_" plus the count, e.g. 4 gives "ST_4".
 					if (connected.Count == 1)
 						return Convert(value: connected[0], targetType, parameter, culture);
-					else if (connected is IList<ISubStructure>)
+					else if (connected is IList<ISubStructure> || connected.All(item => item is ISubStructure))
 						return "ST_" + connected.Count;
 				}
 			}
