@@ -37,7 +37,7 @@ namespace GALVENO.StructuralModelPresenterGUI.StructuralPresenterView.Converter
 				return Strings.GENERAL_05;
 			}
 
-			IList<object> connected = value as IList<object>;
+			System.Collections.IList connected = value as System.Collections.IList;
 			if (connected != null)
 			{
 				if (connected.Count > 0)
