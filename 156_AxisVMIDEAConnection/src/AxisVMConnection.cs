@@ -162,6 +162,12 @@ namespace AxisVM_IDEA_Connection
                     ideaExport.SelectedMembers = my_selectedMb;
                     ideaExport.SelectedNodes = my_selectedNd;
                     // connection import
+                    // Refresh materials and cross-sections before loading, so the table saved
+                    // below already holds the merged entries.
+                    if (IxvolixRun == false)
+                    {
+                        UpdateMaterialsCssFromPrideZa();
+                    }
                     ConversionTable conversionTable = this.GetConversionTable();
                     ideaExport.ConversionTableData = conversionTable;
                     try
@@ -319,7 +325,7 @@ namespace AxisVM_IDEA_Connection
                         ideaExport.GetActSelection(ref selectedMembers, ref selectedNodes, "ideasmem", ref errorMsg);
                         foreach (AxisVMPoint3D nd in selectedNodes)
                         {
-                            if (bimModel.Items.FirstOrDefault(c => c.Id == nd.id) == null)
+                            if (bimModel.Items.FirstOrDefault(c => c.Id == nd.id && c.Type == BIMItemType.Node) == null)
                             {
                                 bimModel.Items.Add(new BIMItemId() { Id = nd.id, Type = BIMItemType.Node });
                             }
@@ -398,10 +404,12 @@ namespace AxisVM_IDEA_Connection
             if (File.Exists(path))
             {
                 XmlSerializer xmlSerializerr = new XmlSerializer(typeof(ConversionTable));
-                FileStream fileStreamm = new FileStream(path, FileMode.Open);
-                XmlReader rd = XmlReader.Create(fileStreamm);
-                conversionTable = xmlSerializerr.Deserialize(rd) as ConversionTable;
-                fileStreamm.Close();
+                using (FileStream fileStreamm = new FileStream(path, FileMode.Open))
+                using (XmlReader rd = XmlReader.Create(fileStreamm))
+                {
+                    conversionTable = xmlSerializerr.Deserialize(rd) as ConversionTable;
+                    fileStreamm.Close();
+                }
             }
             else
             {
@@ -527,7 +535,8 @@ namespace AxisVM_IDEA_Connection
         {
             IList<int> nodes = new List<int>();
             IList<int> members = new List<int>();
-            IdeaExport ideaExport = new IdeaExport(iAxAppPtr);
+            using (IdeaExport ideaExport = new IdeaExport(iAxAppPtr))
+            {
             if (items != null)
                 foreach (BIMItemId item in items)
                 {
@@ -545,6 +554,7 @@ namespace AxisVM_IDEA_Connection
                 }
 
             ideaExport.SetActSelection(members, nodes);
+            }
         }
 
         /// <summary>
