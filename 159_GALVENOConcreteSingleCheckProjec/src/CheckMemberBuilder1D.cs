@@ -129,7 +129,7 @@ namespace GALVENO.Concrete.SingleCheckProject.Builder
 
         internal ICollection<SegmentResult> GetResultSegments()
         {
-            return MergeIntervals(BuildSystemLengthPartInterval(false), BuildSystemLengthPartInterval(false));
+            return MergeIntervals(BuildSystemLengthPartInterval(false), BuildSystemLengthPartInterval(true));
         }
 
         internal IConcreteMemberData GetConcreteMemberData()
@@ -195,13 +195,17 @@ namespace GALVENO.Concrete.SingleCheckProject.Builder
 
                                 var newIndex = secondList.IndexOf(intervalAtOffset);
                                 secondList.Insert(newIndex, midInterval);
-                                // The matched segment is cut back to end where the middle one
-                                // starts. Its length shrinks by the same amount, so the lengths
-                                // along the list still add up, and the new boundary is marked not
-                                // fixed.
-                                intervalAtEnd.End = midInterval.Start;
-                                intervalAtEnd.IsEndFixed = false;
-                                intervalAtEnd.Length -= midInterval.Length;
+                                // The segment before the middle one is cut back to end where the
+                                // middle one starts. Its length shrinks by the same amount, so the
+                                // lengths along the list still add up, and the new boundary is
+                                // marked not fixed.
+                                if (newIndex > 0)
+                                {
+                                    Segment intervalBefore = secondList[newIndex - 1];
+                                    intervalBefore.End = midInterval.Start;
+                                    intervalBefore.IsEndFixed = false;
+                                    intervalBefore.Length -= midInterval.Length;
+                                }
                             }
                         }
                     }
