@@ -114,9 +114,9 @@ namespace GALVENO.Concrete.SingleCheckProject.Builder
                     return checksInConcreteTension != null && checksInConcreteTension.Count > 0;
                 }
 
-                // Only a stretch whose start matches P within lm adds its limitation, and only if
-                // it has nonzero length; P strictly inside a stretch does not match.
-                if (Math.Abs(P - item.Location) < lm)
+                // Only a stretch starting at or before P, within lm, adds its limitation, and only
+                // if P lies before its end; P strictly inside a stretch matches too.
+                if (P > item.Location || Math.Abs(P - item.Location) < lm)
                 {
                     if (P < item.Magnitude && Math.Abs(P - item.Magnitude) > lm)
                     {
@@ -160,8 +160,7 @@ namespace GALVENO.Concrete.SingleCheckProject.Builder
                 }
                 else if (item.Location > last.Magnitude && Math.Abs(item.Location - last.Magnitude) > 1e-10)
                 {
-                    _concreteTensionRegionBoundary.Remove(last);
-                    _concreteTensionRegionBoundary.Add(new LimitPoint(last.Location, item.Magnitude, default(CheckLimitation)));
+                    _concreteTensionRegionBoundary.Add(item);
                 }
                 else if (item.Location < last.Magnitude && Math.Abs(item.Location - last.Magnitude) > 1e-10)
                 {
@@ -191,8 +190,7 @@ namespace GALVENO.Concrete.SingleCheckProject.Builder
 
             if (item.Location > last.Magnitude && Math.Abs(item.Location - last.Magnitude) > 1e-10)
             {
-                _concreteTensionRegionBoundary.Remove(last);
-                _concreteTensionRegionBoundary.Add(new LimitPoint(last.Location, item.Magnitude, default(CheckLimitation)));
+                _concreteTensionRegionBoundary.Add(item);
                 return;
             }
 
