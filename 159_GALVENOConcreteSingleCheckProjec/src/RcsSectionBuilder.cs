@@ -49,7 +49,7 @@ namespace GALVENO.Concrete.SingleCheckProject.Builder
 			{
 				string s = ex.Message;
 
-				Exception iex = ex;
+				Exception iex = ex.InnerException;
 				while (iex != null)
 				{
 					s = string.Format("{0}\r\n{1}", s, iex.Message);
