@@ -284,7 +284,7 @@ namespace SyneLin.MprlModel.StorageManager
 
 								ideaLogger.LogTrace($"Adding storage to cache.");
 								storageCache.Add(type, axisStorage);
-								return perstStorage;
+								return axisStorage;
 							}
 						default:
 							{
@@ -329,13 +329,16 @@ namespace SyneLin.MprlModel.StorageManager
         /// </summary>
 		public void CloseAll()
 		{
-			foreach (var s in this.storageCache.Values)
+			lock (padlock)
 			{
-				s.Close();
+				foreach (var s in this.storageCache.Values)
+				{
+					s.Close();
+				}
+				// After clearing, the next GetStorageByType call for any type opens it again from its
+				// file.
+				this.storageCache.Clear();
 			}
-			// After clearing, the next GetStorageByType call for any type opens it again from its
-			// file.
-			this.storageCache.Clear();
 		}
 
 		#endregion
