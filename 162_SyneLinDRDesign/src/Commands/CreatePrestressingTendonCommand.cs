@@ -215,7 +215,8 @@ namespace SyneLin.DRDesign.Commands
 		private static void FillReinforcementGroup(ITendon2D tendon, IScriptExecutionContext context, MemberPart2D memberPart2D, object param,
 			TendonAnchor2D anchor, AnchorInputData anchorData, Point anchorPoint, IDRModel2D model, int mainModel, string rangeName)
 		{
-			double covering = Member2DHelper.FillMemberData(context).Covering;
+			IDRDesignMemberData memberData = Member2DHelper.FillMemberData(context);
+			double covering = memberData != null ? memberData.Covering : 0.05;
 			IEnumerable<Wall2D> walls = model.GetMemberAndPoyronSet().Members.OfType<Wall2D>();
 			// Union of all wall regions; the anchor zone has to lie within it.
 			IRegion2D region = PolygonOperation.UnionRegions(walls.Select(wall => wall.Region), true, null, null);
@@ -821,10 +822,10 @@ namespace SyneLin.DRDesign.Commands
 						// When covering leaves no room, spacing is based on the thickness alone.
 						if (Math2D.IsLessThanOrEqual(initialCovering, 0, 1e-3) || Math2D.IsLessThanOrEqual(incrementCovering, 0, 1e-3))
 						{
-							incrementCovering = Math2D.IsGreaterThan(item.Diameter, minimalOutCovering, 1e-3)
+							incrementCovering = Math2D.IsLessThan(item.Diameter, minimalOutCovering, 1e-3)
 								? (minimalOutCovering - item.Diameter) / (amount - 1)
 								: minimalOutCovering;
-							initialCovering = Math2D.IsGreaterThan(item.Diameter, minimalOutCovering, 1e-3)
+							initialCovering = Math2D.IsLessThan(item.Diameter, minimalOutCovering, 1e-3)
 								? minimalOutCovering / 2 - item.Diameter / 2
 								: minimalOutCovering / 2;
 						}
