@@ -259,7 +259,7 @@ namespace SyneLin.DRDesign.Commands
                 null,
                 null);
 
-              if (reinforcement2 == null)
+              if (reinforcement2 == null || reinforcement2.Count <= 0)
               {
                 continue;
               }
