@@ -412,7 +412,7 @@ namespace SyneLin.DRDesign
                     {
                         var softeningCoords = this.softeningDiagram[0];
                         // Records whether the first point is exactly (0, 1); the loop also looks
-                        // for this point later. The flag is not used in the result.
+                        // for this point later. A diagram without this point fails validation.
                         bool firstStrainValueIsZero = CompareUtils.IsEqual(new Point(softeningCoords.X, softeningCoords.Y).X, 0.0, 1e-08) &&
                                 CompareUtils.IsEqual(new Point(softeningCoords.X, softeningCoords.Y).Y, 1.0, 1e-08);
                         // This flag stops the non-increasing-strain failure from being recorded
@@ -483,6 +483,11 @@ namespace SyneLin.DRDesign
 									firstStrainValueIsZero = true;
 								}
 							}
+						}
+
+						if (!firstStrainValueIsZero)
+						{
+							result = false;
 						}
                     }
                     else
