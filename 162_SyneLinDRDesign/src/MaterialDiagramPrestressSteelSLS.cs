@@ -34,15 +34,15 @@ namespace SyneLin.DRDesign
         protected MaterialDiagramPrestressSteelSLS(ICalculationSetup concreteSetup)
             : base(concreteSetup)
         {
-            // Both constructors set CombinationType to ULS. This one leaves the diagram null, so
+            // Both constructors set CombinationType to SLS. This one leaves the diagram null, so
             // validation reports IssueMaterialNoDiagram, and the stress and strain lookups return
             // NaN.
-            CombinationType = CombinationType.ULS;
+            CombinationType = CombinationType.SLS;
             userDiagram = false;
         }
 
         protected MaterialDiagramPrestressSteelSLS(DRMaterial material, PrestressingDiagram diagram, ICalculationSetup concreteSetup, bool userDiagram)
-            : base(CombinationType.ULS, material, concreteSetup)
+            : base(CombinationType.SLS, material, concreteSetup)
         {
             this.userDiagram = userDiagram;
             this.diagram = diagram;
@@ -584,7 +584,7 @@ namespace SyneLin.DRDesign
             // Rebuilds the right branch after the origin. delta[i] spans factorsForStrains[i] to
             // factorsForStrains[i + 1], so its end point uses index i + 1. Stress again
             // accumulates from zero.
-            for (int i = zeroIndex + 1; i < delta.Count; i++)
+            for (int i = zeroIndex; i < delta.Count; i++)
             {
                 double pX = pY + delta[i].Item1 * delta[i].Item2;
                 result.AddPoint(new Point(factorsForStrains[i + 1].Item1, pX));
