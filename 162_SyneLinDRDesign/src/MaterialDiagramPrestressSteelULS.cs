@@ -463,7 +463,7 @@ namespace SyneLin.DRDesign
             sum = 0;
             // geom_weights[i] covers the interval from pts[i] to pts[i+1], so each accumulated
             // stress is placed at pts[i+1].
-            for (int i = last + 1; i < geom_weights.Count(); i++)
+            for (int i = last; i < geom_weights.Count(); i++)
             {
                 var currSum = sum + geom_weights[i].Item1 * geom_weights[i].Item2;
                 res.Add(new Point(pts[i + 1].Item1, currSum));
