@@ -1261,8 +1261,8 @@ namespace SyneLin.DRDesign
 			drMaterialReinforcementEc2.IsBondedTendon = materialPrestressSteelEC.IsBondedTendon;
 			drMaterialReinforcementEc2.Ratio1 = materialPrestressSteelEC.Ratio1;
 			drMaterialReinforcementEc2.Ratio2 = materialPrestressSteelEC.Ratio2;
-			// The assignment is made on the library material, not on the DR material.
-			materialPrestressSteelEC.UniLevel6 = materialPrestressSteelEC.Ratio6;
+			// The library's Ratio6 value is stored in the DR material's UniLevel6.
+			drMaterialReinforcementEc2.UniLevel6 = materialPrestressSteelEC.Ratio6;
 		}
 
 		#endregion
