@@ -91,14 +91,15 @@ namespace SyneLin.DRDesign
 						CI.GiCL2D.Direction segmentDirection2 = new CI.GiCL2D.Direction(point3, point4);
 						if (MathHelper.Intersect2(point, segmentDirection1.ToVector(), point3, segmentDirection2.ToVector(), out intersection, 1E-12) == IntersectionResult.NoIntersection)
 						{
+							values.Add(constraint3.Item4.IsLesserOrEqual(constraint4.Item4, 0.001) ? constraint3 : constraint4);
 							continue;
 						}
-						// A crossing counts only when it lies strictly inside (constraint2 start,
-						// constraint1 end). Otherwise the lower-start piece is kept whole by the
+						// A crossing counts only when it lies strictly inside the current sub-range
+						// (item, num2). Otherwise the lower-start piece is kept whole by the
 						// fallback below.
-						if (intersection.X.IsGreater(constraint2.Item2, 0.001))
+						if (intersection.X.IsGreater(item, 0.001))
 						{
-							if (intersection.X.IsLesser(constraint1.Item3, 0.001))
+							if (intersection.X.IsLesser(num2, 0.001))
 							{
 								// Left of the crossing, the piece with the lower start height is
 								// kept, cut to end at the crossing.
