@@ -638,6 +638,8 @@ namespace SyneLin.DRDesign
                         angle = Math.Min(arcAngle / ratio, angle);
                     }
                 }
+
+                startPoint = segment.EndPoint;
             }
 
             IPolygon2D discretized = new Polygon2D();
@@ -686,7 +688,7 @@ namespace SyneLin.DRDesign
                     if (segmentIndexes[j] == i)
                     {
                         angleRange += (discretized[j] - prevPoint).Length;
-                        double segmAngle = vAngleDiffer * angleRange * lengthRatio + arcVAngle;
+                        double segmAngle = vAngleDiffer * angleRange / lengthRatio + arcVAngle;
                         // Adds each point only once. If an index was already given an angle, it is
                         // not added again.
                         if (j > vAngles.Count - 1)
@@ -919,8 +921,8 @@ namespace SyneLin.DRDesign
                 vAngles[0] = vAngles[0] + (geom.Item2[1] - geom.Item2[0]) * param;
                 moved = true;
                 startPoint = geom.Item1.StartPoint;
-                // The same segment index is checked again from the new start.
-                i--;
+                // The trimmed segment, now the first one, is checked again from the new start.
+                i = -1;
             }
             return moved;
         }
@@ -939,7 +941,7 @@ namespace SyneLin.DRDesign
             Point startPoint = segmentCount == 1 ? geom.Item1.StartPoint : geom.Item1.Segments[segmentCount - 2].EndPoint;
             for (int i = segmentCount - 1; i >= 0; i--)
             {
-                startPoint = segmentCount == 1 ? geom.Item1.StartPoint : geom.Item1.Segments[segmentCount - 2].EndPoint;
+                startPoint = i == 0 ? geom.Item1.StartPoint : geom.Item1.Segments[i - 1].EndPoint;
                 ISegment2D segment = geom.Item1.Segments[i];
                 Vector tangent = segment.GetTangent(ref startPoint, 1d) * -1d;
                 Vector normal = GeometryHelper.GetNormal(tangent);
@@ -1005,10 +1007,10 @@ namespace SyneLin.DRDesign
                 // This works out to max(upperParam, lowerParam), so the end is moved back by the
                 // larger trim.
                 double param = 1d - Math.Min(1d - upperParam, 1d - lowerParam);
-                for (int j = segmentCount - 1; j > i; j--)
+                for (int j = geom.Item1.Segments.Count - 1; j > i; j--)
                 {
                     geom.Item1.Segments.RemoveAt(j);
-                    geom.Item2.RemoveAt(j);
+                    geom.Item2.RemoveAt(j + 1);
                 }
 
                 geom.Item1.Segments[i].EndPoint = geom.Item1.Segments[i].GetPoint(ref startPoint, param);
