@@ -66,9 +66,8 @@ namespace GALVENO.UI.Presentation2D
             };
             Path2D pth1 = new Path2D(polygonPoint, true, tag);
 
-            // The fill takes its color from pen, so pen must not be null here even though it
-            // defaults to null.
-            arrowScene.AddRegion(pth1, pen, new Scene2D.Brush(pen.Color), tag);
+            // The fill takes its color from pen; without a pen the fill is black.
+            arrowScene.AddRegion(pth1, pen, new Scene2D.Brush(pen?.Color ?? Colors.Black), tag);
 
             Scene2D result = new Scene2D();
             result.AddBlockInsert(arrowScene, 1.0, angle, new Point(0, 0));
