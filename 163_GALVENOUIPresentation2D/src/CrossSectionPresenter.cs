@@ -74,8 +74,8 @@ namespace GALVENO.UI.Presentation2D
             Scene2D.Pen pen = new Scene2D.Pen(System.Windows.Media.Colors.Black, thick);
             // Both brushes take their colour from the first component's material and are applied
             // to every component.
-            Scene2D.Brush brushGrey = new Scene2D.Brush(GetComponentColor(crossSection.Components.Items[0]?.Material));
-            Scene2D.Brush brushGreen = new Scene2D.Brush(GetComponentColor(crossSection.Components.Items[0]?.Material, true));
+            Scene2D.Brush brushGrey = new Scene2D.Brush(GetComponentColor(crossSection.Components.Items.FirstOrDefault()?.Material));
+            Scene2D.Brush brushGreen = new Scene2D.Brush(GetComponentColor(crossSection.Components.Items.FirstOrDefault()?.Material, true));
 
             Scene2D sceneCs = new Scene2D() { LayerName = "Cross-section" }; // new layer
             foreach (ICssComponent comp in crossSection.Components.Items)
@@ -108,7 +108,7 @@ namespace GALVENO.UI.Presentation2D
                         var m = new System.Windows.Media.Matrix();
                         m.Rotate(presentRotation * 180 / Math.PI);
                         if (!m.IsIdentity)
-                            geometry = Region2DTransform.Transform(comp.Geometry, ref m);
+                            geometry = Region2DTransform.Transform(geometry, ref m);
                     }
                     sceneCs.AddRegion(ConvertorGeometry2DToPath2D.Convert(geometry), pen,
                         comp.Phase == 2 ? brushGreen : brushGrey, prsObject);
@@ -260,9 +260,9 @@ namespace GALVENO.UI.Presentation2D
                 var m = new System.Windows.Media.Matrix();
                 m.Rotate(presentRotation * 180 / Math.PI);
                 if (!m.IsIdentity)
-                    geometry = Region2DTransform.Transform(region, ref m);
+                    geometry = Region2DTransform.Transform(geometry, ref m);
             }
-            sceneCs.AddRegion(ConvertorGeometry2DToPath2D.Convert(region), pen,
+            sceneCs.AddRegion(ConvertorGeometry2DToPath2D.Convert(geometry), pen,
                 brushGrey);
             sceneBase.AddBlockInsert(sceneCs);
             if (dimLine)
@@ -512,6 +512,7 @@ namespace GALVENO.UI.Presentation2D
                             centre = inxVertBegCoord == 0 ? new Point(comp.Geometry.Outline.StartPoint.X, comp.Geometry.Outline.StartPoint.Y) : new Point(comp.Geometry.Outline.Segments[inxVertBegCoord - 1].EndPoint.X, comp.Geometry.Outline.Segments[inxVertBegCoord - 1].EndPoint.Y);
 
                             PresentAxis(scene, leftDown, rightUp, centre, System.Windows.Media.Colors.Red, setup);
+                            break;
                         }
                         else
                         {
