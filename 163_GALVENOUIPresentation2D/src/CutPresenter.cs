@@ -16,10 +16,6 @@ namespace GALVENO.UI.Presentation2D
     {       
         public static void PresentCuts(ICrossSection crossSection, Scene2D scene, bool tagObject = true, object selObject = null)
         {
-            // When tagObject is false nothing is drawn at all, not even the selected cut.
-            if (!tagObject)
-                return;
-
             foreach (ICssCut cut in crossSection.Cuts.Cuts)
             {
                 string sceneName = string.Empty;
@@ -83,10 +79,11 @@ namespace GALVENO.UI.Presentation2D
                             Point circlePoint = (Point)segment.EndPoint;
                             Point mPoint = prevPoint.MiddlePoint(circlePoint);
 
-                            // Only boundary segments whose midpoint lies right of the cut line
+                            // Only boundary segments whose midpoint lies on the cut line
                             // (tolerance 1e-6) are collected, so only the edges running along the
                             // cut count.
-                            if (GeomTools2D.PointToLine(ref mPoint, ref point, ref vector, 0.000001) == PointRelatedToLine.Right)
+                            PointRelatedToLine relation = GeomTools2D.PointToLine(ref mPoint, ref point, ref vector, 0.000001);
+                            if (relation != PointRelatedToLine.Right && relation != PointRelatedToLine.Left)
                             {
                                 // A split region is kept only if the cut point itself lies on one
                                 // of its collected edges; regions cut elsewhere along the line are
