@@ -109,9 +109,9 @@ namespace GALVENO.UI.Presentation2D
             CrossSectionCFZed cs = crossSection as CrossSectionCFZed;
             double maxD = System.Math.Max(cs.Height, cs.Width);
             IPolyLine2D pl = crossSection.Components.Items[0].Geometry.Outline;
-            // Same threshold as the Z profile; the segment indices below assume the longer zed
+            // The segment indices below reach 14 and assume the longer zed
             // outline.
-            if (pl.Segments.Count < 11)
+            if (pl.Segments.Count < 15)
             {
                 PresentMoreComponentsDim(crossSection.Components.Items, crossSection.Bounds,
                     scene, dimensionPresenterSetup);
