@@ -133,10 +133,9 @@ namespace GALVENO.UI.Presentation2D
                 pointsInX[2][0] = pointsInX[0][0];
                 pointsInX[2][1] = pointsInX[0][2];
 
-                // Unlike the chamfer-haunch case, the width here is taken from the first two
-                // points of level 0 rather than the overall level, so it is only the overall width
-                // when those points are the extremes.
-                double extension = (pointsInY[0][0].Distance(pointsInY[0][1]));
+                // As in the chamfer-haunch case, the width here is taken from the overall level,
+                // so the extension follows the overall width of the section.
+                double extension = (pointsInY[1][0].Distance(pointsInY[1][1]));
                 extension = Math.Max(extension, pointsInX[0][0].Distance(pointsInX[0][2]));
 
                 // No rotation flip is applied for the double-T and later shapes; only the T-based
