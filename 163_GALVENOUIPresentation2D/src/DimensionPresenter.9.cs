@@ -458,7 +458,7 @@ public partial class DimensionPresenter
 		Point[] webPoints = new Point[2];
 		webPoints.SetValue(new Point(irec2.Outline.Segments[4].EndPoint.X, midY), 0);
 		webPoints.SetValue(new Point(irec2.Outline.Segments[14].EndPoint.X, midY), 1);
-		double maxLength = Extension.Distance(topPoints[0], topPoints[1]);
+		double maxLength = Extension.Distance(topPoints[0], topPoints[3]);
 		maxLength = Math.Max(maxLength, Extension.Distance(bottomPoints[0], bottomPoints[3]));
 		maxLength = Math.Max(maxLength, Extension.Distance(webPoints[0], webPoints[1]));
 		DimensionPresenterHelpers.AddDimH(topPoints, false, scene, dimensionPresenterSetup, null, maxLength);
