@@ -229,14 +229,15 @@ namespace GALVENO.UI.Presentation2D
 				// than 1e-6. With Hn of 0, or Bn equal to Bw, there is nothing to dimension.
 				if (regions.Hn.IsGreater(0, 1e-06) && !regions.Bn.IsEqual(regions.Bw, 1e-06))
 				{
-					// The Bn span is centred on x = left, from left - Bn/2 to left + Bn/2, at the
-					// level H2 below top.
+					// The Bn span is centred on the web's centre line at L + Btfl + Bwh + Bw/2 from
+					// left, at the level H2 below top.
 					double yUp = regions.H2 + top;
+					double xUp = left + regions.L + regions.Btfl + regions.Bwh + (regions.Bw / 2);
 
 					DimensionPresenterHelpers.AddDimH(
 						new Point[] {
-						new Point(-regions.Bn / 2 + left, yUp), // left & right
-						new Point(regions.Bn / 2 + left, yUp) }, // left & right
+						new Point(-regions.Bn / 2 + xUp, yUp), // left & right
+						new Point(regions.Bn / 2 + xUp, yUp) }, // left & right
 						false,
 						sceneDimH,
 						dimensionPresenterSetup,
