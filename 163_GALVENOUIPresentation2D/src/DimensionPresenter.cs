@@ -122,7 +122,7 @@ namespace GALVENO.UI.Presentation2D
 
       // The longest dimension among the three chains is passed to each call as the common
       // reference length.
-      double lenHMax = pointsH[0].Distance(pointsH[1]);
+      double lenHMax = pointsH[0].Distance(pointsH[2]);
       lenHMax = System.Math.Max(lenHMax, pointsV[0].Distance(pointsV[3]));
       lenHMax = System.Math.Max(lenHMax, pointsH2[0].Distance(pointsH2[1]));
 
