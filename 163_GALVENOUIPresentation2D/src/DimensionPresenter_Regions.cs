@@ -250,11 +250,11 @@ namespace GALVENO.UI.Presentation2D
 			p3[3][0] = p3[0][0];
 			p3[3][1] = p3[0][2];
 
-			// p3[2] is used for the left span. Its end points have the same Y as p3[3], so the
-			// overall height is the same.
+			// p3[3] is used for the left span. It is the overall level, so it gives the
+			// overall height.
 			double offset = p1[2][0].Distance(p1[2][1]);
 			offset = Math.Max(offset, p2[1][0].Distance(p2[1][1]));
-			offset = Math.Max(offset, p3[2][0].Distance(p3[2][1]));
+			offset = Math.Max(offset, p3[3][0].Distance(p3[3][1]));
 
 			DimensionPresenterHelpers.AddDimMultiLevel(p1, p1[0][0], 180, scene, dimensionPresenterSetup, comp, offset, null);
 			DimensionPresenterHelpers.AddDimMultiLevel(p2, p2[0][0], 0, scene, dimensionPresenterSetup, comp, offset, null);
@@ -331,7 +331,7 @@ namespace GALVENO.UI.Presentation2D
 
 			double offset = p1[2][0].Distance(p1[2][1]);
 			offset = Math.Max(offset, p2[1][0].Distance(p2[1][1]));
-			offset = Math.Max(offset, p3[2][0].Distance(p3[2][1]));
+			offset = Math.Max(offset, p3[3][0].Distance(p3[3][1]));
 
 			DimensionPresenterHelpers.AddDimMultiLevel(p1, p1[0][0], 180, scene, dimensionPresenterSetup, comp, offset, null);
 			DimensionPresenterHelpers.AddDimMultiLevel(p2, p2[0][0], 0, scene, dimensionPresenterSetup, comp, offset, null);
