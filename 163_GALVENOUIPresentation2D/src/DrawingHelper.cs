@@ -156,11 +156,11 @@ namespace GALVENO.UI.Presentation2D
 
                 Point shapeCenter = shapeBoundary.Center;
 
-                // Stops every further polyline and skips all side dimensions too, not only this
-                // polyline, once a polyline with fewer than three segments is reached.
+                // Skips only this polyline when it has fewer than three segments; later polylines
+                // and the side dimensions are still handled.
                 if (polyline.Segments.Count < 3)
                 {
-                    return;
+                    continue;
                 }
 
                 // Indices wrap around because the outline is closed; previous2 is needed to get
