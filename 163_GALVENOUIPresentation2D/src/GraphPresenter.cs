@@ -748,7 +748,7 @@ namespace GALVENO.UI.Presentation2D
          // to the next.
          labelX = true;
          labelY = true;
-         foreach (var pointMat in pointsDepict)
+         foreach (var pointMat in pointsDepict ?? Enumerable.Empty<Point>())
          {
             CheckLabelDiagramPoint(graphSetting, pointMat, pointToCheck, textH, ref labelX, ref labelY);
          }
@@ -851,15 +851,15 @@ namespace GALVENO.UI.Presentation2D
             diagramConcrScene.AddLine(posX, new Point(posX.X, point.Y * graphSetting.ScaleDraw.Y), penLine);
             if (!string.IsNullOrEmpty(depictX))
             {
-               // The textAlign computed here is not passed on. The call below picks the alignment
-               // again from isDew only.
+               // The alignment follows isDew and is adjusted further when the point lies close to
+               // the Y axis.
                Scene2D.TextAlign textAlign = isDew ? Scene2D.TextAlign.CenterLeft : Scene2D.TextAlign.CenterRight;
                if (System.Math.Abs(posX.X).IsLesserOrEqual(textHeight / 2, 1e-10))
                {
                   textAlign |= point.X.IsLesser(0, 1e-10) ? Scene2D.TextAlign.TopRight : Scene2D.TextAlign.BottomRight;
                }
 
-               BaseObjectPresenter.AddText(diagramConcrScene, depictX, textHeight, posX, AngleVert, isDew ? Scene2D.TextAlign.CenterLeft : Scene2D.TextAlign.CenterRight, fontStrainTag);
+               BaseObjectPresenter.AddText(diagramConcrScene, depictX, textHeight, posX, AngleVert, textAlign, fontStrainTag);
             }
          }
 
@@ -1050,7 +1050,7 @@ namespace GALVENO.UI.Presentation2D
                // When the label has additional text, it is wrapped in a named block so that text
                // is attached to it.
                var g1 = new Scene2D();
-               BaseObjectPresenter.AddText(g1, point.LabelPoint, textHeight, pointOffset, 0, textAlign, fontStrainTag);
+               BaseObjectPresenter.AddText(g1, point.LabelPoint, textHeight, new Point(), 0, textAlign, fontStrainTag);
                pointFu.AddBlockInsert(g1, 1, 0, pointOffset, point.LabelPointAdd);
             }
 
