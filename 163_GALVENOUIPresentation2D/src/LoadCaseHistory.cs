@@ -237,8 +237,8 @@ namespace GALVENO.UI.Presentation2D
 					foreach (var stage in stageLoadCases)
 					{
 						// This counts the stages holding any case of the combination. A stage with
-						// a null list would throw here.
-						if (stage.Value.Any(c => loadCasesInCombination.Any(l => l.Id == c)))
+						// a null list is skipped.
+						if (stage.Value != null && stage.Value.Any(c => loadCasesInCombination.Any(l => l.Id == c)))
 						{
 							numberConstructionStages++;
 						}
@@ -247,7 +247,7 @@ namespace GALVENO.UI.Presentation2D
 					bool isRheological = false;
 					foreach (var stage in stageLoadCases)
 					{
-						foreach (int lc in stage.Value)
+						foreach (int lc in stage.Value ?? Enumerable.Empty<int>())
 						{
 							if (allLoadCases.Any(c => c.Id == lc))
 							{
@@ -267,7 +267,7 @@ namespace GALVENO.UI.Presentation2D
 						numberConstructionStages = isRheological ? Math.Min(numberConstructionStages, countLC) : 0;
 					}
 
-					bool stageLC = stageLoadCases.FirstOrDefault().Value.Any() ? true : false;
+					bool stageLC = stageLoadCases.FirstOrDefault().Value?.Any() == true ? true : false;
 					// When the first stage has no load cases, one fewer stage counts toward the
 					// growth.
 					int countTxt = stageLC ? stageTimes.Count : stageTimes.Count - 1;
@@ -789,7 +789,7 @@ namespace GALVENO.UI.Presentation2D
 					ILoadCase rCase1 = null;
 					IList<ILoadCase> pCases1 = null;
 					stageLoadCases.TryGetValue(stageLC1.Key, out stageLc);
-					if (SortLcStage(null, allLoadCases, true, isFirstSegment, out rCase1, out pCases1))
+					if (SortLcStage(stageLc, allLoadCases, true, isFirstSegment, out rCase1, out pCases1))
 					{
 						//loagorithmic transformation
 						lineVPre = true;
@@ -1006,7 +1006,7 @@ namespace GALVENO.UI.Presentation2D
 			colInSceneString = 2;
 			if (dimExplanations != null && dimExplanations.Any())
 			{
-				colInSceneString = dimExplanations.Count - 1;
+				colInSceneString = (int)Math.Max(3, dimExplanations.Count) - 1;
 			}
 
 			var sceneG = new Scene2D();
@@ -1234,7 +1234,7 @@ namespace GALVENO.UI.Presentation2D
 			// variable load step and the long-term growth drawn above the permanent steps.
 			if (deflectionPicture && !allLoadCases.Any(l => l.IsPermanentRheoligical))
 			{
-				lcCount = lcCount + stageLoadCases.Count - 2;
+				lcCount = Math.Max(lcCount + stageLoadCases.Count - 2, 1);
 			}
 			// One load case step is the vertical extent divided evenly by the level count. For
 			// example, sizeZ 25 with 10 levels gives a deltaLC of 2.5. A level count of zero gives
