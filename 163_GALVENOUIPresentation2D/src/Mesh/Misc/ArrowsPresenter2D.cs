@@ -160,10 +160,10 @@ namespace GALVENO.UI.Presentation2D.Mesh.Misc
       }
 
       // The longest vector is drawn at arrowLength and the others in proportion, e.g. lengths 2
-      // and 1 with arrowLength 0.5 give 0.5 and 0.25. An empty list throws here, and all-zero
-      // vectors give an infinite ratio.
-      double lengthSqMax = this.items.Max(i => i.Value.LengthSquared);
-      double ratio = this.arrowLength / Math.Sqrt(lengthSqMax);
+      // and 1 with arrowLength 0.5 give 0.5 and 0.25. An empty list or all-zero vectors give a
+      // zero ratio.
+      double lengthSqMax = this.items.Select(i => i.Value.LengthSquared).DefaultIfEmpty(0.0).Max();
+      double ratio = lengthSqMax > 0.0 ? this.arrowLength / Math.Sqrt(lengthSqMax) : 0.0;
 
       // Creation of transformation matrix
       if (this.cachedArrows == null)
