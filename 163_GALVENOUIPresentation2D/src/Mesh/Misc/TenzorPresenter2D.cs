@@ -362,7 +362,7 @@ namespace GALVENO.UI.Presentation2D.Mesh.Misc
               {
                 // Min against -0.0001 keeps the width negative, so it is in model units and never
                 // thinner than that value.
-                Pen penColor = new Scene2D.Pen(pen.Color, Math.Min(-0.0001, tensorSizeSinged * ratio * 0.4)); 
+                Pen penColor = new Scene2D.Pen(pen.Color, Math.Min(-0.0001, -tensorSizeSinged * ratio * 0.4)); 
                 if (!this.cachedTenzors.TryGetValue(penColor, out var thicknessPolyline))
                 {
                   thicknessPolyline = new List<Polyline>();
