@@ -353,9 +353,9 @@ namespace GALVENO.UI.Presentation2D
 			var drawText = new CI.SceneDrw2D.Scene2D();
 			if (this.LoadCases != null && this.LoadCases.Any())
 			{
-				// FirstOrDefault returns null when every load case has an empty name, and reading
-				// Name from it then throws, so at least one named case is required.
-				var Name = this.LoadCases.FirstOrDefault(n => !string.IsNullOrEmpty(n.Name)).Name;
+				// When every load case has an empty name, no name is found and an empty label
+				// is used instead.
+				var Name = this.LoadCases.Select(n => n.Name).FirstOrDefault(s => !string.IsNullOrEmpty(s)) ?? string.Empty;
 				// With more than one case, only the first named one is shown, followed by ", ..."
 				// to signal the rest.
 				if (LoadCases.Count > 1)
