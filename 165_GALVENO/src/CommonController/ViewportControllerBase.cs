@@ -69,9 +69,14 @@ namespace GALVENO.CommonController
         protected virtual ContextMenuStrip PrepareContextMenuItem()
         {
             ContextMenuStrip contextMenu = new ContextMenuStrip();
-            // Detaches the current menu before the new one is built. ShowContextMenu then assigns
-            // the result.
+            // Detaches and disposes the current menu before the new one is built. ShowContextMenu
+            // then assigns the result.
+            ContextMenuStrip previousMenu = Viewport.ContextMenuStrip;
             Viewport.ContextMenuStrip = null;
+            if (previousMenu != null)
+            {
+                previousMenu.Dispose();
+            }
 
             contextMenu.Items.Clear();
             if (Viewport.ViewState == ViewportState.Viewing)
