@@ -61,6 +61,8 @@ namespace GALVENO.GADrawingEntities
         {
             // Sets the angular spacing collection 
             this.angularSpacingCollection = new List<double>(circularGridBlock.AngularSpacingCollection);
+            this.RotationAngle = circularGridBlock.RotationAngle;
+            this.Origin = circularGridBlock.Origin;
             // Unlike the angular list, this goes through the property setter, so the grid lines
             // are rebuilt while the angular list is already copied but before TypeOfSpacing and
             // Name are set.
