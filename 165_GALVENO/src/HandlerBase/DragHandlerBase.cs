@@ -260,6 +260,10 @@ namespace GALVENO.HandlerBase
             {
                 ManipulateList.Add(entity.DataElement as IModelItem);
             }
+            if (ManipulateList.Count == 0)
+            {
+                return;
+            }
             dragHandlerState = DragHandlerState.MouseDownOnObject;
 
             foreach (IModelItem item in ManipulateList)
