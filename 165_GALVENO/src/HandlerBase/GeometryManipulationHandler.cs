@@ -142,6 +142,8 @@ namespace GALVENO.HandlerBase
             UpdateSnapPointJig(new System.Windows.Point(e.Location.X, e.Location.Y));
             // Avoid working if no point get returned
             IPoint3D screenPoint = this.GetSnapPoint(e.Location.X, e.Location.Y);
+            if (screenPoint == null)
+                return;
             UpdateJig(screenPoint, ManipulateList);
             UpdatePreviousMousePosition(screenPoint);
         }
