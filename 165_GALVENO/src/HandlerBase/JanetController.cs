@@ -120,14 +120,14 @@ namespace GALVENO.HandlerBase
 			IWindowBaseViewModel windowBaseViewModel = new WindowBaseViewModel();
 			pointOnLineWindow.DataContext = windowBaseViewModel;
 			pointOnLineWindow.RelativePosition = positionFromCommonPoint;
-			// Apply unsubscribes before checking input, so if the input is invalid the window
-			// stays open but no longer reports focus-lost edits.
+			// Apply unsubscribes only after the input is accepted, so if the input is invalid the
+			// window stays open and keeps reporting focus-lost edits.
 			windowBaseViewModel.ApplyCommand = new DelegateCommand<object>(delegate
 			{
-				UnSubscribePointOnLine();
 				// An empty polyline or invalid text leaves the window open and raises nothing.
 				if (polyline.Count >= 1 && pointOnLineWindow.IsValidInput)
 				{
+					UnSubscribePointOnLine();
 					double relativePosition = pointOnLineWindow.RelativePosition;
 					IPointOnLine data = new PointOnLine(polyline, relativePosition);
 					// The value is read into a local before Close so the created point uses what
@@ -341,7 +341,12 @@ namespace GALVENO.HandlerBase
 				{
 					screenY = (int)(pointJanet.ActualHeight * 3.0);
 				}
-				Point point = (Point)handlerController.View3DElementHost.TranslatePoint(new Point(screenX, screenY), handlerController.MainViewWindow);
+				Point point = handlerController.View3DElementHost.PointToScreen(new Point(screenX, screenY));
+				PresentationSource presentationSource = PresentationSource.FromVisual(handlerController.View3DElementHost);
+				if (presentationSource?.CompositionTarget != null)
+				{
+					point = presentationSource.CompositionTarget.TransformFromDevice.Transform(point);
+				}
 				pointJanet.Top = point.Y - pointJanet.ActualHeight * 3.0;
 				pointJanet.Left = point.X - pointJanet.ActualWidth;
 			}
