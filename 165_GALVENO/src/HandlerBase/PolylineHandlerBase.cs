@@ -307,6 +307,8 @@ namespace GALVENO.HandlerBase
                         // sharing strategy, with no new points drawn.
                         ElementBase dataModel = CreateObject(polyline as ElementBase, 
                             PolylineStrategy.PolylineStrategyTypes.ShareExistingPolylineStrategy);
+                        if (dataModel == null)
+                            return false;
                         HandlerController.ObjectCreated(dataModel);
                         HandlerController.NotifyDataModel();
                         FocusToViewport();
