@@ -352,7 +352,7 @@ namespace GALVENO.HandlerBase
 				ref relativePosEnd, CreationPolyline.Accuracy);
 			// An end equal to 1 within tolerance is set to exactly 1, which is the path's own end
 			// and needs no new node.
-			if (Extension.IsEqual(relativePosEnd, 1.0))
+			if (Extension.IsZero(relativePosEnd - 1.0, Constants.SameEntityAccuracy))
 				relativePosEnd = 1.0;
 			if (!Extension.IsEqual(relativePosEnd, 1.0))
 			{
