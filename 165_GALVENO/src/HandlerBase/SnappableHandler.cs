@@ -20,10 +20,10 @@ namespace GALVENO.HandlerBase
         #region private variables
 
         /// <summary>
-        /// Initialised only by the one-argument constructor; the two-argument path leaves these
-        /// unset.
+        /// The screen position is initialised only by the one-argument constructor; the
+        /// two-argument path leaves it unset.
         /// </summary>
-        private Point previousMouseLocation;
+        private Point previousMouseLocation = new Point(double.NaN, double.NaN);
         private IPoint3D previousScreenPosition;
         private List<PointJig> pointjigList = new List<PointJig>();
 
@@ -38,7 +38,7 @@ namespace GALVENO.HandlerBase
         public SnappableHandler(IHandlerController handlerController)
             : this(handlerController, null)
         {
-            previousMouseLocation = new();
+            previousMouseLocation = new Point(double.NaN, double.NaN);
             previousScreenPosition = new Point3D();
         }
 
@@ -89,6 +89,7 @@ namespace GALVENO.HandlerBase
                 return previousScreenPosition;
             }
 
+            previousMouseLocation = new Point(screenX, screenY);
             IPoint3D screenPoint = new Point3D();
             HandlerController.Viewport.ScreenToWorld((int)screenX, (int)screenY, out screenPoint, HandlerController.WorkingPlane);
             
@@ -104,8 +105,8 @@ namespace GALVENO.HandlerBase
             SnapFilter snapFilter = GetSnapFilter();
             if (snapFilter == SnapFilter.None)
             {
-                // This early return does not update the cache, so the next call at the same
-                // position returns an older point.
+                // This early return caches the raw point for the next call at the same position.
+                previousScreenPosition = screenPoint;
                 return screenPoint;
             }
 
@@ -121,6 +122,7 @@ namespace GALVENO.HandlerBase
             // snapping.
             if (snapFilter < SnapFilter.Node)
             {
+                previousScreenPosition = snapPoint;
                 return snapPoint;
             }
 
