@@ -114,7 +114,7 @@ namespace GALVENO.JIG
 					// Add all Grid Point from Active grid block
 					AddPoint(intersectionPointList, GetGridPoints(activeBlock));
 					// Add to existing Dictionary
-					dictionaryGridPoint.Add(activeBlock, intersectionPointList);
+					dictionaryGridPoint[activeBlock] = intersectionPointList;
 				}
 			}
 
