@@ -57,9 +57,8 @@ namespace DetailsModeler.Bracket.Lib
                     k2, TypeUnit.SectKoef, null));
             items.Add(SetupItem.Get(labSIA, name, "", "", itemsSpecCalculation));
 
-            // This chapter header is passed the text id itself, whereas the other headers pass the
-            // translated text.
-            items.Add(SetupItem.Get(12, SetupItemType.Chapter, MultilanguageTextIDs.MultiDetailingSettings));
+            // This chapter header is passed the translated text, like the other headers.
+            items.Add(SetupItem.Get(12, SetupItemType.Chapter, MultilanguageTextManager.Get(MultilanguageTextIDs.MultiDetailingSettings)));
             string group = MultilanguageTextIDs.MultiBracketSettings;
             // The material item is bound by name to the SaTMethodType property and is listed with
             // no numeric value.
