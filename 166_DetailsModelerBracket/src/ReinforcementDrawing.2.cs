@@ -14,7 +14,7 @@ using System.Windows;
 
 namespace DetailsModeler.Bracket
 {
-    public static class ReinforcementDrawing
+    public static partial class ReinforcementDrawing
     {
         
         private static Scene2D MainReinfLoopedBarsDimLines(IDetailShapeBracket shape, IList<IDetailReinfShapeData> reinfShapes, Projection2D projection)
@@ -39,9 +39,9 @@ namespace DetailsModeler.Bracket
                     if (el != null)
                         dims[i] = new Point[] { new Point(), new Point(0, el.Geometry.Segments.LastOrDefault().EndPoint.Y), new Point(0, el.Geometry.StartPoint.Y) };
                 }
-                // The first point of layer 0 is the reference point, and the 90 angle draws a
-                // vertical chain.
-                Base.CrossSection_Dimensions.AddDimensionLine(dims, dims[0][0], 90, scene2D, ps);
+                // The origin, where every row starts, is the reference point, and the 90 angle
+                // draws a vertical chain.
+                Base.CrossSection_Dimensions.AddDimensionLine(dims, new Point(), 90, scene2D, ps);
             }
             else if (projection == Projection2D.Horizontal)
             {
