@@ -64,7 +64,7 @@ namespace PrideZa.Services
 			SybeZo.IconService.NavigateRegistry(projectSettings, sourceAppName);
 			ProjectSettings projectSettings2 = projectSettings;
 			// The factory may return null. The null checks below let a failed creation skip the
-			// model steps, but the result-container step below still dereferences the project.
+			// model steps and the result-container step.
 			SyneLin.IIdeaProject ideaProject = SybeZo.BitmapDictionary.NavigateRegistry(_projectFactory, projectSettings2);
 			if (ideaProject != null)
 			{
@@ -105,7 +105,10 @@ namespace PrideZa.Services
 			SybeZo.IconStack.NavigateRegistry(SybeZo.FormLoader.NavigateRegistry(projectLocationInfo), SybeZo.QueueToken.NavigateRegistry(projectLocationInfo));
 			// Touches the result containers so they exist in a freshly created project before
 			// modules see it.
-			EnsureResultContainers(SybeZo.EditorSet.NavigateRegistry(SybeZo.TextFileManager.NavigateRegistry(SybeZo.AspectTree.NavigateRegistry(ideaProject))));
+			if (ideaProject != null)
+			{
+				EnsureResultContainers(SybeZo.EditorSet.NavigateRegistry(SybeZo.TextFileManager.NavigateRegistry(SybeZo.AspectTree.NavigateRegistry(ideaProject))));
+			}
 			// Modules are notified last, after the model and folders are ready.
 			SybeZo.PathTree.NavigateRegistry(_moduleService, ideaProject);
 			return ideaProject;
