@@ -44,7 +44,7 @@ namespace PrideZa.ViewModels
 
                         // The refreshed data goes into the existing SelectedItem rather than a new
                         // one, so bindings to it stay in place.
-                        SelectedItem.SetData(dataInvalidation, true);
+                        SelectedItem?.SetData(dataInvalidation, true);
                     }
                 }
             };
@@ -65,7 +65,7 @@ namespace PrideZa.ViewModels
 							subStructure,
 							true);
 
-						SelectedItem.SetData(dataInvalidation, true);
+						SelectedItem?.SetData(dataInvalidation, true);
 					}
 				}
 			};
