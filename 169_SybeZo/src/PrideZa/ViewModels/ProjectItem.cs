@@ -182,9 +182,11 @@ namespace PrideZa.ViewModels
 				}
 				catch (Exception)
 				{
+					if (ImageSource == null)
+						ImageSource = new BitmapImage(new Uri(DefaultImageUri, UriKind.RelativeOrAbsolute));
 				}
-				// Once an image file exists, a decode failure leaves the previous picture in place
-				// rather than falling back to the default one.
+				// Once an image file exists, a decode failure leaves the previous picture in place;
+				// only an item with no picture yet falls back to the default one.
 				return;
 			}
 			Uri relative = new Uri(DefaultImageUri, UriKind.RelativeOrAbsolute);
