@@ -171,8 +171,9 @@ namespace PrideZa.ViewModels.Report
 				ToolboxStream.NavigateRegistry(this, StubList.NavigateRegistry(CommandCollection.NavigateRegistry(bot)));
 				GroupEventArgs.NavigateRegistry(this, PcitureAttribute.NavigateRegistry(9177));
 			}
-			catch
+			catch (Exception ex)
 			{
+				System.Windows.MessageBox.Show(ex.Message);
 			}
 		}
 
