@@ -111,6 +111,7 @@ namespace PrideZa.ViewModels.Ribbon
                 // Blocks the UI thread until the editor process exits, so the ribbon is
                 // unresponsive while the editor is open.
                 process.WaitForExit();
+                process.Dispose();
                 this.ideaLogger.LogDebug("AddCommand finished");
             });
             this.BimCommand = new DelegateCommand<RequestedItemsType?>(delegate(RequestedItemsType? type)
