@@ -124,9 +124,10 @@ namespace PrideZa.SMemberApp
                         }
                         catch (Exception xe)
                         {
-                            // A failure to open the file is only caught here; msg is not shown,
-                            // because the method returns below.
+                            // A failure to open the file is logged here, because the method
+                            // returns below without showing msg.
                             msg = xe.GetCompleteExceptionMessage();
+                            ideaLogger.LogError(msg, xe);
                         }
                     }
 
@@ -219,12 +220,15 @@ namespace PrideZa.SMemberApp
 
                         // The process restarts so the new culture and country code apply from the
                         // start; this instance then shuts down.
+                        Properties.Settings.Default.FirstRunSetupHasBeenShown = true;
+                        Properties.Settings.Default.Save();
                         System.Diagnostics.Process.Start(System.Reflection.Assembly.GetExecutingAssembly().Location, restartArgs.ToString());
                         System.Windows.Application.Current.Shutdown();
+                        return;
                     }
 
-                    // Set after the restart is launched, but saved before this process exits, so
-                    // the restarted run skips the setup.
+                    // Set and saved here when no restart happens, so the next run skips the
+                    // setup.
                     Properties.Settings.Default.FirstRunSetupHasBeenShown = true;
                     Properties.Settings.Default.Save();
                 }
