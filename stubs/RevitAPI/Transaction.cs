@@ -5,7 +5,7 @@ using System;
 namespace Autodesk.Revit.DB
 {
     // 0: a transaction not started
-    public enum TransactionStatus { Started = 1, Committed }
+    public enum TransactionStatus { Started = 1, Committed, RolledBack }
 
     public class Transaction : IDisposable
     {
@@ -18,6 +18,8 @@ namespace Autodesk.Revit.DB
         public void SetName(string name) => Name = name;
         public TransactionStatus Start() => Status = TransactionStatus.Started;
         public TransactionStatus Commit() => Status = TransactionStatus.Committed;
+        public TransactionStatus RollBack() => Status = TransactionStatus.RolledBack;
+        public TransactionStatus GetStatus() => Status;
         public void Dispose() { }
     }
 }

@@ -54,11 +54,13 @@ namespace Autodesk.Revit.DB.ResultsBuilder.RemoteResults
 
             //this description will be filtered as well
             String docUniqueId = ResultsAccess.GetDocumentUniqueId(document);
-            // A document seen for the first time gets an empty information entry, so the
-            // descriptors passed in are not stored here. They still reach listeners through args.
+            // A document seen for the first time gets a new information entry holding the
+            // descriptors passed in. They also reach listeners through args.
             if (!ResultsAccess.ResultsPackageDocumentsInformation.ContainsDocumentInformation(docUniqueId))
             {//if there were no packages but Load has brought them
-                ResultsAccess.ResultsPackageDocumentsInformation.Add(docUniqueId, new ResultsPackageDocumentInformation());
+                ResultsPackageDocumentInformation newDocInf = new ResultsPackageDocumentInformation();
+                newDocInf.Descriptors.AddRange(resultsDescriptors);
+                ResultsAccess.ResultsPackageDocumentsInformation.Add(docUniqueId, newDocInf);
             }
             else
             {//if some packages were already loaded and the range now has been re-loaded
@@ -374,9 +376,10 @@ namespace Autodesk.Revit.DB.ResultsBuilder.RemoteResults
                             // LoadFinished is then not raised.
                             ResultsProviderService.RunInternalAction(() =>
                             {
+                                Transaction t = null;
                                 try
                                 {
-                                    Transaction t = new Transaction(Document);
+                                    t = new Transaction(Document);
                                     t.SetName("ResultsAccessRevitConvertToLocalPackage");
                                     t.Start();
 
@@ -394,7 +397,14 @@ namespace Autodesk.Revit.DB.ResultsBuilder.RemoteResults
                                         ResultsProvidersEventsManager.RaiseResultsProviderEvent(new ResultsProviderEventArgs(ResultsProviderEventType.LoadFinished, ControlType.Sync, new List<IResultsProvider> { descriptor.Provider }));
                                     }
                                 }
-                                catch (Exception) { }
+                                catch (Exception)
+                                {
+                                    if (t != null && t.GetStatus() == TransactionStatus.Started) t.RollBack();
+                                }
+                                finally
+                                {
+                                    if (t != null) t.Dispose();
+                                }
                             });
                         }
                         else
@@ -403,7 +413,6 @@ namespace Autodesk.Revit.DB.ResultsBuilder.RemoteResults
                             // thrown again, so listeners that got LoadStarted are told the load
                             // ended.
                             if (loadStarted) ResultsProvidersEventsManager.RaiseResultsProviderEvent(new ResultsProviderEventArgs(ResultsProviderEventType.LoadFinished, ControlType.Sync, new List<IResultsProvider> { descriptor.Provider }));
-                            ResultsProvidersEventsManager.RaiseResultsProviderEvent(new ResultsProviderEventArgs(ResultsProviderEventType.LoadFinished, ControlType.Sync, new List<IResultsProvider> { descriptor.Provider }));
                             descriptor.State = ResultsPackageState.New;
 
                             //rethrow exception after were send the finished event
