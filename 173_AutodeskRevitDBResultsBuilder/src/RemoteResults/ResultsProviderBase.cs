@@ -156,11 +156,12 @@ namespace Autodesk.Revit.DB.ResultsBuilder.RemoteResults
                 Action query = () => { OnQuery(package, elements, loads, resultsTypes, document, controlType);
                     // This check runs only after OnQuery returns. If OnQuery throws, the exception
                     // escapes on the worker thread and no AsyncQueryDone is raised.
-                    if (ResultsPackageChanged != null)
+                    ResultsChanged handler = ResultsPackageChanged;
+                    if (handler != null)
                     {
                         // The completion carries the same package object that was passed in, now
                         // filled by OnQuery, wrapped in a one-item list.
-                        ResultsPackageChanged(this, new ResultsChangedEventArgs(ChangedAction.AsyncQueryDone)
+                        handler(this, new ResultsChangedEventArgs(ChangedAction.AsyncQueryDone)
                         {
                             Provider = this,
                             Packages = new List<ResultsPackage>() { package},
@@ -195,9 +196,10 @@ namespace Autodesk.Revit.DB.ResultsBuilder.RemoteResults
             if (controlType == ControlType.Async)
             {
                 Action query = () => {OnQuery(package, elements, loads, resultsNames, document, controlType);
-                    if (ResultsPackageChanged != null)
+                    ResultsChanged handler = ResultsPackageChanged;
+                    if (handler != null)
                     {
-                        ResultsPackageChanged(this, new ResultsChangedEventArgs(ChangedAction.AsyncQueryDone)
+                        handler(this, new ResultsChangedEventArgs(ChangedAction.AsyncQueryDone)
                         {
                             Provider = this,
                             Packages = new List<ResultsPackage>() { package },
@@ -229,9 +231,10 @@ namespace Autodesk.Revit.DB.ResultsBuilder.RemoteResults
             if (controlType == ControlType.Async)
             {
                 Action query = () => {OnQuery(package, elements, loads, resultsTypes, document, controlType);
-                    if (ResultsPackageChanged != null)
+                    ResultsChanged handler = ResultsPackageChanged;
+                    if (handler != null)
                     {
-                        ResultsPackageChanged(this, new ResultsChangedEventArgs(ChangedAction.AsyncQueryDone)
+                        handler(this, new ResultsChangedEventArgs(ChangedAction.AsyncQueryDone)
                         {
                             Provider = this,
                             Packages = new List<ResultsPackage>() { package },
@@ -263,9 +266,10 @@ namespace Autodesk.Revit.DB.ResultsBuilder.RemoteResults
             if (controlType == ControlType.Async)
             {
                 Action query = () => { OnQuery(package, elements, loads, resultsTypes, document, controlType);
-                    if (ResultsPackageChanged != null)
+                    ResultsChanged handler = ResultsPackageChanged;
+                    if (handler != null)
                     {
-                        ResultsPackageChanged(this, new ResultsChangedEventArgs(ChangedAction.AsyncQueryDone)
+                        handler(this, new ResultsChangedEventArgs(ChangedAction.AsyncQueryDone)
                         {
                             Provider = this,
                             Packages = new List<ResultsPackage>() { package },
@@ -307,8 +311,9 @@ namespace Autodesk.Revit.DB.ResultsBuilder.RemoteResults
                     // ResultsProviderService.ExecuteResultsChanged. That marshals them to the
                     // dispatcher thread and queues the external event, so AsyncGetDone still
                     // reaches the host.
-                    if (ResultsPackageChanged != null)
-                        ResultsPackageChanged(this, args);
+                    ResultsChanged handler = ResultsPackageChanged;
+                    if (handler != null)
+                        handler(this, args);
                     else
                         ResultsProviderService.ExecuteResultsChanged(args);
                 };
@@ -342,9 +347,10 @@ namespace Autodesk.Revit.DB.ResultsBuilder.RemoteResults
                     // The default OnUpdate is empty, so a provider that does not override it
                     // raises AsyncUpdateDone at once.
                     OnUpdate(updateType, document, descriptors, controlType);
-                    if (ResultsPackageChanged != null)
+                    ResultsChanged handler = ResultsPackageChanged;
+                    if (handler != null)
                     {
-                        ResultsPackageChanged(this, new ResultsChangedEventArgs(ChangedAction.AsyncUpdateDone)
+                        handler(this, new ResultsChangedEventArgs(ChangedAction.AsyncUpdateDone)
                         {
                             Provider = this,
                             Descriptors = descriptors,
@@ -374,9 +380,10 @@ namespace Autodesk.Revit.DB.ResultsBuilder.RemoteResults
                 Action load = () =>
                 {
                     OnLoad(packages, document, controlType);
-                    if (ResultsPackageChanged != null)
+                    ResultsChanged handler = ResultsPackageChanged;
+                    if (handler != null)
                     {
-                        ResultsPackageChanged(this, new ResultsChangedEventArgs(ChangedAction.AsyncLoadDone)
+                        handler(this, new ResultsChangedEventArgs(ChangedAction.AsyncLoadDone)
                         {
                             Provider = this,
                             Packages = packages,
@@ -396,8 +403,9 @@ namespace Autodesk.Revit.DB.ResultsBuilder.RemoteResults
         /// </summary>
         protected void RaiseResultsPackageChanged(ResultsChangedEventArgs arguments)
         {
-            if (ResultsPackageChanged != null)
-                ResultsPackageChanged(this, arguments);
+            ResultsChanged handler = ResultsPackageChanged;
+            if (handler != null)
+                handler(this, arguments);
         }
 
         /// <summary>
