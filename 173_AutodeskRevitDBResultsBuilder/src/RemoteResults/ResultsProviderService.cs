@@ -92,7 +92,6 @@ namespace Autodesk.Revit.DB.ResultsBuilder.RemoteResults
             }
             lock (ExecuteResultsChangedLocker)
             {
-                RemoteResultsAccess.ExternalCommandMode = false;
                 if (RemoteResultsAccess.ExternalCommandMode)
                 {
                     // You are outside of ExternalEvent's execution (in the command).
