@@ -28,9 +28,12 @@ namespace Autodesk.Revit.DB.ResultsBuilder.RemoteResults
         /// </summary>
         static void IncrementCounter(ResultsProviderOperationType operation)
         {
-            if (!counters.ContainsKey(operation))
-                counters.Add(operation, 0);
-            counters[operation]++;
+            lock (counters)
+            {
+                if (!counters.ContainsKey(operation))
+                    counters.Add(operation, 0);
+                counters[operation]++;
+            }
         }
 
         /// <summary>
@@ -39,10 +42,13 @@ namespace Autodesk.Revit.DB.ResultsBuilder.RemoteResults
         /// </summary>
         static void DecrementCounter(ResultsProviderOperationType operation)
         {
-            if (!counters.ContainsKey(operation))
-                counters.Add(operation,0);
-            else
-                counters[operation]--;
+            lock (counters)
+            {
+                if (!counters.ContainsKey(operation))
+                    counters.Add(operation,0);
+                else
+                    counters[operation]--;
+            }
         }
         #endregion
 
@@ -73,7 +79,8 @@ namespace Autodesk.Revit.DB.ResultsBuilder.RemoteResults
                 if (args.Type == ResultsProviderEventType.EndAction) DecrementCounter(ResultsProviderOperationType.Action);
             }
 
-            if (internalProviderEvent != null)
+            ResultsProvidersEvent handler = internalProviderEvent;
+            if (handler != null)
             {
                 // When a ProviderDispatcher exists and this is another thread, the event is posted
                 // with BeginInvoke and this call returns before handlers run. Otherwise handlers
@@ -83,11 +90,11 @@ namespace Autodesk.Revit.DB.ResultsBuilder.RemoteResults
                     if (!ProviderDispatcher.Current.CheckAccess())
                     {
                         ProviderDispatcher.Current.Dispatcher.BeginInvoke((Action)
-                            (() => internalProviderEvent.Invoke(null, args)));
+                            (() => handler.Invoke(null, args)));
                         return;
                     }
                 }
-                internalProviderEvent.Invoke(null, args);
+                handler.Invoke(null, args);
             }
         }
 
