@@ -90,9 +90,10 @@ namespace Autodesk.Revit.DB.ResultsBuilder.RemoteResults
             // Unregistering before anything was registered returns silently and raises no event.
             if (providers == null)
                 return;
-            if (providers.Contains(provider))
-                providers.Remove(provider);
-            // Raised even when the provider was not in the list.
+            if (!providers.Contains(provider))
+                return;
+            providers.Remove(provider);
+            // Raised only when the provider was in the list and has been removed.
             if (ProviderUnRegistered != null)
                 ProviderUnRegistered(null, new ProvidersManagerEventArgs(provider));
         }
