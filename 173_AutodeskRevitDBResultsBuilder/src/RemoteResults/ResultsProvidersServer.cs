@@ -66,7 +66,7 @@ namespace Autodesk.Revit.DB.ResultsBuilder.RemoteResults
         }
 
         /// <summary>
-        /// Exceptions from either branch are swallowed and true is returned. For
+        /// Exceptions from either branch are swallowed and false is returned. For
         /// ResultsChangedServerData, the OnProviderEvent result is returned. Any other data type
         /// does nothing and returns true.
         /// </summary>
@@ -86,6 +86,7 @@ namespace Autodesk.Revit.DB.ResultsBuilder.RemoteResults
             }
             catch(Exception)
             {
+                return false;
             }
             return true;
         }
