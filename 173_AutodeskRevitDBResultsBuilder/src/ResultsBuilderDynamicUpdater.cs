@@ -49,7 +49,7 @@ namespace Autodesk.Revit.DB.ResultsBuilder
 				// packages, so in that case the existing packages are left as they are.
 				bool notChangePackages = getAddedElementIds.Count > 0 && getDeletedElementIds.Count == 0 && getModifiedElementIds.Count == 0;
 
-				if(resultsPackages.Count > 0)
+				if(resultsPackages.Count > 0 || notChangePackages)
 				{
 					List<Guid> outOfDatePackages = new List<Guid>();
 					List<Guid> skipedPackages = new List<Guid>();
