@@ -215,7 +215,7 @@ namespace Autodesk.Revit.DB.ResultsBuilder
 						{
 							if (!resultsTreeStorage[elemId.IntegerValue][loadCase.IntegerValue].data.ContainsKey(baseResult))
 							{
-								return;
+								continue;
 							}
 							list2 = resultsTreeStorage[elemId.IntegerValue][loadCase.IntegerValue].data[baseResult];
 						}
