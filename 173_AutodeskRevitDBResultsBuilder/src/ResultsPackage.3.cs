@@ -579,10 +579,10 @@ namespace Autodesk.Revit.DB.ResultsBuilder
                 count = barNodeResults.Count;
                 if (count > 0)
                 {
-                    bFirstOnly = true;
+                    max = bFirstOnly ? Math.Max(max, barNodeResults[0].MaxValue) : barNodeResults[0].MaxValue;
+                    min = bFirstOnly ? Math.Min(min, barNodeResults[0].MinValue) : barNodeResults[0].MinValue;
 
-                    max = Math.Max(max, barNodeResults[0].MaxValue);
-                    min = Math.Min(min, barNodeResults[0].MinValue);
+                    bFirstOnly = true;
 
 
                     for (int i = 1; i < count; ++i)
