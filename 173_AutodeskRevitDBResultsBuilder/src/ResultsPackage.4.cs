@@ -75,9 +75,9 @@ namespace Autodesk.Revit.DB.ResultsBuilder
             Exception ex = null;
 
             // Start from the last good snapshot taken after a successful query. If an earlier
-            // query left the live tree in a bad state, the provider then works on the saved copy.
+            // query left the live tree in a bad state, the provider then works on a copy of the saved snapshot.
             if (resultsTreeStorageBase != null)
-                resultsTreeStorage = resultsTreeStorageBase;
+                resultsTreeStorage = CloneResults(resultsTreeStorageBase);
 
             RemoteResults.ResultsProvidersEventsManager.RaiseResultsProviderEvent(new ResultsProviderEventArgs(RemoteResults.ResultsProviderEventType.QueryStarted, ControlType.Sync, new List<IResultsProvider>() { ProviderDescriptor.Provider }));
             try
@@ -352,12 +352,11 @@ namespace Autodesk.Revit.DB.ResultsBuilder
             count = vectorEnvelopes.Count;
             if(count > 0)
             {
-                hasValue = true;
                 // Here the vector extremes are merged with the current min and max. When no scalar
-                // envelope exists, those still hold 0, so the range then always includes zero. For
-                // example, vector values from 2 to 5 alone give min 0 and max 5.
-                max = Math.Max(max, vectorEnvelopes[0].MaxValue);
-                min = Math.Min(min, vectorEnvelopes[0].MinValue);
+                // envelope exists, the first vector envelope seeds them instead.
+                max = hasValue ? Math.Max(max, vectorEnvelopes[0].MaxValue) : vectorEnvelopes[0].MaxValue;
+                min = hasValue ? Math.Min(min, vectorEnvelopes[0].MinValue) : vectorEnvelopes[0].MinValue;
+                hasValue = true;
                 for(int i=1;i<count;++i)
                 {
                     max = Math.Max(max, vectorEnvelopes[i].MaxValue);
