@@ -27,6 +27,10 @@ namespace Autodesk.Revit.DB.ResultsBuilder
             System.Collections.Generic.ICollection<ElementId> loadCasesOrCombinations,
             System.Collections.Generic.ICollection<SurfaceResultType> types)
         {
+            if (state == State.NotLoaded)
+            {
+                this.LoadFromESStorage();
+            }
             // When a queryable remote provider is attached, it is asked synchronously first so
             // that the results it returns are in local storage before the read below. The query
             // runs only when CanQuery accepts these elements, cases and type names.
@@ -727,6 +731,10 @@ namespace Autodesk.Revit.DB.ResultsBuilder
         /// <returns>Returns a list of all results including the geometry information pertaining to each result.</returns>
         public IList<SurfaceNodeResult> GetSurfaceNodeResults(ICollection<ElementId> elementIds, ICollection<ElementId> loadCasesOrCombinations, ICollection<SurfaceResultType> types, UnitsSystem unitsSystem)
         {
+            if (state == State.NotLoaded)
+            {
+                this.LoadFromESStorage();
+            }
             // As with line graphs, a queryable provider is queried first so that local results are
             // current before they are read.
             if (state == State.Provided &&
