@@ -148,6 +148,9 @@ namespace Autodesk.Revit.DB.ResultsBuilder
 						loadCasesStorage = results_element.Get<IDictionary<ElementId, Entity>>(fieldLoadCasesMap);
 					}
 					bool anyLoadCaseProcessed = false;
+					Dictionary<LinearResultType, IList<double>> sumsMap = new Dictionary<LinearResultType, IList<double>>();
+					Dictionary<LinearResultType, LinearResultType> resultTypesMap = new Dictionary<LinearResultType, LinearResultType>();
+					IList<double> positions = null;
 
 					// Factors are keyed by load case id, so a case listed twice in one combination
 					// is read once with the factors added together.
@@ -231,6 +234,8 @@ namespace Autodesk.Revit.DB.ResultsBuilder
 							}
 						}
 
+						if (null != nValues) positions = nValues;
+
 						// take values in specified order
 						foreach (LinearResultType type in types)
 						{
@@ -255,10 +260,14 @@ namespace Autodesk.Revit.DB.ResultsBuilder
 								Debug.Assert(false, "Undefined parameter.");
 							}
 
-							// Sums restart for every result type and every load case, so each
-							// emitted row holds one factored load case and not a running total
-							// over the combination.
-							sums = new List<double>();
+							// Sums are kept per result type across all load cases, so each
+							// emitted row holds the running total over the combination.
+							if (!sumsMap.TryGetValue(type, out sums))
+							{
+								sums = new List<double>();
+								sumsMap.Add(type, sums);
+							}
+							resultTypesMap[type] = linearResultType;
 							values = null;
 							if (state == State.Provided)
 							{
@@ -332,12 +341,19 @@ namespace Autodesk.Revit.DB.ResultsBuilder
 								}
 							}
 
-							// add result to the storage
-							if (anyLoadCaseProcessed && nValues.Count == sums.Count)
+						}
+					}
+
+					// add result to the storage
+					if (anyLoadCaseProcessed && null != positions)
+					{
+						foreach (LinearResultType type in types)
+						{
+							if (sumsMap.TryGetValue(type, out sums) && positions.Count == sums.Count)
 							{
 								for (int sumIndex = 0; sumIndex < sums.Count; ++sumIndex)
 								{
-									results.Add(new BarNodeResult(elementId, loadCaseOrCombinationId, nValues[sumIndex], sums[sumIndex], linearResultType));
+									results.Add(new BarNodeResult(elementId, loadCaseOrCombinationId, positions[sumIndex], sums[sumIndex], resultTypesMap[type]));
 								}
 							}
 						}
@@ -514,6 +530,10 @@ namespace Autodesk.Revit.DB.ResultsBuilder
 							}
 							Entity results_load_case = loadCasesStorage[loadCaseFactor.Key];
 							if (!results_load_case.IsValid())
+							{
+								continue;
+							}
+							if (index < 0 || index >= measurements.Count)
 							{
 								continue;
 							}
