@@ -200,7 +200,7 @@ namespace Autodesk.Revit.DB.ResultsBuilder
                             // and are skipped; if every point is collinear, resZ stays BasisZ.
                             if (vector.GetLength() > 1e-7)
                             {
-                                resZ = vector;
+                                resZ = vector.Normalize();
                                 // The normal is flipped so that its Z component is never negative,
                                 // which keeps the computed normal on the upper side for any order
                                 // of points.

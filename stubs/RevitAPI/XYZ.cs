@@ -19,6 +19,7 @@ namespace Autodesk.Revit.DB
 
         public double GetLength() => Math.Sqrt(X * X + Y * Y + Z * Z);
         public bool IsZeroLength() => GetLength() < 1e-9;
+        public XYZ Normalize() => this * (1 / GetLength());
         public XYZ CrossProduct(XYZ v) => new XYZ(Y * v.Z - Z * v.Y, Z * v.X - X * v.Z, X * v.Y - Y * v.X);
         public bool IsAlmostEqualTo(XYZ v) => (this - v).GetLength() < 1e-9;
 
