@@ -194,7 +194,7 @@ namespace Autodesk.Revit.DB.ResultsBuilder
         {
 			// On Save As, subscribers get the old Guid first. The document is then removed and
 			// registered again, which gives it a fresh Guid unless storage already holds one. Only
-			// after that is the old entry's Guid saved.
+			// after that is the new entry's Guid saved.
 			lock(lockerSaveAs)
 			{
 				RevitDocumentId docId = documents.GetDocumentId(e.Document);
@@ -204,10 +204,11 @@ namespace Autodesk.Revit.DB.ResultsBuilder
 						DocumentSavingAs(null, new RevitDocumentsManagerSaveAsArgs() { Guid = docId.Guid } );
 
 					UnRegisterDocument(docId.Guid.ToString());
-					RegisterDocument(docId.Document);
-					// This saves the old entry, not the one RegisterDocument just created. If the
-					// old entry had IsLoaded or lacked CanSaveId, nothing is written.
-					SaveDocumentId(docId);
+					RevitDocumentId newDocId = RegisterDocument(docId.Document);
+					// This saves the entry RegisterDocument just created, keeping the old entry's
+					// save permission. If the new entry has IsLoaded or lacks CanSaveId, nothing is written.
+					newDocId.CanSaveId = docId.CanSaveId;
+					SaveDocumentId(newDocId);
 				}
 			}
         }
