@@ -138,6 +138,10 @@ namespace Autodesk.Revit.DB.ResultsBuilder.Storage
 		{
 			// Once a password is set, it can only be set again to the same value. Any other value
 			// throws.
+			if (finished)
+			{
+				throw new InvalidOperationException("Results package already finished.");
+			}
 			if (package.Password != "" && package.Password != password)
 			{
 				throw new InvalidOperationException("Password cannot be changed.");
