@@ -33,8 +33,9 @@ namespace Autodesk.Revit.DB.ResultsBuilder
 			maxValues = new List<double>(graph.Values);
 			minValues = new List<double>(graph.Values);
 
-			// The direction stays BasisX; it is only copied, not taken from the graph.
-			directionX = new XYZ(directionX.X, directionX.Y, directionX.Z);
+			// The direction is copied from the graph's local coordinate system.
+			XYZ graphDirectionX = graph.LocalCoordinateSystem.BasisX;
+			directionX = new XYZ(graphDirectionX.X, graphDirectionX.Y, graphDirectionX.Z);
 
 			domainDisplayUnitType = graph.DomainDisplayUnitType;
 			valueDisplayUnitType = graph.ValueDisplayUnitType;
