@@ -282,6 +282,7 @@ public class GussetLibCmd3 : LibCommandItem<GussetData>
     gussetData.Fastening.Cols = NumberGroups.Create(colValues);
     GussetLibCmd3.boltsData3.FromCM(libData, gussetData.Fastening, context);
     ConnectionType connectionType = pDSettings.ManufacturingPreference == ManufacturingPreference.Welded ? ConnectionType.Welded : ConnectionType.Bolted;
+    libData.WriteEnum<ConnectionType>(23, connectionType);
     IConnectedBeam connectedBeam = list.Find((Predicate<IConnectedBeam>) (b => b.OperationId == connectedMember.ActualId));
     if (connectedBeam != null)
     {
