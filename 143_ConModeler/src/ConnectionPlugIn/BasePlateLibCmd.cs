@@ -681,9 +681,9 @@ namespace ConModeler.ConnectionPlugIn
             int matId = libData.ReadObject<MatOpCmdProp>((int)myID.concrete).MatId;
             if (matId == 0)
             {
-                // Falls back to the first concrete in the workspace. If there is none,
-                // FirstOrDefault returns null and reading IdMprl throws.
-                matId = context.DataWs.Materials.Values.FirstOrDefault(ob => ob.IdMprl.Type == MaterialType.Concrete).IdMprl.Id;
+                // Falls back to the first concrete in the workspace. If there is none, the id
+                // stays 0.
+                matId = context.DataWs.Materials.Values.FirstOrDefault(ob => ob.IdMprl.Type == MaterialType.Concrete)?.IdMprl.Id ?? 0;
             }
 
             // Materials and cross-sections are passed by id with a leading "#", for example "#12",
