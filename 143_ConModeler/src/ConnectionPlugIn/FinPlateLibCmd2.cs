@@ -454,11 +454,12 @@ namespace ConModeler.ConnectionPlugIn
             libData.WriteObject((int)myID.RelatedMember, new SelectOpCmdProp { ActualId = ParseBeamPath(cmdData.RelatedMember, context) });
             libData.WriteObject((int)myID.Member1, new SelectOpCmdProp { ActualId = ParseBeamPath(cmdData.Member1, context) });
 
-            // Stays 1 when the template has no Member1Part.
+            // Stays 1 when the template has no Member1Part or it cannot be parsed.
             int plateId = 1;
 
-            if (cmdData.Member1Part != null && ConnectionTemplatesTools.ParsePlateOfBeam(cmdData.Member1Part, out int beamId, out plateId))
+            if (cmdData.Member1Part != null && ConnectionTemplatesTools.ParsePlateOfBeam(cmdData.Member1Part, out int beamId, out int parsedPlateId))
             {
+                plateId = parsedPlateId;
                 var beam = context.ConnectionModel.Beams?.Values.FirstOrDefault(b => b.OperationId == beamId);
                 if (beam != null)
                 {
