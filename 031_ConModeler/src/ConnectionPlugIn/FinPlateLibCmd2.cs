@@ -403,8 +403,9 @@ namespace ConModeler.ConnectionPlugIn
 			libData.WriteObject((int)myID.Member1, new SelectOpCmdProp { ActualId = LibCommandItem<FinPlateData>.ParseBeamPath(cmdData.Member1, context) });
 
 			var plateId = 1; // the very first plate in the list by default
-			if (cmdData.Member1Part != null && SyneLin.Connections.ConnectionTemplatesTools.ParsePlateOfBeam(cmdData.Member1Part, out int beamId, out plateId))
+			if (cmdData.Member1Part != null && SyneLin.Connections.ConnectionTemplatesTools.ParsePlateOfBeam(cmdData.Member1Part, out int beamId, out int parsedPlateId))
 			{
+				plateId = parsedPlateId;
 				var beam = context.ConnectionModel.Beams?.Values.FirstOrDefault(b => b.OperationId == beamId);
 				if (beam != null)
 				{
