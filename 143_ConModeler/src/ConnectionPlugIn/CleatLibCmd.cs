@@ -1071,8 +1071,9 @@ namespace ConModeler.ConnectionPlugIn
                 // The legacy part index counts from 1; plateId defaults to 1 when no plate is
                 // given, and a plate not in the list yields 0.
                 plateId = 1;
-                if (cmdData.ConnectedMemberPart != null && ConnectionTemplatesTools.ParsePlateOfBeam(cmdData.ConnectedMemberPart, out int beamId, out plateId))
+                if (cmdData.ConnectedMemberPart != null && ConnectionTemplatesTools.ParsePlateOfBeam(cmdData.ConnectedMemberPart, out int beamId, out int parsedPlateId))
                 {
+                    plateId = parsedPlateId;
                     IConnectedBeam memberBeam = context.ConnectionModel.Beams?.Values.FirstOrDefault(beam => beam.OperationId == beamId);
                     if (memberBeam != null)
                     {
