@@ -86,6 +86,23 @@ namespace Tests
 			Assert.Equal(3, data.ParamModelLinks[5].ParameterId);
 		}
 
+		// Wizard settings kept while no default steel or concrete was chosen load again as they were
+		// kept, with the materials unset (the library commands read them through SettingsStorage).
+		[Fact]
+		public void WizardSettingsKeptWithoutDefaultMaterialsLoadAgain()
+		{
+			var settings = new ConModeler.ConnectionPlugIn.DataContract.WizardSettings { DesignCode = SyneLin.WsLibCssService.CodeType.AISC, ConnectionName = "C1" };
+			var stream = new System.IO.MemoryStream();
+			SyneLin.Common.DataSerializer<ConModeler.ConnectionPlugIn.DataContract.WizardSettings>.WriteXML(stream, settings);
+			stream.Position = 0;
+
+			var read = SyneLin.Common.DataSerializer<ConModeler.ConnectionPlugIn.DataContract.WizardSettings>.ReadXML(stream);
+
+			Assert.Equal(("C1", SyneLin.WsLibCssService.CodeType.AISC), (read.ConnectionName, read.DesignCode));
+			Assert.Null(read.DefaultSteel);
+			Assert.Null(read.DefaultConcrete);
+		}
+
 		// The service upgrades a project and hands it to the editor over the pipe: the editor still
 		// sees the version it was stored with and the version switches of the upgrade.
 		[Fact]
