@@ -68,11 +68,13 @@ namespace Tests
 		}
 
 		// A connection's data is copied record by record: the copy holds the same parameters and
-		// parameter links, under the same connection id, but shares no record with the source.
+		// parameter links, under the same connection id and default material, but shares no record
+		// with the source.
 		[Fact]
 		public void ConnectionDataCloneCopiesParametersAndLinksIntoRecordsOfItsOwn()
 		{
 			ConnectionDataContract data = ConnectionDataContract.Default;
+			data.HeaderData.DefaultMaterialID = 2;
 			data.Parameters.Add(3, new ParameterData { Id = 3, Identifier = "t", ParameterType = "Float", Value = 0.02 });
 			data.ParamModelLinks.Add(5, new ParameterModelLink { Id = 5, ParameterId = 3, PropertyId = "12;Thickness" });
 
@@ -80,6 +82,7 @@ namespace Tests
 			copy.ParamModelLinks[5].ParameterId = 4;
 
 			Assert.Equal(data.HeaderData.ConnectionID, copy.HeaderData.ConnectionID);
+			Assert.Equal(2, copy.HeaderData.DefaultMaterialID);
 			Assert.Equal("t", copy.Parameters[3].Identifier);
 			Assert.NotSame(data.Parameters[3], copy.Parameters[3]);
 			Assert.Equal("12;Thickness", copy.ParamModelLinks[5].PropertyId);
