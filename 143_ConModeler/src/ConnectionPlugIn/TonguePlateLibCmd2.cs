@@ -959,8 +959,9 @@ namespace ConModeler.ConnectionPlugIn
                             if (memberToAttached != null && connectedMember != null && ConnectionModelTools.GetParallelPlatesToVector(
                                 connectedMember.Plates.Values, memberToAttached.GetToConnectionDir().Direction, out List<IPlate> platesAssociatedWithToAttachedMemberList))
                             {
-                                // The indexer throws if platePartId is not a plate of that member.
-                                var plate = connectedMember.Plates[platePartId];
+                                // A platePartId that is not a plate of that member leaves the
+                                // selection unset.
+                                connectedMember.Plates.TryGetValue(platePartId, out var plate);
                                 int index = platesAssociatedWithToAttachedMemberList.IndexOf(plate);
                                 if (index >= 0)
                                 {
