@@ -970,7 +970,7 @@ namespace ConModeler.ConnectionPlugIn
 					List<IPlate> list;
 					if (connectedBeam != null && connectedBeam2 != null && ConnectionModelTools.GetParallelPlatesToVector(connectedBeam2.Plates.Values, connectedBeam.GetToConnectionDir().Direction, out list, 1E-06))
 					{
-						IPlate plate = connectedBeam2.Plates[num7];
+						connectedBeam2.Plates.TryGetValue(num7, out IPlate plate);
 						int num8 = list.IndexOf(plate);
 						if (num8 >= 0)
 						{
