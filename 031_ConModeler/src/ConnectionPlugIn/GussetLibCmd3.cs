@@ -766,8 +766,8 @@ namespace ConModeler.ConnectionPlugIn
 							{
 								// plateSubIndex is used as a key into Plates, while the stored
 								// MemberPlate value is a 1-based position in vectorPlates; ToCM
-								// subtracts 1.
-								IPlate plate = connectedToBeam2.Plates[plateSubIndex];
+								// subtracts 1. A key that is no plate of the beam leaves it unset.
+								connectedToBeam2.Plates.TryGetValue(plateSubIndex, out IPlate plate);
 								int index = vectorPlates.IndexOf(plate);
 								if (index >= 0)
 								{
