@@ -1511,6 +1511,7 @@ namespace PrideZa.RevitPlugin
 			// These caches live on the instance. They are cleared for each new model so that stale
 			// references do not leak into it.
 			myPoint3D.Clear();
+			dictMaterial.Clear();
 			dictNotRecognizedCSS.Clear();
 			dictCrossSectionParameter.Clear();
 
@@ -2292,10 +2293,10 @@ namespace PrideZa.RevitPlugin
 
 					if (notch.HasDrivingPassiveConstructionObject)
 					{
-						// A driving object that is not a user construction object ends processing
-						// of all the remaining notches of this beam, not just this one.
+						// A driving object that is not a user construction object skips only this
+						// notch.
 						if (!(notch.DrivingPassiveConstructionObject is UserAutoConstructionObject obj))
-							return;
+							continue;
 						foreach (var objId in obj.Drivers)
 						{
 							foreach (Beam beam in connectionDescriptor.Beams)
@@ -2605,10 +2606,10 @@ namespace PrideZa.RevitPlugin
 			// it cuts fully across the plate.
 			maxPointFP = maxPointFP + vector * 2 * len;
 			minPointFP = minPointFP - vector * 2 * len;
-			// Swapping X and Y of the bend direction gives the offset direction for the strip's
-			// width. Only the in-plane components are used.
+			// Rotating the bend direction by 90 degrees in plane gives the offset direction for
+			// the strip's width. Only the in-plane components are used.
 			var vx = vector.X;
-			vector.X = vector.Y;
+			vector.X = -vector.Y;
 			vector.Y = vx;
 
 			var a = maxPointFP + vector * len;
