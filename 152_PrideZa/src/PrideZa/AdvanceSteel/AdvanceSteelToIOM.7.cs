@@ -108,15 +108,15 @@ namespace PrideZa.AdvanceSteel
                 else
                 {
                     // A joint-made notch never gets a negative plate, even when no beam cut is
-                    // added. An owner that is not a UserAutoConstructionObject ends the whole
-                    // method, so the remaining notches are skipped.
+                    // added. An owner that is not a UserAutoConstructionObject skips only this
+                    // notch.
                     if (beamMultiContourNotch.IsCreatedByJoint)
                     {
                         plateFlag = true;
                         UserAutoConstructionObject joint = beamMultiContourNotch.Owner as UserAutoConstructionObject;
                         if (joint == null)
                         {
-                            return;
+                            continue;
                         }
 
                         foreach (ObjectId item6 in joint.Operations())
