@@ -249,11 +249,12 @@ namespace PrideZa.AdvanceSteel
 			originSettings.CrossSectionConversionTable = CrossSectionConversionTable.AISC_15;
 			originSettings.CountryCode = countryCode;
 			openModel.OriginSettings = originSettings;
-			// The point, point-name and cross-section caches are cleared so that a new model does
-			// not reuse entries from a previous one.
+			// The point, point-name, cross-section and material caches are cleared so that a new
+			// model does not reuse entries from a previous one.
 			this.myPoint3D.Clear();
 			this.pointNames.Clear();
 			this.csStParameters.Clear();
+			this.MaterialCache.Clear();
 
 			return openModel;
 		}
