@@ -50,11 +50,13 @@ namespace PrideZa.AdvanceSteel
             {
                 try
                 {
+                    ConDataContract project;
                     // Always uses the EC3EN design code, whatever the other commands chose.
-                    AdvSteelToIdea advSteelToIdea = new AdvSteelToIdea(SyneLin.WsLibCssService.CodeType.EC3EN);
-                    // Generating of a connection project
-                    ConDataContract project = advSteelToIdea.Create();
-                    advSteelToIdea.Dispose();
+                    using (AdvSteelToIdea advSteelToIdea = new AdvSteelToIdea(SyneLin.WsLibCssService.CodeType.EC3EN))
+                    {
+                        // Generating of a connection project
+                        project = advSteelToIdea.Create();
+                    }
 
                     // If creation of the project failed, exit
                     if (project == null)
