@@ -43,5 +43,28 @@ namespace Tests
 			Assert.Empty(cs.MenuGroup.RibbonRoot.RibbonPanelSources);
 			Assert.Empty(cs.MenuGroup.RibbonRoot.RibbonTabSources);
 		}
+
+		// The current workspace is defined in another customization file than the main one: the plug-in still loads,
+		// with its button on its tab in the main file, and leaves the workspaces of that file alone; the workspace
+		// lookup found no index there and the load broke off.
+		[Fact]
+		public void AdvanceSteelPluginLoadsWhenTheCurrentWorkspaceIsInAnotherFile()
+		{
+			string menu = "acad-" + Guid.NewGuid().ToString("N");
+			Application.SetSystemVariable("MENUNAME", menu);
+			Application.SetSystemVariable("WSCURRENT", "Steel");
+			new CustomizationSection(menu).Save();
+			Application.SetSystemVariable("WSCURRENT", "Drafting");
+
+			IExtensionApplication plugin = new IdeaPlugin();
+			plugin.Initialize();
+
+			var cs = new CustomizationSection(menu);
+			RibbonPanelSource panel = cs.MenuGroup.RibbonRoot.RibbonPanelSources.Single();
+			Assert.Equal("Checkbot", panel.Items.OfType<RibbonRow>().Single().Items.OfType<RibbonCommandButton>().Single().Text);
+			Assert.Equal(panel.ElementID, cs.MenuGroup.RibbonRoot.RibbonTabSources.Single().Items.Single().PanelId);
+			Assert.Empty(cs.Workspaces.Single().WorkspaceRibbonRoot.WorkspaceTabs);
+			plugin.Terminate();
+		}
 	}
 }
