@@ -77,7 +77,7 @@ namespace PrideZa.AdvanceSteel
             Autodesk.AdvanceSteel.Geometry.Vector3d asxaxis = new Autodesk.AdvanceSteel.Geometry.Vector3d();
             Autodesk.AdvanceSteel.Geometry.Vector3d asyaxis = new Autodesk.AdvanceSteel.Geometry.Vector3d();
             Autodesk.AdvanceSteel.Geometry.Vector3d aszaxis = new Autodesk.AdvanceSteel.Geometry.Vector3d();
-            matrix.GetCoordSystem(ref asorigin, ref asxaxis, ref asyaxis, ref aszaxis);
+            matrix.GetCoordSystem(out asorigin, out asxaxis, out asyaxis, out aszaxis);
 
             System.Windows.Media.Media3D.Point3D origin = new System.Windows.Media.Media3D.Point3D(asorigin.X, asorigin.Y, asorigin.Z);
             System.Windows.Media.Media3D.Vector3D xaxis = new System.Windows.Media.Media3D.Vector3D(asxaxis.X, asxaxis.Y, asxaxis.Z);
