@@ -156,7 +156,7 @@ namespace PrideZa.AdvanceSteel
 
 			// Create here the coordinates system 
 			Matrix3d matrix3dVector = beam.Matrix;
-			matrix3dVector.GetCoordSystem(ref ptBeamStart, ref dx, ref dy, ref dz);
+			matrix3dVector.GetCoordSystem(out ptBeamStart, out dx, out dy, out dz);
 
 			newElement.RotationRx = beam.Angle;
 
