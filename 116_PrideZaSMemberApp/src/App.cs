@@ -126,12 +126,13 @@ namespace PrideZa.SMemberApp
             try
             {
               // Starts "Download - Release" in the parent of the folder that holds the entry
-              // assembly. A failure here is only caught; no message is shown for it.
+              // assembly. A failure here is logged; no message is shown for it.
               Process process = Process.Start(Path.Combine(Path.GetDirectoryName(new FileInfo(System.Reflection.Assembly.GetEntryAssembly().Location).DirectoryName), "Download - Release"));
             }
             catch (Exception ex)
             {
               errorMessage = ex.Message;
+              _ideaLogger.LogError(errorMessage, ex);
             }
           }
           // Closes the logger and telemetry, then returns early after a Yes/No prompt.
