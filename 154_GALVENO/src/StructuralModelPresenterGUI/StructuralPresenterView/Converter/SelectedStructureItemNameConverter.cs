@@ -37,16 +37,16 @@ namespace GALVENO.StructuralModelPresenterGUI.StructuralPresenterView.Converter
 				else
 					return "ST_" + (value as ISubStructure).SubStructureNo;
 			}
-			else if (value is IList<object>)
+			else if (value is System.Collections.IList)
 			{
-				IList<object> connected = value as IList<object>;
+				System.Collections.IList connected = value as System.Collections.IList;
 				if (connected.Count > 0)
 				{
 					// A single-item list is shown as that item; a list of several substructures
 					// shows "ST_" plus the count, e.g. 4 gives "ST_4".
 					if (connected.Count == 1)
 						return Convert(value: connected[0], targetType, parameter, culture);
-					else if (connected is IList<ISubStructure> || connected.All(item => item is ISubStructure))
+					else if (connected is IList<ISubStructure> || connected.Cast<object>().All(item => item is ISubStructure))
 						return "ST_" + connected.Count;
 				}
 			}
