@@ -3,6 +3,7 @@ using GALVENO.StructModel.Structure;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Windows;
 using System.Windows.Data;
 
@@ -44,7 +45,7 @@ namespace GALVENO.StructuralModelPresenterGUI.StructuralPresenterView.Converter
 				{
 					// Only a non-empty substructure list is labelled, using its first element;
 					// other lists give an empty string.
-					if (connected is IList<ISubStructure>)
+					if (connected is IList<ISubStructure> || connected.Cast<object>().All(item => item is ISubStructure))
 						return Convert(connected[0], targetType, parameter, culture);
 				}
 			}
