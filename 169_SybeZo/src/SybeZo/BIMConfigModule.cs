@@ -173,7 +173,7 @@ namespace SybeZo
 						eventAggregator.GetEvent<StatusMessageEvent>().Publish(StatusMessageFactory.IdeaStatus(Properties.Resources.ProjectSaved, 5));
 					}
 				},
-				() => false);
+				() => true);
 
 			applicationCommands.SaveCommand.RegisterCommand(saveCommand);
 
