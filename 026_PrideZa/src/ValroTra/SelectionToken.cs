@@ -286,9 +286,8 @@ namespace ValroTra
 				ea.GetEvent<StatusMessageEvent>().Publish(new StatusMessagePayload(Properties.Resources.ProjectSaved, 5));
 			}
 
-			// The can-execute predicate always returns false, so this command stays disabled in
-			// the UI; CloseProject calls Execute directly.
-			var saveCommand = new DelegateCommand(SaveProject, () => false);
+			// The command is always enabled; SaveProject itself does nothing with no project open.
+			var saveCommand = new DelegateCommand(SaveProject, () => true);
 			commands.SaveCommand.RegisterCommand(saveCommand);
 
 			void CloseProject()
