@@ -167,6 +167,11 @@ namespace PrideZa.Services
 			}
 			catch (Exception ex)
 			{
+				lock (selectLock)
+				{
+					isSelecting = false;
+				}
+
 				logger.LogError(StringTable.Get(9546), ex);
 				throw;
 			}
@@ -250,10 +255,9 @@ namespace PrideZa.Services
 
 					if (models[0] != null)
 					{
-						// Because && binds tighter than ||, a first model with null Items throws
-						// here even without errors. Errors are also read when Items is non-empty
-						// but Messages has errors only on the second branch.
-						if (models[0].Items == null || models[0].Items.Count == 0 && models[0].Messages != null && models[0].Messages.Errors.Count > 0)
+						// A first model with no items and at least one error message aborts the
+						// synchronisation with that error.
+						if ((models[0].Items == null || models[0].Items.Count == 0) && models[0].Messages != null && models[0].Messages.Errors.Count > 0)
 						{
 							logger.LogDebug(StringTable.Get(9943) + models[0].Messages.Errors[0].Message);
 							throw new Exception(models[0].Messages.Errors[0].Message);
@@ -501,8 +505,9 @@ namespace PrideZa.Services
 
 					return result;
 				case SelectedItemType.Substructure:
-					// Indexing [0] throws when a substructure has no design members at all.
-					if (!storage.GetContainer<ISubStructure>().TryGetValue(item.Id, out ISubStructure subStructure) || subStructure.Definition.DesignMembers[0] == null)
+					// A substructure with no design members, or a null first one, yields an empty
+					// selection.
+					if (!storage.GetContainer<ISubStructure>().TryGetValue(item.Id, out ISubStructure subStructure) || subStructure.Definition.DesignMembers.FirstOrDefault() == null)
 					{
 						return result;
 					}
@@ -896,13 +901,13 @@ namespace PrideZa.Services
 						if (project.ServiceInputParam.StructuralModel.ContainerStorage.TryGetContainer<ISubStructure>(out IContainer<ISubStructure> subStructures))
 						{
 							IMemberModule memberModule = moduleService.GetModule(StringTable.Get(8203)) as IMemberModule;
-							foreach (BIMItemId bimItem in model.Items.Where(candidate => candidate.Type == BIMItemType.Member))
+							// Substructures are keyed by their own ids, so each is matched through the
+							// members of its design members.
+							foreach (ISubStructure subStructure in subStructures.Where(candidate => candidate.Definition.DesignMembers.SelectMany(GetMemberIds)
+								.Any(id => model.Items.Any(bimItem => bimItem.Type == BIMItemType.Member && bimItem.Id == id))))
 							{
-								if (subStructures.TryGetValue(bimItem.Id, out ISubStructure subStructure))
-								{
-									memberModule.UpdateMember(subStructure);
-									logger.LogDebug(StringTable.Get(12086) + subStructure.Name + StringTable.Get(10432));
-								}
+								memberModule.UpdateMember(subStructure);
+								logger.LogDebug(StringTable.Get(12086) + subStructure.Name + StringTable.Get(10432));
 							}
 						}
 					}
@@ -1082,8 +1087,13 @@ namespace PrideZa.Services
 					}
 				}
 
-				// model may be null here for self-hosted applications, because the null checks
-				// above apply only to other hosts.
+				if (model == null)
+				{
+					logger.LogWarning(StringTable.Get(13483));
+					return default;
+				}
+
+				// The item and message checks above apply only to other hosts.
 				if (model.Model == null || model.Model.Member1D.Count == 0)
 				{
 					logger.LogDebug(StringTable.Get(13638));
