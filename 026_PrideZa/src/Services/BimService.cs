@@ -246,7 +246,20 @@ namespace PrideZa.Services
 				}
 				isSelecting = true;
 			}
-			List<BIMItemId> list = GetSelectionIds(item, storage);
+			List<BIMItemId> list;
+			try
+			{
+				list = GetSelectionIds(item, storage);
+			}
+			catch
+			{
+				// A failed id lookup releases the guard, so later requests are not only parked.
+				lock (selectLock)
+				{
+					isSelecting = false;
+				}
+				throw;
+			}
 			// When the item is null the group marker is not added, so the request carries only the
 			// ids of every connection and substructure in storage.
 			if (list != null && item != null)
@@ -467,9 +480,9 @@ namespace PrideZa.Services
 				{
 					if (storage.GetContainer<ISubStructure>().TryGetById(item.Id, out ISubStructure subStructure))
 					{
-						// Only the first design member entry is checked for null. If it is null,
-						// nothing is added for the whole substructure.
-						if (subStructure.Definition.DesignMembers[0] != null)
+						// Only the first design member entry is checked for null. If it is null, or
+						// there is none, nothing is added for the whole substructure.
+						if (subStructure.Definition.DesignMembers.FirstOrDefault() != null)
 						{
 							list.AddRange(subStructure.Definition.DesignMembers.SelectMany(designMember => designMember == null ? Enumerable.Empty<int>() : designMember.DesignMember.Members.OfType<IMember1D>().Select(member => member.Id)).Distinct().Select(id => new BIMItemId
 							{
