@@ -224,8 +224,9 @@ namespace PrideZa.ViewModels.Report
                 this.ReportUrl = new Uri(req.Url);
                 this.RaisePropertyChanged("ReportUrl");
             }
-            catch
+            catch (Exception ex)
             {
+                System.Windows.MessageBox.Show(ex.Message);
             }
         }
 
