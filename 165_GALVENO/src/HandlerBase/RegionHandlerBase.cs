@@ -207,6 +207,8 @@ namespace GALVENO.HandlerBase
 
 						ElementBase obj = CreateObject(region as ElementBase,
 							RegionStrategy.RegionStrategyTypes.ShareExistingRegionStrategy);
+						if (obj == null)
+							return false;
 						HandlerController.ObjectCreated(obj);
 						HandlerController.NotifyDataModel();
 
