@@ -75,11 +75,14 @@ namespace GALVENO.UI.Presentation2D.Mesh.Misc
       if (colored)
       {
         // The min and max defaults are swapped extremes, so when no range is passed the limits
-        // come only from the item lengths; a passed range can only widen them. Items must be
-        // non-empty here, since Min and Max throw on an empty sequence.
+        // come only from the item lengths; a passed range can only widen them. An empty list
+        // keeps the passed range.
         this.isobands = new Isobands(20);
-        min = Math.Min(min, items.Min(i => i.Value.Length));
-        max = Math.Max(max, items.Max(i => i.Value.Length));
+        if (items.Any())
+        {
+          min = Math.Min(min, items.Min(i => i.Value.Length));
+          max = Math.Max(max, items.Max(i => i.Value.Length));
+        }
 
         this.isobands.PrepareIsobandLimits(this.isobands.NumberColors, min, max);
       }
