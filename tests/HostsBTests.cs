@@ -67,6 +67,35 @@ namespace Tests
 		}
 
 		/// <summary>
+		/// A bar's node results asked for a linear combination come back as one row a node, the
+		/// factored sum of its load cases (1 x LC1 + 2 x LC2), under the combination's id.
+		/// </summary>
+		[Fact]
+		public void ResultsBuilderSumsABarsNodeResultsOverACombination()
+		{
+			var doc = new Document(new Autodesk.Revit.ApplicationServices.Application("Revit 2021"));
+			var beam = new FamilyInstance(doc);
+			var lc1 = new LoadCase(doc, "LC1", ElementId.InvalidElementId);
+			var lc2 = new LoadCase(doc, "LC2", ElementId.InvalidElementId);
+			var combination = new LoadCombination(doc, "CO1", LoadCombinationType.Linear, new[] { new LoadComponent(lc1.Id, 1.0), new LoadComponent(lc2.Id, 2.0) });
+			var guid = Guid.NewGuid();
+			ResultsPackageBuilder builder = ResultsAccess.CreateResultsAccess(doc).CreateResultsPackage(guid, "Static", UnitsSystem.Metric, ResultsPackageTypes.Static);
+			builder.AddMeasurement(nameof(DomainResultType.X), MeasurementResultType.Domain, UnitType.UT_Custom, DisplayUnitType.DUT_CUSTOM, MeasurementDependencyType.LoadCaseDependent);
+			builder.AddMeasurement(nameof(DomainResultType.XN), MeasurementResultType.Domain, UnitType.UT_Custom, DisplayUnitType.DUT_CUSTOM, MeasurementDependencyType.LoadCaseDependent);
+			builder.AddMeasurement(nameof(LinearResultType.Fx), MeasurementResultType.VectorBar, UnitType.UT_Custom, DisplayUnitType.DUT_CUSTOM, MeasurementDependencyType.LoadCaseDependent);
+			foreach (var (loadCase, fx) in new[] { (lc1, new[] { 1.0, 2.0 }), (lc2, new[] { 10.0, 20.0 }) })
+			{
+				builder.SetBarResult(beam.Id, loadCase.Id, DomainResultType.XN, new[] { 0.0, 1.0 });
+				builder.SetBarResult(beam.Id, loadCase.Id, LinearResultType.Fx, fx);
+			}
+			builder.Finish();
+
+			var results = ResultsAccess.CreateResultsAccess(doc).GetResultsPackage(guid).GetBarNodeResults(new[] { beam.Id }, new[] { combination.Id }, new[] { LinearResultType.Fx }, UnitsSystem.Unknown);
+			Assert.Equal(new[] { (0.0, 21.0), (1.0, 42.0) }, results.Select(r => (r.X, r.Value)));
+			Assert.All(results, r => Assert.Equal(combination.Id, r.LoadId));
+		}
+
+		/// <summary>
 		/// The Revit link reads a bar's six internal forces from a package written with the builder:
 		/// the shear forces are the package's Fy and Fz (as the axial force is Fx), so a member
 		/// with shear comes out with its Qy and Qz, not with zero shear. A Revit bar drawn against
