@@ -96,6 +96,29 @@ namespace Tests
 		}
 
 		/// <summary>
+		/// A package that holds only a bar's node results, all of them positive (2 to 5), reports
+		/// those as its extremes, not a range stretched down to zero.
+		/// </summary>
+		[Fact]
+		public void ResultsBuilderReportsTheExtremesOfPositiveNodeResults()
+		{
+			var doc = new Document(new Autodesk.Revit.ApplicationServices.Application("Revit 2021"));
+			var beam = new FamilyInstance(doc);
+			var loadCase = new LoadCase(doc, "LC1", ElementId.InvalidElementId);
+			var guid = Guid.NewGuid();
+			ResultsPackageBuilder builder = ResultsAccess.CreateResultsAccess(doc).CreateResultsPackage(guid, "Static", UnitsSystem.Metric, ResultsPackageTypes.Static);
+			builder.AddMeasurement(nameof(DomainResultType.X), MeasurementResultType.Domain, UnitType.UT_Custom, DisplayUnitType.DUT_CUSTOM, MeasurementDependencyType.LoadCaseDependent);
+			builder.AddMeasurement(nameof(DomainResultType.XN), MeasurementResultType.Domain, UnitType.UT_Custom, DisplayUnitType.DUT_CUSTOM, MeasurementDependencyType.LoadCaseDependent);
+			builder.AddMeasurement(nameof(LinearResultType.Fx), MeasurementResultType.VectorBar, UnitType.UT_Custom, DisplayUnitType.DUT_CUSTOM, MeasurementDependencyType.LoadCaseDependent);
+			builder.SetBarResult(beam.Id, loadCase.Id, DomainResultType.XN, new[] { 0.0, 1.0 });
+			builder.SetBarResult(beam.Id, loadCase.Id, LinearResultType.Fx, new[] { 2.0, 5.0 });
+			builder.Finish();
+
+			bool found = ResultsAccess.CreateResultsAccess(doc).GetResultsPackage(guid).GetLineGraphsExtremes(new[] { loadCase.Id }, new[] { LinearResultType.Fx }, out double min, out double max);
+			Assert.Equal((true, 2.0, 5.0), (found, min, max));
+		}
+
+		/// <summary>
 		/// The Revit link reads a bar's six internal forces from a package written with the builder:
 		/// the shear forces are the package's Fy and Fz (as the axial force is Fx), so a member
 		/// with shear comes out with its Qy and Qz, not with zero shear. A Revit bar drawn against
