@@ -423,6 +423,10 @@ namespace Autodesk.Revit.DB.ResultsBuilder
                         DTYType = isReac ? DomainResultType.YR : DomainResultType.YL;
                         DTZType = isReac ? DomainResultType.ZR : DomainResultType.ZL;
                     }
+                    // Per type: the values summed over the cases, and how the last case's nodes
+                    // emit them.
+                    Dictionary<SurfaceResultType, IList<double>> sumsMap = new Dictionary<SurfaceResultType, IList<double>>();
+                    Dictionary<SurfaceResultType, Action<IList<double>>> nodesMap = new Dictionary<SurfaceResultType, Action<IList<double>>>();
                     /// This is a core part of this function. It loops though all load cases or catalog combinations (<paramref name="lcIds"/> local variable of dictionary type)
                     /// and extracts node results at particular nodes based on values stored in extensible storage for load cases or catalogued combinations
                     foreach (KeyValuePair<ElementId, double> kvp in lcIds)
@@ -616,10 +620,13 @@ namespace Autodesk.Revit.DB.ResultsBuilder
                             }
 
                             DisplayUnitType unitType = DisplayUnitType.DUT_UNDEFINED;
-                            // A new list is made for each case and each type. The scaled values of
-                            // each component of a combination are therefore emitted as separate
-                            // results, all tagged with the requested combination id.
-                            IList<double> values = new List<double>();
+                            // One list a type is kept across the cases, so the scaled values of
+                            // a combination's components add up to one result a node.
+                            if (!sumsMap.TryGetValue(rType, out IList<double> values))
+                            {
+                                values = new List<double>();
+                                sumsMap.Add(rType, values);
+                            }
                             IList<double> otherValues = null;
                             if (state == State.Provided)
                             {
@@ -696,21 +703,28 @@ namespace Autodesk.Revit.DB.ResultsBuilder
                                 }
                             }
 
-                            /// Collet results
-                            if (res && valuesX.Count == values.Count && valuesY.Count == values.Count && valuesZ.Count == values.Count)
+                            /// Collet results (once every case is summed)
+                            nodesMap[rType] = sums =>
                             {
                                 // Nodes are emitted only when the X, Y and Z lists and the values
                                 // have the same count, so each value pairs with the coordinates at
                                 // the same index.
-                                for (int j = 0; j < values.Count; j++)
+                                if (res && valuesX.Count == sums.Count && valuesY.Count == sums.Count && valuesZ.Count == sums.Count)
                                 {
-                                    surfaceResults.Add(new SurfaceNodeResult(elemId, loadCaseOrCombination, valuesX[j], valuesY[j], valuesZ[j], values[j], resType, unitTypeX, unitType));
+                                    for (int j = 0; j < sums.Count; j++)
+                                    {
+                                        surfaceResults.Add(new SurfaceNodeResult(elemId, loadCaseOrCombination, valuesX[j], valuesY[j], valuesZ[j], sums[j], resType, unitTypeX, unitType));
+                                    }
                                 }
-                            }
+                            };
                         }
 
 
                         #endregion Collect load cases or catalogued combinations values for all requested surface results types
+                    }
+                    foreach (KeyValuePair<SurfaceResultType, Action<IList<double>>> nodes in nodesMap)
+                    {
+                        nodes.Value(sumsMap[nodes.Key]);
                     }
                     
                 }
