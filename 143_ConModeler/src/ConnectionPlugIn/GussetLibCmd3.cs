@@ -604,7 +604,7 @@ public class GussetLibCmd3 : LibCommandItem<GussetData>
             List<IPlate> parallelPlatesToVector;
             if (connectedBeam2 != null && ConnectionModelTools.GetParallelPlatesToVector(((ICompoundConnectionPart) connectedBeam2).Plates.Values, connectedBeam1.GetToConnectionDir().Direction, out parallelPlatesToVector, 0.08715574274765818))
             {
-              IPlate plate = ((ICompoundConnectionPart) connectedBeam2).Plates[partOperationId];
+              ((ICompoundConnectionPart) connectedBeam2).Plates.TryGetValue(partOperationId, out IPlate plate);
               int plateIndex = parallelPlatesToVector.IndexOf(plate);
               if (plateIndex >= 0)
               {
