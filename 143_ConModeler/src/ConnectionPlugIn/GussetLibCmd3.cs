@@ -282,6 +282,7 @@ public class GussetLibCmd3 : LibCommandItem<GussetData>
     gussetData.Fastening.Cols = NumberGroups.Create(colValues);
     GussetLibCmd3.boltsData3.FromCM(libData, gussetData.Fastening, context);
     ConnectionType connectionType = pDSettings.ManufacturingPreference == ManufacturingPreference.Welded ? ConnectionType.Welded : ConnectionType.Bolted;
+    libData.WriteEnum<ConnectionType>(23, connectionType);
     IConnectedBeam connectedBeam = list.Find((Predicate<IConnectedBeam>) (b => b.OperationId == connectedMember.ActualId));
     if (connectedBeam != null)
     {
@@ -603,7 +604,7 @@ public class GussetLibCmd3 : LibCommandItem<GussetData>
             List<IPlate> parallelPlatesToVector;
             if (connectedBeam2 != null && ConnectionModelTools.GetParallelPlatesToVector(((ICompoundConnectionPart) connectedBeam2).Plates.Values, connectedBeam1.GetToConnectionDir().Direction, out parallelPlatesToVector, 0.08715574274765818))
             {
-              IPlate plate = ((ICompoundConnectionPart) connectedBeam2).Plates[partOperationId];
+              ((ICompoundConnectionPart) connectedBeam2).Plates.TryGetValue(partOperationId, out IPlate plate);
               int plateIndex = parallelPlatesToVector.IndexOf(plate);
               if (plateIndex >= 0)
               {

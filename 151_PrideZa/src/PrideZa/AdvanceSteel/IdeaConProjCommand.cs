@@ -44,15 +44,19 @@ namespace PrideZa.AdvanceSteel
             ideaLogger.LogDebug($"Create started");
 
 			AsDoc.DocumentManager.LockCurrentDocument();
+            try
+            {
             using (AdCAS.TransactionManager.StartTransaction())
             {
                 try
                 {
+                    ConDataContract project;
                     // Always uses the EC3EN design code, whatever the other commands chose.
-                    AdvSteelToIdea advSteelToIdea = new AdvSteelToIdea(SyneLin.WsLibCssService.CodeType.EC3EN);
-                    // Generating of a connection project
-                    ConDataContract project = advSteelToIdea.Create();
-                    advSteelToIdea.Dispose();
+                    using (AdvSteelToIdea advSteelToIdea = new AdvSteelToIdea(SyneLin.WsLibCssService.CodeType.EC3EN))
+                    {
+                        // Generating of a connection project
+                        project = advSteelToIdea.Create();
+                    }
 
                     // If creation of the project failed, exit
                     if (project == null)
@@ -90,8 +94,11 @@ namespace PrideZa.AdvanceSteel
                     ideaLogger.LogError($"Create failed with error ", ex);
                 }				
             }
-
-            AsDoc.DocumentManager.UnlockCurrentDocument();
+            }
+            finally
+            {
+                AsDoc.DocumentManager.UnlockCurrentDocument();
+            }
         }
 
     }

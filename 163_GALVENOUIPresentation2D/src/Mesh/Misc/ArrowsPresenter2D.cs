@@ -75,11 +75,14 @@ namespace GALVENO.UI.Presentation2D.Mesh.Misc
       if (colored)
       {
         // The min and max defaults are swapped extremes, so when no range is passed the limits
-        // come only from the item lengths; a passed range can only widen them. Items must be
-        // non-empty here, since Min and Max throw on an empty sequence.
+        // come only from the item lengths; a passed range can only widen them. An empty list
+        // keeps the passed range.
         this.isobands = new Isobands(20);
-        min = Math.Min(min, items.Min(i => i.Value.Length));
-        max = Math.Max(max, items.Max(i => i.Value.Length));
+        if (items.Any())
+        {
+          min = Math.Min(min, items.Min(i => i.Value.Length));
+          max = Math.Max(max, items.Max(i => i.Value.Length));
+        }
 
         this.isobands.PrepareIsobandLimits(this.isobands.NumberColors, min, max);
       }
@@ -160,10 +163,10 @@ namespace GALVENO.UI.Presentation2D.Mesh.Misc
       }
 
       // The longest vector is drawn at arrowLength and the others in proportion, e.g. lengths 2
-      // and 1 with arrowLength 0.5 give 0.5 and 0.25. An empty list throws here, and all-zero
-      // vectors give an infinite ratio.
-      double lengthSqMax = this.items.Max(i => i.Value.LengthSquared);
-      double ratio = this.arrowLength / Math.Sqrt(lengthSqMax);
+      // and 1 with arrowLength 0.5 give 0.5 and 0.25. An empty list or all-zero vectors give a
+      // zero ratio.
+      double lengthSqMax = this.items.Select(i => i.Value.LengthSquared).DefaultIfEmpty(0.0).Max();
+      double ratio = lengthSqMax > 0.0 ? this.arrowLength / Math.Sqrt(lengthSqMax) : 0.0;
 
       // Creation of transformation matrix
       if (this.cachedArrows == null)

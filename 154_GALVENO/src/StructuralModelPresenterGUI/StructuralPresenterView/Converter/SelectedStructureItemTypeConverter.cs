@@ -3,6 +3,7 @@ using GALVENO.StructModel.Structure;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Windows;
 using System.Windows.Data;
 
@@ -37,14 +38,14 @@ namespace GALVENO.StructuralModelPresenterGUI.StructuralPresenterView.Converter
 				return Strings.GENERAL_05;
 			}
 
-			IList<object> connected = value as IList<object>;
+			System.Collections.IList connected = value as System.Collections.IList;
 			if (connected != null)
 			{
 				if (connected.Count > 0)
 				{
 					// Only a non-empty substructure list is labelled, using its first element;
 					// other lists give an empty string.
-					if (connected is IList<ISubStructure>)
+					if (connected is IList<ISubStructure> || connected.Cast<object>().All(item => item is ISubStructure))
 						return Convert(connected[0], targetType, parameter, culture);
 				}
 			}
