@@ -79,12 +79,12 @@ namespace GALVENO.ConcServicePresentation.Presenters
                 {
                     result = string.Compare(part1[i], part2[i]);
                 }
-                else if (int.TryParse(part1[i], out int num1) && int.TryParse(part2[i], out int num2))
+                else if (int.TryParse(part1[i], out int partNumber1) && int.TryParse(part2[i], out int partNumber2))
                 {
                     // This never returns 0; equal-length parts were handled above, and differing
                     // lengths with equal values only occur with leading zeros, such as "01"
                     // against "1".
-                    result = num1 < num2 ? -1 : 1;
+                    result = partNumber1 < partNumber2 ? -1 : 1;
                 }
                 else
                 {
