@@ -27,9 +27,9 @@ namespace GALVENO.ConcServicePresentation.ToolBar.Ribbon.ResultDrawing
     {
       SingleCheckViewModel dataContext = this.DataContext as SingleCheckViewModel;
       // Slab extremes never get the Excel crack-width export.
-      bool flag1 = dataContext.SelectedSingleCheckSection is StandardSlabExtreme;
+      bool isSlabExtreme = dataContext.SelectedSingleCheckSection is StandardSlabExtreme;
       // Staged sections hide both the long-term and the short-term calculation settings.
-      bool flag2 = dataContext.SelectedSingleCheckSection is StagedSectionExtreme;
+      bool isStagedSection = dataContext.SelectedSingleCheckSection is StagedSectionExtreme;
       // The XML crack-width export appears only when some command-line argument contains "/xml".
       // The match is a substring test, so an argument such as "/xmlout" also counts.
       if (Environment.GetCommandLineArgs().Any<string>((Func<string, bool>) (x => x.Contains("/xml"))))
@@ -42,7 +42,7 @@ namespace GALVENO.ConcServicePresentation.ToolBar.Ribbon.ResultDrawing
         this.export.ExportToXMLStressLimitation.Visibility = Visibility.Collapsed;
         this.export.ExportToXMLCrackWidth.Visibility = Visibility.Collapsed;
       }
-      if (flag1)
+      if (isSlabExtreme)
       {
         this.export.ExportToExcelStressLimitation.Visibility = Visibility.Collapsed;
         this.export.ExportToExcelCrackWidth.Visibility = Visibility.Collapsed;
@@ -52,7 +52,7 @@ namespace GALVENO.ConcServicePresentation.ToolBar.Ribbon.ResultDrawing
         this.export.ExportToExcelStressLimitation.Visibility = Visibility.Collapsed;
         this.export.ExportToExcelCrackWidth.Visibility = Visibility.Visible;
       }
-      if (flag2)
+      if (isStagedSection)
       {
         this.RibbonGroupCodeSettingsSLSChecks.LongTermCalculation.Visibility = Visibility.Collapsed;
         this.RibbonGroupCodeSettingsSLSChecks.ShortTermCalculation.Visibility = Visibility.Collapsed;
