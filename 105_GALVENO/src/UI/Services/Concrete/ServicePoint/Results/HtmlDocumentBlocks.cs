@@ -46,9 +46,9 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results
             SimpleTable simpleTable3 = new GALVENO.ConcServicePresentation.Presenters.HtmlTablePresentationOfAllTendonsResult(detailTendon, extremeResultsOnCSS, protocolChapter.Resources).Table();
             if (simpleTable3 is not null)
             {
-                string text2 = Resources.DictionaryConcreteResultsString_TableNameDetailedCheckOfTendons;
+                string tendonTableName = Resources.DictionaryConcreteResultsString_TableNameDetailedCheckOfTendons;
                 protocolChapter.AddTable(simpleTable3,
-                    text2, sorttable: false, needTransposition: true);
+                    tendonTableName, sorttable: false, needTransposition: true);
             }
         }
 
@@ -130,14 +130,14 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results
             SimpleTable simpleTable3 = new GALVENO.ConcServicePresentation.Presenters.HtmlTablePresentationOfAllTendonsResultNoLimits(detailTendon, extremeResultsOnCSS, planeDeformation, protocolChapter.Resources).Table();
             if (simpleTable3 is not null)
             {
-                string text2 = Resources.DictionaryConcreteResultsString_TableNameDetailedCheckOfTendons;
+                string tendonTableName = Resources.DictionaryConcreteResultsString_TableNameDetailedCheckOfTendons;
                 if (addString != string.Empty)
                 {
-                    text2 += "-" + addString;
+                    tendonTableName += "-" + addString;
                 }
 
                 protocolChapter.AddTable(simpleTable3,
-                    text2, sorttable: false, needTransposition: true);
+                    tendonTableName, sorttable: false, needTransposition: true);
             }
         }
 
