@@ -186,15 +186,15 @@ public class CssViewModel : NotifyPropertyChangedImpl, IDisposable
             {
                 return -1;
             }
-            double num = 0.0;
+            double memberStart = 0.0;
             for (int i = 0; i < designMember.DesignMember.Members.Count; i++)
             {
-                double num2 = num + GeomOperation.GetLength((designMember.DesignMember.Members[i] as global::GALVENO.StructModel.Structure.IMember1D).Geometry);
-                if (Extension.IsLesserOrEqual(num, cssPosition, 1e-10) && Extension.IsGreaterOrEqual(num2, cssPosition, 1e-10))
+                double memberEnd = memberStart + GeomOperation.GetLength((designMember.DesignMember.Members[i] as global::GALVENO.StructModel.Structure.IMember1D).Geometry);
+                if (Extension.IsLesserOrEqual(memberStart, cssPosition, 1e-10) && Extension.IsGreaterOrEqual(memberEnd, cssPosition, 1e-10))
                 {
                     return i;
                 }
-                num = num2;
+                memberStart = memberEnd;
             }
             return -1;
         }
@@ -208,17 +208,17 @@ public class CssViewModel : NotifyPropertyChangedImpl, IDisposable
             {
                 return 0.0;
             }
-            double num = 0.0;
+            double memberStart = 0.0;
             for (int i = 0; i < designMember.DesignMember.Members.Count; i++)
             {
-                double num2 = num + GeomOperation.GetLength((designMember.DesignMember.Members[i] as global::GALVENO.StructModel.Structure.IMember1D).Geometry);
-                if (Extension.IsLesserOrEqual(num, cssPosition, 1e-10) && Extension.IsGreaterOrEqual(num2, cssPosition, 1e-10))
+                double memberEnd = memberStart + GeomOperation.GetLength((designMember.DesignMember.Members[i] as global::GALVENO.StructModel.Structure.IMember1D).Geometry);
+                if (Extension.IsLesserOrEqual(memberStart, cssPosition, 1e-10) && Extension.IsGreaterOrEqual(memberEnd, cssPosition, 1e-10))
                 {
                     // Relative position on the member, from 0 to 1. With the lengths above,
                     // position 5 gives (5 - 4) / (10 - 4) = 1/6.
-                    return (CssPosition - num) / (num2 - num);
+                    return (CssPosition - memberStart) / (memberEnd - memberStart);
                 }
-                num = num2;
+                memberStart = memberEnd;
             }
             return 0.0;
         }
@@ -345,7 +345,7 @@ public class CssViewModel : NotifyPropertyChangedImpl, IDisposable
             CrossSectionPresenter.PresentCrossSection(crossSection, scene2D, crossSectionPresenterSetup, false, null, viewDimLines == ViewCssDimLines.viewCssDimLines, true, null, num, null);
             AddStirrupsInScene(scene2D, shearReinf, trans);
             AddLongReinfBarsInScene(scene2D, longReinf, trans, 0.0, 0.0);
-            List<Point> list2 = new List<Point>();
+            List<Point> tendonPoints = new List<Point>();
             double positionOnActualMember = PositionOnActualMember;
             Matrix44 lcsOnPositionWithEccentricities = activeMember.GetLcsOnPositionWithEccentricities(positionOnActualMember) as Matrix44;
             GeomOperation.GetPointOnPolyLine(activeMember.Geometry, positionOnActualMember);
@@ -357,28 +357,28 @@ public class CssViewModel : NotifyPropertyChangedImpl, IDisposable
                 {
                     // Pretensioned groups are flattened into their member tendons. Every other
                     // tendon is drawn on its own.
-                    IList<global::GALVENO.StructModel.Structure.ITendon> list3 = new List<global::GALVENO.StructModel.Structure.ITendon>();
+                    IList<global::GALVENO.StructModel.Structure.ITendon> strands = new List<global::GALVENO.StructModel.Structure.ITendon>();
                     if (tendon is IBondedTendon)
                     {
-                        list3.Add(tendon);
+                        strands.Add(tendon);
                     }
                     else if (tendon is IPretensionedTendonGroup)
                     {
                         foreach (global::GALVENO.StructModel.Structure.ITendon tendon2 in ((IPretensionedTendonGroup)tendon).Tendons)
                         {
-                            list3.Add(tendon2);
+                            strands.Add(tendon2);
                         }
                     }
                     else
                     {
-                        list3.Add(tendon);
+                        strands.Add(tendon);
                     }
-                    double num2 = tendon.Diameter / 2.0;
+                    double circleRadius = tendon.Diameter / 2.0;
                     // The tendon passed in as actualTendon is shown in red and all others in blue.
                     // The same colour is used for its label.
                     Color color = ((actualTendon is not null && tendon == actualTendon) ? Colors.Red : Colors.MediumBlue);
-                    List<Point> list4 = new List<Point>();
-                    foreach (global::GALVENO.StructModel.Structure.ITendon item2 in list3)
+                    List<Point> strandPoints = new List<Point>();
+                    foreach (global::GALVENO.StructModel.Structure.ITendon item2 in strands)
                     {
                         // Tendons whose reference geometry does not include the current member are
                         // skipped. Such a tendon has no point in this section.
@@ -390,17 +390,17 @@ public class CssViewModel : NotifyPropertyChangedImpl, IDisposable
                         // current one in the tendon's own order, plus the fraction of the current
                         // member. For example, with members of 4 and 6 and a relative position of
                         // 0.5 on the second, the distance is 4 + 3 = 7.
-                        double num3 = 0.0;
+                        double distanceAlongTendon = 0.0;
                         foreach (global::GALVENO.StructModel.Structure.IMember1D member in iTendonReferenceGeometryMember1D.SortedMembers)
                         {
                             if (member == ActualMember)
                             {
-                                num3 += positionOnActualMember * designMemberWrapper.Member1DLength(member);
+                                distanceAlongTendon += positionOnActualMember * designMemberWrapper.Member1DLength(member);
                                 break;
                             }
-                            num3 += designMemberWrapper.Member1DLength(member);
+                            distanceAlongTendon += designMemberWrapper.Member1DLength(member);
                         }
-                        IPoint3D pointOnPosition = item2.Geometry.GetPointOnPosition(num3, false);
+                        IPoint3D pointOnPosition = item2.Geometry.GetPointOnPosition(distanceAlongTendon, false);
                         if (pointOnPosition is null)
                         {
                             continue;
@@ -409,14 +409,14 @@ public class CssViewModel : NotifyPropertyChangedImpl, IDisposable
                         // eccentricities included. Local Y and Z become the drawing's x and y.
                         IPoint3D point = lcsOnPositionWithEccentricities.TransformToLCS(pointOnPosition);
                         Point point2 = trans.Transform(new Point(point.Y, point.Z));
-                        list4.Add(point2);
+                        strandPoints.Add(point2);
                         if (item2 is IBondedTendon)
                         {
                             // The duct is filled first and then outlined, before the strand
                             // itself, so the strand circle is drawn on top.
                             scene2D.AddCircle(point2, ((IBondedTendon)item2).Duct.Diameter / 2.0, new Scene2D.Brush(Colors.WhiteSmoke), item2);
                             scene2D.AddCircle(point2, ((IBondedTendon)item2).Duct.Diameter / 2.0, new Scene2D.Pen(Colors.Black, 0.0), item2);
-                            num2 = Math.Max(num2, ((IBondedTendon)item2).Duct.Diameter / 2.0);
+                            circleRadius = Math.Max(circleRadius, ((IBondedTendon)item2).Duct.Diameter / 2.0);
                         }
                         if (item2 is IPretensionedTendon && item2.Geometry.SourceGeometry is ITendonSourceGeometryBlanketedLength)
                         {
@@ -431,20 +431,20 @@ public class CssViewModel : NotifyPropertyChangedImpl, IDisposable
                                 bool flag = false;
                                 if (!Extension.IsZero(blanketedLengthBegin, 1e-06))
                                 {
-                                    flag = Extension.IsLesser(num3, blanketedLengthBegin, 1e-10);
+                                    flag = Extension.IsLesser(distanceAlongTendon, blanketedLengthBegin, 1e-10);
                                 }
                                 if (!Extension.IsZero(blanketedLengthEnd, 1e-06) && !flag)
                                 {
-                                    flag = Extension.IsGreater(num3, length - blanketedLengthEnd, 1e-10);
+                                    flag = Extension.IsGreater(distanceAlongTendon, length - blanketedLengthEnd, 1e-10);
                                 }
                                 if (flag)
                                 {
                                     // A debonded strand gets a marker whose radius equals the
                                     // strand diameter. For example, a 0.015 strand gets a circle
                                     // of radius 0.015.
-                                    num2 = item2.Diameter / 2.0 * 2.0;
-                                    scene2D.AddCircle(point2, num2, new Scene2D.Brush(Colors.WhiteSmoke), item2);
-                                    scene2D.AddCircle(point2, num2, new Scene2D.Pen(Colors.Black, 0.0), item2);
+                                    circleRadius = item2.Diameter / 2.0 * 2.0;
+                                    scene2D.AddCircle(point2, circleRadius, new Scene2D.Brush(Colors.WhiteSmoke), item2);
+                                    scene2D.AddCircle(point2, circleRadius, new Scene2D.Pen(Colors.Black, 0.0), item2);
                                 }
                             }
                         }
@@ -455,16 +455,16 @@ public class CssViewModel : NotifyPropertyChangedImpl, IDisposable
                         {
                             sceneItem.Tag = tendon;
                         }
-                        list2.Add(point2);
+                        tendonPoints.Add(point2);
                     }
                     // Labels are built only when some dimension lines are requested and at least
                     // one strand of this tendon was drawn.
-                    if (viewDimLines == ViewCssDimLines.viewNoDimLines || !list4.Any())
+                    if (viewDimLines == ViewCssDimLines.viewNoDimLines || !strandPoints.Any())
                     {
                         continue;
                     }
-                    Rect rect = new Rect(list4.First(), list4.First());
-                    foreach (Point item3 in list4)
+                    Rect rect = new Rect(strandPoints.First(), strandPoints.First());
+                    foreach (Point item3 in strandPoints)
                     {
                         rect.Union(item3);
                     }
@@ -486,7 +486,7 @@ public class CssViewModel : NotifyPropertyChangedImpl, IDisposable
             Scene2D scene2D6 = null;
             // Tendon dimension lines are drawn only in the tendon and all-lines modes. Plain
             // section dimensions were already handled by the section presenter.
-            if (list2.Any() && (viewDimLines == ViewCssDimLines.viewTendonDimLines || viewDimLines == ViewCssDimLines.viewAllDimLines))
+            if (tendonPoints.Any() && (viewDimLines == ViewCssDimLines.viewTendonDimLines || viewDimLines == ViewCssDimLines.viewAllDimLines))
             {
                 global::GALVENO.Services.Concrete.ReinforcedSection.ReinfSection reinfSection = new global::GALVENO.Services.Concrete.ReinforcedSection.ReinfSection(crossSection);
                 global::GALVENO.Services.Concrete.ReinforcedSection.DimLinesSetting dimLinesSetting = new global::GALVENO.Services.Concrete.ReinforcedSection.DimLinesSetting((viewDimLines == ViewCssDimLines.viewTendonDimLines) ? global::GALVENO.Services.Concrete.ReinforcedSection.DimLineBarsTypes.longTendon : global::GALVENO.Services.Concrete.ReinforcedSection.DimLineBarsTypes.all);
@@ -503,7 +503,7 @@ public class CssViewModel : NotifyPropertyChangedImpl, IDisposable
                         cssOutline = Region2DTransform.Transform(cssOutline, ref rotation);
                     }
                 }
-                ReinfSectionPresenter.DrawTendonDimensionLines(cssOutline, reinfSection.ShapeType, scene2D, list2, dimLinesSetting, crossSectionPresenterSetup.DimensionSetup, 0.0, ref scene2D3, ref scene2D4, ref scene2D5, ref scene2D6);
+                ReinfSectionPresenter.DrawTendonDimensionLines(cssOutline, reinfSection.ShapeType, scene2D, tendonPoints, dimLinesSetting, crossSectionPresenterSetup.DimensionSetup, 0.0, ref scene2D3, ref scene2D4, ref scene2D5, ref scene2D6);
                 // The section reference is dropped once the dimension lines are built.
                 reinfSection.CrossSection = null;
             }
@@ -512,8 +512,8 @@ public class CssViewModel : NotifyPropertyChangedImpl, IDisposable
             {
                 scene2D7 = new Scene2D();
                 GLConverter gLConverter = new GLConverter();
-                string text2 = $"{Properties.Resources.Position}: {gLConverter.Convert(CssPosition, typeof(string), null, Thread.CurrentThread.CurrentUICulture)} {gLConverter.Convert(1.0, typeof(string), "signOnly", Thread.CurrentThread.CurrentUICulture)}";
-                scene2D7.AddText(text2, textHeight * 1.5, default(Point), 0.0, Scene2D.TextAlign.Left, new Scene2D.FontPattern(string.Empty, Colors.Black));
+                string positionText = $"{Properties.Resources.Position}: {gLConverter.Convert(CssPosition, typeof(string), null, Thread.CurrentThread.CurrentUICulture)} {gLConverter.Convert(1.0, typeof(string), "signOnly", Thread.CurrentThread.CurrentUICulture)}";
+                scene2D7.AddText(positionText, textHeight * 1.5, default(Point), 0.0, Scene2D.TextAlign.Left, new Scene2D.FontPattern(string.Empty, Colors.Black));
             }
             if (list.Any())
             {
@@ -566,7 +566,7 @@ public class CssViewModel : NotifyPropertyChangedImpl, IDisposable
             {
                 // Without labels the header takes a fourth column in the middle row, beside the
                 // section.
-                Scene2D[,] array2 = new Scene2D[3, 4]
+                Scene2D[,] sceneGrid = new Scene2D[3, 4]
                 {
                     {
                         null,
@@ -588,7 +588,7 @@ public class CssViewModel : NotifyPropertyChangedImpl, IDisposable
                     }
                 };
                 double scenesDistance2 = BaseObjectPresenter.GetScenesDistance();
-                sceneAll.AddBlockInsertGrid(array2, 0.0, default(Point), scenesDistance2);
+                sceneAll.AddBlockInsertGrid(sceneGrid, 0.0, default(Point), scenesDistance2);
             }
         }
     }
