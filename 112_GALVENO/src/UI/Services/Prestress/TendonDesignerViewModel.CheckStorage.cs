@@ -71,7 +71,7 @@ namespace GALVENO.UI.Services.Prestress
     {
       SingleCheckResultStorageSimpleModel modelCache = create.ModelCache;
       IReinforcedSectModelFactory reinforcedSectModelFactory = create.ModelFactory;
-      bool flag1 = false;
+      bool anyStored = false;
       // Every result this method writes or replaces uses this fixed key, so a new run overwrites
       // the previous run's entry for the same member and result class.
       Guid empty = new Guid("{DBE6C0A2-705C-47D1-8646-62F5327AC750}");
@@ -92,7 +92,7 @@ namespace GALVENO.UI.Services.Prestress
               // Goes false as soon as one section extreme lacks results. The breaks below then
               // leave every loop over this member, so it is skipped as a whole and never stored
               // half complete.
-              bool flag2 = true;
+              bool allResultsAvailable = true;
               for (int index = 0; index < list.Count; ++index)
               {
                 foreach (SingleCheckSectionPosition section in checkPositionMap.GetSections(key1, list[index]))
@@ -102,7 +102,7 @@ namespace GALVENO.UI.Services.Prestress
                     IResultInSectionProvider resultsInSection = RcsProject.ProjectResults.GetResultsInSection((IModelItem) sectionExtremeBase, false);
                     if (resultsInSection == null)
                     {
-                      flag2 = false;
+                      allResultsAvailable = false;
                       break;
                     }
                     IConcreteMemberData attribute = ((IMemberAttributes) sectionExtremeBase.CheckMember).GetAttribute<IConcreteMemberData>();
@@ -111,17 +111,17 @@ namespace GALVENO.UI.Services.Prestress
                     // counts the same as having no combinations, and the member is skipped.
                     if (!(resultsInSection.GetOverallResult(rsSettings, true) is ResOverallCheck resOverallCheck) || !resOverallCheck.AllAvailableResult.Any<IResOneCombiBase>())
                     {
-                      flag2 = false;
+                      allResultsAvailable = false;
                       break;
                     }
                   }
-                  if (!flag2)
+                  if (!allResultsAvailable)
                     break;
                 }
-                if (!flag2)
+                if (!allResultsAvailable)
                   break;
               }
-              if (flag2)
+              if (allResultsAvailable)
               {
                 // The old entry under the same key is removed before the new one is added, so the
                 // storage never holds two results for one member and class.
@@ -388,14 +388,14 @@ namespace GALVENO.UI.Services.Prestress
                 }
                 // The member's result is added even when no point position produced any entry.
                 Project.CheckResultStorage.Add((ICheckResult1DKey) checkResult);
-                flag1 = true;
+                anyStored = true;
               }
             }
           }
         }
       }
       // Commit runs only once, after all members, and only when at least one result was added.
-      if (flag1)
+      if (anyStored)
         Project.CheckResultStorage.Commit();
       // The results view is rebuilt only when the main view action is DoCheckResults. Delegate
       // equality compares the target and the method, so a new delegate for the same method
