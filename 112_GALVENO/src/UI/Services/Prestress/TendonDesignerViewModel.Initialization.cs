@@ -114,9 +114,9 @@ namespace GALVENO.UI.Services.Prestress
                     if (this.Project.Params.Items != null && this.Project.Params.Items.Any<int>())
                     {
                         int tendonId = this.Project.Params.Items[0];
-                        // flag2 ends the outer search too, so only the first design member holding
+                        // tendonFound ends the outer search too, so only the first design member holding
                         // a tendon with the requested id is selected.
-                        bool flag2 = false;
+                        bool tendonFound = false;
                         foreach (CI.Common.CheckMember.IDesignMember designMember in this.Project.ListDesignMember)
                         {
                             GALVENO.Services.Prestress.IPrestressedAttribute prestressedAttribute = PrestressedDesignMemberTools.GetPrestressedAttribute(null, designMember, false);
@@ -135,11 +135,11 @@ namespace GALVENO.UI.Services.Prestress
                                         NavigatorSetting setting = new NavigatorSetting(1, 0, 0);
                                         this.eventAggregator.GetEvent<ResetControlEvent>().Publish(setting);
                                         flag = true;
-                                        flag2 = true;
+                                        tendonFound = true;
                                         break;
                                     }
                                 }
-                                if (flag2)
+                                if (tendonFound)
                                 {
                                     break;
                                 }
@@ -225,7 +225,7 @@ namespace GALVENO.UI.Services.Prestress
             if (this.Project.Modeler.TrustFemCalculation())
             {
                 List<GALVENO.StructModel.Structure.ITendon> list = new List<GALVENO.StructModel.Structure.ITendon>();
-                List<GALVENO.StructModel.Loading.ILoadCase> list2 = new List<GALVENO.StructModel.Loading.ILoadCase>();
+                List<GALVENO.StructModel.Loading.ILoadCase> impulseLoadCases = new List<GALVENO.StructModel.Loading.ILoadCase>();
                 List<GALVENO.StructModel.Loading.ILoadCase> list3 = new List<GALVENO.StructModel.Loading.ILoadCase>();
                 Dictionary<GALVENO.StructModel.Loading.ILoadCase, IList<Tuple<IList<GALVENO.StructModel.Loading.ILoadInPoint>, IList<GALVENO.StructModel.Loading.ILoadOnLine>>>> dictionary = new Dictionary<GALVENO.StructModel.Loading.ILoadCase, IList<Tuple<IList<GALVENO.StructModel.Loading.ILoadInPoint>, IList<GALVENO.StructModel.Loading.ILoadOnLine>>>>();
                 // Only permanent prestressing load cases that already have a FEM result are looked
@@ -236,15 +236,15 @@ namespace GALVENO.UI.Services.Prestress
                 {
                     if (this.Project.FemCalcManager.GetHasResult(lc))
                     {
-                        bool flag3 = false;
+                        bool hasTendonLoad = false;
                         if (this.Project.StructuralModel.ContainerStorage.IsContainer<GALVENO.StructModel.Structure.IBondedTendon>())
                         {
                             IEnumerable<GALVENO.StructModel.Structure.IBondedTendon> enumerable = from t in this.Project.StructuralModel.ContainerStorage.GetContainer<GALVENO.StructModel.Structure.IBondedTendon>().GetElements().Values
                                                                       where t.TendonLoad != null && t.TendonLoad.LoadCase == lc
                                                                       select t;
-                            // flag3 is true when at least one bonded or pretensioned tendon loads
+                            // hasTendonLoad is true when at least one bonded or pretensioned tendon loads
                             // this case; |= keeps a true result from the bonded tendons.
-                            flag3 = enumerable.Any<GALVENO.StructModel.Structure.IBondedTendon>();
+                            hasTendonLoad = enumerable.Any<GALVENO.StructModel.Structure.IBondedTendon>();
                             list.AddRange(enumerable);
                         }
                         if (this.Project.StructuralModel.ContainerStorage.IsContainer<GALVENO.StructModel.Structure.IPretensionedTendon>())
@@ -252,7 +252,7 @@ namespace GALVENO.UI.Services.Prestress
                             IEnumerable<GALVENO.StructModel.Structure.IPretensionedTendon> enumerable2 = from t in this.Project.StructuralModel.ContainerStorage.GetContainer<GALVENO.StructModel.Structure.IPretensionedTendon>().GetElements().Values
                                                                           where t.TendonLoad != null && t.TendonLoad.LoadCase == lc
                                                                           select t;
-                            flag3 |= enumerable2.Any<GALVENO.StructModel.Structure.IPretensionedTendon>();
+                            hasTendonLoad |= enumerable2.Any<GALVENO.StructModel.Structure.IPretensionedTendon>();
                             list.AddRange(enumerable2);
                         }
                         // Load cases with an impulse keep their result. Other cases that carry
@@ -260,9 +260,9 @@ namespace GALVENO.UI.Services.Prestress
                         // results are cleared.
                         if (IdeaController.IsAnyImpulse(lc))
                         {
-                            list2.Add(lc);
+                            impulseLoadCases.Add(lc);
                         }
-                        else if (flag3)
+                        else if (hasTendonLoad)
                         {
                             this.Project.FemCalcManager.SetHasResult(lc, false);
                             this.TendonsStageResultProvider.Clear();
