@@ -58,9 +58,9 @@ namespace GALVENO.UI.Services.Prestress
 			if (vals.Length >= 1)
 			{
 				NumberStyles style = NumberStyles.Any;
-				int num1 = 0;
-				if (Int32.TryParse(vals[0], style, CultureInfo.InvariantCulture, out num1))
-					newTendon.NumberOfStrand = num1;
+				int strandCount = 0;
+				if (Int32.TryParse(vals[0], style, CultureInfo.InvariantCulture, out strandCount))
+					newTendon.NumberOfStrand = strandCount;
 			}
 		}
 
