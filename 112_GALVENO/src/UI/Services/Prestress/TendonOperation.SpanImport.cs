@@ -44,17 +44,17 @@ namespace GALVENO.UI.Services.Prestress
 			minZ = double.NaN;
 			maxZ = double.NaN;
 			IList<CI.GiCL2D.Line2D> line2Ds = new List<CI.GiCL2D.Line2D>();
-			double num = 0.0;
+			double segmentStart = 0.0;
 			foreach (IMember1D member in designMember.Members)
 			{
 				foreach (ISegment3D segment in member.Geometry.Segments)
 				{
 					double length = segment.GetLength();
-					double num1 = num + length;
+					double segmentEnd = segmentStart + length;
 					List<TendonGeometryOperation.CssInfo> cssInfos = null;
 					List<TendonGeometryOperation.CssInfo> cssInfos1 = null;
-					TendonGeometryOperation.GetCrossSection(num, flag, designMember.Members.OfType<IMember1D>().ToList<IMember1D>(), out cssInfos);
-					TendonGeometryOperation.GetCrossSection(num1, flag, designMember.Members.OfType<IMember1D>().ToList<IMember1D>(), out cssInfos1);
+					TendonGeometryOperation.GetCrossSection(segmentStart, flag, designMember.Members.OfType<IMember1D>().ToList<IMember1D>(), out cssInfos);
+					TendonGeometryOperation.GetCrossSection(segmentEnd, flag, designMember.Members.OfType<IMember1D>().ToList<IMember1D>(), out cssInfos1);
 					if (cssInfos != null && cssInfos.Count > 0 && cssInfos1 != null && cssInfos1.Count > 0)
 					{
 						// When more than one cross-section entry is returned at the segment start,
@@ -72,20 +72,20 @@ namespace GALVENO.UI.Services.Prestress
 									{
 										if (plane == Projection2D.XZ)
 										{
-											line2D = new CI.GiCL2D.Line2D(new System.Windows.Point(num, cssInfo.Css.Bounds.Top + cssInfo.Ecc.DirectionZ), new System.Windows.Point(num1, cssInfo1.Css.Bounds.Top + cssInfo1.Ecc.DirectionZ));
+											line2D = new CI.GiCL2D.Line2D(new System.Windows.Point(segmentStart, cssInfo.Css.Bounds.Top + cssInfo.Ecc.DirectionZ), new System.Windows.Point(segmentEnd, cssInfo1.Css.Bounds.Top + cssInfo1.Ecc.DirectionZ));
 											break;
 										}
 									}
 									else
 									{
-										line2D = new CI.GiCL2D.Line2D(new System.Windows.Point(num, cssInfo.Css.Bounds.Left + cssInfo.Ecc.DirectionY), new System.Windows.Point(num1, cssInfo1.Css.Bounds.Left + cssInfo1.Ecc.DirectionY));
+										line2D = new CI.GiCL2D.Line2D(new System.Windows.Point(segmentStart, cssInfo.Css.Bounds.Left + cssInfo.Ecc.DirectionY), new System.Windows.Point(segmentEnd, cssInfo1.Css.Bounds.Left + cssInfo1.Ecc.DirectionY));
 										break;
 									}
 									break;
 								}
 								case VerticalDistanceFrom.Middle:
 								{
-									line2D = new CI.GiCL2D.Line2D(new System.Windows.Point(num, 0), new System.Windows.Point(num1, 0));
+									line2D = new CI.GiCL2D.Line2D(new System.Windows.Point(segmentStart, 0), new System.Windows.Point(segmentEnd, 0));
 									break;
 								}
 								case VerticalDistanceFrom.Right:
@@ -94,13 +94,13 @@ namespace GALVENO.UI.Services.Prestress
 									{
 										if (plane == Projection2D.XZ)
 										{
-											line2D = new CI.GiCL2D.Line2D(new System.Windows.Point(num, cssInfo.Css.Bounds.Bottom + cssInfo.Ecc.DirectionZ), new System.Windows.Point(num1, cssInfo1.Css.Bounds.Bottom + cssInfo1.Ecc.DirectionZ));
+											line2D = new CI.GiCL2D.Line2D(new System.Windows.Point(segmentStart, cssInfo.Css.Bounds.Bottom + cssInfo.Ecc.DirectionZ), new System.Windows.Point(segmentEnd, cssInfo1.Css.Bounds.Bottom + cssInfo1.Ecc.DirectionZ));
 											break;
 										}
 									}
 									else
 									{
-										line2D = new CI.GiCL2D.Line2D(new System.Windows.Point(num, cssInfo.Css.Bounds.Right + cssInfo.Ecc.DirectionY), new System.Windows.Point(num1, cssInfo1.Css.Bounds.Right + cssInfo1.Ecc.DirectionY));
+										line2D = new CI.GiCL2D.Line2D(new System.Windows.Point(segmentStart, cssInfo.Css.Bounds.Right + cssInfo.Ecc.DirectionY), new System.Windows.Point(segmentEnd, cssInfo1.Css.Bounds.Right + cssInfo1.Ecc.DirectionY));
 										break;
 									}
 									break;
@@ -134,7 +134,7 @@ namespace GALVENO.UI.Services.Prestress
 					}
 					// The running station advances even when a segment has no cross-section, so
 					// later lines keep their true x.
-					num = num1;
+					segmentStart = segmentEnd;
 				}
 			}
 			return line2Ds;
@@ -157,15 +157,15 @@ namespace GALVENO.UI.Services.Prestress
 					// end. In that case no lines are produced.
 					if (setup.UniformDistanceType && setup.UniformDistance.IsGreater(0, 0.001))
 					{
-						double num = minZ;
-						double num1 = 0;
+						double levelZ = minZ;
+						double offset = 0;
 						// Steps are counted from the lower bound until they pass maxZ. The
 						// tolerance lets the last step land exactly on the edge.
-						while (num.IsLesserOrEqual(maxZ, 1E-10))
+						while (levelZ.IsLesserOrEqual(maxZ, 1E-10))
 						{
-							TendonOperation.AddVertPosInDict(nums, baseLines, num1, num1);
-							num = num + setup.UniformDistance;
-							num1 = num1 + setup.UniformDistance;
+							TendonOperation.AddVertPosInDict(nums, baseLines, offset, offset);
+							levelZ = levelZ + setup.UniformDistance;
+							offset = offset + setup.UniformDistance;
 						}
 						break;
 					}
@@ -194,16 +194,16 @@ namespace GALVENO.UI.Services.Prestress
 				{
 					if (setup.UniformDistanceType && setup.UniformDistance.IsGreater(0, 0.001))
 					{
-						double num2 = maxZ;
-						double num3 = 0;
-						while (num2.IsGreaterOrEqual(minZ, 1E-10))
+						double levelZ = maxZ;
+						double offset = 0;
+						while (levelZ.IsGreaterOrEqual(minZ, 1E-10))
 						{
 							// Measured from the right edge: the lines are offset downward by a
 							// negative step, while the key keeps the positive distance used for
 							// labelling.
-							TendonOperation.AddVertPosInDict(nums, baseLines, -num3, num3);
-							num2 = num2 - setup.UniformDistance;
-							num3 = num3 + setup.UniformDistance;
+							TendonOperation.AddVertPosInDict(nums, baseLines, -offset, offset);
+							levelZ = levelZ - setup.UniformDistance;
+							offset = offset + setup.UniformDistance;
 						}
 						break;
 					}
@@ -228,25 +228,25 @@ namespace GALVENO.UI.Services.Prestress
 				{
 					if (setup.UniformDistanceType && setup.UniformDistance.IsGreater(0, 0.001))
 					{
-						double num4 = 0;
-						double num5 = 0;
-						while (num4.IsLesserOrEqual(maxZ, 1E-10))
+						double levelZ = 0;
+						double offset = 0;
+						while (levelZ.IsLesserOrEqual(maxZ, 1E-10))
 						{
-							TendonOperation.AddVertPosInDict(nums, baseLines, num5, num5);
-							num4 = num4 + setup.UniformDistance;
-							num5 = num5 + setup.UniformDistance;
+							TendonOperation.AddVertPosInDict(nums, baseLines, offset, offset);
+							levelZ = levelZ + setup.UniformDistance;
+							offset = offset + setup.UniformDistance;
 						}
 						// The lower pass starts one step below zero, so the zero line from the
 						// upper pass is not added a second time.
-						num4 = -setup.UniformDistance;
-						num5 = setup.UniformDistance;
-						while (num4.IsGreaterOrEqual(minZ, 1E-10))
+						levelZ = -setup.UniformDistance;
+						offset = setup.UniformDistance;
+						while (levelZ.IsGreaterOrEqual(minZ, 1E-10))
 						{
 							// For lines below the middle, the key is negative so it stays distinct
 							// from the line at the same positive distance.
-							TendonOperation.AddVertPosInDict(nums, baseLines, -num5, -num5);
-							num4 = num4 - setup.UniformDistance;
-							num5 = num5 + setup.UniformDistance;
+							TendonOperation.AddVertPosInDict(nums, baseLines, -offset, -offset);
+							levelZ = levelZ - setup.UniformDistance;
+							offset = offset + setup.UniformDistance;
 						}
 						break;
 					}
@@ -255,10 +255,10 @@ namespace GALVENO.UI.Services.Prestress
 						TendonOperation.AddVertPosInDict(nums, baseLines, 0, 0);
 						// Zero is added once, above. Every non-zero position is mirrored on both
 						// sides of the middle.
-						foreach (double num6 in setup.Positions.Where<double>((double p) => !p.IsZero(1E-09)))
+						foreach (double position in setup.Positions.Where<double>((double p) => !p.IsZero(1E-09)))
 						{
-							TendonOperation.AddVertPosInDict(nums, baseLines, num6, num6);
-							TendonOperation.AddVertPosInDict(nums, baseLines, -num6, -num6);
+							TendonOperation.AddVertPosInDict(nums, baseLines, position, position);
+							TendonOperation.AddVertPosInDict(nums, baseLines, -position, -position);
 						}
 						break;
 					}
@@ -323,37 +323,37 @@ namespace GALVENO.UI.Services.Prestress
 				if ((int)strArrays.Length >= 4)
 				{
 					NumberStyles any = NumberStyles.Any;
-					int num = 0;
+					int strandCount = 0;
 					// Each field is applied only when it parses, so a bad value leaves the tendon
 					// default unchanged.
-					if (int.TryParse(strArrays[0], any, CultureInfo.InvariantCulture, out num))
+					if (int.TryParse(strArrays[0], any, CultureInfo.InvariantCulture, out strandCount))
 					{
-						newTendon.NumberOfStrand = num;
+						newTendon.NumberOfStrand = strandCount;
 					}
 					GLConverter gLConverter = new GLConverter();
-					double num1 = 0;
+					double ductDiameter = 0;
 					// A comma is turned into a dot so that both decimal styles parse under the
 					// invariant culture.
-					if (double.TryParse(strArrays[2].Replace(',', '.'), any, CultureInfo.InvariantCulture, out num1))
+					if (double.TryParse(strArrays[2].Replace(',', '.'), any, CultureInfo.InvariantCulture, out ductDiameter))
 					{
-						(newTendon as IBondedTendon).Duct.Diameter = (double)new PLConverter().ConvertBack(num1, typeof(double), null, CultureInfo.InvariantCulture);
+						(newTendon as IBondedTendon).Duct.Diameter = (double)new PLConverter().ConvertBack(ductDiameter, typeof(double), null, CultureInfo.InvariantCulture);
 					}
-					int num2 = 0;
-					if (int.TryParse(strArrays[3], any, CultureInfo.InvariantCulture, out num2))
+					int ductMaterialCode = 0;
+					if (int.TryParse(strArrays[3], any, CultureInfo.InvariantCulture, out ductMaterialCode))
 					{
-						(newTendon as IBondedTendon).Duct.Material = (num2 == 2 ? MaterialDuct.PLASTIC : MaterialDuct.STEEL);
+						(newTendon as IBondedTendon).Duct.Material = (ductMaterialCode == 2 ? MaterialDuct.PLASTIC : MaterialDuct.STEEL);
 					}
 					if ((int)strArrays.Length >= 6)
 					{
-						int num3 = 0;
-						if (int.TryParse(strArrays[4], any, CultureInfo.InvariantCulture, out num3))
+						int typeCode = 0;
+						if (int.TryParse(strArrays[4], any, CultureInfo.InvariantCulture, out typeCode))
 						{
-							(newTendon as ITendonCalculationData).Indication = TendonOperation.ConvertTendonIndicationBack(num3);
+							(newTendon as ITendonCalculationData).Indication = TendonOperation.ConvertTendonIndicationBack(typeCode);
 						}
-						num3 = 0;
-						if (int.TryParse(strArrays[5], any, CultureInfo.InvariantCulture, out num3))
+						typeCode = 0;
+						if (int.TryParse(strArrays[5], any, CultureInfo.InvariantCulture, out typeCode))
 						{
-							(newTendon as ITendonCalculationData).StressingProcedure = project.StructuralModel.PrestressFactory.CreateStressingProcedureType(TendonOperation.ConvertProcedureTypeBack(num3));
+							(newTendon as ITendonCalculationData).StressingProcedure = project.StructuralModel.PrestressFactory.CreateStressingProcedureType(TendonOperation.ConvertProcedureTypeBack(typeCode));
 						}
 					}
 				}
@@ -491,15 +491,15 @@ namespace GALVENO.UI.Services.Prestress
 							// start, middle or end reference.
 							horizontalDistanceValue = horizontalDistanceValue1 + horizontalDistanceValue;
 							double masterPosition = spansMapper.GetMasterPosition(horizontalDistanceValue1, true);
-							double num = spansMapper.GetMasterPosition(horizontalDistanceValue, true);
-							num = num - masterPosition;
+							double masterDistance = spansMapper.GetMasterPosition(horizontalDistanceValue, true);
+							masterDistance = masterDistance - masterPosition;
 							// Scale factor between the master and local distances. Example: start
 							// 2 and value 3 give an end at 5; if the master positions are 2.5 and
 							// 6.25, the new distance is 3.75 and the ratio is 1.25, so the point
 							// length is stretched by the same factor.
-							double num1 = horizontalDistanceValue == horizontalDistanceValue1 ? 1 : num / (horizontalDistanceValue - horizontalDistanceValue1);
-							item.SetHorizontalDistanceValue(num, 0);
-							item.SetLength(item.Length * num1, 0);
+							double lengthRatio = horizontalDistanceValue == horizontalDistanceValue1 ? 1 : masterDistance / (horizontalDistanceValue - horizontalDistanceValue1);
+							item.SetHorizontalDistanceValue(masterDistance, 0);
+							item.SetLength(item.Length * lengthRatio, 0);
 						}
 					}
 					// Shifts the span start onto its master position. The first delta is negated
@@ -531,8 +531,8 @@ namespace GALVENO.UI.Services.Prestress
 					ITendonSourceGeometrySpanPoint item2 = span.Points.First<ITendonSourceGeometrySpanPointBase>() as ITendonSourceGeometrySpanPoint;
 					if (item2 != null)
 					{
-						int num2 = spansMapper.GetMasterSpanIndex(x);
-						double masterSpanRatio2 = spansMapper.GetMasterSpanRatio(num2);
+						int firstPointSpanIndex = spansMapper.GetMasterSpanIndex(x);
+						double masterSpanRatio2 = spansMapper.GetMasterSpanRatio(firstPointSpanIndex);
 						item2.StraightLength = item2.StraightLength * masterSpanRatio2;
 					}
 					ITendonSourceGeometrySpanPoint tendonSourceGeometrySpanPoint = span.Points.Last<ITendonSourceGeometrySpanPointBase>() as ITendonSourceGeometrySpanPoint;
