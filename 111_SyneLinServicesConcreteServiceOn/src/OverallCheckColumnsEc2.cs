@@ -368,20 +368,20 @@ namespace SyneLin.Services.Concrete.ServiceOne
                 if (resSecondOrderEc21.InitialOneDirZ != null &&
                     resSecondOrderEc22.InitialOneDirY != null)
                 {
-                    double num = resSecondOrderEc21.InitialOneDirZ.Eccentricity;
-                    double num2 = resSecondOrderEc22.InitialOneDirY.Eccentricity;
+                    double initialEccZ = resSecondOrderEc21.InitialOneDirZ.Eccentricity;
+                    double initialEccY = resSecondOrderEc22.InitialOneDirY.Eccentricity;
                     // When both initial eccentricities are within 1E-05 of zero there is no
                     // direction to distribute, so the result passes through unchanged.
-                    if (CI.Math.DoubleUtil.IsZero(num, 1E-05)
+                    if (CI.Math.DoubleUtil.IsZero(initialEccZ, 1E-05)
                         &&
-                        CI.Math.DoubleUtil.IsZero(num2, 1E-05))
+                        CI.Math.DoubleUtil.IsZero(initialEccY, 1E-05))
                     {
                         resColl.Add((result));
                         return resColl;
                     }
 
-                    double num4 = resSecondOrderEc21.InitialOneDirZ.Slenderness;
-                    double num5 = resSecondOrderEc22.InitialOneDirY.Slenderness;
+                    double slendernessZ = resSecondOrderEc21.InitialOneDirZ.Slenderness;
+                    double slendernessY = resSecondOrderEc22.InitialOneDirY.Slenderness;
                     // The force and imperfection moments are multiplied by the negated load
                     // factor. The results are later multiplied by the factor again, so each stored
                     // value ends up as the working value times -LoadFactor squared. For example,
@@ -395,7 +395,7 @@ namespace SyneLin.Services.Concrete.ServiceOne
                     // Only one result is produced.
                     if (cyPos && cyNeg)
                     {
-                        if (CI.Math.DoubleUtil.AreEqual(num4, num5, 0.001))
+                        if (CI.Math.DoubleUtil.AreEqual(slendernessZ, slendernessY, 0.001))
                         {
                             imperf.MomentY = 0.0;
                         }
@@ -409,7 +409,7 @@ namespace SyneLin.Services.Concrete.ServiceOne
                     }
                     else if (cyPos)
                     {
-                        if (CI.Math.DoubleUtil.AreEqual(num5, num4, 0.001))
+                        if (CI.Math.DoubleUtil.AreEqual(slendernessY, slendernessZ, 0.001))
                         {
                             imperf.MomentZ = 0.0;
                             result.ImperfectionMoments = imperf * resSecondOrderEc21.LoadFactor;
@@ -432,7 +432,7 @@ namespace SyneLin.Services.Concrete.ServiceOne
                     }
                     else if (cyNeg)
                     {
-                        if (CI.Math.DoubleUtil.AreEqual(num4, num5, 0.001))
+                        if (CI.Math.DoubleUtil.AreEqual(slendernessZ, slendernessY, 0.001))
                         {
                             imperf.MomentY = 0.0;
                             result.ImperfectionMoments = imperf * resSecondOrderEc21.LoadFactor;
@@ -458,8 +458,8 @@ namespace SyneLin.Services.Concrete.ServiceOne
                         var newResult1 = result.Clone() as
                             OverallCheckColumnsParams;
                         var cloneImp = new InternalForce(imperf);
-                        double absEccY = Math.Abs(num2);
-                        double absEccZ = Math.Abs(num);
+                        double absEccY = Math.Abs(initialEccY);
+                        double absEccZ = Math.Abs(initialEccZ);
                         // The force direction is built from absolute moments, so the angle lies
                         // between 0 and 90 degrees. For example, Z=3 and Y=4 give about 53.13
                         // degrees, a cos of 0.6 and a sin of 0.8.
@@ -472,8 +472,8 @@ namespace SyneLin.Services.Concrete.ServiceOne
                         var yy = Math.Abs(absEccZ * Math.Sin(angle));
                         // The eccentricity magnitudes are projected on the force angle, and the
                         // sign of the original initial eccentricity is then restored.
-                        double eccY = xx * Math.Sign(num2);
-                        double eccZ = yy * Math.Sign(num);
+                        double eccY = xx * Math.Sign(initialEccY);
+                        double eccZ = yy * Math.Sign(initialEccZ);
                         // These projected moments are written to imperf, from which the stored
                         // imperfection is taken.
                         imperf.MomentY = eccY * -resSecondOrderEc22.ResSecondOrderEffectOneDirY.NormalForce;
@@ -484,7 +484,7 @@ namespace SyneLin.Services.Concrete.ServiceOne
 
                         // With equal slenderness the clone keeps Z, and otherwise it keeps Y. The
                         // clone is always added, so this branch returns two results.
-                        if (CI.Math.DoubleUtil.AreEqual(num4, num5, 0.001))
+                        if (CI.Math.DoubleUtil.AreEqual(slendernessZ, slendernessY, 0.001))
                         {
                             cloneImp.MomentY = 0.0;
                             newResult1.ImperfectionMoments = cloneImp * resSecondOrderEc21.LoadFactor;
@@ -505,31 +505,31 @@ namespace SyneLin.Services.Concrete.ServiceOne
             // Second-order moments are split together with the imperfections only when second
             // order is considered and both second-order eccentricity magnitudes match within
             // 0.0001.
-            var num9 = resSecondOrderEc21.ConsiderSecondOrder && CI.Math.DoubleUtil.AreEqual(
+            var splitSecondOrder = resSecondOrderEc21.ConsiderSecondOrder && CI.Math.DoubleUtil.AreEqual(
                 Math.Abs(resSecondOrderEc21.ResSecondOrderEffectOneDirZ.SecondOrderEccentricity),
                 Math.Abs(resSecondOrderEc22.ResSecondOrderEffectOneDirY.SecondOrderEccentricity), 0.0001);
-            double num10 = resSecondOrderEc21.ResSecondOrderEffectOneDirZ.Eccentricity;
-            double num11 = resSecondOrderEc22.ResSecondOrderEffectOneDirY.Eccentricity;
+            double secondOrderEccZ = resSecondOrderEc21.ResSecondOrderEffectOneDirZ.Eccentricity;
+            double secondOrderEccY = resSecondOrderEc22.ResSecondOrderEffectOneDirY.Eccentricity;
             // With both eccentricities near zero the result is returned unchanged.
-            if (CI.Math.DoubleUtil.IsZero(num10, 1E-05) && CI.Math.DoubleUtil.IsZero(num11, 1E-05))
+            if (CI.Math.DoubleUtil.IsZero(secondOrderEccZ, 1E-05) && CI.Math.DoubleUtil.IsZero(secondOrderEccY, 1E-05))
             {
                 resColl.Add(result);
                 return resColl;
             }
 
-            double num12 = resSecondOrderEc21.ResSecondOrderEffectOneDirZ.Slenderness;
-            double num13 = resSecondOrderEc22.ResSecondOrderEffectOneDirY.Slenderness;
+            double secondOrderSlendernessZ = resSecondOrderEc21.ResSecondOrderEffectOneDirZ.Slenderness;
+            double secondOrderSlendernessY = resSecondOrderEc22.ResSecondOrderEffectOneDirY.Slenderness;
             // This branch tests the unscaled internal force with a 0.001 tolerance.
-            var flag4 = CI.Math.DoubleUtil.IsZero(internalForce.MomentY, 0.001);
-            var flag5 = CI.Math.DoubleUtil.IsZero(internalForce.MomentZ, 0.001);
+            var noMomentY = CI.Math.DoubleUtil.IsZero(internalForce.MomentY, 0.001);
+            var noMomentZ = CI.Math.DoubleUtil.IsZero(internalForce.MomentZ, 0.001);
             // With both moments near zero, equal slenderness keeps Z and otherwise Y is kept; one
             // result is returned.
-            if (flag4 && flag5)
+            if (noMomentY && noMomentZ)
             {
-                if (CI.Math.DoubleUtil.AreEqual(num12, num13, 0.001))
+                if (CI.Math.DoubleUtil.AreEqual(secondOrderSlendernessZ, secondOrderSlendernessY, 0.001))
                 {
                     result.ImperfectionMoments.MomentY = 0.0;
-                    if (num9)
+                    if (splitSecondOrder)
                     {
                         result.SecondOrderInternalForce.MomentY = 0.0;
                     }
@@ -537,7 +537,7 @@ namespace SyneLin.Services.Concrete.ServiceOne
                 else
                 {
                     result.ImperfectionMoments.MomentZ = 0.0;
-                    if (num9)
+                    if (splitSecondOrder)
                     {
                         result.SecondOrderInternalForce.MomentZ = 0.0;
                     }
@@ -549,12 +549,12 @@ namespace SyneLin.Services.Concrete.ServiceOne
 
             // With MomentY near zero and unequal slenderness, the result keeps Z and a clone keeps
             // Y. The clone is taken before any field is zeroed.
-            if (flag4)
+            if (noMomentY)
             {
-                if (CI.Math.DoubleUtil.AreEqual(num13, num12, 0.001))
+                if (CI.Math.DoubleUtil.AreEqual(secondOrderSlendernessY, secondOrderSlendernessZ, 0.001))
                 {
                     result.ImperfectionMoments.MomentZ = 0.0;
-                    if (num9)
+                    if (splitSecondOrder)
                     {
                         result.SecondOrderInternalForce.MomentZ = 0.0;
                     }
@@ -566,14 +566,14 @@ namespace SyneLin.Services.Concrete.ServiceOne
                 {
                     OverallCheckColumnsParams newResult2 = result.Clone() as OverallCheckColumnsParams;
                     result.ImperfectionMoments.MomentZ = 0.0;
-                    if (num9)
+                    if (splitSecondOrder)
                     {
                         result.SecondOrderInternalForce.MomentZ = 0.0;
                     }
 
                     resColl.Add(result);
                     newResult2.ImperfectionMoments.MomentY = 0.0;
-                    if (num9)
+                    if (splitSecondOrder)
                     {
                         newResult2.SecondOrderInternalForce.MomentY = 0.0;
                     }
@@ -585,12 +585,12 @@ namespace SyneLin.Services.Concrete.ServiceOne
 
             // With MomentZ near zero the directions are swapped relative to the MomentY case
             // above.
-            if (flag5)
+            if (noMomentZ)
             {
-                if (CI.Math.DoubleUtil.AreEqual(num12, num13, 0.001))
+                if (CI.Math.DoubleUtil.AreEqual(secondOrderSlendernessZ, secondOrderSlendernessY, 0.001))
                 {
                     result.ImperfectionMoments.MomentY = 0.0;
-                    if (num9)
+                    if (splitSecondOrder)
                     {
                         result.SecondOrderInternalForce.MomentY = 0.0;
                     }
@@ -602,14 +602,14 @@ namespace SyneLin.Services.Concrete.ServiceOne
                 {
                     OverallCheckColumnsParams newResult3 = result.Clone() as OverallCheckColumnsParams;
                     result.ImperfectionMoments.MomentY = 0.0;
-                    if (num9)
+                    if (splitSecondOrder)
                     {
                         result.SecondOrderInternalForce.MomentY = 0.0;
                     }
 
                     resColl.Add(result);
                     newResult3.ImperfectionMoments.MomentZ = 0.0;
-                    if (num9)
+                    if (splitSecondOrder)
                     {
                         newResult3.SecondOrderInternalForce.MomentZ = 0.0;
                     }
@@ -622,23 +622,23 @@ namespace SyneLin.Services.Concrete.ServiceOne
             // This general case clones before the imperfections are overwritten, so the clone
             // keeps the original moments.
             OverallCheckColumnsParams newResult4 = result.Clone() as OverallCheckColumnsParams;
-            double absNum11 = Math.Abs(num11);
-            double absNum10 = Math.Abs(num10);
+            double absSecondOrderEccY = Math.Abs(secondOrderEccY);
+            double absSecondOrderEccZ = Math.Abs(secondOrderEccZ);
             // The angle is built the same way as in the load-factor branch: from absolute moments,
             // within 0 to 90 degrees.
             Vector forceDir2 = new Vector(Math.Abs(internalForce.MomentZ), Math.Abs(internalForce.MomentY));
             double angle2 = CI.Math.MathUtils.DegreesToRadians(
                 Math.Abs(Vector.AngleBetween(new Vector(1.0, 0.0), forceDir2)));
-            double xx2 = Math.Abs(absNum11 * Math.Cos(angle2));
-            double yy2 = Math.Abs(absNum10 * Math.Sin(angle2));
-            double eccY2 = xx2 * Math.Sign(num11);
-            double eccZ2 = yy2 * Math.Sign(num10);
+            double xx2 = Math.Abs(absSecondOrderEccY * Math.Cos(angle2));
+            double yy2 = Math.Abs(absSecondOrderEccZ * Math.Sin(angle2));
+            double eccY2 = xx2 * Math.Sign(secondOrderEccY);
+            double eccZ2 = yy2 * Math.Sign(secondOrderEccZ);
             // Each moment is the signed projected eccentricity times the negated normal force of
             // the same direction.
             result.ImperfectionMoments.MomentY = eccY2 * -resSecondOrderEc22.ResSecondOrderEffectOneDirY.NormalForce;
             result.ImperfectionMoments.MomentZ = eccZ2 * -resSecondOrderEc21.ResSecondOrderEffectOneDirZ.NormalForce;
-            // The second-order moments are projected on the same angle only when num9 holds.
-            if (num9)
+            // The second-order moments are projected on the same angle only when splitSecondOrder holds.
+            if (splitSecondOrder)
             {
                 double secondEccZ = resSecondOrderEc21.ResSecondOrderEffectOneDirZ.SecondOrderEccentricity;
                 double secondEccY = resSecondOrderEc22.ResSecondOrderEffectOneDirY.SecondOrderEccentricity;
@@ -657,10 +657,10 @@ namespace SyneLin.Services.Concrete.ServiceOne
             resColl.Add(result);
 
             // The one-direction clone is added only when second-order moments were not projected.
-            // When num9 holds, a single projected result is returned.
-            if (!num9)
+            // When splitSecondOrder holds, a single projected result is returned.
+            if (!splitSecondOrder)
             {
-                if (CI.Math.DoubleUtil.AreEqual(num12, num13, 0.001))
+                if (CI.Math.DoubleUtil.AreEqual(secondOrderSlendernessZ, secondOrderSlendernessY, 0.001))
                 {
                     newResult4.ImperfectionMoments.MomentY = 0.0;
                     resColl.Add(newResult4);
