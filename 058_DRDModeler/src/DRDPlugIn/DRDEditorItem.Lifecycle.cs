@@ -133,8 +133,8 @@ namespace DRDModeler.DRDPlugIn
             // The merged list starts with the incoming records; each lookup below searches only
             // the correction records, and only the first record that compares equal is changed or
             // removed.
-            List<WsDataRecord> list2 = new List<WsDataRecord>(data);
-            list2.AddRange(list);
+            List<WsDataRecord> mergedList = new List<WsDataRecord>(data);
+            mergedList.AddRange(list);
             foreach (WsDataRecord item in data)
 			{
 				// An Add that matches a record in the merged list is turned into a Change.
@@ -151,11 +151,11 @@ namespace DRDModeler.DRDPlugIn
 					WsDataRecord first = list.Find((WsDataRecord x) => x.Compare(item) == 0);
 					if (first != null)
 					{
-						list2.Remove(first);
+						mergedList.Remove(first);
 					}
 				}
             }
-            return WsDataRecorderCorrectResult.CorrectedData(list2);
+            return WsDataRecorderCorrectResult.CorrectedData(mergedList);
         }
 
         /// <summary>
@@ -766,11 +766,11 @@ namespace DRDModeler.DRDPlugIn
                     Filter = "All files (*.*)|*.*|All files (*.*)|*.*",
                     CheckFileExists = true
                 };
-                bool? flag = openFileDialog.ShowDialog();
-                bool flag2 = false;
+                bool? dialogResult = openFileDialog.ShowDialog();
+                bool cancelValue = false;
                 // Only an explicit false from the dialog, such as a cancel, returns here, and the
                 // list is still null at that point.
-                if (flag.GetValueOrDefault() == flag2 & flag != null)
+                if (dialogResult.GetValueOrDefault() == cancelValue & dialogResult != null)
                 {
                     return list;
                 }
