@@ -132,12 +132,12 @@ namespace DRDModeler.DRDPlugIn
       if (!(fromType.GetDefaultDRDesignData() is DiaphragmData drDesignData1))
         return (List<LibItemData>) null;
       List <LibItemData> source1 = new List<LibItemData>();
-        int num1;
+        int materialId;
         if (this.myWsData.Materials.Values.FirstOrDefault<MaterialData>((Func<MaterialData, bool>) (m => m.IdMprl.Type == MaterialType.Concrete)) is MaterialData materialData1)
         {
             DiaphragmData diaphragmData = drDesignData1;
-            num1 = materialData1.Id;
-            string str = "#" + num1.ToString();
+            materialId = materialData1.Id;
+            string str = "#" + materialId.ToString();
             diaphragmData.MaterialName = str;
         }
         drDesignData1.ShapeCode = 1;
