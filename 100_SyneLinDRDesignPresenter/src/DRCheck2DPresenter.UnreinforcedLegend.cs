@@ -26,15 +26,15 @@ namespace SyneLin.DRDesignPresenter
                 // Grey fill and body caption are only fallbacks; the switch overwrites both for i
                 // = 1 and 2, so they never reach the list.
                 System.Windows.Media.Color fill = System.Windows.Media.Color.FromArgb(25, 127, 127, 127);
-                string text1 = "Présence de zone non renforcée sur corps profilé (a+2*c≤16*t)";
+                string caption = "Présence de zone non renforcée sur corps profilé (a+2*c≤16*t)";
                 switch (i)
                 {
                     case 1:
-                        text1 = "Présence de zone non renforcée sur âme (h≤16*epa)";
+                        caption = "Présence de zone non renforcée sur âme (h≤16*epa)";
                         fill = System.Windows.Media.Color.FromArgb(10, 90, 200, 125);
                         break;
                     case 2:
-                        text1 = "Présence de zone non renforcée sur aile (c≤13*epa)";
+                        caption = "Présence de zone non renforcée sur aile (c≤13*epa)";
                         fill = System.Windows.Media.Color.FromArgb(10, 250, 00, 25);
                         break;
                 }
@@ -44,7 +44,7 @@ namespace SyneLin.DRDesignPresenter
                 CI.GiCL2D.Path2D gi = new Path2D(new Rect2D(0, 0, 1.7 * wDefaultLegendTitle4Steel, 1.0 * wDefaultLegendTitle4Steel), true);
                 CI.SceneDrw2D.ISceneItem legendProvider4Steel = s.AddItem(gi, brush);
 
-                _listProviders.Add(new Tuple<Scene2D, Color, string>(s, fill, text1));
+                _listProviders.Add(new Tuple<Scene2D, Color, string>(s, fill, caption));
             }
             #endregion
             return _listProviders;
