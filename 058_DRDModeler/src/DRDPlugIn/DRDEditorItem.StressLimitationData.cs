@@ -39,34 +39,34 @@ public partial class DRDEditorItem : IScriptExecutionContext, IDRDEditorItem, ID
 			IValueConverter converter = null;
 			string valueName = "";
 			StressCheckResData stressCheckResData = checkResultsData?.Stress.Values.FirstOrDefault((StressCheckResData it) => it.Concrete != null);
-			string text = ((stressCheckResData != null && stressCheckResData.Concrete != null && stressCheckResData.Concrete.Extreme != null) ? stressCheckResData.Concrete.Extreme.ModelType : null);
-			if (!string.IsNullOrEmpty(text))
+			string modelTypeName = ((stressCheckResData != null && stressCheckResData.Concrete != null && stressCheckResData.Concrete.Extreme != null) ? stressCheckResData.Concrete.Extreme.ModelType : null);
+			if (!string.IsNullOrEmpty(modelTypeName))
 			{
-				dRDResultSLS.SetActiveModel(CheckDispatcher.GetModelTypeFromStr(text));
+				dRDResultSLS.SetActiveModel(CheckDispatcher.GetModelTypeFromStr(modelTypeName));
 			}
-			int num = ((!tooltip) ? (-1) : CheckDispatcher.GetActualIncrementIndexSLS(dRDResultSLS, setupData.ActualIncrementIndex, GetSLSModelType(setupData.SelectedTable, setupData.SLSModelType)));
+			int increment = ((!tooltip) ? (-1) : CheckDispatcher.GetActualIncrementIndexSLS(dRDResultSLS, setupData.ActualIncrementIndex, GetSLSModelType(setupData.SelectedTable, setupData.SLSModelType)));
 			if (dRDResultSLS.ResultMap.GetConcreteElement(x, y) is IResultElement2DReader iResultElement2DReader)
 			{
 				var idNode = dRDResultSLS.ResultMap.GetNearestNode(iResultElement2DReader, x, y);
 				CheckValue2D checkValue2D = GetCheckValue2D(CheckSLSType.CheckStress, CheckMaterialType.Concrete, dRDResultSLS.CalcCase.PredefinedCheckCombination);
 				IDictionary<string, Tuple<SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType, int>> valueReaders = checkValue2D.GetValueReaders();
-				List<Tuple<SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType, IList<Tuple<string, int>>>> list = new List<Tuple<SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType, IList<Tuple<string, int>>>>();
+				List<Tuple<SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType, IList<Tuple<string, int>>>> readerGroups = new List<Tuple<SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType, IList<Tuple<string, int>>>>();
 				foreach (IGrouping<SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType, KeyValuePair<string, Tuple<SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType, int>>> item2 in from it in valueReaders
 					where it.Value != null
 					group it by it.Value.Item1)
 				{
-					List<Tuple<string, int>> list2 = new List<Tuple<string, int>>();
+					List<Tuple<string, int>> readerColumns = new List<Tuple<string, int>>();
 					foreach (KeyValuePair<string, Tuple<SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType, int>> item3 in item2)
 					{
-						list2.Add(Tuple.Create(item3.Key, item3.Value.Item2));
+						readerColumns.Add(Tuple.Create(item3.Key, item3.Value.Item2));
 					}
-					Tuple<SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType, IList<Tuple<string, int>>> item = Tuple.Create(item2.Key, (IList<Tuple<string, int>>)list2);
-					list.Add(item);
+					Tuple<SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType, IList<Tuple<string, int>>> item = Tuple.Create(item2.Key, (IList<Tuple<string, int>>)readerColumns);
+					readerGroups.Add(item);
 				}
 				Dictionary<SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType, List<ResultElement2D>> dictionary = new Dictionary<SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType, List<ResultElement2D>>();
-				foreach (Tuple<SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType, IList<Tuple<string, int>>> item4 in list)
+				foreach (Tuple<SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType, IList<Tuple<string, int>>> item4 in readerGroups)
 				{
-					IEnumerable<ResultElement2D> result2D = dRDResultSLS.GetResult2D(item4.Item1, iResultElement2DReader.ID, num);
+					IEnumerable<ResultElement2D> result2D = dRDResultSLS.GetResult2D(item4.Item1, iResultElement2DReader.ID, increment);
 					if (result2D != null)
 					{
 						if (!dictionary.TryGetValue(item4.Item1, out var value))
@@ -158,12 +158,12 @@ public partial class DRDEditorItem : IScriptExecutionContext, IDRDEditorItem, ID
 		else if (setupData.ActualItemTableType == CheckSetupData.ItemTableType.Reinforcement)
 		{
 			StressCheckResData stressCheckResData2 = checkResultsData?.Stress.Values.FirstOrDefault((StressCheckResData it) => it.Reinforcement != null);
-			string text2 = ((stressCheckResData2 != null && stressCheckResData2.Reinforcement != null && stressCheckResData2.Reinforcement.Extreme != null) ? stressCheckResData2.Reinforcement.Extreme.ModelType : null);
-			if (!string.IsNullOrEmpty(text2))
+			string modelTypeName = ((stressCheckResData2 != null && stressCheckResData2.Reinforcement != null && stressCheckResData2.Reinforcement.Extreme != null) ? stressCheckResData2.Reinforcement.Extreme.ModelType : null);
+			if (!string.IsNullOrEmpty(modelTypeName))
 			{
-				dRDResultSLS.SetActiveModel(CheckDispatcher.GetModelTypeFromStr(text2));
+				dRDResultSLS.SetActiveModel(CheckDispatcher.GetModelTypeFromStr(modelTypeName));
 			}
-			int num2 = ((!tooltip) ? (-1) : CheckDispatcher.GetActualIncrementIndexSLS(dRDResultSLS, setupData.ActualIncrementIndex, GetSLSModelType(setupData.SelectedTable, setupData.SLSModelType)));
+			int increment = ((!tooltip) ? (-1) : CheckDispatcher.GetActualIncrementIndexSLS(dRDResultSLS, setupData.ActualIncrementIndex, GetSLSModelType(setupData.SelectedTable, setupData.SLSModelType)));
 			if (dRDResultSLS.ResultMap.GetReinforcementElement(x, y) is IResultElement1DReader element)
 			{
 				OneCheck sLSResultCheck = GetSLSResultCheck(CheckSLSType.CheckStress, CheckMaterialType.Reinforcement, 0);
@@ -172,26 +172,26 @@ public partial class DRDEditorItem : IScriptExecutionContext, IDRDEditorItem, ID
 					string unit2 = string.Empty;
 					CheckValue1D checkValue1D = new StressLimitationCheckValue1D(sLSResultCheck.CheckName, SetupCoefficient.GetValue(DRDesignSetup, sLSResultCheck.CheckReference));
 					IDictionary<string, Tuple<SyneLin.DRDesignCalculator.Result.ResultElement1DReader.ResultType, int>> valueReaders2 = checkValue1D.GetValueReaders();
-					List<Tuple<SyneLin.DRDesignCalculator.Result.ResultElement1DReader.ResultType, IList<Tuple<string, int>>>> list3 = new List<Tuple<SyneLin.DRDesignCalculator.Result.ResultElement1DReader.ResultType, IList<Tuple<string, int>>>>();
+					List<Tuple<SyneLin.DRDesignCalculator.Result.ResultElement1DReader.ResultType, IList<Tuple<string, int>>>> readerGroups = new List<Tuple<SyneLin.DRDesignCalculator.Result.ResultElement1DReader.ResultType, IList<Tuple<string, int>>>>();
 					foreach (IGrouping<SyneLin.DRDesignCalculator.Result.ResultElement1DReader.ResultType, KeyValuePair<string, Tuple<SyneLin.DRDesignCalculator.Result.ResultElement1DReader.ResultType, int>>> item6 in from it in valueReaders2
 						group it by it.Value.Item1)
 					{
-						IList<Tuple<string, int>> list4 = new List<Tuple<string, int>>();
+						IList<Tuple<string, int>> readerColumns = new List<Tuple<string, int>>();
 						foreach (KeyValuePair<string, Tuple<SyneLin.DRDesignCalculator.Result.ResultElement1DReader.ResultType, int>> item7 in item6)
 						{
-							list4.Add(Tuple.Create(item7.Key, item7.Value.Item2));
+							readerColumns.Add(Tuple.Create(item7.Key, item7.Value.Item2));
 						}
-						Tuple<SyneLin.DRDesignCalculator.Result.ResultElement1DReader.ResultType, IList<Tuple<string, int>>> item8 = Tuple.Create(item6.Key, list4);
-						list3.Add(item8);
+						Tuple<SyneLin.DRDesignCalculator.Result.ResultElement1DReader.ResultType, IList<Tuple<string, int>>> item8 = Tuple.Create(item6.Key, readerColumns);
+						readerGroups.Add(item8);
 					}
 					KeyValuePair<int, IList<IFemElement1D>> keyValuePair4 = dRDResultSLS.AnalysisModel.MapStructuralElem1D.First((KeyValuePair<int, IList<IFemElement1D>> it1) => it1.Value.Any((IFemElement1D it2) => it2.ID == element.ID));
 					int id = keyValuePair4.Value[0].Label.Id;
 					IReinforcement2D bar = model2D.Member.AllReinforcements.First((IReinforcement2D it) => it.ID == id);
 					Dictionary<SyneLin.DRDesignCalculator.Result.ResultElement1DReader.ResultType, List<Tuple<IBaseBar2D, ResultElement1D>>> dictionary3 = new Dictionary<SyneLin.DRDesignCalculator.Result.ResultElement1DReader.ResultType, List<Tuple<IBaseBar2D, ResultElement1D>>>();
 					bool flag = false;
-					foreach (Tuple<SyneLin.DRDesignCalculator.Result.ResultElement1DReader.ResultType, IList<Tuple<string, int>>> item9 in list3)
+					foreach (Tuple<SyneLin.DRDesignCalculator.Result.ResultElement1DReader.ResultType, IList<Tuple<string, int>>> item9 in readerGroups)
 					{
-						IEnumerable<ResultElement1DBase> result1D = dRDResultSLS.GetResult1D(item9.Item1, element.ID, num2);
+						IEnumerable<ResultElement1DBase> result1D = dRDResultSLS.GetResult1D(item9.Item1, element.ID, increment);
 						if (result1D != null)
 						{
 							if (!dictionary3.TryGetValue(item9.Item1, out var value6))
