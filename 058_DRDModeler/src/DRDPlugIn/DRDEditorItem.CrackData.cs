@@ -50,7 +50,7 @@ namespace DRDModeler.DRDPlugIn
             CheckValue1D2 checkValue = new CrackCheckValue1D(slscheckResult.CheckName, dRDResultSLS.ActiveModel.Model, crackWidthSettings.GetWstLimit(), crackWidthSettings.GetWltLimit());
             // Only a tooltip is pinned to one increment. The chart passes -1, which the result
             // getters receive in place of a single increment index.
-            int num = (tooltip ? CheckDispatcher.GetActualIncrementIndexSLS(dRDResultSLS, setupData.ActualIncrementIndex, GetSLSModelType(setupData.SelectedTable, setupData.SLSModelType)) : (-1));
+            int increment = (tooltip ? CheckDispatcher.GetActualIncrementIndexSLS(dRDResultSLS, setupData.ActualIncrementIndex, GetSLSModelType(setupData.SelectedTable, setupData.SLSModelType)) : (-1));
             // A missing SLS check has already returned null above, so this null check always
             // passes here.
             if (slscheckResult != null)
@@ -60,23 +60,23 @@ namespace DRDModeler.DRDPlugIn
                 Dictionary<DataType, List<DataElement1D>> dictionary3 = new Dictionary<DataType, List<DataElement1D>>();
                 Dictionary<ResultElement2DReader.ResultType, List<ResultElement2D>> dictionary4 = new Dictionary<ResultElement2DReader.ResultType, List<ResultElement2D>>();
                 Dictionary<ResultElement2DReader.ResultType, List<ResultElement2D>> dictionary5 = null;
-                // num2 stays -1 unless the last Failure increment is at or before the requested
+                // failureIncrement stays -1 unless the last Failure increment is at or before the requested
                 // increment. It is then used as the reference increment for the second set of
                 // results.
-                int num2 = -1;
+                int failureIncrement = -1;
                 IEnumerable<int> source = dRDResultSLS.SubCaseIncrementInxs(SubCaseType.Failure);
                 if (source.Any())
                 {
-                    int num3 = source.Max();
-                    // With num = -1, as for the chart, no Failure increment can satisfy this test,
-                    // so num2 stays -1 and no second set is read.
-                    if (num3 <= num)
+                    int lastFailureIncrement = source.Max();
+                    // With increment = -1, as for the chart, no Failure increment can satisfy this test,
+                    // so failureIncrement stays -1 and no second set is read.
+                    if (lastFailureIncrement <= increment)
                     {
-                        num2 = num3;
+                        failureIncrement = lastFailureIncrement;
                     }
                     // Separate dictionaries are created only when the Failure increment comes
                     // strictly earlier. The equal case reuses the main dictionaries further below.
-                    if (num3 < num)
+                    if (lastFailureIncrement < increment)
                     {
                         dictionary2 = new Dictionary<ResultElement1DReader.ResultType, List<ResultElement1D>>();
                         dictionary5 = new Dictionary<ResultElement2DReader.ResultType, List<ResultElement2D>>();
@@ -85,40 +85,40 @@ namespace DRDModeler.DRDPlugIn
                 // The readers are grouped by result type so that each type is fetched once, even
                 // when several named values read from it.
                 IDictionary<string, Tuple<ResultElement1DReader.ResultType, int>> valueReaders1D = checkValue.GetValueReaders1D();
-                List<Tuple<ResultElement1DReader.ResultType, IList<Tuple<string, int>>>> list = new List<Tuple<ResultElement1DReader.ResultType, IList<Tuple<string, int>>>>();
+                List<Tuple<ResultElement1DReader.ResultType, IList<Tuple<string, int>>>> reinfReaderGroups = new List<Tuple<ResultElement1DReader.ResultType, IList<Tuple<string, int>>>>();
                 foreach (IGrouping<ResultElement1DReader.ResultType, KeyValuePair<string, Tuple<ResultElement1DReader.ResultType, int>>> item in from it in valueReaders1D
                                                                                                                                                  where it.Value != null
                                                                                                                                                  group it by it.Value.Item1)
                 {
-                    List<Tuple<string, int>> list2 = new List<Tuple<string, int>>();
+                    List<Tuple<string, int>> readerColumns = new List<Tuple<string, int>>();
                     foreach (KeyValuePair<string, Tuple<ResultElement1DReader.ResultType, int>> item2 in item)
                     {
-                        list2.Add(Tuple.Create(item2.Key, item2.Value.Item2));
+                        readerColumns.Add(Tuple.Create(item2.Key, item2.Value.Item2));
                     }
-                    Tuple<ResultElement1DReader.ResultType, IList<Tuple<string, int>>> item3 = Tuple.Create(item.Key, (IList<Tuple<string, int>>)list2);
-                    list.Add(item3);
+                    Tuple<ResultElement1DReader.ResultType, IList<Tuple<string, int>>> item3 = Tuple.Create(item.Key, (IList<Tuple<string, int>>)readerColumns);
+                    reinfReaderGroups.Add(item3);
                 }
                 IDictionary<string, Tuple<DataType, int>> dataValueReaders1D = checkValue.GetDataValueReaders1D();
-                List<Tuple<DataType, IList<Tuple<string, int>>>> list3 = new List<Tuple<DataType, IList<Tuple<string, int>>>>();
+                List<Tuple<DataType, IList<Tuple<string, int>>>> dataReaderGroups = new List<Tuple<DataType, IList<Tuple<string, int>>>>();
                 foreach (IGrouping<DataType, KeyValuePair<string, Tuple<DataType, int>>> item4 in from it in dataValueReaders1D
                                                                                                   where it.Value != null
                                                                                                   group it by it.Value.Item1)
                 {
-                    IList<Tuple<string, int>> list4 = new List<Tuple<string, int>>();
+                    IList<Tuple<string, int>> readerColumns = new List<Tuple<string, int>>();
                     foreach (KeyValuePair<string, Tuple<DataType, int>> item5 in item4)
                     {
-                        list4.Add(Tuple.Create(item5.Key, item5.Value.Item2));
+                        readerColumns.Add(Tuple.Create(item5.Key, item5.Value.Item2));
                     }
-                    Tuple<DataType, IList<Tuple<string, int>>> item6 = Tuple.Create(item4.Key, (IList<Tuple<string, int>>)list4);
-                    list3.Add(item6);
+                    Tuple<DataType, IList<Tuple<string, int>>> item6 = Tuple.Create(item4.Key, (IList<Tuple<string, int>>)readerColumns);
+                    dataReaderGroups.Add(item6);
                 }
                 // Maps the FEM element back to its structural reinforcement. First throws if the
                 // element belongs to no mapped 1D structure or if no reinforcement has that Id.
                 KeyValuePair<int, IList<IFemElement1D>> reinf1 = dRDResultSLS.AnalysisModel.MapStructuralElem1D.First((KeyValuePair<int, IList<IFemElement1D>> it) => it.Value.Contains(reinforcementElement));
                 IReinforcement2D rf = model2D.Member.AllReinforcements.First((IReinforcement2D rit) => rit.Id == reinf1.Key);
-                foreach (Tuple<ResultElement1DReader.ResultType, IList<Tuple<string, int>>> item7 in list)
+                foreach (Tuple<ResultElement1DReader.ResultType, IList<Tuple<string, int>>> item7 in reinfReaderGroups)
                 {
-                    IEnumerable<ResultElement1DBase> result1D = dRDResultSLS.GetResult1D(item7.Item1, reinforcementElement.ID, num);
+                    IEnumerable<ResultElement1DBase> result1D = dRDResultSLS.GetResult1D(item7.Item1, reinforcementElement.ID, increment);
                     if (result1D != null)
                     {
                         if (!dictionary.TryGetValue(item7.Item1, out var value))
@@ -132,10 +132,10 @@ namespace DRDModeler.DRDPlugIn
                         }
                     }
                     // Reads the same bar at the Failure increment, but only when dictionary2 was
-                    // created, which needs num2 < num.
-                    if (num2 > -1 && num2 < num)
+                    // created, which needs failureIncrement < increment.
+                    if (failureIncrement > -1 && failureIncrement < increment)
                     {
-                        result1D = dRDResultSLS.GetResult1D(item7.Item1, reinforcementElement.ID, num2);
+                        result1D = dRDResultSLS.GetResult1D(item7.Item1, reinforcementElement.ID, failureIncrement);
                         if (result1D != null)
                         {
                             if (!dictionary2.TryGetValue(item7.Item1, out var value2))
@@ -150,7 +150,7 @@ namespace DRDModeler.DRDPlugIn
                         }
                     }
                 }
-                foreach (Tuple<DataType, IList<Tuple<string, int>>> item10 in list3)
+                foreach (Tuple<DataType, IList<Tuple<string, int>>> item10 in dataReaderGroups)
                 {
                     IEnumerable<DataElement1D> dataResult1D = dRDResultSLS.GetData1D(item10.Item1, reinforcementElement.ID);
                     if (dataResult1D != null)
@@ -164,26 +164,26 @@ namespace DRDModeler.DRDPlugIn
                     }
                 }
                 IDictionary<string, Tuple<ResultElement2DReader.ResultType, int>> valueReaders2D = checkValue.GetValueReaders2D();
-                List<Tuple<ResultElement2DReader.ResultType, IList<Tuple<string, int>>>> list5 = new List<Tuple<ResultElement2DReader.ResultType, IList<Tuple<string, int>>>>();
+                List<Tuple<ResultElement2DReader.ResultType, IList<Tuple<string, int>>>> concreteReaderGroups = new List<Tuple<ResultElement2DReader.ResultType, IList<Tuple<string, int>>>>();
                 foreach (IGrouping<ResultElement2DReader.ResultType, KeyValuePair<string, Tuple<ResultElement2DReader.ResultType, int>>> item11 in from it in valueReaders2D
                                                                                                                                                  where it.Value != null
                                                                                                                                                  group it by it.Value.Item1)
                 {
-                    IList<Tuple<string, int>> list6 = new List<Tuple<string, int>>();
+                    IList<Tuple<string, int>> readerColumns = new List<Tuple<string, int>>();
                     foreach (KeyValuePair<string, Tuple<ResultElement2DReader.ResultType, int>> item12 in item11)
                     {
-                        list6.Add(Tuple.Create(item12.Key, item12.Value.Item2));
+                        readerColumns.Add(Tuple.Create(item12.Key, item12.Value.Item2));
                     }
-                    Tuple<ResultElement2DReader.ResultType, IList<Tuple<string, int>>> item13 = Tuple.Create(item11.Key, (IList<Tuple<string, int>>)list6);
-                    list5.Add(item13);
+                    Tuple<ResultElement2DReader.ResultType, IList<Tuple<string, int>>> item13 = Tuple.Create(item11.Key, (IList<Tuple<string, int>>)readerColumns);
+                    concreteReaderGroups.Add(item13);
                 }
                 // 2D results are collected from every Wall2D part, because the concrete nodes next
                 // to the bar may belong to any wall.
                 foreach (Wall2D item14 in dRDResultSLS.ModelDR2D.Member.Parts.OfType<Wall2D>())
                 {
-                    foreach (Tuple<ResultElement2DReader.ResultType, IList<Tuple<string, int>>> item15 in list5)
+                    foreach (Tuple<ResultElement2DReader.ResultType, IList<Tuple<string, int>>> item15 in concreteReaderGroups)
                     {
-                        IEnumerable<ResultElement2D> result2D = dRDResultSLS.GetResult2D(item15.Item1, item14, num);
+                        IEnumerable<ResultElement2D> result2D = dRDResultSLS.GetResult2D(item15.Item1, item14, increment);
                         if (result2D != null)
                         {
                             if (!dictionary4.TryGetValue(item15.Item1, out var value4))
@@ -193,11 +193,11 @@ namespace DRDModeler.DRDPlugIn
                             }
                             value4.AddRange(result2D);
                         }
-                        if (num2 <= -1 || num2 >= num)
+                        if (failureIncrement <= -1 || failureIncrement >= increment)
                         {
                             continue;
                         }
-                        result2D = dRDResultSLS.GetResult2D(item15.Item1, item14, num2);
+                        result2D = dRDResultSLS.GetResult2D(item15.Item1, item14, failureIncrement);
                         if (result2D != null)
                         {
                             if (!dictionary5.TryGetValue(item15.Item1, out var value5))
@@ -211,7 +211,7 @@ namespace DRDModeler.DRDPlugIn
                 }
                 // When the requested increment is itself the last Failure increment, the
                 // Failure-side inputs are the same results as the current ones.
-                if (num2 == num)
+                if (failureIncrement == increment)
                 {
                     dictionary2 = dictionary;
                     dictionary5 = dictionary4;
@@ -234,7 +234,7 @@ namespace DRDModeler.DRDPlugIn
                 if (concaveVertexes != null && concaveVertexes.Count > 0)
                 {
                     IDictionary<CheckValue2DTools.NodeKey, IList<Tuple<CheckValue2DTools.NodeKey, IList<IAnalysisElemBase>>>> nodesMap2 = CheckValue2DTools.GetNodeByPoint(dRDResultSLS, concaveVertexes.Select((Tuple<int, Point, Vector, Vector> it) => it.Item2).ToList(), nodesMap, vertexesMap, maximumDistance);
-                    crackAngels = CheckValue2DTools.GetAngleOfCracks(dRDResultSLS, nodesMap2, num, nodesMap, vertexesMap);
+                    crackAngels = CheckValue2DTools.GetAngleOfCracks(dRDResultSLS, nodesMap2, increment, nodesMap, vertexesMap);
                 }
                 IList<Tuple<CheckValue2DTools.NodeKey, Point, Vector, double>> cornenCrackDirection = CheckValue2DTools.GetCornenCrackDirection(crackAngels, rg, nodesMap, vertexesMap);
                 // Takes the first data type as the reference list. dictionary6 maps each element
@@ -259,10 +259,10 @@ namespace DRDModeler.DRDPlugIn
             reinforcementElement.ID }, concreteCover);
                 DRCalcCase sLSCalcCase = dRDResultSLS.CalcCase;
                 checkValue.GetExtremeValues();
-                List<Tuple<int, double>> list7 = new List<Tuple<int, double>>();
-                List<Tuple<int, double>> list8 = new List<Tuple<int, double>>();
-                List<Tuple<int, double>> list9 = new List<Tuple<int, double>>();
-                List<Tuple<int, double>> list10 = new List<Tuple<int, double>>();
+                List<Tuple<int, double>> nodeXs = new List<Tuple<int, double>>();
+                List<Tuple<int, double>> nodeYs = new List<Tuple<int, double>>();
+                List<Tuple<int, double>> vertexXs = new List<Tuple<int, double>>();
+                List<Tuple<int, double>> vertexYs = new List<Tuple<int, double>>();
                 Dictionary<int, IList<IAnalysisElemBase>> dictionary7 = new Dictionary<int, IList<IAnalysisElemBase>>();
                 Dictionary<int, IList<IAnalysisElemBase>> dictionary8 = new Dictionary<int, IList<IAnalysisElemBase>>();
                 var partsMap = CheckValue2DTools.GetPartsMap(dRDResultSLS);
@@ -289,8 +289,8 @@ namespace DRDModeler.DRDPlugIn
                             value6 = new List<IAnalysisElemBase>();
                             dictionary7.Add(idNodeInOrder, value6);
                             Point point = nodesMap[idNodeInOrder];
-                            list7.Add(Tuple.Create(idNodeInOrder, point.X));
-                            list8.Add(Tuple.Create(idNodeInOrder, point.Y));
+                            nodeXs.Add(Tuple.Create(idNodeInOrder, point.X));
+                            nodeYs.Add(Tuple.Create(idNodeInOrder, point.Y));
                         }
                         value6.Add(item17);
                     }
@@ -314,8 +314,8 @@ namespace DRDModeler.DRDPlugIn
                         value7 = new List<IAnalysisElemBase>();
                         dictionary7.Add(idGridNode, value7);
                         Point point2 = nodesMap[idGridNode];
-                        list7.Add(Tuple.Create(idGridNode, point2.X));
-                        list8.Add(Tuple.Create(idGridNode, point2.Y));
+                        nodeXs.Add(Tuple.Create(idGridNode, point2.X));
+                        nodeYs.Add(Tuple.Create(idGridNode, point2.Y));
                     }
                     value7.Add(item18);
                     foreach (int vertex in item18.Vertices)
@@ -325,18 +325,18 @@ namespace DRDModeler.DRDPlugIn
                             value7 = new List<IAnalysisElemBase>();
                             dictionary8.Add(vertex, value7);
                             Point point3 = vertexesMap[vertex];
-                            list9.Add(Tuple.Create(vertex, point3.X));
-                            list10.Add(Tuple.Create(vertex, point3.Y));
+                            vertexXs.Add(Tuple.Create(vertex, point3.X));
+                            vertexYs.Add(Tuple.Create(vertex, point3.Y));
                         }
                         value7.Add(item18);
                     }
                 }
                 // The coordinate lists are sorted so that FindEdgeIndexes can find the index range
                 // inside a rectangle's X or Y bounds. CrossList then intersects the two ranges.
-                list7 = list7.OrderBy((Tuple<int, double> it) => it.Item2).ToList();
-                list8 = list8.OrderBy((Tuple<int, double> it) => it.Item2).ToList();
-                list9 = list9.OrderBy((Tuple<int, double> it) => it.Item2).ToList();
-                list10 = list10.OrderBy((Tuple<int, double> it) => it.Item2).ToList();
+                nodeXs = nodeXs.OrderBy((Tuple<int, double> it) => it.Item2).ToList();
+                nodeYs = nodeYs.OrderBy((Tuple<int, double> it) => it.Item2).ToList();
+                vertexXs = vertexXs.OrderBy((Tuple<int, double> it) => it.Item2).ToList();
+                vertexYs = vertexYs.OrderBy((Tuple<int, double> it) => it.Item2).ToList();
                 Dictionary<int, IList<Point>> rays = new Dictionary<int, IList<Point>>();
                 Dictionary<IFemElement2D, double> limitElementSizes = new Dictionary<IFemElement2D, double>();
                 // The first result type gives the list walked position by position, and the first
@@ -356,7 +356,7 @@ namespace DRDModeler.DRDPlugIn
                     }
                     value8.Add(dictionary4[key4][k].Index, k);
                 }
-                List<Tuple<IBaseBar2D, ResultElement1D>> list11 = new List<Tuple<IBaseBar2D, ResultElement1D>>();
+                List<Tuple<IBaseBar2D, ResultElement1D>> barResults = new List<Tuple<IBaseBar2D, ResultElement1D>>();
                 IDictionary<int, double> lengthToEndMap = null;
                 IReinforcement2D reinforcement2D = null;
                 for (int l = 0; l < dictionary[key3].Count; l++)
@@ -381,41 +381,41 @@ namespace DRDModeler.DRDPlugIn
                     Vector vector3 = -vector.Perpendicular();
                     vector3.Normalize();
                     Rect rect = new Rect(point3D, point3D2);
-                    IList<IEmbedmentZone> list12 = null;
+                    IList<IEmbedmentZone> embedmentZones = null;
                     DataElement1D dataElement = dRDResultSLS.GetDataBondLimit1D(rf).FirstOrDefault((DataElement1D it) => it.Element1D.IdResultElement == resultElement.Element1D.IdResultElement);
                     // With no bond-limit data the bar gets one embedment zone at its middle (0.5)
                     // with zero width on both sides.
-                    list12 = ((dataElement == null) ? new List<IEmbedmentZone> {
+                    embedmentZones = ((dataElement == null) ? new List<IEmbedmentZone> {
                     new EmbedmentZone(0.5, 0.0, 0.0)
                 } : ((IList<IEmbedmentZone>)((DataBondLimitElement1D)dataElement).EmbedmentZones));
-                    Tuple<Tuple<Point, Vector>, IList<IEmbedmentZone>> barAxis = new Tuple<Tuple<Point, Vector>, IList<IEmbedmentZone>>(Tuple.Create(point3D, vector), list12);
+                    Tuple<Tuple<Point, Vector>, IList<IEmbedmentZone>> barAxis = new Tuple<Tuple<Point, Vector>, IList<IEmbedmentZone>>(Tuple.Create(point3D, vector), embedmentZones);
                     // Widens the bar's bounding box to cover every embedment zone plus one mesh
                     // element size on each side and past both ends. Only nodes inside this box are
                     // looked at. Each zone reaches from its own Position to halfway to the next
                     // zone's Position, and the last zone reaches to the bar end (1.0).
-                    for (int m = 0; m < list12.Count; m++)
+                    for (int m = 0; m < embedmentZones.Count; m++)
                     {
                         if (m == 0)
                         {
                             Point point8 = point3D - vector2 * maximumDistance;
-                            Point point9 = point8 + vector3 * (list12[m].ZPlus + maximumDistance);
+                            Point point9 = point8 + vector3 * (embedmentZones[m].ZPlus + maximumDistance);
                             rect.Union(point9);
-                            point9 = point8 + vector3 * (list12[m].ZMinus - maximumDistance);
+                            point9 = point8 + vector3 * (embedmentZones[m].ZMinus - maximumDistance);
                             rect.Union(point9);
                         }
-                        double num4 = 1.0;
-                        if (m < list12.Count - 1)
+                        double zoneBoundary = 1.0;
+                        if (m < embedmentZones.Count - 1)
                         {
-                            num4 = (list12[m].Position + list12[m + 1].Position) / 2.0;
+                            zoneBoundary = (embedmentZones[m].Position + embedmentZones[m + 1].Position) / 2.0;
                         }
-                        Point point3D4 = point3D + vector * num4;
-                        if (m == list12.Count - 1)
+                        Point point3D4 = point3D + vector * zoneBoundary;
+                        if (m == embedmentZones.Count - 1)
                         {
                             point3D4 += vector2 * maximumDistance;
                         }
-                        Point point3D5 = point3D4 + vector3 * (list12[m].ZPlus + maximumDistance);
+                        Point point3D5 = point3D4 + vector3 * (embedmentZones[m].ZPlus + maximumDistance);
                         rect.Union(point3D5);
-                        point3D5 = point3D4 + vector3 * (list12[m].ZMinus - maximumDistance);
+                        point3D5 = point3D4 + vector3 * (embedmentZones[m].ZMinus - maximumDistance);
                         rect.Union(point3D5);
                     }
                     int begin = -1;
@@ -424,19 +424,19 @@ namespace DRDModeler.DRDPlugIn
                     int end2 = -1;
                     // The list of candidate nodes is null when no coordinate falls inside the box
                     // along either axis.
-                    IList<int> list13 = ((!CheckValue1DTools.FindEdgeIndexes(list7, rect.TopLeft.X, rect.TopRight.X, ref begin, ref end) || !CheckValue1DTools.FindEdgeIndexes(list8, rect.TopLeft.Y, rect.BottomLeft.Y, ref begin2, ref end2)) ? null : CheckValue1DTools.CrossList(list7, begin, end, list8, begin2, end2));
+                    IList<int> candidateNodes = ((!CheckValue1DTools.FindEdgeIndexes(nodeXs, rect.TopLeft.X, rect.TopRight.X, ref begin, ref end) || !CheckValue1DTools.FindEdgeIndexes(nodeYs, rect.TopLeft.Y, rect.BottomLeft.Y, ref begin2, ref end2)) ? null : CheckValue1DTools.CrossList(nodeXs, begin, end, nodeYs, begin2, end2));
                     begin = -1;
                     end = -1;
                     begin2 = -1;
                     end2 = -1;
-                    IList<int> list14 = ((!CheckValue1DTools.FindEdgeIndexes(list9, rect.TopLeft.X, rect.TopRight.X, ref begin, ref end) || !CheckValue1DTools.FindEdgeIndexes(list10, rect.TopLeft.Y, rect.BottomLeft.Y, ref begin2, ref end2)) ? null : CheckValue1DTools.CrossList(list9, begin, end, list10, begin2, end2));
-                    double num5 = double.NaN;
-                    int num6 = 0;
+                    IList<int> candidateVertexes = ((!CheckValue1DTools.FindEdgeIndexes(vertexXs, rect.TopLeft.X, rect.TopRight.X, ref begin, ref end) || !CheckValue1DTools.FindEdgeIndexes(vertexYs, rect.TopLeft.Y, rect.BottomLeft.Y, ref begin2, ref end2)) ? null : CheckValue1DTools.CrossList(vertexXs, begin, end, vertexYs, begin2, end2));
+                    double maxValue = double.NaN;
+                    int positionIndex = 0;
                     // When no concrete node or vertex is near, NaN is stored as the value of this
-                    // position, and the position is left out of list11.
-                    if (list13 == null && list14 == null)
+                    // position, and the position is left out of barResults.
+                    if (candidateNodes == null && candidateVertexes == null)
                     {
-                        dictionary[key3][l].ResultPosition[num6].SetValue(0, (float)num5);
+                        dictionary[key3][l].ResultPosition[positionIndex].SetValue(0, (float)maxValue);
                     }
                     else
                     {
@@ -444,34 +444,34 @@ namespace DRDModeler.DRDPlugIn
                         Dictionary<ResultElement1DReader.ResultType, ResultElement1DPosition> dictionary10 = ((dictionary2 != null) ? new Dictionary<ResultElement1DReader.ResultType, ResultElement1DPosition>() : null);
                         foreach (ResultElement1DReader.ResultType key5 in dictionary.Keys)
                         {
-                            dictionary9.Add(key5, dictionary[key5][l].ResultPosition[num6]);
+                            dictionary9.Add(key5, dictionary[key5][l].ResultPosition[positionIndex]);
                             if (dictionary2 != null)
                             {
-                                dictionary10.Add(key5, dictionary2[key5][l].ResultPosition[num6]);
+                                dictionary10.Add(key5, dictionary2[key5][l].ResultPosition[positionIndex]);
                             }
                         }
                         // The return value of this call is not used.
-                        GetPosition(dRDResultSLS, resultElement.Element1D.ID, dictionary[key3][l].ResultPosition[num6].Position);
+                        GetPosition(dRDResultSLS, resultElement.Element1D.ID, dictionary[key3][l].ResultPosition[positionIndex].Position);
                         Dictionary<DataType, DataElement1D> dictionary11 = new Dictionary<DataType, DataElement1D>();
-                        int num7 = dictionary6[resultElement.Element1D];
+                        int elementIndex = dictionary6[resultElement.Element1D];
                         foreach (DataType key6 in dictionary3.Keys)
                         {
-                            dictionary11.Add(key6, dictionary3[key6][num7]);
+                            dictionary11.Add(key6, dictionary3[key6][elementIndex]);
                         }
-                        foreach (Tuple<int, bool, IAnalysisElemBase, double> item19 in CheckValue2DTools.GetClosestNodes(rays, list13, list14, dRDResultSLS, dictionary7, dictionary8, nodesMap, vertexesMap, limitElementSizes, ref point3D3, num, barAxis, maximumDistance))
+                        foreach (Tuple<int, bool, IAnalysisElemBase, double> item19 in CheckValue2DTools.GetClosestNodes(rays, candidateNodes, candidateVertexes, dRDResultSLS, dictionary7, dictionary8, nodesMap, vertexesMap, limitElementSizes, ref point3D3, increment, barAxis, maximumDistance))
                         {
                             IAnalysisElemBase node = item19.Item3;
                             Dictionary<ResultElement2DReader.ResultType, ResultElement2DNode> nodeMap = new Dictionary<ResultElement2DReader.ResultType, ResultElement2DNode>();
                             Dictionary<ResultElement2DReader.ResultType, ResultElement2DNode> dictionary12 = ((dictionary5 != null) ? new Dictionary<ResultElement2DReader.ResultType, ResultElement2DNode>() : null);
                             // Finds the 2D result record for this node's element at the same
                             // increment Index as the bar result.
-                            int num8 = indexer[node][resultElement.Index];
+                            int nodeElementIndex = indexer[node][resultElement.Index];
                             foreach (ResultElement2DReader.ResultType key7 in dictionary4.Keys)
                             {
-                                nodeMap.Add(key7, dictionary4[key7][num8].ResultNodes.FirstOrDefault((ResultElement2DNode it) => it.NodeId == item19.Item1));
+                                nodeMap.Add(key7, dictionary4[key7][nodeElementIndex].ResultNodes.FirstOrDefault((ResultElement2DNode it) => it.NodeId == item19.Item1));
                                 if (dictionary5 != null)
                                 {
-                                    dictionary12.Add(key7, dictionary5[key7][num8].ResultNodes.FirstOrDefault((ResultElement2DNode it) => it.NodeId == item19.Item1));
+                                    dictionary12.Add(key7, dictionary5[key7][nodeElementIndex].ResultNodes.FirstOrDefault((ResultElement2DNode it) => it.NodeId == item19.Item1));
                                 }
                             }
                             MemberPart2D memberPart2D = dRDResultSLS.ModelDR2D.Member.Parts.OfType<MemberPart2D>().FirstOrDefault((MemberPart2D it) => it.Id == partsMap[node]);
@@ -499,41 +499,41 @@ namespace DRDModeler.DRDPlugIn
                                 dictionary13.Add("thetar", item19.Item4);
                                 dictionary13.Add("thetarlt", item19.Item4);
                             }
-                            double num9 = checkValue.GetValue(dictionary9, nodeMap, dictionary10, dictionary12, dictionary11, memberPart2D, rf, dRDResultSLS.ModelDR2D, sLSCalcCase, dictionary13);
+                            double nodeValue = checkValue.GetValue(dictionary9, nodeMap, dictionary10, dictionary12, dictionary11, memberPart2D, rf, dRDResultSLS.ModelDR2D, sLSCalcCase, dictionary13);
                             // For W and Sr the returned check value is replaced by the named
                             // intermediate value, or 0 if it is missing. For CheckValue the
                             // returned value is kept.
                             switch (dRDDrawingSetup.CrackWidthResultType)
                             {
                                 case CrackWidthResultType.W:
-                                    if (!checkValue.Values.TryGetValue("w", out num9))
+                                    if (!checkValue.Values.TryGetValue("w", out nodeValue))
                                     {
-                                        num9 = 0;
+                                        nodeValue = 0;
                                     }
                                     break;
                                 case CrackWidthResultType.Sr:
-                                    if (!checkValue.Values.TryGetValue("sr", out num9))
+                                    if (!checkValue.Values.TryGetValue("sr", out nodeValue))
                                     {
-                                        num9 = 0;
+                                        nodeValue = 0;
                                     }
                                     break;
                             }
                             // NaN is treated as 0, so the running maximum below is never NaN after
                             // the first node.
-                            if (double.IsNaN(num9))
+                            if (double.IsNaN(nodeValue))
                             {
-                                num9 = 0;
+                                nodeValue = 0;
                             }
-                            // num5 starts as NaN, so the first node sets it and later nodes keep
+                            // maxValue starts as NaN, so the first node sets it and later nodes keep
                             // the largest value. Example: node values 0.12, NaN (0) and 0.30 give
                             // 0.30.
-                            if (double.IsNaN(num5))
+                            if (double.IsNaN(maxValue))
                             {
-                                num5 = num9;
+                                maxValue = nodeValue;
                             }
                             else
                             {
-                                num5 = Math.Max(num9, num5);
+                                maxValue = Math.Max(nodeValue, maxValue);
                             }
                             // A corner element takes the value of the first node only. Its angle
                             // does not depend on the node, so the other nodes are skipped.
@@ -544,11 +544,11 @@ namespace DRDModeler.DRDPlugIn
                         }
                         // The computed value overwrites slot 0 of the first result position, which
                         // is the only slot read when building the output.
-                        dictionary[key3][l].ResultPosition[num6].SetValue(0, (float)num5);
-                        list11.Add(Tuple.Create<IBaseBar2D, ResultElement1D>(rf, dictionary[key3][l]));
+                        dictionary[key3][l].ResultPosition[positionIndex].SetValue(0, (float)maxValue);
+                        barResults.Add(Tuple.Create<IBaseBar2D, ResultElement1D>(rf, dictionary[key3][l]));
                     }
                 }
-                if (list11.Count > 0)
+                if (barResults.Count > 0)
                 {
                     IValueConverter converter = null;
                     string valueName = string.Empty;
@@ -571,8 +571,8 @@ namespace DRDModeler.DRDPlugIn
                     {
                         // A tooltip reads one increment, so only the first collected entry is
                         // used.
-                        double value = list11[0].Item2.ResultPosition[0].GetValue(0);
-                        ResultTooltipData obj = new ResultTooltipData
+                        double value = barResults[0].Item2.ResultPosition[0].GetValue(0);
+                        ResultTooltipData tooltipData = new ResultTooltipData
                         {
                             X = x,
                             Z = y,
@@ -581,14 +581,14 @@ namespace DRDModeler.DRDPlugIn
                         };
                         // ElementAt uses the result Index as a position in IncrementCoefficients,
                         // so the two must line up.
-                        IncrementCoefficient incrementCoefficient = dRDResultSLS.IncrementCoefficients.ElementAt(list11[0].Item2.Index);
-                        obj.Value = new ChartDataValue
+                        IncrementCoefficient incrementCoefficient = dRDResultSLS.IncrementCoefficients.ElementAt(barResults[0].Item2.Index);
+                        tooltipData.Value = new ChartDataValue
                         {
                             SubCaseType = incrementCoefficient.SubCase,
                             Coefficient = (double)incrementCoefficient.Coefficient,
                             Value = value
                         };
-                        return obj;
+                        return tooltipData;
                     }
                     {
                         ResultChartData resultChartData = new ResultChartData
@@ -601,7 +601,7 @@ namespace DRDModeler.DRDPlugIn
                         resultChartData.Values = new List<ChartDataValue>();
                         // Chart points are put in increment order, so the X axis runs through the
                         // load steps in sequence.
-                        foreach (Tuple<IBaseBar2D, ResultElement1D> item21 in from it in list11
+                        foreach (Tuple<IBaseBar2D, ResultElement1D> item21 in from it in barResults
                                                                               orderby it.Item2.Index
                                                                               select it)
                         {
