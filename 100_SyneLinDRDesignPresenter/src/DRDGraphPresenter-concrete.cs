@@ -35,12 +35,12 @@ namespace SyneLin.DRDesignPresenter
             textData = new Dictionary<Point, Tuple<string, string>>();
 
             bool multipleSlant = false;
-            // num is the reduction factor for the second, scaled curve. In schematic form it is
+            // reductionFactor is the reduction factor for the second, scaled curve. In schematic form it is
             // 0.8.
-            double num = GetMultiplicationCoeff(desDataConcrete, fck, eps_c2, schematically, out multipleSlant);
+            double reductionFactor = GetMultiplicationCoeff(desDataConcrete, fck, eps_c2, schematically, out multipleSlant);
             // The factor is capped just below 1, so the reduced curve never coincides with the
             // design curve.
-            num = Math.Min(num, 0.99999);
+            reductionFactor = Math.Min(reductionFactor, 0.99999);
 
             Polygon2D poly = new Polygon2D();
             StrainConverter strainConverter = new StrainConverter();
@@ -63,7 +63,7 @@ namespace SyneLin.DRDesignPresenter
             // denser points near it.
             int steps = 20;
             double strainStep = eps_c2 / steps;
-            double reducedStrainStep = num * eps_c2 / steps;
+            double reducedStrainStep = reductionFactor * eps_c2 / steps;
             bool repeat = true;
             int refinement = 0;
             int maxRefinement = 4;
@@ -79,7 +79,7 @@ namespace SyneLin.DRDesignPresenter
                     double stress = fcd * (1 - Math.Pow(Math.Abs(1 - strain / eps_c2), nSeries));
                     poly.Add(new Point(-strain, -stress));
                     reducedStrain += reducedStrainStep;
-                    stress = num * fcd * (1 - Math.Pow(Math.Abs(1 - reducedStrain / (eps_c2 * num)), nSeries));
+                    stress = reductionFactor * fcd * (1 - Math.Pow(Math.Abs(1 - reducedStrain / (eps_c2 * reductionFactor)), nSeries));
                     poly2.Add(new Point(-reducedStrain, -stress));
                 }
 
@@ -105,7 +105,7 @@ namespace SyneLin.DRDesignPresenter
                     // The plateau runs to the ultimate strain limit. Count - 2 is then the peak
                     // point and Count - 1 the end point.
                     poly.Add(new Point(-strainLimits.Item1, -fcd));
-                    poly2.Add(new Point(-strainLimits.Item1, -fcd * num));
+                    poly2.Add(new Point(-strainLimits.Item1, -fcd * reductionFactor));
                     // When the limit equals the peak strain, the two points coincide, so only one
                     // label is written.
                     if (Comparisons.AreEqual(strainLimits.Item1, eps_c2, 1e-08))
@@ -128,7 +128,7 @@ namespace SyneLin.DRDesignPresenter
                     double dblVal2 = fcd + dblVal1 * desDataConcrete.YFiber * (strainLimits.Item1 - eps_c2);
 
                     poly.Add(new Point(-strainLimits.Item1, -dblVal2));
-                    poly2.Add(new Point(-strainLimits.Item1, -dblVal2 * num));
+                    poly2.Add(new Point(-strainLimits.Item1, -dblVal2 * reductionFactor));
                     string label = string.Format(SR.S_EPS_C2_FORMAT, strainConverter.ConvertTo(eps_c2, typeof(string)));
                     string label2 = string.Format(SR.S_FCD_FORMAT, stressConverter.ConvertTo(fcd, typeof(string)));
                     textData.Add(poly.ElementAt(poly.Count - 2), new Tuple<string, string>(label, label2));
@@ -140,8 +140,8 @@ namespace SyneLin.DRDesignPresenter
                     }
                     if (multipleSlant)
                     {
-                        label = string.Format(SR.S_EPS_C2_REDUCED_FORMAT, coeffConverter.ConvertTo(num, typeof(string)), strainConverter.ConvertTo(eps_c2, typeof(string)));
-                        label2 = string.Format(SR.S_FCD_REDUCED_FORMAT, coeffConverter.ConvertTo(num, typeof(string)), stressConverter.ConvertTo(fcd, typeof(string)));
+                        label = string.Format(SR.S_EPS_C2_REDUCED_FORMAT, coeffConverter.ConvertTo(reductionFactor, typeof(string)), strainConverter.ConvertTo(eps_c2, typeof(string)));
+                        label2 = string.Format(SR.S_FCD_REDUCED_FORMAT, coeffConverter.ConvertTo(reductionFactor, typeof(string)), stressConverter.ConvertTo(fcd, typeof(string)));
                     }
                     else
                     {
@@ -171,7 +171,7 @@ namespace SyneLin.DRDesignPresenter
             bool multipleSlant = false;
             // Unlike the parabolic form, the factor is not capped here, so it may reach or exceed
             // 1.
-            double num = GetMultiplicationCoeff(desDataConcrete, fck, eps_c3, schematically, out multipleSlant);
+            double reductionFactor = GetMultiplicationCoeff(desDataConcrete, fck, eps_c3, schematically, out multipleSlant);
 
             Polygon2D poly = new Polygon2D();
             textData = new Dictionary<Point, Tuple<string, string>>();
@@ -189,14 +189,14 @@ namespace SyneLin.DRDesignPresenter
             // The linear branch is a single segment from the origin to (−eps_c3, −fcd). The
             // reduced line is scaled on both axes.
             poly.Add(new Point(-eps_c3, -fcd));
-            poly2.Add(new Point(-num * eps_c3, -num * fcd));
+            poly2.Add(new Point(-reductionFactor * eps_c3, -reductionFactor * fcd));
 
             if (poly.Count > 1)
             {
                 if (schematically)
                 {
                     poly.Add(new Point(-strainLimits.Item1, -fcd));
-                    poly2.Add(new Point(-strainLimits.Item1, -fcd * num));
+                    poly2.Add(new Point(-strainLimits.Item1, -fcd * reductionFactor));
                     // The dictionary is replaced here. In schematic form AddDesignLine adds no
                     // labels, so nothing is lost.
                     textData = new Dictionary<Point, Tuple<string, string>>();
@@ -218,7 +218,7 @@ namespace SyneLin.DRDesignPresenter
                     double dblVal2 = fcd + dblVal1 * desDataConcrete.YFiber * (strainLimits.Item1 - eps_c3);
 
                     poly.Add(new Point(-strainLimits.Item1, -dblVal2));
-                    poly2.Add(new Point(-strainLimits.Item1, -dblVal2 * num));
+                    poly2.Add(new Point(-strainLimits.Item1, -dblVal2 * reductionFactor));
                     string label = string.Format(SR.S_EPS_C3_FORMAT, strainConverter.ConvertTo(eps_c3, typeof(string)));
                     string label2 = string.Format(SR.S_FCD_FORMAT, stressConverter.ConvertTo(fcd, typeof(string)));
                     textData.Add(poly.ElementAt(poly.Count - 2), new Tuple<string, string>(label, label2));
@@ -229,8 +229,8 @@ namespace SyneLin.DRDesignPresenter
                     }
                     if (multipleSlant)
                     {
-                        label = string.Format(SR.S_EPS_C3_REDUCED_FORMAT, coeffConverter.ConvertTo(num, typeof(string)), strainConverter.ConvertTo(eps_c3, typeof(string)));
-                        label2 = string.Format(SR.S_FCD_REDUCED_FORMAT, coeffConverter.ConvertTo(num, typeof(string)), stressConverter.ConvertTo(fcd, typeof(string)));
+                        label = string.Format(SR.S_EPS_C3_REDUCED_FORMAT, coeffConverter.ConvertTo(reductionFactor, typeof(string)), strainConverter.ConvertTo(eps_c3, typeof(string)));
+                        label2 = string.Format(SR.S_FCD_REDUCED_FORMAT, coeffConverter.ConvertTo(reductionFactor, typeof(string)), stressConverter.ConvertTo(fcd, typeof(string)));
                     }
                     else
                     {
@@ -240,7 +240,7 @@ namespace SyneLin.DRDesignPresenter
 
                     Point targetPoint = poly2[poly2.Count - 2];
                     // The label is skipped if a label already lies within 0.001 of the reduced
-                    // peak. This avoids a duplicate key and overlapping text when num is 1.
+                    // peak. This avoids a duplicate key and overlapping text when reductionFactor is 1.
                     if (!textData.Keys.Any(p => Comparisons.AreEqual((p - targetPoint).Length, 0, 0.001)))
                     {
                         textData.Add(targetPoint, new Tuple<string, string>(label, label2));
@@ -258,29 +258,29 @@ namespace SyneLin.DRDesignPresenter
         {
             // The default factor is 0.8. It is replaced only in design form when tension
             // stiffening is not neglected.
-            double num = 0.8;
+            double coeff = 0.8;
             multipleSlant = false;
             if (!schematically)
             {
                 if (desDataConcrete != null && !desDataConcrete.TensionStiffeningEffectIsNeglected)
                 {
-                    double num1 = desDataConcrete.XbONr + desDataConcrete.ConstantKonr * eps_c;
-                    if (!Comparisons.AreEqual(num1, 0, num1))
+                    double denominator = desDataConcrete.XbONr + desDataConcrete.ConstantKonr * eps_c;
+                    if (!Comparisons.AreEqual(denominator, 0, denominator))
                     {
-                        // The factor is the smaller of 1/num1 and YbON.
-                        num = Math.Min(1 / num1, desDataConcrete.YbON);
+                        // The factor is the smaller of 1/denominator and YbON.
+                        coeff = Math.Min(1 / denominator, desDataConcrete.YbON);
                         // fck is in Pa, and the value is divided by 1E+06 to get MPa. The factor
                         // (30/fck)^(1/3) is capped at 1; for example, 60 MPa gives 0.5^(1/3) ≈
                         // 0.794. Below 0.001 MPa the value 1.2 is used, which the cap then reduces
                         // to 1.
-                        double num2 = fck / 1E+06 < 0.001 ? 1.2 : 30d / (fck / 1E+06);
-                        num2 = Math.Min(Math.Pow(num2, 0.3333333333333333), 1);
-                        num *= num2;
+                        double strengthFactor = fck / 1E+06 < 0.001 ? 1.2 : 30d / (fck / 1E+06);
+                        strengthFactor = Math.Min(Math.Pow(strengthFactor, 0.3333333333333333), 1);
+                        coeff *= strengthFactor;
                         multipleSlant = true;
                     }
                 }
             }
-            return num;
+            return coeff;
         }
 
         /// <summary>
@@ -318,10 +318,10 @@ namespace SyneLin.DRDesignPresenter
                     // The line extends to 50 × eps_k but never past eps_limit. In the example that
                     // is min(0.01, eps_limit).
                     double max = Math.Min(eps_k * 50, eps_limit);
-                    double num3 = convertedStress + desDataConcrete.YFiber * multipleSlant * (max - eps_k);
+                    double farStress = convertedStress + desDataConcrete.YFiber * multipleSlant * (max - eps_k);
                     // The far point is added first and eps_k second, so the polygon then continues
                     // from eps_k to the origin.
-                    poly.Add(new Point(max, num3));
+                    poly.Add(new Point(max, farStress));
                     poly.Add(new Point(eps_k, convertedStress));
 
                     string label = string.Format(SR.S_DESIGN_LINE_FORMAT, coeffConverter.ConvertTo(desDataConcrete.ResidualStressCoeff, typeof(string)), stressConverter.ConvertTo(fcd, typeof(string)));
