@@ -123,26 +123,26 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 			{
 				return 0.0;
 			}
-			double num = 0.0;
+			double totalMoment = 0.0;
 			foreach (IDictionary<int, IntegrationPoint> item in memberCornersData.Values)
 			{
 				foreach (IntegrationPoint item2 in item.Values)
 				{
-					double num2 = item2.Reinforcements.Sum();
-					double num3 = 0.0;
-					num3 = item2.Area * item2.Length;
+					double shareSum = item2.Reinforcements.Sum();
+					double remainingVolume = 0.0;
+					remainingVolume = item2.Area * item2.Length;
 					for (int i = 0; i < item2.Reinforcements.Count; i++)
 					{
 						double area = item2.Reinforcements[i];
 						// Each bar removes its share area/(sum of shares + 1) of the point's
 						// volume, so even fully covered points keep some volume. Example: one bar
 						// of area 4 takes 4/5 and leaves 1/5 of Area*Length.
-						num3 -= area / (num2 + 1.0) * (item2.Area * item2.Length);
+						remainingVolume -= area / (shareSum + 1.0) * (item2.Area * item2.Length);
 					}
-					num += num3 * item2.Weight;
+					totalMoment += remainingVolume * item2.Weight;
 				}
 			}
-			return num;
+			return totalMoment;
 		}
 
 		private IDictionary<double, EmbedmentOutline> BuildEmbedmentOutlines(IDictionary<int, IDictionary<int, IntegrationPoint>> memberCornersData, double outlineWidth)
