@@ -164,22 +164,22 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
         /// <param name="memberPart2DElements">collection of map member part to its elements</param>
         private void ApplyConcreteNonlinearity(IDictionary<MemberPart2D, double> memberPart2DElements)
         {
-            double num = 0.1;
+            double elementLength = 0.1;
             // The stored values are treated as element areas, so the square root gives a
             // characteristic element length; for example a largest value of 0.0025 gives 0.05.
             // With no parts the length defaults to 0.1.
-            num = ((memberPart2DElements == null || memberPart2DElements.Count <= 0) ? 0.1 : Math.Sqrt(memberPart2DElements.Values.Max()));
-            double num2 = analysisSetup.MeshLength;
-            double num3 = analysisSetup.MeshHeight2;
+            elementLength = ((memberPart2DElements == null || memberPart2DElements.Count <= 0) ? 0.1 : Math.Sqrt(memberPart2DElements.Values.Max()));
+            double bandWidth = analysisSetup.MeshLength;
+            double meshHeight = analysisSetup.MeshHeight2;
             _ = analysisSetup.ConnectionLength;
             // The mesh length is clamped between the minimum and maximum band width factors times
             // the element length, so with a length of 0.05, factors 2 and 6 and a mesh length of
             // 0.5, the result is 0.3 and the integration width is 0.15.
-            num2 = Math.Max(num2, analysisSetup.MinBandWidthFactor * num);
-            num2 = Math.Min(num2, analysisSetup.MaxBandWidthFactor * num);
+            bandWidth = Math.Max(bandWidth, analysisSetup.MinBandWidthFactor * elementLength);
+            bandWidth = Math.Min(bandWidth, analysisSetup.MaxBandWidthFactor * elementLength);
             // Half of the clamped band width is applied to every concrete nonlinearity in the
             // model.
-            double limit = num2 / 2.0;
+            double limit = bandWidth / 2.0;
             analysisModel.MaterialNonlinearityConcretes.ForEach(delegate (IMaterialNonlinearityConcrete p)
             {
                 p.NlConstitutiveLaw.IntegrationWidth = limit;
