@@ -487,24 +487,24 @@ namespace SyneLin.DRDesignCalculator.Check
 				dictionary = new Dictionary<int, CheckMinMaxValue2D>();
 				minVal.Add(at1, dictionary);
 			}
-			bool flag;
-			// flag is true when this wall has no min yet, or when the new value is lower by more
+			bool isNewExtreme;
+			// isNewExtreme is true when this wall has no min yet, or when the new value is lower by more
 			// than 1e-10. A replaced min keeps living only as a max candidate, so it is re-flagged
 			// Max.
-			if (!(flag = !dictionary.ContainsKey(atairIndex)))
+			if (!(isNewExtreme = !dictionary.ContainsKey(atairIndex)))
 			{	
 				if (dictionary[atairIndex].AbsoluteValue - absValue > 1e-10)
 				{
 					dictionary[atairIndex].SetMinMaxType(MinMax.Max);
-					flag = true;
+					isNewExtreme = true;
 				}
 			}
-			bool flag2 = false;
-			if (flag)
+			bool minCreated = false;
+			if (isNewExtreme)
 			{
-				// flag2 records that a new min was created for this point.
+				// minCreated records that a new min was created for this point.
 				dictionary[atairIndex] = Member.GenerateNewMinMaxValue(MinMax.Min, localPoint, absValue, at1, value.Components, combinationIndex, steps, allwaysPositive, this.index);
-				flag2 = true;
+				minCreated = true;
 			}
 
 			IDictionary<int, CheckMinMaxValue2D> dictionary2;
@@ -514,16 +514,16 @@ namespace SyneLin.DRDesignCalculator.Check
 				maxVal.Add(at1, dictionary2);
 			}
 			// Same rule for the max. A replaced max is re-flagged Min.
-			if (!(flag = !dictionary2.ContainsKey(atairIndex)) && absValue - dictionary2[atairIndex].AbsoluteValue > 1e-10)
+			if (!(isNewExtreme = !dictionary2.ContainsKey(atairIndex)) && absValue - dictionary2[atairIndex].AbsoluteValue > 1e-10)
 			{
 				dictionary2[atairIndex].SetMinMaxType(MinMax.Min);
-				flag = true;
+				isNewExtreme = true;
 			}
-			if (flag)
+			if (isNewExtreme)
 			{
 				// The first value for a wall becomes both min and max. One shared object is
 				// flagged MinMax, and line 387 relies on that identity.
-				if (flag2)
+				if (minCreated)
 				{
 					dictionary[atairIndex].SetMinMaxType(MinMax.MinMax);
 					dictionary2[atairIndex] = dictionary[atairIndex];
