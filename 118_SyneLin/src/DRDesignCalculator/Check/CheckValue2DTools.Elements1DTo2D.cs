@@ -74,7 +74,7 @@ namespace SyneLin.DRDesignCalculator.Check
 
 			distance = PointToLineDistance(ref S, ref QP, ref p, true, out relative, out var positionPoint);
 
-			double num = 0;
+			double zoneStart = 0;
 
 			if (!double.IsNaN(distance))
 			{
@@ -88,14 +88,14 @@ namespace SyneLin.DRDesignCalculator.Check
 				{
 					var range = element1D.Item2[i];
 
-					double num2 = 1.0;
+					double zoneEnd = 1.0;
 					// The last zone runs up to relative 1.0.
 					if (i < element1D.Item2.Count - 1)
 					{
-						num2 = element1D.Item2[i + 1].ContLen;
+						zoneEnd = element1D.Item2[i + 1].ContLen;
 					}
 
-					if (relative >= num - 1E-10 && relative <= num2 + 1E-10)
+					if (relative >= zoneStart - 1E-10 && relative <= zoneEnd + 1E-10)
 					{
 						if (positionPoint == PointRelatedToLine.Left)
 						{
@@ -115,7 +115,7 @@ namespace SyneLin.DRDesignCalculator.Check
 						return false;
 					}
 
-					num = num2;
+					zoneStart = zoneEnd;
 				}
 
 				return true;
