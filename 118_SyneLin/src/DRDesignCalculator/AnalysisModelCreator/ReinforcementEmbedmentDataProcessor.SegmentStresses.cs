@@ -57,22 +57,22 @@ public partial class ReinforcementEmbedmentDataProcessor
 
 	private bool IsAverageWithinTolerance(IList<IntegrationPoint> item)
 	{
-		double num = 0.0;
+		double meanSum = 0.0;
 		for (int i = 0; i < item.Count; i++)
 		{
 			// A point with an empty VecReal adds nothing to the sum but still counts in the
 			// divisor.
-			int value = item[i].VecReal.Count;
-			double value2 = item[i].VecReal.Sum();
-			if (value > 0)
+			int count = item[i].VecReal.Count;
+			double shareSum = item[i].VecReal.Sum();
+			if (count > 0)
 			{
-				num += value2 / (double)value;
+				meanSum += shareSum / (double)count;
 			}
 		}
 		// The floor of 1.0 means this can only hold when EmbedmentFactor is above 1. For example,
 		// with factor 1.5 and point means 0.4 and 1.2, the average is 0.8, it is raised to 1.0,
 		// and 1.0 < 1.5 gives true.
-		if (Math.Max(num / (double)item.Count, 1.0).Less(Parameters.EmbedmentFactor, 1E-10))
+		if (Math.Max(meanSum / (double)item.Count, 1.0).Less(Parameters.EmbedmentFactor, 1E-10))
 		{
 			return !Parameters.EmbedmentFactor.IsRoughlyEqual(0.0, 1E-09);
 		}
@@ -96,19 +96,19 @@ public partial class ReinforcementEmbedmentDataProcessor
 			Plane3D plane3D = new Plane3D(origin, normal);
 			intersection = plane3D.ProjectPoint(end, normal);
 		}
-		double num = (origin - intersection).Length;
-		if (num.Greater(length, precistion))
+		double distanceToOrigin = (origin - intersection).Length;
+		if (distanceToOrigin.Greater(length, precistion))
 		{
 			return false;
 		}
 		// The two distances sum to the normal's length only when the intersection lies between end
 		// and end + normal.
-		double num3 = (end - intersection).Length + (end + normal - intersection).Length;
-		if (!normal.Length.IsRoughlyEqual(num3, precistion))
+		double sideSum = (end - intersection).Length + (end + normal - intersection).Length;
+		if (!normal.Length.IsRoughlyEqual(sideSum, precistion))
 		{
 			return false;
 		}
-		if (num.Less(areaPerimeter, precistion))
+		if (distanceToOrigin.Less(areaPerimeter, precistion))
 		{
 			checkLast = true;
 		}
@@ -139,27 +139,27 @@ public partial class ReinforcementEmbedmentDataProcessor
 			IList<ReinfSegment> list = real.IntegrationPoints;
 			foreach (ReinfSegment item2 in list.Where((ReinfSegment x) => x.P != 0.0))
 			{
-				int num = 0;
-				double num2 = 0.0;
-				double num3 = 0.0;
+				int index = 0;
+				double weightedFractions = 0.0;
+				double weightSum = 0.0;
 				Point3D origin = GetMidpoint(item2.StartPoint, item2.EndPoint);
-				while (num < item2.VecReal.Count)
+				while (index < item2.VecReal.Count)
 				{
-					ReinfSegment item = item2.VecReal[num];
+					ReinfSegment item = item2.VecReal[index];
 					Point3D p = GetMidpoint(item.StartPoint, item.EndPoint);
 					double distance = (origin - p).Length;
-					double num5 = (item2.Perimeter + item.Perimeter) * Parameters.PerimeterFactor / 2.0;
-					double val = ComputeAngleTerm(distance, num5);
+					double perimeterWidth = (item2.Perimeter + item.Perimeter) * Parameters.PerimeterFactor / 2.0;
+					double val = ComputeAngleTerm(distance, perimeterWidth);
 					val *= Parameters.StressFactor;
-					num2 += val * (item.P / item.GetTotalP());
-					num3 += val;
-					num++;
+					weightedFractions += val * (item.P / item.GetTotalP());
+					weightSum += val;
+					index++;
 				}
-				double num6 = item2.P / item2.GetTotalP();
+				double ownFraction = item2.P / item2.GetTotalP();
 				// Own fraction has weight 1 and each neighbour has weight val. P is overwritten in
 				// place, so neighbours visited later read the updated values.
-				double num7 = (1.0 * num6 + num2) / (num3 + 1.0) * item2.GetTotalP();
-				item2.P = num7;
+				double newP = (1.0 * ownFraction + weightedFractions) / (weightSum + 1.0) * item2.GetTotalP();
+				item2.P = newP;
 			}
 		}
 	}
@@ -173,27 +173,27 @@ public partial class ReinforcementEmbedmentDataProcessor
 			{
 				// Enumerable.Max throws on an empty VecReal, so every segment with nonzero P needs
 				// neighbours.
-				double num = Math.Max(item.Weight, item.VecReal.Max((ReinfSegment x) => x.Weight));
-				if (num.IsRoughlyEqual(0.0, 1E-09))
+				double maxWeight = Math.Max(item.Weight, item.VecReal.Max((ReinfSegment x) => x.Weight));
+				if (maxWeight.IsRoughlyEqual(0.0, 1E-09))
 				{
 					continue;
 				}
-				double num2 = 0.0;
-				num2 += (sd ? (item.P_InCs_1MS / item.GetTotalP()) : (item.P / item.GetTotalP()));
-				double num3 = item.Weight / num;
+				double fractionSum = 0.0;
+				fractionSum += (sd ? (item.P_InCs_1MS / item.GetTotalP()) : (item.P / item.GetTotalP()));
+				double normalisedWeightSum = item.Weight / maxWeight;
 				int i = 0;
 				while (i < item.VecReal.Count)
 				{
 					ReinfSegment neighbour = item.VecReal[i];
-					num2 += (sd ? (neighbour.P_InCs_1MS / neighbour.GetTotalP()) : (neighbour.P / neighbour.GetTotalP()));
-					num3 += neighbour.Weight / num;
+					fractionSum += (sd ? (neighbour.P_InCs_1MS / neighbour.GetTotalP()) : (neighbour.P / neighbour.GetTotalP()));
+					normalisedWeightSum += neighbour.Weight / maxWeight;
 					i++;
 				}
-				if (!num3.IsRoughlyEqual(0.0, 1E-09))
+				if (!normalisedWeightSum.IsRoughlyEqual(0.0, 1E-09))
 				{
 					// For example, weights 2 and 4 normalise to 0.5 and 1, and fractions 0.3 and
 					// 0.6 give 0.9 / 1.5 * 0.5 = 0.3 of the total.
-					double val = num2 / num3 * (item.Weight / num) * item.GetTotalP();
+					double val = fractionSum / normalisedWeightSum * (item.Weight / maxWeight) * item.GetTotalP();
 					item.P = val;
 				}
 			}
@@ -202,12 +202,12 @@ public partial class ReinforcementEmbedmentDataProcessor
 
 	private double CalculateSlope(double first, double second)
 	{
-		double num = Math.Max(first, second);
+		double larger = Math.Max(first, second);
 		// When neither value is positive, the fixed divisor 0.006 is used.
-		if (!num.Greater(0.0, 1E-10))
+		if (!larger.Greater(0.0, 1E-10))
 		{
-			num = 0.006;
+			larger = 0.006;
 		}
-		return Math.Abs(second - first) / num;
+		return Math.Abs(second - first) / larger;
 	}
 }
