@@ -16,16 +16,16 @@ namespace SyneLin.DRDesignCalculator.Check
 		/// </summary>
 		public static IList<Tuple<int, bool, IAnalysisElemBase, double>> GetClosestNodes(IDictionary<int, IList<Point>> mapGaussNodes, IList<int> nodes, IList<int> points, IDRDResult result, IDictionary<int, IList<IAnalysisElemBase>> mapNodeElements, IDictionary<int, IList<IAnalysisElemBase>> mapPointElements, IDictionary<int, Point> mappedNodes, IDictionary<int, Point> mappedPoints, IDictionary<IFemElement2D, double> mapElementArea, ref Point pCentre, int increment, Tuple<Tuple<Point, Vector>,IList<IEmbedmentZone>> embedment, double baseElementSize)
 		{
-			var result1 = new List<Tuple<int, bool, IAnalysisElemBase, double>>();
-			double num1 = 0.0;
+			var closestNodes = new List<Tuple<int, bool, IAnalysisElemBase, double>>();
+			double areaSum = 0.0;
 			double x = 0.0;
 			double y = 0.0;
 			double z = 0.0;
-			bool flag1 = false;
-			bool flag2 = false;
+			bool nodeValueFound = false;
+			bool pointValueFound = false;
 			var tupleList = new List<Tuple<IAnalysisElemBase, int, bool, double>>();
-			IList<Point> points1;
-			double area1;
+			IList<Point> gaussPoints;
+			double nodeArea;
 			if (nodes != null)
 			{
 				foreach (var node in nodes)
@@ -39,16 +39,16 @@ namespace SyneLin.DRDesignCalculator.Check
 							// mapGaussNodes is a cache shared with the caller and filled here on a
 							// miss. Triangles and quads store subdivided Gauss points, while poly
 							// elements store cell centroids.
-							if (!mapGaussNodes.TryGetValue(key.Id, out points1))
+							if (!mapGaussNodes.TryGetValue(key.Id, out gaussPoints))
 							{
-								points1 = GetSubdividedGaussPoints(key, mappedNodes);
-								mapGaussNodes.Add(key.Id, points1);
+								gaussPoints = GetSubdividedGaussPoints(key, mappedNodes);
+								mapGaussNodes.Add(key.Id, gaussPoints);
 							}
 
 							// Only sampling points that pass the vertical embedment test
 							// contribute. They are recorded even when no result value is found for
 							// them.
-							if (IsVerticalEmbeded(points1[key.GetNodeIndex(node)], embedment, mappedNodes, baseElementSize, out _, out var relativeEmbedment))
+							if (IsVerticalEmbeded(gaussPoints[key.GetNodeIndex(node)], embedment, mappedNodes, baseElementSize, out _, out var relativeEmbedment))
 							{
 								// A null source1 skips the summation, but the element entry is
 								// still added below.
@@ -61,22 +61,22 @@ namespace SyneLin.DRDesignCalculator.Check
 										ResultElement2DNode source4 = source3.FirstOrDefault(f => f.StressSamplingPointID == node);
 										if (source4 != null)
 										{
-											if (!mapElementArea.TryGetValue(key, out area1))
+											if (!mapElementArea.TryGetValue(key, out nodeArea))
 											{
-												area1 = GetElementArea(analysisElemBase, mappedNodes, mappedPoints);
-												mapElementArea.Add(key, area1);
+												nodeArea = GetElementArea(analysisElemBase, mappedNodes, mappedPoints);
+												mapElementArea.Add(key, nodeArea);
 											}
 
 											// Each corner node takes an equal share of the element
 											// area: a quarter for quads and a third for triangles.
 											// The cache holds the full area, because the division
 											// happens after the lookup.
-											area1 /= key.IsQuad() ? 4.0 : 3.0;
-											x += source4.GetValue(5) * area1;
-											y += source4.GetValue(6) * area1;
-											z += source4.GetValue(7) * area1;
-											num1 += area1;
-											flag1 = true;
+											nodeArea /= key.IsQuad() ? 4.0 : 3.0;
+											x += source4.GetValue(5) * nodeArea;
+											y += source4.GetValue(6) * nodeArea;
+											z += source4.GetValue(7) * nodeArea;
+											areaSum += nodeArea;
+											nodeValueFound = true;
 										}
 									}
 								}
@@ -89,15 +89,15 @@ namespace SyneLin.DRDesignCalculator.Check
 							var polyElement = analysisElemBase as IFemElement2DPoly;
 							if (polyElement != null)
 							{
-								if (!mapGaussNodes.TryGetValue(polyElement.Id, out points1))
+								if (!mapGaussNodes.TryGetValue(polyElement.Id, out gaussPoints))
 								{
-									points1 = ListCellCentroids(polyElement, mappedNodes, mappedPoints);
-									mapGaussNodes.Add(polyElement.Id, points1);
+									gaussPoints = ListCellCentroids(polyElement, mappedNodes, mappedPoints);
+									mapGaussNodes.Add(polyElement.Id, gaussPoints);
 								}
 
 								// For a poly element reached through a node, the first entry of
 								// its centroid list is tested, not a per-node point.
-								if (IsVerticalEmbeded(points1[0], embedment, mappedNodes, baseElementSize, out _, out var relativeEmbedment))
+								if (IsVerticalEmbeded(gaussPoints[0], embedment, mappedNodes, baseElementSize, out _, out var relativeEmbedment))
 								{
 									var source2 = source1?.Where(e => e.Id == polyElement.Id);
 									if (source2 != null)
@@ -108,15 +108,15 @@ namespace SyneLin.DRDesignCalculator.Check
 											ResultElement2DNode source4 = source3.FirstOrDefault(f => f.StressSamplingPointID == node);
 											if (source4 != null)
 											{
-												area1 = GetElementArea(analysisElemBase, mappedNodes, mappedPoints);
+												nodeArea = GetElementArea(analysisElemBase, mappedNodes, mappedPoints);
 												// A poly element splits its area evenly over its
 												// point count.
-												area1 /= polyElement.GetPointIdOrder().Count;
-												x += source4.GetValue(5) * area1;
-												y += source4.GetValue(6) * area1;
-												z += source4.GetValue(7) * area1;
-												num1 += area1;
-												flag1 = true;
+												nodeArea /= polyElement.GetPointIdOrder().Count;
+												x += source4.GetValue(5) * nodeArea;
+												y += source4.GetValue(6) * nodeArea;
+												z += source4.GetValue(7) * nodeArea;
+												areaSum += nodeArea;
+												nodeValueFound = true;
 											}
 										}
 									}
@@ -139,17 +139,17 @@ namespace SyneLin.DRDesignCalculator.Check
 						var key = analysisElemBase as IFemElement2DPoly;
 						if (key != null)
 						{
-							if (!mapGaussNodes.TryGetValue(key.Id, out points1))
+							if (!mapGaussNodes.TryGetValue(key.Id, out gaussPoints))
 							{
-								points1 = ListCellCentroids(key, mappedNodes, mappedPoints);
-								mapGaussNodes.Add(key.Id, points1);
+								gaussPoints = ListCellCentroids(key, mappedNodes, mappedPoints);
+								mapGaussNodes.Add(key.Id, gaussPoints);
 							}
 
 							// The point's position in GetPointIdOrder picks its centroid. A point
 							// id missing from that order gives -1, which is out of range for the
 							// list.
 							var idxOfGaussPoint = key.GetPointIdOrder().IndexOf(point);
-							if (IsVerticalEmbeded(points1[idxOfGaussPoint], embedment, mappedNodes, baseElementSize, out _, out var relativeEmbedment))
+							if (IsVerticalEmbeded(gaussPoints[idxOfGaussPoint], embedment, mappedNodes, baseElementSize, out _, out var relativeEmbedment))
 							{
 								if (source1 != null)
 								{
@@ -159,13 +159,13 @@ namespace SyneLin.DRDesignCalculator.Check
 										ResultElement2DNode source3 = source2.FirstOrDefault(f => f.StressSamplingPointID == point);
 										if (source3 != null)
 										{
-											double area2 = GetElementArea(analysisElemBase, mappedNodes, mappedPoints);
-											area2 /= key.GetPointIdOrder().Count;
-											x += source3.GetValue(5) * area2;
-											y += source3.GetValue(6) * area2;
-											z += source3.GetValue(7) * area2;
-											num1 += area2;
-											flag2 = true;
+											double pointArea = GetElementArea(analysisElemBase, mappedNodes, mappedPoints);
+											pointArea /= key.GetPointIdOrder().Count;
+											x += source3.GetValue(5) * pointArea;
+											y += source3.GetValue(6) * pointArea;
+											z += source3.GetValue(7) * pointArea;
+											areaSum += pointArea;
+											pointValueFound = true;
 										}
 									}
 								}
@@ -178,7 +178,7 @@ namespace SyneLin.DRDesignCalculator.Check
 			}
 
 			// The fallback runs only when no embedded sampling point produced a result value.
-			if (!flag1 && !flag2)
+			if (!nodeValueFound && !pointValueFound)
 			{
 				// With no nodes or points given, the mesh is searched for the first element, and
 				// separately the first poly element, that has pCentre on a vertex or edge within
@@ -235,29 +235,29 @@ namespace SyneLin.DRDesignCalculator.Check
 							// An element shared by several nodes is listed only once.
 							if (!intSet.Contains(analysisElemBase.Id))
 							{
-								if (!mapGaussNodes.TryGetValue(analysisElemBase.Id, out points1))
+								if (!mapGaussNodes.TryGetValue(analysisElemBase.Id, out gaussPoints))
 								{
 									// Elements not yet cached use GetElementGaussPoints. Ids
 									// already cached by the earlier branches keep their subdivided
 									// or centroid lists.
-									points1 = GetElementGaussPoints(analysisElemBase, mappedNodes, mappedPoints);
-									mapGaussNodes.Add(analysisElemBase.Id, points1);
+									gaussPoints = GetElementGaussPoints(analysisElemBase, mappedNodes, mappedPoints);
+									mapGaussNodes.Add(analysisElemBase.Id, gaussPoints);
 								}
 
 								if (analysisElemBase is IFemElement2D femElement2D)
 								{
-									var vector = points1[femElement2D.GetNodeIndex(femElement2D.Node1)] - pCentre;
+									var vector = gaussPoints[femElement2D.GetNodeIndex(femElement2D.Node1)] - pCentre;
 									var length1 = vector.Length;
 									tupleList.Add(Tuple.Create((IAnalysisElemBase) femElement2D, femElement2D.Node1, true, length1));
-									vector = points1[femElement2D.GetNodeIndex(femElement2D.Node2)] - pCentre;
+									vector = gaussPoints[femElement2D.GetNodeIndex(femElement2D.Node2)] - pCentre;
 									length1 = vector.Length;
 									tupleList.Add(Tuple.Create((IAnalysisElemBase) femElement2D, femElement2D.Node2, true, length1));
-									vector = points1[femElement2D.GetNodeIndex(femElement2D.Node3)] - pCentre;
+									vector = gaussPoints[femElement2D.GetNodeIndex(femElement2D.Node3)] - pCentre;
 									length1 = vector.Length;
 									tupleList.Add(Tuple.Create((IAnalysisElemBase) femElement2D, femElement2D.Node3, true, length1));
 									if (femElement2D.IsQuad())
 									{
-										vector = points1[femElement2D.GetNodeIndex(femElement2D.Node4)] - pCentre;
+										vector = gaussPoints[femElement2D.GetNodeIndex(femElement2D.Node4)] - pCentre;
 										length1 = vector.Length;
 										tupleList.Add(Tuple.Create((IAnalysisElemBase) femElement2D, femElement2D.Node4, true, length1));
 									}
@@ -266,14 +266,14 @@ namespace SyneLin.DRDesignCalculator.Check
 								{
 									// The poly centre node is recorded as a node entry (true) and
 									// the cell points as point entries (false).
-									var vector = points1[0] - pCentre;
+									var vector = gaussPoints[0] - pCentre;
 									var length = vector.Length;
 									tupleList.Add(Tuple.Create((IAnalysisElemBase) femElement2DPoly, femElement2DPoly.CentreNode, true, length));
 									for (int index = 0; index < femElement2DPoly.GetPointIdOrder().Count; ++index)
 									{
 										// Index 0 of the poly list is the centre, so the cell
 										// point for point id index sits at index + 1.
-										vector = points1[index + 1] - pCentre;
+										vector = gaussPoints[index + 1] - pCentre;
 										length = vector.Length;
 										tupleList.Add(Tuple.Create((IAnalysisElemBase) femElement2DPoly, femElement2DPoly.GetPointIdOrder()[index], false, length));
 									}
@@ -293,20 +293,20 @@ namespace SyneLin.DRDesignCalculator.Check
 						{
 							if (!intSet.Contains(analysisElemBase.Id))
 							{
-								if (!mapGaussNodes.TryGetValue(analysisElemBase.Id, out points1))
+								if (!mapGaussNodes.TryGetValue(analysisElemBase.Id, out gaussPoints))
 								{
-									points1 = GetElementGaussPoints(analysisElemBase, mappedNodes, mappedPoints);
-									mapGaussNodes.Add(analysisElemBase.Id, points1);
+									gaussPoints = GetElementGaussPoints(analysisElemBase, mappedNodes, mappedPoints);
+									mapGaussNodes.Add(analysisElemBase.Id, gaussPoints);
 								}
 
 								if (analysisElemBase is IFemElement2DPoly key)
 								{
-									var vector = points1[0] - pCentre;
+									var vector = gaussPoints[0] - pCentre;
 									var length = vector.Length;
 									tupleList.Add(Tuple.Create((IAnalysisElemBase) key, key.CentreNode, true, length));
 									for (int index = 0; index < key.GetPointIdOrder().Count; ++index)
 									{
-										vector = points1[index + 1] - pCentre;
+										vector = gaussPoints[index + 1] - pCentre;
 										length = vector.Length;
 										tupleList.Add(Tuple.Create((IAnalysisElemBase) key, key.GetPointIdOrder()[index], false, length));
 									}
@@ -320,9 +320,9 @@ namespace SyneLin.DRDesignCalculator.Check
 
 				// Entries sort by distance to pCentre (Item4), and OrderBy keeps the insertion
 				// order for equal distances. Only the first three entries are summed, because the
-				// loop stops once num5 reaches 3.
+				// loop stops once visited reaches 3.
 				var orderedEnumerable = tupleList.OrderBy(f => f.Item4);
-				var num5 = 0;
+				var visited = 0;
 				foreach (var tuple in orderedEnumerable)
 				{
 					IEnumerable<ResultElement2D> source1 = result.GetElementsForPointResult(new List<IAnalysisElemBase>
@@ -350,36 +350,36 @@ namespace SyneLin.DRDesignCalculator.Check
 								x += source3.GetValue(5) * elementArea;
 								y += source3.GetValue(6) * elementArea;
 								z += source3.GetValue(7) * elementArea;
-								num1 += elementArea;
+								areaSum += elementArea;
 							}
 						}
 					}
 
-					++num5;
-					if (num5 > 2)
+					++visited;
+					if (visited > 2)
 						break;
 				}
 			}
 
 			// Nothing is returned when no weight was accumulated, which also keeps the division
 			// above away from a zero total.
-			if (Math.Abs(num1) > 1.0E-09)
+			if (Math.Abs(areaSum) > 1.0E-09)
 			{
 				// The area-weighted means of result values 5, 6 and 7 form a vector, and a quarter
 				// turn is added to its direction angle. Example: two quads of area 8 and 4 give
 				// node shares 2 and 1, so a node value of 3 in the first and 6 in the second
 				// averages to (3*2 + 6*1) / 3 = 4.
-				double angle = GetDirectionAngle(new Vector3F((float)(x / num1), (float)(y / num1), (float)(z / num1)).Normalize()) + Math.PI / 2;
+				double angle = GetDirectionAngle(new Vector3F((float)(x / areaSum), (float)(y / areaSum), (float)(z / areaSum)).Normalize()) + Math.PI / 2;
 				// The first node entry wins over poly points. After the fallback, Item4 holds a
 				// distance to pCentre rather than a relative embedment.
 				var elementDir = tupleList.OrderBy(f => !f.Item3).FirstOrDefault();
 				if (elementDir != null)
 				{
-					result1.Add(Tuple.Create(elementDir.Item2, elementDir.Item3, elementDir.Item1, angle));
+					closestNodes.Add(Tuple.Create(elementDir.Item2, elementDir.Item3, elementDir.Item1, angle));
 				}
 			}
 
-			return result1;
+			return closestNodes;
 		}
 	}
 }
