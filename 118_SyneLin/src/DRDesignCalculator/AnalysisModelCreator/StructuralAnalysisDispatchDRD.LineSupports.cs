@@ -66,29 +66,29 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                     while (enumerator2.MoveNext())
                     {
                         ConnectionLineSegment currentSegmentOfMembers = enumerator2.Current;
-                        double num = double.MaxValue;
+                        double springLength = double.MaxValue;
                         if (currentSegmentOfMembers.TopParent == null)
                         {
-                            if (!springLengths.TryGetValue(item.Key, out num))
+                            if (!springLengths.TryGetValue(item.Key, out springLength))
                             {
-                                // A failed TryGetValue leaves num at 0, so it is reset here;
+                                // A failed TryGetValue leaves springLength at 0, so it is reset here;
                                 // otherwise Math.Min would keep 0 and the step length would
                                 // collapse to zero.
-                                num = double.MaxValue;
+                                springLength = double.MaxValue;
                                 List<IPolyLine2D> list = new List<IPolyLine2D>();
                                 list.Add(item.Key.Geometry.Outline);
                                 IList<IPolyLine2D> intersectionsModel2DGroup = item.Key.Geometry.Openings;
-                                bool flag;
+                                bool hasOpenings;
                                 if (intersectionsModel2DGroup == null)
                                 {
-                                    flag = false;
+                                    hasOpenings = false;
                                 }
                                 else
                                 {
-                                    flag = (intersectionsModel2DGroup.Count > 0);
+                                    hasOpenings = (intersectionsModel2DGroup.Count > 0);
                                 }
 
-                                if (flag)
+                                if (hasOpenings)
                                 {
                                     list.AddRange(item.Key.Geometry.Openings);
                                 }
@@ -113,7 +113,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                                                 {
                                                     Node node2 = list2[i];
                                                     double val = node.DistanceTo(node2);
-                                                    num = Math.Min(num, val);
+                                                    springLength = Math.Min(springLength, val);
                                                     node = node2;
                                                 }
                                             }
@@ -127,13 +127,13 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 
                                 // The value is cached per member part, so later segments of the
                                 // same part reuse it.
-                                springLengths[item.Key] = num;
+                                springLengths[item.Key] = springLength;
                             }
                         }
-                        else if (!springLengths.TryGetValue(currentSegmentOfMembers.TopParent, out num))
+                        else if (!springLengths.TryGetValue(currentSegmentOfMembers.TopParent, out springLength))
                         {
-                            // Reset for the same reason: the failed lookup wrote 0 into num.
-                            num = double.MaxValue;
+                            // Reset for the same reason: the failed lookup wrote 0 into springLength.
+                            springLength = double.MaxValue;
                             IList<Node> list3 = value.Mesh.GetNodesOnSegment(currentSegmentOfMembers.TopParent);
                             if (list3.Count > 0)
                             {
@@ -142,7 +142,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                                 {
                                     Node node4 = list3[j];
                                     double val2 = node3.DistanceTo(node4);
-                                    num = Math.Min(num, val2);
+                                    springLength = Math.Min(springLength, val2);
                                     node3 = node4;
                                 }
                             }
@@ -151,7 +151,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                             // only when no existing entry passes the member-entry filter.
                             if (!springLengths.Any(memberEntryChecker.entryFilter ?? (memberEntryChecker.entryFilter = memberEntryChecker.IsMemberEntryMatch)))
                             {
-                                springLengths[item.Key] = num;
+                                springLengths[item.Key] = springLength;
                             }
                         }
 
@@ -170,11 +170,11 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                             polyLine2D.Segments.Add(new LineSegment2D(currentSegmentOfMembers.EndPoint));
                         }
 
-                        double num2 = polyLine2D.Length();
-                        double num3 = ComputeStepLength((double)2 / (double)3, num, num2, 0);
-                        double num4 = item.Key.Material.Strength * item.Key.Thickness;
-                        double lineLoad = num4;
-                        double x = num4;
+                        double lineLength = polyLine2D.Length();
+                        double stepLength = ComputeStepLength((double)2 / (double)3, springLength, lineLength, 0);
+                        double lineResistance = item.Key.Material.Strength * item.Key.Thickness;
+                        double lineLoad = lineResistance;
+                        double x = lineResistance;
                         bool adhesionDirection = false;
                         Model2DGroup supportGroup = model2D.Groups.GetTopGroups().FirstOrDefault(groupChecker.groupFilter ?? (groupChecker.groupFilter = groupChecker.HasLineSupportGroup));
                         if (supportGroup?.HasAttribute<ILineSupportParam>() == true)
@@ -201,26 +201,26 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                             }
                         }
 
-                        lineLoad *= num3;
-                        x *= num3;
+                        lineLoad *= stepLength;
+                        x *= stepLength;
                         Vector normal = support3.GetNormal(model2D, out double dHMax);
                         // Points are placed at 0, step, 2*step and so on. The tolerance keeps the
                         // end point out even after float drift, so a rail split into 5 steps gets
                         // 5 points and the far end gets none.
-                        for (double num5 = 0.0; MoreMath.IsLess(num5, num2, 0.0001); num5 += num3)
+                        for (double railPosition = 0.0; MoreMath.IsLess(railPosition, lineLength, 0.0001); railPosition += stepLength)
                         {
-                            int valAndNormSgementForNode = polyLine2D.GetValAndNormSgementForNode(num5, false, 0.0001, out ISegment2D sgm, out Point seCenter, out double dist);
+                            int valAndNormSgementForNode = polyLine2D.GetValAndNormSgementForNode(railPosition, false, 0.0001, out ISegment2D sgm, out Point seCenter, out double dist);
                             if (valAndNormSgementForNode > -1)
                             {
-                                double num6 = sgm.GetLength(ref seCenter);
+                                double segmentLength = sgm.GetLength(ref seCenter);
                                 // A zero-length segment maps to position 0, which avoids a
                                 // division by zero.
-                                double num7 = MoreMath.IsZero(num6, 0.0001) ? 0.0 : dist / num6;
-                                Point value2 = sgm.GetPointOnNormalizedPosition(ref seCenter, num7);
+                                double relativePosition = MoreMath.IsZero(segmentLength, 0.0001) ? 0.0 : dist / segmentLength;
+                                Point value2 = sgm.GetPointOnNormalizedPosition(ref seCenter, relativePosition);
                                 Point loadPoint = value2;
                                 if ((support3.GetDirection() == LoadDirection.X) & adhesionDirection)
                                 {
-                                    Vector vector = sgm.GetVectorOnNormalizedPosition(ref seCenter, num7);
+                                    Vector vector = sgm.GetVectorOnNormalizedPosition(ref seCenter, relativePosition);
                                     Vector value3 = new Vector(vector.Y, -vector.X);
                                     value3.Normalize();
                                     value3 = value3 * (-1E-05 * dHMax);
@@ -231,7 +231,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                                 // A single unit force is placed on the temporary free load. The
                                 // nodes that report a force above 1e-5 are the mesh nodes hit by
                                 // this point.
-                                int num8 = freeLoadModelComponent.AddNodeForceToFreeLoad(nodeModelObject, 1.0, 2);
+                                int forceIndex = freeLoadModelComponent.AddNodeForceToFreeLoad(nodeModelObject, 1.0, 2);
                                 IList<ForceInNode> nodeForcesModelObject = freeLoadModelComponent.GetNodeForcesModelObject(2, 1E-05);
                                 if (nodeForcesModelObject.Count > 0)
                                 {
@@ -295,21 +295,21 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 		/// </summary>
 		private double ComputeStepLength(double lenFract, double lenSpring, double lenRail, int nAden)
 		{
-			double num = lenFract * lenSpring;
+			double stepLength = lenFract * lenSpring;
 			// A non-positive rail returns the unscaled product, and the caller's walk then makes
 			// no steps.
 			if (MoreMath.IsGreater(lenRail, 0.0, 0.0001))
 			{
-				if (!MoreMath.IsZero(num, 0.0001))
+				if (!MoreMath.IsZero(stepLength, 0.0001))
 				{
 					// Math.Round(double) rounds midpoints to even, so 2.5 gives 2 steps, not 3.
-					double value = Math.Round(lenRail / num);
+					double value = Math.Round(lenRail / stepLength);
 					switch (nAden)
 					{
 					case 1:
 					{
-						bool flag = value % 2.0 == 0.0;
-						if (flag)
+						bool isEven = value % 2.0 == 0.0;
+						if (isEven)
 						{
 							value += 1.0;
 						}
@@ -317,8 +317,8 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 					}
 					case 2:
 					{
-						bool flag2 = value % 2.0 != 0.0;
-						if (flag2)
+						bool isOdd = value % 2.0 != 0.0;
+						if (isOdd)
 						{
 							value += 1.0;
 						}
@@ -329,11 +329,11 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 					// If no mesh spacing was found, lenSpring is double.MaxValue, the ratio rounds
 					// to 0, and this clamp makes one step spanning the whole rail.
 					value = Math.Max(value, 1.0);
-                    num = lenRail / value;
+                    stepLength = lenRail / value;
 				}
 			}
 
-			return num;
+			return stepLength;
 		}
     }
 }
