@@ -240,69 +240,69 @@ namespace SyneLin.DRDesignCalculator.Result
 				foreach (ResultNode item2 in value)
 				{
 					Point point3D = default(Point);
-					bool flag = false;
+					bool locationFound = false;
 					foreach (NodeValueSelector valueNode in valueNodes)
 					{
-						float num = valueNode.Selector(item2);
-						if (!newGlobalMinimums.TryGetValue(valueNode.Value, out var value2))
+						float nodeValue = valueNode.Selector(item2);
+						if (!newGlobalMinimums.TryGetValue(valueNode.Value, out var minimums))
 						{
-							value2 = new Dictionary<int, MinMaxValueNode>();
-							newGlobalMinimums.Add(valueNode.Value, value2);
+							minimums = new Dictionary<int, MinMaxValueNode>();
+							newGlobalMinimums.Add(valueNode.Value, minimums);
 						}
 						// A part with no entry yet takes this node as its minimum. The 1e-10
 						// tolerance means an equal value keeps the node found first.
-						bool flag2 = !value2.ContainsKey(id);
-						if (!flag2 && value2[id].Value > num + 1E-10)
+						bool isNewMin = !minimums.ContainsKey(id);
+						if (!isNewMin && minimums[id].Value > nodeValue + 1E-10)
 						{
 							// The old minimum may be the same object as the part's maximum,
 							// flagged MinMax. Relabelling it Max leaves it valid only as the
 							// maximum.
-							value2[id].SetMinMax(MinMax.Max);
-							flag2 = true;
+							minimums[id].SetMinMax(MinMax.Max);
+							isNewMin = true;
 						}
-						bool flag3 = false;
-						if (flag2)
+						bool minCreated = false;
+						if (isNewMin)
 						{
 							// The location is looked up at most once per node and shared by all
 							// selectors.
-							if (!flag)
+							if (!locationFound)
 							{
 								point3D = GetLocationPointFor(item2.PositionX, item2.PositionY);
-								flag = true;
+								locationFound = true;
 							}
-							value2[id] = new MinMaxValueNode(key, MinMax.Min, point3D, num, valueNode.Value, item2.PositionX, item2.PositionY, index);
-							flag3 = true;
+							minimums[id] = new MinMaxValueNode(key, MinMax.Min, point3D, nodeValue, valueNode.Value, item2.PositionX, item2.PositionY, index);
+							minCreated = true;
 						}
-						if (!newGlobalMaximums.TryGetValue(valueNode.Value, out var value3))
+						if (!newGlobalMaximums.TryGetValue(valueNode.Value, out var maximums))
 						{
-							value3 = new Dictionary<int, MinMaxValueNode>();
-							newGlobalMaximums.Add(valueNode.Value, value3);
+							maximums = new Dictionary<int, MinMaxValueNode>();
+							newGlobalMaximums.Add(valueNode.Value, maximums);
 						}
-						bool flag4 = !value3.ContainsKey(id);
-						if (!flag4 && value3[id].Value < num - 1E-10)
+						bool isNewMax = !maximums.ContainsKey(id);
+						if (!isNewMax && maximums[id].Value < nodeValue - 1E-10)
 						{
 							// Mirror of the minimum case: a shared MinMax node that stops being
 							// the maximum stays only as the minimum.
-							value3[id].SetMinMax(MinMax.Min);
-							flag4 = true;
+							maximums[id].SetMinMax(MinMax.Min);
+							isNewMax = true;
 						}
-						if (flag4)
+						if (isNewMax)
 						{
 							// The first node of a part is both its minimum and maximum, so one
 							// object flagged MinMax is stored in both dictionaries.
-							if (flag3)
+							if (minCreated)
 							{
-								value2[id].SetMinMax(MinMax.MinMax);
-								value3[id] = value2[id];
+								minimums[id].SetMinMax(MinMax.MinMax);
+								maximums[id] = minimums[id];
 							}
 							else
 							{
-								if (!flag)
+								if (!locationFound)
 								{
 									point3D = GetLocationPointFor(item2.PositionX, item2.PositionY);
-									flag = true;
+									locationFound = true;
 								}
-								value3[id] = new MinMaxValueNode(key, MinMax.Max, point3D, num, valueNode.Value, item2.PositionX, item2.PositionY, index);
+								maximums[id] = new MinMaxValueNode(key, MinMax.Max, point3D, nodeValue, valueNode.Value, item2.PositionX, item2.PositionY, index);
 							}
 						}
 					}
