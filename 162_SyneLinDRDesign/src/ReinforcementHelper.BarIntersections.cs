@@ -41,34 +41,34 @@ namespace SyneLin.DRDesign
 			for (int i = 1; i < source.Count<double>(); i++)
 			{
 				double item = source.ElementAt(i - 1);
-				double num2 = source.ElementAt(i);
-				double num3 = double.NaN;
-				double num4 = double.NaN;
+				double rangeEnd = source.ElementAt(i);
+				double startValue = double.NaN;
+				double endValue = double.NaN;
 				if (item.IsGreaterOrEqual(constraint1.Item2, 0.001))
 				{
-					if (num2.IsLesserOrEqual(constraint1.Item3, 0.001))
+					if (rangeEnd.IsLesserOrEqual(constraint1.Item3, 0.001))
 					{
-						num3 = Interpolate(constraint1, item);
-						num4 = Interpolate(constraint1, num2);
+						startValue = Interpolate(constraint1, item);
+						endValue = Interpolate(constraint1, rangeEnd);
 					}
 				}
 				// Moves from constraint1's start point along its direction by the (X, Y) distance
-				// from its start. When constraint1 does not cover the range, num3 and num4 are
+				// from its start. When constraint1 does not cover the range, startValue and endValue are
 				// NaN, so these points are NaN too.
-				Point point5 = constraint1.Item6 + direction * Math.Sqrt(Math.Pow(item - constraint1.Item2, 2.0) + Math.Pow(num3 - constraint1.Item4, 2.0));
-				Point point6 = constraint1.Item6 + direction * Math.Sqrt(Math.Pow(num2 - constraint1.Item2, 2.0) + Math.Pow(num4 - constraint1.Item4, 2.0));
-				Tuple<int, double, double, double, double, Point, Point> constraint3 = new Tuple<int, double, double, double, double, Point, Point>(constraint1.Item1, item, num2, num3, num4, point5, point6);
-				num3 = double.NaN;
-				num4 = double.NaN;
+				Point point5 = constraint1.Item6 + direction * Math.Sqrt(Math.Pow(item - constraint1.Item2, 2.0) + Math.Pow(startValue - constraint1.Item4, 2.0));
+				Point point6 = constraint1.Item6 + direction * Math.Sqrt(Math.Pow(rangeEnd - constraint1.Item2, 2.0) + Math.Pow(endValue - constraint1.Item4, 2.0));
+				Tuple<int, double, double, double, double, Point, Point> constraint3 = new Tuple<int, double, double, double, double, Point, Point>(constraint1.Item1, item, rangeEnd, startValue, endValue, point5, point6);
+				startValue = double.NaN;
+				endValue = double.NaN;
 				if (item.IsGreaterOrEqual(constraint2.Item2, 0.001))
 				{
-					if (num2.IsLesserOrEqual(constraint2.Item3, 0.001))
+					if (rangeEnd.IsLesserOrEqual(constraint2.Item3, 0.001))
 					{
-						num3 = Interpolate(constraint2, item);
-						num4 = Interpolate(constraint2, num2);
-						point5 = constraint2.Item6 + direction2 * Math.Sqrt(Math.Pow(item - constraint2.Item2, 2.0) + Math.Pow(num3 - constraint2.Item4, 2.0));
-						point6 = constraint2.Item6 + direction2 * Math.Sqrt(Math.Pow(num2 - constraint2.Item2, 2.0) + Math.Pow(num4 - constraint2.Item4, 2.0));
-						Tuple<int, double, double, double, double, Point, Point> constraint4 = new Tuple<int, double, double, double, double, Point, Point>(constraint2.Item1, item, num2, num3, num4, point5, point6);
+						startValue = Interpolate(constraint2, item);
+						endValue = Interpolate(constraint2, rangeEnd);
+						point5 = constraint2.Item6 + direction2 * Math.Sqrt(Math.Pow(item - constraint2.Item2, 2.0) + Math.Pow(startValue - constraint2.Item4, 2.0));
+						point6 = constraint2.Item6 + direction2 * Math.Sqrt(Math.Pow(rangeEnd - constraint2.Item2, 2.0) + Math.Pow(endValue - constraint2.Item4, 2.0));
+						Tuple<int, double, double, double, double, Point, Point> constraint4 = new Tuple<int, double, double, double, double, Point, Point>(constraint2.Item1, item, rangeEnd, startValue, endValue, point5, point6);
 						// Only constraint2 covers this sub-range, so its piece goes to the out
 						// list and not to the result.
 						if (double.IsNaN(constraint3.Item4) || double.IsNaN(constraint3.Item5))
@@ -95,11 +95,11 @@ namespace SyneLin.DRDesign
 							continue;
 						}
 						// A crossing counts only when it lies strictly inside the current sub-range
-						// (item, num2). Otherwise the lower-start piece is kept whole by the
+						// (item, rangeEnd). Otherwise the lower-start piece is kept whole by the
 						// fallback below.
 						if (intersection.X.IsGreater(item, 0.001))
 						{
-							if (intersection.X.IsLesser(num2, 0.001))
+							if (intersection.X.IsLesser(rangeEnd, 0.001))
 							{
 								// Left of the crossing, the piece with the lower start height is
 								// kept, cut to end at the crossing.
