@@ -25,42 +25,42 @@ namespace GALVENO.UI.Presentation2D
 			Rect rect2 = iRegion2D2.Outline.Bounds;
 			// WPF Rect has Y growing downward. So the union of the two parts takes the larger
 			// Bottom and the smaller Top.
-			double num = Math.Max(rect.Bottom, rect2.Bottom);
-			System.Windows.Point[][] array = new System.Windows.Point[2][];
-			double num2 = Math.Min(rect.Top, rect2.Top);
-			double num3 = Math.Min(rect.Left, rect2.Left);
-			double num4 = Math.Max(rect.Right, rect2.Right);
+			double boundsBottom = Math.Max(rect.Bottom, rect2.Bottom);
+			System.Windows.Point[][] widthRows = new System.Windows.Point[2][];
+			double boundsTop = Math.Min(rect.Top, rect2.Top);
+			double boundsLeft = Math.Min(rect.Left, rect2.Left);
+			double boundsRight = Math.Max(rect.Right, rect2.Right);
 			// The first row splits the total width at the origin (x = 0) into a left and a right
 			// part. The second row, below, is the overall width of both parts together.
-			array[0] = new System.Windows.Point[3]
+			widthRows[0] = new System.Windows.Point[3]
 			{
-				new System.Windows.Point(num3, num2),
-				new System.Windows.Point(0.0, num2),
-				new System.Windows.Point(num4, num2)
+				new System.Windows.Point(boundsLeft, boundsTop),
+				new System.Windows.Point(0.0, boundsTop),
+				new System.Windows.Point(boundsRight, boundsTop)
 			};
-			array[1] = new System.Windows.Point[2]
+			widthRows[1] = new System.Windows.Point[2]
 			{
-				new System.Windows.Point(num3, num2),
-				new System.Windows.Point(num4, num2)
+				new System.Windows.Point(boundsLeft, boundsTop),
+				new System.Windows.Point(boundsRight, boundsTop)
 			};
 			// Angle 0 gives a horizontal chain and 270 a vertical one. The first point of the
 			// first row is the anchor the levels are stacked from.
-			DimensionPresenterHelpers.AddDimMultiLevel(array, array[0][0], 0.0, sceneH, dimensionPresenterSetup, comp, maxDim);
-			System.Windows.Point[][] array2 = new System.Windows.Point[2][];
+			DimensionPresenterHelpers.AddDimMultiLevel(widthRows, widthRows[0][0], 0.0, sceneH, dimensionPresenterSetup, comp, maxDim);
+			System.Windows.Point[][] heightRows = new System.Windows.Point[2][];
 			// This is the same two-level scheme as for the width, on the left edge: top to origin
 			// to bottom, then the total height.
-			array2[0] = new System.Windows.Point[3]
+			heightRows[0] = new System.Windows.Point[3]
 			{
-				new System.Windows.Point(num3, num2),
-				new System.Windows.Point(num3, 0.0),
-				new System.Windows.Point(num3, num)
+				new System.Windows.Point(boundsLeft, boundsTop),
+				new System.Windows.Point(boundsLeft, 0.0),
+				new System.Windows.Point(boundsLeft, boundsBottom)
 			};
-			array2[1] = new System.Windows.Point[2]
+			heightRows[1] = new System.Windows.Point[2]
 			{
-				new System.Windows.Point(num3, num2),
-				new System.Windows.Point(num3, num)
+				new System.Windows.Point(boundsLeft, boundsTop),
+				new System.Windows.Point(boundsLeft, boundsBottom)
 			};
-			DimensionPresenterHelpers.AddDimMultiLevel(array2, array2[0][0], 270.0, sceneV, dimensionPresenterSetup, comp, maxDim);
+			DimensionPresenterHelpers.AddDimMultiLevel(heightRows, heightRows[0][0], 270.0, sceneV, dimensionPresenterSetup, comp, maxDim);
 		}
 
 		/// <summary>
@@ -81,20 +81,20 @@ namespace GALVENO.UI.Presentation2D
 			}
 			else if (dimensionPresenterSetup.DimLineType == CssDimLineType.LengthAndTotal)
 			{
-				System.Windows.Point[][] array = new System.Windows.Point[2][];
-				array[0] = new System.Windows.Point[2]
+				System.Windows.Point[][] widthRows = new System.Windows.Point[2][];
+				widthRows[0] = new System.Windows.Point[2]
 				{
 					rect.TopLeft,
 					new System.Windows.Point(0.0, (rect.TopLeft.Y + rect.TopRight.Y) / 2.0)
 				};
-				array[1] = new System.Windows.Point[2]
+				widthRows[1] = new System.Windows.Point[2]
 				{
 					rect.TopLeft,
 					rect.TopRight
 				};
 				// LengthAndTotal puts the left-to-origin part and the total on separate levels.
 				// The else branch instead draws one chain: left, origin, right.
-				DimensionPresenterHelpers.AddDimMultiLevel(array, array[0][0], 0.0, scene, dimensionPresenterSetup, comp, Math.Max(rect.Height, rect.Width));
+				DimensionPresenterHelpers.AddDimMultiLevel(widthRows, widthRows[0][0], 0.0, scene, dimensionPresenterSetup, comp, Math.Max(rect.Height, rect.Width));
 			}
 			else
 			{
@@ -115,18 +115,18 @@ namespace GALVENO.UI.Presentation2D
 				}
 				else if (dimensionPresenterSetup.DimLineType == CssDimLineType.LengthAndTotal)
 				{
-					System.Windows.Point[][] array2 = new System.Windows.Point[2][];
-					array2[0] = new System.Windows.Point[2]
+					System.Windows.Point[][] heightRows = new System.Windows.Point[2][];
+					heightRows[0] = new System.Windows.Point[2]
 					{
 						rect.TopLeft,
 						new System.Windows.Point((rect.TopLeft.X + rect.BottomLeft.X) / 2.0, 0.0)
 					};
-					array2[1] = new System.Windows.Point[2]
+					heightRows[1] = new System.Windows.Point[2]
 					{
 						rect.TopLeft,
 						rect.BottomLeft
 					};
-					DimensionPresenterHelpers.AddDimMultiLevel(array2, array2[0][0], 270.0, scene, dimensionPresenterSetup, comp, Math.Max(rect.Height, rect.Width));
+					DimensionPresenterHelpers.AddDimMultiLevel(heightRows, heightRows[0][0], 270.0, scene, dimensionPresenterSetup, comp, Math.Max(rect.Height, rect.Width));
 				}
 				else
 				{
@@ -456,8 +456,8 @@ namespace GALVENO.UI.Presentation2D
 							return !p.X.IsZero(1E-05);
 						})) ? 1 : 2);
 						peakCount = ((left.IsZero(1E-05) || right.IsZero(1E-05)) ? peakCount : (peakCount + 1));
-						System.Windows.Point[][] array = new System.Windows.Point[peakCount][];
-						int num = 0;
+						System.Windows.Point[][] widthRows = new System.Windows.Point[peakCount][];
+						int rowIndex = 0;
 						if (points.Any(delegate (System.Windows.Point p)
 						{
 							return !p.X.IsZero(1E-05);
@@ -488,29 +488,29 @@ namespace GALVENO.UI.Presentation2D
 							}
 							// Sorting by X makes the chain run left to right with no overlapping
 							// segments.
-							array[0] = points.OrderBy((System.Windows.Point p) => p.X).ToArray();
-							num++;
+							widthRows[0] = points.OrderBy((System.Windows.Point p) => p.X).ToArray();
+							rowIndex++;
 						}
 						// The centre-of-gravity split is only drawn when both edges are off zero.
 						// Otherwise one of its segments would have zero length.
 						if (!left.IsZero(1E-05) && !right.IsZero(1E-05))
 						{
-							array[num] = new System.Windows.Point[3]
+							widthRows[rowIndex] = new System.Windows.Point[3]
 							{
 							new System.Windows.Point(left, bottom),
 							new System.Windows.Point(centreOfGravity.X, bottom),
 							new System.Windows.Point(right, bottom)
 							};
-							num++;
+							rowIndex++;
 						}
-						// The last row is always the total width, so the index num must not go
+						// The last row is always the total width, so the index rowIndex must not go
 						// past peakCount - 1.
-						array[num] = new System.Windows.Point[2]
+						widthRows[rowIndex] = new System.Windows.Point[2]
 						{
 						new System.Windows.Point(left, bottom),
 						new System.Windows.Point(right, bottom)
 						};
-						DimensionPresenterHelpers.AddDimMultiLevel(array, boundsOfScene.TopLeft, 0.0, scene1Df, dimensionPresenterSetup, null, 0.0);
+						DimensionPresenterHelpers.AddDimMultiLevel(widthRows, boundsOfScene.TopLeft, 0.0, scene1Df, dimensionPresenterSetup, null, 0.0);
 						peakCount = ((!points.Any(delegate (System.Windows.Point p)
 						{
 							return !p.Y.IsZero(1E-05);
@@ -518,8 +518,8 @@ namespace GALVENO.UI.Presentation2D
 						// This is the vertical counterpart of the width row count. It is based on
 						// Y values, top and bottom.
 						peakCount = ((bottom.IsZero(1E-05) || top.IsZero(1E-05)) ? peakCount : (peakCount + 1));
-						System.Windows.Point[][] array2 = new System.Windows.Point[peakCount][];
-						num = 0;
+						System.Windows.Point[][] heightRows = new System.Windows.Point[peakCount][];
+						rowIndex = 0;
 						if (points.Any(delegate (System.Windows.Point p)
 						{
 							return !p.Y.IsZero(1E-05);
@@ -547,26 +547,26 @@ namespace GALVENO.UI.Presentation2D
 								points.Add(new System.Windows.Point(right, bottom));
 							}
 							// Sorting by Y orders the chain from top to bottom in WPF coordinates.
-							array2[0] = points.OrderBy((System.Windows.Point p) => p.Y).ToArray();
-							num++;
+							heightRows[0] = points.OrderBy((System.Windows.Point p) => p.Y).ToArray();
+							rowIndex++;
 						}
 						if (!top.IsZero(1E-05) && !bottom.IsZero(1E-05))
 						{
-							array2[num] = new System.Windows.Point[3]
+							heightRows[rowIndex] = new System.Windows.Point[3]
 							{
 							new System.Windows.Point(right, top),
 							new System.Windows.Point(right, centreOfGravity.Y),
 							new System.Windows.Point(right, bottom)
 							};
-							num++;
+							rowIndex++;
 						}
 						// The total height always takes the last row.
-						array2[num] = new System.Windows.Point[2]
+						heightRows[rowIndex] = new System.Windows.Point[2]
 						{
 						new System.Windows.Point(right, top),
 						new System.Windows.Point(right, bottom)
 						};
-						DimensionPresenterHelpers.AddDimMultiLevel(array2, boundsOfScene.TopRight, 270.0, scene1Df, dimensionPresenterSetup, null, 0.0);
+						DimensionPresenterHelpers.AddDimMultiLevel(heightRows, boundsOfScene.TopRight, 270.0, scene1Df, dimensionPresenterSetup, null, 0.0);
 					}
 
 					// All the dimension lines go into one block at identity placement on the
