@@ -20,52 +20,52 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 				Tuple<Node, Vector3D> tuple = list[i];
 				Vector3D vector3D = tuple.Item2;
 				double t = vector3D.Magnitude;
-				double num = 0.0;
+				double nextHalf = 0.0;
 				// Only interior points use the next point's vector. For the first and last points
-				// num stays 0.
+				// nextHalf stays 0.
 				if (i != 0)
 				{
 					if (i != list.Count - 1)
 					{
 						vector3D = list[i + 1].Item2;
-						num = vector3D.Magnitude;
+						nextHalf = vector3D.Magnitude;
 					}
 				}
 				t /= 2.0;
-				num /= 2.0;
+				nextHalf /= 2.0;
 				// A zero next half-length falls back to a symmetric segment. Otherwise both halves
 				// take the shorter one: magnitudes 4 and 6 give halves 2 and 3, so both become 2.
-				if (num.AlmostEqual(1E-06))
+				if (nextHalf.AlmostEqual(1E-06))
 				{
-					num = t;
+					nextHalf = t;
 				}
 				else
 				{
-					t = num = Math.Min(t, num);
+					t = nextHalf = Math.Min(t, nextHalf);
 				}
-				double num3 = 1.0;
-				double num4 = 1.0;
-				// The weight is 1/(t+num), so intensity times the loaded length is 1. With both
+				double lineWeight = 1.0;
+				double nextLineWeight = 1.0;
+				// The weight is 1/(t+nextHalf), so intensity times the loaded length is 1. With both
 				// halves at 2 the weight is 0.25 over a length of 4.
-				num3 = (num4 = 1.0 / (t + num));
+				lineWeight = (nextLineWeight = 1.0 / (t + nextHalf));
 				vector3D = tuple.Item2;
 				Vector3D value = vector3D.Normalize;
 				if (i == 0)
 				{
 					// With a single point, index 0 is also the last index, so this branch handles
 					// it.
-					freeLoad.AddIMLs(tuple.Item1 + (-value) * t, tuple.Item1 + value * t, num3, num3, 2);
+					freeLoad.AddIMLs(tuple.Item1 + (-value) * t, tuple.Item1 + value * t, lineWeight, lineWeight, 2);
 				}
 				else if (i == list.Count - 1)
 				{
-					freeLoad.AddIMLs(tuple.Item1 + (-value) * t, tuple.Item1 + value * t, num3, num3, 2);
+					freeLoad.AddIMLs(tuple.Item1 + (-value) * t, tuple.Item1 + value * t, lineWeight, lineWeight, 2);
 				}
 				else
 				{
 					vector3D = list[i + 1].Item2;
 					Vector3D vector3D2 = vector3D.Normalize;
-					freeLoad.AddIMLs(tuple.Item1 + (-value) * t, tuple.Item1, num3, num3, 2);
-					freeLoad.AddIMLs(tuple.Item1, tuple.Item1 + vector3D2 * num, num4, num4, 2);
+					freeLoad.AddIMLs(tuple.Item1 + (-value) * t, tuple.Item1, lineWeight, lineWeight, 2);
+					freeLoad.AddIMLs(tuple.Item1, tuple.Item1 + vector3D2 * nextHalf, nextLineWeight, nextLineWeight, 2);
 				}
 				IList<ForceInNode> list2 = freeLoad.IntegrateDV(2, 1E-05);
 				if (list2.Count > 0)
@@ -78,8 +78,8 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 					if (!accumulator.TotalForce.IsZero() && !accumulator.TotalForce.AlmostEqual(1E-09))
 					{
 						list2.ForEach(accumulator.ScaleForce);
-						bool flag = tuple.Item1.FindClosestAnimElementNode(tuple.Item1, list2, analysisModel, null, true);
-						bool flag2 = stressPoints.Remove(tuple);
+						bool nodeFound = tuple.Item1.FindClosestAnimElementNode(tuple.Item1, list2, analysisModel, null, true);
+						bool pointRemoved = stressPoints.Remove(tuple);
 					}
 				}
 				// Runs on every pass, including when nothing was attached, so load set 2 is
@@ -97,44 +97,44 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 				Tuple<Node, Vector3D> tuple = list[i];
 				Vector3D vector3D = tuple.Item2;
 				double t = vector3D.Magnitude;
-				double num = 0.0;
+				double nextHalf = 0.0;
 				if (i != 0)
 				{
 					if (i != list.Count - 1)
 					{
 						vector3D = list[i + 1].Item2;
-						num = vector3D.Magnitude;
+						nextHalf = vector3D.Magnitude;
 					}
 				}
 				t /= 2.0;
-				num /= 2.0;
-				if (num.AlmostEqual(1E-06))
+				nextHalf /= 2.0;
+				if (nextHalf.AlmostEqual(1E-06))
 				{
-					num = t;
+					nextHalf = t;
 				}
 				else
 				{
-					t = num = Math.Min(t, num);
+					t = nextHalf = Math.Min(t, nextHalf);
 				}
-				double num3 = 1.0;
-				double num4 = 1.0;
-				num3 = (num4 = 1.0 / (t + num));
+				double lineWeight = 1.0;
+				double nextLineWeight = 1.0;
+				lineWeight = (nextLineWeight = 1.0 / (t + nextHalf));
 				vector3D = tuple.Item2;
 				Vector3D value = vector3D.Normalize;
 				if (i == 0)
 				{
-					freeLoad.AddIMLs(tuple.Item1 + (-value) * t, tuple.Item1 + value * t, num3, num3, 2);
+					freeLoad.AddIMLs(tuple.Item1 + (-value) * t, tuple.Item1 + value * t, lineWeight, lineWeight, 2);
 				}
 				else if (i == list.Count - 1)
 				{
-					freeLoad.AddIMLs(tuple.Item1 + (-value) * t, tuple.Item1 + value * t, num3, num3, 2);
+					freeLoad.AddIMLs(tuple.Item1 + (-value) * t, tuple.Item1 + value * t, lineWeight, lineWeight, 2);
 				}
 				else
 				{
 					vector3D = list[i + 1].Item2;
 					Vector3D vector3D2 = vector3D.Normalize;
-					freeLoad.AddIMLs(tuple.Item1 + (-value) * t, tuple.Item1, num3, num3, 2);
-					freeLoad.AddIMLs(tuple.Item1, tuple.Item1 + vector3D2 * num, num4, num4, 2);
+					freeLoad.AddIMLs(tuple.Item1 + (-value) * t, tuple.Item1, lineWeight, lineWeight, 2);
+					freeLoad.AddIMLs(tuple.Item1, tuple.Item1 + vector3D2 * nextHalf, nextLineWeight, nextLineWeight, 2);
 				}
 				IList<ForceInNode> list2 = freeLoad.IntegrateDV(2, 1E-05);
 				if (list2.Count > 0)
@@ -155,11 +155,11 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 							}
 							bushElement.SetId(maxS_id);
 							bushElement.ComputeAmountOfReinforcement(bondCalculator.GetReinforcementLocation());
-							bool flag = bondCalculator.ComputeAreaReinforcement(bushElement, bushElement.GetAnalysisMesh());
+							bool areaComputed = bondCalculator.ComputeAreaReinforcement(bushElement, bushElement.GetAnalysisMesh());
 							analysisModel.BushElements.Add(bushElement);
 							// Only points that produced a bush element are removed from the
 							// caller's list.
-							bool flag2 = stressPoints.Remove(tuple);
+							bool pointRemoved = stressPoints.Remove(tuple);
 						}
 					}
 				}
@@ -175,42 +175,42 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 		{
 			Node node = stressPoints[stressPointId].Item1;
 			Vector3D value = stressPoints[stressPointId].Item2;
-			double num = value.Magnitude;
+			double halfLength = value.Magnitude;
 			value = stressPoints[stressPointId].Item2;
 			Vector3D vector3D = value.Normalize;
-			double num2 = 0.0;
+			double nextHalf = 0.0;
 			// Reading index + 1 is in range because the last index is excluded.
 			if (stressPointId != 0 && stressPointId != stressPoints.Count - 1)
 			{
 				Node node2 = stressPoints[stressPointId + 1].Item1;
 				value = stressPoints[stressPointId + 1].Item2;
-				num2 = value.Magnitude;
+				nextHalf = value.Magnitude;
 			}
-			num /= 2.0;
-			num2 /= 2.0;
-			if (num2.AlmostEqual(1E-06))
+			halfLength /= 2.0;
+			nextHalf /= 2.0;
+			if (nextHalf.AlmostEqual(1E-06))
 			{
-				num2 = num;
+				nextHalf = halfLength;
 			}
 			else
 			{
-				num = num2 = Math.Min(num, num2);
+				halfLength = nextHalf = Math.Min(halfLength, nextHalf);
 			}
-			double num4 = 1.0 / (num + num2);
+			double lineWeight = 1.0 / (halfLength + nextHalf);
 			if (stressPointId == 0)
 			{
-				freeLoad.AddIMLs(node + (-vector3D) * num, node + vector3D * num, num4, num4, 2);
+				freeLoad.AddIMLs(node + (-vector3D) * halfLength, node + vector3D * halfLength, lineWeight, lineWeight, 2);
 			}
 			else if (stressPointId == stressPoints.Count - 1)
 			{
-				freeLoad.AddIMLs(node + (-vector3D) * num, node + vector3D * num, num4, num4, 2);
+				freeLoad.AddIMLs(node + (-vector3D) * halfLength, node + vector3D * halfLength, lineWeight, lineWeight, 2);
 			}
 			else
 			{
 				value = stressPoints[stressPointId + 1].Item2;
 				Vector3D vector3D2 = value.Normalize;
-				freeLoad.AddIMLs(node + (-vector3D) * num, node, num4, num4, 2);
-				freeLoad.AddIMLs(node, node + vector3D2 * num2, num4, num4, 2);
+				freeLoad.AddIMLs(node + (-vector3D) * halfLength, node, lineWeight, lineWeight, 2);
+				freeLoad.AddIMLs(node, node + vector3D2 * nextHalf, lineWeight, lineWeight, 2);
 			}
 			IList<ForceInNode> result = freeLoad.IntegrateDV(2, 1E-05);
 			freeLoad.DeleteDVs(2);
