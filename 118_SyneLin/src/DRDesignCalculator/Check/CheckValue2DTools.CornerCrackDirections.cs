@@ -27,7 +27,7 @@ namespace SyneLin.DRDesignCalculator.Check
 				// The diagonal of the outline's bounding box is the longest length that fits
 				// inside it, so a ray this long from a corner reaches every edge it can meet. For
 				// a 3 x 4 box the length is 5.
-				double num = System.Math.Sqrt(rect.Width * rect.Width + rect.Height * rect.Height);
+				double rayLength = System.Math.Sqrt(rect.Width * rect.Width + rect.Height * rect.Height);
 				using (IEnumerator<KeyValuePair<NodeKey, Tuple<double, Vector>>> enumerator = nodeAngles.GetEnumerator())
 				{
 					while (enumerator.MoveNext())
@@ -40,10 +40,10 @@ namespace SyneLin.DRDesignCalculator.Check
 						// The direction is made unit length so that multiplying by a distance
 						// later gives a vector exactly that long.
 						value.Normalize();
-                        Vector vector = value * num;
-                        Vector vector2 = (-value) * num;
-                        double num2 = double.NaN;
-                        double num3 = double.NaN;
+                        Vector vector = value * rayLength;
+                        Vector vector2 = (-value) * rayLength;
+                        double forwardDistance = double.NaN;
+                        double backwardDistance = double.NaN;
                         // Each segment is taken as the straight chord from the previous end point
                         // to its own end point. value2 carries the previous end point, starting at
                         // the outline's StartPoint.
@@ -60,36 +60,36 @@ namespace SyneLin.DRDesignCalculator.Check
                                 if (Geometry2D.IntersectSegments(point, vector, value2, value3, out var intersectionpoint, 0.001) == IntersectionInfo.Intersect)
                                 {
                                     Vector vector3 = intersectionpoint - point;
-                                    double num4 = vector3.Length;
+                                    double outlineForwardHit = vector3.Length;
                                     // A crossing at the corner point itself has zero length,
                                     // because the corner lies on the boundary. It is ignored so
                                     // that it cannot become the minimum.
-                                    if (!num4.IsZero(1E-09))
+                                    if (!outlineForwardHit.IsZero(1E-09))
                                     {
                                         // NaN means no crossing has been found yet on this side.
-                                        if (double.IsNaN(num2))
+                                        if (double.IsNaN(forwardDistance))
                                         {
-                                            num2 = num4;
+                                            forwardDistance = outlineForwardHit;
                                         }
                                         else
                                         {
-                                            num2 = System.Math.Min(num4, num2);
+                                            forwardDistance = System.Math.Min(outlineForwardHit, forwardDistance);
                                         }
                                     }
                                 }
                                 else if (Geometry2D.IntersectSegments(point, vector2, value2, value3, out var intersectionpoint2, 0.001) == IntersectionInfo.Intersect)
                                 {
                                     Vector vector4 = intersectionpoint2 - point;
-                                    double num5 = vector4.Length;
-                                    if (!num5.IsZero(1E-09))
+                                    double outlineBackwardHit = vector4.Length;
+                                    if (!outlineBackwardHit.IsZero(1E-09))
                                     {
-                                        if (double.IsNaN(num3))
+                                        if (double.IsNaN(backwardDistance))
                                         {
-                                            num3 = num5;
+                                            backwardDistance = outlineBackwardHit;
                                         }
                                         else
                                         {
-                                            num3 = System.Math.Min(num5, num3);
+                                            backwardDistance = System.Math.Min(outlineBackwardHit, backwardDistance);
                                         }
                                     }
                                 }
@@ -122,32 +122,32 @@ namespace SyneLin.DRDesignCalculator.Check
                                         if (Geometry2D.IntersectSegments(point, vector, value2, value4, out var intersectionpoint3, 0.001) == IntersectionInfo.Intersect)
                                         {
                                             Vector vector5 = intersectionpoint3 - point;
-                                            double num6 = vector5.Length;
-                                            if (!num6.IsZero(1E-09))
+                                            double openingForwardHit = vector5.Length;
+                                            if (!openingForwardHit.IsZero(1E-09))
                                             {
-                                                if (double.IsNaN(num2))
+                                                if (double.IsNaN(forwardDistance))
                                                 {
-                                                    num2 = num6;
+                                                    forwardDistance = openingForwardHit;
                                                 }
                                                 else
                                                 {
-                                                    num2 = System.Math.Min(num6, num2);
+                                                    forwardDistance = System.Math.Min(openingForwardHit, forwardDistance);
                                                 }
                                             }
                                         }
                                         else if (Geometry2D.IntersectSegments(point, vector2, value2, value4, out var intersectionpoint4, 0.001) == IntersectionInfo.Intersect)
                                         {
                                             Vector vector6 = intersectionpoint4 - point;
-                                            double num7 = vector6.Length;
-                                            if (!num7.IsZero(1E-09))
+                                            double openingBackwardHit = vector6.Length;
+                                            if (!openingBackwardHit.IsZero(1E-09))
                                             {
-                                                if (double.IsNaN(num3))
+                                                if (double.IsNaN(backwardDistance))
                                                 {
-                                                    num3 = num7;
+                                                    backwardDistance = openingBackwardHit;
                                                 }
                                                 else
                                                 {
-                                                    num3 = System.Math.Min(num7, num3);
+                                                    backwardDistance = System.Math.Min(openingBackwardHit, backwardDistance);
                                                 }
                                             }
                                         }
@@ -173,20 +173,20 @@ namespace SyneLin.DRDesignCalculator.Check
                         // A corner with crossings on both sides, or on neither, adds nothing. Only
                         // the side with a crossing produces an entry, so at most one of the two
                         // Adds below runs.
-                        if (double.IsNaN(num2) || double.IsNaN(num3))
+                        if (double.IsNaN(forwardDistance) || double.IsNaN(backwardDistance))
                         {
-                            if (!double.IsNaN(num2))
+                            if (!double.IsNaN(forwardDistance))
                             {
                                 // The forward result keeps the original direction, scaled to the
                                 // nearest crossing length.
-                                Vector vector7 = value * num2;
+                                Vector vector7 = value * forwardDistance;
                                 l.Add(Tuple.Create(current.Key, point, vector7, current.Value.Item1));
                             }
-                            if (!double.IsNaN(num3))
+                            if (!double.IsNaN(backwardDistance))
                             {
                                 // The backward result points opposite to the given direction,
                                 // scaled to the nearest backward crossing.
-                                Vector vector8 = (-value) * num3;
+                                Vector vector8 = (-value) * backwardDistance;
                                 l.Add(Tuple.Create(current.Key, point, vector8, current.Value.Item1));
                             }
                         }
