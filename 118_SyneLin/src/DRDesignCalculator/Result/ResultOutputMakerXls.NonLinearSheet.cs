@@ -41,7 +41,7 @@ namespace SyneLin.DRDesignCalculator.Result
             CellGrid.GetCells(singleTable)[1, 20].CellValue = ResourceStrings.GetText(4112);
             CellGrid.GetCells(singleTable)[1, 21].CellValue = ResourceStrings.GetText(4135);
             Dictionary<int, ResultElement2D> dictionary = SingletonHolder0683.GetAllElements().ToDictionary((ResultElement2D k) => k.Element.Id);
-            int num2 = 1;
+            int rowIndex = 1;
             // count is the number of sub-cases. It drives both the outer loop and the row stride.
             int count = NodeCounter.GetCount(nvDRD);
             List<float> results = DispatchSentinel.AsFloatSequence(nvDRD).ToList();
@@ -54,7 +54,7 @@ namespace SyneLin.DRDesignCalculator.Result
                 // header, and each written row moves on by count. With count = 3, sub-case 1 fills
                 // rows 3, 6, 9 and so on. Changing either this start or the stride will overwrite
                 // rows from other sub-cases.
-                num2 = i + 2;
+                rowIndex = i + 2;
                 foreach (MemberPart2D item2 in lstParSlabs)
                 {
                     // A member part with no mesh is skipped for this sub-case and writes no rows.
@@ -133,40 +133,40 @@ namespace SyneLin.DRDesignCalculator.Result
                                 {
                                     // Columns 1–21 here must keep the same order as the header
                                     // texts written in row 1.
-                                    CellGrid.GetCells(singleTable)[num2, 1].CellValue = EmptyValue.ToText(ref elementRow.ElementId);
-                                    CellGrid.GetCells(singleTable)[num2, 2].NumberValue = InstanceHolder0317.GetNodeNumber(nodeRow.NodeId);
-                                    CellGrid.GetCells(singleTable)[num2, 3].CellValue = string.IsNullOrEmpty(Holder117.GetName(item2)) ? "" : Holder117.GetName(item2);
-                                    CellGrid.GetCells(singleTable)[num2, 4].CellValue = item;
+                                    CellGrid.GetCells(singleTable)[rowIndex, 1].CellValue = EmptyValue.ToText(ref elementRow.ElementId);
+                                    CellGrid.GetCells(singleTable)[rowIndex, 2].NumberValue = InstanceHolder0317.GetNodeNumber(nodeRow.NodeId);
+                                    CellGrid.GetCells(singleTable)[rowIndex, 3].CellValue = string.IsNullOrEmpty(Holder117.GetName(item2)) ? "" : Holder117.GetName(item2);
+                                    CellGrid.GetCells(singleTable)[rowIndex, 4].CellValue = item;
                                     // The per-sub-case value read from nvDRD is repeated in every
                                     // row of that sub-case.
-                                    CellGrid.GetCells(singleTable)[num2, 5].NumberValue = z;
-                                    CellGrid.GetCells(singleTable)[num2, 6].NumberValue = InstanceHolder0418.GetValue(resultElement2DNode3, 5);
-                                    CellGrid.GetCells(singleTable)[num2, 7].NumberValue = InstanceHolder0418.GetValue(resultElement2DNode3, 6);
-                                    CellGrid.GetCells(singleTable)[num2, 8].NumberValue = InstanceHolder0418.GetValue(resultElement2DNode3, 7);
-                                    CellGrid.GetCells(singleTable)[num2, 9].NumberValue = InstanceHolder0418.GetValue(nodeRow.NodeId, 0);
-                                    CellGrid.GetCells(singleTable)[num2, 10].NumberValue = InstanceHolder0418.GetValue(nodeRow.NodeId, 1);
-                                    CellGrid.GetCells(singleTable)[num2, 11].NumberValue = InstanceHolder0418.GetValue(nodeRow.NodeId, 2);
+                                    CellGrid.GetCells(singleTable)[rowIndex, 5].NumberValue = z;
+                                    CellGrid.GetCells(singleTable)[rowIndex, 6].NumberValue = InstanceHolder0418.GetValue(resultElement2DNode3, 5);
+                                    CellGrid.GetCells(singleTable)[rowIndex, 7].NumberValue = InstanceHolder0418.GetValue(resultElement2DNode3, 6);
+                                    CellGrid.GetCells(singleTable)[rowIndex, 8].NumberValue = InstanceHolder0418.GetValue(resultElement2DNode3, 7);
+                                    CellGrid.GetCells(singleTable)[rowIndex, 9].NumberValue = InstanceHolder0418.GetValue(nodeRow.NodeId, 0);
+                                    CellGrid.GetCells(singleTable)[rowIndex, 10].NumberValue = InstanceHolder0418.GetValue(nodeRow.NodeId, 1);
+                                    CellGrid.GetCells(singleTable)[rowIndex, 11].NumberValue = InstanceHolder0418.GetValue(nodeRow.NodeId, 2);
                                     // Principal values are built twice: once from components 5–7
                                     // of the first match and once from components 0–2 of the
                                     // second match. Columns 13–16 take the same two getters from
                                     // each set.
                                     MainValues equilibriumMainValues = InstanceHolder0908.Create(InstanceHolder0418.GetValue(resultElement2DNode, 5), InstanceHolder0418.GetValue(resultElement2DNode, 6), InstanceHolder0418.GetValue(resultElement2DNode, 7));
                                     MainValues equilibriumMainValues2 = LocalSlot.Create(InstanceHolder0418.GetValue(resultElement2DNode2, 0), InstanceHolder0418.GetValue(resultElement2DNode2, 1), InstanceHolder0418.GetValue(resultElement2DNode2, 2));
-                                    CellGrid.GetCells(singleTable)[num2, 12].NumberValue = InstanceHolder020.GetValue(equilibriumMainValues2);
-                                    CellGrid.GetCells(singleTable)[num2, 13].NumberValue = SingletonHolder0282.GetValue(equilibriumMainValues);
-                                    CellGrid.GetCells(singleTable)[num2, 14].NumberValue = SingletonHolder0955.GetValue(equilibriumMainValues);
-                                    CellGrid.GetCells(singleTable)[num2, 15].NumberValue = SingletonHolder0282.GetValue(equilibriumMainValues2);
-                                    CellGrid.GetCells(singleTable)[num2, 16].NumberValue = SingletonHolder0955.GetValue(equilibriumMainValues2);
-                                    CellGrid.GetCells(singleTable)[num2, 17].NumberValue = InstanceHolder0418.GetValue(resultElement2DNode4, 0);
+                                    CellGrid.GetCells(singleTable)[rowIndex, 12].NumberValue = InstanceHolder020.GetValue(equilibriumMainValues2);
+                                    CellGrid.GetCells(singleTable)[rowIndex, 13].NumberValue = SingletonHolder0282.GetValue(equilibriumMainValues);
+                                    CellGrid.GetCells(singleTable)[rowIndex, 14].NumberValue = SingletonHolder0955.GetValue(equilibriumMainValues);
+                                    CellGrid.GetCells(singleTable)[rowIndex, 15].NumberValue = SingletonHolder0282.GetValue(equilibriumMainValues2);
+                                    CellGrid.GetCells(singleTable)[rowIndex, 16].NumberValue = SingletonHolder0955.GetValue(equilibriumMainValues2);
+                                    CellGrid.GetCells(singleTable)[rowIndex, 17].NumberValue = InstanceHolder0418.GetValue(resultElement2DNode4, 0);
                                     // Columns 18 and 19 take components 1 and 0 of the fifth
                                     // match, in that order.
-                                    CellGrid.GetCells(singleTable)[num2, 18].NumberValue = InstanceHolder0418.GetValue(resultElement2DNode5, 1);
-                                    CellGrid.GetCells(singleTable)[num2, 19].NumberValue = InstanceHolder0418.GetValue(resultElement2DNode5, 0);
-                                    CellGrid.GetCells(singleTable)[num2, 20].NumberValue = InstanceHolder0418.GetValue(resultElement2DNode4, 1);
-                                    CellGrid.GetCells(singleTable)[num2, 21].NumberValue = InstanceHolder0418.GetValue(resultElement2DNode4, 2);
+                                    CellGrid.GetCells(singleTable)[rowIndex, 18].NumberValue = InstanceHolder0418.GetValue(resultElement2DNode5, 1);
+                                    CellGrid.GetCells(singleTable)[rowIndex, 19].NumberValue = InstanceHolder0418.GetValue(resultElement2DNode5, 0);
+                                    CellGrid.GetCells(singleTable)[rowIndex, 20].NumberValue = InstanceHolder0418.GetValue(resultElement2DNode4, 1);
+                                    CellGrid.GetCells(singleTable)[rowIndex, 21].NumberValue = InstanceHolder0418.GetValue(resultElement2DNode4, 2);
                                     // The stride equals the number of sub-cases, so every
                                     // sub-case's n-th row sits in the same block of count rows.
-                                    num2 += count;
+                                    rowIndex += count;
                                 }
                             }
                         }
