@@ -65,15 +65,15 @@ namespace SyneLin.DRDesignCalculator.Result
 		/// </summary>
 		private IList<int> GetElements(IDictionary<Cell, IList<int>> dictionary, double x, double z)
 		{
-			var num = GetYIndex(z);
-			var num2 = GetXIndex(x);
-			if (num < 0 || num2 < 0)
+			var yIndex = GetYIndex(z);
+			var xIndex = GetXIndex(x);
+			if (yIndex < 0 || xIndex < 0)
 			{
 				return null;
 			}
 
 			IList<int> value;
-			return (dictionary.TryGetValue(new Cell(num, num2), out value)) ? value : null;
+			return (dictionary.TryGetValue(new Cell(yIndex, xIndex), out value)) ? value : null;
 		}
 
 		private int GetYIndex(double d)
@@ -96,14 +96,14 @@ namespace SyneLin.DRDesignCalculator.Result
 		{
 			for (var i = 0; i < positions.Count - 1; i++)
 			{
-				var num = positions[i];
-				var num2 = positions[i + 1];
-				if (!d.IsGreaterOrEqual(num, 1E-10))
+				var lower = positions[i];
+				var upper = positions[i + 1];
+				if (!d.IsGreaterOrEqual(lower, 1E-10))
 				{
 					continue;
 				}
 
-				if (d.IsLesserOrEqual(num2, 1E-10))
+				if (d.IsLesserOrEqual(upper, 1E-10))
 				{
 					return i;
 				}
@@ -228,16 +228,16 @@ namespace SyneLin.DRDesignCalculator.Result
 			// The grid covers the combined bounding box enlarged by 10%, with 5% added on each
 			// side, so boundary geometry falls strictly inside. Example: a height of 2.0 with
 			// _ySize 10 gives a step of 0.22, starting 0.1 below rect.Top.
-			var num = rect.Height * 1.1 / _ySize;
+			var yStep = rect.Height * 1.1 / _ySize;
 			for (var i = 0; i < _ySize + 1; i++)
 			{
-				_yPositions.Add(rect.Top - rect.Height * 0.05 + i * num);
+				_yPositions.Add(rect.Top - rect.Height * 0.05 + i * yStep);
 			}
 
-			var num2 = rect.Width * 1.1 / _xSize;
+			var xStep = rect.Width * 1.1 / _xSize;
 			for (var j = 0; j < _xSize + 1; j++)
 			{
-				_xPositions.Add(rect.Left - rect.Width * 0.05 + j * num2);
+				_xPositions.Add(rect.Left - rect.Width * 0.05 + j * xStep);
 			}
 
 			// An element is listed in every cell its bounding box touches, so a cell list may
@@ -305,11 +305,11 @@ namespace SyneLin.DRDesignCalculator.Result
 				var xIndex5 = GetXIndex(rect2.Left);
 				rect2 = item10.Value;
 				var xIndex6 = GetXIndex(rect2.Right);
-				for (var num3 = yIndex5; num3 <= yIndex6; num3++)
+				for (var yCell = yIndex5; yCell <= yIndex6; yCell++)
 				{
-					for (var num4 = xIndex5; num4 <= xIndex6; num4++)
+					for (var xCell = xIndex5; xCell <= xIndex6; xCell++)
 					{
-						var key3 = new Cell(num3, num4);
+						var key3 = new Cell(yCell, xCell);
 						if (!_tendonElements.TryGetValue(key3, out var value7))
 						{
 							value7 = new List<int>();
@@ -394,9 +394,9 @@ namespace SyneLin.DRDesignCalculator.Result
 		/// </summary>
 		private IFemElement1D GetElement1D(IDictionary<Cell, IList<int>> dictionary, double x, double y)
 		{
-			var num = GetYIndex(y);
-			var num2 = GetXIndex(x);
-			var key = new Cell(num, num2);
+			var yIndex = GetYIndex(y);
+			var xIndex = GetXIndex(x);
+			var key = new Cell(yIndex, xIndex);
 			if (!dictionary.TryGetValue(key, out var value))
 			{
 				return null;
@@ -410,7 +410,7 @@ namespace SyneLin.DRDesignCalculator.Result
 				return null;
 			}
 
-			var num3 = double.MaxValue;
+			var minDistance = double.MaxValue;
 			IFemElement1D result = null;
 			foreach (var item in value3.GetElements1D().Where((IFemElement1D o) => value.Contains(o.GetId())))
 			{
@@ -430,10 +430,10 @@ namespace SyneLin.DRDesignCalculator.Result
 				// end point fails unless the other product is also zero.
 				if (Math.Sign(d) != Math.Sign(d2))
 				{
-					var num4 = Vector2DEx.DistanceSquare(ref p, ref vector, ref value2);
-					if (num4 < num3)
+					var distance = Vector2DEx.DistanceSquare(ref p, ref vector, ref value2);
+					if (distance < minDistance)
 					{
-						num3 = num4;
+						minDistance = distance;
 						result = item;
 					}
 				}
@@ -448,8 +448,8 @@ namespace SyneLin.DRDesignCalculator.Result
 		/// </summary>
 		public int GetNearestNode(IAnalysisElemBase element, double x, double z)
 		{
-			var num = double.MaxValue;
-			var num2 = -1;
+			var minDistance = double.MaxValue;
+			var nearestNode = -1;
 			var value = default(Point);
 			value = new Point(x, z);
 			var elem = element as IFemElement2D;
@@ -462,15 +462,15 @@ namespace SyneLin.DRDesignCalculator.Result
 						var current = enumerator.Current;
 						var value2 = _cachedNodes3D[current];
 						var vector = value - value2;
-						var num3 = vector.LengthSquared;
-						if (num3 < num)
+						var distance = vector.LengthSquared;
+						if (distance < minDistance)
 						{
-							num2 = current;
-							num = num3;
+							nearestNode = current;
+							minDistance = distance;
 						}
 					}
 
-					return num2;
+					return nearestNode;
 				}
 			}
 
@@ -483,19 +483,19 @@ namespace SyneLin.DRDesignCalculator.Result
 						var current2 = enumerator2.Current;
 						var value3 = _nodesMap[current2];
 						var vector = value - value3;
-						var num4 = vector.LengthSquared;
-						if (!(num4 < num))
+						var nodeDistance = vector.LengthSquared;
+						if (!(nodeDistance < minDistance))
 						{
 							continue;
 						}
 
-						num2 = current2;
-						num = num4;
+						nearestNode = current2;
+						minDistance = nodeDistance;
 					}
 				}
 			}
 
-			return num2;
+			return nearestNode;
 		}
 	}
 }
