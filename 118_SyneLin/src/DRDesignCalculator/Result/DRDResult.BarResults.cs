@@ -102,23 +102,23 @@ namespace SyneLin.DRDesignCalculator.Result
                             {
                                 continue;
                             }
-                            double num2 = 0.0;
+                            double groupTotal = 0.0;
                             foreach (int item3 in infos)
                             {
                                 double scalingCoeff2;
                                 // Each point of the bar's end node uses the same diameter and
-                                // direction rule as moment, so num2 is the group total.
+                                // direction rule as moment, so groupTotal is the group total.
                                 if (!netReinforcement.ScalingParametersDictionary.TryGetValue(item3, out scalingCoeff2))
                                 {
                                     scalingCoeff2 = 1.0;
                                 }
 
-                                num2 += netReinforcement.Geometry.Points[item3].ReinforcementDiameter * scalingCoeff2 / (netReinforcement.Geometry.Points[item3].ReinforcementDirection ? 4.0 : 3.0);
+                                groupTotal += netReinforcement.Geometry.Points[item3].ReinforcementDiameter * scalingCoeff2 / (netReinforcement.Geometry.Points[item3].ReinforcementDirection ? 4.0 : 3.0);
                             }
 
                             // This is the share of the whole point group that falls to this bar.
                             // Example: moment 3 and a group sum of 6 scale every value by 0.5.
-                            double num3 = moment / num2;
+                            double barShare = moment / groupTotal;
                             for (int i = 0; i < list2.Count; i++)
                             {
                                 for (int j = 0; j < list2[i].Positions.Count; j++)
@@ -128,8 +128,8 @@ namespace SyneLin.DRDesignCalculator.Result
                                     // it returned are changed.
                                     for (int k = 0; k < 6; k++)
                                     {
-                                        float num4 = list2[i].Positions[j].Values[k] * (float)num3;
-                                        list2[i].Positions[j].Values[k] = num4;
+                                        float scaledValue = list2[i].Positions[j].Values[k] * (float)barShare;
+                                        list2[i].Positions[j].Values[k] = scaledValue;
                                     }
                                 }
                             }
@@ -137,10 +137,10 @@ namespace SyneLin.DRDesignCalculator.Result
                             // Keys are bar end nodes, so two bars sharing an end node make Add
                             // throw.
                             dictionary.Add(item2.EndNode, list2);
-                            double num5 = GeomOperation.Distance(point, this.analysisModel.Nodes.GetPoint(item2.EndNode));
-                            bubbleSort1.Add(Tuple.Create(item2.EndNode, num5));
-                            num5 = GeomOperation.Distance(point2, this.analysisModel.Nodes.GetPoint(item2.EndNode));
-                            bubbleSort2.Add(Tuple.Create(item2.EndNode, num5));
+                            double nodeDistance = GeomOperation.Distance(point, this.analysisModel.Nodes.GetPoint(item2.EndNode));
+                            bubbleSort1.Add(Tuple.Create(item2.EndNode, nodeDistance));
+                            nodeDistance = GeomOperation.Distance(point2, this.analysisModel.Nodes.GetPoint(item2.EndNode));
+                            bubbleSort2.Add(Tuple.Create(item2.EndNode, nodeDistance));
                         }
 
                         // Sorting ascending by distance puts the two nearest bars at [0] and [1].
@@ -162,21 +162,21 @@ namespace SyneLin.DRDesignCalculator.Result
                                 ResultElement1DPosition pos2 = new ResultElement1DPosition(1f, 1);
                                 int key = bubbleSort1[0].Item1;
                                 int key2 = bubbleSort1[1].Item1;
-                                float num6 = dictionary[key].First((ResultElement1D x) => x.Equals(item4)).Positions[0].Values[1];
-                                float num7 = dictionary[key2].First((ResultElement1D x) => x.Equals(item4)).Positions[0].Values[1];
+                                float firstValue = dictionary[key].First((ResultElement1D x) => x.Equals(item4)).Positions[0].Values[1];
+                                float secondValue = dictionary[key2].First((ResultElement1D x) => x.Equals(item4)).Positions[0].Values[1];
                                 // The value is interpolated from the nearest bar towards the
                                 // second nearest by d0/(d0+d1). Example: d0 = 1, d1 = 3, values 10
                                 // and 20 give 10 + 0.25 * 10 = 12.5, so the nearer bar dominates.
-                                double lambda = num6 + (double)bubbleSort1[0].Item2 / ((double)bubbleSort1[0].Item2 + (double)bubbleSort1[1].Item2) * (num7 - num6);
+                                double lambda = firstValue + (double)bubbleSort1[0].Item2 / ((double)bubbleSort1[0].Item2 + (double)bubbleSort1[1].Item2) * (secondValue - firstValue);
                                 // Dividing by ScaleFactor and moment converts the interpolated
                                 // value back to this bar. Only Values[1] of the first position is
                                 // read, and it is written into Values[0].
                                 pos.Values[0] = (float)lambda / (float)netReinforcement.ScaleFactor / (float)moment;
                                 key = bubbleSort2[0].Item1;
                                 key2 = bubbleSort2[1].Item1;
-                                num6 = dictionary[key].First((ResultElement1D x) => x.Equals(item4)).Positions[0].Values[1];
-                                num7 = dictionary[key2].First((ResultElement1D x) => x.Equals(item4)).Positions[0].Values[1];
-                                lambda = num6 + (double)bubbleSort2[0].Item2 / ((double)bubbleSort2[0].Item2 + (double)bubbleSort2[1].Item2) * (num7 - num6);
+                                firstValue = dictionary[key].First((ResultElement1D x) => x.Equals(item4)).Positions[0].Values[1];
+                                secondValue = dictionary[key2].First((ResultElement1D x) => x.Equals(item4)).Positions[0].Values[1];
+                                lambda = firstValue + (double)bubbleSort2[0].Item2 / ((double)bubbleSort2[0].Item2 + (double)bubbleSort2[1].Item2) * (secondValue - firstValue);
                                 pos2.Values[0] = (float)lambda / (float)netReinforcement.ScaleFactor / (float)moment;
                                 resultElement1D.Positions.Add(pos);
                                 resultElement1D.Positions.Add(pos2);
@@ -214,10 +214,10 @@ namespace SyneLin.DRDesignCalculator.Result
                             }
 
                             dictionary2.Add(item5.EndNode, list7);
-                            double num8 = GeomOperation.Distance(point, this.analysisModel.Nodes.GetPoint(item5.EndNode));
-                            bubbleSort1.Add(Tuple.Create(item5.EndNode, num8));
-                            num8 = GeomOperation.Distance(point2, this.analysisModel.Nodes.GetPoint(item5.EndNode));
-                            bubbleSort2.Add(Tuple.Create(item5.EndNode, num8));
+                            double endNodeDistance = GeomOperation.Distance(point, this.analysisModel.Nodes.GetPoint(item5.EndNode));
+                            bubbleSort1.Add(Tuple.Create(item5.EndNode, endNodeDistance));
+                            endNodeDistance = GeomOperation.Distance(point2, this.analysisModel.Nodes.GetPoint(item5.EndNode));
+                            bubbleSort2.Add(Tuple.Create(item5.EndNode, endNodeDistance));
                         }
 
                         bubbleSort1.BubbleSort((Tuple<int, double> x) => x.Item2);
@@ -241,53 +241,53 @@ namespace SyneLin.DRDesignCalculator.Result
                                 Tuple<ResultNode, ResultNode> tuple2 = dictionary2[key3].First((Tuple<ResultNode, ResultNode> x) => x.Item2.Mark == item6.Item2.Mark);
                                 Tuple<ResultNode, ResultNode> tuple3 = dictionary2[key4].First((Tuple<ResultNode, ResultNode> x) => x.Item1.Mark == item6.Item1.Mark);
                                 Tuple<ResultNode, ResultNode> tuple4 = dictionary2[key4].First((Tuple<ResultNode, ResultNode> x) => x.Item2.Mark == item6.Item2.Mark);
-                                float num9 = tuple.Item1.Values[0];
-                                float num10 = tuple.Item1.Values[1];
-                                float num11 = tuple2.Item2.Values[0];
-                                float num12 = tuple2.Item2.Values[1];
-                                float num13 = tuple3.Item1.Values[0];
-                                float num14 = tuple3.Item1.Values[1];
-                                float num15 = tuple4.Item2.Values[0];
-                                float num16 = tuple4.Item2.Values[1];
+                                float firstEndX = tuple.Item1.Values[0];
+                                float firstEndY = tuple.Item1.Values[1];
+                                float firstBeginX = tuple2.Item2.Values[0];
+                                float firstBeginY = tuple2.Item2.Values[1];
+                                float secondEndX = tuple3.Item1.Values[0];
+                                float secondEndY = tuple3.Item1.Values[1];
+                                float secondBeginX = tuple4.Item2.Values[0];
+                                float secondBeginY = tuple4.Item2.Values[1];
                                 // The same distance weight as for stresses is applied to the x and
                                 // y values at both nodes.
-                                double num17 = (double)bubbleSort1[0].Item2 / ((double)bubbleSort1[0].Item2 + (double)bubbleSort1[1].Item2);
-                                double num18 = num9 + num17 * (num13 - num9);
-                                double num19 = num10 + num17 * (num14 - num10);
-                                double num20 = num11 + num17 * (num15 - num11);
-                                double num21 = num12 + num17 * (num16 - num12);
-                                Vector firstPoint = new Vector(num18, num19);
-                                Vector firstPoint2 = new Vector(num20, num21);
+                                double distanceWeight = (double)bubbleSort1[0].Item2 / ((double)bubbleSort1[0].Item2 + (double)bubbleSort1[1].Item2);
+                                double endX = firstEndX + distanceWeight * (secondEndX - firstEndX);
+                                double endY = firstEndY + distanceWeight * (secondEndY - firstEndY);
+                                double beginX = firstBeginX + distanceWeight * (secondBeginX - firstBeginX);
+                                double beginY = firstBeginY + distanceWeight * (secondBeginY - firstBeginY);
+                                Vector firstPoint = new Vector(endX, endY);
+                                Vector firstPoint2 = new Vector(beginX, beginY);
                                 // Vector.Multiply of two vectors is their dot product, so each
                                 // side is the interpolated node value projected onto the bar
                                 // direction, and the result is the absolute difference between
                                 // end-node and begin-node projections. Example: direction (1,0),
                                 // end (0.3,0.1), begin (0.1,0.2) gives |0.3 - 0.1| = 0.2.
-                                double num22 = Math.Abs(Vector.Multiply(firstPoint, vector) - Vector.Multiply(firstPoint2, vector));
-                                pos3.Values[0] = (float)num22;
+                                double projectedDifference = Math.Abs(Vector.Multiply(firstPoint, vector) - Vector.Multiply(firstPoint2, vector));
+                                pos3.Values[0] = (float)projectedDifference;
                                 key3 = bubbleSort2[0].Item1;
                                 key4 = bubbleSort2[1].Item1;
                                 tuple = dictionary2[key3].First((Tuple<ResultNode, ResultNode> x) => x.Item1.Mark == item6.Item1.Mark);
                                 tuple2 = dictionary2[key3].First((Tuple<ResultNode, ResultNode> x) => x.Item2.Mark == item6.Item2.Mark);
                                 tuple3 = dictionary2[key4].First((Tuple<ResultNode, ResultNode> x) => x.Item1.Mark == item6.Item1.Mark);
                                 tuple4 = dictionary2[key4].First((Tuple<ResultNode, ResultNode> x) => x.Item2.Mark == item6.Item2.Mark);
-                                num9 = tuple.Item1.Values[0];
-                                num10 = tuple.Item1.Values[1];
-                                num11 = tuple2.Item2.Values[0];
-                                num12 = tuple2.Item2.Values[1];
-                                num13 = tuple3.Item1.Values[0];
-                                num14 = tuple3.Item1.Values[1];
-                                num15 = tuple4.Item2.Values[0];
-                                num16 = tuple4.Item2.Values[1];
-                                num17 = (double)bubbleSort2[0].Item2 / ((double)bubbleSort2[0].Item2 + (double)bubbleSort2[1].Item2);
-                                num18 = num9 + num17 * (num13 - num9);
-                                num19 = num10 + num17 * (num14 - num10);
-                                num20 = num11 + num17 * (num15 - num11);
-                                num21 = num12 + num17 * (num16 - num12);
-                                Vector secondPoint = new Vector(num18, num19);
-                                Vector secondPoint2 = new Vector(num20, num21);
-                                num22 = Math.Abs(Vector.Multiply(secondPoint, vector) - Vector.Multiply(secondPoint2, vector));
-                                pos4.Values[0] = (float)num22;
+                                firstEndX = tuple.Item1.Values[0];
+                                firstEndY = tuple.Item1.Values[1];
+                                firstBeginX = tuple2.Item2.Values[0];
+                                firstBeginY = tuple2.Item2.Values[1];
+                                secondEndX = tuple3.Item1.Values[0];
+                                secondEndY = tuple3.Item1.Values[1];
+                                secondBeginX = tuple4.Item2.Values[0];
+                                secondBeginY = tuple4.Item2.Values[1];
+                                distanceWeight = (double)bubbleSort2[0].Item2 / ((double)bubbleSort2[0].Item2 + (double)bubbleSort2[1].Item2);
+                                endX = firstEndX + distanceWeight * (secondEndX - firstEndX);
+                                endY = firstEndY + distanceWeight * (secondEndY - firstEndY);
+                                beginX = firstBeginX + distanceWeight * (secondBeginX - firstBeginX);
+                                beginY = firstBeginY + distanceWeight * (secondBeginY - firstBeginY);
+                                Vector secondPoint = new Vector(endX, endY);
+                                Vector secondPoint2 = new Vector(beginX, beginY);
+                                projectedDifference = Math.Abs(Vector.Multiply(secondPoint, vector) - Vector.Multiply(secondPoint2, vector));
+                                pos4.Values[0] = (float)projectedDifference;
                                 resultElement1D2.Positions.Add(pos3);
                                 resultElement1D2.Positions.Add(pos4);
                                 result1DList.Add(resultElement1D2);
