@@ -245,7 +245,7 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
       if (texts == null || texts.Length < 1)
         return;
       // This is the font height passed to each text line.
-      double num1 = -0.005;
+      double fontHeight = -0.005;
       IList<Scene2D> layers = (IList<Scene2D>) DrawingsUtils.New<Scene2D>();
       // The texts are walked in reverse so that the vertical stack ends up showing the first entry
       // at the top.
@@ -256,7 +256,7 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
         if (!StringUtils.StrEqual(text, string.Empty))
         {
           Scene2D layer = new Scene2D();
-          ISceneItem sceneItem = layer.Text(text, num1, new Point(), 0.0, Scene2D.TextAlign.BaseLeft, (ISceneItemStyle) null, (IReferenceData) null);
+          ISceneItem sceneItem = layer.Text(text, fontHeight, new Point(), 0.0, Scene2D.TextAlign.BaseLeft, (ISceneItemStyle) null, (IReferenceData) null);
           layers.Add(layer);
         }
       }
