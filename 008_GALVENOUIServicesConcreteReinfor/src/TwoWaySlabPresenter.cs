@@ -128,8 +128,8 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
 
                 // overall tag
                 var overallReinfText = new Scene2D();
-                var text1 = StringResourceProvider.GetString(480) + mySetupPresenter.SteelPerSquareMeter();
-                var item2 = overallReinfText.Add(text1, textSize: dimTextSize, pos: new Point(0, 0), orientation: Scene2D.TextAlign.MiddleLeft);
+                var overallText = StringResourceProvider.GetString(480) + mySetupPresenter.SteelPerSquareMeter();
+                var item2 = overallReinfText.Add(overallText, textSize: dimTextSize, pos: new Point(0, 0), orientation: Scene2D.TextAlign.MiddleLeft);
                 // The overall steel row always sits right after the last layer row, with the
                 // drawings last.
                 arrayRows.SetValue(overallReinfText, 0, reinfSection.GetSlabLoopedBarsGroup().ShearLoopedBars.Count);
