@@ -44,9 +44,9 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter {
             // If the first key is missing, values stays null, and AppendLabelParts returns at once
             // without changing the line.
             results.TryGetValue(Tbl.Strings[1429], out values);
-            bool flag1 = AppendLabelParts(values, ref colcount, ref roundedDigits, ref emptystring);
-            bool flag2 = results.TryGetValue(Tbl.Strings[1444], out values);
-            bool flag3 = AppendLabelParts(values, ref colcount, ref roundedDigits, ref emptystring);
+            bool stirrupsAppended = AppendLabelParts(values, ref colcount, ref roundedDigits, ref emptystring);
+            bool loopsFound = results.TryGetValue(Tbl.Strings[1444], out values);
+            bool loopsAppended = AppendLabelParts(values, ref colcount, ref roundedDigits, ref emptystring);
             double vertsp = Extension.UnitWriter.GetSize();
             Scene2D text = new Scene2D();
             // The whole text is placed as a single top-left aligned item at the origin, sized by
