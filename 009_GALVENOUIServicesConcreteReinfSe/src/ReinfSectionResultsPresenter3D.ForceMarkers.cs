@@ -89,25 +89,25 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
             scene2D6.AddLine(ProjectIsometric(0.0, -tickSize, tickSize), ProjectIsometric(0.0, tickSize, -tickSize), new Scene2D.Pen(arrowColor, 0.0), null);
             // The height is measured from one fixed word, so every label gets the same size
             // whatever its text.
-            double num = TextFontHeight(TranslationEN.Get(Dict.Tension));
+            double textHeight = TextFontHeight(TranslationEN.Get(Dict.Tension));
             Scene2D scene2D8 = scene2D6;
             string text = label;
-            double num2 = num;
-            double num3;
+            double labelHeight = textHeight;
+            double labelX;
             // For a positive length the label sits half a text height beyond the tip. For a
-            // negative length it sits the same distance past the tip on the negative side. num is
-            // halved here only after num2 has read it, so the text height does not change.
+            // negative length it sits the same distance past the tip on the negative side. textHeight is
+            // halved here only after labelHeight has read it, so the text height does not change.
             if (length.LessThan(0.0) == false)
             {
-                num3 = length + num / 2.0;
+                labelX = length + textHeight / 2.0;
             }
             else
             {
                 double x3 = length;
-                num = num / 2.0;
-                num3 = x3 - num;
+                textHeight = textHeight / 2.0;
+                labelX = x3 - textHeight;
             }
-            scene2D8.AddText(text, num2, ProjectIsometric(num3, 0.0, 0.0), 0.0, length.LessThan(0.0) ? Scene2D.TextAlign.txtLeft : Scene2D.TextAlign.txtRight, new Scene2D.Font(string.Empty, arrowColor, Scene2D.FontStyle.plain), null);
+            scene2D8.AddText(text, labelHeight, ProjectIsometric(labelX, 0.0, 0.0), 0.0, length.LessThan(0.0) ? Scene2D.TextAlign.txtLeft : Scene2D.TextAlign.txtRight, new Scene2D.Font(string.Empty, arrowColor, Scene2D.FontStyle.plain), null);
             return scene2D6;
         }
 
@@ -115,15 +115,15 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
         {
             Scene2D scene2D = new Scene2D();
             Scene2D.Pen pen = new Scene2D.Pen(arrowColor, 0.0);
-            double num = 30.0;
+            double stepDegrees = 30.0;
             // Stepping 30 degrees up to and including 360 closes the cone, and the 0 and 360 lines
             // coincide. Each line runs from the base circle in the YZ plane to the tip on the X
             // axis.
-            for (double num2 = 0.0; num2.LessThanOrEqual(360.0); num2 += num)
+            for (double angleDegrees = 0.0; angleDegrees.LessThanOrEqual(360.0); angleDegrees += stepDegrees)
             {
-                double num3 = diameter / 2.0 * Math.Cos(num2 / 180.0 * Math.PI);
-                double num4 = diameter / 2.0 * Math.Sin(num2 / 180.0 * Math.PI);
-                scene2D.AddLine(ProjectIsometric(0.0, num3, num4), ProjectIsometric(length, 0.0, 0.0), pen, null);
+                double baseY = diameter / 2.0 * Math.Cos(angleDegrees / 180.0 * Math.PI);
+                double baseZ = diameter / 2.0 * Math.Sin(angleDegrees / 180.0 * Math.PI);
+                scene2D.AddLine(ProjectIsometric(0.0, baseY, baseZ), ProjectIsometric(length, 0.0, 0.0), pen, null);
             }
             return scene2D;
         }
