@@ -77,11 +77,11 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
                 if (!MathUtils.IsEqual(point.X, 0, 1E-10))
                 {
                     IList<Point> e = pathPointArray;
-                    int num1 = 0;
+                    int insertIndex = 0;
                     double y = 0;
                     point = pathPointArray[0];
-                    double num2 = point.Y;
-                    e.Insert(num1, new Point(y, num2));
+                    double startY = point.Y;
+                    e.Insert(insertIndex, new Point(y, startY));
                 }
                 point = pathPointArray.Last();
                 if (!MathUtils.IsEqual(point.X, 0, 1E-10))
@@ -89,8 +89,8 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
                     IList<Point> e = pathPointArray;
                     double y = 0;
                     point = pathPointArray.Last();
-                    double num = point.Y;
-                    e.Add(new Point(y, num));
+                    double endY = point.Y;
+                    e.Add(new Point(y, endY));
                 }
                 // Only X is scaled, e.g. (0.5, 3) with strScale 4 becomes (2, 3); Y stays the
                 // section coordinate.
@@ -187,8 +187,8 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
                                 X = point3.X + (point - point3).X / count * i,
                                 Y = point3.Y + (point - point3).Y / count * i
                             };
-                            double num = point5.X;
-                            Scene2DUtils.CreateLineStrip(new Point(sectZ * polygon.Strains.EpsyTop(y), point4.Y), new Point(sectZ * polygon.Strains.EpsyTop(num), point5.Y), ref region2D);
+                            double nextX = point5.X;
+                            Scene2DUtils.CreateLineStrip(new Point(sectZ * polygon.Strains.EpsyTop(y), point4.Y), new Point(sectZ * polygon.Strains.EpsyTop(nextX), point5.Y), ref region2D);
                         }
                     }
                     else
