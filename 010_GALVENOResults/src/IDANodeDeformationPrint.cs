@@ -169,17 +169,17 @@ namespace GALVENO.Results
 
         #region IResultsComparer Members
 
-        bool IResultsComparer.IsBigger(IExtremeItem item1, object obj1, IExtremeItem item2, object obj2)
+        bool IResultsComparer.IsBigger(IExtremeItem item1, object value1, IExtremeItem item2, object value2)
         {
 
-            return base.IsBigger(item1, obj1, item2, obj2);
+            return base.IsBigger(item1, value1, item2, value2);
 
         }
 
-        bool IResultsComparer.IsSmaller(IExtremeItem item1, object obj1, IExtremeItem item2, object obj2)
+        bool IResultsComparer.IsSmaller(IExtremeItem item1, object value1, IExtremeItem item2, object value2)
         {
 
-            return base.IsSmaller(item1, obj1, item2, obj2);
+            return base.IsSmaller(item1, value1, item2, value2);
 
         }
 

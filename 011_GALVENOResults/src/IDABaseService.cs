@@ -60,14 +60,14 @@ namespace GALVENO.Results
 		/// (InxProperty -1, the section modes) by its value of the biggest magnitude, as
 		/// ExtremeSelectionList reads it.
 		/// </summary>
-		public virtual bool IsBigger(IExtremeItem item1, object obj1, IExtremeItem item2, object obj2)
+		public virtual bool IsBigger(IExtremeItem item1, object value1, IExtremeItem item2, object value2)
 		{
-			return ValueAt(item1, obj1) > ValueAt(item2, obj2);
+			return ValueAt(item1, value1) > ValueAt(item2, value2);
 		}
 
-		public virtual bool IsSmaller(IExtremeItem item1, object obj1, IExtremeItem item2, object obj2)
+		public virtual bool IsSmaller(IExtremeItem item1, object value1, IExtremeItem item2, object value2)
 		{
-			return ValueAt(item1, obj1) < ValueAt(item2, obj2);
+			return ValueAt(item1, value1) < ValueAt(item2, value2);
 		}
 
 		protected static double ValueAt(IExtremeItem item, object obj)

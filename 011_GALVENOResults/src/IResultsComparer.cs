@@ -6,8 +6,8 @@ namespace GALVENO.Results
 	/// </summary>
 	public interface IResultsComparer
 	{
-		bool IsBigger(IExtremeItem item1, object obj1, IExtremeItem item2, object obj2);
+		bool IsBigger(IExtremeItem item1, object value1, IExtremeItem item2, object value2);
 
-		bool IsSmaller(IExtremeItem item1, object obj1, IExtremeItem item2, object obj2);
+		bool IsSmaller(IExtremeItem item1, object value1, IExtremeItem item2, object value2);
 	}
 }
