@@ -181,11 +181,11 @@ namespace GALVENO.Results
             for (var i = 0; i < numbers; ++i)
             {
                 writer.Read(buff, offs, 3);
-                var num1 = buff[0].AsInt();
+                var recordNumber = buff[0].AsInt();
                 offs += 8;
                 // The position now points at the second long of the matching record, so the write
                 // below overwrites that record's last two longs and keeps its number.
-                if (num1 == number)
+                if (recordNumber == number)
                 {
                     var fem1dfile = new FileSeekFemElem1D
                     {
