@@ -126,9 +126,9 @@ namespace GALVENO.Results.Presenter
       MaxValueR = 0.0d;
       foreach (KeyValuePair<int, float[]> pointReaction in PointReactions)
       {
-        double num = (double)pointReaction.Value[2];
-        MinValueR = num < MinValueR ? num : MinValueR;
-        MaxValueR = num > MaxValueR ? num : MaxValueR;
+        double reactionZ = (double)pointReaction.Value[2];
+        MinValueR = reactionZ < MinValueR ? reactionZ : MinValueR;
+        MaxValueR = reactionZ > MaxValueR ? reactionZ : MaxValueR;
       }
     }
 
@@ -177,49 +177,49 @@ namespace GALVENO.Results.Presenter
     /// </summary>
     public void GetIsobandsCheckValuesEffArea(IList<double> values)
     {
-      double num1 = LimitEffectiveAreaStress100Per * 1.5;
-      double num2 = MinValue < 0.0 ? MinValue : 0.0;
-      double num3 = MaxValue > num1 ? MaxValue : num1;
-      double num4 = LimitEffectiveAreaStress100Per * WarnCheckLevel;
-      double num5 = LimitEffectiveAreaStress100Per * OptimalCheckLevel;
+      double minUpperBound = LimitEffectiveAreaStress100Per * 1.5;
+      double lowerBound = MinValue < 0.0 ? MinValue : 0.0;
+      double upperBound = MaxValue > minUpperBound ? MaxValue : minUpperBound;
+      double warnStress = LimitEffectiveAreaStress100Per * WarnCheckLevel;
+      double optimalStress = LimitEffectiveAreaStress100Per * OptimalCheckLevel;
       // These ranges are checked in order; at most one matches because the bounds do not overlap,
       // provided OptimalCheckLevel is not above WarnCheckLevel.
-      if (EffectiveAreaStress < num5)
+      if (EffectiveAreaStress < optimalStress)
       {
         values.Clear();
         values.Add(0.0);
-        values.Add(num3);
-        values.Add(num3);
-        values.Add(num3);
-        values.Add(num3);
+        values.Add(upperBound);
+        values.Add(upperBound);
+        values.Add(upperBound);
+        values.Add(upperBound);
       }
-      if (num5 <= EffectiveAreaStress && EffectiveAreaStress < num4)
+      if (optimalStress <= EffectiveAreaStress && EffectiveAreaStress < warnStress)
       {
         values.Clear();
-        values.Add(num2);
+        values.Add(lowerBound);
         values.Add(LimitEffectiveAreaStress);
-        values.Add(num3);
-        values.Add(num3);
-        values.Add(num3);
+        values.Add(upperBound);
+        values.Add(upperBound);
+        values.Add(upperBound);
       }
-      if (num4 <= EffectiveAreaStress && EffectiveAreaStress <= LimitEffectiveAreaStress100Per)
+      if (warnStress <= EffectiveAreaStress && EffectiveAreaStress <= LimitEffectiveAreaStress100Per)
       {
         values.Clear();
-        values.Add(num2);
+        values.Add(lowerBound);
         values.Add(LimitEffectiveAreaStress);
         values.Add(LimitEffectiveAreaStress);
-        values.Add(num3);
-        values.Add(num3);
+        values.Add(upperBound);
+        values.Add(upperBound);
       }
 
       if (LimitEffectiveAreaStress100Per < EffectiveAreaStress)
       {
         values.Clear();
-        values.Add(num2);
+        values.Add(lowerBound);
         values.Add(LimitEffectiveAreaStress);
         values.Add(LimitEffectiveAreaStress);
         values.Add(LimitEffectiveAreaStress);
-        values.Add(num3);
+        values.Add(upperBound);
       }
     }
 
@@ -229,19 +229,19 @@ namespace GALVENO.Results.Presenter
       // only filled in PlasticityReduce mode and is not cleared first.
       if (this.ResultsSettings.ActResultsProp.magnitude == 0)
       {
-        double num1 = LimitPlasticStrain;
+        double strainLimit = LimitPlasticStrain;
         double minValue = MinValue;
-        double num3 = WarnPlasticStrain;
+        double warnStrain = WarnPlasticStrain;
         // The top band reaches at least ten times the strain limit, e.g. limit 0.05 gives 0.5.
-        double num4 = num1 * 10.0;
-        double num5 = MaxValue > num4 ? MaxValue : num4;
+        double minTopStrain = strainLimit * 10.0;
+        double topStrain = MaxValue > minTopStrain ? MaxValue : minTopStrain;
         if (ResultsSettings.ResultsSettingsGlobal.PlasticityMode == PlasticityMode.PlasticityReduce)
         {
           values.Add(0.0);
           values.Add(minValue);
-          values.Add(num3);
-          values.Add(num1);
-          values.Add(num5);
+          values.Add(warnStrain);
+          values.Add(strainLimit);
+          values.Add(topStrain);
           return;
         }
       }
@@ -249,17 +249,17 @@ namespace GALVENO.Results.Presenter
       {
         // Fixed stress reference in Pa; LimitEqStress scales it for the second threshold and 1.5
         // times it sets the minimum top band.
-        double num1 = 235000000.0;
-        double num2 = num1 * LimitEqStress;
-        double num3 = num1 * 1.5;
-        double num4 = MaxValue > num3 ? MaxValue : num3;
+        double referenceStress = 235000000.0;
+        double limitStress = referenceStress * LimitEqStress;
+        double minTopStress = referenceStress * 1.5;
+        double topStress = MaxValue > minTopStress ? MaxValue : minTopStress;
         if (ResultsSettings.ResultsSettingsGlobal.PlasticityMode != PlasticityMode.PlasticityReduce)
           return;
         values.Add(0.0);
-        values.Add(num2);
-        values.Add(num1);
-        values.Add(num1);
-        values.Add(num4);
+        values.Add(limitStress);
+        values.Add(referenceStress);
+        values.Add(referenceStress);
+        values.Add(topStress);
       }
     }
     /// <summary>
@@ -270,29 +270,29 @@ namespace GALVENO.Results.Presenter
     {
       if (NodesDxyz == null)
         return;
-      double num1 = 0.01;
-      double num2 = 0.0;
+      double targetLength = 0.01;
+      double maxLength = 0.0;
 
       IPoint3D point3D1;
       foreach (KeyValuePair<int, IPoint3D> keyValuePair in NodesDxyz)
       {
         KeyValuePair<int, IPoint3D> val = keyValuePair;
-        double num3 = Math.Sqrt(Math.Pow(val.Value.X, 2.0) + Math.Pow(val.Value.Y, 2.0) + Math.Pow(val.Value.Z, 2.0));
-        num2 = num3 > num2 ? num3 : num2;
+        double displacementLength = Math.Sqrt(Math.Pow(val.Value.X, 2.0) + Math.Pow(val.Value.Y, 2.0) + Math.Pow(val.Value.Z, 2.0));
+        maxLength = displacementLength > maxLength ? displacementLength : maxLength;
       }
-      double num4 = 1.0;
+      double scaleFactor = 1.0;
       // Below 1E-07 the factor stays 1 so near-zero displacements are not divided by almost
       // nothing.
-      if (num2 > 1E-07)
-        num4 = num1 / num2;
+      if (maxLength > 1E-07)
+        scaleFactor = targetLength / maxLength;
       foreach (KeyValuePair<int, IPoint3D> keyValuePair in NodesDxyz)
       {
         point3D1 = keyValuePair.Value;
-        point3D1.X *= num4;
+        point3D1.X *= scaleFactor;
         point3D1 = keyValuePair.Value;
-        point3D1.Y *= num4;
+        point3D1.Y *= scaleFactor;
         point3D1 = keyValuePair.Value;
-        point3D1.Z *= num4;
+        point3D1.Z *= scaleFactor;
       }
     }
 
@@ -309,9 +309,9 @@ namespace GALVENO.Results.Presenter
         foreach (KeyValuePair<int, IPoint3D> keyValuePair in NodesDxyz)
         {
           KeyValuePair<int, IPoint3D> val = keyValuePair;
-          double num = Math.Sqrt(Math.Pow(val.Value.X, 2.0) + Math.Pow(val.Value.Y, 2.0) + Math.Pow(val.Value.Z, 2.0));
-          MinValue = num < MinValue ? num : MinValue;
-          MaxValue = num > MaxValue ? num : MaxValue;
+          double displacementLength = Math.Sqrt(Math.Pow(val.Value.X, 2.0) + Math.Pow(val.Value.Y, 2.0) + Math.Pow(val.Value.Z, 2.0));
+          MinValue = displacementLength < MinValue ? displacementLength : MinValue;
+          MaxValue = displacementLength > MaxValue ? displacementLength : MaxValue;
         }
       }
     }
@@ -382,15 +382,15 @@ namespace GALVENO.Results.Presenter
             else if (resultsProvider.ResultsSettings.ResultsSettingsGlobal.TypeExtremeMinMax == TypeExtremeMinMax.Minimum)
             {
               float? nullable4 = nullable3;
-              double num = (double)results[resultsProvider.ResultsSettings.ActResultsProp.magnitude];
-              if ((double)nullable4.GetValueOrDefault() > num & nullable4.HasValue)
+              double valueForMin = (double)results[resultsProvider.ResultsSettings.ActResultsProp.magnitude];
+              if ((double)nullable4.GetValueOrDefault() > valueForMin & nullable4.HasValue)
                 nullable3 = new float?(results[resultsProvider.ResultsSettings.ActResultsProp.magnitude]);
             }
             else
             {
               float? nullable4 = nullable3;
-              double num = (double)results[resultsProvider.ResultsSettings.ActResultsProp.magnitude];
-              if ((double)nullable4.GetValueOrDefault() < num & nullable4.HasValue)
+              double valueForMax = (double)results[resultsProvider.ResultsSettings.ActResultsProp.magnitude];
+              if ((double)nullable4.GetValueOrDefault() < valueForMax & nullable4.HasValue)
                 nullable3 = new float?(results[resultsProvider.ResultsSettings.ActResultsProp.magnitude]);
             }
           }
@@ -417,12 +417,12 @@ namespace GALVENO.Results.Presenter
           else if (nullable3.HasValue)
           {
             float? nullable4 = nullable2;
-            float num1 = nullable3.Value;
-            if ((double)nullable4.GetValueOrDefault() > (double)num1 & nullable4.HasValue)
+            float valueForMin = nullable3.Value;
+            if ((double)nullable4.GetValueOrDefault() > (double)valueForMin & nullable4.HasValue)
               nullable2 = new float?(nullable3.Value);
             nullable4 = nullable1;
-            float num2 = nullable3.Value;
-            if ((double)nullable4.GetValueOrDefault() < (double)num2 & nullable4.HasValue)
+            float valueForMax = nullable3.Value;
+            if ((double)nullable4.GetValueOrDefault() < (double)valueForMax & nullable4.HasValue)
               nullable1 = new float?(nullable3.Value);
           }
 
@@ -458,12 +458,12 @@ namespace GALVENO.Results.Presenter
           else if (nullable3.HasValue)
           {
             float? nullable4 = nullable2;
-            float num1 = nullable3.Value;
-            if ((double)nullable4.GetValueOrDefault() > (double)num1 & nullable4.HasValue)
+            float valueForMin = nullable3.Value;
+            if ((double)nullable4.GetValueOrDefault() > (double)valueForMin & nullable4.HasValue)
               nullable2 = new float?(nullable3.Value);
             nullable4 = nullable1;
-            float num2 = nullable3.Value;
-            if ((double)nullable4.GetValueOrDefault() < (double)num2 & nullable4.HasValue)
+            float valueForMax = nullable3.Value;
+            if ((double)nullable4.GetValueOrDefault() < (double)valueForMax & nullable4.HasValue)
               nullable1 = new float?(nullable3.Value);
           }
         }
@@ -534,15 +534,15 @@ namespace GALVENO.Results.Presenter
             else if (resultsProvider.ResultsSettings.ResultsSettingsGlobal.TypeExtremeMinMax == TypeExtremeMinMax.Minimum)
             {
               float? nullable4 = nullable3;
-              double num = (double)results[resultsProvider.ResultsSettings.ActResultsProp.magnitude];
-              if ((double)nullable4.GetValueOrDefault() > num & nullable4.HasValue)
+              double valueForMin = (double)results[resultsProvider.ResultsSettings.ActResultsProp.magnitude];
+              if ((double)nullable4.GetValueOrDefault() > valueForMin & nullable4.HasValue)
                 nullable3 = new float?(results[resultsProvider.ResultsSettings.ActResultsProp.magnitude]);
             }
             else
             {
               float? nullable4 = nullable3;
-              double num = (double)results[resultsProvider.ResultsSettings.ActResultsProp.magnitude];
-              if ((double)nullable4.GetValueOrDefault() < num & nullable4.HasValue)
+              double valueForMax = (double)results[resultsProvider.ResultsSettings.ActResultsProp.magnitude];
+              if ((double)nullable4.GetValueOrDefault() < valueForMax & nullable4.HasValue)
                 nullable3 = new float?(results[resultsProvider.ResultsSettings.ActResultsProp.magnitude]);
             }
             if (resultsProvider.ResultsSettings.ResultsSettingsGlobal.Location == Results2DLocation.ElementCorner)
@@ -617,8 +617,8 @@ namespace GALVENO.Results.Presenter
           else
           {
             float? nullable = min;
-            float num = minMax;
-            if ((double)nullable.GetValueOrDefault() > (double)num & nullable.HasValue)
+            float valueForMin = minMax;
+            if ((double)nullable.GetValueOrDefault() > (double)valueForMin & nullable.HasValue)
               min = new float?(minMax);
           }
         }
@@ -629,8 +629,8 @@ namespace GALVENO.Results.Presenter
         else
         {
           float? nullable = max;
-          float num2 = minMax;
-          if ((double)nullable.GetValueOrDefault() >= (double)num2 || !nullable.HasValue)
+          float valueForMax = minMax;
+          if ((double)nullable.GetValueOrDefault() >= (double)valueForMax || !nullable.HasValue)
             return;
           max = new float?(minMax);
         }
@@ -643,12 +643,12 @@ namespace GALVENO.Results.Presenter
       else
       {
         float? nullable1 = min;
-        float num1 = minMax;
-        if ((double)nullable1.GetValueOrDefault() > (double)num1 & nullable1.HasValue)
+        float valueForMin = minMax;
+        if ((double)nullable1.GetValueOrDefault() > (double)valueForMin & nullable1.HasValue)
           min = new float?(minMax);
         nullable1 = max;
-        float num2 = minMax;
-        if ((double)nullable1.GetValueOrDefault() >= (double)num2 || !nullable1.HasValue)
+        float valueForMax = minMax;
+        if ((double)nullable1.GetValueOrDefault() >= (double)valueForMax || !nullable1.HasValue)
           return;
         max = new float?(minMax);
       }
