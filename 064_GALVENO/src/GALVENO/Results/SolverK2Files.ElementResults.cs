@@ -21,7 +21,7 @@ namespace GALVENO.Results
 			{
 				// The seek is a byte offset, while forces2DValues is indexed per 4-byte float, so
 				// it is divided by 4. For example, a seek of 96 gives index 24.
-				int num = InstanceHolder129.Get(value.Seek) / 4;
+				int valueIndex = InstanceHolder129.Get(value.Seek) / 4;
 				for (int i = 0; i < value.NumNode; i++)
 				{
 					SolverK2Files.DeformationRecord item = new SolverK2Files.DeformationRecord(8 * InstanceHolder031.Get(this));
@@ -29,18 +29,18 @@ namespace GALVENO.Results
 					ElementIdAssigner.Invoke(item, Element1DIdResolver.Invoke(theFemElem));
 					for (int j = 0; j < InstanceHolder031.Get(this); j++)
 					{
-						int num2 = j * 8;
-						// num is never reset, so the block must hold 8 values per load case for
+						int valueOffset = j * 8;
+						// valueIndex is never reset, so the block must hold 8 values per load case for
 						// node 0, then node 1, and so on. With 2 load cases, node 1 starts 16
 						// floats after node 0.
-						item.Values[num2] = forces2DValues[num++];
-						item.Values[num2 + 1] = forces2DValues[num++];
-						item.Values[num2 + 2] = forces2DValues[num++];
-						item.Values[num2 + 3] = forces2DValues[num++];
-						item.Values[num2 + 4] = forces2DValues[num++];
-						item.Values[num2 + 5] = forces2DValues[num++];
-						item.Values[num2 + 6] = forces2DValues[num++];
-						item.Values[num2 + 7] = forces2DValues[num++];
+						item.Values[valueOffset] = forces2DValues[valueIndex++];
+						item.Values[valueOffset + 1] = forces2DValues[valueIndex++];
+						item.Values[valueOffset + 2] = forces2DValues[valueIndex++];
+						item.Values[valueOffset + 3] = forces2DValues[valueIndex++];
+						item.Values[valueOffset + 4] = forces2DValues[valueIndex++];
+						item.Values[valueOffset + 5] = forces2DValues[valueIndex++];
+						item.Values[valueOffset + 6] = forces2DValues[valueIndex++];
+						item.Values[valueOffset + 7] = forces2DValues[valueIndex++];
 					}
 					InstanceHolder0262.Invoke(list, item);
 				}
@@ -52,15 +52,15 @@ namespace GALVENO.Results
 					int j = 0;
 					while (j < InstanceHolder031.Get(this))
 					{
-						int num3 = j * 8;
-						femElemDisplacementResults.Values[num3] = 0f;
-						femElemDisplacementResults.Values[num3 + 1] = 0f;
-						femElemDisplacementResults.Values[num3 + 2] = 0f;
-						femElemDisplacementResults.Values[num3 + 3] = 0f;
-						femElemDisplacementResults.Values[num3 + 4] = 0f;
-						femElemDisplacementResults.Values[num3 + 5] = 0f;
-						femElemDisplacementResults.Values[num3 + 6] = 0f;
-						femElemDisplacementResults.Values[num3 + 7] = 0f;
+						int valueOffset = j * 8;
+						femElemDisplacementResults.Values[valueOffset] = 0f;
+						femElemDisplacementResults.Values[valueOffset + 1] = 0f;
+						femElemDisplacementResults.Values[valueOffset + 2] = 0f;
+						femElemDisplacementResults.Values[valueOffset + 3] = 0f;
+						femElemDisplacementResults.Values[valueOffset + 4] = 0f;
+						femElemDisplacementResults.Values[valueOffset + 5] = 0f;
+						femElemDisplacementResults.Values[valueOffset + 6] = 0f;
+						femElemDisplacementResults.Values[valueOffset + 7] = 0f;
 						j++;
 					}
 					// Node id 0 marks the padded corner; the element id is still set so the record
@@ -84,47 +84,47 @@ namespace GALVENO.Results
 			if (InstanceHolder105.Invoke(stress2DSeekTable, Element1DIdResolver.Invoke(theFemElem), ref value))
 			{
 				int iseek = InstanceHolder129.Get(value.Seek);
-				for (int num2 = 0; num2 < value.NumNode; num2++)
+				for (int nodeIndex = 0; nodeIndex < value.NumNode; nodeIndex++)
 				{
 					float[] array = new float[8 * InstanceHolder031.Get(this)];
 					SolverK2Files.DeformationRecord item = new SolverK2Files.DeformationRecord(8 * InstanceHolder031.Get(this));
-					NodeIdAssigner.Invoke(item, NodeIdAtResolver.Invoke(theFemElem, num2));
+					NodeIdAssigner.Invoke(item, NodeIdAtResolver.Invoke(theFemElem, nodeIndex));
 					ElementIdAssigner.Invoke(item, Element1DIdResolver.Invoke(theFemElem));
 					for (int i = 0; i < InstanceHolder031.Get(this); i++)
 					{
-						int num3 = InstanceHolder39.Invoke(filer06, array, iseek, 8);
+						int readCount = InstanceHolder39.Invoke(filer06, array, iseek, 8);
 						// Each read takes 8 floats, so the file offset moves 32 bytes per load
 						// case. Records for consecutive load cases and nodes are read back to
 						// back.
 						iseek += 4 * 8;
-						int num4 = i * 8;
-						item.Values[num4] = array[0];
-						item.Values[num4 + 1] = array[1];
-						item.Values[num4 + 2] = array[2];
-						item.Values[num4 + 3] = array[3];
-						item.Values[num4 + 4] = array[4];
-						item.Values[num4 + 5] = array[5];
-						item.Values[num4 + 6] = array[6];
-						item.Values[num4 + 7] = array[7];
+						int valueOffset = i * 8;
+						item.Values[valueOffset] = array[0];
+						item.Values[valueOffset + 1] = array[1];
+						item.Values[valueOffset + 2] = array[2];
+						item.Values[valueOffset + 3] = array[3];
+						item.Values[valueOffset + 4] = array[4];
+						item.Values[valueOffset + 5] = array[5];
+						item.Values[valueOffset + 6] = array[6];
+						item.Values[valueOffset + 7] = array[7];
 					}
 					InstanceHolder0262.Invoke(list, item);
 				}
 				if (value.NumNode == 3)
 				{
 					SolverK2Files.DeformationRecord femElemDisplacementResults = new SolverK2Files.DeformationRecord(8 * InstanceHolder031.Get(this));
-					int num4 = 0;
-					while (num4 < InstanceHolder031.Get(this))
+					int loadCase = 0;
+					while (loadCase < InstanceHolder031.Get(this))
 					{
-						int num5 = num4 * 8;
-						femElemDisplacementResults.Values[num5] = 0f;
-						femElemDisplacementResults.Values[num5 + 1] = 0f;
-						femElemDisplacementResults.Values[num5 + 2] = 0f;
-						femElemDisplacementResults.Values[num5 + 3] = 0f;
-						femElemDisplacementResults.Values[num5 + 4] = 0f;
-						femElemDisplacementResults.Values[num5 + 5] = 0f;
-						femElemDisplacementResults.Values[num5 + 6] = 0f;
-						femElemDisplacementResults.Values[num5 + 7] = 0f;
-						num4++;
+						int valueOffset = loadCase * 8;
+						femElemDisplacementResults.Values[valueOffset] = 0f;
+						femElemDisplacementResults.Values[valueOffset + 1] = 0f;
+						femElemDisplacementResults.Values[valueOffset + 2] = 0f;
+						femElemDisplacementResults.Values[valueOffset + 3] = 0f;
+						femElemDisplacementResults.Values[valueOffset + 4] = 0f;
+						femElemDisplacementResults.Values[valueOffset + 5] = 0f;
+						femElemDisplacementResults.Values[valueOffset + 6] = 0f;
+						femElemDisplacementResults.Values[valueOffset + 7] = 0f;
+						loadCase++;
 					}
 					NodeIdAssigner.Invoke(femElemDisplacementResults, 0);
 					ElementIdAssigner.Invoke(femElemDisplacementResults, Element1DIdResolver.Invoke(theFemElem));
@@ -153,12 +153,12 @@ namespace GALVENO.Results
 					ElementIdAssigner.Invoke(item, Element1DIdResolver.Invoke(theFemElem));
 					for (int j = 0; j < InstanceHolder031.Get(this); j++)
 					{
-						int num2 = InstanceHolder39.Invoke(filer20, array, iseek, 2);
+						int readCount = InstanceHolder39.Invoke(filer20, array, iseek, 2);
 						// Two floats per load case, so the offset moves 8 bytes.
 						iseek += 4 * 2;
-						int num3 = j * 2;
-						item.Values[num3] = array[0];
-						item.Values[num3 + 1] = array[1];
+						int valueOffset = j * 2;
+						item.Values[valueOffset] = array[0];
+						item.Values[valueOffset + 1] = array[1];
 					}
 					InstanceHolder0262.Invoke(list, item);
 				}
@@ -168,9 +168,9 @@ namespace GALVENO.Results
 					int j = 0;
 					while (j < InstanceHolder031.Get(this))
 					{
-						int num3 = j * 2;
-						femElemDisplacementResults.Values[num3] = 0f;
-						femElemDisplacementResults.Values[num3 + 1] = 0f;
+						int valueOffset = j * 2;
+						femElemDisplacementResults.Values[valueOffset] = 0f;
+						femElemDisplacementResults.Values[valueOffset + 1] = 0f;
 						j++;
 					}
 					NodeIdAssigner.Invoke(femElemDisplacementResults, 0);
@@ -186,26 +186,26 @@ namespace GALVENO.Results
 			// Spring results are looked up per node id, not per element id. A node missing from
 			// contactStressSeekTable yields no record, and nothing is padded here.
 			IList<SolverK2Files.DeformationRecord> list = EntryListFactory.Get();
-			List<int> list2 = IntListFactory.Get();
-			KestrelHolder.Invoke(list2, FirstNodeResolver.Invoke(theFemElem));
-			KestrelHolder.Invoke(list2, InstanceHolder1062.Invoke(theFemElem));
-			KestrelHolder.Invoke(list2, ThirdNodeResolver.Invoke(theFemElem));
-			IList<int> list3 = list2;
+			List<int> nodeIdList = IntListFactory.Get();
+			KestrelHolder.Invoke(nodeIdList, FirstNodeResolver.Invoke(theFemElem));
+			KestrelHolder.Invoke(nodeIdList, InstanceHolder1062.Invoke(theFemElem));
+			KestrelHolder.Invoke(nodeIdList, ThirdNodeResolver.Invoke(theFemElem));
+			IList<int> nodeIds = nodeIdList;
 			// The extra node is added only when this check holds, so the list holds three or four
 			// node ids.
 			if (InstanceHolder40.Invoke(theFemElem))
 			{
-				InstanceHolder055.Invoke(list3, InstanceHolder007.Invoke(theFemElem));
+				InstanceHolder055.Invoke(nodeIds, InstanceHolder007.Invoke(theFemElem));
 			}
-			IEnumerator<int> enumerator = InstanceHolder0922.Invoke(list3);
+			IEnumerator<int> enumerator = InstanceHolder0922.Invoke(nodeIds);
 			try
 			{
 				while (EnumeratorAdvancer.Invoke(enumerator))
 				{
-					int num = InstanceHolder14.Invoke(enumerator);
+					int nodeId = InstanceHolder14.Invoke(enumerator);
 					FileSeekFemElem2D value;
 					value = default(FileSeekFemElem2D);
-					if (InstanceHolder105.Invoke(contactStressSeekTable, num, ref value))
+					if (InstanceHolder105.Invoke(contactStressSeekTable, nodeId, ref value))
 					{
 						int iseek = InstanceHolder129.Get(value.Seek);
 						float[] array = new float[2 * InstanceHolder031.Get(this)];
@@ -213,16 +213,16 @@ namespace GALVENO.Results
 						int j = 0;
 						while (j < InstanceHolder031.Get(this))
 						{
-							int num2 = InstanceHolder39.Invoke(filer16, array, iseek, 2);
+							int readCount = InstanceHolder39.Invoke(filer16, array, iseek, 2);
 							iseek += 8;
-							int num3 = j * 2;
+							int valueOffset = j * 2;
 							// The first component is stored with its sign flipped; the second is
 							// kept as read.
-							femElemDisplacementResults.Values[num3] = -array[0];
-							femElemDisplacementResults.Values[num3 + 1] = array[1];
+							femElemDisplacementResults.Values[valueOffset] = -array[0];
+							femElemDisplacementResults.Values[valueOffset + 1] = array[1];
 							j++;
 						}
-						NodeIdAssigner.Invoke(femElemDisplacementResults, num);
+						NodeIdAssigner.Invoke(femElemDisplacementResults, nodeId);
 						// Element id 0 is stored because these records are keyed by node.
 						ElementIdAssigner.Invoke(femElemDisplacementResults, 0);
 						InstanceHolder0262.Invoke(list, femElemDisplacementResults);
@@ -258,10 +258,10 @@ namespace GALVENO.Results
 					ElementIdAssigner.Invoke(item, Element1DIdResolver.Invoke(theFemElem));
 					for (int j = 0; j < InstanceHolder031.Get(this); j++)
 					{
-						int num2 = InstanceHolder39.Invoke(filer10, array, iseek, 3);
+						int readCount = InstanceHolder39.Invoke(filer10, array, iseek, 3);
 						// Three floats per load case, so the offset moves 12 bytes.
 						iseek += 4 * 3;
-						int num3 = j * 3;
+						int valueOffset = j * 3;
 						// A positive first value is clamped to zero before negation, so the stored
 						// first value is never positive read back as negative. For example, -3.5
 						// is stored as 3.5 and 2.0 is stored as zero.
@@ -269,9 +269,9 @@ namespace GALVENO.Results
 						{
 							array[0] = 0f;
 						}
-						item.Values[num3] = -array[0];
-						item.Values[num3 + 1] = array[1];
-						item.Values[num3 + 2] = array[2];
+						item.Values[valueOffset] = -array[0];
+						item.Values[valueOffset + 1] = array[1];
+						item.Values[valueOffset + 2] = array[2];
 					}
 					InstanceHolder0262.Invoke(list, item);
 				}
@@ -281,10 +281,10 @@ namespace GALVENO.Results
 					int j = 0;
 					while (j < InstanceHolder031.Get(this))
 					{
-						int num3 = j * 3;
-						femElemDisplacementResults.Values[num3] = 0f;
-						femElemDisplacementResults.Values[num3 + 1] = 0f;
-						femElemDisplacementResults.Values[num3 + 2] = 0f;
+						int valueOffset = j * 3;
+						femElemDisplacementResults.Values[valueOffset] = 0f;
+						femElemDisplacementResults.Values[valueOffset + 1] = 0f;
+						femElemDisplacementResults.Values[valueOffset + 2] = 0f;
 						j++;
 					}
 					NodeIdAssigner.Invoke(femElemDisplacementResults, 0);
@@ -302,7 +302,7 @@ namespace GALVENO.Results
 		private void ReadResultBlock(TypeResults typeEstructural, ResObjectSelectItem theObject, int iniRegister, int wantedSize, ref float[] allData)
 		{
 			int value = IndexLookup.Get(this, typeEstructural, theObject);
-			int num = ReadElementCount();
+			int elementCount = ReadElementCount();
 			int iseek = GetSeekValue(SelectItemIdResolver.Invoke(theObject), typeEstructural);
 			switch (typeEstructural)
 			{
@@ -313,12 +313,12 @@ namespace GALVENO.Results
 				// the read starts at the table seek. Otherwise it starts at the file's current
 				// position. For example, 2 elements and a size of 3 give 39, which covers a
 				// request of 36.
-				if ((num * 6 + 1) * value >= iniRegister)
+				if ((elementCount * 6 + 1) * value >= iniRegister)
 				{
-					bool num2 = InstanceHolder0882.Invoke(filer03, allData, iseek, iniRegister);
+					bool stressRead = InstanceHolder0882.Invoke(filer03, allData, iseek, iniRegister);
 					if (value != wantedSize)
 					{
-						int num3 = ReadValueForType(SelectItemIdResolver.Invoke(theObject), typeEstructural, iseek, wantedSize);
+						int stressValue = ReadValueForType(SelectItemIdResolver.Invoke(theObject), typeEstructural, iseek, wantedSize);
 					}
 				}
 				else
@@ -326,19 +326,19 @@ namespace GALVENO.Results
 					// The position is captured before the read, so ReadValueForType gets the
 					// offset where this block began.
 					long rtpos = ArborHolder.Invoke(filer03);
-					bool num4 = InstanceHolder0882.Invoke(filer03, allData, (int)ArborHolder.Invoke(filer03), iniRegister);
-					int num5 = ReadValueForType(SelectItemIdResolver.Invoke(theObject), typeEstructural, rtpos, wantedSize);
+					bool stressReadAtPosition = InstanceHolder0882.Invoke(filer03, allData, (int)ArborHolder.Invoke(filer03), iniRegister);
+					int stressValueAtPosition = ReadValueForType(SelectItemIdResolver.Invoke(theObject), typeEstructural, rtpos, wantedSize);
 				}
 				return;
 			case TypeResults.NODAL_TEMPERATURE:
 			{
-				bool num6 = InstanceHolder0882.Invoke(filer04, allData, iseek, iniRegister);
+				bool temperatureRead = InstanceHolder0882.Invoke(filer04, allData, iseek, iniRegister);
 				return;
 			}
 			case TypeResults.MEMBRANE_FORCE:
 			case TypeResults.RESULTANT_MOMENTUM:
 			{
-				bool num8 = InstanceHolder0882.Invoke(filer02, allData, iseek, iniRegister);
+				bool forceRead = InstanceHolder0882.Invoke(filer02, allData, iseek, iniRegister);
 				return;
 			}
 			}
@@ -357,15 +357,15 @@ namespace GALVENO.Results
 			default:
 				return;
 			case TypeResults.MEMBRANE_STRESS:
-				int num = InstanceHolder39.Invoke(filer03, allData, seek, iniRegister);
+				int stressReadCount = InstanceHolder39.Invoke(filer03, allData, seek, iniRegister);
 				return;
 			case TypeResults.NODAL_TEMPERATURE:
-				int num2 = InstanceHolder39.Invoke(filer04, allData, seek, iniRegister);
+				int temperatureReadCount = InstanceHolder39.Invoke(filer04, allData, seek, iniRegister);
 				return;
 			case TypeResults.MEMBRANE_FORCE:
 			case TypeResults.RESULTANT_MOMENTUM:
 				{
-					int num3 = InstanceHolder39.Invoke(filer02, allData, seek, iniRegister);
+					int forceReadCount = InstanceHolder39.Invoke(filer02, allData, seek, iniRegister);
 					return;
 				}
 			// These two types fall through to the same read from filer02 as membrane force.
@@ -373,7 +373,7 @@ namespace GALVENO.Results
 			case TypeResults.BENDING_MOMENT_AND_TORSION:
 				break;
 			}
-			int num4 = InstanceHolder39.Invoke(filer02, allData, seek, iniRegister);
+			int readCount = InstanceHolder39.Invoke(filer02, allData, seek, iniRegister);
 		}
 	}
 }
