@@ -9,7 +9,7 @@ namespace SyneLin.Connections.Data
 		Welded,
 		NotConnected,
 
-		// Values that files of another version name (AddDimLines.5, AddDimLines.6, AddDimLines.7): appended, so stored numbers keep theirs
+		// Values that files of another version name (AddDimLines.SpliceStub, AddDimLines.EndPlateStiffener, AddDimLines.TongueGeneralPlate): appended, so stored numbers keep theirs
 		Anchored = 3,
 		Beam = 4,
 		BetweenBothSides = 5,

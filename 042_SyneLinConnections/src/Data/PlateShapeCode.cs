@@ -24,7 +24,7 @@ namespace SyneLin.Connections.Data
 
         OwnerShape = 0b_0100_0000,
 
-        // Values that files of another version name (AddDimLines.7, AddDimLines.8): appended, so stored numbers keep theirs.
+        // Values that files of another version name (AddDimLines.TongueGeneralPlate, AddDimLines.WidenerRib): appended, so stored numbers keep theirs.
         BaseRectangular = 0x80,
         DoubleTriangle = 0x100,
         Trapez = 0x200,

@@ -15,7 +15,7 @@ namespace SyneLin.Connections.Data
         Center = 0x0000004,
         Custom = 0x00000008,
 
-        // Values that files of another version name (AddDimLines, AddDimLines.2, AddDimLines.7, AddDimLines.8): appended, so stored numbers keep theirs.
+        // Values that files of another version name (AddDimLines, AddDimLines.BoltGridsOpenings, AddDimLines.TongueGeneralPlate, AddDimLines.WidenerRib): appended, so stored numbers keep theirs.
         AxisMinusOffset = 0x10,
         AxisPositiveOffset = 0x20,
         Both = 0x40,
