@@ -13,7 +13,7 @@ namespace PrideZa.ConDesignProposer.Common
 		Moment = 2,
 		Truss = 4,
 
-		// Values that files of another version name (ConDataProviderService.4): appended, so stored numbers keep theirs.
+		// Values that files of another version name (ConDataProviderService.ParametersLoads): appended, so stored numbers keep theirs.
 		Unspecified = 8,
 	}
 }

@@ -19,7 +19,7 @@ namespace PrideZa.ConDesignProposer.Common
 		/// <summary>The name that 091's browser gives <see cref="Cleat"/>.</summary>
 		CCWBC = Cleat,
 
-		// Names that files of another version give these values (ConDataProviderService.4).
+		// Names that files of another version give these values (ConDataProviderService.ParametersLoads).
 		Welding = Welded,
 		Bolting = Bolted,
 		NoActivity = NotSet,

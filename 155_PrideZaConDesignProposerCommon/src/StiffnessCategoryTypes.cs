@@ -30,7 +30,7 @@ namespace PrideZa.ConDesignProposer.Common
 		SemiRigid = 1,
 		Shear = 2,
 
-		// Values that files of another version name (ConDataProviderService.4): appended, so stored numbers keep theirs.
+		// Values that files of another version name (ConDataProviderService.ParametersLoads): appended, so stored numbers keep theirs.
 		Grouting = 3,
 	}
 }

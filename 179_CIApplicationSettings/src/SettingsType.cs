@@ -37,7 +37,7 @@ namespace CI.ApplicationSettings
 		/// unit system of the first one on the disk).</summary>
 		Default = SystemSettings + 1,
 
-		// Values that files of another version name (ConDataProviderService.3): appended, so stored numbers keep theirs.
+		// Values that files of another version name (ConDataProviderService.SettingsExport): appended, so stored numbers keep theirs.
 		CustomAppSettings = Default + 1,
 	}
 }

@@ -30,7 +30,7 @@ namespace ConModeler.DataProviderService
         /// </summary>
         PlasticStrain,
 
-        // Values that a file of another version names (ConDataProviderService.7's GetSceneData):
+        // Values that a file of another version names (ConDataProviderService.SceneData's GetSceneData):
         // appended, so stored numbers keep theirs.
         Model,
         Checks,
@@ -59,7 +59,7 @@ namespace ConModeler.DataProviderService
         /// </summary>
         Wireframe,
 
-        // Values that a file of another version names (ConDataProviderService.7's GetSceneData):
+        // Values that a file of another version names (ConDataProviderService.SceneData's GetSceneData):
         // appended, so stored numbers keep theirs.
         Model,
         Mesh,

@@ -7,7 +7,7 @@ namespace SyneLin.Connections.Data
 	{
 		Joint,Member,Plate,CoordSys,
 
-		// Values that files of another version name (AddDimLines.TongueGeneralPlate, ConDataProviderService.4, SceneBuilderTasks): appended, so stored numbers keep theirs.
+		// Values that files of another version name (AddDimLines.TongueGeneralPlate, ConDataProviderService.ParametersLoads, SceneBuilderTasks): appended, so stored numbers keep theirs.
 		Material = 4,
 		PlateEdge = 5,
 		XandZmax_Member = 6,

@@ -62,7 +62,7 @@ public class CheckSetupData
         FatigueAnchors,
         FatigueWelds,
 
-        // Values that files of another version name (ConnEditorItem, ConDataProviderService.5, ConDataProviderService.7): appended, so stored numbers keep theirs.
+        // Values that files of another version name (ConnEditorItem, ConDataProviderService.PresentResults, ConDataProviderService.SceneData): appended, so stored numbers keep theirs.
         ResultingPlateStresses,
         T_PLATE_STRESSES_3D,
         Welds,

@@ -7,7 +7,7 @@ namespace ConModeler.ConnectionPlugIn
         AllBeamModel = 2,
         AllResutsModel = 3,
 
-        // Values that files of another version name (AddBolts, AddLoads, AddScene2DIntoGalleryCommand, AddSnapshotIntoGalleryCommand, ConDataProviderService.7, ConnEditorItem, ConnectionEditor, ConnectionPlugIn, EntityContextMenuVM, GallerySupportForConnection, GallerySupportForConnection2D, Scene3DController, SceneBuilderTasks, SetSelectionIn3DForResultsCommand, TaskDesignVM): appended, so stored numbers keep theirs.
+        // Values that files of another version name (AddBolts, AddLoads, AddScene2DIntoGalleryCommand, AddSnapshotIntoGalleryCommand, ConDataProviderService.SceneData, ConnEditorItem, ConnectionEditor, ConnectionPlugIn, EntityContextMenuVM, GallerySupportForConnection, GallerySupportForConnection2D, Scene3DController, SceneBuilderTasks, SetSelectionIn3DForResultsCommand, TaskDesignVM): appended, so stored numbers keep theirs.
         ConnectionWithCheckResults = 4,
         DimmedConnection = 5,
         Drawing = 6,
@@ -38,7 +38,7 @@ namespace ConModeler.ConnectionPlugIn
         AllCuts = 29,
         OnlyPlates = 30,
 
-        // Values that files of another version name (ConDataProviderService.5): appended, so stored numbers keep theirs.
+        // Values that files of another version name (ConDataProviderService.PresentResults): appended, so stored numbers keep theirs.
         Beams = 31,
     }
 }

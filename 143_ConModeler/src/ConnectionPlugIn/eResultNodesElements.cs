@@ -16,7 +16,7 @@ namespace ConModeler.ConnectionPlugIn
         /// </summary>
         eElements = 1,
 
-        // Values that files of another version name (ConDataProviderService.5, ConDataProviderService.7, LoadResultsCommand): appended, so stored numbers keep theirs.
+        // Values that files of another version name (ConDataProviderService.PresentResults, ConDataProviderService.SceneData, LoadResultsCommand): appended, so stored numbers keep theirs.
         Nodes = 2,
         RESULT_PLATES = 3,
         RESULT_NODES = 4,

@@ -10,7 +10,7 @@ namespace ConModeler.ConnectionPlugIn
         clippingBox = 5,
         defaultAction = 6,
 
-        // Values that files of another version name (ClippingBoxController, ConDataProviderService.7, EntityContextMenuVM, LoadEffectDataVM, Scene3DController, TaskCheckVM, TaskDesignVM): appended, so stored numbers keep theirs.
+        // Values that files of another version name (ClippingBoxController, ConDataProviderService.SceneData, EntityContextMenuVM, LoadEffectDataVM, Scene3DController, TaskCheckVM, TaskDesignVM): appended, so stored numbers keep theirs.
         ActionSelect = 7,
         DeflectionIncrease = 8,
         EditClippingBox = 9,
@@ -25,7 +25,7 @@ namespace ConModeler.ConnectionPlugIn
         UpdateSelEntity = 18,
         zoomToFit = 19,
 
-        // Values that files of another version name (ConDataProviderService.5): appended, so stored numbers keep theirs.
+        // Values that files of another version name (ConDataProviderService.PresentResults): appended, so stored numbers keep theirs.
         PresentResults = 20,
     }
 }

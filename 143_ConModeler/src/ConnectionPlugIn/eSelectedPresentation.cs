@@ -21,7 +21,7 @@ namespace ConModeler.ConnectionPlugIn
         /// <summary>Overall Check Coloring</summary>
         eOverallCheck = 100,
 
-        // Values that files of another version name (AddPlateResults, ConDataProviderService.7, ConnEditorItem, ConnectionEditor, GallerySupportForConnection, GallerySupportForConnection2D, LoadResultsCommand, Scene3DController, TaskDesignVM): appended, so stored numbers keep theirs.
+        // Values that files of another version name (AddPlateResults, ConDataProviderService.SceneData, ConnEditorItem, ConnectionEditor, GallerySupportForConnection, GallerySupportForConnection2D, LoadResultsCommand, Scene3DController, TaskDesignVM): appended, so stored numbers keep theirs.
         ABDG = 101,
         ABDGB = 102,
         All = 103,
