@@ -6,7 +6,7 @@ namespace PrideZa.ConDesignProposer.Common
 		BasePlate = 1,
 		AnchorBolt = 2,
 
-		// Values that files of another version name (ConTypologyFactory.6): appended, so stored numbers keep theirs.
+		// Values that files of another version name (ConTypologyFactory.OperationsInfo): appended, so stored numbers keep theirs.
 		CONCRETE = 3,
 		JOINT = 4
 	}

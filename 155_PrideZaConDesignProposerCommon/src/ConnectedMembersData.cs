@@ -12,7 +12,7 @@ namespace PrideZa.ConDesignProposer.Common
 		SecondaryAxis = 2,
 		ParallelToBearingMemberAxis = 3,
 
-		// Values that files of another version name (ConTypologyFactory.5): appended, so stored numbers keep theirs.
+		// Values that files of another version name (ConTypologyFactory.CssData): appended, so stored numbers keep theirs.
 		N = 4,
 		NONE = 5,
 		S = 6,

@@ -15,7 +15,7 @@ namespace PrideZa.ConDesignProposer.Common
 		LSymetrical = 5,
 		Asymetrical = 6,
 
-		// Values that files of another version name (ConTypologyFactory, ConTypologyFactory.2, ConTypologyFactory.5): appended, so stored numbers keep theirs.
+		// Values that files of another version name (ConTypologyFactory, ConTypologyFactory.BuildTypology, ConTypologyFactory.CssData): appended, so stored numbers keep theirs.
 		BXCROS = 7,
 		Box = 8,
 		Cross = 9,
@@ -72,7 +72,7 @@ namespace PrideZa.ConDesignProposer.Common
 		Open = 0,
 		Close = 1,
 
-		// Values that files of another version name (ConTypologyFactory.5): appended, so stored numbers keep theirs.
+		// Values that files of another version name (ConTypologyFactory.CssData): appended, so stored numbers keep theirs.
 		Flat = 2,
 		Haunch = 3
 	}
@@ -85,7 +85,7 @@ namespace PrideZa.ConDesignProposer.Common
 		One = 0,
 		Compound = 1,
 
-		// Values that files of another version name (ConTypologyFactory.5): appended, so stored numbers keep theirs.
+		// Values that files of another version name (ConTypologyFactory.CssData): appended, so stored numbers keep theirs.
 		Fixed = 2,
 		Pinned = 3
 	}

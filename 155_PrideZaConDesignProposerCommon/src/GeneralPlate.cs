@@ -13,7 +13,7 @@ namespace PrideZa.ConDesignProposer.Common
 		Widener = 2,
 		Doubler = 4,
 
-		// Values that files of another version name (ConTypologyFactory.6): appended, so stored numbers keep theirs.
+		// Values that files of another version name (ConTypologyFactory.OperationsInfo): appended, so stored numbers keep theirs.
 		BeamStiffener = 0x8,
 		ColumnStiffener = 0x10,
 		Fitting = 0x20
