@@ -2,7 +2,7 @@ using GALVENO.StructModel.Libraries.Material.ECEN;
 
 namespace Singletons
 {
-	/// <summary>Holder of 104's material diagrams (StructuralAnalysisDispatch.11): the nominal ultimate strain of the concrete's parabolic diagram (εcu1, as 104's .10 draws it).</summary>
+	/// <summary>Holder of 104's material diagrams (StructuralAnalysisDispatch.MaterialDiagrams): the nominal ultimate strain of the concrete's parabolic diagram (εcu1, as 104's .ModelPopulation draws it).</summary>
 	internal static partial class InstanceHolder0863
 	{
 		internal static double Invoke(IMatConcreteECEN material)

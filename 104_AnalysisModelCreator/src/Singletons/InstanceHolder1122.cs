@@ -2,7 +2,7 @@ using GALVENO.StructModel.Libraries.Material.ECEN;
 
 namespace Singletons
 {
-	/// <summary>Holder of 104's material diagrams (StructuralAnalysisDispatch.11): the exponent of the concrete's parabola.</summary>
+	/// <summary>Holder of 104's material diagrams (StructuralAnalysisDispatch.MaterialDiagrams): the exponent of the concrete's parabola.</summary>
 	internal static class InstanceHolder1122
 	{
 		internal static double Invoke(IMatConcreteECEN material)

@@ -2,7 +2,7 @@ using GALVENO.StructModel.Libraries.Material.ECEN;
 
 namespace Singletons
 {
-	/// <summary>Holder of 104's material diagrams (StructuralAnalysisDispatch.11): the steel's yield strength.</summary>
+	/// <summary>Holder of 104's material diagrams (StructuralAnalysisDispatch.MaterialDiagrams): the steel's yield strength.</summary>
 	internal static partial class InstanceHolder1212
 	{
 		internal static double Invoke(IMatSteelECEN material)

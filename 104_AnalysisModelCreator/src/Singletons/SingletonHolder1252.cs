@@ -3,7 +3,7 @@ using GALVENO.StructModel.Libraries.Material.ECEN;
 
 namespace Singletons
 {
-	/// <summary>Holder of 104's material diagrams (StructuralAnalysisDispatch.11): the reinforcement's diagram kind.</summary>
+	/// <summary>Holder of 104's material diagrams (StructuralAnalysisDispatch.MaterialDiagrams): the reinforcement's diagram kind.</summary>
 	internal static class SingletonHolder1252
 	{
 		internal static ReinfDiagramType Invoke(IMatReinforcementECEN material)
