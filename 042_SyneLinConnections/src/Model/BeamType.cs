@@ -74,7 +74,7 @@ namespace SyneLin.Connections.Model
     /// </summary>
     SolidBeam = Solid,
 
-    // Values that files of another version name (AddAddedBeams, AddBeams, AddParts, AddPlateResults, AddPlates, CheckDispatcher.6, ConDataProviderService.ParametersLoads, ConDataProviderService.SceneData, ConnectionExporter, ConnectionModelChecker): appended, so stored numbers keep theirs.
+    // Values that files of another version name (AddAddedBeams, AddBeams, AddParts, AddPlateResults, AddPlates, CheckDispatcher.ContactDeformation, ConDataProviderService.ParametersLoads, ConDataProviderService.SceneData, ConnectionExporter, ConnectionModelChecker): appended, so stored numbers keep theirs.
     Cut = 0x40,
     Infinite = 0x80,
     NegativeObject = 0x100,

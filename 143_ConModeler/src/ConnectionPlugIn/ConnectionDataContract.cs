@@ -431,7 +431,7 @@ namespace ConModeler.ConnectionPlugIn
 			eTotalCapacity,
 			eFatigue,
 
-			// Values that files of another version name (AddLoadDiagram, AddLoads, AddSupports, AnalysisExecutor, AnalysisTypeToCanEquilibriumConverter, AnalysisTypeToCanPercentageConverter, AnalysisTypeToVisibilityConverter, BeamVM, CaclTypeConverter, CalcTypeEnabledConverter, CheckDispatcher.4, CheckDispatcher.8, CheckResultsReport, CheckResultsReportCAN_Obsolete, CheckResultsReportCAN_Obsolete.StiffnessBuckling, CommonReports, ConnEditorItem, ConnReportModel, ConnectionEditorWr, ConnectionModelChecker, GeometryView.xaml, InternalForcesGridEditor, LoadEffectDataVM, MainConReport, NewConnItemWizardVM, TaskCheckVM, TaskGeometryVM, TaskLoadsVM): appended, so stored numbers keep theirs.
+			// Values that files of another version name (AddLoadDiagram, AddLoads, AddSupports, AnalysisExecutor, AnalysisTypeToCanEquilibriumConverter, AnalysisTypeToCanPercentageConverter, AnalysisTypeToVisibilityConverter, BeamVM, CaclTypeConverter, CalcTypeEnabledConverter, CheckDispatcher.TotalStiffness, CheckDispatcher.Summary, CheckResultsReport, CheckResultsReportCAN_Obsolete, CheckResultsReportCAN_Obsolete.StiffnessBuckling, CommonReports, ConnEditorItem, ConnReportModel, ConnectionEditorWr, ConnectionModelChecker, GeometryView.xaml, InternalForcesGridEditor, LoadEffectDataVM, MainConReport, NewConnItemWizardVM, TaskCheckVM, TaskGeometryVM, TaskLoadsVM): appended, so stored numbers keep theirs.
 			All = 5,
 			AllBeamsResistance = 6,
 			Assembly = 7,

@@ -17,7 +17,7 @@ namespace ConModeler.ConnectionPlugIn
 
     public enum Context { Nothing, Plate, Bolt, Buckling, AnchorsASD, BasePlateShearLugASD, CrtBlock, PlateDeformation, AnchorageNotCalculated,
 
-      // Values that files of another version name (CheckDispatcher.8, CheckResultImageVisibilityConverter, ConnReportModel, SummaryTableRow): appended, so stored numbers keep theirs.
+      // Values that files of another version name (CheckDispatcher.Summary, CheckResultImageVisibilityConverter, ConnReportModel, SummaryTableRow): appended, so stored numbers keep theirs.
       AllPlatesInBearing = 9, AllPlatesInYield = 10, Baseplate = 11, Baseplate_Shear = 12, Baseplate_in_bending = 13, BeamCrippling = 14, Concrete_block = 15, Concrete_block_colouring = 16, Cost = 17, FinLocalBuckling = 18, HaunchPlasticResistance = 19, MaterialUtilization = 20, PlatesDeformation = 21, WeldDeformation = 22};
     /// <summary>
     /// Identifies to which item belogns Check value message.
