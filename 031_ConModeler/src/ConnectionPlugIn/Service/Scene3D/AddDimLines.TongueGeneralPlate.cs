@@ -38,7 +38,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
                 num = 0;
             }
             IList<IPoint3D> list = new List<IPoint3D>();
-            IList<IPoint3D> list2 = new List<IPoint3D>();
+            IList<IPoint3D> positionPoints = new List<IPoint3D>();
 
             // Only the first Beam plate is used. Every element of plates is cast to IPlate here
             // and in the loops, so each one must be a plate.
@@ -59,18 +59,18 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
                 }
             }
             {
-                double num2 = 0;
+                double axisSign = 0;
                 double positionOnRefLine = tong.ConnectedMember.PositionOnRefLine;
                 // A member that starts the joint at the end of its reference line (position
                 // exactly 1.0) runs the other way, so the offsets along local X change sign. Any
                 // other position, including values near 1.0, counts as +1.
                 if (positionOnRefLine.Equals(1.0))
                 {
-                    num2 = -1;
+                    axisSign = -1;
                 }
                 else
                 {
-                    num2 = 1;
+                    axisSign = 1;
                 }
                 // The start point of the last outline segment is the base point O for all tongue
                 // measurements.
@@ -80,18 +80,18 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
                 // whatever its orientation in global space. For example, with sign +1,
                 // ConnectionXposition 0.1 and overlap 0.05, this point lies 0.15 back along local
                 // X from O.
-                tmpPo.X -= (num2 * tong.ConnectionXposition) + (num2 * num);
+                tmpPo.X -= (axisSign * tong.ConnectionXposition) + (axisSign * num);
                 IPoint3D item = (tong.ConnectedMember as ICompoundConnectionPart).LCS.TransformToGCS(tmpPo);
                 IPoint3D tmpPon1 = (tong.ConnectedMember as ICompoundConnectionPart).LCS.TransformToLCS(O);
-                tmpPon1.X -= (num2 * num);
+                tmpPon1.X -= (axisSign * num);
                 IPoint3D item2 = (tong.ConnectedMember as ICompoundConnectionPart).LCS.TransformToGCS(tmpPon1);
-                list2.Add(item);
-                list2.Add(item2);
+                positionPoints.Add(item);
+                positionPoints.Add(item2);
                 IPoint3D tmpPon2 = (tong.ConnectedMember as ICompoundConnectionPart).LCS.TransformToLCS(O);
                 // list chains three points: overlap plus tongue length from O, then overlap from
                 // O, then O. This gives the tongue length and the overlap as consecutive
                 // dimensions.
-                tmpPon2.X -= ((num2 * num) + (num2 * tong.ConnectionTongueLength));
+                tmpPon2.X -= ((axisSign * num) + (axisSign * tong.ConnectionTongueLength));
                 IPoint3D item3 = (tong.ConnectedMember as ICompoundConnectionPart).LCS.TransformToGCS(tmpPon2);
                 list.Add(item3);
                 list.Add(item2);
@@ -107,7 +107,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
                 // Anchor chains are added before the position lines, so they come first in each
                 // DimLineVM.
                 lineLists.Add(list);
-                lineLists.Add(list2);
+                lineLists.Add(positionPoints);
                 DimLineVM dimLineVM = new DimLineVM(lineLists);
                 // The first view is placed in the plane spanned by the member's X and Z axes.
                 dimLineVM.LCS = new Matrix44((tong.ConnectedMember as ICompoundConnectionPart).LCS.AxisX, (tong.ConnectedMember as ICompoundConnectionPart).LCS.AxisZ);
@@ -119,10 +119,10 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
                 // The copy is turned a quarter turn about its own Y axis, so the second view
                 // measures across the member instead of along it.
                 matrix.Rotate(Math.PI / 2, matrix.AxisY);
-                IList<IPoint3D> list3 = new List<IPoint3D>();
-                list3.Add(O);
+                IList<IPoint3D> crossPoints = new List<IPoint3D>();
+                crossPoints.Add(O);
                 // Measures from O to the start of the first outline segment of the beam plate.
-                list3.Add(plate4.OriginalGeometry.Outline[0].StartPoint);
+                crossPoints.Add(plate4.OriginalGeometry.Outline[0].StartPoint);
                 IList<IList<IPoint3D>> lineLists2 = new List<IList<IPoint3D>>();
                 if (tong.ConnectionType == ConnectionType.Anchored && fastenerGrid != null)
                 {
@@ -130,7 +130,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
                     if (anc.Count > 1)
                         lineLists2.Add(anc);
                 }
-                lineLists2.Add(list3);
+                lineLists2.Add(crossPoints);
                 DimLineVM dimLineVM2 = new DimLineVM(lineLists2);
                 dimLineVM2.DimensionPosition = 0.08;
                 dimLineVM2.LCS = matrix;
@@ -269,23 +269,23 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
             }
             if (genPlate.LocRelatedTo == PlateRelatedTo.XandZmax_Member)
             {
-                IList<IPoint3D> list2 = new List<IPoint3D>();
+                IList<IPoint3D> offsetPoints = new List<IPoint3D>();
                 IPoint3D tmpO = (genPlate.LocPlate as IPlate).LCS.TransformToLCS(p);
                 tmpO.Y -= genPlate.LocYposition;
                 IPoint3D itemO = (genPlate.LocPlate as IPlate).LCS.TransformToGCS(tmpO);
-                list2.Add(itemO);
-                list2.Add(p);
+                offsetPoints.Add(itemO);
+                offsetPoints.Add(p);
                 IMatrix44 mtxO = new Matrix44((genPlate.LocPlate as IPlate).LCS);
                 // The quarter turn about Z makes this dimension run along the local Y of the
                 // locating plate.
                 mtxO.Rotate(Math.PI / 2, mtxO.AxisZ);
-                DimLineVM dimLineVMO = new DimLineVM(new List<IList<IPoint3D>>() { list2 });
+                DimLineVM dimLineVMO = new DimLineVM(new List<IList<IPoint3D>>() { offsetPoints });
                 dimLineVMO.LCS = mtxO;
                 dimLineVMO.OppositeSide = true;
                 target3D.AddDataElement(dimLineVMO);
                 cache.Add(dimLineVMO);
             }
-            IList<IPoint3D> list3 = new List<IPoint3D>();
+            IList<IPoint3D> extentPointsX = new List<IPoint3D>();
             // For the rectangular shape, ShapeParam1 and ShapeParam2 are the extents behind and
             // ahead of p along local X, drawn as one chain through p. For example, 0.1 and 0.2
             // give points at -0.1, 0 and +0.2.
@@ -297,11 +297,11 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
                 IPoint3D tmpP2 = plate4.LCS.TransformToLCS(p);
                 tmpP2.X += genPlate.ShapeParam2;
                 IPoint3D item3 = plate4.LCS.TransformToGCS(tmpP2);
-                list3.Add(item2);
-                list3.Add(p);
-                list3.Add(item3);
+                extentPointsX.Add(item2);
+                extentPointsX.Add(p);
+                extentPointsX.Add(item3);
                 IList<IList<IPoint3D>> lineLists = new List<IList<IPoint3D>>();
-                lineLists.Add(list3);
+                lineLists.Add(extentPointsX);
                 DimLineVM dimLineVM2 = new DimLineVM(lineLists);
                 dimLineVM2.LCS = plate4.LCS;
                 dimLineVM2.OppositeSide = false;
@@ -318,12 +318,12 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
                 IPoint3D tmpP4 = plate4.LCS.TransformToLCS(p);
                 tmpP4.Y = ((genPlate.LocType == ConnectionPartType.FlangeBottom) && (genPlate.LocLocation == PositionCode.Outside)) ? (tmpP4.Y + genPlate.ShapeParam4) : (tmpP4.Y - genPlate.ShapeParam4);
                 IPoint3D item5 = plate4.LCS.TransformToGCS(tmpP4);
-                IList<IPoint3D> list4 = new List<IPoint3D>();
-                list4.Add(item4);
-                list4.Add(p);
-                list4.Add(item5);
+                IList<IPoint3D> extentPointsY = new List<IPoint3D>();
+                extentPointsY.Add(item4);
+                extentPointsY.Add(p);
+                extentPointsY.Add(item5);
                 IList<IList<IPoint3D>> lineLists2 = new List<IList<IPoint3D>>();
-                lineLists2.Add(list4);
+                lineLists2.Add(extentPointsY);
                 DimLineVM dimLineVM3 = new DimLineVM(lineLists2);
                 dimLineVM3.DimensionPosition = 0.08;
                 dimLineVM3.LCS = mtx;
@@ -344,10 +344,10 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
                 IPoint3D tmpP2 = plate4.LCS.TransformToLCS(p);
                 tmpP2.X += genPlate.ShapeParam1;
                 IPoint3D item3 = plate4.LCS.TransformToGCS(tmpP2);
-                list3.Add(item2);
-                list3.Add(item3);
+                extentPointsX.Add(item2);
+                extentPointsX.Add(item3);
                 IList<IList<IPoint3D>> lineLists = new List<IList<IPoint3D>>();
-                lineLists.Add(list3);
+                lineLists.Add(extentPointsX);
                 DimLineVM dimLineVM2 = new DimLineVM(lineLists);
                 dimLineVM2.LCS = plate4.LCS;
                 dimLineVM2.OppositeSide = false;
