@@ -129,11 +129,11 @@ namespace SyneLin.Connections.Topology
             InstanceHolder0897.Invoke(plane3D, EmberHolder.Call(vector5));
             Plane3D plane = plane3D;
             Vector3D projected = ProjectDirectionOntoPlane(plane, otherBeam);
-            double num = StaticHolder1092.Call(ScopeHolder109.Call(InstanceHolder141.Call(projected, otherDirection), 9));
-            double num2 = InstanceHolder141.Call(vector, projected);
+            double projectedAngle = StaticHolder1092.Call(ScopeHolder109.Call(InstanceHolder141.Call(projected, otherDirection), 9));
+            double candidateDot = InstanceHolder141.Call(vector, projected);
             // Both checks must hold. The first compares against fiveDegrees within 1E-06, the
             // second against zero within 1E-10.
-            if (StaticHolder093.Call(num, fiveDegrees, 1E-06) && SingletonHolder0337.Call(num2, 0.0, 1E-10))
+            if (StaticHolder093.Call(projectedAngle, fiveDegrees, 1E-06) && SingletonHolder0337.Call(candidateDot, 0.0, 1E-10))
             {
                 // The result is stored only on a match. A failed candidate leaves otherBeam's
                 // earlier value in place.
