@@ -42,14 +42,14 @@ namespace ConModeler.Report.HtmlReport
 
             // The hash of a new Guid is cast to uint so the file name never contains a minus sign.
             // Two calls can still, rarely, produce the same name.
-            uint num = (uint)Guid.NewGuid().GetHashCode();
-            uint num2 = 1u;
+            uint nameHash = (uint)Guid.NewGuid().GetHashCode();
+            uint pictureIndex = 1u;
             CI.SceneDrw2D.Scene2D scene2D = new CI.SceneDrw2D.Scene2D();
             ConnItemReportModel.DrawPlateShape(scene2D, plate, model.Editor.ConnectionModel, false, model.Editor.Owner.UnitsProvider, addDimensionLines: true, addTicks: false, addBaseSurface: true);
             
-            // num2 is always 1, so the name ends in "1" before the extension, e.g.
+            // pictureIndex is always 1, so the name ends in "1" before the extension, e.g.
             // "picPlateBLT123456781.png".
-            string text = Path.Combine(model.OutputDir, "picPlateBLT" + num + num2);
+            string text = Path.Combine(model.OutputDir, "picPlateBLT" + nameHash + pictureIndex);
             text += ".png";
             // Renders the scene at 100 x 100 into the output folder. The returned img element
             // points at this absolute path.
