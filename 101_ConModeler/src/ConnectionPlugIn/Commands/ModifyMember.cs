@@ -100,12 +100,12 @@ public static class ModifyMember
 				if (Directory.Exists(path2))
 				{
 					string[] files2 = Directory.GetFiles(path2, "*.contemp");
-					foreach (string text2 in files2)
+					foreach (string connectedTemplateFile in files2)
 					{
-						string fileName2 = Path.ChangeExtension(text2, "png");
+						string fileName2 = Path.ChangeExtension(connectedTemplateFile, "png");
 						Project item2 = new Project
 						{
-							ProjectFileName = text2,
+							ProjectFileName = connectedTemplateFile,
 							ThumbnailFileName = fileName2
 						};
 						list.Add(item2);
