@@ -21,8 +21,8 @@ namespace ConModeler.PlugIn.NewConItemWizard
 			{
 				// Only the first character is stripped, and only when the text contains the marker
 				// anywhere, so the key looked up keeps the rest of the text.
-				string text2 = text.Substring(1, text.Length - 1);
-				return Wizard.ResourceManager.GetString(text2);
+				string resourceKey = text.Substring(1, text.Length - 1);
+				return Wizard.ResourceManager.GetString(resourceKey);
 			}
 			return text;
 		}
