@@ -630,9 +630,9 @@ namespace ConModeler.ConnectionPlugIn
                       weldSumaForce1.CalcIntensity();
                       Vector3D vector3D1 = new Vector3D(weldSumaForce1.ForcePlus.X, weldSumaForce1.ForcePlus.Y, weldSumaForce1.ForcePlus.Z);
                       Vector3D vector3D2 = new Vector3D(weldSumaForce1.ForceMinus.X, weldSumaForce1.ForceMinus.Y, weldSumaForce1.ForceMinus.Z);
-                      bool flag1 = this.WeldResistanceForces(vector3D1, weldThickness, weldLegSizeElastic, weldSumaForce1.LengthPlus, weld.Material, connectionCalculator, weldData, matrix44_2);
-                      bool flag2 = this.WeldResistanceForces(vector3D2, weldThickness, weldLegSizeElastic, weldSumaForce1.LengthMinus, weld.Material, connectionCalculator, weldData, matrix44_2);
-                      if (flag1 | flag2)
+                      bool plusSideGoverns = this.WeldResistanceForces(vector3D1, weldThickness, weldLegSizeElastic, weldSumaForce1.LengthPlus, weld.Material, connectionCalculator, weldData, matrix44_2);
+                      bool minusSideGoverns = this.WeldResistanceForces(vector3D2, weldThickness, weldLegSizeElastic, weldSumaForce1.LengthMinus, weld.Material, connectionCalculator, weldData, matrix44_2);
+                      if (plusSideGoverns | minusSideGoverns)
                       {
                         weldData.DesignedThickness = weld.Size;
                         weldData.LegSize = weldLegSizeElastic;
