@@ -95,23 +95,23 @@ namespace GALVENO.UI.Services.ServiceOne
 						IDesignOptionsSteelDataEN iDesignOptionsSteelDataEN = designOptionSteelData as IDesignOptionsSteelDataEN;
 						if (iDesignOptionsSteelDataEN != null)
 						{
-							bool flag = true;
-							bool flag2 = true;
-							// The project setup's suppress flag is used only when the member's
+							bool checkDeflection = true;
+							bool checkStability = true;
+							// The project setup's suppress checkDeflection is used only when the member's
 							// options say to take check settings from the project setup. Otherwise
-							// the member's own flag decides.
+							// the member's own checkDeflection decides.
 							if (designOptionSteelData.UseCheckSettingsFromProjectSetup)
 							{
 								if (setup.SuppressDeflectionCheck)
 								{
-									flag = false;
+									checkDeflection = false;
 								}
 							}
 							else if (iDesignOptionsSteelDataEN.SupressDeflectionCheck)
 							{
-								flag = false;
+								checkDeflection = false;
 							}
-							if (flag)
+							if (checkDeflection)
 							{
 								exDeflection = true;
 							}
@@ -119,14 +119,14 @@ namespace GALVENO.UI.Services.ServiceOne
 							{
 								if (setup.SuppressStabilityCheck)
 								{
-									flag2 = false;
+									checkStability = false;
 								}
 							}
 							else if (iDesignOptionsSteelDataEN.SuppressStabilityCheck)
 							{
-								flag2 = false;
+								checkStability = false;
 							}
-							if (flag2)
+							if (checkStability)
 							{
 								exStability = true;
 							}
