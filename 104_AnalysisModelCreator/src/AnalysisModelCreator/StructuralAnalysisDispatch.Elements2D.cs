@@ -327,13 +327,13 @@ namespace AnalysisModelCreator
           {
             double widthInterval = pos - begIntervalPosition;
             // An interval is refined only when it spans at least 1.5 base steps. For example, with
-            // step 1/7 and a width of 0.5, the ratio is 3.5, so num2 is 4 and step2 is 0.125.
+            // step 1/7 and a width of 0.5, the ratio is 3.5, so subdivisions is 4 and step2 is 0.125.
             // Points are then added at +0.125, +0.25 and +0.375 from the interval start.
             if (widthInterval / step >= 1.5)
             {
-              int num2 = (int)(widthInterval / step) + 1;
-              double step2 = widthInterval / num2;
-              for (int j = 1; j < num2; j++)
+              int subdivisions = (int)(widthInterval / step) + 1;
+              double step2 = widthInterval / subdivisions;
+              for (int j = 1; j < subdivisions; j++)
               {
                 double actionPosition = j * step2 + begIntervalPosition;
                 AddBindedPosition(seginsize, segLine, actionPosition, null, boltPositions);
