@@ -34,14 +34,14 @@ namespace ConModeler
 		public DialogOptions(string appName)
 		{
 			productCode = DisposeDisk(StringCache.ProductCodeText ?? (StringCache.ProductCodeText = new Func<string>(StringCache.Instance.DisposeDisk)));
-			string text = DisposeDisk(StringCache.FolderNameText ?? (StringCache.FolderNameText = new Func<string>(StringCache.Instance.UnregisterDisk)));
+			string folderName = DisposeDisk(StringCache.FolderNameText ?? (StringCache.FolderNameText = new Func<string>(StringCache.Instance.UnregisterDisk)));
 			// Data folder path: local application data, then a prefix, then the folder name, then
 			// a suffix. No separator is added here, so the prefix and suffix must supply it.
-			string text2 = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + DisposeDisk(StringCache.PathPrefixText ?? (StringCache.PathPrefixText = new Func<string>(StringCache.Instance.ReduceAction))) + text + DisposeDisk(StringCache.PathSuffixText ?? (StringCache.PathSuffixText = new Func<string>(StringCache.Instance.ShowSolution)));
+			string dataFolder = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + DisposeDisk(StringCache.PathPrefixText ?? (StringCache.PathPrefixText = new Func<string>(StringCache.Instance.ReduceAction))) + folderName + DisposeDisk(StringCache.PathSuffixText ?? (StringCache.PathSuffixText = new Func<string>(StringCache.Instance.ShowSolution)));
 			// The reported version is the assembly version of this code, not of the host
 			// executable.
-			string text3 = Assembly.GetExecutingAssembly().GetName().Version.ToString();
-			initResult = FileSite.DoInitialize(appName, text3, text2);
+			string assemblyVersion = Assembly.GetExecutingAssembly().GetName().Version.ToString();
+			initResult = FileSite.DoInitialize(appName, assemblyVersion, dataFolder);
 		}
 
 		/// <summary>
@@ -78,21 +78,21 @@ namespace ConModeler
 		[DebuggerStepThrough, DebuggerNonUserCode]
 		private void DisposeDisk()
 		{
-			string text = DisposeDisk(StringCache.AssemblyNameText ?? (StringCache.AssemblyNameText = new Func<string>(StringCache.Instance.ClearDeployment)));
+			string assemblyName = DisposeDisk(StringCache.AssemblyNameText ?? (StringCache.AssemblyNameText = new Func<string>(StringCache.Instance.ClearDeployment)));
 			Func<string> funcString = StringCache.SeparatorText;
 			if (funcString == null)
 			{
 				funcString = new Func<string>(StringCache.Instance.CopyDomain);
 				StringCache.SeparatorText = funcString;
 			}
-			string text2 = DisposeDisk(funcString);
+			string separator = DisposeDisk(funcString);
 			object index = PackageConverter.UnregisterDisk(PluginEditor.UnregisterDisk(ActivityAttribute.UnregisterDisk(DeviceLoader.UnregisterDisk(new string[6]
 			{
-				text2,
-				text,
+				separator,
+				assemblyName,
 				FileHelper.UnregisterDisk(productCode, 0, 2),
 				ProcessToken.UnregisterDisk(10),
-				text2,
+				separator,
 				DisposeDisk(StringCache.TypeSuffixText ?? (StringCache.TypeSuffixText = new Func<string>(StringCache.Instance.LoadMemory)))
 			})), DisposeDisk(StringCache.StaticPropertyText ?? (StringCache.StaticPropertyText = new Func<string>(StringCache.Instance.AttachPlugin))), BindingFlags.Static | BindingFlags.Public), null);
 			// Reads an instance property from the object returned by the static property, and
