@@ -139,8 +139,8 @@ namespace AnalysisModelCreator
 						ElementList item = csdefc;
 						// The list and its ElementList share the counter value before it is
 						// incremented, which links the two.
-						int num2 = elementsList.Id = lastElementListId++;
-						item.Id = num2;
+						int elementListId = elementsList.Id = lastElementListId++;
+						item.Id = elementListId;
 						foreach (KeyValuePair<int, IPlate> item2 in beam.Value.Plate)
 						{
 							IList<IFemElement2D> elements = null;
@@ -181,14 +181,14 @@ namespace AnalysisModelCreator
 						IPoint3D optP = dictionary[element.P1];
 						IPoint3D optP2 = dictionary[element.P2];
 						IPoint3D optP3 = dictionary[element.P3];
-						double num2 = optP.DistanceFrom(optP2);
-						double num3 = optP2.DistanceFrom(optP3);
-						double num4 = optP3.DistanceFrom(optP);
+						double edge12 = optP.DistanceFrom(optP2);
+						double edge23 = optP2.DistanceFrom(optP3);
+						double edge31 = optP3.DistanceFrom(optP);
 						// The threshold is the longest of the three edges divided by 50.
 						// With a longest edge of 1.0 it is 0.02, and any edge shorter than that
 						// marks the element as distorted. Only triangles are checked.
-						double num5 = Math.Max(Math.Max(num2, num3), num4) / num;
-						if (num2 < num5 || num3 < num5 || num4 < num5)
+						double minEdge = Math.Max(Math.Max(edge12, edge23), edge31) / num;
+						if (edge12 < minEdge || edge23 < minEdge || edge31 < minEdge)
 						{
 							list.Add(element);
 						}
