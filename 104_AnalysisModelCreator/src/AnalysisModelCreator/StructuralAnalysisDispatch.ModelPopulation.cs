@@ -105,12 +105,12 @@ namespace AnalysisModelCreator
 		{
 			// The plateau stress defaults to material.eu and is replaced by the reduced value only
 			// when settings are supplied.
-			double num1 = material.eu;
+			double plateauStress = material.eu;
 			if ( conccreteSettingFromAS != null )
 			{
 				double pfac = conccreteSettingFromAS.fac;
 				double gamM0 = conccreteSettingFromAS.GammaM0;
-				num1 = material.GetEcuReduced( pfac, gamM0 );
+				plateauStress = material.GetEcuReduced( pfac, gamM0 );
 			}
 			if ( material.GetConcDiagramType() == ConcDiagramType.Bilinear )
 			{
@@ -119,8 +119,8 @@ namespace AnalysisModelCreator
 				// plateau.
 				strainStressDiagram.AddVertexChecked( new Point( -material.GetEcu() - 2E-05, 0.0 ) );
 				strainStressDiagram.AddVertexChecked( new Point( -material.GetEcu() - 1E-05, 0.0 ) );
-				strainStressDiagram.AddVertexChecked( new Point( -material.GetEcu(), -num1 ) );
-				strainStressDiagram.AddVertexChecked( new Point( -material.GetEc(), -num1 ) );
+				strainStressDiagram.AddVertexChecked( new Point( -material.GetEcu(), -plateauStress ) );
+				strainStressDiagram.AddVertexChecked( new Point( -material.GetEc(), -plateauStress ) );
 				strainStressDiagram.AddVertexChecked( new Point( 0.0, 0.0 ) );
 				// A short zero-stress step into tension, so tensile strain carries no stress.
 				strainStressDiagram.AddVertexChecked( new Point( 1E-05, 0.0 ) );
@@ -137,18 +137,18 @@ namespace AnalysisModelCreator
 					ecu1 = material.GetEc() + 1E-06;
 				strainStressDiagram.AddVertexChecked( new Point( -ecu1 - 2E-05, 0.0 ) );
 				strainStressDiagram.AddVertexChecked( new Point( -ecu1 - 1E-05, 0.0 ) );
-				strainStressDiagram.AddVertexChecked( new Point( -ecu1, -num1 ) );
-				strainStressDiagram.AddVertexChecked( new Point( -material.GetEc(), -num1 ) );
+				strainStressDiagram.AddVertexChecked( new Point( -ecu1, -plateauStress ) );
+				strainStressDiagram.AddVertexChecked( new Point( -material.GetEc(), -plateauStress ) );
 				// Step of Ec/20; the loop adds 19 interior points from strain 0.95·Ec down to
 				// 0.05·Ec, e.g. Ec = 0.002 gives points at 0.0019, 0.0018, … 0.0001.
-				double num2 = material.GetEc() / 20.0;
+				double strainStep = material.GetEc() / 20.0;
 				for ( int index = 1; index < 20; ++index )
 				{
-					double num3 = (double) ( 20 - index ) * num2;
-					// Parabola stress = num1·(1 − (1 − ε/Ec)^n), which reaches num1 at ε = Ec and
+					double pointStrain = (double) ( 20 - index ) * strainStep;
+					// Parabola stress = plateauStress·(1 − (1 − ε/Ec)^n), which reaches plateauStress at ε = Ec and
 					// 0 at ε = 0.
-					double num4 = num1 * ( 1.0 - System.Math.Pow( 1.0 - num3 / material.GetEc(), material.GetN() ) );
-					strainStressDiagram.AddVertexChecked( new Point( -num3, -num4 ) );
+					double pointStress = plateauStress * ( 1.0 - System.Math.Pow( 1.0 - pointStrain / material.GetEc(), material.GetN() ) );
+					strainStressDiagram.AddVertexChecked( new Point( -pointStrain, -pointStress ) );
 				}
 				strainStressDiagram.AddVertexChecked( new Point( 0.0, 0.0 ) );
 				strainStressDiagram.AddVertexChecked( new Point( 1E-05, 0.0 ) );
