@@ -13,8 +13,8 @@ namespace AnalysisModelCreator
   {
     private void CreateStiffnessSegments(IContainerStorage structuralModel, IDictionary<IMember1D, IConstantStiffnessZones> stiffnessZones, int id, IDictionary<ISegment3D, IList<BindedPointPosition>> bindedPositions)
     {
-      double num = 0.0;
-      int num2 = 0;
+      double segmentPosition = 0.0;
+      int segmentIndex = 0;
       using (IEnumerator<KeyValuePair<IMember1D, IConstantStiffnessZones>> enumerator = stiffnessZones.GetEnumerator())
       {
         while (enumerator.MoveNext())
@@ -27,22 +27,22 @@ namespace AnalysisModelCreator
             // parameter 1.0 and every other zone to its fraction of that; for zone params 2, 5 and
             // 10 the evaluated params are 0.2, 0.5 and 1.0. A member whose largest CurveParam is
             // zero divides by zero here.
-            double num3 = constantStiffnessZones.OrderBy((IConstantStiffnessZone x) => x.CurveParam).Last().CurveParam;
+            double maxCurveParam = constantStiffnessZones.OrderBy((IConstantStiffnessZone x) => x.CurveParam).Last().CurveParam;
             using (IEnumerator<IConstantStiffnessZone> enumerator2 = constantStiffnessZones.GetEnumerator())
             {
               while (enumerator2.MoveNext())
               {
                 IConstantStiffnessZone current2 = enumerator2.Current;
-                double param = current2.CurveParam / num3;
-                // Evaluate fills num and num2 through ref and returns the segment containing the
-                // parameter, or null when none does; num is then passed on as the position on that
+                double param = current2.CurveParam / maxCurveParam;
+                // Evaluate fills segmentPosition and segmentIndex through ref and returns the segment containing the
+                // parameter, or null when none does; segmentPosition is then passed on as the position on that
                 // segment.
-                ISegment3D s = current.Key.Curve.Evaluate(param, ref num, ref num2);
+                ISegment3D s = current.Key.Curve.Evaluate(param, ref segmentPosition, ref segmentIndex);
                 if (s != null)
                 {
                   // Every zone boundary becomes a binded point on its segment under the same id,
                   // so the later meshing splits segments at stiffness changes.
-                  AddBindedPosition(id, s, num, null, bindedPositions);
+                  AddBindedPosition(id, s, segmentPosition, null, bindedPositions);
                 }
               }
             }
@@ -67,7 +67,7 @@ namespace AnalysisModelCreator
         {
           IMember1D key = enumerator.Current.Key;
           IOrderedEnumerable<IConstantStiffnessZone> orderedEnumerable = enumerator.Current.Value.OrderBy((IConstantStiffnessZone xx) => xx.CurveParam);
-          double num = key.Curve.GetLength();
+          double curveLength = key.Curve.GetLength();
           using (IEnumerator<IElement1D> enumerator2 = key.Elements.GetEnumerator())
           {
             while (enumerator2.MoveNext())
@@ -98,20 +98,20 @@ namespace AnalysisModelCreator
                   {
                     double result = 0.0;
                     double result2 = 0.0;
-                    bool flag = element1D.Segment.TryGetRelativePosition(iPoint3D, ref result, 1E-05, 0.0001, false);
-                    bool flag2 = element1D.Segment.TryGetRelativePosition(iPoint3D2, ref result2, 1E-05, 0.0001, false);
+                    bool beginOnSegment = element1D.Segment.TryGetRelativePosition(iPoint3D, ref result, 1E-05, 0.0001, false);
+                    bool endOnSegment = element1D.Segment.TryGetRelativePosition(iPoint3D2, ref result2, 1E-05, 0.0001, false);
                     // Both nodes must project onto the segment within tolerance, otherwise no
                     // element is created for this pair.
-                    if (flag && flag2)
+                    if (beginOnSegment && endOnSegment)
                     {
                       femElement1D.BeginNode = (iPoint3D as IModelItem).Id;
                       femElement1D.EndNode = (iPoint3D2 as IModelItem).Id;
                       // When a release or similar condition needs an independent end, a copy of
                       // the node is made at the same point and linked back to the original with
                       // ConnectSeparatedNode.
-                      bool flag3 = NeedsSeparateBeginNode(femElement1D.BeginNode, current, key);
-                      bool flag4 = NeedsSeparateEndNode(femElement1D.EndNode, current, key);
-                      if (flag3)
+                      bool separateBeginNode = NeedsSeparateBeginNode(femElement1D.BeginNode, current, key);
+                      bool separateEndNode = NeedsSeparateEndNode(femElement1D.EndNode, current, key);
+                      if (separateBeginNode)
                       {
                         IList<IPoint3D> beginNodes = new List<IPoint3D>();
                         CreateNode(new Point3D(iPoint3D), analysisModel.Nodes, beginNodes, imperfections);
@@ -119,7 +119,7 @@ namespace AnalysisModelCreator
                         femElement1D.BeginNode = beginNode.Id;
                         ConnectSeparatedNode((iPoint3D as IModelItem).Id, femElement1D.BeginNode, analysisModel);
                       }
-                      if (flag4)
+                      if (separateEndNode)
                       {
                         IList<IPoint3D> endNodes = new List<IPoint3D>();
                         CreateNode(new Point3D(iPoint3D2), analysisModel.Nodes, endNodes, imperfections);
@@ -131,9 +131,9 @@ namespace AnalysisModelCreator
                       // positions 0.2 and 0.4 the midpoint is 0.3, converted to a length along the
                       // member by GetFactorLength and the curve length.
                       double value = (result + result2) * 0.5;
-                      double num2 = 0.0;
-                      key.Curve.GetFactorLength(element1D.Segment, value, ref num2);
-                      double result3 = num2 * num;
+                      double lengthFactor = 0.0;
+                      key.Curve.GetFactorLength(element1D.Segment, value, ref lengthFactor);
+                      double result3 = lengthFactor * curveLength;
                       // Zones are ordered by CurveParam, so the first zone whose parameter reaches
                       // the midpoint length is the zone that ends after it. With no such zone the
                       // element is dropped.
