@@ -129,17 +129,17 @@ namespace AnalysisModelCreator
 		public void GetRelativePositions(ISegment3D segment, double relBeg, double relEnd, double elementSize, IList<double> relPosSegment)
 		{
 			double length = Length3D.Length(segment);
-			double num = length * relBeg;
-			double num2 = length * relEnd - num;
+			double beginLength = length * relBeg;
+			double spanLength = length * relEnd - beginLength;
 			// Subdivision count is the span length over elementSize, rounded down, after the span
 			// is cut to four decimals so tiny float excess cannot add a division. Example: span
 			// 1.00004 with size 0.25 gives 4.
-			int num3 = (int)Math.Floor(Math.Floor(num2 * 10000.0) / 10000.0 / elementSize);
+			int divisions = (int)Math.Floor(Math.Floor(spanLength * 10000.0) / 10000.0 / elementSize);
 			// At least one division, so a span shorter than elementSize still gets its start
 			// position.
-			if (num3 < 1)
+			if (divisions < 1)
 			{
-				num3 = 1;
+				divisions = 1;
 			}
 			if (segment is IArcSegment3D)
 			{
@@ -147,53 +147,53 @@ namespace AnalysisModelCreator
 				{
 					// Arcs longer than 0.05 are split into at least six parts so the polygon
 					// follows the curve.
-					if (num3 < 6)
+					if (divisions < 6)
 					{
-						num3 = 6;
+						divisions = 6;
 					}
 				}
 				else
 				{
-					double num5 = System.Math.PI / 2.0;
-					double num6 = Arc3D.Angle(segment as IArcSegment3D);
-					double num7 = 3.0;
+					double quarterTurn = System.Math.PI / 2.0;
+					double arcAngle = Arc3D.Angle(segment as IArcSegment3D);
+					double divisionsPerQuarter = 3.0;
 					if (meshSetup != null)
 					{
-						num7 = meshSetup.GetFeature<IBasicMeshSetup>().GetValue(MeshSetupValueType.MinMaxArcDiv);
+						divisionsPerQuarter = meshSetup.GetFeature<IBasicMeshSetup>().GetValue(MeshSetupValueType.MinMaxArcDiv);
 					}
 					// Short arcs of 0.05 or less get a fixed count per started quarter turn
 					// instead of a length-based count. Example: angle 2.0 rad with the default 3
 					// gives 3 * ceil(2.0 / 1.571) = 6.
-					num3 = (int)Math.Floor(num7 * Math.Ceiling(num6 / num5));
+					divisions = (int)Math.Floor(divisionsPerQuarter * Math.Ceiling(arcAngle / quarterTurn));
 				}
 			}
-			double num8 = num2 / length;
-			double num9 = relBeg;
+			double relSpan = spanLength / length;
+			double relPosition = relBeg;
 			// Positions are spaced evenly in relative terms from relBeg, and relEnd itself is
 			// added only when it equals 1.0.
-			double num10 = num8 / (double)num3;
-			for (int num11 = 0; num11 < num3; num11++)
+			double relStep = relSpan / (double)divisions;
+			for (int k = 0; k < divisions; k++)
 			{
-				relPosSegment.Add(num9);
-				num9 += num10;
+				relPosSegment.Add(relPosition);
+				relPosition += relStep;
 			}
 			// A last position within 0.1 mm of the end, relative to the segment length, counts as
 			// 1.0 and is replaced, so no near-zero element forms at the end.
-			double num13 = 0.0001 / length;
+			double endTolerance = 0.0001 / length;
 			// Only a span that reaches the segment end gets the exact 1.0 closing point; a partial
 			// span leaves its end for the next span to add.
 			if (MMath.IsNumberEqualD(relEnd, 1.0, 1e-06))
 			{
 				if (relPosSegment.Any())
 				{
-					double num14 = relPosSegment.Last();
-					if (MMath.IsNumberEqualD(num14, 1.0, num13))
+					double lastPosition = relPosSegment.Last();
+					if (MMath.IsNumberEqualD(lastPosition, 1.0, endTolerance))
 					{
-						relPosSegment.Remove(num14);
+						relPosSegment.Remove(lastPosition);
 					}
 				}
-				num9 = 1.0;
-				relPosSegment.Add(num9);
+				relPosition = 1.0;
+				relPosSegment.Add(relPosition);
 			}
 		}
 
