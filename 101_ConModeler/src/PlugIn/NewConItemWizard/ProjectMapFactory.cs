@@ -35,12 +35,12 @@ namespace ConModeler.PlugIn.NewConItemWizard
 				// A class or topology folder without header.xml throws, which aborts the whole map
 				// rather than skipping that folder.
 				string[] directories = Directory.GetDirectories(root);
-				foreach (string text in directories)
+				foreach (string classFolder in directories)
 				{
 					TopologyClass topologyClass = new TopologyClass();
 					XmlSerializer xmlSerializer = new XmlSerializer(typeof(Thumbnail));
 					Thumbnail thumbnail = null;
-					using (FileStream fileStream = new FileStream(Path.Combine(text, "header.xml"), FileMode.Open, FileAccess.Read))
+					using (FileStream fileStream = new FileStream(Path.Combine(classFolder, "header.xml"), FileMode.Open, FileAccess.Read))
 					{
 						thumbnail = (Thumbnail)xmlSerializer.Deserialize(fileStream);
 					}
@@ -50,35 +50,35 @@ namespace ConModeler.PlugIn.NewConItemWizard
 					{
 						continue;
 					}
-					topologyClass.ThumbnailFileName = Path.Combine(text, thumbnail.ThumbnailFileName);
+					topologyClass.ThumbnailFileName = Path.Combine(classFolder, thumbnail.ThumbnailFileName);
 					topologyClass.Tooltip = Wizard.ResourceManager.GetString(thumbnail.Tooltip);
 					topologyClass.Group = thumbnail.Group;
 					topologyClass.SubGroup = thumbnail.SubGroup;
 					topologyClass.Set = thumbnail.Set;
-					topologyClass.ClassName = Path.GetFileName(text);
+					topologyClass.ClassName = Path.GetFileName(classFolder);
 					List<Topology> list2 = new List<Topology>();
 					PropertyGroupDescription propertyGroupDescription = new PropertyGroupDescription("Group");
 					PropertyGroupDescription propertyGroupDescription2 = new PropertyGroupDescription("SubGroup");
 					PropertyGroupDescription propertyGroupDescription3 = new PropertyGroupDescription("Set");
 					// The three group descriptions are shared by every project view and by the
 					// topology view of this class.
-					string[] directories2 = Directory.GetDirectories(text);
-					foreach (string text2 in directories2)
+					string[] directories2 = Directory.GetDirectories(classFolder);
+					foreach (string topologyFolder in directories2)
 					{
 						Topology topology = new Topology();
 						Thumbnail thumbnail2 = null;
-						using (FileStream fileStream2 = new FileStream(Path.Combine(text2, "header.xml"), FileMode.Open, FileAccess.Read))
+						using (FileStream fileStream2 = new FileStream(Path.Combine(topologyFolder, "header.xml"), FileMode.Open, FileAccess.Read))
 						{
 							thumbnail2 = (Thumbnail)xmlSerializer.Deserialize(fileStream2);
 						}
 						if (thumbnail2 != null)
 						{
-							topology.ThumbnailFileName = Path.Combine(text2, thumbnail2.ThumbnailFileName);
+							topology.ThumbnailFileName = Path.Combine(topologyFolder, thumbnail2.ThumbnailFileName);
 							topology.Tooltip = Wizard.ResourceManager.GetString(thumbnail2.Tooltip);
 							topology.Group = thumbnail2.Group;
 							topology.SubGroup = thumbnail2.SubGroup;
 							topology.Set = thumbnail2.Set;
-							topology.TopologyName = Path.GetFileName(text2);
+							topology.TopologyName = Path.GetFileName(topologyFolder);
 							// The topology restriction is checked after its fields are filled, so
 							// a restricted topology is skipped without being added.
 							if (thumbnail2.Restriction > 0 && (!((IDictionary<int, object>)DE.Instance.Data).TryGetValue(1000 + thumbnail2.Restriction, out object value2) || (uint)value2 <= 0u))
@@ -87,23 +87,23 @@ namespace ConModeler.PlugIn.NewConItemWizard
 							}
 							// A region-specific item file wins; items.xml is the fallback when no
 							// Items_ file exists for that region.
-							string text3 = Path.Combine(text2, "Design", "Items_" + region + ".xml");
-							if (!File.Exists(text3))
+							string itemsFile = Path.Combine(topologyFolder, "Design", "Items_" + region + ".xml");
+							if (!File.Exists(itemsFile))
 							{
-								text3 = Path.Combine(text2, "Design", "items.xml");
+								itemsFile = Path.Combine(topologyFolder, "Design", "items.xml");
 							}
-							if (File.Exists(text3))
+							if (File.Exists(itemsFile))
 							{
 								XmlSerializer xmlSerializer2 = new XmlSerializer(typeof(List<Project>));
-								using (FileStream fileStream3 = new FileStream(text3, FileMode.Open, FileAccess.Read))
+								using (FileStream fileStream3 = new FileStream(itemsFile, FileMode.Open, FileAccess.Read))
 								{
 									List<Project> list3 = (List<Project>)xmlSerializer2.Deserialize(fileStream3);
 									foreach (Project item in list3)
 									{
 										// Paths in the item file are relative to the topology's
 										// Design folder and are made absolute here.
-										item.ProjectFileName = Path.Combine(text2, "Design", item.ProjectFileName);
-										item.ThumbnailFileName = Path.Combine(text2, "Design", item.ThumbnailFileName);
+										item.ProjectFileName = Path.Combine(topologyFolder, "Design", item.ProjectFileName);
+										item.ThumbnailFileName = Path.Combine(topologyFolder, "Design", item.ThumbnailFileName);
 										// Every project takes the topology's tooltip, not a
 										// tooltip of its own.
 										item.Tooltip = Wizard.ResourceManager.GetString(thumbnail2.Tooltip);
