@@ -41,46 +41,46 @@ namespace ConModeler.ConnectionPlugIn.Service.CostEstimation.Services
     {
       // Bolt length is rounded up to two decimals, e.g. 0.0734 becomes 0.08. Each washer counts
       // only where its flag is set.
-      double num1 = Math.Ceiling(((connector.Properties.WasherAtHeat ? connector.Properties.WasherThickness : 0.0) + (connector.Properties.WasherAtNut ? connector.Properties.WasherThickness : 0.0) + gripLength + connector.Properties.NutThickness + connector.Properties.Diameter / 5.0) * 100.0) / 100.0;
+      double boltLength = Math.Ceiling(((connector.Properties.WasherAtHeat ? connector.Properties.WasherThickness : 0.0) + (connector.Properties.WasherAtNut ? connector.Properties.WasherThickness : 0.0) + gripLength + connector.Properties.NutThickness + connector.Properties.Diameter / 5.0) * 100.0) / 100.0;
       // Two thirds of the length is taken at gross area and one third at tensile area.
-      double num2 = num1 * 2.0 / 3.0;
-      double num3 = num1 / 3.0;
-      double num4 = connector.Properties.ConnectorGrossArea * num2 + connector.Properties.ConnectorTensileArea * num3;
+      double grossLength = boltLength * 2.0 / 3.0;
+      double tensileLength = boltLength / 3.0;
+      double shankVolume = connector.Properties.ConnectorGrossArea * grossLength + connector.Properties.ConnectorTensileArea * tensileLength;
       // This is the area of a hexagon with across-flats size HeadDiameter: 3·d²/(2√3).
-      double num5 = 3.0 * Math.Pow(connector.Properties.HeadDiameter, 2.0) / 2.0 / Math.Sqrt(3.0);
+      double headArea = 3.0 * Math.Pow(connector.Properties.HeadDiameter, 2.0) / 2.0 / Math.Sqrt(3.0);
       double headThickness = connector.Properties.HeadThickness;
-      double num6 = num5 * headThickness;
+      double headVolume = headArea * headThickness;
       double x = Math.Sqrt(connector.Properties.ConnectorTensileArea / Math.PI);
       // The nut is a hexagon less a hole whose radius gives the tensile area.
-      double num7 = (3.0 * Math.Pow(connector.Properties.NutDiameter, 2.0) / 2.0 / Math.Sqrt(3.0) - Math.Pow(x, 2.0) * Math.PI) * connector.Properties.NutThickness;
-      double num8 = (Math.Pow(connector.Properties.WasherDiameter / 2.0, 2.0) - Math.Pow(connector.Properties.Diameter / 2.0, 2.0)) * Math.PI * connector.Properties.WasherThickness;
-      double num9 = 0.83;
-      return (num6 * num9 + num4 + (connector.Properties.WasherAtHeat ? num8 : 0.0) + (connector.Properties.WasherAtNut ? num8 : 0.0) + num7) * 7850.0;
+      double nutVolume = (3.0 * Math.Pow(connector.Properties.NutDiameter, 2.0) / 2.0 / Math.Sqrt(3.0) - Math.Pow(x, 2.0) * Math.PI) * connector.Properties.NutThickness;
+      double washerVolume = (Math.Pow(connector.Properties.WasherDiameter / 2.0, 2.0) - Math.Pow(connector.Properties.Diameter / 2.0, 2.0)) * Math.PI * connector.Properties.WasherThickness;
+      double headFactor = 0.83;
+      return (headVolume * headFactor + shankVolume + (connector.Properties.WasherAtHeat ? washerVolume : 0.0) + (connector.Properties.WasherAtNut ? washerVolume : 0.0) + nutVolume) * 7850.0;
     }
 
     public double CalculateFilletWeldWeight(IWeld weld)
     {
       // For FilletDouble the weight is doubled, one weld per side.
-      double num1 = Math.Pow(weld.Size, 2.0);
+      double sectionArea = Math.Pow(weld.Size, 2.0);
       double length = GeomOperation.GetLength(weld.Geometry.Line1);
-      double num2 = num1 * length * 7850.0;
+      double weldWeight = sectionArea * length * 7850.0;
       if (weld.WeldType == SyneLin.Connections.Data.WeldTypeCode.FilletDouble)
-        num2 *= 2.0;
-      return num2;
+        weldWeight *= 2.0;
+      return weldWeight;
     }
 
     public double CalculateBevelWeldWeight(IWeld weld, double plateTh)
     {
-      double num1 = 0.6 * Math.Pow(plateTh, 2.0);
+      double sectionArea = 0.6 * Math.Pow(plateTh, 2.0);
       double length = GeomOperation.GetLength(weld.Geometry.Line1);
-      return num1 * length * 7850.0;
+      return sectionArea * length * 7850.0;
     }
 
     public double CalculateDoubleBevelWeldWeight(IWeld weld, double plateTh)
     {
-      double num1 = 0.35 * Math.Pow(plateTh, 2.0);
+      double sectionArea = 0.35 * Math.Pow(plateTh, 2.0);
       double length = GeomOperation.GetLength(weld.Geometry.Line1);
-      return num1 * length * 7850.0;
+      return sectionArea * length * 7850.0;
     }
   }
 }
