@@ -28,7 +28,7 @@ namespace ConModeler.ConnectionPlugIn.Service.CostEstimation.Services
       {
         IRegion2D shape = (IRegion2D) new Region2D(polyline);
         double num = new Region2DCharacteristics().Calculate(shape).A;
-        weight = num * plate.Thickness * 7850.0;
+        weight = num * plate.Thickness * steelDensity;
       }
       catch (Exception)
       {
@@ -55,7 +55,7 @@ namespace ConModeler.ConnectionPlugIn.Service.CostEstimation.Services
       double nutVolume = (3.0 * Math.Pow(connector.Properties.NutDiameter, 2.0) / 2.0 / Math.Sqrt(3.0) - Math.Pow(x, 2.0) * Math.PI) * connector.Properties.NutThickness;
       double washerVolume = (Math.Pow(connector.Properties.WasherDiameter / 2.0, 2.0) - Math.Pow(connector.Properties.Diameter / 2.0, 2.0)) * Math.PI * connector.Properties.WasherThickness;
       double headFactor = 0.83;
-      return (headVolume * headFactor + shankVolume + (connector.Properties.WasherAtHeat ? washerVolume : 0.0) + (connector.Properties.WasherAtNut ? washerVolume : 0.0) + nutVolume) * 7850.0;
+      return (headVolume * headFactor + shankVolume + (connector.Properties.WasherAtHeat ? washerVolume : 0.0) + (connector.Properties.WasherAtNut ? washerVolume : 0.0) + nutVolume) * steelDensity;
     }
 
     public double CalculateFilletWeldWeight(IWeld weld)
@@ -63,7 +63,7 @@ namespace ConModeler.ConnectionPlugIn.Service.CostEstimation.Services
       // For FilletDouble the weight is doubled, one weld per side.
       double sectionArea = Math.Pow(weld.Size, 2.0);
       double length = GeomOperation.GetLength(weld.Geometry.Line1);
-      double weldWeight = sectionArea * length * 7850.0;
+      double weldWeight = sectionArea * length * steelDensity;
       if (weld.WeldType == SyneLin.Connections.Data.WeldTypeCode.FilletDouble)
         weldWeight *= 2.0;
       return weldWeight;
@@ -73,14 +73,14 @@ namespace ConModeler.ConnectionPlugIn.Service.CostEstimation.Services
     {
       double sectionArea = 0.6 * Math.Pow(plateTh, 2.0);
       double length = GeomOperation.GetLength(weld.Geometry.Line1);
-      return sectionArea * length * 7850.0;
+      return sectionArea * length * steelDensity;
     }
 
     public double CalculateDoubleBevelWeldWeight(IWeld weld, double plateTh)
     {
       double sectionArea = 0.35 * Math.Pow(plateTh, 2.0);
       double length = GeomOperation.GetLength(weld.Geometry.Line1);
-      return sectionArea * length * 7850.0;
+      return sectionArea * length * steelDensity;
     }
   }
 }
