@@ -84,11 +84,11 @@ namespace ConModeler.ConnectionPlugIn
 			// is.
 			PreferredRounding preferredRounding = ((IConnectionEditorContextProvider)myContextProvider).ActualContext.Rounding;
 			CultureInfo invariantCulture = CultureInfo.InvariantCulture;
-			string text = DefaultSizeHelper.GetClosestDefaultSize(0.14, preferredRounding).ToString("F2", invariantCulture);
-			string text2 = DefaultSizeHelper.GetClosestDefaultSize(0.03, preferredRounding).ToString("F2", invariantCulture);
-			string text3 = DefaultSizeHelper.GetClosestDefaultSize(0.08, preferredRounding).ToString("F2", invariantCulture);
-			string text4 = DefaultSizeHelper.GetClosestDefaultSize(0.02, preferredRounding).ToString("F2", invariantCulture);
-			string text5 = DefaultSizeHelper.GetClosestDefaultSize(0.04, preferredRounding).ToString("F2", invariantCulture);
+			string dogBoneWidth1 = DefaultSizeHelper.GetClosestDefaultSize(0.14, preferredRounding).ToString("F2", invariantCulture);
+			string dogBoneWidth2 = DefaultSizeHelper.GetClosestDefaultSize(0.03, preferredRounding).ToString("F2", invariantCulture);
+			string notchWidth = DefaultSizeHelper.GetClosestDefaultSize(0.08, preferredRounding).ToString("F2", invariantCulture);
+			string dogBoneDepth = DefaultSizeHelper.GetClosestDefaultSize(0.02, preferredRounding).ToString("F2", invariantCulture);
+			string notchDepth = DefaultSizeHelper.GetClosestDefaultSize(0.04, preferredRounding).ToString("F2", invariantCulture);
 			def.AddGroupe(0, SyneLin.Connections.Properties.Resources.CmdName_OpeningHeader);
 			def.AddObject<SelectOpCmdProp>(1, Resources.Cmd_Member, Resources.Cmd_Opening_MemTT, new SelectOpCmdProp(), b: true, SyneLin.Common.TypeUnit.NotSpecified);
 			def.AddObject<SelectOpCmdProp>(2, Resources.Cmd_CssPart, Resources.Cmd_Opening_CssPartTT, new SelectOpCmdProp(), b: true, SyneLin.Common.TypeUnit.NotSpecified);
@@ -100,11 +100,11 @@ namespace ConModeler.ConnectionPlugIn
 			def.AddEnum<PositionCode>(17, Resources.LocationCaption, string.Empty, PositionCode.Front, LibCmdDefines.FrontRearBothDefine);
 			def.AddDouble(4, Resources.Cmd_Width, Resources.Cmd_Opening_WidthTT, DefaultSizeHelper.GetClosestDefaultSize(0.05, preferredRounding), SyneLin.Common.TypeUnit.UnitLength);
 			// Dog-bone and notch sizes are stored as a space-separated pair of numbers.
-			def.AddString(18, Resources.Cmd_Opening_Notch_Width, Resources.Cmd_Opening_DogBone_WidthTT, $"{text} {text2}", SyneLin.Common.TypeUnit.UnitLength, "ConModeler ConModeler.ConnectionPlugIn.View.PointStringConverter", "NoFormat");
-			def.AddString(20, Resources.Cmd_Opening_Notch_Width, Resources.Cmd_Opening_Notch_WidthTT, $"{text3} 0", SyneLin.Common.TypeUnit.UnitLength, "ConModeler ConModeler.ConnectionPlugIn.View.PointStringConverter", "NoFormat");
+			def.AddString(18, Resources.Cmd_Opening_Notch_Width, Resources.Cmd_Opening_DogBone_WidthTT, $"{dogBoneWidth1} {dogBoneWidth2}", SyneLin.Common.TypeUnit.UnitLength, "ConModeler ConModeler.ConnectionPlugIn.View.PointStringConverter", "NoFormat");
+			def.AddString(20, Resources.Cmd_Opening_Notch_Width, Resources.Cmd_Opening_Notch_WidthTT, $"{notchWidth} 0", SyneLin.Common.TypeUnit.UnitLength, "ConModeler ConModeler.ConnectionPlugIn.View.PointStringConverter", "NoFormat");
 			def.AddDouble(5, Resources.Cmd_Depth, Resources.Cmd_Opening_DepthTT, DefaultSizeHelper.GetClosestDefaultSize(0.05, preferredRounding), SyneLin.Common.TypeUnit.UnitLength);
-			def.AddString(19, Resources.Cmd_Depth, Resources.Cmd_Opening_DogBone_DepthTT, text4, SyneLin.Common.TypeUnit.UnitLength, "ConModeler ConModeler.ConnectionPlugIn.View.PointStringConverter", "NoFormat");
-			def.AddString(21, Resources.Cmd_Opening_Notch_Depth, Resources.Cmd_Opening_Notch_DepthTT, $"{text5} 0", SyneLin.Common.TypeUnit.UnitLength, "ConModeler ConModeler.ConnectionPlugIn.View.PointStringConverter", "NoFormat");
+			def.AddString(19, Resources.Cmd_Depth, Resources.Cmd_Opening_DogBone_DepthTT, dogBoneDepth, SyneLin.Common.TypeUnit.UnitLength, "ConModeler ConModeler.ConnectionPlugIn.View.PointStringConverter", "NoFormat");
+			def.AddString(21, Resources.Cmd_Opening_Notch_Depth, Resources.Cmd_Opening_Notch_DepthTT, $"{notchDepth} 0", SyneLin.Common.TypeUnit.UnitLength, "ConModeler ConModeler.ConnectionPlugIn.View.PointStringConverter", "NoFormat");
 			def.AddInt(22, Resources.Cmd_Opening_Nsides, Resources.Cmd_Opening_NsidesTT, 6);
 			def.AddDouble(9, Resources.Cmd_Diameter, Resources.Cmd_DiameterTT, DefaultSizeHelper.GetClosestDefaultSize(0.1, preferredRounding), SyneLin.Common.TypeUnit.UnitLength);
 			def.AddDouble(10, Resources.Cmd_RoundingRadius, Resources.Cmd_RoundingRadiusTT, 0.0, SyneLin.Common.TypeUnit.UnitLength);
@@ -147,8 +147,8 @@ namespace ConModeler.ConnectionPlugIn
 			// five times it, each rounded to its precision: a 10 mm plate gives a 5.5 mm weld and
 			// a 50 mm width before rounding.
 			double opnStiffWeldSize = Rounding.Mround2(plate.Thickness * 0.55, pDSettings.PrecisionRoundingWeld);
-			double num = Rounding.Mround2(plate.Thickness, pDSettings.PrecisionRoundingPltThickness);
-			double num2 = Rounding.Mround2(plate.Thickness * 5.0, pDSettings.PrecisionRoundingPlate);
+			double stiffenerThickness = Rounding.Mround2(plate.Thickness, pDSettings.PrecisionRoundingPltThickness);
+			double stiffenerWidth = Rounding.Mround2(plate.Thickness * 5.0, pDSettings.PrecisionRoundingPlate);
 			WeldDataCmdProp.WeldTypeCode weldType = WeldDataCmdProp.WeldTypeCode.DoubleFillet;
 			if (cleanup)
 			{
@@ -178,13 +178,13 @@ namespace ConModeler.ConnectionPlugIn
 				{
 					// The plate thickness is rounded up in the model itself, not only in the form.
 					plt2.Thickness = Rounding.Mround2(plt2.Thickness, pDSettings.PrecisionRoundingPltThickness, "up");
-					num2 = plt2.GetBoundingBox().Width;
+					stiffenerWidth = plt2.GetBoundingBox().Width;
 				}
 			}
 			libData.WriteWeld(weldType, opnStiffWeldSize, plate, dataWs, 105);
-			libData.WriteDouble(13, num);
+			libData.WriteDouble(13, stiffenerThickness);
 			libData.WriteMaterial(plate?.Material, 14);
-			libData.WriteDouble(12, num2);
+			libData.WriteDouble(12, stiffenerWidth);
 		}
 
 		public override void InitializeOperation(LibItemData libData, ConnectionCmdData cmdData, IConnectionEditorContext context, IPDSettings pDSettings)
@@ -309,14 +309,14 @@ namespace ConModeler.ConnectionPlugIn
 				break;
 			case PlateShapeCode.Rectangle:
 			{
-				double num = data.ReadDouble(4);
-				if (num < 0.0)
+				double width = data.ReadDouble(4);
+				if (width < 0.0)
 				{
 					ret.Message = string.Format(Resources.NegativeValue, Resources.Cmd_Width);
 					return false;
 				}
-				double num2 = data.ReadDouble(5);
-				if (num2 < 0.0)
+				double depth = data.ReadDouble(5);
+				if (depth < 0.0)
 				{
 					ret.Message = string.Format(Resources.NegativeValue, Resources.Cmd_Depth);
 					return false;
@@ -324,7 +324,7 @@ namespace ConModeler.ConnectionPlugIn
 				// The rounding radius is applied at both ends of each side, so twice the radius
 				// must fit in the shorter side: a 0.05 by 0.08 rectangle allows a radius up to
 				// 0.025.
-				if (data.ReadDouble(10) * 2.0 > Math.Min(num, num2))
+				if (data.ReadDouble(10) * 2.0 > Math.Min(width, depth))
 				{
 					ret.Message = Resources.Cmd_Opening_RoundingsTooLarge;
 					return false;
