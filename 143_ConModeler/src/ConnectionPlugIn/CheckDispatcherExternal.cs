@@ -307,17 +307,17 @@ namespace ConModeler.ConnectionPlugIn
 					double val = value.Max((IInternalForce b) => Math.Sqrt(b.Qy * b.Qy + b.Qz * b.Qz));
 					// A shear plane through the thread uses the tensile area; otherwise the gross
 					// shank area is used.
-					double num2 = (item.ShearPlaneThread ? fastener.Properties.ConnectorTensileArea : fastener.Properties.ConnectorGrossArea);
-					double num3 = val / num2;
+					double shearArea = (item.ShearPlaneThread ? fastener.Properties.ConnectorTensileArea : fastener.Properties.ConnectorGrossArea);
+					double shearStress = val / shearArea;
 					fatigueBoltCheckResData.NormalStress = num;
-					fatigueBoltCheckResData.ShearStress = num3;
-					double num4 = FatigueHelper.GetShearLimit(fastener.UniqueId, conItemFEM.AnalysisModel) / num2;
+					fatigueBoltCheckResData.ShearStress = shearStress;
+					double shearStressLimit = FatigueHelper.GetShearLimit(fastener.UniqueId, conItemFEM.AnalysisModel) / shearArea;
 					double tensionLimit = FatigueHelper.GetTensionLimit(fastener.UniqueId, conItemFEM.AnalysisModel);
-					double num5 = tensionLimit / fastener.Properties.ConnectorTensileArea;
+					double normalStressLimit = tensionLimit / fastener.Properties.ConnectorTensileArea;
 					// Strict comparisons, so a stress exactly equal to its limit fails.
-					bool flag = fatigueBoltCheckResData.NormalStress < num5;
-					bool flag2 = fatigueBoltCheckResData.ShearStress < num4;
-					fatigueBoltCheckResData.LimitCheckStatus = flag && flag2;
+					bool normalWithinLimit = fatigueBoltCheckResData.NormalStress < normalStressLimit;
+					bool shearWithinLimit = fatigueBoltCheckResData.ShearStress < shearStressLimit;
+					fatigueBoltCheckResData.LimitCheckStatus = normalWithinLimit && shearWithinLimit;
 					// A later case replaces the stored row only when its absolute normal stress is
 					// larger. The shear stress of that replaced row is not compared on its own.
 					if (resData.FatigueBoltChecks.TryGetValue(fastener.UniqueId, out var value2))
@@ -373,16 +373,16 @@ namespace ConModeler.ConnectionPlugIn
 					fatigueBoltCheckResData.LoadCaseId = loadCaseId;
 					double num = value.Max((IInternalForce b) => b.N) / fastener.Properties.ConnectorTensileArea;
 					double val = value.Max((IInternalForce b) => Math.Sqrt(b.Qy * b.Qy + b.Qz * b.Qz));
-					double num2 = (item.ShearPlaneThread ? fastener.Properties.ConnectorTensileArea : fastener.Properties.ConnectorGrossArea);
-					double num3 = val / num2;
+					double shearArea = (item.ShearPlaneThread ? fastener.Properties.ConnectorTensileArea : fastener.Properties.ConnectorGrossArea);
+					double shearStress = val / shearArea;
 					fatigueBoltCheckResData.NormalStress = num;
-					fatigueBoltCheckResData.ShearStress = num3;
-					double num4 = FatigueHelper.GetShearLimit(fastener.UniqueId, conItemFEM.AnalysisModel) / num2;
+					fatigueBoltCheckResData.ShearStress = shearStress;
+					double shearStressLimit = FatigueHelper.GetShearLimit(fastener.UniqueId, conItemFEM.AnalysisModel) / shearArea;
 					double tensionLimit = FatigueHelper.GetTensionLimit(fastener.UniqueId, conItemFEM.AnalysisModel);
-					double num5 = tensionLimit / fastener.Properties.ConnectorTensileArea;
-					bool flag = fatigueBoltCheckResData.NormalStress < num5;
-					bool flag2 = fatigueBoltCheckResData.ShearStress < num4;
-					fatigueBoltCheckResData.LimitCheckStatus = flag && flag2;
+					double normalStressLimit = tensionLimit / fastener.Properties.ConnectorTensileArea;
+					bool normalWithinLimit = fatigueBoltCheckResData.NormalStress < normalStressLimit;
+					bool shearWithinLimit = fatigueBoltCheckResData.ShearStress < shearStressLimit;
+					fatigueBoltCheckResData.LimitCheckStatus = normalWithinLimit && shearWithinLimit;
 					if (resData.FatigueAnchorChecks.TryGetValue(fastener.UniqueId, out var value2))
 					{
 						if (Math.Abs(value2.NormalStress) < Math.Abs(fatigueBoltCheckResData.NormalStress))
@@ -535,14 +535,14 @@ namespace ConModeler.ConnectionPlugIn
 					Tensor tensor4 = fatigueCalculationData.FatigueHelper.NominalStressValueDn2(nominalStresses);
 					List<List<Point3D>> diagram = new List<List<Point3D>>();
 					List<int> list = new List<int>();
-					double num2 = 0.0;
+					double sectionLength = 0.0;
 					foreach (Tuple<int, IPolyLine3D> sectionLine in item2.SectionLines)
 					{
 						List<Point3D> item = fatigueCalculationData.FatigueHelper.SectionLineToPoints(sectionLine.Item2);
 						diagram.Add(item);
 						list.Add(sectionLine.Item1);
 						// Length is the sum of all polyline segments that make up this section.
-						num2 += GeomOperation.GetLength(sectionLine.Item2);
+						sectionLength += GeomOperation.GetLength(sectionLine.Item2);
 					}
 					FatigueCheckResData obj = new FatigueCheckResData
 					{
@@ -551,7 +551,7 @@ namespace ConModeler.ConnectionPlugIn
 						LoadCaseId = calcId,
 						LoadCase = calcCasesFiltered[calcId].Name,
 						PlateName = ConModeler.ConnectionPlugIn.Service.Tools.ConnectionModelHelper.GetPlateName(plate, connectionModel),
-						Length = num2,
+						Length = sectionLength,
 						Name = workPlane.Value.Name,
 						SectionLine = diagram
 					};
@@ -567,10 +567,10 @@ namespace ConModeler.ConnectionPlugIn
 						fatigueCalculationData.FatigueHelper.ShearStressDiagramUpx(nominalStresses, obj.StressDiagramTau);
 						obj.NormalStress2 = tensor3.SigmaY;
 						obj.ShearStress2 = tensor3.TauXY;
-						double num3 = VonMissesStressValue(tensor);
+						double upFaceEquivalentStress = VonMissesStressValue(tensor);
 						// Passes when the equivalent stress range does not exceed fy. Equality
 						// passes here, unlike the strict test for bolts.
-						obj.LimitCheckStatus = num3 <= plateFyAnalysisModel;
+						obj.LimitCheckStatus = upFaceEquivalentStress <= plateFyAnalysisModel;
 					}
 					else
 					{
@@ -580,8 +580,8 @@ namespace ConModeler.ConnectionPlugIn
 						fatigueCalculationData.FatigueHelper.ShearStressDiagramDnx(nominalStresses, obj.StressDiagramTau);
 						obj.NormalStress2 = tensor4.SigmaY;
 						obj.ShearStress2 = tensor4.TauXY;
-						double num4 = VonMissesStressValue(tensor2);
-						obj.LimitCheckStatus = num4 <= plateFyAnalysisModel;
+						double downFaceEquivalentStress = VonMissesStressValue(tensor2);
+						obj.LimitCheckStatus = downFaceEquivalentStress <= plateFyAnalysisModel;
 					}
 					// The lookup key is the first plate id of the section, the same id that is
 					// added below, so sections are grouped per plate.
@@ -647,13 +647,13 @@ namespace ConModeler.ConnectionPlugIn
 					Tensor tensor4 = fatigueCalculationData.FatigueHelper.NominalStressValueDn2(nominalStresses);
 					List<List<Point3D>> diagram = new List<List<Point3D>>();
 					List<int> list = new List<int>();
-					double num2 = 0.0;
+					double sectionLength = 0.0;
 					foreach (Tuple<int, IPolyLine3D> sectionLine in item.SectionLines)
 					{
 						List<Point3D> item2 = fatigueCalculationData.FatigueHelper.SectionLineToPoints(sectionLine.Item2);
 						diagram.Add(item2);
 						list.Add(sectionLine.Item1);
-						num2 += GeomOperation.GetLength(sectionLine.Item2);
+						sectionLength += GeomOperation.GetLength(sectionLine.Item2);
 					}
 					FatigueCheckResData obj = new FatigueCheckResData
 					{
@@ -664,7 +664,7 @@ namespace ConModeler.ConnectionPlugIn
 						DesignedThickness = weld.Value.Size,
 						LoadCaseId = calcId,
 						LoadCase = calcCasesFiltered[calcId].Name,
-						Length = num2,
+						Length = sectionLength,
 						PlateName = ((item.StructuralName != null) ? item.StructuralName : string.Empty),
 						SectionLine = diagram,
 						OriginId = weld.Value.UniqueId
@@ -682,8 +682,8 @@ namespace ConModeler.ConnectionPlugIn
 						fatigueCalculationData.FatigueHelper.ShearStressDiagramUpx(nominalStresses, obj.StressDiagramTau);
 						obj.NormalStress2 = tensor3.SigmaY;
 						obj.ShearStress2 = tensor3.TauXY;
-						double num3 = VonMissesStressValue(tensor);
-						obj.LimitCheckStatus = num3 <= plateFyAnalysisModel;
+						double upFaceEquivalentStress = VonMissesStressValue(tensor);
+						obj.LimitCheckStatus = upFaceEquivalentStress <= plateFyAnalysisModel;
 					}
 					else
 					{
@@ -693,8 +693,8 @@ namespace ConModeler.ConnectionPlugIn
 						fatigueCalculationData.FatigueHelper.ShearStressDiagramDnx(nominalStresses, obj.StressDiagramTau);
 						obj.NormalStress2 = tensor4.SigmaY;
 						obj.ShearStress2 = tensor4.TauXY;
-						double num4 = VonMissesStressValue(tensor2);
-						obj.LimitCheckStatus = num4 <= plateFyAnalysisModel;
+						double downFaceEquivalentStress = VonMissesStressValue(tensor2);
+						obj.LimitCheckStatus = downFaceEquivalentStress <= plateFyAnalysisModel;
 					}
 					// Grouped by the referenced item. Within one weld, only the section with the
 					// largest absolute normal stress is kept for each reference.
