@@ -7,9 +7,9 @@ namespace StructuralModelTools
     {
         /// <summary>
         /// The local system at a point of a bar's path, as StructuralModelCreator reads it (its matrix
-        /// and x axis). Reinforcement3DOperations.17 declares this class in another version (LCSys,
-        /// Ecc, GetAxisX, ...); this piece stands in for it while .17 waits, and is joined with it
-        /// when .17 is built (its LCSys is this Matrix).
+        /// and x axis). Reinforcement3DOperations.CombineRegions declares this class in another version (LCSys,
+        /// Ecc, GetAxisX, ...); this piece stands in for it while .CombineRegions waits, and is joined with it
+        /// when .CombineRegions is built (its LCSys is this Matrix).
         /// </summary>
         public partial class LCSysAtPath
         {

@@ -3,10 +3,10 @@ namespace StructuralModelTools
     public static partial class Reinforcement3DOperations
     {
         /// <summary>
-        /// The state of a region's start or end that Reinforcement3DOperations.18's members read and
-        /// write. Reinforcement3DOperations.17 declares the same fields with another version of the
+        /// The state of a region's start or end that Reinforcement3DOperations.SectionRegions's members read and
+        /// write. Reinforcement3DOperations.CombineRegions declares the same fields with another version of the
         /// class (InitStartPosition, GetPosition, CopyParamFrom); this piece stands in for them while
-        /// .17 waits, and goes once .17 is built.
+        /// .CombineRegions waits, and goes once .CombineRegions is built.
         /// </summary>
         public partial class ReinforcedSectionRegionPosition
         {
