@@ -13,7 +13,7 @@ namespace Singletons
 			return crossSection.Name;
 		}
 
-		/// <summary>Reads a member's name, as StructuralModelOperations.20's connected-member filter compares members.</summary>
+		/// <summary>Reads a member's name, as StructuralModelOperations.DelegateCache's connected-member filter compares members.</summary>
 		internal static string Convert(IMember1D member)
 		{
 			return member?.Name;
