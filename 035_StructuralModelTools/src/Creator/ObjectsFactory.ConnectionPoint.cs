@@ -124,18 +124,18 @@ namespace StructuralModelTools.Creator
 						}
 						if (designMember != null)
 						{
-							bool flag2 = false;
+							bool isNew = false;
 							GALVENO.StructModel.Structure.SteelStructure.ConnectedMember connectedMember4 = System.Linq.Enumerable.FirstOrDefault(connectionPoint.ConnectedMembers, (GALVENO.StructModel.Structure.IConnectedMember p) => p.FemReference == designMember) as GALVENO.StructModel.Structure.SteelStructure.ConnectedMember;
 							if (connectedMember4 == null)
 							{
 								connectedMember4 = connectionPoint.CreateConnectedMembers();
-								flag2 = true;
+								isNew = true;
 								connectedMember4.Label = connectedMember2.Id;
 								connectedMember4.CrossSectionOrientation = connectedMember2.RotationAngle;
 							}
 							connectedMember4.ConnectedDesignMember = TranslateFactory.Wrapp(designMember);
 							connectedMember4.CreateMemberLocation(designMember);
-							if (flag2)
+							if (isNew)
 							{
 								connectionPoint.ConnectedMembers.Add(connectedMember4);
 							}

@@ -55,40 +55,40 @@ namespace StructuralModelTools.Creator
             private bool ConvertSubStructure(StructuralModelCreator creator, object openObj, object smObj,
                 OpenModel openModel, ReferenceElementMap refMap, OpenMessages messages)
             {
-                var obj1 = smObj as GALVENO.StructModel.Structure.SubStructure;
-                if (obj1 != null)
+                var smSubStructure = smObj as GALVENO.StructModel.Structure.SubStructure;
+                if (smSubStructure != null)
                 {
-                    var obj2 = openObj as SyneLin.OpenModel.Model.SubStructure;
-                    if (obj2 != null)
+                    var openSubStructure = openObj as SyneLin.OpenModel.Model.SubStructure;
+                    if (openSubStructure != null)
                     {
-                        obj1.Id = obj2.Id;
-                        obj1.Name = (obj2.Name);
+                        smSubStructure.Id = openSubStructure.Id;
+                        smSubStructure.Name = (openSubStructure.Name);
                         // Each collection is cleared before it is refilled, so converting into the
                         // same object twice does not leave entries from the earlier run.
-                        obj1.CssCalculation.ConnectionPoints.Clear();
-                        foreach (var referenceElement in obj2.CssCalculation.ConnectionPoints)
+                        smSubStructure.CssCalculation.ConnectionPoints.Clear();
+                        foreach (var referenceElement in openSubStructure.CssCalculation.ConnectionPoints)
                         {
                             var openObject = openModel.FindObject(referenceElement);
                             var connectionPoint =
                                 this.ConvertChild(creator, openObject,
                                     Singletons.ParameterIdFactory.ReadEncodedString(46047), referenceElement,
                                     openModel, refMap, messages) as GALVENO.StructModel.Structure.ConnectionPoint;
-                            if (obj1.CssCalculation == null)
+                            if (smSubStructure.CssCalculation == null)
                             {
                                 ideaLogger.LogWarning(Singletons.ParameterIdFactory.ReadEncodedString(46078), null);
-                                obj1.CssCalculation = new CssCalculation();
+                                smSubStructure.CssCalculation = new CssCalculation();
                             }
 
                             // Connection points are keyed by their own Id.
-                            obj1.CssCalculation.ConnectionPoints.Add(connectionPoint.Id, connectionPoint);
+                            smSubStructure.CssCalculation.ConnectionPoints.Add(connectionPoint.Id, connectionPoint);
                         }
 
                         // Results and both member collections are emptied together so they all
                         // start from the same empty state before members are added.
-                        obj1.CalculationResult.DesignMembersConnPart.Clear();
-                        obj1.CssCalculation.DesignMembers.Clear();
-                        obj1.CssCalculation.ConnectedDesignMembers.Clear();
-                        foreach (var openMember in obj2.CssCalculation.DesignMembers)
+                        smSubStructure.CalculationResult.DesignMembersConnPart.Clear();
+                        smSubStructure.CssCalculation.DesignMembers.Clear();
+                        smSubStructure.CssCalculation.ConnectedDesignMembers.Clear();
+                        foreach (var openMember in openSubStructure.CssCalculation.DesignMembers)
                         {
                             var designMember = (GALVENO.StructModel.Structure.DesignMemberInSubStructure)
                                 creator.CreateObject(openMember, openModel, true, refMap, messages);
@@ -96,13 +96,13 @@ namespace StructuralModelTools.Creator
                             // DesignMembers entry below.
                             designMember.Id = designMember.DesignMember.Id;
                             designMember.AssemblyType = ConnectedMemberType.Bearing;
-                            obj1.CssCalculation.DesignMembers.Add(designMember.DesignMember.Id, designMember);
+                            smSubStructure.CssCalculation.DesignMembers.Add(designMember.DesignMember.Id, designMember);
 
                             // For every connection point touching this member, this member becomes
                             // Bearing and every other member at the point becomes Connected. When
                             // several design members share a point, the one processed last ends up
                             // as Bearing there.
-                            foreach (var connectionPoint in obj1.CssCalculation.ConnectionPoints)
+                            foreach (var connectionPoint in smSubStructure.CssCalculation.ConnectionPoints)
                             {
                                 if (connectionPoint.ConnectedMembersMs.Any(x => x.Member.Id == designMember.DesignMember.Id))
                                 {
@@ -130,13 +130,13 @@ namespace StructuralModelTools.Creator
 
                         // Connected design members are only registered and typed here. Unlike
                         // bearing members, they are not linked to connection points.
-                        foreach (var openMember in obj2.CssCalculation.ConnectedDesignMembers)
+                        foreach (var openMember in openSubStructure.CssCalculation.ConnectedDesignMembers)
                         {
                             var designMember = (GALVENO.StructModel.Structure.DesignMemberInSubStructure)
                                 creator.CreateObject(openMember, openModel, true, refMap, messages);
                             designMember.Id = designMember.DesignMember.Id;
                             designMember.AssemblyType = ConnectedMemberType.Connected;
-                            obj1.CssCalculation.ConnectedDesignMembers.Add(designMember.DesignMember.Id, designMember);
+                            smSubStructure.CssCalculation.ConnectedDesignMembers.Add(designMember.DesignMember.Id, designMember);
                         }
                     }
                 }
@@ -343,19 +343,19 @@ namespace StructuralModelTools.Creator
             private bool ConvertPolyline2D(StructuralModelCreator creator, object openObj, object smObj,
                 OpenModel openModel, ReferenceElementMap refMap, OpenMessages messages)
             {
-                var obj1 = smObj as PolyLine2D;
-                if (obj1 != null)
+                var smPolyline = smObj as PolyLine2D;
+                if (smPolyline != null)
                 {
-                    var obj2 = openObj as SyneLin.OpenModel.Geometry2D.PolyLine2D;
-                    if (obj2 != null)
+                    var openPolyline = openObj as SyneLin.OpenModel.Geometry2D.PolyLine2D;
+                    if (openPolyline != null)
                     {
-                        obj1.Tag = 0;
-                        obj1.StartPoint = (Point) creator.CreateObject(obj2.StartPoint, openModel, false, refMap, messages);
-                        obj1.Segment2Ds.Clear();
-                        foreach (var smObj1 in obj2.Segments)
+                        smPolyline.Tag = 0;
+                        smPolyline.StartPoint = (Point) creator.CreateObject(openPolyline.StartPoint, openModel, false, refMap, messages);
+                        smPolyline.Segment2Ds.Clear();
+                        foreach (var openSegment in openPolyline.Segments)
                         {
-                            var segment2d = creator.CreateObject(smObj1, openModel, false, refMap, messages) as Segment2D;
-                            obj1.Segment2Ds.Add(segment2d);
+                            var segment2d = creator.CreateObject(openSegment, openModel, false, refMap, messages) as Segment2D;
+                            smPolyline.Segment2Ds.Add(segment2d);
                         }
                     }
                 }
@@ -370,17 +370,17 @@ namespace StructuralModelTools.Creator
             private bool ConvertPolygon2D(StructuralModelCreator creator, object openObj, object smObj,
                 OpenModel openModel, ReferenceElementMap refMap, OpenMessages messages)
             {
-                var obj1 = smObj as Polygon2D;
-                if (obj1 != null)
+                var smPolygon = smObj as Polygon2D;
+                if (smPolygon != null)
                 {
-                    var obj2 = openObj as SyneLin.OpenModel.Geometry2D.Polygon2D;
-                    if (obj2 != null)
+                    var openPolygon = openObj as SyneLin.OpenModel.Geometry2D.Polygon2D;
+                    if (openPolygon != null)
                     {
-                        obj1.Clear();
-                        foreach (var openObject in obj2.Points)
+                        smPolygon.Clear();
+                        foreach (var openObject in openPolygon.Points)
                         {
                             var point = (Point) creator.CreateObject(openObject, openModel, false, refMap, messages);
-                            obj1.Add(point);
+                            smPolygon.Add(point);
                         }
                     }
                 }
@@ -394,12 +394,12 @@ namespace StructuralModelTools.Creator
             private bool ConvertLineSegment2D(StructuralModelCreator creator, object openObj, object smObj,
                 OpenModel openModel, ReferenceElementMap refMap, OpenMessages messages)
             {
-                var obj1 = smObj as LineSegment2D;
-                if (obj1 != null)
+                var smSegment = smObj as LineSegment2D;
+                if (smSegment != null)
                 {
-                    var obj2 = openObj as SyneLin.OpenModel.Geometry2D.LineSegment2D;
-                    if (obj2 != null)
-                        obj1.StartPoint = (Point) creator.CreateObject(obj2.StartPoint, openModel, false, refMap, messages);
+                    var openSegment = openObj as SyneLin.OpenModel.Geometry2D.LineSegment2D;
+                    if (openSegment != null)
+                        smSegment.StartPoint = (Point) creator.CreateObject(openSegment.StartPoint, openModel, false, refMap, messages);
                 }
                 return true;
             }
