@@ -53,21 +53,21 @@ namespace StructuralModelTools.Creator
 			}
 			// Builds each unordered pair of segments once; the Id filter drops self-pairs and
 			// mirrored pairs. For Ids 1, 2, 3 the pairs are (1,2), (1,3) and (2,3).
-			List<Tuple<LineSegment3D, LineSegment3D>> list2 = segmentList
+			List<Tuple<LineSegment3D, LineSegment3D>> segmentPairs = segmentList
 				.SelectMany((LineSegment3D item) => segmentList, (LineSegment3D item, LineSegment3D item2) => new { item, item2 })
 				.Where(a => a.item.Id < a.item2.Id)
 				.Select(a => new Tuple<LineSegment3D, LineSegment3D>(a.item, a.item2))
 				.ToList();
 			Point3D intersectPoint = null;
-			foreach (Tuple<LineSegment3D, LineSegment3D> item3 in list2)
+			foreach (Tuple<LineSegment3D, LineSegment3D> pair in segmentPairs)
 			{
 				// Pairs from one member are skipped, so consecutive elements of one member do not
 				// define the node.
-				if (item3.Item1.Id == item3.Item2.Id || IsSameMember(connection.ConnectedMembers, item3.Item1, item3.Item2))
+				if (pair.Item1.Id == pair.Item2.Id || IsSameMember(connection.ConnectedMembers, pair.Item1, pair.Item2))
 				{
 					continue;
 				}
-				Point3D intersection = GetIntersection(item3.Item1, item3.Item2);
+				Point3D intersection = GetIntersection(pair.Item1, pair.Item2);
 				if (intersection == null)
 				{
 					continue;
@@ -340,12 +340,12 @@ namespace StructuralModelTools.Creator
 		/// </summary>
 		private static Point3D GetIntersection(LineSegment3D line1, LineSegment3D line2)
 		{
-			Vector3D vector3D = GetVector(line1.StartPoint.Element as Point3D, line1.EndPoint.Element as Point3D);
-			Vector3D vector3D2 = GetVector(line2.StartPoint.Element as Point3D, line2.EndPoint.Element as Point3D);
-			Vector3D vector3D3 = VectorCrossProduct(vector3D, vector3D2);
-			Vector3D vector3D4 = GetVector(line1.StartPoint.Element as Point3D, line2.StartPoint.Element as Point3D);
-			double num = VectorMagnitude(vector3D3);
-			if (num.IsZero(1E-09))
+			Vector3D direction1 = GetVector(line1.StartPoint.Element as Point3D, line1.EndPoint.Element as Point3D);
+			Vector3D direction2 = GetVector(line2.StartPoint.Element as Point3D, line2.EndPoint.Element as Point3D);
+			Vector3D normal = VectorCrossProduct(direction1, direction2);
+			Vector3D startOffset = GetVector(line1.StartPoint.Element as Point3D, line2.StartPoint.Element as Point3D);
+			double normalLength = VectorMagnitude(normal);
+			if (normalLength.IsZero(1E-09))
 			{
 				// Parallel or collinear lines are treated as meeting only where they share an end
 				// point, matched by Id.
@@ -353,27 +353,27 @@ namespace StructuralModelTools.Creator
 			}
 			// n·w / |n| is the distance between the two infinite lines. A value above 0.001 means
 			// skew lines that never meet.
-			double num2 = VectorDotProduct(vector3D3, vector3D4);
-			double num3 = 0.0;
-			if (!num.IsZero(1E-09))
+			double projection = VectorDotProduct(normal, startOffset);
+			double distance = 0.0;
+			if (!normalLength.IsZero(1E-09))
 			{
-				num3 = num2 / num;
+				distance = projection / normalLength;
 			}
-			if (num3.IsZero(0.001))
+			if (distance.IsZero(0.001))
 			{
 				// t = |d2 × w| / |d1 × d2| is the position along line1 from its start. For line1
 				// (0,0,0)-(2,0,0) and line2 (1,-1,0)-(1,1,0): |d2 × w| = 2 and |n| = 4, so t =
 				// 0.5, giving (1,0,0).
-				double num4 = VectorMagnitude(VectorCrossProduct(vector3D2, vector3D4));
-				double num5 = 0.0;
-				if (!num.IsZero(1E-09))
+				double crossLength = VectorMagnitude(VectorCrossProduct(direction2, startOffset));
+				double position = 0.0;
+				if (!normalLength.IsZero(1E-09))
 				{
-					num5 = num4 / num;
+					position = crossLength / normalLength;
 				}
 				Point3D point3D = new Point3D();
-				point3D.X = (line1.StartPoint.Element as Point3D).X + num5 * vector3D.X;
-				point3D.Y = (line1.StartPoint.Element as Point3D).Y + num5 * vector3D.Y;
-				point3D.Z = (line1.StartPoint.Element as Point3D).Z + num5 * vector3D.Z;
+				point3D.X = (line1.StartPoint.Element as Point3D).X + position * direction1.X;
+				point3D.Y = (line1.StartPoint.Element as Point3D).Y + position * direction1.Y;
+				point3D.Z = (line1.StartPoint.Element as Point3D).Z + position * direction1.Z;
 				// Both checks keep only points inside both segments, not merely on the infinite
 				// lines.
 				if (IsPointOnLine(line1, point3D) && IsPointOnLine(line2, point3D))
@@ -433,10 +433,10 @@ namespace StructuralModelTools.Creator
 			element1D.Id = openStructModel.GetMaxId(element1D) + 1;
 			openStructModel.AddObject(element1D);
 			ReferenceElement referenceElement = member.Elements1D.FirstOrDefault((ReferenceElement e) => e.Element.Id == element.Id);
-			int num3 = member.Elements1D.IndexOf(referenceElement);
+			int index = member.Elements1D.IndexOf(referenceElement);
 			// The new element goes right after the original, so the member's element order still
 			// follows the geometry from start to end.
-			member.Elements1D.Insert(num3 + 1, new ReferenceElement(element1D));
+			member.Elements1D.Insert(index + 1, new ReferenceElement(element1D));
 		}
 		
 		/// <summary>
