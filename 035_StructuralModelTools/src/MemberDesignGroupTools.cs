@@ -350,23 +350,23 @@ namespace StructuralModelTools {
                         Tuple<int, bool> attIndex = attIndexes.FirstOrDefault(r => r.Item1 == (sup.MarkedNode as IModelItem).Id);
                         if (attIndex != null) {
                             var np = sup.Position;
-                            bool flag2 = false;
+                            bool hasOffset = false;
 
-                            // Any other projection leaves flag2 false.
+                            // Any other projection leaves hasOffset false.
                             switch (projection) {
                                 case Projection2D.XZ:
-                                    // flag2 is true when the position projected onto the plane is
+                                    // hasOffset is true when the position projected onto the plane is
                                     // not zero. With the attachment flag: true and true gives
                                     // unchanged, true and false gives removed, false and true
                                     // gives added, false and false gives unchanged.
-                                    flag2 = !(new CI.Geometry3D.Point3D(np.X, 0, np.Z)).IsEqual(0.0);
+                                    hasOffset = !(new CI.Geometry3D.Point3D(np.X, 0, np.Z)).IsEqual(0.0);
                                 break;
                                 case Projection2D.XY:
-                                    flag2 = !(new CI.Geometry3D.Point3D(np.X, np.Y, 0)).IsEqual(0.0);
+                                    hasOffset = !(new CI.Geometry3D.Point3D(np.X, np.Y, 0)).IsEqual(0.0);
                                 break;
                             }
 
-                            if (flag2) {
+                            if (hasOffset) {
                                 if (attIndex.Item2)
                                     withoutChange.Add(sup.MarkedNode);
                                 else
