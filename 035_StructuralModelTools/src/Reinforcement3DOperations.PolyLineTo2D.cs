@@ -31,14 +31,14 @@ namespace StructuralModelTools
 		private static PlaneIntersectionResult FindNearestPoint(IEnumerable<PlaneIntersectionResult> from, IPoint3D to)
 		{
 			PlaneIntersectionResult result = null;
-			double num = double.PositiveInfinity;
+			double nearestDistance = double.PositiveInfinity;
 			foreach (PlaneIntersectionResult item in from)
 			{
-				double num2 = ((Vector3D)item.Result.Point).Distance((Vector3D)to);
-				if (num2 < num)
+				double distance = ((Vector3D)item.Result.Point).Distance((Vector3D)to);
+				if (distance < nearestDistance)
 				{
 					result = item;
-					num = num2;
+					nearestDistance = distance;
 				}
 			}
 			return result;
