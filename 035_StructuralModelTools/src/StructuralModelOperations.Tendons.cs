@@ -151,8 +151,8 @@ namespace StructuralModelTools
 		{
 			// Normalized member positions: 0 is the start and 1 is the end of each member's
 			// geometry.
-			double num = 0.0;
-			double num2 = 1.0;
+			double startPosition = 0.0;
+			double endPosition = 1.0;
 			foreach (IMember1D member in members)
 			{
 				// The result is a new list, so inserting into or adding to prestresLcLoadsInPoint
@@ -163,11 +163,11 @@ namespace StructuralModelTools
 				{
 					ILoadInPoint loadInPoint = new LoadInPoint();
 					loadInPoint.Direction = LoadDirection.Local_z;
-					loadInPoint.Point = new PointOnLine(member.Barcode, num);
+					loadInPoint.Point = new PointOnLine(member.Barcode, startPosition);
 					prestresLcLoadsInPoint.Add(loadInPoint);
 					loadInPoint = new LoadInPoint();
 					loadInPoint.Direction = LoadDirection.Local_z;
-					loadInPoint.Point = new PointOnLine(member.Barcode, num2);
+					loadInPoint.Point = new PointOnLine(member.Barcode, endPosition);
 					prestresLcLoadsInPoint.Add(loadInPoint);
 				}
 				else
@@ -175,22 +175,22 @@ namespace StructuralModelTools
 					IPointOnLine pointOnLine = (impulsesOnMember[0].Point as IPointOnLine);
 					// Within 1E-06 counts as already at the start, so a first point at 0.0000005
 					// adds nothing.
-					if (!NumberMethods.Compare(num, pointOnLine.NormalizedPosition, 1E-06))
+					if (!NumberMethods.Compare(startPosition, pointOnLine.NormalizedPosition, 1E-06))
 					{
 						ILoadInPoint loadInPoint = new LoadInPoint();
 						loadInPoint.Direction = LoadDirection.Local_z;
-						loadInPoint.Point = new PointOnLine(member.Barcode, num);
+						loadInPoint.Point = new PointOnLine(member.Barcode, startPosition);
 						// The start point goes to index 0 of the whole list, ahead of the load
 						// points of every member.
 						prestresLcLoadsInPoint.Insert(0, loadInPoint);
 					}
 					pointOnLine = (impulsesOnMember[impulsesOnMember.Count - 1].Point as IPointOnLine);
 					// The last entry after sorting is compared against the end position 1.
-					if (!NumberMethods.Compare(num2, pointOnLine.NormalizedPosition, 1E-06))
+					if (!NumberMethods.Compare(endPosition, pointOnLine.NormalizedPosition, 1E-06))
 					{
 						ILoadInPoint loadInPoint = new LoadInPoint();
 						loadInPoint.Direction = LoadDirection.Local_z;
-						loadInPoint.Point = new PointOnLine(member.Barcode, num2);
+						loadInPoint.Point = new PointOnLine(member.Barcode, endPosition);
 						prestresLcLoadsInPoint.Add(loadInPoint);
 					}
 				}
@@ -203,15 +203,15 @@ namespace StructuralModelTools
 		[Conditional("DEBUG")]
 		public static void RovnovahaZatizeni(IList<ILoadInPoint> lip)
 		{
-			double num = 0.0;
-			double num2 = 0.0;
-			double num3 = 0.0;
+			double loadSum = 0.0;
+			double dragSum = 0.0;
+			double momentSum = 0.0;
 			foreach (ILoadInPoint item in lip)
 			{
 				ILoadInPoint loadInPoint = item;
-				num += loadInPoint.LoadValue;
-				num2 += loadInPoint.DragValue;
-				num3 += loadInPoint.MomentValue;
+				loadSum += loadInPoint.LoadValue;
+				dragSum += loadInPoint.DragValue;
+				momentSum += loadInPoint.MomentValue;
 			}
 		}
 

@@ -106,8 +106,8 @@ namespace StructuralModelTools
                 IElement1D iElement1D2 = dictionary[segmentByParameter];
                 // Eccentricities vary linearly along the segment, e.g. min 0.1, max 0.3 at
                 // relative 0.25 gives 0.15.
-                double num2 = iElement1D2.MinimumEccentricityY + (iElement1D2.MaximumEccentricityY - iElement1D2.MinimumEccentricityY) * relativeParameter;
-                double num3 = iElement1D2.MinimumEccentricityZ + (iElement1D2.MaximumEccentricityZ - iElement1D2.MinimumEccentricityZ) * relativeParameter;
+                double eccentricityY = iElement1D2.MinimumEccentricityY + (iElement1D2.MaximumEccentricityY - iElement1D2.MinimumEccentricityY) * relativeParameter;
+                double eccentricityZ = iElement1D2.MinimumEccentricityZ + (iElement1D2.MaximumEccentricityZ - iElement1D2.MinimumEccentricityZ) * relativeParameter;
                 IMatrix44 iMatrix = segmentByParameter.GetTransformation(relativeParameter);
                 // The translation is cleared so the matrix only rotates; the eccentricity is an
                 // offset, not a position.
@@ -115,7 +115,7 @@ namespace StructuralModelTools
                 // The local frame is turned about its own x axis by the torsional eccentricity
                 // before the offset is applied.
                 iMatrix.Rotate(tor, iMatrix.AxisX);
-                IPoint3D iPoint3D2 = Point3D.Create(0.0, num2, num3);
+                IPoint3D iPoint3D2 = Point3D.Create(0.0, eccentricityY, eccentricityZ);
                 IPoint3D val = iMatrix.TransformToGlobal(iPoint3D2);
                 // Each point must occur only once in the list, or Add throws.
                 dictionary3.Add(item3, val);
