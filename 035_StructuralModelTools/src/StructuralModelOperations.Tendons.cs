@@ -47,7 +47,7 @@ namespace StructuralModelTools
 
 		public static double GetTendonLimits(IStructuralModel structuralModel, IList<IMember1D> membersAlocation)
 		{
-			double num = 0.0;
+			double length = 0.0;
 			IContainer<IMember1D> container = structuralModel.GetContainer<IMember1D>();
 			foreach (IMember1D item in membersAlocation)
 			{
@@ -57,9 +57,9 @@ namespace StructuralModelTools
 				{
 					break;
 				}
-				num += GetMemberGeometryLenght(member1D.Barcode);
+				length += GetMemberGeometryLenght(member1D.Barcode);
 			}
-			return num;
+			return length;
 		}
 
 		public static string GetTendonName(IStructuralModel structuralModel, int uid)
