@@ -25,10 +25,10 @@ namespace StructuralModelTools
 		/// </summary>
 		protected void InitIndexElement(int numFemElem, int numLc, BinaryWriter fileWriter)
 		{
-			long num = (long)numFemElem;
-			long num2 = (long)numLc;
-			fileWriter.Write(num);
-			fileWriter.Write(num2);
+			long elementCount = (long)numFemElem;
+			long loadCaseCount = (long)numLc;
+			fileWriter.Write(elementCount);
+			fileWriter.Write(loadCaseCount);
 		}
 
 		private void AddInternalForces(IStructuralModel structuralModel, IAnalysisModel analysisModel, IDictionary<int, IDictionary<float, IList<ResultVectorBeam>>> resImpulses, LocalPrinciple localPrinciple)
@@ -50,12 +50,12 @@ namespace StructuralModelTools
 			int numLoadCases = GetNumberOfLoadCases(structuralModel);
 			// One slot per element per load case plus one extra, e.g. 10 elements and 3 load cases
 			// give 10 * 4 = 40.
-			int num2 = analysisModel.FemElements1D.Count * (numLoadCases + 1);
+			int slotCount = analysisModel.FemElements1D.Count * (numLoadCases + 1);
 			IContainer<IElement1D> elements = structuralModel.DataModel.GetContainer<IElement1D>();
 			IContainer<ILoadCase> container = structuralModel.DataModel.GetContainer<ILoadCase>();
-			this.InitIndexElement(num2, container.Items.Count, binaryWriter2);
-			long num3 = 0L;
-			long num4 = 0L;
+			this.InitIndexElement(slotCount, container.Items.Count, binaryWriter2);
+			long itemLength = 0L;
+			long offset = 0L;
 			foreach (KeyValuePair<int, IDictionary<float, IList<ResultVectorBeam>>> keyValuePair in resImpulses)
 			{
 				int femElement1D = this.GetFemElement1D(keyValuePair.Key, analysisModel);
@@ -73,11 +73,11 @@ namespace StructuralModelTools
 							this.AdaptLocalToPrinciple(keyValuePair.Value, ielement1D);
 						}
 					}
-					// num4 is the running offset into the head file, so the first element is
+					// offset is the running offset into the head file, so the first element is
 					// written with offset 0 and each later one after all earlier items.
-					AddInternalForcesElement(femElement1D, keyValuePair.Value.Values, num4, binaryWriter2);
-					num3 = AddHeadMaterialsBeamItem(keyValuePair.Value, binaryWriter);
-					num4 += num3;
+					AddInternalForcesElement(femElement1D, keyValuePair.Value.Values, offset, binaryWriter2);
+					itemLength = AddHeadMaterialsBeamItem(keyValuePair.Value, binaryWriter);
+					offset += itemLength;
 				}
 			}
 			binaryWriter.Close();
@@ -93,14 +93,14 @@ namespace StructuralModelTools
 			{
 				foreach (ResultVectorBeam resultVectorBeam in list)
 				{
-					double num = 0.0;
-					double num2 = 0.0;
-					GetAngles(resultVectorBeam.Sx, resultVectorBeam.Sy, out num, out num2, smelem);
-					resultVectorBeam.Sx = (float)num;
-					resultVectorBeam.Sy = (float)num2;
-					GetAngles(resultVectorBeam.Hx, resultVectorBeam.Hy, out num, out num2, smelem);
-					resultVectorBeam.Hx = (float)num;
-					resultVectorBeam.Hy = (float)num2;
+					double rotatedX = 0.0;
+					double rotatedY = 0.0;
+					GetAngles(resultVectorBeam.Sx, resultVectorBeam.Sy, out rotatedX, out rotatedY, smelem);
+					resultVectorBeam.Sx = (float)rotatedX;
+					resultVectorBeam.Sy = (float)rotatedY;
+					GetAngles(resultVectorBeam.Hx, resultVectorBeam.Hy, out rotatedX, out rotatedY, smelem);
+					resultVectorBeam.Hx = (float)rotatedX;
+					resultVectorBeam.Hy = (float)rotatedY;
 				}
 			}
 		}
@@ -165,37 +165,37 @@ namespace StructuralModelTools
 				{
 					','
 				});
-				string text = array[0].Trim();
-				string text2 = array[1].Trim();
-				double num = 1.0;
+				string forceUnit = array[0].Trim();
+				string lengthUnit = array[1].Trim();
+				double forceCoeff = 1.0;
 				// Length units other than in, mm or ft leave unitCoeffLength unchanged.
-				if (text2.Equals("in"))
+				if (lengthUnit.Equals("in"))
 				{
 					this.unitCoeffLength = 0.0254;
 				}
-				if (text2.Equals("mm"))
+				if (lengthUnit.Equals("mm"))
 				{
 					this.unitCoeffLength = 0.001;
 				}
-				if (text2.Equals("ft"))
+				if (lengthUnit.Equals("ft"))
 				{
 					this.unitCoeffLength = 0.3048;
 				}
-				if (text.Equals("k"))
+				if (forceUnit.Equals("k"))
 				{
-					num = 1000.0;
+					forceCoeff = 1000.0;
 				}
-				if (text.Equals("KN"))
+				if (forceUnit.Equals("KN"))
 				{
-					num = 1000.0;
+					forceCoeff = 1000.0;
 				}
-				if (text.Equals("LBS"))
+				if (forceUnit.Equals("LBS"))
 				{
-					num = 4.448222;
+					forceCoeff = 4.448222;
 				}
 				// Stress factor is force over length squared, e.g. mm with an unmatched force unit
 				// gives 1.0 / (0.001 * 0.001) = 1e6.
-				this.unitCoeffStress = num / (this.unitCoeffLength * this.unitCoeffLength);
+				this.unitCoeffStress = forceCoeff / (this.unitCoeffLength * this.unitCoeffLength);
 			}
 		}
 	}

@@ -31,9 +31,9 @@ namespace StructuralModelTools
             IMember1D member1D2 = null;
             if (contMems.Items.TryGetValue(from, out member1D) && contMems.Items.TryGetValue(from + 1, out member1D2))
             {
-                int num = (member1D.Elements1D[0].Segment.EndPoint as IModelItem).Id;
-                int num2 = (member1D2.Elements1D[0].Segment.StartPoint as IModelItem).Id;
-                if (num == num2)
+                int endNodeId = (member1D.Elements1D[0].Segment.EndPoint as IModelItem).Id;
+                int startNodeId = (member1D2.Elements1D[0].Segment.StartPoint as IModelItem).Id;
+                if (endNodeId == startNodeId)
                 {
                     for (int i = from; i < memUid; i++)
                     {
@@ -42,9 +42,9 @@ namespace StructuralModelTools
                 }
                 else
                 {
-                    for (int num3 = to; num3 > memUid; num3--)
+                    for (int memberId = to; memberId > memUid; memberId--)
                     {
-                        list.Add(num3);
+                        list.Add(memberId);
                     }
                 }
             }
@@ -58,15 +58,15 @@ namespace StructuralModelTools
         private double GetTaperedLen(int from, int to, IContainer<IMember1D> contMems)
         {
             IMember1D value = null;
-            double num = 0.0;
+            double length = 0.0;
             for (int i = from; i <= to; i++)
             {
                 if (contMems.Items.TryGetValue(i, out value))
                 {
-                    num += value.Line.GetLength();
+                    length += value.Line.GetLength();
                 }
             }
-            return num;
+            return length;
         }
 
         private void AddMembers2D(IStructuralModel structuralModel, IAnalysisModel analysisModel)
@@ -95,10 +95,10 @@ namespace StructuralModelTools
                 {
                     // Fallback when no material is mapped: the material with id -1 is used and set
                     // up as concrete.
-                    IMatConcreteECEN obj = structuralModel.Materials[-1] as IMatConcreteECEN;
-                    obj.ModulusElasticity = 16000000.0;
-                    obj.IsConcrete = true;
-                    element2D.Material = obj;
+                    IMatConcreteECEN concrete = structuralModel.Materials[-1] as IMatConcreteECEN;
+                    concrete.ModulusElasticity = 16000000.0;
+                    concrete.IsConcrete = true;
+                    element2D.Material = concrete;
                 }
                 // The plate's local axes come only from the plane of the region's first element.
                 IRegion3D plane = new Region3D();
@@ -119,8 +119,8 @@ namespace StructuralModelTools
             // Only the first element's id is looked up, so its thickness and material apply to the
             // whole region.
             int value = 0;
-            int num = reg[0].Id;
-            if (mapThicknessElem2D.TryGetValue(num, out value))
+            int regionId = reg[0].Id;
+            if (mapThicknessElem2D.TryGetValue(regionId, out value))
             {
                 if (mapThickness.TryGetValue(value, out var value2))
                 {
@@ -129,7 +129,7 @@ namespace StructuralModelTools
                     elem2D.ThicknessType = value2.ThicknessType;
                 }
             }
-            if (mapMaterialElem2D.TryGetValue(num, out value))
+            if (mapMaterialElem2D.TryGetValue(regionId, out value))
             {
                 if (mapMaterials.TryGetValue(value, out var value3))
                 {
@@ -180,32 +180,32 @@ namespace StructuralModelTools
             }
             // Splits the boundary edges into chains; each chain becomes one contour.
             IList<IList<Tuple<int, int>>> list = new List<IList<Tuple<int, int>>>();
-            List<Tuple<int, int>> list2 = regionInfo.boundaryEdges.ToList();
-            while (list2.Count > 0)
+            List<Tuple<int, int>> remainingEdges = regionInfo.boundaryEdges.ToList();
+            while (remainingEdges.Count > 0)
             {
-                List<Tuple<int, int>> list3 = new List<Tuple<int, int>>();
-                Tuple<int, int> tuple = list2.First();
-                list3.Add(tuple);
-                list2.Remove(tuple);
-                list.Add(list3);
-                int num = -1;
+                List<Tuple<int, int>> edgeGroup = new List<Tuple<int, int>>();
+                Tuple<int, int> tuple = remainingEdges.First();
+                edgeGroup.Add(tuple);
+                remainingEdges.Remove(tuple);
+                list.Add(edgeGroup);
+                int lastCount = -1;
                 // Repeats until a pass adds no edge. In one pass, an edge can only join the chain
                 // through an edge that is already in it.
-                while (list2.Count != num)
+                while (remainingEdges.Count != lastCount)
                 {
-                    num = list2.Count;
-                    List<Tuple<int, int>> list4 = new List<Tuple<int, int>>();
-                    foreach (Tuple<int, int> item in list2)
+                    lastCount = remainingEdges.Count;
+                    List<Tuple<int, int>> joinedEdges = new List<Tuple<int, int>>();
+                    foreach (Tuple<int, int> item in remainingEdges)
                     {
-                        if (list3.FirstOrDefault((Tuple<int, int> b) => b.IsEqual(item)) != null)
+                        if (edgeGroup.FirstOrDefault((Tuple<int, int> b) => b.IsEqual(item)) != null)
                         {
-                            list3.Add(item);
-                            list4.Add(item);
+                            edgeGroup.Add(item);
+                            joinedEdges.Add(item);
                         }
                     }
-                    foreach (Tuple<int, int> item2 in list4)
+                    foreach (Tuple<int, int> edge in joinedEdges)
                     {
-                        list2.Remove(item2);
+                        remainingEdges.Remove(edge);
                     }
                 }
             }
@@ -213,57 +213,57 @@ namespace StructuralModelTools
             {
                 return;
             }
-            IList<IPolyLine3D> list5 = new List<IPolyLine3D>();
-            foreach (IList<Tuple<int, int>> item3 in list)
+            IList<IPolyLine3D> contours = new List<IPolyLine3D>();
+            foreach (IList<Tuple<int, int>> group in list)
             {
-                list5.Add(SetContourLine(item3, nodes));
+                contours.Add(SetContourLine(group, nodes));
             }
-            if (!list5.Any())
+            if (!contours.Any())
             {
                 return;
             }
             // A single chain is the outer contour and there are no openings.
-            if (list5.Count == 1)
+            if (contours.Count == 1)
             {
-                region.ContourLine = list5.First();
+                region.ContourLine = contours.First();
                 return;
             }
-            // Chooses the outer contour. list5[0] is the first candidate, and each other polyline
+            // Chooses the outer contour. contours[0] is the first candidate, and each other polyline
             // replaces it unless its probed vertex tests Superpart against the candidate.
-            int num2 = 0;
-            IPolyLine3D iPolyLine3D = list5[0];
-            for (int i = 0; i < list5.Count; i++)
+            int outerIndex = 0;
+            IPolyLine3D iPolyLine3D = contours[0];
+            for (int i = 0; i < contours.Count; i++)
             {
-                if (num2 == i)
+                if (outerIndex == i)
                 {
                     continue;
                 }
-                IntersectionResults intersectionResults = PolygonExtension.Intersection(iPolyLine3D, list5[i].Segments[0].StartPoint, 0.0001, 0.0001, false);
+                IntersectionResults intersectionResults = PolygonExtension.Intersection(iPolyLine3D, contours[i].Segments[0].StartPoint, 0.0001, 0.0001, false);
                 int j = 0;
                 // A vertex that is Subpart or CoincidingVertex does not settle the test, so
                 // further vertices are probed, up to the polyline's Count.
                 while (intersectionResults == IntersectionResults.Subpart || intersectionResults == IntersectionResults.CoincidingVertex)
                 {
-                    intersectionResults = PolygonExtension.Intersection(iPolyLine3D, list5[i].Segments[j].EndPoint, 0.0001, 0.0001, false);
+                    intersectionResults = PolygonExtension.Intersection(iPolyLine3D, contours[i].Segments[j].EndPoint, 0.0001, 0.0001, false);
                     j++;
-                    if (j >= list5[i].Count)
+                    if (j >= contours[i].Count)
                     {
                         break;
                     }
                 }
                 if (intersectionResults != IntersectionResults.Superpart)
                 {
-                    iPolyLine3D = list5[i];
-                    num2 = i;
+                    iPolyLine3D = contours[i];
+                    outerIndex = i;
                 }
             }
-            region.ContourLine = list5[num2];
+            region.ContourLine = contours[outerIndex];
             // Every chain except the chosen outer one becomes an opening.
-            for (int num3 = 0; num3 < list5.Count; num3++)
+            for (int contourIndex = 0; contourIndex < contours.Count; contourIndex++)
             {
-                if (num2 != num3)
+                if (outerIndex != contourIndex)
                 {
-                    region.InternalContourLines.Add(list5[num3]);
+                    region.InternalContourLines.Add(contours[contourIndex]);
                 }
             }
         }

@@ -225,24 +225,24 @@ namespace StructuralModelTools
         /// </summary>
         private double Interpolate(double dimb, double dime, double tapLen, double position, double exp)
         {
-            double num1 = Math.Pow(tapLen, exp);
-            double num2 = Math.Pow(position, exp);
-            double num3 = (dime - dimb) / num1 * num2;
-            return dimb + num3;
+            double lengthPower = Math.Pow(tapLen, exp);
+            double positionPower = Math.Pow(position, exp);
+            double increment = (dime - dimb) / lengthPower * positionPower;
+            return dimb + increment;
         }
         private IList<double> Interpolate(IList<double> dimb, IList<double> dime, double tapLen, double position, double exp)
         {
-            double num1 = Math.Pow(tapLen, exp);
-            double num2 = Math.Pow(position, exp);
+            double lengthPower = Math.Pow(tapLen, exp);
+            double positionPower = Math.Pow(position, exp);
             IList<double> dims = new List<double>();
             if (dimb.Count == dime.Count)
             {
                 for (int i = 0; i < dimb.Count; i++)
                 {
-                    double num3 = dime[i] - dimb[i];
-                    double num4 = num3 / num1 * num2;
-                    num3 = dimb[i] + num4;
-                    dims.Add(num3);
+                    double value = dime[i] - dimb[i];
+                    double increment = value / lengthPower * positionPower;
+                    value = dimb[i] + increment;
+                    dims.Add(value);
                 }
             }
             else
