@@ -20,46 +20,46 @@ namespace StructuralModelTools
 		/// </summary>
 		private MemberDataXml GetMemberDataToCreateRib(XNamespace ns, XElement root, XElement member1Ds, XElement member1D, XElement nodesDef, string memberName, int cssId, string missingRibParam, string missingSlabParam)
 		{
-			string text = GetPropertyName(ns, member1Ds, "Start_AttachedMemberID", nodesDef, "Start", "EndPoint", false, missingRibParam, "");
-			string text2 = GetPropertyName(ns, member1Ds, "Start_AttachedSlabID", nodesDef, "Start", "EndPoint", false, missingRibParam, "");
-			string text3 = GetPropertyName(ns, member1Ds, "End_AttachedMemberID", nodesDef, "End", "EndPoint", false, missingRibParam, "");
-			string text4 = GetPropertyName(ns, member1Ds, "End_AttachedSlabID", nodesDef, "End", "EndPoint", false, missingRibParam, "");
+			string startMemberProperty = GetPropertyName(ns, member1Ds, "Start_AttachedMemberID", nodesDef, "Start", "EndPoint", false, missingRibParam, "");
+			string startSlabProperty = GetPropertyName(ns, member1Ds, "Start_AttachedSlabID", nodesDef, "Start", "EndPoint", false, missingRibParam, "");
+			string endMemberProperty = GetPropertyName(ns, member1Ds, "End_AttachedMemberID", nodesDef, "End", "EndPoint", false, missingRibParam, "");
+			string endSlabProperty = GetPropertyName(ns, member1Ds, "End_AttachedSlabID", nodesDef, "End", "EndPoint", false, missingRibParam, "");
 			// The end slab property also has a source ID lookup, which can override the end slab
 			// name as the eccentricity X source when exactly one support plate is reported.
-			string text5 = GetSourceID(ns, member1Ds, "End_AttachedSlabID", "EndPoint", string.Empty, false);
-			string text6 = GetPropertyName(ns, member1Ds, "Rib_SlabID", nodesDef, "Slab", "EndPoint", false, missingRibParam, "");
-			string text7 = GetPropertyName(ns, member1Ds, "Rib_EccentricityY", nodesDef, "EccentricityY", "EndPoint", false, missingRibParam, "");
-			string text8 = GetSourceID(ns, member1Ds, "Rib_EccentricityY", "EndPoint", string.Empty, false);
+			string eccXSource = GetSourceID(ns, member1Ds, "End_AttachedSlabID", "EndPoint", string.Empty, false);
+			string slabProperty = GetPropertyName(ns, member1Ds, "Rib_SlabID", nodesDef, "Slab", "EndPoint", false, missingRibParam, "");
+			string eccYProperty = GetPropertyName(ns, member1Ds, "Rib_EccentricityY", nodesDef, "EccentricityY", "EndPoint", false, missingRibParam, "");
+			string eccYSource = GetSourceID(ns, member1Ds, "Rib_EccentricityY", "EndPoint", string.Empty, false);
 			if (nodesDef != null)
 			{
 				// With node definitions present, both source IDs are re-resolved from the end
 				// points: the X source and the Y source both use "End".
-				text5 = GetSourceFromEndPoint(text5, ns, nodesDef, "End", "", "", "", true);
-				text8 = GetSourceFromEndPoint(text8, ns, nodesDef, "End", "", "", "", true);
+				eccXSource = GetSourceFromEndPoint(eccXSource, ns, nodesDef, "End", "", "", "", true);
+				eccYSource = GetSourceFromEndPoint(eccYSource, ns, nodesDef, "End", "", "", "", true);
 			}
 			MemberDataXml memberDataXml = new MemberDataXml();
 			memberDataXml.SetStartAttachedMember(0);
-			if (text != string.Empty)
+			if (startMemberProperty != string.Empty)
 			{
-				XElement xelement = member1D.Element(ns + text);
+				XElement xelement = member1D.Element(ns + startMemberProperty);
 				memberDataXml.SetStartAttachedMember(GetPropertyValueFromListString(xelement, "Member1D_Property_Value"));
 			}
 			memberDataXml.SetStartAttachedSlab(0);
-			if (text2 != string.Empty)
+			if (startSlabProperty != string.Empty)
 			{
-				XElement xelement = member1D.Element(ns + text2);
+				XElement xelement = member1D.Element(ns + startSlabProperty);
 				memberDataXml.SetStartAttachedSlab(GetPropertyValueFromListString(xelement, "Member1D_Property_Value"));
 			}
 			memberDataXml.SetEndAttachedMember(0);
-			if (text3 != string.Empty)
+			if (endMemberProperty != string.Empty)
 			{
-				XElement xelement = member1D.Element(ns + text3);
+				XElement xelement = member1D.Element(ns + endMemberProperty);
 				memberDataXml.SetEndAttachedMember(GetPropertyValueFromListString(xelement, "Member1D_Property_Value"));
 			}
 			memberDataXml.SetEndAttachedSlab(0);
-			if (text4 != string.Empty)
+			if (endSlabProperty != string.Empty)
 			{
-				XElement xelement = member1D.Element(ns + text4);
+				XElement xelement = member1D.Element(ns + endSlabProperty);
 				memberDataXml.SetEndAttachedSlab(GetPropertyValueFromListString(xelement, "Member1D_Property_Value"));
 			}
 			memberDataXml.SetRibEccX(1.0);
@@ -68,37 +68,37 @@ namespace StructuralModelTools
 			// attached members and slabs were set.
 			if (memberDataXml.GetNumberOfSuppPlates() == 2)
 			{
-				if (text4 != string.Empty)
+				if (endSlabProperty != string.Empty)
 				{
-					XElement xelement = member1D.Element(ns + text4);
+					XElement xelement = member1D.Element(ns + endSlabProperty);
 					memberDataXml.SetRibEccX(xelement != null ? ToDoubleInvariant(xelement, "Member1D_Property_Value") : 0.0);
 				}
-				if (text7 != string.Empty)
+				if (eccYProperty != string.Empty)
 				{
-					XElement xelement = member1D.Element(ns + text7);
+					XElement xelement = member1D.Element(ns + eccYProperty);
 					memberDataXml.SetRibEccY(xelement != null ? ToDoubleInvariant(xelement, "Member1D_Property_Value") : 0.0);
 				}
 			}
 			else if (memberDataXml.GetNumberOfSuppPlates() == 1)
 			{
-				if (text5 != string.Empty)
+				if (eccXSource != string.Empty)
 				{
-					XElement xelement = member1D.Element(ns + text5);
+					XElement xelement = member1D.Element(ns + eccXSource);
 					memberDataXml.SetRibEccX(xelement != null ? ToDoubleInvariant(xelement, "Member1D_Property_Value") : 0.0);
 				}
-				else if (text4 != string.Empty)
+				else if (endSlabProperty != string.Empty)
 				{
-					XElement xelement = member1D.Element(ns + text4);
+					XElement xelement = member1D.Element(ns + endSlabProperty);
 					memberDataXml.SetRibEccX(xelement != null ? ToDoubleInvariant(xelement, "Member1D_Property_Value") : 0.0);
 				}
-				if (text8 != string.Empty)
+				if (eccYSource != string.Empty)
 				{
-					XElement xelement = member1D.Element(ns + text8);
+					XElement xelement = member1D.Element(ns + eccYSource);
 					memberDataXml.SetRibEccY(xelement != null ? ToDoubleInvariant(xelement, "Member1D_Property_Value") : 0.0);
 				}
-				else if (text7 != string.Empty)
+				else if (eccYProperty != string.Empty)
 				{
-					XElement xelement = member1D.Element(ns + text7);
+					XElement xelement = member1D.Element(ns + eccYProperty);
 					memberDataXml.SetRibEccY(xelement != null ? ToDoubleInvariant(xelement, "Member1D_Property_Value") : 0.0);
 				}
 			}
@@ -109,22 +109,22 @@ namespace StructuralModelTools
 				memberDataXml.SetRibEccX(0.0);
 				memberDataXml.SetRibEccY(0.0);
 			}
-			double? num = null;
-			if (text6 != string.Empty)
+			double? slabDepth = null;
+			if (slabProperty != string.Empty)
 			{
-				XElement xelement = member1D.Element(ns + text6);
-				num = GetSlabDepthOfRib(ns, root, xelement, nodesDef, this.defFile, missingRibParam, missingSlabParam, "");
+				XElement xelement = member1D.Element(ns + slabProperty);
+				slabDepth = GetSlabDepthOfRib(ns, root, xelement, nodesDef, this.defFile, missingRibParam, missingSlabParam, "");
 			}
 			else
 			{
-				num = GetSlabDepthOfRib(ns, root, this.defFile, -1, missingSlabParam, "");
+				slabDepth = GetSlabDepthOfRib(ns, root, this.defFile, -1, missingSlabParam, "");
 			}
 			// The warning is logged when no depth was found, or when there is no Rib_SlabID
 			// mapping even if the fallback lookup returned a depth.
-			bool flag = !(num != null) || text6 == string.Empty;
+			bool logMissingSlab = !(slabDepth != null) || slabProperty == string.Empty;
 			// A missing depth falls back to 0.2.
-			memberDataXml.SetSlabDepth((num != null) ? num.GetValueOrDefault() : 0.2);
-			if (flag)
+			memberDataXml.SetSlabDepth((slabDepth != null) ? slabDepth.GetValueOrDefault() : 0.2);
+			if (logMissingSlab)
 			{
 				LogMessageError(typeof(SlabForRibNotFound).FullName, memberName);
 			}
