@@ -42,14 +42,14 @@ namespace StructuralModelTools
             {
                 // The container's attribute values are read once and then used as the names of the
                 // per-load values read below.
-                var text = TryFindAttributeValue(ns, xElement, ParameterIdFactory.ReadEncodedString(19731), ParameterIdFactory.ReadEncodedString(1008), "", true);
+                var directionName = TryFindAttributeValue(ns, xElement, ParameterIdFactory.ReadEncodedString(19731), ParameterIdFactory.ReadEncodedString(1008), "", true);
                 var text2 = TryFindAttributeValue(ns, xElement, ParameterIdFactory.ReadEncodedString(16295), ParameterIdFactory.ReadEncodedString(1008), "", true);
-                var text3 = TryFindAttributeValue(ns, xElement, ParameterIdFactory.ReadEncodedString(20325), ParameterIdFactory.ReadEncodedString(1008), "", true);
+                var valueName = TryFindAttributeValue(ns, xElement, ParameterIdFactory.ReadEncodedString(20325), ParameterIdFactory.ReadEncodedString(1008), "", true);
                 TryFindAttributeValue(ns, xElement, ParameterIdFactory.ReadEncodedString(19778), ParameterIdFactory.ReadEncodedString(1008), "", true);
-                var text4 = TryFindAttributeValue(ns, xElement, ParameterIdFactory.ReadEncodedString(19712), ParameterIdFactory.ReadEncodedString(1008), "", true);
-                var text5 = TryFindAttributeValue(ns, xElement, ParameterIdFactory.ReadEncodedString(20344), ParameterIdFactory.ReadEncodedString(1008), "", true);
-                var text6 = TryFindAttributeValue(ns, xElement, ParameterIdFactory.ReadEncodedString(20359), ParameterIdFactory.ReadEncodedString(1008), "", true);
-                var text7 = TryFindAttributeValue(ns, xElement, ParameterIdFactory.ReadEncodedString(20374), ParameterIdFactory.ReadEncodedString(1008), "", true);
+                var loadCaseName = TryFindAttributeValue(ns, xElement, ParameterIdFactory.ReadEncodedString(19712), ParameterIdFactory.ReadEncodedString(1008), "", true);
+                var xName = TryFindAttributeValue(ns, xElement, ParameterIdFactory.ReadEncodedString(20344), ParameterIdFactory.ReadEncodedString(1008), "", true);
+                var yName = TryFindAttributeValue(ns, xElement, ParameterIdFactory.ReadEncodedString(20359), ParameterIdFactory.ReadEncodedString(1008), "", true);
+                var zName = TryFindAttributeValue(ns, xElement, ParameterIdFactory.ReadEncodedString(20374), ParameterIdFactory.ReadEncodedString(1008), "", true);
                 // This enumerator loop with a finally block does the same as a foreach over the
                 // load elements.
                 IEnumerator<XElement> enumerator = xElement.Elements(ns + ParameterIdFactory.ReadEncodedString(1862)).GetEnumerator();
@@ -65,24 +65,24 @@ namespace StructuralModelTools
                         // A separate node is added for every load, so two loads at the same
                         // coordinates get two nodes.
                         var iP = structuralModel.NodesFemModel.AddNode();
-                        iP.X = GetValue(ns, current, text5, ParameterIdFactory.ReadEncodedString(1011));
-                        iP.Y = GetValue(ns, current, text6, ParameterIdFactory.ReadEncodedString(1011));
-                        iP.Z = GetValue(ns, current, text7, ParameterIdFactory.ReadEncodedString(1011));
+                        iP.X = GetValue(ns, current, xName, ParameterIdFactory.ReadEncodedString(1011));
+                        iP.Y = GetValue(ns, current, yName, ParameterIdFactory.ReadEncodedString(1011));
+                        iP.Z = GetValue(ns, current, zName, ParameterIdFactory.ReadEncodedString(1011));
                         iLoadInPoint.AddLoadInPoint(iP);
-                        var value = GetValue(ns, current, text3, ParameterIdFactory.ReadEncodedString(1011));
-                        var num = GetInt(ns, current, text, ParameterIdFactory.ReadEncodedString(1011));
+                        var value = GetValue(ns, current, valueName, ParameterIdFactory.ReadEncodedString(1011));
+                        var direction = GetInt(ns, current, directionName, ParameterIdFactory.ReadEncodedString(1011));
                         // The direction code picks the force component: 0 sets Fx, 1 sets Fy, 2
                         // sets Fz. Any other code leaves all three unchanged.
-                        SetValPointLoad(iLoadInPoint, num, value);
-                        var num2 = GetInt(ns, current, text4, ParameterIdFactory.ReadEncodedString(975));
+                        SetValPointLoad(iLoadInPoint, direction, value);
+                        var loadCaseId = GetInt(ns, current, loadCaseName, ParameterIdFactory.ReadEncodedString(975));
                         // Load case IDs must already be in mapLoadCase before this runs. A load
                         // with an unknown case is not added to any case.
-                        if (!mapLoadCase.ContainsKey(num2))
+                        if (!mapLoadCase.ContainsKey(loadCaseId))
                         {
                             continue;
                         }
 
-                        mapLoadCase[num2].Loads.Add(iLoadInPoint);
+                        mapLoadCase[loadCaseId].Loads.Add(iLoadInPoint);
                     }
                 }
                 finally
@@ -100,12 +100,12 @@ namespace StructuralModelTools
             var xElement = TryFindElement(ns, root, ParameterIdFactory.ReadEncodedString(20389));
             if (xElement != null)
             {
-                var text = TryFindAttributeValue(ns, xElement, ParameterIdFactory.ReadEncodedString(13681), ParameterIdFactory.ReadEncodedString(1008), "", true);
-                var text2 = TryFindAttributeValue(ns, xElement, ParameterIdFactory.ReadEncodedString(19731), ParameterIdFactory.ReadEncodedString(1008), "", true);
+                var nodeElementName = TryFindAttributeValue(ns, xElement, ParameterIdFactory.ReadEncodedString(13681), ParameterIdFactory.ReadEncodedString(1008), "", true);
+                var directionName = TryFindAttributeValue(ns, xElement, ParameterIdFactory.ReadEncodedString(19731), ParameterIdFactory.ReadEncodedString(1008), "", true);
                 TryFindAttributeValue(ns, xElement, ParameterIdFactory.ReadEncodedString(16295), ParameterIdFactory.ReadEncodedString(1008), "", true);
-                var text3 = TryFindAttributeValue(ns, xElement, ParameterIdFactory.ReadEncodedString(20325), ParameterIdFactory.ReadEncodedString(1008), "", true);
+                var valueName = TryFindAttributeValue(ns, xElement, ParameterIdFactory.ReadEncodedString(20325), ParameterIdFactory.ReadEncodedString(1008), "", true);
                 TryFindAttributeValue(ns, xElement, ParameterIdFactory.ReadEncodedString(19778), ParameterIdFactory.ReadEncodedString(1008), "", true);
-                var text5 = TryFindAttributeValue(ns, xElement, ParameterIdFactory.ReadEncodedString(19712), ParameterIdFactory.ReadEncodedString(1008), "", true);
+                var loadCaseName = TryFindAttributeValue(ns, xElement, ParameterIdFactory.ReadEncodedString(19712), ParameterIdFactory.ReadEncodedString(1008), "", true);
                 IEnumerator<XElement> enumerator = xElement.Elements(ns + ParameterIdFactory.ReadEncodedString(1862)).GetEnumerator();
 
                 try
@@ -116,22 +116,22 @@ namespace StructuralModelTools
                         // As with free loads, the load is created before its node and load case
                         // are resolved.
                         var iLoadInPoint = structuralModel.LoadsModel.AddFreePointLoad(AddPoint(current, ParameterIdFactory.ReadEncodedString(1869)));
-                        var value = GetValue(ns, current, text3, ParameterIdFactory.ReadEncodedString(1011));
-                        var num = GetInt(ns, current, text2, ParameterIdFactory.ReadEncodedString(1011));
-                        SetValPointLoad(iLoadInPoint, num, value);
-                        var num2 = GetInt(ns, current, text5, ParameterIdFactory.ReadEncodedString(975));
-                        var xElement2 = current.Element(ns + text);
+                        var value = GetValue(ns, current, valueName, ParameterIdFactory.ReadEncodedString(1011));
+                        var direction = GetInt(ns, current, directionName, ParameterIdFactory.ReadEncodedString(1011));
+                        SetValPointLoad(iLoadInPoint, direction, value);
+                        var loadCaseId = GetInt(ns, current, loadCaseName, ParameterIdFactory.ReadEncodedString(975));
+                        var xElement2 = current.Element(ns + nodeElementName);
                         var xElement3 = xElement2.Element(ns + ParameterIdFactory.ReadEncodedString(12570));
-                        var text6 = TryFindValue(xElement2.Element(ns + ParameterIdFactory.ReadEncodedString(994)), ParameterIdFactory.ReadEncodedString(13712), ParameterIdFactory.ReadEncodedString(1008));
+                        var nodeIdName = TryFindValue(xElement2.Element(ns + ParameterIdFactory.ReadEncodedString(994)), ParameterIdFactory.ReadEncodedString(13712), ParameterIdFactory.ReadEncodedString(1008));
                         // The node ID is looked up in mapNodes, so nodes must be imported before
                         // point loads.
-                        var theoreticalNodeID = GetInt(ns, xElement3, text6, ParameterIdFactory.ReadEncodedString(1011));
+                        var theoreticalNodeID = GetInt(ns, xElement3, nodeIdName, ParameterIdFactory.ReadEncodedString(1011));
                         // The load gets its point and joins its load case only when both IDs are
                         // known. Otherwise it stays in the loads model with neither.
-                        if (mapNodes.ContainsKey(theoreticalNodeID) && mapLoadCase.ContainsKey(num2))
+                        if (mapNodes.ContainsKey(theoreticalNodeID) && mapLoadCase.ContainsKey(loadCaseId))
                         {
                             iLoadInPoint.AddLoadInPoint(mapNodes[theoreticalNodeID]);
-                            mapLoadCase[num2].Loads.Add(iLoadInPoint);
+                            mapLoadCase[loadCaseId].Loads.Add(iLoadInPoint);
                         }
                     }
                 }
@@ -275,7 +275,7 @@ namespace StructuralModelTools
             // The table is cleared first so that IDs from an earlier import do not mix with this
             // one.
             simpleConversionSetID.Clear();
-            var text = ParameterIdFactory.ReadEncodedString(20466);
+            var skippedMarker = ParameterIdFactory.ReadEncodedString(20466);
             IEnumerator<XElement> enumerator = root.Elements(ns + ParameterIdFactory.ReadEncodedString(12121)).GetEnumerator();
 
             try
@@ -285,7 +285,7 @@ namespace StructuralModelTools
                     var current = enumerator.Current;
                     // Groups whose attribute equals the marker string are skipped. Every group
                     // element must carry this attribute, since its value is read directly.
-                    if (!(current.Attribute(ParameterIdFactory.ReadEncodedString(1869)).Value != text))
+                    if (!(current.Attribute(ParameterIdFactory.ReadEncodedString(1869)).Value != skippedMarker))
                     {
                         continue;
                     }
