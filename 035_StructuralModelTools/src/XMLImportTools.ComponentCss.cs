@@ -62,8 +62,8 @@ namespace StructuralModelTools
 			}
 			ICrossSection result = null;
 			IEnumerable<XElement> enumerable = elemParam.Elements(xnamespace + "GeneralParams");
-			int num = 0;
-			bool flag;
+			int unrotatedCount = 0;
+			bool ignoreReported;
 			using (IEnumerator<XElement> enumerator = enumerable.GetEnumerator())
 			{
 				while (enumerator.MoveNext())
@@ -71,11 +71,11 @@ namespace StructuralModelTools
 					XElement current = enumerator.Current;
 					if (ImportUtils.GetIntAttribute(current.Element(xnamespace + value), "IsRotated") == 0)
 					{
-						num++;
+						unrotatedCount++;
 					}
 				}
 			}
-			flag = false;
+			ignoreReported = false;
 			using (IEnumerator<XElement> enumerator = enumerable.GetEnumerator())
 			{
 				while (enumerator.MoveNext())
@@ -95,11 +95,11 @@ namespace StructuralModelTools
 						}
 					}
 					XElement xelement = current2.Element(xnamespace + value);
-					int num2 = ImportUtils.GetIntAttribute(xelement, "IsRotated");
-					string text = ImportUtils.GetAttributeValue(xelement, "Shape");
+					int isRotated = ImportUtils.GetIntAttribute(xelement, "IsRotated");
+					string shape = ImportUtils.GetAttributeValue(xelement, "Shape");
 					// The first polygon that passes this test becomes the outline. Later ones are
 					// reported as ignored, and polygons before it are never kept as openings.
-					if (num2 == 0 || text.Equals("IPOS"))
+					if (isRotated == 0 || shape.Equals("IPOS"))
 					{
 						XMLImportTools.MaterialNameFilter materialFilter = new XMLImportTools.MaterialNameFilter();
 						XElement xelement2 = current2.Element(xnamespace + value3);
@@ -126,21 +126,21 @@ namespace StructuralModelTools
 								return XMLImportTools.CreateGeneralCss(ideCss, ideMaterial, cssFactory, matFactory, mapMaterials);
 							}
 						}
-						else if (!flag)
+						else if (!ignoreReported)
 						{
                             XMLImportTools.AddCssNonconformity(new Guid(StructuralModelTools.Resources.AL_ArbitraryCrossSectionIgnored), XMLImportTools.actualCssName);
 						}
 					}
-					else if (num2 == 1 || text.Equals("RECT"))
+					else if (isRotated == 1 || shape.Equals("RECT"))
 					{
 						// An opening is attached only after an outline exists; one met earlier is
 						// dropped without a report.
 						if (result != null)
 						{
-							int num3 = 0;
+							int componentIndex = 0;
 							// A report is recorded only when fewer than three points were read,
 							// not when collinear pruning leaves too few.
-							if (!XMLImportTools.CreateOpeningInComponent(result, num3, list) && list.Count < 3)
+							if (!XMLImportTools.CreateOpeningInComponent(result, componentIndex, list) && list.Count < 3)
 							{
                                 XMLImportTools.AddCssNonconformity(new Guid(StructuralModelTools.Resources.OpeningIgnored), XMLImportTools.actualCssName);
 							}
@@ -219,12 +219,12 @@ namespace StructuralModelTools
 			{
 				IRegion2D region = current2.GetMainRegion();
 				region.Outline = region.Outline.TransformWithConversion(ref matrix);
-				int num3 = 0;
+				int openingIndex = 0;
 				// Openings move with the outline so they keep their position inside it.
-				while (num3 < region.Openings.Count)
+				while (openingIndex < region.Openings.Count)
 				{
-					region.Openings[num3] = region.Openings[num3].TransformWithConversion(ref matrix);
-					num3++;
+					region.Openings[openingIndex] = region.Openings[openingIndex].TransformWithConversion(ref matrix);
+					openingIndex++;
 				}
 			}
 			return true;
@@ -236,28 +236,28 @@ namespace StructuralModelTools
 			{
 				return null;
 			}
-			int num = points.Count - 1;
+			int lastIndex = points.Count - 1;
 			IPolyLine2D polyLine2D = null;
 			// The last point is dropped only when it differs from the first in both X and Y and
 			// lies on a line with the first and second-to-last points.
-			if (!(Math.Abs(points[0].X - points[num].X) < 1E-05))
+			if (!(Math.Abs(points[0].X - points[lastIndex].X) < 1E-05))
 			{
-				if (!(Math.Abs(points[0].Y - points[num].Y) < 1E-05))
+				if (!(Math.Abs(points[0].Y - points[lastIndex].Y) < 1E-05))
 				{
-					if (XMLImportTools.AreCollinear(points[0], points[num], points[num - 1]))
+					if (XMLImportTools.AreCollinear(points[0], points[lastIndex], points[lastIndex - 1]))
 					{
-						points.RemoveAt(num);
+						points.RemoveAt(lastIndex);
 					}
 				}
 			}
 			// The loop runs backwards so removals don't shift points it has not checked yet. It
 			// also changes the caller's list. Example: (0,0),(1,0),(2,0),(2,1) becomes
 			// (0,0),(2,0),(2,1).
-			for (int num3 = points.Count - 1; num3 >= 2; num3 += -1)
+			for (int index = points.Count - 1; index >= 2; index += -1)
 			{
-				if (XMLImportTools.AreCollinear(points[num3], points[num3 - 1], points[num3 - 2]))
+				if (XMLImportTools.AreCollinear(points[index], points[index - 1], points[index - 2]))
 				{
-					points.RemoveAt(num3 - 1);
+					points.RemoveAt(index - 1);
 				}
 			}
 			if (points.Count < 3)
