@@ -81,7 +81,7 @@ namespace PrideZa.TeklaShared.TeklaToIOM
 
 			cb = Conversion.NUToMm(profUnitTHi) * 0.001d;
 			double z = Conversion.NUToMm(profUnitESt) * 0.001d;
-			double num2 = Conversion.NUToMm(profUnitSCt) * 0.001d;
+			double c = Conversion.NUToMm(profUnitSCt) * 0.001d;
 			alpha = Conversion.NUToMm(profUnitKhi) * 0.001d;
 			Conversion.NUToMm(profUnitETi);
 			Conversion.NUToMm(profUnitETi1);
@@ -90,7 +90,7 @@ namespace PrideZa.TeklaShared.TeklaToIOM
 
 			Conversion.NUToMm(profUnitKOi1);
 
-			ProfTecklaToIdea.CreateRolledI(par, cb, alpha, z, num2);
+			ProfTecklaToIdea.CreateRolledI(par, cb, alpha, z, c);
 			return par;
 		}
 
@@ -117,19 +117,19 @@ namespace PrideZa.TeklaShared.TeklaToIOM
 
 			cb = Conversion.NUToMm(profUnitTHi) * 0.001d;
 			double z = Conversion.NUToMm(profUnitESt) * 0.001d;
-			double num2 = Conversion.NUToMm(profUnitSCt) * 0.001d;
-			double num3 = Conversion.NUToMm(profUnitKhi) * 0.001d;
-			double num4 = Conversion.NUToMm(profUnitETi) * 0.001d;
+			double c = Conversion.NUToMm(profUnitSCt) * 0.001d;
+			double t1 = Conversion.NUToMm(profUnitKhi) * 0.001d;
+			double col = Conversion.NUToMm(profUnitETi) * 0.001d;
 			Conversion.NUToMm(profUnitETi1);
 			Conversion.NUToMm(profUnitGCi);
 			Conversion.NUToMm(profUnitEPi2);
 
 			Conversion.NUToMm(profUnitKOi1);
 
-			// With num3 at 0.15 and num4 at 0.2, alpha becomes 0.2.
-			alpha = Math.Max(num4, num3);
+			// With t1 at 0.15 and col at 0.2, alpha becomes 0.2.
+			alpha = Math.Max(col, t1);
 
-			ProfTecklaToIdea.CreateRolledI(par, cb, alpha, z, num2);
+			ProfTecklaToIdea.CreateRolledI(par, cb, alpha, z, c);
 
 			return par;
 		}
