@@ -26,7 +26,7 @@ namespace SyneLin.TeklaLink
 		{
 			logger.LogDebug(string.Format(StringResources.GetString(4556), nativeElement.Identifier.ID.ToString(), nativeElement.Identifier.GUID), null);
 			Hashtable constr = new Hashtable();
-			bool flag = nativeElement.GetStringReportProperties(nameParameterNames, ref constr);
+			bool namesRead = nativeElement.GetStringReportProperties(nameParameterNames, ref constr);
 			string secbolt = (string)constr[nameKey];
             string bolts_standard = (string)constr[gradeKey];
             logger.LogDebug(StringResources.GetString(4619) + (string.IsNullOrEmpty(secbolt) ? StringResources.GetString(4648) : secbolt) + StringResources.GetString(4675), null);
@@ -35,10 +35,10 @@ namespace SyneLin.TeklaLink
 			secbolt = CanonicalizeKnownValue(secbolt);
             logger.LogDebug(StringResources.GetString(4678) + (string.IsNullOrEmpty(secbolt) ? StringResources.GetString(4648) : secbolt) + StringResources.GetString(4675), null);
 			Hashtable constr2 = new Hashtable();
-			bool flag2 = nativeElement.GetDoubleReportProperties(diameterParameterNames, ref constr2);
+			bool diameterRead = nativeElement.GetDoubleReportProperties(diameterParameterNames, ref constr2);
 			// The report diameter is multiplied by 0.001, so 20 becomes 0.02; library diameters
 			// are compared against this value within 0.0001.
-			double num = 0.001 * (double)constr2[diameterKey];
+			double diameter = 0.001 * (double)constr2[diameterKey];
 			IMprlElementHeader mprlElementHeader = null;
 			IMprlManager mprlManager = null;
 			try
@@ -91,7 +91,7 @@ namespace SyneLin.TeklaLink
 							// An assembly with the right diameter and the same grade stops the
 							// search; a diameter-only match is kept as a fallback, and the last
 							// such one seen is used.
-							if (MathUtils.EqualsWithEpsilon(num, boltAssembly3.Diameter, 0.0001))
+							if (MathUtils.EqualsWithEpsilon(diameter, boltAssembly3.Diameter, 0.0001))
 							{
 								if ((boltAssembly3 as IBoltAssembly).GradeName == mprlElementHeader.ItemName)
 								{
@@ -156,20 +156,20 @@ namespace SyneLin.TeklaLink
 				// Every generic dimension scales with the diameter; for 0.02 the head height is
 				// 0.034, the nut height 0.021 and the shear plane width 0.004.
 				SyneLin.MprlModel.Fasteners.Perst.BoltAssembly boltAssembly7 = new SyneLin.MprlModel.Fasteners.Perst.BoltAssembly();
-				boltAssembly7.Diameter = num;
-				boltAssembly7.BoltHeadHeight = 1.7 * num;
+				boltAssembly7.Diameter = diameter;
+				boltAssembly7.BoltHeadHeight = 1.7 * diameter;
 				// Nominal strength takes the core area before the diameter-based values below are
 				// set.
 				boltAssembly7.NominalStrength = boltAssembly7.CoreArea;
-				boltAssembly7.NutHeight = num + 0.001;
-				boltAssembly7.NutInscribedDiameter = 0.6 * num;
+				boltAssembly7.NutHeight = diameter + 0.001;
+				boltAssembly7.NutInscribedDiameter = 0.6 * diameter;
 				// The value assigned here is a circle area, pi times the radius squared; for 0.02
 				// it is about 0.000314, and the nut area takes the same value.
-				boltAssembly7.NutOutsideDiameter = 3.141592653589793 * Math.Pow(num * 0.5, 2.0);
+				boltAssembly7.NutOutsideDiameter = 3.141592653589793 * Math.Pow(diameter * 0.5, 2.0);
 				SyneLin.MprlModel.Fasteners.Perst.BoltAssembly element = boltAssembly7;
 				element.NutArea = element.NutOutsideDiameter;
-				boltAssembly7.ShearPlaneDistance = 0.6 * num;
-				boltAssembly7.ShearPlaneWidth = 0.2 * num;
+				boltAssembly7.ShearPlaneDistance = 0.6 * diameter;
+				boltAssembly7.ShearPlaneWidth = 0.2 * diameter;
 				boltAssembly7.HasNutWasher = true;
 				boltAssembly7.HasBoltHeadWasher = true;
 				FastenerMprlData fastenerMprlData2 = new FastenerMprlData();
