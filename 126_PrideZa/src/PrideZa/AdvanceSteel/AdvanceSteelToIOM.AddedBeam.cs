@@ -63,8 +63,8 @@ namespace PrideZa.AdvanceSteel
 			PolyLine.Segments.Add(new ReferenceElement(gLine));
 			Element1D element1D = new Element1D();
 			Element1D member = element1D;
-			int num2 = memberMain.Id;
-			member.Id = num2;
+			int elementId = memberMain.Id;
+			member.Id = elementId;
 			Element1D element1D2 = element1D;
 			string name = "Element" + beamName;
 			element1D2.Name = name;
@@ -143,8 +143,8 @@ namespace PrideZa.AdvanceSteel
 			openModel.Member1D.Add(memberMain);
 			BeamData member1D1 = new BeamData();
 			BeamData conndData = member1D1;
-			int num3 = memberMain.Id;
-			conndData.Id = num3;
+			int beamDataId = memberMain.Id;
+			conndData.Id = beamDataId;
 			long netBeamId = beam.GetLongId();
 			beamId = netBeamId;
 			string netBeamIdConverted = beamId.ToString();
