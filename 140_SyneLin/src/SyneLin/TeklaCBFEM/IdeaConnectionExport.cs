@@ -108,54 +108,54 @@ namespace SyneLin.TeklaCBFEM
 				bool sendByStream = false;
 				string modelPath = string.Empty;
 				int rebarExportMethod = 0;
-				int num = 0;
+				int argIndex = 0;
 				// Every argument is checked, including the executable path when the caller passes
 				// Environment.GetCommandLineArgs(). Later switches overwrite earlier values.
-				int num2 = args.Length;
-				while (num < num2)
+				int argCount = args.Length;
+				while (argIndex < argCount)
 				{
-					string text = args[num];
+					string arg = args[argIndex];
 					// /GenerateJoints and /SendByFile are tested on their own. The rest form one
 					// else-if chain that starts at /SendByStream.
-					if (string.Equals(text, "/GenerateJoints", StringComparison.InvariantCultureIgnoreCase))
+					if (string.Equals(arg, "/GenerateJoints", StringComparison.InvariantCultureIgnoreCase))
 					{
 						generateJoints = true;
 					}
-					if (string.Equals(text, "/SendByFile", StringComparison.InvariantCultureIgnoreCase))
+					if (string.Equals(arg, "/SendByFile", StringComparison.InvariantCultureIgnoreCase))
 					{
 						sendRequestByFile = true;
 					}
-					if (string.Equals(text, "/SendByStream", StringComparison.InvariantCultureIgnoreCase))
+					if (string.Equals(arg, "/SendByStream", StringComparison.InvariantCultureIgnoreCase))
 					{
 						sendByStream = true;
 					}
-					else if (string.Equals(text, "/RebarByProperties", StringComparison.InvariantCultureIgnoreCase))
+					else if (string.Equals(arg, "/RebarByProperties", StringComparison.InvariantCultureIgnoreCase))
 					{
 						rebarExportMethod = 1;
 					}
-					else if (string.Equals(text, "/rebarMSM", StringComparison.InvariantCultureIgnoreCase))
+					else if (string.Equals(arg, "/rebarMSM", StringComparison.InvariantCultureIgnoreCase))
 					{
 						rebarMsm = true;
 					}
-					else if (string.Equals(text, "/RebarInCheckBeam", StringComparison.InvariantCultureIgnoreCase))
+					else if (string.Equals(arg, "/RebarInCheckBeam", StringComparison.InvariantCultureIgnoreCase))
 					{
 						rebarExportMethod = 2;
 					}
-					else if (string.Equals(text, "/rebarMSMXsection", StringComparison.InvariantCultureIgnoreCase))
+					else if (string.Equals(arg, "/rebarMSMXsection", StringComparison.InvariantCultureIgnoreCase))
 					{
 						rebarMsmXsection = true;
 						// The model path is read from the next argument, so this switch must not
 						// be the last one.
-						modelPath = args[num + 1];
+						modelPath = args[argIndex + 1];
 					}
-					else if (string.Equals(text, "/rebarMSMBetonXsection", StringComparison.InvariantCultureIgnoreCase))
+					else if (string.Equals(arg, "/rebarMSMBetonXsection", StringComparison.InvariantCultureIgnoreCase))
 					{
 						rebarMsmBetonXsection = true;
-						modelPath = args[num + 1];
+						modelPath = args[argIndex + 1];
 					}
-					else if (!string.Equals(text, "/rebarMSMBetonWithRebarXsectionSteel", StringComparison.InvariantCultureIgnoreCase))
+					else if (!string.Equals(arg, "/rebarMSMBetonWithRebarXsectionSteel", StringComparison.InvariantCultureIgnoreCase))
 					{
-						if (string.Equals(text, "/uploadCacheData", StringComparison.InvariantCultureIgnoreCase))
+						if (string.Equals(arg, "/uploadCacheData", StringComparison.InvariantCultureIgnoreCase))
 						{
 							// The cache upload replaces the export entirely, and switches after it
 							// are not processed.
@@ -167,19 +167,19 @@ namespace SyneLin.TeklaCBFEM
 							_ideaLogger.Debug("StartTransferFromTekla() end");
 							return;
 						}
-						if (string.Equals(text, "/EditIni", StringComparison.InvariantCultureIgnoreCase))
+						if (string.Equals(arg, "/EditIni", StringComparison.InvariantCultureIgnoreCase))
 						{
-							string text2 = Environment.GetEnvironmentVariable("IDEA_TEKLA", EnvironmentVariableTarget.User);
-							text2 = text2 == null ? null : Path.Combine(text2, "PrideZa.TeklaCBFEM.exe");
-							if (!File.Exists(text2))
+							string programPath = Environment.GetEnvironmentVariable("IDEA_TEKLA", EnvironmentVariableTarget.User);
+							programPath = programPath == null ? null : Path.Combine(programPath, "PrideZa.TeklaCBFEM.exe");
+							if (!File.Exists(programPath))
 							{
-								Application.ReportMessage("File with settings doesn't exists: " + text2);
+								Application.ReportMessage("File with settings doesn't exists: " + programPath);
 								_ideaLogger.Debug("StartTransferFromTekla() end");
 								return;
 							}
 							using (Process process = new Process())
 							{
-								ProcessStartInfo startInfo = new ProcessStartInfo(text2);
+								ProcessStartInfo startInfo = new ProcessStartInfo(programPath);
 								process.StartInfo = startInfo;
 								process.Start();
 							}
@@ -187,7 +187,7 @@ namespace SyneLin.TeklaCBFEM
 							return;
 						}
 					}
-					num++;
+					argIndex++;
 				}
 				// When several switches are given, /rebarMSM wins over /rebarMSMXsection, which
 				// wins over /rebarMSMBetonXsection. /SendByStream only reaches the default Tekla
