@@ -691,29 +691,29 @@ namespace PlugIn.TendonClient
 				// "TSMD:MID:<id>" selects a point restraint and "TSMD:LineRestraintTag:<id>" a
 				// line restraint. Empty segments are dropped, so "TPR::7" still reads as two
 				// parts.
-				string[] array = (sceneItem.Info as string).Split(new char[1] { ':' }, StringSplitOptions.RemoveEmptyEntries);
-				if (array.Count() <= 1)
+				string[] tagParts = (sceneItem.Info as string).Split(new char[1] { ':' }, StringSplitOptions.RemoveEmptyEntries);
+				if (tagParts.Count() <= 1)
 				{
 					continue;
 				}
 				// The first tag that parses selects its target and ends the handler. Later items
 				// in the hit list are ignored, so hit order decides which item wins.
-				if (array[0].Equals("TPR"))
+				if (tagParts[0].Equals("TPR"))
 				{
 					int result = 0;
-					bool flag = false;
+					bool memberIdParsed = false;
 					try
 					{
 						// A non-numeric or overflowing id throws here. The catch turns it into a
 						// skipped item, and the loop moves on to the next hit.
-						result = int.Parse(array[1]);
-						flag = true;
+						result = int.Parse(tagParts[1]);
+						memberIdParsed = true;
 					}
 					catch (Exception)
 					{
-						flag = false;
+						memberIdParsed = false;
 					}
-					if (!flag)
+					if (!memberIdParsed)
 					{
 						continue;
 					}
@@ -736,24 +736,24 @@ namespace PlugIn.TendonClient
 				}
 				// A TSMD tag needs a kind and an id, so three parts are required. "TSMD:MID" with
 				// no id is skipped.
-				if (!array[0].Equals("TSMD") || array.Count() <= 2)
+				if (!tagParts[0].Equals("TSMD") || tagParts.Count() <= 2)
 				{
 					continue;
 				}
-				if (array[1].Equals("MID"))
+				if (tagParts[1].Equals("MID"))
 				{
 					int pointRestraintID = 0;
-					bool flag2 = false;
+					bool pointIdParsed = false;
 					try
 					{
-						pointRestraintID = int.Parse(array[2]);
-						flag2 = true;
+						pointRestraintID = int.Parse(tagParts[2]);
+						pointIdParsed = true;
 					}
 					catch (Exception)
 					{
-						flag2 = false;
+						pointIdParsed = false;
 					}
-					if (!flag2)
+					if (!pointIdParsed)
 					{
 						continue;
 					}
@@ -775,22 +775,22 @@ namespace PlugIn.TendonClient
 					// id. Later items are then never examined.
 					return;
 				}
-				if (!array[1].Equals("LineRestraintTag"))
+				if (!tagParts[1].Equals("LineRestraintTag"))
 				{
 					continue;
 				}
 				int lineRestraintID = 0;
-				bool flag3 = false;
+				bool lineIdParsed = false;
 				try
 				{
-					lineRestraintID = int.Parse(array[2]);
-					flag3 = true;
+					lineRestraintID = int.Parse(tagParts[2]);
+					lineIdParsed = true;
 				}
 				catch (Exception)
 				{
-					flag3 = false;
+					lineIdParsed = false;
 				}
-				if (flag3)
+				if (lineIdParsed)
 				{
 					// Same cross-member search as for point restraints, but run over line
 					// restraints.
@@ -822,8 +822,8 @@ namespace PlugIn.TendonClient
 				{
 					continue;
 				}
-				ISceneItem[] array = item;
-				foreach (ISceneItem sceneItem in array)
+				ISceneItem[] sceneItems = item;
+				foreach (ISceneItem sceneItem in sceneItems)
 				{
 					if (!(sceneItem.Info is string))
 					{
@@ -831,25 +831,25 @@ namespace PlugIn.TendonClient
 					}
 					// Same tag format as in the hit handler. Here a TPR selection also pushes the
 					// id into the 3D model's SelectedMemberID instead of Member1D.
-					string[] array2 = (sceneItem.Info as string).Split(new char[1] { ':' }, StringSplitOptions.RemoveEmptyEntries);
-					if (array2.Count() <= 1)
+					string[] tagParts = (sceneItem.Info as string).Split(new char[1] { ':' }, StringSplitOptions.RemoveEmptyEntries);
+					if (tagParts.Count() <= 1)
 					{
 						continue;
 					}
-					if (array2[0].Equals("TPR"))
+					if (tagParts[0].Equals("TPR"))
 					{
 						int selectedMemberID = 0;
-						bool flag = false;
+						bool memberIdParsed = false;
 						try
 						{
-							selectedMemberID = int.Parse(array2[1]);
-							flag = true;
+							selectedMemberID = int.Parse(tagParts[1]);
+							memberIdParsed = true;
 						}
 						catch (Exception)
 						{
-							flag = false;
+							memberIdParsed = false;
 						}
-						if (!flag)
+						if (!memberIdParsed)
 						{
 							continue;
 						}
@@ -859,24 +859,24 @@ namespace PlugIn.TendonClient
 						myOwner.AddRemoveIdeaMouseOperations();
 						return;
 					}
-					if (!array2[0].Equals("TSMD") || array2.Count() <= 2)
+					if (!tagParts[0].Equals("TSMD") || tagParts.Count() <= 2)
 					{
 						continue;
 					}
-					if (array2[1].Equals("MID"))
+					if (tagParts[1].Equals("MID"))
 					{
 						int pointRestraintID = 0;
-						bool flag2 = false;
+						bool pointIdParsed = false;
 						try
 						{
-							pointRestraintID = int.Parse(array2[2]);
-							flag2 = true;
+							pointRestraintID = int.Parse(tagParts[2]);
+							pointIdParsed = true;
 						}
 						catch (Exception)
 						{
-							flag2 = false;
+							pointIdParsed = false;
 						}
-						if (!flag2)
+						if (!pointIdParsed)
 						{
 							continue;
 						}
@@ -890,22 +890,22 @@ namespace PlugIn.TendonClient
 						myOwner.AddRemoveIdeaMouseOperations();
 						return;
 					}
-					if (!array2[1].Equals("LineRestraintTag"))
+					if (!tagParts[1].Equals("LineRestraintTag"))
 					{
 						continue;
 					}
 					int lineRestraintID = 0;
-					bool flag3 = false;
+					bool lineIdParsed = false;
 					try
 					{
-						lineRestraintID = int.Parse(array2[2]);
-						flag3 = true;
+						lineRestraintID = int.Parse(tagParts[2]);
+						lineIdParsed = true;
 					}
 					catch (Exception)
 					{
-						flag3 = false;
+						lineIdParsed = false;
 					}
-					if (flag3)
+					if (lineIdParsed)
 					{
 						// Uses the current member's line list, which must not be null when a line
 						// tag is selected.
