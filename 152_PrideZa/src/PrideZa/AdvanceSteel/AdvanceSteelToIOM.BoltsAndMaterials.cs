@@ -47,16 +47,16 @@ namespace PrideZa.AdvanceSteel
             boltGrid.ConnectedPartIds = new List<string>();
             // Advance Steel values are in millimetres and OpenModel expects metres, e.g. 20 mm
             // becomes 0.02.
-            boltGrid.Diameter = bolt.BoltDiameter * 1e-3;
-            boltGrid.HeadDiameter = bolt.LengthH * 1e-3;
-            boltGrid.DiagonalHeadDiameter = bolt.LengthH * 1e-3;
-            boltGrid.HeadHeight = bolt.EdgeH * 1e-3;
+            boltGrid.Diameter = bolt.BoltDiameter * MillimeterScale;
+            boltGrid.HeadDiameter = bolt.LengthH * MillimeterScale;
+            boltGrid.DiagonalHeadDiameter = bolt.LengthH * MillimeterScale;
+            boltGrid.HeadHeight = bolt.EdgeH * MillimeterScale;
             // The bore hole is the bolt diameter plus GageClassH, e.g. 20 + 2 = 22 mm, giving
             // 0.022 m.
-            boltGrid.BoreHole = (bolt.BoltDiameter + bolt.GageClassH) * 1e-3;
+            boltGrid.BoreHole = (bolt.BoltDiameter + bolt.GageClassH) * MillimeterScale;
             boltGrid.TensileStressArea = new NumberingStrategy().Number(bolt.BoltType.ToString(), bolt.BoltDiameter, true);
-            boltGrid.NutThickness = bolt.Reference * 1e-3;
-            boltGrid.AnchorLen = bolt.FiberDistance * 1e-3;
+            boltGrid.NutThickness = bolt.Reference * MillimeterScale;
+            boltGrid.AnchorLen = bolt.FiberDistance * MillimeterScale;
             boltGrid.Standard = bolt.Standard;
             boltGrid.Material = bolt.Grade;
 
@@ -65,9 +65,9 @@ namespace PrideZa.AdvanceSteel
             bolt.CS.GetCoordSystem(out origin, out x, out y, out z);
 
             boltGrid.Origin = new Point3D();
-            boltGrid.Origin.X = origin.X * 0.001;
-            boltGrid.Origin.Y = origin.Y * 0.001;
-            boltGrid.Origin.Z = origin.Z * 0.001;
+            boltGrid.Origin.X = origin.X * MillimeterScale;
+            boltGrid.Origin.Y = origin.Y * MillimeterScale;
+            boltGrid.Origin.Z = origin.Z * MillimeterScale;
 
             // Axis vectors are directions, so unlike the origin they are not scaled to metres.
             boltGrid.AxisX = new Vector3D();
@@ -93,9 +93,9 @@ namespace PrideZa.AdvanceSteel
                 // Positions is created only when the pattern yields at least one bolt position.
                 List<Point3D> list = boltGrid.Positions ?? (boltGrid.Positions = new List<Point3D>());
                 var point = new Point3D();
-                point.X = position.X * 0.001;
-                point.Y = position.Y * 0.001;
-                point.Z = position.Z * 0.001;
+                point.X = position.X * MillimeterScale;
+                point.Y = position.Y * MillimeterScale;
+                point.Z = position.Z * MillimeterScale;
 
                 list.Add(point);
             }

@@ -254,7 +254,7 @@ namespace PrideZa.AdvanceSteel
 
             // Stored points hold scaled coordinates, so the input values are scaled the same way
             // before the exact comparison.
-            newPt = openStructModel.Point3D.Find(point3D => (point3D.X == point1.X * 0.001) && (point3D.Y == point1.Y * 0.001) && (point3D.Z == point1.Z * 0.001));
+            newPt = openStructModel.Point3D.Find(point3D => (point3D.X == point1.X * MillimeterScale) && (point3D.Y == point1.Y * MillimeterScale) && (point3D.Z == point1.Z * MillimeterScale));
             if (newPt != null)
             {
                 return newPt;
@@ -263,9 +263,9 @@ namespace PrideZa.AdvanceSteel
             newPt = new Point3D();
             // Coordinates are multiplied by 0.001, so 2500 becomes 2.5, for example millimetres to
             // metres.
-            newPt.X = point1.X * 0.001;
-            newPt.Y = point1.Y * 0.001;
-            newPt.Z = point1.Z * 0.001;
+            newPt.X = point1.X * MillimeterScale;
+            newPt.Y = point1.Y * MillimeterScale;
+            newPt.Z = point1.Z * MillimeterScale;
 
             // nodeRes and newPt refer to the same object, so setting the id and name here changes
             // the point that is added.
