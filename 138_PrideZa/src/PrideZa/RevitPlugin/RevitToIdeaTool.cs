@@ -209,8 +209,8 @@ namespace PrideZa.RevitPlugin
 								if (owner.Type() == FilerObject.eObjectType.kUserAutoConstructionObjectType)
 								{
 									//if it is complex object (plate) add all membwers to member list
-									var obj2 = owner as UserAutoConstructionObject;
-									foreach (var item in obj2.CreatedObjects)
+									var autoConstruction = owner as UserAutoConstructionObject;
+									foreach (var item in autoConstruction.CreatedObjects)
 									{
 										if (!selection.ConectedObjects.Contains(item.GetObjectId()))
 										{
