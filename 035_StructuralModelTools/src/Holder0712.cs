@@ -5,7 +5,7 @@ namespace StructuralModelTools
 	/// <summary>A holder of the structural model operations' delegate cache and filters (StructuralModelOperations.20): whether two positions are equal within a tolerance.</summary>
 	internal static class Holder0712
 	{
-		internal static bool c949c1f9717b25ab294829b24496140f0(double value, double other, double tolerance)
+		internal static bool Invoke(double value, double other, double tolerance)
 		{
 			return Math.Abs(value - other) < tolerance;
 		}

@@ -7,7 +7,7 @@ namespace StructuralModelTools
 	/// <summary>A holder of the structural model operations' delegate cache and filters (StructuralModelOperations.20): the end of a range of point loads.</summary>
 	internal static class Holder43
 	{
-		internal static double c4b4a9b57e2cf43911d0d352e2916ab93(Tuple<double, double, IList<ILoadInPoint>> range)
+		internal static double Invoke(Tuple<double, double, IList<ILoadInPoint>> range)
 		{
 			return range.Item2;
 		}

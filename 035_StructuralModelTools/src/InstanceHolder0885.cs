@@ -5,7 +5,7 @@ namespace StructuralModelTools
 	/// <summary>A holder of the structural model operations' delegate cache and filters (StructuralModelOperations.20): the relative position of a point on its line.</summary>
 	internal static class InstanceHolder0885
 	{
-		internal static double c4b4a9b57e2cf43911d0d352e2916ab93(IPointOnLine point)
+		internal static double Invoke(IPointOnLine point)
 		{
 			return point.RelativePositionFromStart;
 		}

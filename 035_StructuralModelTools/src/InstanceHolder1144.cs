@@ -5,7 +5,7 @@ namespace StructuralModelTools
 	/// <summary>A holder of the structural model operations' delegate cache and filters (StructuralModelOperations.20): whether a value is zero within a tolerance.</summary>
 	internal static class InstanceHolder1144
 	{
-		internal static bool c949c1f9717b25ab294829b24496140f0(double value, double tolerance)
+		internal static bool Invoke(double value, double tolerance)
 		{
 			return Math.Abs(value) < tolerance;
 		}

@@ -6,7 +6,7 @@ namespace StructuralModelTools
 	/// <summary>A holder of the structural model operations' delegate cache and filters (StructuralModelOperations.20): the line of a line load.</summary>
 	internal static class InstanceHolder1343
 	{
-		internal static IPolyLine3D c4b4a9b57e2cf43911d0d352e2916ab93(ILoadOnLine load)
+		internal static IPolyLine3D Invoke(ILoadOnLine load)
 		{
 			return load.GeometryPolyLine;
 		}

@@ -5,7 +5,7 @@ namespace StructuralModelTools
 	/// <summary>A holder of the structural model operations' delegate cache and filters (StructuralModelOperations.20): a test of a point load against a tolerance.</summary>
 	internal static class SelfInstanceHolder018
 	{
-		internal static bool c949c1f9717b25ab294829b24496140f0(ILoadInPoint load, double tolerance)
+		internal static bool Invoke(ILoadInPoint load, double tolerance)
 		{
 			// What this stands for is in no file (its member can't be told from the call).
 			return false;

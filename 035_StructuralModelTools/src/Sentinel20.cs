@@ -6,7 +6,7 @@ namespace StructuralModelTools
 	/// <summary>A holder of the structural model operations' delegate cache and filters (StructuralModelOperations.20): whether a load case is among a stage's load cases.</summary>
 	internal static class Sentinel20
 	{
-		internal static bool c4b4a9b57e2cf43911d0d352e2916ab93(IList<ILoadCase> loadCases, ILoadCase loadCase)
+		internal static bool Invoke(IList<ILoadCase> loadCases, ILoadCase loadCase)
 		{
 			return loadCases.Contains(loadCase);
 		}

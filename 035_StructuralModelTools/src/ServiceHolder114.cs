@@ -5,7 +5,7 @@ namespace StructuralModelTools
 	/// <summary>A holder of the structural model operations' delegate cache and filters (StructuralModelOperations.20): the relative start of a line load on its member.</summary>
 	internal static class ServiceHolder114
 	{
-		internal static double c4b4a9b57e2cf43911d0d352e2916ab93(ILoadOnLine load)
+		internal static double Invoke(ILoadOnLine load)
 		{
 			return load.RelativeBeginPosition;
 		}

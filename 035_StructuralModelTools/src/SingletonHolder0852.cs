@@ -3,7 +3,7 @@ namespace StructuralModelTools
 	/// <summary>A holder of the structural model operations' delegate cache and filters (StructuralModelOperations.20): whether a position is not below a lower bound, within a tolerance.</summary>
 	internal static class SingletonHolder0852
 	{
-		internal static bool c949c1f9717b25ab294829b24496140f0(double value, double lowerBound, double tolerance)
+		internal static bool Invoke(double value, double lowerBound, double tolerance)
 		{
 			return value > lowerBound - tolerance;
 		}

@@ -5,7 +5,7 @@ namespace StructuralModelTools
 	/// <summary>A holder of the structural model operations' delegate cache and filters (StructuralModelOperations.20): a coordinate of a 3D point.</summary>
 	internal static class SingletonHolder1354
 	{
-		internal static double c4b4a9b57e2cf43911d0d352e2916ab93(IPoint3D p)
+		internal static double Invoke(IPoint3D p)
 		{
 			// Which coordinate this stands for is in no file (the holder takes only the point).
 			return 0;

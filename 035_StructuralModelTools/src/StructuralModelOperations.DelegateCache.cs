@@ -24,17 +24,17 @@ namespace StructuralModelTools
 			/// </summary>
 			internal double MeasurePointValue01(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue02(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue03(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			/// <summary>
@@ -43,587 +43,587 @@ namespace StructuralModelTools
 			/// </summary>
 			internal double MeasurePointValue04(Point p)
 			{
-				return InstanceHolder1403.c949c1f9717b25ab294829b24496140f0(ref p);
+				return InstanceHolder1403.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue05(Point p)
 			{
-				return InstanceHolder1403.c949c1f9717b25ab294829b24496140f0(ref p);
+				return InstanceHolder1403.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue06(Point p)
 			{
-				return InstanceHolder1403.c949c1f9717b25ab294829b24496140f0(ref p);
+				return InstanceHolder1403.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue07(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue08(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue09(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue10(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue11(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue12(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue13(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue14(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue15(Point p)
 			{
-				return InstanceHolder1403.c949c1f9717b25ab294829b24496140f0(ref p);
+				return InstanceHolder1403.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue16(Point p)
 			{
-				return InstanceHolder1403.c949c1f9717b25ab294829b24496140f0(ref p);
+				return InstanceHolder1403.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue17(Point p)
 			{
-				return InstanceHolder1403.c949c1f9717b25ab294829b24496140f0(ref p);
+				return InstanceHolder1403.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue18(Point p)
 			{
-				return InstanceHolder1403.c949c1f9717b25ab294829b24496140f0(ref p);
+				return InstanceHolder1403.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue19(Point p)
 			{
-				return InstanceHolder1403.c949c1f9717b25ab294829b24496140f0(ref p);
+				return InstanceHolder1403.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue20(Point p)
 			{
-				return InstanceHolder1403.c949c1f9717b25ab294829b24496140f0(ref p);
+				return InstanceHolder1403.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue21(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue22(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue23(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue24(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue25(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue26(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue27(Point p)
 			{
-				return InstanceHolder1403.c949c1f9717b25ab294829b24496140f0(ref p);
+				return InstanceHolder1403.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue28(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue29(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue30(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue31(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue32(Point p)
 			{
-				return InstanceHolder1403.c949c1f9717b25ab294829b24496140f0(ref p);
+				return InstanceHolder1403.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue33(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue34(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue35(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue36(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue37(Point p)
 			{
-				return InstanceHolder1403.c949c1f9717b25ab294829b24496140f0(ref p);
+				return InstanceHolder1403.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue38(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue39(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue40(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue41(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue42(Point p)
 			{
-				return InstanceHolder1403.c949c1f9717b25ab294829b24496140f0(ref p);
+				return InstanceHolder1403.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue43(Point p)
 			{
-				return InstanceHolder1403.c949c1f9717b25ab294829b24496140f0(ref p);
+				return InstanceHolder1403.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue44(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue45(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue46(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue47(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue48(Point p)
 			{
-				return InstanceHolder1403.c949c1f9717b25ab294829b24496140f0(ref p);
+				return InstanceHolder1403.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue49(Point p)
 			{
-				return InstanceHolder1403.c949c1f9717b25ab294829b24496140f0(ref p);
+				return InstanceHolder1403.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue50(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue51(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue52(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue53(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue54(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue55(Point p)
 			{
-				return InstanceHolder1403.c949c1f9717b25ab294829b24496140f0(ref p);
+				return InstanceHolder1403.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue56(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue57(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue58(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue59(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue60(Point p)
 			{
-				return InstanceHolder1403.c949c1f9717b25ab294829b24496140f0(ref p);
+				return InstanceHolder1403.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue61(Point p)
 			{
-				return InstanceHolder1403.c949c1f9717b25ab294829b24496140f0(ref p);
+				return InstanceHolder1403.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue62(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue63(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue64(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue65(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue66(Point p)
 			{
-				return InstanceHolder1403.c949c1f9717b25ab294829b24496140f0(ref p);
+				return InstanceHolder1403.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue67(Point p)
 			{
-				return InstanceHolder1403.c949c1f9717b25ab294829b24496140f0(ref p);
+				return InstanceHolder1403.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue68(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue69(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue70(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue71(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue72(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue73(Point p)
 			{
-				return InstanceHolder1403.c949c1f9717b25ab294829b24496140f0(ref p);
+				return InstanceHolder1403.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue74(Point p)
 			{
-				return InstanceHolder1403.c949c1f9717b25ab294829b24496140f0(ref p);
+				return InstanceHolder1403.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue75(Point p)
 			{
-				return InstanceHolder1403.c949c1f9717b25ab294829b24496140f0(ref p);
+				return InstanceHolder1403.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue76(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue77(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue78(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue79(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue80(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue81(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue82(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue83(Point p)
 			{
-				return InstanceHolder1403.c949c1f9717b25ab294829b24496140f0(ref p);
+				return InstanceHolder1403.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue84(Point p)
 			{
-				return InstanceHolder1403.c949c1f9717b25ab294829b24496140f0(ref p);
+				return InstanceHolder1403.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue85(Point p)
 			{
-				return InstanceHolder1403.c949c1f9717b25ab294829b24496140f0(ref p);
+				return InstanceHolder1403.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue86(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue87(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue88(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue89(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue90(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue91(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue92(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue93(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue94(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue95(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue96(Point p)
 			{
-				return InstanceHolder1403.c949c1f9717b25ab294829b24496140f0(ref p);
+				return InstanceHolder1403.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue97(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue98(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue99(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue100(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue101(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue102(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue103(Point p)
 			{
-				return InstanceHolder1403.c949c1f9717b25ab294829b24496140f0(ref p);
+				return InstanceHolder1403.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue104(Point p)
 			{
-				return InstanceHolder1403.c949c1f9717b25ab294829b24496140f0(ref p);
+				return InstanceHolder1403.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue105(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue106(Point p)
 			{
-				return InstanceHolder1403.c949c1f9717b25ab294829b24496140f0(ref p);
+				return InstanceHolder1403.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue107(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue108(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue109(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue110(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue111(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue112(Point p)
 			{
-				return InstanceHolder1403.c949c1f9717b25ab294829b24496140f0(ref p);
+				return InstanceHolder1403.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue113(Point p)
 			{
-				return InstanceHolder1403.c949c1f9717b25ab294829b24496140f0(ref p);
+				return InstanceHolder1403.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue114(Point p)
 			{
-				return InstanceHolder1403.c949c1f9717b25ab294829b24496140f0(ref p);
+				return InstanceHolder1403.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue115(Point p)
 			{
-				return InstanceHolder1403.c949c1f9717b25ab294829b24496140f0(ref p);
+				return InstanceHolder1403.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue116(Point p)
 			{
-				return InstanceHolder1403.c949c1f9717b25ab294829b24496140f0(ref p);
+				return InstanceHolder1403.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue117(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue118(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue119(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			internal double MeasurePointValue120(Point p)
 			{
-				return Brook.c949c1f9717b25ab294829b24496140f0(ref p);
+				return Brook.Invoke(ref p);
 			}
 
 			/// <summary>
@@ -631,7 +631,7 @@ namespace StructuralModelTools
 			/// </summary>
 			internal double MeasurePoint3D(IPoint3D p)
 			{
-				return SingletonHolder1354.c4b4a9b57e2cf43911d0d352e2916ab93(p);
+				return SingletonHolder1354.Invoke(p);
 			}
 
 			/// <summary>
@@ -649,7 +649,7 @@ namespace StructuralModelTools
 			/// </summary>
 			internal bool IsPointOnLineNearZero(ILoadInPoint it)
 			{
-				return InstanceHolder1144.c949c1f9717b25ab294829b24496140f0(InstanceHolder0885.c4b4a9b57e2cf43911d0d352e2916ab93(LocaleResolver.c4b4a9b57e2cf43911d0d352e2916ab93(it) as IPointOnLine), 1E-09);
+				return InstanceHolder1144.Invoke(InstanceHolder0885.Invoke(LocaleResolver.Invoke(it) as IPointOnLine), 1E-09);
 			}
 
 			/// <summary>
@@ -658,7 +658,7 @@ namespace StructuralModelTools
 			/// </summary>
 			internal bool IsPointOnLineNearOne(ILoadInPoint it)
 			{
-				return Sentinel74.c949c1f9717b25ab294829b24496140f0(InstanceHolder0885.c4b4a9b57e2cf43911d0d352e2916ab93(LocaleResolver.c4b4a9b57e2cf43911d0d352e2916ab93(it) as IPointOnLine), 1d, 1E-10);
+				return Sentinel74.Invoke(InstanceHolder0885.Invoke(LocaleResolver.Invoke(it) as IPointOnLine), 1d, 1E-10);
 			}
 
 			internal ILoadInPoint SelectLoadInPoint(ILoadInPoint it)
@@ -679,7 +679,7 @@ namespace StructuralModelTools
 			/// </summary>
 			internal double GetTupleRangeValue(Tuple<double, double, IList<ILoadInPoint>> it)
 			{
-				return Holder43.c4b4a9b57e2cf43911d0d352e2916ab93(it);
+				return Holder43.Invoke(it);
 			}
 
 			internal ILoadInPoint SelectLoadInPointAlt(ILoadInPoint ll)
@@ -698,17 +698,17 @@ namespace StructuralModelTools
 			/// </summary>
 			internal bool IsLoadInPointOutsideTolerance(ILoadInPoint it)
 			{
-				return !SelfInstanceHolder018.c949c1f9717b25ab294829b24496140f0(it, 1E-06);
+				return !SelfInstanceHolder018.Invoke(it, 1E-06);
 			}
 
 			internal IPoint3D GetPoint3DOfLoadInPoint(ILoadInPoint lp)
 			{
-				return LocaleResolver.c4b4a9b57e2cf43911d0d352e2916ab93(lp);
+				return LocaleResolver.Invoke(lp);
 			}
 
 			internal IPolyLine3D GetPolyLineOfLoadOnLine(ILoadOnLine ll)
 			{
-				return InstanceHolder1343.c4b4a9b57e2cf43911d0d352e2916ab93(ll);
+				return InstanceHolder1343.Invoke(ll);
 			}
 
 			internal ILoadInPoint SelectLoadInPointAgain(ILoadInPoint it)
@@ -726,7 +726,7 @@ namespace StructuralModelTools
 
 			internal bool MatchesMemberOfConnectedItem(IMember1D c)
 			{
-				return DuskValleyHolder.Convert(c) == DuskValleyHolder.Convert(ValueHolder068.c4b4a9b57e2cf43911d0d352e2916ab93(item));
+				return DuskValleyHolder.Convert(c) == DuskValleyHolder.Convert(ValueHolder068.Invoke(item));
 			}
 		}
 
@@ -746,14 +746,14 @@ namespace StructuralModelTools
 				// The object casts force reference equality, so two distinct objects never match
 				// even if an overloaded == would call them equal. A point that is not an
 				// IPointOnLine reaches the helper as null through the as cast.
-				return (object)KestrelFjordHolder.c4b4a9b57e2cf43911d0d352e2916ab93(LocaleResolver.c4b4a9b57e2cf43911d0d352e2916ab93(it) as IPointOnLine) == (object)SingletonHolder0194.c4b4a9b57e2cf43911d0d352e2916ab93(member);
+				return (object)KestrelFjordHolder.Invoke(LocaleResolver.Invoke(it) as IPointOnLine) == (object)SingletonHolder0194.Invoke(member);
 			}
 
 			internal bool MatchesLoadOnMember(ILoadOnLine it)
 			{
 				// The load's line and the member's line must be the same instance, because the
 				// object casts skip any overloaded equality.
-				return (object)InstanceHolder1343.c4b4a9b57e2cf43911d0d352e2916ab93(it) == (object)SingletonHolder0194.c4b4a9b57e2cf43911d0d352e2916ab93(member);
+				return (object)InstanceHolder1343.Invoke(it) == (object)SingletonHolder0194.Invoke(member);
 			}
 		}
 
@@ -772,7 +772,7 @@ namespace StructuralModelTools
 				// tolerance applies in the units of lenGeom, not of the relative position. For
 				// example, with lenGeom 5, the positions 0.4 and 0.40001 become 2.0 and 2.00005, a
 				// gap of 0.00005. Unscaled, the gap would be 0.00001.
-				return Holder0712.c949c1f9717b25ab294829b24496140f0(ServiceHolder114.c4b4a9b57e2cf43911d0d352e2916ab93(it) * MemberFilter.lenGeom, InstanceHolder0885.c4b4a9b57e2cf43911d0d352e2916ab93(LocaleResolver.c4b4a9b57e2cf43911d0d352e2916ab93(Holder54.c4b4a9b57e2cf43911d0d352e2916ab93(MemberFilter.listOut, Index)) as IPointOnLine) * MemberFilter.lenGeom, 0.0001);
+				return Holder0712.Invoke(ServiceHolder114.Invoke(it) * MemberFilter.lenGeom, InstanceHolder0885.Invoke(LocaleResolver.Invoke(Holder54.Invoke(MemberFilter.listOut, Index)) as IPointOnLine) * MemberFilter.lenGeom, 0.0001);
 			}
 		}
 
@@ -790,11 +790,11 @@ namespace StructuralModelTools
 			{
 				// The upper bound is tested only when this lower-bound test passes. If it fails,
 				// the method returns false without calling Weir.
-				if (SingletonHolder0852.c949c1f9717b25ab294829b24496140f0(p * MemberFilter.lenGeom, from1 * MemberFilter.lenGeom, 0.0001))
+				if (SingletonHolder0852.Invoke(p * MemberFilter.lenGeom, from1 * MemberFilter.lenGeom, 0.0001))
 				{
 					// Both bounds use the same scaled tolerance of 0.0001. With lenGeom 10, that
 					// tolerance equals 0.00001 in relative terms.
-					return Weir.c949c1f9717b25ab294829b24496140f0(p * MemberFilter.lenGeom, ToPosition * MemberFilter.lenGeom, 0.0001);
+					return Weir.Invoke(p * MemberFilter.lenGeom, ToPosition * MemberFilter.lenGeom, 0.0001);
 				}
 
 				return false;
@@ -814,9 +814,9 @@ namespace StructuralModelTools
 			{
 				// The to value is checked only after the from value passes. A tuple whose first
 				// value fails is rejected without reading its range value.
-				if (Sentinel74.c949c1f9717b25ab294829b24496140f0(Holder127.c4b4a9b57e2cf43911d0d352e2916ab93(it), from, 1E-10))
+				if (Sentinel74.Invoke(Holder127.Invoke(it), from, 1E-10))
 				{
-					return Sentinel74.c949c1f9717b25ab294829b24496140f0(Holder43.c4b4a9b57e2cf43911d0d352e2916ab93(it), to, 1E-10);
+					return Sentinel74.Invoke(Holder43.Invoke(it), to, 1E-10);
 				}
 
 				return false;
@@ -833,11 +833,11 @@ namespace StructuralModelTools
 			/// </summary>
 			internal bool MatchesLoadInPoint(ILoadInPoint it)
 			{
-				if (InstanceHolder0232.c949c1f9717b25ab294829b24496140f0(LocaleResolver.c4b4a9b57e2cf43911d0d352e2916ab93(it), SingletonHolder1173.c4b4a9b57e2cf43911d0d352e2916ab93(LoadInPoint), 1E-06))
+				if (InstanceHolder0232.Invoke(LocaleResolver.Invoke(it), SingletonHolder1173.Invoke(LoadInPoint), 1E-06))
 				{
 					// This uses the == of the compared values' types, not a reference comparison
 					// forced through object.
-					return Sentinel1043.c4b4a9b57e2cf43911d0d352e2916ab93(it) == InstanceHolder1374.c4b4a9b57e2cf43911d0d352e2916ab93(LoadInPoint);
+					return Sentinel1043.Invoke(it) == InstanceHolder1374.Invoke(LoadInPoint);
 				}
 
 				return false;
@@ -854,7 +854,7 @@ namespace StructuralModelTools
 			/// </summary>
 			internal bool MatchesConstructionStage(SyneLin.StructModel.Libraries.ConstructionStage.IConstructionStage st)
 			{
-				return Sentinel20.c4b4a9b57e2cf43911d0d352e2916ab93(InstanceHolder0924.c4b4a9b57e2cf43911d0d352e2916ab93(st), loadCase);
+				return Sentinel20.Invoke(InstanceHolder0924.Invoke(st), loadCase);
 			}
 		}
 
@@ -870,7 +870,7 @@ namespace StructuralModelTools
 			{
 				// The comparison is by reference through the object casts. If the load's point is
 				// not an IPointOnLine, the as cast passes null to KestrelFjordHolder.
-				return (object)SingletonHolder0194.c4b4a9b57e2cf43911d0d352e2916ab93(m) == (object)KestrelFjordHolder.c4b4a9b57e2cf43911d0d352e2916ab93(LocaleResolver.c4b4a9b57e2cf43911d0d352e2916ab93(LoadInPoint) as IPointOnLine);
+				return (object)SingletonHolder0194.Invoke(m) == (object)KestrelFjordHolder.Invoke(LocaleResolver.Invoke(LoadInPoint) as IPointOnLine);
 			}
 		}
 
@@ -886,7 +886,7 @@ namespace StructuralModelTools
 			{
 				// The member's line and the load's line must be the same instance. The object
 				// casts bypass any overloaded ==.
-				return (object)SingletonHolder0194.c4b4a9b57e2cf43911d0d352e2916ab93(m) == (object)InstanceHolder1343.c4b4a9b57e2cf43911d0d352e2916ab93(LoadOnLine);
+				return (object)SingletonHolder0194.Invoke(m) == (object)InstanceHolder1343.Invoke(LoadOnLine);
 			}
 		}
 	}

@@ -5,7 +5,7 @@ namespace StructuralModelTools
 	/// <summary>A holder of the structural model operations' delegate cache and filters (StructuralModelOperations.20): the member of a connected member.</summary>
 	internal static class ValueHolder068
 	{
-		internal static IMember1D c4b4a9b57e2cf43911d0d352e2916ab93(IConnectedMember connectedMember)
+		internal static IMember1D Invoke(IConnectedMember connectedMember)
 		{
 			return connectedMember.Member as IMember1D;
 		}

@@ -3,7 +3,7 @@ namespace StructuralModelTools
 	/// <summary>A holder of the structural model operations' delegate cache and filters (StructuralModelOperations.20): whether a position is not above an upper bound, within a tolerance.</summary>
 	internal static class Weir
 	{
-		internal static bool c949c1f9717b25ab294829b24496140f0(double value, double upperBound, double tolerance)
+		internal static bool Invoke(double value, double upperBound, double tolerance)
 		{
 			return value < upperBound + tolerance;
 		}

@@ -131,7 +131,7 @@ namespace App
 		public ConnectionPlugin()
 		{
 			// The logger is created once per plugin instance; every method logs through it.
-			ideaLogger = LoggerProvider.GetLogger(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(4467), default(LoggerCreationOptions));
+			ideaLogger = LoggerProvider.GetLogger(StringTable.GetString(4467), default(LoggerCreationOptions));
 
 			// Resolved from the shared Unity container, so the container must be configured before
 			// a plugin is constructed, or resolution throws here.
@@ -152,7 +152,7 @@ namespace App
 
 			try
 			{
-				ideaLogger.LogDebug(string.Concat(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(458), connectionId), null);
+				ideaLogger.LogDebug(string.Concat(StringTable.GetString(458), connectionId), null);
 
 				Guid connIdGuid = Guid.Parse(connectionId);
 
@@ -169,22 +169,22 @@ namespace App
 				{
 					conDataProvider.AbortCalculation();
 
-					ideaLogger.LogWarning(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(535), null);
+					ideaLogger.LogWarning(StringTable.GetString(535), null);
 
-					throw new TimeoutException(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(535));
+					throw new TimeoutException(StringTable.GetString(535));
 				}
 
-				ideaLogger.LogDebug(string.Concat(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(574), connectionId, c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(651)), null);
+				ideaLogger.LogDebug(string.Concat(StringTable.GetString(574), connectionId, StringTable.GetString(651)), null);
 
 				calRes = conDataProvider.GetConnectionResults(connIdGuid);
 
-				ideaLogger.LogDebug(string.Concat(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(668), connectionId, c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(651)), null);
+				ideaLogger.LogDebug(string.Concat(StringTable.GetString(668), connectionId, StringTable.GetString(651)), null);
 
-				ideaLogger.LogDebug(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(759), null);
+				ideaLogger.LogDebug(StringTable.GetString(759), null);
 			}
 			catch (Exception exc)
 			{
-				ideaLogger.LogError(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(774), exc, null);
+				ideaLogger.LogError(StringTable.GetString(774), exc, null);
 			}
 			finally
 			{
@@ -204,16 +204,16 @@ namespace App
 				// With no open project, cancelling does nothing.
 				if (conDataProvider != null)
 				{
-					ideaLogger.LogInformation(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(833), null);
+					ideaLogger.LogInformation(StringTable.GetString(833), null);
 
-					ideaLogger.LogDebug(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(870), null);
+					ideaLogger.LogDebug(StringTable.GetString(870), null);
 
 					conDataProvider.AbortCalculation();
 				}
 			}
 			catch (Exception ex)
 			{
-				ideaLogger.LogError(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(903), ex, null);
+				ideaLogger.LogError(StringTable.GetString(903), ex, null);
 
 				throw;
 			}
@@ -251,7 +251,7 @@ namespace App
 		/// <returns></returns>
 		public String GetAllConnectionData(String connectionId)
 		{
-			ideaLogger.LogDebug(string.Concat(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(956), connectionId), null);
+			ideaLogger.LogDebug(string.Concat(StringTable.GetString(956), connectionId), null);
 
 			try
 			{
@@ -262,9 +262,9 @@ namespace App
 			}
 			catch (Exception ex)
 			{
-				ideaLogger.LogError(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(1029), ex, null);
+				ideaLogger.LogError(StringTable.GetString(1029), ex, null);
 
-				return c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(1106);
+				return StringTable.GetString(1106);
 			}
 		}
 
@@ -278,7 +278,7 @@ namespace App
 		/// <returns></returns>
 		public String ApplySimpleTemplate(String connectionId, String templateFilePath, ApplyConnTemplateSetting connTemplateSetting, Int32 mainMember, List<Int32> attachedMembers)
 		{
-			ideaLogger.LogDebug(string.Concat(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(1117), connectionId), null);
+			ideaLogger.LogDebug(string.Concat(StringTable.GetString(1117), connectionId), null);
 
 			try
 			{
@@ -287,7 +287,7 @@ namespace App
 				// defaults.
 				if (connTemplateSetting != null)
 				{
-					ideaLogger.LogInformation(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(1188), null);
+					ideaLogger.LogInformation(StringTable.GetString(1188), null);
 					t_TemplateSetting = new TemplateSetting();
 					t_TemplateSetting.ApplyBolts = connTemplateSetting.ApplyBolts;
 					t_TemplateSetting.ApplyPlates = connTemplateSetting.ApplyPlates;
@@ -300,15 +300,15 @@ namespace App
 				// a fixed string.
 				List<WsDataRecord> memberWsDataRecords = conDataProvider.ApplyTemplateAndAddWSMembers(connIdGuid, templateFilePath, t_TemplateSetting, mainMember, attachedMembers);
 
-				ideaLogger.LogDebug(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(1249), null);
+				ideaLogger.LogDebug(StringTable.GetString(1249), null);
 
-				return c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(1308);
+				return StringTable.GetString(1308);
 			}
 			catch (Exception ex)
 			{
-				ideaLogger.LogError(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(1313), ex, null);
+				ideaLogger.LogError(StringTable.GetString(1313), ex, null);
 
-				return c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(1106);
+				return StringTable.GetString(1106);
 			}
 		}
 
@@ -342,7 +342,7 @@ namespace App
 		public void CreateConProjFromIOM(String iomXmlFileName, String iomResXmlFileName, String newIdeaConFileName)
 		{
 
-			ideaLogger.LogInformation(string.Concat(new string[]{ c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(1388), iomXmlFileName, c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(1485), iomResXmlFileName, c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(1534), newIdeaConFileName, c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(1585)}), null);
+			ideaLogger.LogInformation(string.Concat(new string[]{ StringTable.GetString(1388), iomXmlFileName, StringTable.GetString(1485), iomResXmlFileName, StringTable.GetString(1534), newIdeaConFileName, StringTable.GetString(1585)}), null);
 
 			try
 			{
@@ -374,11 +374,11 @@ namespace App
 
 					xmlRootName = xmlReader.Name;
 
-					ideaLogger.LogInformation(string.Concat(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(1588), xmlRootName, c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(1585)), null);
+					ideaLogger.LogInformation(string.Concat(StringTable.GetString(1588), xmlRootName, StringTable.GetString(1585)), null);
 
 					// A container root carries both the model and its results, so the separate
 					// results file is ignored in this branch.
-					if (string.Equals(xmlRootName, c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(1687)))
+					if (string.Equals(xmlRootName, StringTable.GetString(1687)))
 					{
 						var openModelXmlContainer = (OpenModelContainer)new XmlSerializer(typeof(OpenModelContainer)).Deserialize(xmlReader);
 						openModelxml = openModelXmlContainer.OpenModel;
@@ -387,7 +387,7 @@ namespace App
 
 						amOpenModelResult = openModelXmlContainer.OpenModelResult;
 					}
-					else if (string.Equals(xmlRootName, c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(1724)))
+					else if (string.Equals(xmlRootName, StringTable.GetString(1724)))
 					{
 						openModelxml = (OpenModel)new XmlSerializer(typeof(OpenModel)).Deserialize(xmlReader);
 						openModelxml.IsPlaneProblem = false;
@@ -403,7 +403,7 @@ namespace App
 					{
 						// An unknown root aborts before any project is created. Like every failure
 						// here it is only logged, and the method returns normally.
-						throw new Exception(string.Concat(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(1743), xmlReader.Name, c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(1585)));
+						throw new Exception(string.Concat(StringTable.GetString(1743), xmlReader.Name, StringTable.GetString(1585)));
 					}
 				}
 
@@ -413,7 +413,7 @@ namespace App
 			}
 			catch (Exception exc)
 			{
-				ideaLogger.LogError(string.Concat(new string[]{ c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(1784), iomXmlFileName, c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(1485), iomResXmlFileName, c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(1534), newIdeaConFileName, c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(1585)}), exc, null);
+				ideaLogger.LogError(string.Concat(new string[]{ StringTable.GetString(1784), iomXmlFileName, StringTable.GetString(1485), iomResXmlFileName, StringTable.GetString(1534), newIdeaConFileName, StringTable.GetString(1585)}), exc, null);
 			}
 
 		}
@@ -423,7 +423,7 @@ namespace App
 		/// <param name="ideaConProject"></param>
 		public void OpenProject(String ideaConProject)
 		{
-			ideaLogger.LogDebug(string.Concat(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(1895), ideaConProject), null);
+			ideaLogger.LogDebug(string.Concat(StringTable.GetString(1895), ideaConProject), null);
 
 			try
 			{
@@ -431,8 +431,8 @@ namespace App
 				// conDataProvider before another OpenProject succeeds.
 				if (conDataProvider != null)
 				{
-					ideaLogger.LogWarning(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(1950), null);
-					throw new InvalidOperationException(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(1950));
+					ideaLogger.LogWarning(StringTable.GetString(1950), null);
+					throw new InvalidOperationException(StringTable.GetString(1950));
 				}
 
 				// A directory path is treated as an unpacked project: a session is established and
@@ -440,7 +440,7 @@ namespace App
 				// other path is read as a project file by the provider.
 				if (Directory.Exists(ideaConProject))
 				{
-					ideaLogger.LogInformation(string.Concat(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(2001), ideaConProject, c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(2048)), null);
+					ideaLogger.LogInformation(string.Concat(StringTable.GetString(2001), ideaConProject, StringTable.GetString(2048)), null);
 					// open standalone project
 					this.ideaProject = new IdeaProject(mprlManager);
 
@@ -449,7 +449,7 @@ namespace App
 					// session ended
 					this.ideaProject.CloseProject(false);
 
-					WsDataFile = Path.Combine(ideaConProject, c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(2063), c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(2086));
+					WsDataFile = Path.Combine(ideaConProject, StringTable.GetString(2063), StringTable.GetString(2086));
 
 					// The result is not checked, so a failed initialization does not stop
 					// OpenProject; later calls depend on conDataProvider set during the load.
@@ -457,7 +457,7 @@ namespace App
 				}
 				else
 				{
-					ideaLogger.LogInformation(string.Concat(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(2001), ideaConProject, c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(2107)), null);
+					ideaLogger.LogInformation(string.Concat(StringTable.GetString(2001), ideaConProject, StringTable.GetString(2107)), null);
 
 					ServiceCallback = new WsServiceCallback();
 
@@ -471,12 +471,12 @@ namespace App
 					// is built inside that directory, not beside the opened file.
 					conDataProvider.ProjectDir = conDataProvider.GetConModel().GetConData().ProjectInfo.ProjectDir;
 
-					WsDataFile = Path.Combine(conDataProvider.ProjectDir, c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(2063), c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(2086));
+					WsDataFile = Path.Combine(conDataProvider.ProjectDir, StringTable.GetString(2063), StringTable.GetString(2086));
 				}
 			}
 			catch (Exception exc)
 			{
-				ideaLogger.LogError(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(2136), exc, null);
+				ideaLogger.LogError(StringTable.GetString(2136), exc, null);
 
 				// Unlike most methods here, open, save and cancel failures are rethrown after
 				// logging so the host can react.
@@ -489,15 +489,15 @@ namespace App
 		/// <param name="newProjectFileName"></param>
 		public void SaveAsProject(String newProjectFileName)
 		{
-			ideaLogger.LogDebug(string.Concat(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(2199), newProjectFileName), null);
+			ideaLogger.LogDebug(string.Concat(StringTable.GetString(2199), newProjectFileName), null);
 
 			try
 			{
 				var engCamsciru = conDataProvider?.GetConModel()?.GetConData();
 				if (engCamsciru == null)
 				{
-					ideaLogger.LogWarning(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(2258), null);
-					throw new InvalidOperationException(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(2258));
+					ideaLogger.LogWarning(StringTable.GetString(2258), null);
+					throw new InvalidOperationException(StringTable.GetString(2258));
 				}
 
 				// A fresh GUID-named path in the app temp directory is used as the working
@@ -510,7 +510,7 @@ namespace App
 			}
 			catch (Exception exc)
 			{
-				ideaLogger.LogError(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(2297), exc, null);
+				ideaLogger.LogError(StringTable.GetString(2297), exc, null);
 
 				throw;
 			}
@@ -522,15 +522,15 @@ namespace App
 		{
 			// With no open project the file name is logged as empty, and the check inside the try
 			// reports the missing project.
-			ideaLogger.LogDebug(string.Concat(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(2364), conDataProvider?.GetConModel()?.GetConData()?.ProjectInfo?.FileName), null);
+			ideaLogger.LogDebug(string.Concat(StringTable.GetString(2364), conDataProvider?.GetConModel()?.GetConData()?.ProjectInfo?.FileName), null);
 
 			try
 			{
 				var engCamsciru = conDataProvider?.GetConModel()?.GetConData();
 				if (engCamsciru == null)
 				{
-					ideaLogger.LogWarning(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(2258), null);
-					throw new InvalidOperationException(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(2258));
+					ideaLogger.LogWarning(StringTable.GetString(2258), null);
+					throw new InvalidOperationException(StringTable.GetString(2258));
 				}
 
 				string tempProject = CreateTempFilePath();
@@ -541,7 +541,7 @@ namespace App
 			}
 			catch (Exception exc)
 			{
-				ideaLogger.LogError(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(2403), exc, null);
+				ideaLogger.LogError(StringTable.GetString(2403), exc, null);
 
 				throw;
 			}
@@ -603,7 +603,7 @@ namespace App
 		/// <returns></returns>
 		public String GetParametersJSON(String connectionId)
 		{
-			ideaLogger.LogInformation(string.Concat(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(2452), connectionId, c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(1585)), null);
+			ideaLogger.LogInformation(string.Concat(StringTable.GetString(2452), connectionId, StringTable.GetString(1585)), null);
 
 			try
 			{
@@ -614,9 +614,9 @@ namespace App
 			}
 			catch (Exception exc)
 			{
-				ideaLogger.LogInformation(string.Concat(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(2537), exc.Message, c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(2608)), null);
+				ideaLogger.LogInformation(string.Concat(StringTable.GetString(2537), exc.Message, StringTable.GetString(2608)), null);
 
-				return c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(1106);
+				return StringTable.GetString(1106);
 			}
 		}
 
@@ -627,7 +627,7 @@ namespace App
 		/// <returns></returns>
 		public String ApplyParameters(String connectionId, String parametersJSON)
 		{
-			ideaLogger.LogInformation(string.Concat(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(2613), connectionId, c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(1585)), null);
+			ideaLogger.LogInformation(string.Concat(StringTable.GetString(2613), connectionId, StringTable.GetString(1585)), null);
 
 			try
 			{
@@ -638,9 +638,9 @@ namespace App
 			}
 			catch (Exception exc)
 			{
-				ideaLogger.LogInformation(string.Concat(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(2694), exc.Message, c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(2608)), null);
+				ideaLogger.LogInformation(string.Concat(StringTable.GetString(2694), exc.Message, StringTable.GetString(2608)), null);
 
-				return c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(1106);
+				return StringTable.GetString(1106);
 			}
 		}
 
@@ -650,7 +650,7 @@ namespace App
 		/// <returns></returns>
 		public String GetConnectionLoadingJSON(String connectionId)
 		{
-			ideaLogger.LogInformation(string.Concat(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(2761), connectionId, c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(1585)), null);
+			ideaLogger.LogInformation(string.Concat(StringTable.GetString(2761), connectionId, StringTable.GetString(1585)), null);
 
 			try
 			{
@@ -661,9 +661,9 @@ namespace App
 			}
 			catch (Exception exc)
 			{
-				ideaLogger.LogInformation(string.Concat(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(2860), exc.Message, c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(2608)), null);
+				ideaLogger.LogInformation(string.Concat(StringTable.GetString(2860), exc.Message, StringTable.GetString(2608)), null);
 
-				return c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(1106);
+				return StringTable.GetString(1106);
 			}
 		}
 
@@ -674,7 +674,7 @@ namespace App
 		/// <returns></returns>
 		public String UpdateLoadingFromJson(String connectionId, String loadingJSON)
 		{
-			ideaLogger.LogInformation(string.Concat(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(2945), connectionId, c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(1585)), null);
+			ideaLogger.LogInformation(string.Concat(StringTable.GetString(2945), connectionId, StringTable.GetString(1585)), null);
 
 			try
 			{
@@ -685,9 +685,9 @@ namespace App
 			}
 			catch (Exception exc)
 			{
-				ideaLogger.LogInformation(string.Concat(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(3024), exc.Message, c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(2608)), null);
+				ideaLogger.LogInformation(string.Concat(StringTable.GetString(3024), exc.Message, StringTable.GetString(2608)), null);
 
-				return c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(1106);
+				return StringTable.GetString(1106);
 			}
 		}
 
@@ -697,7 +697,7 @@ namespace App
 		/// <returns></returns>
 		public String GetCheckResultsJSON(String connectionId)
 		{
-			ideaLogger.LogInformation(string.Concat(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(2761), connectionId, c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(1585)), null);
+			ideaLogger.LogInformation(string.Concat(StringTable.GetString(2761), connectionId, StringTable.GetString(1585)), null);
 
 			try
 			{
@@ -708,9 +708,9 @@ namespace App
 			}
 			catch (Exception exc)
 			{
-				ideaLogger.LogInformation(string.Concat(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(2860), exc.Message, c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(2608)), null);
+				ideaLogger.LogInformation(string.Concat(StringTable.GetString(2860), exc.Message, StringTable.GetString(2608)), null);
 
-				return c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(1106);
+				return StringTable.GetString(1106);
 			}
 		}
 
@@ -741,7 +741,7 @@ namespace App
 		/// <returns></returns>
 		public String ApplyTemplate(String connectionId, String conTemplateFileName, ApplyConnTemplateSetting connTemplateSetting)
 		{
-			ideaLogger.LogDebug(string.Concat(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(3089), connectionId), null);
+			ideaLogger.LogDebug(string.Concat(StringTable.GetString(3089), connectionId), null);
 
 			try
 			{
@@ -761,15 +761,15 @@ namespace App
 
 				conDataProvider.ApplyTemplate(connIdGuid, conTemplateFileName, t_TemplateSetting);
 
-				ideaLogger.LogDebug(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(3148), null);
+				ideaLogger.LogDebug(StringTable.GetString(3148), null);
 
-				return c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(1308);
+				return StringTable.GetString(1308);
 			}
 			catch (Exception ex)
 			{
-				ideaLogger.LogError(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(3195), ex, null);
+				ideaLogger.LogError(StringTable.GetString(3195), ex, null);
 
-				return c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(1106);
+				return StringTable.GetString(1106);
 			}
 		}
 
@@ -780,7 +780,7 @@ namespace App
 		/// <returns></returns>
 		public String ExportToTemplate(String connectionId, String conTemplateFileName)
 		{
-			ideaLogger.LogDebug(string.Concat(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(3834), connectionId), null);
+			ideaLogger.LogDebug(string.Concat(StringTable.GetString(3834), connectionId), null);
 
 			try
 			{
@@ -792,7 +792,7 @@ namespace App
 				// is left untouched.
 				if (String.IsNullOrEmpty(xmlTemplate))
 				{
-					return c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(3899);
+					return StringTable.GetString(3899);
 				}
 
 				// FileMode.Create truncates an existing template file. The writer is closed first
@@ -810,11 +810,11 @@ namespace App
 					fileStream.Dispose();
 				}
 
-				return c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(1308);
+				return StringTable.GetString(1308);
 			}
 			catch (Exception ex)
 			{
-				ideaLogger.LogWarning(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(3912), ex, null);
+				ideaLogger.LogWarning(StringTable.GetString(3912), ex, null);
 
 				// Unlike the other methods, this returns the exception message text, up to the
 				// depth passed to the helper, instead of the fixed failure string.
@@ -831,7 +831,7 @@ namespace App
 		public String EvaluateExpression(String connectionId, String expression,
 			String argumentsJSON)
 		{
-			ideaLogger.LogDebug(string.Concat(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(3985), connectionId), null);
+			ideaLogger.LogDebug(string.Concat(StringTable.GetString(3985), connectionId), null);
 
 			try
 			{
@@ -841,11 +841,11 @@ namespace App
 			}
 			catch (Exception ex)
 			{
-				ideaLogger.LogWarning(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(3912), ex, null);
+				ideaLogger.LogWarning(StringTable.GetString(3912), ex, null);
 
 				var exceptionMessage = ExceptionHelper.GetMessage(ex, 10);
 
-				return c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(1106);
+				return StringTable.GetString(1106);
 			}
 		}	
 
@@ -854,7 +854,7 @@ namespace App
 		/// </summary>
 		public void CloseProject()
 		{
-			ideaLogger.LogDebug(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(4054), null);
+			ideaLogger.LogDebug(StringTable.GetString(4054), null);
 
 			try
 			{
@@ -869,7 +869,7 @@ namespace App
 
 					wsService = null;
 					
-					ideaLogger.LogDebug(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(4099), null);
+					ideaLogger.LogDebug(StringTable.GetString(4099), null);
 				}
 
 				if (ServiceCallback != null)
@@ -887,7 +887,7 @@ namespace App
 			}
 			catch (Exception exc)
 			{
-				ideaLogger.LogError(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(4162), exc, null);
+				ideaLogger.LogError(StringTable.GetString(4162), exc, null);
 			}
 		}
 
@@ -898,7 +898,7 @@ namespace App
 		/// <returns></returns>
 		public String DeleteAllOperations(String connectionId)
 		{
-			ideaLogger.LogDebug(string.Concat(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(4227), connectionId), null);
+			ideaLogger.LogDebug(string.Concat(StringTable.GetString(4227), connectionId), null);
 
 			// Parsing happens outside the try, so a malformed id throws to the caller instead of
 			// returning the failure string.
@@ -914,11 +914,11 @@ namespace App
 			}
 			catch (Exception ex)
 			{
-				ideaLogger.LogWarning(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(4298), ex, null);
+				ideaLogger.LogWarning(StringTable.GetString(4298), ex, null);
 
 				var exceptionMessage = ExceptionHelper.GetMessage(ex, 10);
 
-				return c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(1106);
+				return StringTable.GetString(1106);
 			}
 		}
 
@@ -962,9 +962,9 @@ namespace App
 
 			// need to serialize message for communication through WCF
 			var conDataContractMessage = new WsServiceInitData<ConDataContract>();
-			conDataContractMessage.ServiceName = c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(4377);
-			conDataContractMessage.Version = c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(4384);
-			conDataContractMessage.Culture = c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(4391);
+			conDataContractMessage.ServiceName = StringTable.GetString(4377);
+			conDataContractMessage.Version = StringTable.GetString(4384);
+			conDataContractMessage.Culture = StringTable.GetString(4391);
 			conDataContractMessage.Data = conDataContract;
 
 			// message object to use it in Async callback later
@@ -982,7 +982,7 @@ namespace App
 			// the time BeginInitialize returns. The same outData is returned below, so a caller
 			// sees null whenever the callback has not run yet.
 			bool completed = outData != null;
-			ideaLogger.LogDebug(string.Concat(c7ffa6deb74bb8a4006ea8fccfe46d2f1.c1e8a1deb8085032983d832a564241871(4396), completed.ToString()), null);
+			ideaLogger.LogDebug(string.Concat(StringTable.GetString(4396), completed.ToString()), null);
 
 			// ProjectDir is taken from the contract rather than from the file location, so the
 			// provider's directory follows the data saved in the project.

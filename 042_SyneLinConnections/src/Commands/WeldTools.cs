@@ -82,14 +82,14 @@ namespace SyneLin.Connections.Commands
 						StraightLine line2TempAxis = new StraightLine(Sentinel117.Invoke(seg1), SingletonHolder1025.Invoke(seg1));
 						// Only plate edges parallel to the weld line are considered; the first
 						// weld segment alone sets the reference direction.
-						if (SingletonHolder26.Invoke(lineTempAxis.Direction, line2TempAxis.Direction, cef3447b4c8d035d56f2852658dc1f6c4))
+						if (SingletonHolder26.Invoke(lineTempAxis.Direction, line2TempAxis.Direction, ParallelTolerance))
 						{
 							System.Windows.Media.Media3D.Point3D flangeBottomVector = VectorProjector.Invoke(VectorScaler.Invoke(SingletonHolder233.Invoke(Sentinel117.Invoke(line)), line2TempAxis.Direction), ref line2TempAxis);
 							System.Windows.Media.Media3D.Point3D webTopVector = VectorProjector.Invoke(VectorScaler.Invoke(SingletonHolder233.Invoke(SingletonHolder1025.Invoke(line)), line2TempAxis.Direction), ref line2TempAxis);
 							double flangeBottomString = -1;
 							double webTopString = -1;
-							bool res1 = LineIntersector.Invoke(seg1, InstanceHolder1056.Invoke(flangeBottomVector), ref flangeBottomString, c529258b49b6efcd785503fc04311c60d, 0.005, true);
-							bool res2 = LineIntersector.Invoke(seg1, InstanceHolder1056.Invoke(webTopVector), ref webTopString, c529258b49b6efcd785503fc04311c60d, 0.005, true);
+							bool res1 = LineIntersector.Invoke(seg1, InstanceHolder1056.Invoke(flangeBottomVector), ref flangeBottomString, IntersectionTolerance, 0.005, true);
+							bool res2 = LineIntersector.Invoke(seg1, InstanceHolder1056.Invoke(webTopVector), ref webTopString, IntersectionTolerance, 0.005, true);
 							// An edge counts only if both projected ends meet it; the one closest
 							// to the weld axis wins, so the first of two equally close edges is
 							// kept.

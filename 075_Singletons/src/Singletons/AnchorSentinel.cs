@@ -8,7 +8,7 @@ namespace Singletons
 			return System.Reflection.Assembly.Load(assemblyName);
 		}
 
-		internal static System.Reflection.Assembly c949c1f9717b25ab294829b24496140f0(string assemblyName)
+		internal static System.Reflection.Assembly Invoke(string assemblyName)
 		{
 			return System.Reflection.Assembly.Load(assemblyName);
 		}

@@ -33,14 +33,8 @@ namespace Singletons
             get { return this.controller; }
         }
 
-        /// <summary>The controller, under the name the create and open commands read it by.</summary>
-        protected MainViewController c2f7b3b58ef8bcf60e9df2bbee42ce9bd
-        {
-            get { return this.controller; }
-        }
-
-        /// <summary>The command's description, under the name the open command names its model by.</summary>
-        protected string c2afe6782fe53023370d841c853910be2
+        /// <summary>The command's description, which the open command names its model by.</summary>
+        protected string Description
         {
             get { return GetCmdDescription(); }
         }

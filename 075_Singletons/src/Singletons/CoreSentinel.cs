@@ -14,10 +14,5 @@ namespace Singletons
 		{
 			return SyneLin.MprlManager.MprlManager.GetInstance();
 		}
-
-		internal static SyneLin.MPRL.IMprlManager c4b4a9b57e2cf43911d0d352e2916ab93(GALVENO.StartupApp.MainViewController controller)
-		{
-			return Invoke(controller);
-		}
 	}
 }

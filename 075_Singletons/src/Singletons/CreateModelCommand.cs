@@ -16,7 +16,7 @@ namespace Singletons
     {
         // Logger
         static IIdeaLogger logger =
-          InstanceHolder095.c949c1f9717b25ab294829b24496140f0(ResourceStringTable.c1e8a1deb8085032983d832a564241871(15669), 0);
+          InstanceHolder095.Invoke(ResourceStringTable.GetString(15669), 0);
 
         internal
         CreateModelCommand(
@@ -31,78 +31,78 @@ namespace Singletons
         {
             // The dialog is shown synchronously before any task is created. ExecuteAsync must
             // therefore be called on a thread that can show a Windows Forms dialog.
-            InstanceHolder0432.c4b4a9b57e2cf43911d0d352e2916ab93(logger, ResourceStringTable.c1e8a1deb8085032983d832a564241871(15594), null);
+            InstanceHolder0432.Invoke(logger, ResourceStringTable.GetString(15594), null);
 
-            FolderBrowserDialog dialog = c116ba427063533469967f51a2f2d95a7.c949c1f9717b25ab294829b24496140f0();
-            dialog.ShowNewFolderButton = Holder015.c4b4a9b57e2cf43911d0d352e2916ab93(c2f7b3b58ef8bcf60e9df2bbee42ce9bd);
-            dialog.Description = ServiceHolder099.c949c1f9717b25ab294829b24496140f0();
+            FolderBrowserDialog dialog = c116ba427063533469967f51a2f2d95a7.Invoke();
+            dialog.ShowNewFolderButton = Holder015.OffersNewFolder(Controller);
+            dialog.Description = ServiceHolder099.Invoke();
             // Any answer other than OK yields Cancelled and does no model work.
-            if (StaticHolder108.c4b4a9b57e2cf43911d0d352e2916ab93(dialog) != DialogResult.OK)
-                return InstanceHolder0132.c949c1f9717b25ab294829b24496140f0().StartNew<CommandResult>(() =>
+            if (StaticHolder108.Invoke(dialog) != DialogResult.OK)
+                return InstanceHolder0132.Invoke().StartNew<CommandResult>(() =>
                   new CommandResult()
                   {
                       OpenningResult = CommandResult.ResultStatus.Cancelled
                   });
 
-            string folderPath = LabelSentinel.c4b4a9b57e2cf43911d0d352e2916ab93(dialog);
+            string folderPath = LabelSentinel.Invoke(dialog);
 
             GALVENO.StructModel.StructuralModel structModel = null;
 
             // Each early check returns its Failed result wrapped in a task, so callers always get
             // a task whatever the outcome.
-            if (!ServiceHolder108.c949c1f9717b25ab294829b24496140f0(folderPath))
-                return InstanceHolder0132.c949c1f9717b25ab294829b24496140f0().StartNew<CommandResult>(() =>
+            if (!ServiceHolder108.Invoke(folderPath))
+                return InstanceHolder0132.Invoke().StartNew<CommandResult>(() =>
                   new CommandResult()
                   {
                       OpenningResult = CommandResult.ResultStatus.Failed,
-                      IssueDescription = string.Format(c1bbda9eb65e75a6247c636322e869dcf.c949c1f9717b25ab294829b24496140f0(), folderPath)
+                      IssueDescription = string.Format(c1bbda9eb65e75a6247c636322e869dcf.Invoke(), folderPath)
                   });
 
             // The database path is the chosen folder joined with the default database file name.
-            string databasePath = NimbusHolder.c949c1f9717b25ab294829b24496140f0(folderPath, CI.Common.DefaultFileNames.StructModelDatabase);
+            string databasePath = NimbusHolder.Invoke(folderPath, CI.Common.DefaultFileNames.StructModelDatabase);
 
             // Both checks must pass. If either fails, the result is Failed with the folder in the
             // message.
-            if (!ServiceHolder142.c949c1f9717b25ab294829b24496140f0(databasePath) || !ServiceHolder142.c949c1f9717b25ab294829b24496140f0(ServiceHolder083.c949c1f9717b25ab294829b24496140f0(databasePath)))
-                return InstanceHolder0132.c949c1f9717b25ab294829b24496140f0().StartNew<CommandResult>(() =>
+            if (!ServiceHolder142.Invoke(databasePath) || !ServiceHolder142.Invoke(ServiceHolder083.Invoke(databasePath)))
+                return InstanceHolder0132.Invoke().StartNew<CommandResult>(() =>
                   new CommandResult()
                   {
                       OpenningResult = CommandResult.ResultStatus.Failed,
-                      IssueDescription = string.Format(WetlandHolder.c949c1f9717b25ab294829b24496140f0(), folderPath)
+                      IssueDescription = string.Format(WetlandHolder.Invoke(), folderPath)
                   });
 
             // Now I know that the given directory does contain a model database
-            return InstanceHolder0132.c949c1f9717b25ab294829b24496140f0().StartNew<CommandResult>(() =>
+            return InstanceHolder0132.Invoke().StartNew<CommandResult>(() =>
             {
                 // Exceptions raised while loading are logged and turned into a Failed result that
                 // names the folder.
                 try
                 {
-                    GALVENO.Services.Common.IServiceInputParam inputParam = InstanceHolder097.c949c1f9717b25ab294829b24496140f0(folderPath, CoreSentinel.c4b4a9b57e2cf43911d0d352e2916ab93(
-                      c2f7b3b58ef8bcf60e9df2bbee42ce9bd), null, null);
-                    WindowSentinel.c4b4a9b57e2cf43911d0d352e2916ab93(inputParam, InstanceHolder0622.c949c1f9717b25ab294829b24496140f0());
+                    GALVENO.Services.Common.IServiceInputParam inputParam = InstanceHolder097.Invoke(folderPath, CoreSentinel.Invoke(
+                      Controller), null, null);
+                    WindowSentinel.Invoke(inputParam, InstanceHolder0622.Invoke());
                     // Imported, rather than Opened, marks a model loaded from a folder.
                     return
                         new CommandResult
                         {
                             ServiceInputParam = inputParam,
                             OpenningResult = CommandResult.ResultStatus.Imported,
-                            IssueDescription = string.Format(c07ed5a42141986920af1b6cba6fc6069.c949c1f9717b25ab294829b24496140f0(), folderPath)
+                            IssueDescription = string.Format(c07ed5a42141986920af1b6cba6fc6069.Invoke(), folderPath)
                         };
                 }
 
                 catch (Exception ex)
                 {
-                    LogWriter.c4b4a9b57e2cf43911d0d352e2916ab93(CreateModelCommand.logger,
-                      ResourceStringTable.c1e8a1deb8085032983d832a564241871(19089), ex, null);
+                    LogWriter.Invoke(CreateModelCommand.logger,
+                      ResourceStringTable.GetString(19089), ex, null);
 
                     if (structModel != null)
-                        c0f0ecb3c090e551f5b20ff220e9987bb.c4b4a9b57e2cf43911d0d352e2916ab93(structModel);
+                        c0f0ecb3c090e551f5b20ff220e9987bb.Invoke(structModel);
 
                     return
                         new CommandResult
                         {
-                            IssueDescription = string.Format(Holder028.c949c1f9717b25ab294829b24496140f0(), folderPath),
+                            IssueDescription = string.Format(Holder028.Invoke(), folderPath),
                             OpenningResult = CommandResult.ResultStatus.Failed
                         };
                 }
@@ -110,6 +110,6 @@ namespace Singletons
         }
 
         public override string GetCmdDescription() =>
-          c0bd1042d0ff00f9708e775698ace9809.c949c1f9717b25ab294829b24496140f0();
+          c0bd1042d0ff00f9708e775698ace9809.Invoke();
     }
 }

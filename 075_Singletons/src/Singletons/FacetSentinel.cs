@@ -7,10 +7,5 @@ namespace Singletons
 		{
 			signal.Set();
 		}
-
-		internal static void c4b4a9b57e2cf43911d0d352e2916ab93(System.Threading.ManualResetEventSlim signal)
-		{
-			signal.Set();
-		}
 	}
 }

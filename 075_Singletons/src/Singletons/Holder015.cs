@@ -8,7 +8,7 @@ namespace Singletons
 			return controller.GetWorkingDir();
 		}
 
-		internal static bool c4b4a9b57e2cf43911d0d352e2916ab93(GALVENO.StartupApp.MainViewController controller)
+		internal static bool OffersNewFolder(GALVENO.StartupApp.MainViewController controller)
 		{
 			// What it stands for is in no file: it gives its type's default.
 			return false;

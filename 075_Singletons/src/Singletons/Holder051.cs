@@ -7,10 +7,5 @@ namespace Singletons
 		{
 			return generator.Import(workingPath, sourceFilePath, mprl, importSettingParam, ref inputParam);
 		}
-
-		internal static GALVENO.Imports.IImportResult c4b4a9b57e2cf43911d0d352e2916ab93(GALVENO.Services.Common.IStructModelGenerator generator, string workingPath, string sourceFilePath, SyneLin.MPRL.IMprlManager mprl, object importSettingParam, ref GALVENO.Services.Common.IServiceInputParam inputParam)
-		{
-			return generator.Import(workingPath, sourceFilePath, mprl, importSettingParam, ref inputParam);
-		}
 	}
 }

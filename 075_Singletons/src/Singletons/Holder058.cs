@@ -7,10 +7,5 @@ namespace Singletons
 		{
 			// What it stands for is in no file: it has an empty body.
 		}
-
-		internal static void c4b4a9b57e2cf43911d0d352e2916ab93(string sourceFile, string filePath)
-		{
-			// What it stands for is in no file: it has an empty body.
-		}
 	}
 }

@@ -7,10 +7,5 @@ namespace Singletons
 		{
 			return dispatcher.BeginInvoke(priority, work);
 		}
-
-		internal static System.Windows.Threading.DispatcherOperation c4b4a9b57e2cf43911d0d352e2916ab93(System.Windows.Threading.Dispatcher dispatcher, System.Windows.Threading.DispatcherPriority priority, System.Threading.ThreadStart work)
-		{
-			return dispatcher.BeginInvoke(priority, work);
-		}
 	}
 }

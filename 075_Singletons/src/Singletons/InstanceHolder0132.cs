@@ -4,7 +4,7 @@ namespace Singletons
 {
     /// <summary>
     /// Delegate holder of the start-up program's commands: hands back the task factory the
-    /// commands start their work with (Task.Factory). The commands call it under three names.
+    /// commands start their work with (Task.Factory). The commands call it under two names.
     /// </summary>
     internal static class InstanceHolder0132
     {
@@ -14,11 +14,6 @@ namespace Singletons
         }
 
         internal static TaskFactory Call()
-        {
-            return Invoke();
-        }
-
-        internal static TaskFactory c949c1f9717b25ab294829b24496140f0()
         {
             return Invoke();
         }

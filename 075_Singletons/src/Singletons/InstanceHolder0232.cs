@@ -8,11 +8,5 @@ namespace Singletons
 			// What it stands for is in no file: it gives its type's default.
 			return null;
 		}
-
-		internal static object c4b4a9b57e2cf43911d0d352e2916ab93(GALVENO.StructModel.IStructuralModel model)
-		{
-			// What it stands for is in no file: it gives its type's default.
-			return null;
-		}
 	}
 }

@@ -7,10 +7,5 @@ namespace Singletons
 		{
 			logger.LogInformation(message, args);
 		}
-
-		internal static void c4b4a9b57e2cf43911d0d352e2916ab93(PrideZa.Diagnostics.IIdeaLogger logger, string message, object[] args)
-		{
-			logger.LogInformation(message, args);
-		}
 	}
 }

@@ -13,7 +13,7 @@ namespace Singletons
 			inputParam.ProjectName = name;
 		}
 
-		internal static void c949c1f9717b25ab294829b24496140f0(string name, GALVENO.Services.Common.IServiceInputParam inputParam)
+		internal static void Invoke(string name, GALVENO.Services.Common.IServiceInputParam inputParam)
 		{
 			inputParam.ProjectName = name;
 		}

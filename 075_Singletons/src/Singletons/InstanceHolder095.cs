@@ -18,7 +18,7 @@ namespace Singletons
 			return PrideZa.Diagnostics.IdeaDiagnostics.GetLogger(name, options);
 		}
 
-		internal static PrideZa.Diagnostics.IIdeaLogger c949c1f9717b25ab294829b24496140f0(string name, PrideZa.Diagnostics.LoggerCreationOptions options)
+		internal static PrideZa.Diagnostics.IIdeaLogger Invoke(string name, PrideZa.Diagnostics.LoggerCreationOptions options)
 		{
 			return PrideZa.Diagnostics.IdeaDiagnostics.GetLogger(name, options);
 		}

@@ -3,7 +3,7 @@ namespace Singletons
 	/// <summary>Holder of 075's start-up program: the project input of the model database in a folder.</summary>
 	internal static class InstanceHolder097
 	{
-		internal static GALVENO.Services.Common.IServiceInputParam c949c1f9717b25ab294829b24496140f0(string folderPath, SyneLin.MPRL.IMprlManager mprl, object first, object second)
+		internal static GALVENO.Services.Common.IServiceInputParam Invoke(string folderPath, SyneLin.MPRL.IMprlManager mprl, object first, object second)
 		{
 			// What it stands for is in no file: it gives its type's default.
 			return null;

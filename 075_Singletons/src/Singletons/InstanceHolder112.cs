@@ -15,7 +15,7 @@ namespace Singletons
 			return null;
 		}
 
-		internal static object c949c1f9717b25ab294829b24496140f0(GALVENO.StructModel.IStructuralModel model, AnalysisModel.IAnalysisModel analysisModel, CI.ProjectData.IProjectData projectData)
+		internal static object Invoke(GALVENO.StructModel.IStructuralModel model, AnalysisModel.IAnalysisModel analysisModel, CI.ProjectData.IProjectData projectData)
 		{
 			// What it stands for is in no file: it gives its type's default.
 			return null;

@@ -13,7 +13,7 @@ namespace Singletons
 			return string.Concat(parts);
 		}
 
-		internal static string c949c1f9717b25ab294829b24496140f0(string[] parts)
+		internal static string Invoke(string[] parts)
 		{
 			return string.Concat(parts);
 		}

@@ -8,7 +8,7 @@ namespace Singletons
 			return System.Windows.Application.Current;
 		}
 
-		internal static System.Windows.Application c949c1f9717b25ab294829b24496140f0()
+		internal static System.Windows.Application Invoke()
 		{
 			return System.Windows.Application.Current;
 		}

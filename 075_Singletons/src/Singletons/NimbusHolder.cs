@@ -7,10 +7,5 @@ namespace Singletons
 		{
 			return System.IO.Path.Combine(first, second);
 		}
-
-		internal static string c949c1f9717b25ab294829b24496140f0(string first, string second)
-		{
-			return System.IO.Path.Combine(first, second);
-		}
 	}
 }

@@ -24,7 +24,7 @@ namespace Singletons
         /// reading a status.
         /// </summary>
         internal override Task<CommandResult> ExecuteAsync() =>
-          InstanceHolder0132.c949c1f9717b25ab294829b24496140f0().StartNew<CommandResult>(() =>
+          InstanceHolder0132.Invoke().StartNew<CommandResult>(() =>
             null);
 
         /// <summary>

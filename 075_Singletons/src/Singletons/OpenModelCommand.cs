@@ -20,7 +20,7 @@ namespace Singletons
         string parameter;
         // Logger
         static IIdeaLogger logger =
-          InstanceHolder095.c949c1f9717b25ab294829b24496140f0(ResourceStringTable.c1e8a1deb8085032983d832a564241871(15385), 0);
+          InstanceHolder095.Invoke(ResourceStringTable.GetString(15385), 0);
 
         internal
         OpenModelCommand(
@@ -38,7 +38,7 @@ namespace Singletons
         {
             // The whole body runs inside this task. Any exception thrown in it becomes a Failed
             // result, so the task itself does not fault.
-            return InstanceHolder0132.c949c1f9717b25ab294829b24496140f0().StartNew<CommandResult>(() =>
+            return InstanceHolder0132.Invoke().StartNew<CommandResult>(() =>
             {
                 string filePath = parameter;
                 string projectName = null;
@@ -46,13 +46,13 @@ namespace Singletons
                 try
                 {
                     projectName = Path.GetFileNameWithoutExtension(filePath);
-                    Assembly assembly = AnchorSentinel.c949c1f9717b25ab294829b24496140f0(ResourceStringTable.c1e8a1deb8085032983d832a564241871(15947));
+                    Assembly assembly = AnchorSentinel.Invoke(ResourceStringTable.GetString(15947));
                     GALVENO.Services.Common.IStructModelGenerator generator = (GALVENO.Services.Common.IStructModelGenerator)
-                      c28f129cb6d35ba40149a82af0254178c.c4b4a9b57e2cf43911d0d352e2916ab93(assembly, ResourceStringTable.c1e8a1deb8085032983d832a564241871(6173), true);
+                      c28f129cb6d35ba40149a82af0254178c.Invoke(assembly, ResourceStringTable.GetString(6173), true);
                     // Service input data object
                     GALVENO.Services.Common.IServiceInputParam inputParam = null;
                     // Signals the end of the import
-                    ManualResetEventSlim completion = StaticHolder044.c949c1f9717b25ab294829b24496140f0(false);
+                    ManualResetEventSlim completion = StaticHolder044.Invoke(false);
                     // Import result
                     GALVENO.Imports.IImportResult importResult = null;
                     Exception dispatchError = null;
@@ -63,16 +63,16 @@ namespace Singletons
                         // The delegate is queued at Normal priority. importResult and inputParam
                         // are assigned inside it, so they must not be read here until completion
                         // has been signalled.
-                        Holder059.c4b4a9b57e2cf43911d0d352e2916ab93(ServiceHolder065.c4b4a9b57e2cf43911d0d352e2916ab93(LogLineHeader.c949c1f9717b25ab294829b24496140f0()),
+                        Holder059.Invoke(ServiceHolder065.Invoke(LogLineHeader.Invoke()),
                           DispatcherPriority.Normal, (ThreadStart)delegate
                           {
                               try
                               {
-                              importResult = Holder051.c4b4a9b57e2cf43911d0d352e2916ab93(
+                              importResult = Holder051.Invoke(
                                 generator, // IStructModelGenerator
                                 projectName, // the model's name comes before its file, as StructModelCommand passes them
                                 filePath,
-                                CoreSentinel.c4b4a9b57e2cf43911d0d352e2916ab93(c2f7b3b58ef8bcf60e9df2bbee42ce9bd),
+                                CoreSentinel.Invoke(Controller),
                                 null,
                                 ref inputParam // IServiceInputParam
                               );
@@ -84,45 +84,45 @@ namespace Singletons
 
                               // Signal only after importResult has been assigned, so the waiting
                               // side never reads it unset.
-                              FacetSentinel.c4b4a9b57e2cf43911d0d352e2916ab93(completion);
+                              FacetSentinel.Invoke(completion);
                           });
 
                         // Must stay between queuing the delegate and disposing the event in
                         // finally. Disposing first would leave the delegate signalling a disposed
                         // event.
-                        c1ddb558b0b080f139626ebbb9dab57fe.c4b4a9b57e2cf43911d0d352e2916ab93(completion);
+                        c1ddb558b0b080f139626ebbb9dab57fe.Invoke(completion);
                         if (dispatchError != null)
                             System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(dispatchError).Throw();
                     }
                     finally
                     {
                         // The event needs to be disposed to prevent memory leaks
-                        MenuSentinel.c4b4a9b57e2cf43911d0d352e2916ab93(completion);
+                        MenuSentinel.Invoke(completion);
                     }
 
                     // The project was imported with error or was canceled by user
-                    if (ReelSentinel.c4b4a9b57e2cf43911d0d352e2916ab93(importResult) != GALVENO.Imports.ImportStatus.Success)
-                        return c8014ffafa08c6468320757742aa4ae31.c18fb65c17d57a135b1774b364125cdc0(importResult);
+                    if (ReelSentinel.Invoke(importResult) != GALVENO.Imports.ImportStatus.Success)
+                        return c8014ffafa08c6468320757742aa4ae31.Invoke(importResult);
 
                     // Reached only when the import reported Success. inputParam is the value the
                     // import call left through its ref argument.
-                    InstanceHolder049.c949c1f9717b25ab294829b24496140f0(filePath, inputParam);
-                    WindowSentinel.c4b4a9b57e2cf43911d0d352e2916ab93(inputParam, c2afe6782fe53023370d841c853910be2);
-                    Holder082.c4b4a9b57e2cf43911d0d352e2916ab93(inputParam, InstanceHolder112.c949c1f9717b25ab294829b24496140f0(c1edd36ad3eaa24637e275ca01684404f.c4b4a9b57e2cf43911d0d352e2916ab93(inputParam), c25ccc249856fbe6f1851aaeea7921bfd.c4b4a9b57e2cf43911d0d352e2916ab93(inputParam), c1323a64ef7e4794e8b93db93953df636.c4b4a9b57e2cf43911d0d352e2916ab93(inputParam)));
+                    InstanceHolder049.Invoke(filePath, inputParam);
+                    WindowSentinel.Invoke(inputParam, Description);
+                    Holder082.Invoke(inputParam, InstanceHolder112.Invoke(c1edd36ad3eaa24637e275ca01684404f.Invoke(inputParam), c25ccc249856fbe6f1851aaeea7921bfd.Invoke(inputParam), c1323a64ef7e4794e8b93db93953df636.Invoke(inputParam)));
 
                     // position is built from the same call chain as name below and passed to it as
                     // the second argument, so keep both chains in step.
-                    int position = ThicketHolder.c4b4a9b57e2cf43911d0d352e2916ab93(
-                      InstanceHolder0902.c4b4a9b57e2cf43911d0d352e2916ab93(
-                        InstanceHolder0232.c4b4a9b57e2cf43911d0d352e2916ab93(
-                          c1edd36ad3eaa24637e275ca01684404f.c4b4a9b57e2cf43911d0d352e2916ab93(inputParam))));
+                    int position = ThicketHolder.Invoke(
+                      InstanceHolder0902.Invoke(
+                        InstanceHolder0232.Invoke(
+                          c1edd36ad3eaa24637e275ca01684404f.Invoke(inputParam))));
                     string name =
-                      StaticHolder054.c4b4a9b57e2cf43911d0d352e2916ab93(
-                        InstanceHolder0902.c4b4a9b57e2cf43911d0d352e2916ab93(
-                          InstanceHolder0232.c4b4a9b57e2cf43911d0d352e2916ab93(
-                            c1edd36ad3eaa24637e275ca01684404f.c4b4a9b57e2cf43911d0d352e2916ab93(inputParam))), position);
+                      StaticHolder054.Invoke(
+                        InstanceHolder0902.Invoke(
+                          InstanceHolder0232.Invoke(
+                            c1edd36ad3eaa24637e275ca01684404f.Invoke(inputParam))), position);
 
-                    Holder058.c4b4a9b57e2cf43911d0d352e2916ab93(name, projectName);
+                    Holder058.Invoke(name, projectName);
 
                     // An Opened result carries inputParam and the non-conformity issues taken from
                     // importResult.
@@ -131,8 +131,8 @@ namespace Singletons
                         {
                             ServiceInputParam = inputParam,
                             OpenningResult = CommandResult.ResultStatus.Opened,
-                            IssueDescription = ResourceStringTable.c1e8a1deb8085032983d832a564241871(14042),
-                            NonConfEntities = StaticHolder142.c4b4a9b57e2cf43911d0d352e2916ab93(importResult)
+                            IssueDescription = ResourceStringTable.GetString(14042),
+                            NonConfEntities = StaticHolder142.Invoke(importResult)
                         };
                 }
 
@@ -140,14 +140,14 @@ namespace Singletons
                 {
                     // A null project name or file path is logged as an empty string, so the
                     // message parts keep their order.
-                    LogWriter.c4b4a9b57e2cf43911d0d352e2916ab93(OpenModelCommand.logger,
-                        KelpHolder.c949c1f9717b25ab294829b24496140f0(new string[]
+                    LogWriter.Invoke(OpenModelCommand.logger,
+                        KelpHolder.Invoke(new string[]
                         {
-                              ResourceStringTable.c1e8a1deb8085032983d832a564241871(17801),
+                              ResourceStringTable.GetString(17801),
                               projectName == null ? string.Empty : projectName,
-                              ResourceStringTable.c1e8a1deb8085032983d832a564241871(17914),
+                              ResourceStringTable.GetString(17914),
                               filePath == null ? string.Empty : filePath,
-                              ResourceStringTable.c1e8a1deb8085032983d832a564241871(17955)
+                              ResourceStringTable.GetString(17955)
                         }), ex, null);
 
                     // A Failed result here has no input param, issue text or issue list, so
@@ -162,7 +162,7 @@ namespace Singletons
         }
         public override string GetCmdDescription()
         {
-            return InstanceHolder0332.c949c1f9717b25ab294829b24496140f0();
+            return InstanceHolder0332.Invoke();
         }
     }
 }

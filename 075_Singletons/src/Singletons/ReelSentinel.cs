@@ -7,10 +7,5 @@ namespace Singletons
 		{
 			return importResult.Status;
 		}
-
-		internal static GALVENO.Imports.ImportStatus c4b4a9b57e2cf43911d0d352e2916ab93(GALVENO.Imports.IImportResult importResult)
-		{
-			return importResult.Status;
-		}
 	}
 }

@@ -2,7 +2,7 @@ namespace Singletons
 {
     /// <summary>
     /// The start-up program's string table. Its text is hidden and not in the tree: an entry gives
-    /// back its key ("#5716"); nothing is decoded. The commands read it under three names.
+    /// back its key ("#5716"); nothing is decoded. The commands read it under two names.
     /// </summary>
     internal static class ResourceStringTable
     {
@@ -12,11 +12,6 @@ namespace Singletons
         }
 
         internal static string Get(int key)
-        {
-            return GetString(key);
-        }
-
-        internal static string c1e8a1deb8085032983d832a564241871(int key)
         {
             return GetString(key);
         }

@@ -7,10 +7,5 @@ namespace Singletons
 		{
 			return application.Dispatcher;
 		}
-
-		internal static System.Windows.Threading.Dispatcher c4b4a9b57e2cf43911d0d352e2916ab93(System.Windows.Application application)
-		{
-			return application.Dispatcher;
-		}
 	}
 }

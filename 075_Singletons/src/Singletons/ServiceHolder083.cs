@@ -3,7 +3,7 @@ namespace Singletons
 	/// <summary>Holder of 075's start-up program: the file beside a model database that must exist with it.</summary>
 	internal static class ServiceHolder083
 	{
-		internal static string c949c1f9717b25ab294829b24496140f0(string databasePath)
+		internal static string Invoke(string databasePath)
 		{
 			// What it stands for is in no file: it gives its type's default.
 			return null;

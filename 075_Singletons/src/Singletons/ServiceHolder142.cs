@@ -8,7 +8,7 @@ namespace Singletons
 			return System.IO.File.Exists(path);
 		}
 
-		internal static bool c949c1f9717b25ab294829b24496140f0(string path)
+		internal static bool Invoke(string path)
 		{
 			return System.IO.File.Exists(path);
 		}

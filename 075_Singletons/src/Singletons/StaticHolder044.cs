@@ -8,7 +8,7 @@ namespace Singletons
 			return new System.Threading.ManualResetEventSlim(initialState);
 		}
 
-		internal static System.Threading.ManualResetEventSlim c949c1f9717b25ab294829b24496140f0(bool initialState)
+		internal static System.Threading.ManualResetEventSlim Invoke(bool initialState)
 		{
 			return new System.Threading.ManualResetEventSlim(initialState);
 		}

@@ -7,10 +7,5 @@ namespace Singletons
 		{
 			return files[index];
 		}
-
-		internal static string c4b4a9b57e2cf43911d0d352e2916ab93(System.Collections.Generic.IList<string> files, int index)
-		{
-			return files[index];
-		}
 	}
 }

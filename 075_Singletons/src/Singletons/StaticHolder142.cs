@@ -8,11 +8,5 @@ namespace Singletons
 			// What it stands for is in no file: an import's result holds none, so it gives its type's default.
 			return null;
 		}
-
-		internal static System.Collections.Generic.IList<GALVENO.Services.NonConformity.INonConformityIssue> c4b4a9b57e2cf43911d0d352e2916ab93(GALVENO.Imports.IImportResult importResult)
-		{
-			// What it stands for is in no file: an import's result holds none, so it gives its type's default.
-			return null;
-		}
 	}
 }

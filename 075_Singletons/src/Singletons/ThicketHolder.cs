@@ -7,10 +7,5 @@ namespace Singletons
 		{
 			return files.Count - 1;
 		}
-
-		internal static int c4b4a9b57e2cf43911d0d352e2916ab93(System.Collections.Generic.IList<string> files)
-		{
-			return files.Count - 1;
-		}
 	}
 }

@@ -7,10 +7,5 @@ namespace Singletons
 		{
 			inputParam.Name = name;
 		}
-
-		internal static void c4b4a9b57e2cf43911d0d352e2916ab93(GALVENO.Services.Common.IServiceInputParam inputParam, string name)
-		{
-			inputParam.Name = name;
-		}
 	}
 }

@@ -3,7 +3,7 @@ namespace Singletons
 	/// <summary>Holder of 075's start-up program: the new model command's description.</summary>
 	internal static class c0bd1042d0ff00f9708e775698ace9809
 	{
-		internal static string c949c1f9717b25ab294829b24496140f0()
+		internal static string Invoke()
 		{
 			// What it stands for is in no file: the text is its key, as a missing string table gives it.
 			return "#c0bd1042d0ff00f9708e775698ace9809";

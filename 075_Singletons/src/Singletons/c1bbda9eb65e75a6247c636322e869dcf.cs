@@ -3,7 +3,7 @@ namespace Singletons
 	/// <summary>Holder of 075's start-up program: the message that a folder does not exist.</summary>
 	internal static class c1bbda9eb65e75a6247c636322e869dcf
 	{
-		internal static string c949c1f9717b25ab294829b24496140f0()
+		internal static string Invoke()
 		{
 			// What it stands for is in no file: the text is its key, as a missing string table gives it.
 			return "#c1bbda9eb65e75a6247c636322e869dcf";

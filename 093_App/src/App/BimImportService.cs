@@ -46,7 +46,7 @@ namespace App
 			}
 			// The generator is created by type name through reflection, so a renamed type or
 			// missing assembly yields null or an exception at run time, not at build time.
-			IStructModelGenerator modelGenerator = (IStructModelGenerator)Assembly.Load(StringTable.c1e8a1deb8085032983d832a564241871(2512)).CreateInstance("SyneLin.BimToConnections.Service.AModelGenerator", true);
+			IStructModelGenerator modelGenerator = (IStructModelGenerator)Assembly.Load(StringTable.GetString(2512)).CreateInstance("SyneLin.BimToConnections.Service.AModelGenerator", true);
 			BIMWizardVM vm = null;
 			string saveTo = null;
 			saveTo = (importSetting ?? IdeaConImportSettings.DefaultNewFromXmlMasterFeaturesAllMembers()).StructProjectFileName;
@@ -204,9 +204,9 @@ namespace App
 							if (File.Exists(handler.wizardVm.Workbench.NewProjectFileName))
 							{
 								File.Delete(handler.wizardVm.Workbench.NewProjectFileName);
-								if (File.Exists(string.Concat(handler.wizardVm.Workbench.NewProjectFileName, StringTable.c1e8a1deb8085032983d832a564241871(1594))))
+								if (File.Exists(string.Concat(handler.wizardVm.Workbench.NewProjectFileName, StringTable.GetString(1594))))
 								{
-									File.Delete(string.Concat(handler.wizardVm.Workbench.NewProjectFileName, StringTable.c1e8a1deb8085032983d832a564241871(1594)));
+									File.Delete(string.Concat(handler.wizardVm.Workbench.NewProjectFileName, StringTable.GetString(1594)));
 								}
 							}
 							handler.resultPath = WriteModelFile(handler.wizardVm.Base.resultStructure, handler.importSettings, handler.wizardVm.Workbench.NewProjectFileName, memberIds, null, null);
@@ -237,9 +237,9 @@ namespace App
 							}
 							else
 							{
-								if (File.Exists(string.Concat(handler.wizardVm.Workbench.NewProjectFileName, StringTable.c1e8a1deb8085032983d832a564241871(1594))))
+								if (File.Exists(string.Concat(handler.wizardVm.Workbench.NewProjectFileName, StringTable.GetString(1594))))
 								{
-									File.Delete(string.Concat(handler.wizardVm.Workbench.NewProjectFileName, StringTable.c1e8a1deb8085032983d832a564241871(1594)));
+									File.Delete(string.Concat(handler.wizardVm.Workbench.NewProjectFileName, StringTable.GetString(1594)));
 								}
 								project.Save();
 							}
@@ -304,7 +304,7 @@ namespace App
 			context.usedFallback = false;
 			// The default name is a prefix, the first 8 hex characters of a new GUID and a suffix,
 			// which makes a collision in the working directory unlikely.
-			string fileName = string.Concat(StringTable.c1e8a1deb8085032983d832a564241871(2708), Guid.NewGuid().ToString().Substring(0, 8), StringTable.c1e8a1deb8085032983d832a564241871(2733));
+			string fileName = string.Concat(StringTable.GetString(2708), Guid.NewGuid().ToString().Substring(0, 8), StringTable.GetString(2733));
 			if (context.importSettings != null)
 			{
 				if (!string.IsNullOrEmpty(context.importSettings.StructProjectFileName))
@@ -518,7 +518,7 @@ namespace App
 				}
 				if (resultPath == null)
 				{
-					string fileName = string.Concat(StringTable.c1e8a1deb8085032983d832a564241871(2708), Guid.NewGuid().ToString().Substring(0, 8), StringTable.c1e8a1deb8085032983d832a564241871(2733));
+					string fileName = string.Concat(StringTable.GetString(2708), Guid.NewGuid().ToString().Substring(0, 8), StringTable.GetString(2733));
 					resultPath = Path.Combine(PrideZa.BIMLink.BIMLinkIDEA.WorkingDirectory, fileName);
 				}
 				// CreateNew makes an existing file an error rather than silently replacing it;
@@ -528,12 +528,12 @@ namespace App
 					fs.Write(content, 0, content.Length);
 					fs.Close();
 				}
-				s_logger.LogInformation(string.Concat(StringTable.c1e8a1deb8085032983d832a564241871(2750), resultPath, StringTable.c1e8a1deb8085032983d832a564241871(2785)));
+				s_logger.LogInformation(string.Concat(StringTable.GetString(2750), resultPath, StringTable.GetString(2785)));
 				return resultPath;
 			}
 			catch (Exception ex)
 			{
-				s_logger.LogError(StringTable.c1e8a1deb8085032983d832a564241871(2788), ex);
+				s_logger.LogError(StringTable.GetString(2788), ex);
 				return null;
 			}
 		}
@@ -557,7 +557,7 @@ namespace App
 				iomModelVersionInfo = IdeaXmlFeaturesSupport.GetModelVersionInfoForFeauture(importSetting);
 			}
 			Console.WriteLine(iomModelVersionInfo);
-			IStructModelGenerator modelGenerator = (IStructModelGenerator)Assembly.Load(StringTable.c1e8a1deb8085032983d832a564241871(2512)).CreateInstance("SyneLin.BimToConnections.Service.AModelGenerator", true);
+			IStructModelGenerator modelGenerator = (IStructModelGenerator)Assembly.Load(StringTable.GetString(2512)).CreateInstance("SyneLin.BimToConnections.Service.AModelGenerator", true);
 			context.resultPath = retFileName;
 			context.wizardVm = new BIMWizardVM(null, ideaProj, context.partIndex, modelGenerator, null);
 			context.wizardVm.Workbench.NewProjectFileName = context.resultPath;
@@ -641,7 +641,7 @@ namespace App
 				{
 					// An existing file is opened for update only when it has the expected project
 					// extension; any other existing file is deleted and rewritten.
-					if (string.Equals(Path.GetExtension(wizardVm.Workbench.NewProjectFileName), StringTable.c1e8a1deb8085032983d832a564241871(2871)))
+					if (string.Equals(Path.GetExtension(wizardVm.Workbench.NewProjectFileName), StringTable.GetString(2871)))
 					{
 						project.Open(wizardVm.Workbench.NewProjectFileName, null);
 						projectOpened = true;
@@ -655,9 +655,9 @@ namespace App
 				if (File.Exists(wizardVm.Workbench.NewProjectFileName))
 				{
 					File.Delete(wizardVm.Workbench.NewProjectFileName);
-					if (File.Exists(string.Concat(wizardVm.Workbench.NewProjectFileName, StringTable.c1e8a1deb8085032983d832a564241871(1594))))
+					if (File.Exists(string.Concat(wizardVm.Workbench.NewProjectFileName, StringTable.GetString(1594))))
 					{
-						File.Delete(string.Concat(wizardVm.Workbench.NewProjectFileName, StringTable.c1e8a1deb8085032983d832a564241871(1594)));
+						File.Delete(string.Concat(wizardVm.Workbench.NewProjectFileName, StringTable.GetString(1594)));
 					}
 				}
 				resultPath = WriteModelFile(wizardVm.Base.resultStructure, importSettings, wizardVm.Workbench.NewProjectFileName, memberIds, null, null);
@@ -685,9 +685,9 @@ namespace App
 				{
 					// After a successful update, the companion file beside the project is removed
 					// before saving, which keeps it from going stale against the updated project.
-					if (File.Exists(string.Concat(wizardVm.Workbench.NewProjectFileName, StringTable.c1e8a1deb8085032983d832a564241871(1594))))
+					if (File.Exists(string.Concat(wizardVm.Workbench.NewProjectFileName, StringTable.GetString(1594))))
 					{
-						File.Delete(string.Concat(wizardVm.Workbench.NewProjectFileName, StringTable.c1e8a1deb8085032983d832a564241871(1594)));
+						File.Delete(string.Concat(wizardVm.Workbench.NewProjectFileName, StringTable.GetString(1594)));
 					}
 					project.Save();
 				}
@@ -702,18 +702,18 @@ namespace App
 
 		internal static void LaunchViewerWithArgs(string filePath, IdeaSMemberImportSettings importSettings, string extraArgs = null)
 		{
-			string exePath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), StringTable.c1e8a1deb8085032983d832a564241871(3304));
-			string arguments = string.Format(StringTable.c1e8a1deb8085032983d832a564241871(3333), filePath);
+			string exePath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), StringTable.GetString(3304));
+			string arguments = string.Format(StringTable.GetString(3333), filePath);
 			if (!string.IsNullOrEmpty(extraArgs))
 			{
-				arguments = string.Format(StringTable.c1e8a1deb8085032983d832a564241871(3344), arguments, extraArgs);
+				arguments = string.Format(StringTable.GetString(3344), arguments, extraArgs);
 			}
 			s_logger.LogInformation(string.Concat(new string[]
 			{
-				StringTable.c1e8a1deb8085032983d832a564241871(3359), exePath,
-				StringTable.c1e8a1deb8085032983d832a564241871(3396), exePath,
-				StringTable.c1e8a1deb8085032983d832a564241871(3396), arguments,
-				StringTable.c1e8a1deb8085032983d832a564241871(3403)
+				StringTable.GetString(3359), exePath,
+				StringTable.GetString(3396), exePath,
+				StringTable.GetString(3396), arguments,
+				StringTable.GetString(3403)
 			}));
 			try
 			{
@@ -723,7 +723,7 @@ namespace App
 					process.Start();
 					if (importSettings == null)
 					{
-						s_logger.LogInformation(StringTable.c1e8a1deb8085032983d832a564241871(3406));
+						s_logger.LogInformation(StringTable.GetString(3406));
 						// The loop polls every 500 ms until the viewer exits. A null settings
 						// object always waits; otherwise the wait happens only when WaitForExit is
 						// set.
@@ -734,47 +734,47 @@ namespace App
 					}
 					else if (importSettings.WaitForExit)
 					{
-						s_logger.LogInformation(StringTable.c1e8a1deb8085032983d832a564241871(3527));
+						s_logger.LogInformation(StringTable.GetString(3527));
 						while (!process.HasExited)
 						{
 							process.WaitForExit(500);
 						}
 					}
-					s_logger.LogInformation(StringTable.c1e8a1deb8085032983d832a564241871(3648));
+					s_logger.LogInformation(StringTable.GetString(3648));
 				}
 			}
 			catch (Exception ex)
 			{
-				s_logger.LogError(StringTable.c1e8a1deb8085032983d832a564241871(3705), ex);
+				s_logger.LogError(StringTable.GetString(3705), ex);
 			}
 		}
 
 		internal static void LaunchViewerForFile(string filePath, IdeaConImportSettings importSettings, string extraArgs = null)
 		{
-			string exePath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), StringTable.c1e8a1deb8085032983d832a564241871(3764));
+			string exePath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), StringTable.GetString(3764));
 			// A shared libraries folder is looked up relative to the project's directory; if
 			// present, it is passed to the viewer as a shared repository argument.
-			string librariesDir = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(filePath), StringTable.c1e8a1deb8085032983d832a564241871(3801)));
-			librariesDir = Path.Combine(librariesDir, StringTable.c1e8a1deb8085032983d832a564241871(3808));
+			string librariesDir = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(filePath), StringTable.GetString(3801)));
+			librariesDir = Path.Combine(librariesDir, StringTable.GetString(3808));
 			string arguments = string.Empty;
 			if (Directory.Exists(librariesDir))
 			{
-				arguments = string.Format(StringTable.c1e8a1deb8085032983d832a564241871(3823), filePath, SyneLin.Constants.SharedReposParam, librariesDir);
+				arguments = string.Format(StringTable.GetString(3823), filePath, SyneLin.Constants.SharedReposParam, librariesDir);
 			}
 			else
 			{
-				arguments = string.Format(StringTable.c1e8a1deb8085032983d832a564241871(3333), filePath);
+				arguments = string.Format(StringTable.GetString(3333), filePath);
 			}
 			if (!string.IsNullOrEmpty(extraArgs))
 			{
-				arguments = string.Format(StringTable.c1e8a1deb8085032983d832a564241871(3344), arguments, extraArgs);
+				arguments = string.Format(StringTable.GetString(3344), arguments, extraArgs);
 			}
 			s_logger.LogInformation(string.Concat(new string[]
 			{
-				StringTable.c1e8a1deb8085032983d832a564241871(3359), exePath,
-				StringTable.c1e8a1deb8085032983d832a564241871(3396), exePath,
-				StringTable.c1e8a1deb8085032983d832a564241871(3396), arguments,
-				StringTable.c1e8a1deb8085032983d832a564241871(3403)
+				StringTable.GetString(3359), exePath,
+				StringTable.GetString(3396), exePath,
+				StringTable.GetString(3396), arguments,
+				StringTable.GetString(3403)
 			}));
 			try
 			{
@@ -784,7 +784,7 @@ namespace App
 					process.Start();
 					if (importSettings == null)
 					{
-						s_logger.LogInformation(StringTable.c1e8a1deb8085032983d832a564241871(3852));
+						s_logger.LogInformation(StringTable.GetString(3852));
 						while (!process.HasExited)
 						{
 							process.WaitForExit(500);
@@ -792,18 +792,18 @@ namespace App
 					}
 					else if (importSettings.WaitForExit)
 					{
-						s_logger.LogInformation(StringTable.c1e8a1deb8085032983d832a564241871(3979));
+						s_logger.LogInformation(StringTable.GetString(3979));
 						while (!process.HasExited)
 						{
 							process.WaitForExit(500);
 						}
 					}
-					s_logger.LogInformation(StringTable.c1e8a1deb8085032983d832a564241871(4106));
+					s_logger.LogInformation(StringTable.GetString(4106));
 				}
 			}
 			catch (Exception ex)
 			{
-				s_logger.LogError(StringTable.c1e8a1deb8085032983d832a564241871(4169), ex);
+				s_logger.LogError(StringTable.GetString(4169), ex);
 			}
 		}
 
@@ -864,7 +864,7 @@ namespace App
 
 				IServiceInputParam document = DocumentFactory.CreateDocument(mprlManager, project, model, loadedRes, importSetting);
 				project.SetActiveDocument(document);
-				string fileName = string.Concat(StringTable.c1e8a1deb8085032983d832a564241871(2708), Guid.NewGuid().ToString().Substring(0, 8), StringTable.c1e8a1deb8085032983d832a564241871(2733));
+				string fileName = string.Concat(StringTable.GetString(2708), Guid.NewGuid().ToString().Substring(0, 8), StringTable.GetString(2733));
 				file = Path.Combine(PrideZa.BIMLink.BIMLinkIDEA.WorkingDirectory, fileName);
 				if (File.Exists(file))
 				{
@@ -874,7 +874,7 @@ namespace App
 				file = WriteModelFile(document, importSetting, file, null, resultByte, model);
 			}
 			if (file != null)
-				LaunchViewerForFile(file, importSetting, StringTable.c1e8a1deb8085032983d832a564241871(109));
+				LaunchViewerForFile(file, importSetting, StringTable.GetString(109));
 			return file;
 		}
 
@@ -1009,8 +1009,8 @@ namespace App
 				if (cssFilePath != null)
 				{
 					FileHelper.ReplaceFile(cssFilePath, retFileName);
-					FileHelper.ReplaceFile(Path.ChangeExtension(cssFilePath, StringTable.c1e8a1deb8085032983d832a564241871(4234)), Path.ChangeExtension(retFileName, StringTable.c1e8a1deb8085032983d832a564241871(4234)));
-					FileHelper.ReplaceFile(Path.ChangeExtension(cssFilePath, StringTable.c1e8a1deb8085032983d832a564241871(4241)), Path.ChangeExtension(retFileName, StringTable.c1e8a1deb8085032983d832a564241871(4241)));
+					FileHelper.ReplaceFile(Path.ChangeExtension(cssFilePath, StringTable.GetString(4234)), Path.ChangeExtension(retFileName, StringTable.GetString(4234)));
+					FileHelper.ReplaceFile(Path.ChangeExtension(cssFilePath, StringTable.GetString(4241)), Path.ChangeExtension(retFileName, StringTable.GetString(4241)));
 					retFileName = cssFilePath;
 				}
 			}
@@ -1220,9 +1220,9 @@ namespace App
 								resultPath = null;
 								return;
 							}
-							if (File.Exists(string.Concat(wizardVm.Workbench.NewProjectFileName, StringTable.c1e8a1deb8085032983d832a564241871(1594))))
+							if (File.Exists(string.Concat(wizardVm.Workbench.NewProjectFileName, StringTable.GetString(1594))))
 							{
-								File.Delete(string.Concat(wizardVm.Workbench.NewProjectFileName, StringTable.c1e8a1deb8085032983d832a564241871(1594)));
+								File.Delete(string.Concat(wizardVm.Workbench.NewProjectFileName, StringTable.GetString(1594)));
 							}
 							project.Save();
 							return;

@@ -6,7 +6,7 @@ namespace App
     /// </summary>
     internal static class StringTable
     {
-        internal static string c1e8a1deb8085032983d832a564241871(int key)
+        internal static string GetString(int key)
         {
             return "#" + key.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }

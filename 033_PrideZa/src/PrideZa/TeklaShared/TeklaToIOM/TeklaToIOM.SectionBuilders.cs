@@ -39,7 +39,7 @@ namespace PrideZa.TeklaShared.TeklaToIOM
 			double flangeThickness = pParam_flangeThickness.Value * 0.001; // mm to m
 			width = pParam_width.Value * 0.001; // mm to m
 
-			Holders.InstanceHolder054.c949c1f9717b25ab294829b24496140f0(parameters, width, heightL, webThickness, 0.001, flangeThickness, false);
+			Holders.InstanceHolder054.Invoke(parameters, width, heightL, webThickness, 0.001, flangeThickness, false);
 
 			return parameters;
 		}
@@ -60,7 +60,7 @@ namespace PrideZa.TeklaShared.TeklaToIOM
 			double thickness = pParam_thickness.Value * 0.001; // mm to m
 			width = pParam_width.Value * 0.001; // mm to m
 
-			Holders.SelfHolder132.c949c1f9717b25ab294829b24496140f0(parameters, width, heightL, thickness, 0.001, false);
+			Holders.SelfHolder132.Invoke(parameters, width, heightL, thickness, 0.001, false);
 
 			return parameters;
 		}
@@ -87,7 +87,7 @@ namespace PrideZa.TeklaShared.TeklaToIOM
 			// For example, 200 mm with 10 mm flanges gives 0.2 - 0.02 = 0.18 m.
 			heightL = heightL - flangeThickness * 2;
 
-			Holders.SingletonHolder043.c949c1f9717b25ab294829b24496140f0(parameters, width, width, heightL, webThickness, flangeThickness, flangeThickness);
+			Holders.SingletonHolder043.Invoke(parameters, width, width, heightL, webThickness, flangeThickness, flangeThickness);
 
 			return parameters;
 		}
@@ -110,7 +110,7 @@ namespace PrideZa.TeklaShared.TeklaToIOM
 			width = pParam_width.Value * 0.001; // mm to m
 			double flangeThickness = pParam_flangeThickness.Value * 0.001; // mm to m
 
-			Holders.SingletonHolder004.c949c1f9717b25ab294829b24496140f0(parameters, width, heightL, webThickness, flangeThickness, 0.00001, 0.001, 0);
+			Holders.SingletonHolder004.Invoke(parameters, width, heightL, webThickness, flangeThickness, 0.00001, 0.001, 0);
 
 			return parameters;
 		}
@@ -157,7 +157,7 @@ namespace PrideZa.TeklaShared.TeklaToIOM
 				heightL = heightL - flangeThickness * 2;
 			}
 
-			Holders.InstanceHolder109.c949c1f9717b25ab294829b24496140f0(parameters, width, heightL, webThickness, flangeThickness, 0.00001, 0.00001, 0.00001, 0.00001, 0.00001);
+			Holders.InstanceHolder109.Invoke(parameters, width, heightL, webThickness, flangeThickness, 0.00001, 0.00001, 0.00001, 0.00001, 0.00001);
 
 			return parameters;
 		}
