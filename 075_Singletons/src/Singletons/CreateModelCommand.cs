@@ -33,7 +33,7 @@ namespace Singletons
             // therefore be called on a thread that can show a Windows Forms dialog.
             InstanceHolder0432.Invoke(logger, ResourceStringTable.GetString(15594), null);
 
-            FolderBrowserDialog dialog = c116ba427063533469967f51a2f2d95a7.Invoke();
+            FolderBrowserDialog dialog = FolderDialogFactory.Invoke();
             dialog.ShowNewFolderButton = Holder015.OffersNewFolder(Controller);
             dialog.Description = ServiceHolder099.Invoke();
             // Any answer other than OK yields Cancelled and does no model work.
@@ -55,7 +55,7 @@ namespace Singletons
                   new CommandResult()
                   {
                       OpenningResult = CommandResult.ResultStatus.Failed,
-                      IssueDescription = string.Format(c1bbda9eb65e75a6247c636322e869dcf.Invoke(), folderPath)
+                      IssueDescription = string.Format(FolderMissingMessage.Invoke(), folderPath)
                   });
 
             // The database path is the chosen folder joined with the default database file name.
@@ -87,7 +87,7 @@ namespace Singletons
                         {
                             ServiceInputParam = inputParam,
                             OpenningResult = CommandResult.ResultStatus.Imported,
-                            IssueDescription = string.Format(c07ed5a42141986920af1b6cba6fc6069.Invoke(), folderPath)
+                            IssueDescription = string.Format(ModelLoadedMessage.Invoke(), folderPath)
                         };
                 }
 
@@ -97,7 +97,7 @@ namespace Singletons
                       ResourceStringTable.GetString(19089), ex, null);
 
                     if (structModel != null)
-                        c0f0ecb3c090e551f5b20ff220e9987bb.Invoke(structModel);
+                        FailedModelDisposal.Invoke(structModel);
 
                     return
                         new CommandResult
@@ -110,6 +110,6 @@ namespace Singletons
         }
 
         public override string GetCmdDescription() =>
-          c0bd1042d0ff00f9708e775698ace9809.Invoke();
+          NewModelDescription.Invoke();
     }
 }

@@ -48,7 +48,7 @@ namespace Singletons
                     projectName = Path.GetFileNameWithoutExtension(filePath);
                     Assembly assembly = AnchorSentinel.Invoke(ResourceStringTable.GetString(15947));
                     GALVENO.Services.Common.IStructModelGenerator generator = (GALVENO.Services.Common.IStructModelGenerator)
-                      c28f129cb6d35ba40149a82af0254178c.Invoke(assembly, ResourceStringTable.GetString(6173), true);
+                      AssemblyTypeCreator.Invoke(assembly, ResourceStringTable.GetString(6173), true);
                     // Service input data object
                     GALVENO.Services.Common.IServiceInputParam inputParam = null;
                     // Signals the end of the import
@@ -90,7 +90,7 @@ namespace Singletons
                         // Must stay between queuing the delegate and disposing the event in
                         // finally. Disposing first would leave the delegate signalling a disposed
                         // event.
-                        c1ddb558b0b080f139626ebbb9dab57fe.Invoke(completion);
+                        ImportEndWait.Invoke(completion);
                         if (dispatchError != null)
                             System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(dispatchError).Throw();
                     }
@@ -102,25 +102,25 @@ namespace Singletons
 
                     // The project was imported with error or was canceled by user
                     if (ReelSentinel.Invoke(importResult) != GALVENO.Imports.ImportStatus.Success)
-                        return c8014ffafa08c6468320757742aa4ae31.Invoke(importResult);
+                        return ImportCommandResult.Invoke(importResult);
 
                     // Reached only when the import reported Success. inputParam is the value the
                     // import call left through its ref argument.
                     InstanceHolder049.Invoke(filePath, inputParam);
                     WindowSentinel.Invoke(inputParam, Description);
-                    Holder082.Invoke(inputParam, InstanceHolder112.Invoke(c1edd36ad3eaa24637e275ca01684404f.Invoke(inputParam), c25ccc249856fbe6f1851aaeea7921bfd.Invoke(inputParam), c1323a64ef7e4794e8b93db93953df636.Invoke(inputParam)));
+                    Holder082.Invoke(inputParam, InstanceHolder112.Invoke(InputStructuralModel.Invoke(inputParam), InputAnalysisModel.Invoke(inputParam), InputProjectData.Invoke(inputParam)));
 
                     // position is built from the same call chain as name below and passed to it as
                     // the second argument, so keep both chains in step.
                     int position = ThicketHolder.Invoke(
                       InstanceHolder0902.Invoke(
                         InstanceHolder0232.Invoke(
-                          c1edd36ad3eaa24637e275ca01684404f.Invoke(inputParam))));
+                          InputStructuralModel.Invoke(inputParam))));
                     string name =
                       StaticHolder054.Invoke(
                         InstanceHolder0902.Invoke(
                           InstanceHolder0232.Invoke(
-                            c1edd36ad3eaa24637e275ca01684404f.Invoke(inputParam))), position);
+                            InputStructuralModel.Invoke(inputParam))), position);
 
                     Holder058.Invoke(name, projectName);
 

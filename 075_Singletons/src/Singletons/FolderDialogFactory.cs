@@ -1,7 +1,7 @@
 namespace Singletons
 {
 	/// <summary>Holder of 075's start-up program: a dialog that picks a folder.</summary>
-	internal static class c116ba427063533469967f51a2f2d95a7
+	internal static class FolderDialogFactory
 	{
 		internal static System.Windows.Forms.FolderBrowserDialog Invoke()
 		{

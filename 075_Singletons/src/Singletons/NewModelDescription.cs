@@ -1,7 +1,7 @@
 namespace Singletons
 {
 	/// <summary>Holder of 075's start-up program: the new model command's description.</summary>
-	internal static class c0bd1042d0ff00f9708e775698ace9809
+	internal static class NewModelDescription
 	{
 		internal static string Invoke()
 		{

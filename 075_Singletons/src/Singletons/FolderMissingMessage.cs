@@ -1,7 +1,7 @@
 namespace Singletons
 {
 	/// <summary>Holder of 075's start-up program: the message that a folder does not exist.</summary>
-	internal static class c1bbda9eb65e75a6247c636322e869dcf
+	internal static class FolderMissingMessage
 	{
 		internal static string Invoke()
 		{

@@ -1,7 +1,7 @@
 namespace Singletons
 {
 	/// <summary>Holder of 075's start-up program: the project's structural model.</summary>
-	internal static class c1edd36ad3eaa24637e275ca01684404f
+	internal static class InputStructuralModel
 	{
 		internal static GALVENO.StructModel.IStructuralModel Invoke(GALVENO.Services.Common.IServiceInputParam inputParam)
 		{

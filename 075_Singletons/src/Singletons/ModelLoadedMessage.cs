@@ -1,7 +1,7 @@
 namespace Singletons
 {
 	/// <summary>Holder of 075's start-up program: the message that a model was loaded from a folder.</summary>
-	internal static class c07ed5a42141986920af1b6cba6fc6069
+	internal static class ModelLoadedMessage
 	{
 		internal static string Invoke()
 		{

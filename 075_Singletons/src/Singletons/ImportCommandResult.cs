@@ -1,7 +1,7 @@
 namespace Singletons
 {
     /// <summary>Holder of 075's start-up program: an import's result as the command's.</summary>
-    internal static class c8014ffafa08c6468320757742aa4ae31
+    internal static class ImportCommandResult
     {
         internal static CommandResult Invoke(GALVENO.Imports.IImportResult importResult)
         {
