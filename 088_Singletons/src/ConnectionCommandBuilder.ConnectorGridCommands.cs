@@ -48,8 +48,8 @@ namespace Singletons
 					stringBuilder.Append(strings.WELD_TYPE_SHORT);
 					if (connContact.UserTypeName == null)
 					{
-						int num2 = (int)((uint)connContact.UserType) + 1;
-						stringBuilder.Append(string.Format(strings.WELD_SIZE_LIT_TEMPLATE, num2));
+						int weldSizeNumber = (int)((uint)connContact.UserType) + 1;
+						stringBuilder.Append(string.Format(strings.WELD_SIZE_LIT_TEMPLATE, weldSizeNumber));
 					}
 					else
 					{
@@ -66,8 +66,8 @@ namespace Singletons
 					// Add throws if the key is already present; the counter must be advanced after
 					// each add to keep keys unique.
 					connDataModified.ActiveCommandsData.Add(this.numberOfAddedRows, cmdData3);
-					int num3 = this.numberOfAddedRows;
-					this.numberOfAddedRows = num3 + 1;
+					int addedRows = this.numberOfAddedRows;
+					this.numberOfAddedRows = addedRows + 1;
 				}
 			}
 			finally

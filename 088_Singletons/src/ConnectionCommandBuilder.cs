@@ -87,12 +87,12 @@ namespace Singletons
 					}
 
 					var beamPointPorigin = 0.0;
-					double flag = (createSegmentData.IsReferenceBeam ? 1 : -1);
+					double referenceSign = (createSegmentData.IsReferenceBeam ? 1 : -1);
 					Vector direction = shorteningResult.Direction;
-					double sweepY = flag * direction.X;
-					double flag2 = (createSegmentData.IsStart ? 1 : -1);
+					double sweepY = referenceSign * direction.X;
+					double startSign = (createSegmentData.IsStart ? 1 : -1);
 					direction = shorteningResult.Direction;
-					Vector3D vector = new Vector3D(beamPointPorigin, sweepY, flag2 * direction.Y);
+					Vector3D vector = new Vector3D(beamPointPorigin, sweepY, startSign * direction.Y);
 
 					createSegmentData.VerticalRotation = createSegmentData.RotationAngle = beam.Rotation;
 					createSegmentData.HorizontalRotation = createSegmentData.Inclination = beam.Inclination;
