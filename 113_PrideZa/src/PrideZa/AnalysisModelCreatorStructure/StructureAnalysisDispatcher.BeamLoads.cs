@@ -99,16 +99,16 @@ namespace PrideZa.AnalysisModelCreatorStructure
 			IList<IFemElement2D> list = new List<IFemElement2D>();
 			AddBeamMembers(beam, list, beamPart);
 			IPlate plateFromConnectedBeam = GetPlateFromConnectedBeam(beam, beamPart);
-			IList<IFemElement2D> list2 = new List<IFemElement2D>();
-			list2.AddRange(list);
-			IList<int> femIds = GetFemIds(list2);
-			IList<IPoint3D> list3 = GetLoadPointsByFemIds(femIds, analysisModel);
+			IList<IFemElement2D> loadedElements = new List<IFemElement2D>();
+			loadedElements.AddRange(list);
+			IList<int> femIds = GetFemIds(loadedElements);
+			IList<IPoint3D> loadPoints = GetLoadPointsByFemIds(femIds, analysisModel);
 			// Without load points the line load is not created.
-			if (list3 != null && list3.Any())
+			if (loadPoints != null && loadPoints.Any())
 			{
-				IList<ILoadOnLine> list4 = new List<ILoadOnLine>(1);
-				list4.Add(loadLine);
-				generator.CreateLoadLines(list4, analysisLoadCase, list, list3, plateFromConnectedBeam.Id);
+				IList<ILoadOnLine> loadLines = new List<ILoadOnLine>(1);
+				loadLines.Add(loadLine);
+				generator.CreateLoadLines(loadLines, analysisLoadCase, list, loadPoints, plateFromConnectedBeam.Id);
 			}
 		}
 
@@ -150,13 +150,13 @@ namespace PrideZa.AnalysisModelCreatorStructure
 			// smaller X of beam end and upper load end.
 			IPoint3D begin2 = GlobalBegin(beg, begin, end);
 			IPoint3D end2 = GlobalEnd(endPt, begin, end);
-			double num = begin2.DistTo(end2);
+			double loadLength = begin2.DistTo(end2);
 			// Resultant of a linearly varying load is the mean of its two end intensities times
 			// the clipped length, e.g. 2 and 4 per unit length over 3 gives (2 + 4) * 3 * 0.5 = 9.
-			double num2 = (loadLine.LoadForce.X + loadLine.LoadForce2.X) * num * 0.5;
-			double num3 = (loadLine.LoadForce.Y + loadLine.LoadForce2.Y) * num * 0.5;
-			double num4 = (loadLine.LoadForce.Z + loadLine.LoadForce2.Z) * num * 0.5;
-			Vector3D v = new Vector3D(num2, num3, num4);
+			double resultantX = (loadLine.LoadForce.X + loadLine.LoadForce2.X) * loadLength * 0.5;
+			double resultantY = (loadLine.LoadForce.Y + loadLine.LoadForce2.Y) * loadLength * 0.5;
+			double resultantZ = (loadLine.LoadForce.Z + loadLine.LoadForce2.Z) * loadLength * 0.5;
+			Vector3D v = new Vector3D(resultantX, resultantY, resultantZ);
 			Vector3D vector3D = matrix.Transform(v);
 			AddImpuls(list, vector3D.X, vector3D.Y, vector3D.Z, analysisLoadCase);
 		}
@@ -206,15 +206,15 @@ namespace PrideZa.AnalysisModelCreatorStructure
 			}
 			// The resultant is split equally over all nodes, e.g. 9 over 3 nodes puts 3 on each,
 			// whatever the node positions.
-			double num = impulsX / femIds.Count;
-			double num2 = impulsY / femIds.Count;
-			double num3 = impulsZ / femIds.Count;
+			double nodeImpulsX = impulsX / femIds.Count;
+			double nodeImpulsY = impulsY / femIds.Count;
+			double nodeImpulsZ = impulsZ / femIds.Count;
 			foreach (int item in femIds)
 			{
 				ForceInNode analysisLoad = new ForceInNode();
-				analysisLoad.IMPULSE1 = num;
-				analysisLoad.IMPULSE2 = num2;
-				analysisLoad.IMPULSE3 = num3;
+				analysisLoad.IMPULSE1 = nodeImpulsX;
+				analysisLoad.IMPULSE2 = nodeImpulsY;
+				analysisLoad.IMPULSE3 = nodeImpulsZ;
 				analysisLoad.NODEID = item;
 				analysisLoad.LOADCASE = analysisLoadCase.Id;
 				analysisLoadCase.Loads.Add(analysisLoad);
