@@ -69,17 +69,17 @@ namespace PrideZa.Services.Scene3D
                             {
                                 Vector3D vector3D = GetPosition(GetOptionItem(list, i + 1)).Minus(GetPosition(GetOptionItem(list, i)));
                                 double num = GetLength(ref vector3D);
-                                List<DesignMemberDescriptor> obj2 = dictionary[GetOptionItem(list, i + 1)].FlatConnectionPointNodeDescriptors;
-                                DesignMemberDescriptor designMemberDescriptor2 = obj2.Find((DesignMemberDescriptor d) => GetPropertyItem(d) == dm);
+                                List<DesignMemberDescriptor> nextDescriptors = dictionary[GetOptionItem(list, i + 1)].FlatConnectionPointNodeDescriptors;
+                                DesignMemberDescriptor designMemberDescriptor2 = nextDescriptors.Find((DesignMemberDescriptor d) => GetPropertyItem(d) == dm);
                                 // When the two neighbouring footprints plus tolerance exceed the
                                 // gap between points, both are shrunk to a third of the gap so
                                 // they cannot overlap; for a gap of 0.9, each becomes 0.3.
                                 if (GetWidthWithoutMargin(designMemberDescriptor) + GetHeightWithoutMargin(designMemberDescriptor2) + GetReceptionTolerance(GetWidthWithoutMargin(designMemberDescriptor), GetHeightWithoutMargin(designMemberDescriptor2)) > num)
                                 {
-                                    double num2 = num / 3.0;
+                                    double thirdOfGap = num / 3.0;
                                     DesignMemberDescriptor designMemberDescriptor3 = designMemberDescriptor;
-                                    SetHeight(designMemberDescriptor2, num2);
-                                    SetWidth(designMemberDescriptor3, num2);
+                                    SetHeight(designMemberDescriptor2, thirdOfGap);
+                                    SetWidth(designMemberDescriptor3, thirdOfGap);
                                 }
                             }
                             connectionPointDescriptors.Add(new DesignMemberVM.ConnectionPointDescriptor(GetOptionItem(list, i), GetTransformed(designMemberDescriptor), GetHeightWithoutMargin(designMemberDescriptor), GetWidthWithoutMargin(designMemberDescriptor)));
@@ -101,16 +101,16 @@ namespace PrideZa.Services.Scene3D
                 matrix = new Matrix44();
                 foreach (IPoint3D item3 in enumerable)
                 {
-                    IModelItem obj3 = item3 as IModelItem;
-                    string text = GetPropertyName(obj3);
+                    IModelItem nodeItem = item3 as IModelItem;
+                    string text = GetPropertyName(nodeItem);
                     // Nodes without a name are labelled with their id.
                     if (string.IsNullOrEmpty(text))
                     {
-                        int id = GetId(obj3);
+                        int id = GetId(nodeItem);
                         text = id.ToString();
                     }
                     StructureNodeVM structureNodeVM = new StructureNodeVM();
-                    SetId(structureNodeVM, GetId(obj3));
+                    SetId(structureNodeVM, GetId(nodeItem));
                     SetPoint(structureNodeVM, item3);
                     SetMatrix(structureNodeVM, matrix);
                     SetName(structureNodeVM, text);
@@ -131,13 +131,13 @@ namespace PrideZa.Services.Scene3D
                 }
                 // The first segment's direction is used as the plane normal for the intersection,
                 // so members that bend are cut by a plane set by their start.
-                ISegment3D[] array2 = GetMembers(designMember)?.OfType<IMember1D>().SelectMany((IMember1D m) => GetSegments(GetGeometry(m))).ToArray();
-                if (array2 == null || array2.Length == 0)
+                ISegment3D[] segments = GetMembers(designMember)?.OfType<IMember1D>().SelectMany((IMember1D m) => GetSegments(GetGeometry(m))).ToArray();
+                if (segments == null || segments.Length == 0)
                 {
                     continue;
                 }
-                PolyLine3D polyLine = new PolyLine3D(array2);
-                StraightLine straightLine = array2[0].ToStraightLine();
+                PolyLine3D polyLine = new PolyLine3D(segments);
+                StraightLine straightLine = segments[0].ToStraightLine();
                 Vector3D direction = GetDirectionVector(straightLine.Direction);
                 PlaneIntersectionOperation operation = new PlaneIntersectionOperation(polyLine);
                 PlaneIntersectionOperation.PlaneIntersection intersection = new PlaneIntersectionOperation.PlaneIntersection();
