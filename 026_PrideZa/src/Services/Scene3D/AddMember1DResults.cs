@@ -121,7 +121,7 @@ namespace PrideZa.Services.Scene3D
 			{
 				return;
 			}
-			List<ResultsBeamDrawData3D> list2 = new List<ResultsBeamDrawData3D>();
+			List<ResultsBeamDrawData3D> drawDataList = new List<ResultsBeamDrawData3D>();
 			// This default applies when the selected graph matches no case in the switch below.
 			IResultsProperty resultsGraphSettingsVS = new ResultsAnnotationItem(string.Empty, string.Empty, 0, ColorTableSettings.HotCold, -1f, GraphDirection.MessageNormalOnly);
 			InternalForces1D graph = source.GetResultsSetup().InternalForces.Graph;
@@ -267,8 +267,8 @@ namespace PrideZa.Services.Scene3D
 					// diagram values.
 					res2Section.Position = identSection.Position;
 					beamResultsData3DVS.AddXdef(res2Section.Position);
-					double? num = null;
-					double? num2 = null;
+					double? minValue = null;
+					double? maxValue = null;
 					for (int k = 0; k < combinations.Count; k++)
 					{
 						CombiDescription combiDescription = combinations[k];
@@ -281,49 +281,49 @@ namespace PrideZa.Services.Scene3D
 						double val2 = GetVal(member1DInternalForces, source.GetResultsSetup().InternalForces.Graph);
 						// The first combination seeds both the minimum and the maximum. For
 						// example, values -3, 5, 1 give a minimum of -3 and a maximum of 5.
-						if (!num.HasValue)
+						if (!minValue.HasValue)
 						{
-							num = val2;
+							minValue = val2;
 						}
-						if (!num2.HasValue)
+						if (!maxValue.HasValue)
 						{
-							num2 = val2;
+							maxValue = val2;
 						}
-						if (num.GetValueOrDefault() > val2)
+						if (minValue.GetValueOrDefault() > val2)
 						{
-							num = val2;
+							minValue = val2;
 						}
-						if (num2.GetValueOrDefault() < val2)
+						if (maxValue.GetValueOrDefault() < val2)
 						{
-							num2 = val2;
+							maxValue = val2;
 						}
 					}
-					// num always has a value here because the return on an empty combination list
+					// minValue always has a value here because the return on an empty combination list
 					// guarantees at least one pass through the loop above.
-					beamResultsData3DVS.AddValAtXdef(0, new double[1] { num.Value });
+					beamResultsData3DVS.AddValAtXdef(0, new double[1] { minValue.Value });
 					// The maximum diagram is drawn only at sections where it differs from the
 					// minimum by more than 1E-10, so a member whose extremes match everywhere gets
 					// a single diagram.
-					if (!NumberUtils.AreEqual(num.Value, num2.Value, 1E-10))
+					if (!NumberUtils.AreEqual(minValue.Value, maxValue.Value, 1E-10))
 					{
 						// The maximum diagram receives a position only together with its value, so
 						// its positions can be a subset of the minimum diagram's positions.
 						force3DVS.AddXdef(res2Section.Position);
-						force3DVS.AddValAtXdef(0, new double[1] { num2.Value });
+						force3DVS.AddValAtXdef(0, new double[1] { maxValue.Value });
 						flag = true;
 					}
 					// The largest magnitude at this section feeds the common scale. For example, a
 					// minimum of -8 and a maximum of 5 give 8.
-					double val3 = Math.Max(Math.Abs(num.Value), Math.Abs(num2.Value));
+					double val3 = Math.Max(Math.Abs(minValue.Value), Math.Abs(maxValue.Value));
 					sceneSetup.ResultsGraph.MaxAbsValue = Math.Max(val3, sceneSetup.ResultsGraph.MaxAbsValue);
 				}
-				list2.Add(beamResultsData3DVS);
+				drawDataList.Add(beamResultsData3DVS);
 				if (flag)
 				{
-					list2.Add(force3DVS);
+					drawDataList.Add(force3DVS);
 				}
 			}
-			foreach (ResultsBeamDrawData3D item2 in list2)
+			foreach (ResultsBeamDrawData3D item2 in drawDataList)
 			{
 				// Every diagram shares the range 0 to MaxAbsValue, so all members are drawn to one
 				// scale. MaxAbsValue is only raised here, never reset, so a larger value already
