@@ -39,11 +39,11 @@ namespace PrideZa.Validators
                     Environment.NewLine);
             }
 
-            var text2 = string.Concat(Environment.NewLine,
+            var issueMessages = string.Concat(Environment.NewLine,
                 string.Join(Environment.NewLine, this.Select(i => i.Message)),
                 Environment.NewLine);
 
-            return string.Concat(string.Format(Texts.Get("BimLoadsIssues_CouldBeSynchronized"), text2),
+            return string.Concat(string.Format(Texts.Get("BimLoadsIssues_CouldBeSynchronized"), issueMessages),
                 Environment.NewLine,
                 Environment.NewLine);
             
