@@ -441,13 +441,13 @@ namespace PrideZa.SMember
 					builder.AddSimpleTable(output);
 				}
 
-				List<Tuple<IPointLoadOnLine, string, int>> list2 = new List<Tuple<IPointLoadOnLine, string, int>>();
+				List<Tuple<IPointLoadOnLine, string, int>> pointLoadRows = new List<Tuple<IPointLoadOnLine, string, int>>();
 				foreach (IPointLoadOnLine pointload in item.PointLoads)
 				{
-					IDesignMemberInSubStructure obj2 = array.FirstOrDefault((IDesignMemberInSubStructure x) => x.Line == null
+					IDesignMemberInSubStructure pointLoadMember = array.FirstOrDefault((IDesignMemberInSubStructure x) => x.Line == null
 						? x.DesignMember.Items.OfType<IMember1D>().Any((IMember1D n) => n.Line == pointload.Line)
 						: x.Line == pointload.Line);
-					IDesignMember designMember2 = obj2?.DesignMember;
+					IDesignMember designMember2 = pointLoadMember?.DesignMember;
 					string left = designMember2?.Name;
 					double val = pointload.RelativePosition;
 					string arg;
@@ -471,12 +471,12 @@ namespace PrideZa.SMember
 					// member matched, only the separator and the position remain.
 					string item2 = string.Concat(left, Resources.PositionSeparator, arg);
 					Tuple<IPointLoadOnLine, string, int> item3 = new Tuple<IPointLoadOnLine, string, int>(pointload, item2, pointload.Id);
-					list2.Add(item3);
+					pointLoadRows.Add(item3);
 				}
 
-				if (list2.Any())
+				if (pointLoadRows.Any())
 				{
-					List<Tuple<IPointLoadOnLine, string, int>> tableData2 = list2;
+					List<Tuple<IPointLoadOnLine, string, int>> tableData2 = pointLoadRows;
 					List<TableColumnDefinition> columns2 = new List<TableColumnDefinition>();
 					columns2.Add(new TableColumnDefinition(Resources.BindingItem2, Resources.LoadPosition, null));
 					columns2.Add(new TableColumnDefinition(Resources.BindingN, Resources.SymbolN, forceConverter));
