@@ -15,18 +15,18 @@ namespace PrideZa.SMember.Services
 		{
 			// Only sections returned for these builder settings can be written.
 			Dictionary<string, ReportSection> repSections = ReportSectionFactory.GetSections(repBuilder.Setting);
-			int num = 0;
-			int num2 = state.NetworkPresenter.ReportParagraphs.Count;
-			while (num < num2)
+			int paragraphIndex = 0;
+			int paragraphCount = state.NetworkPresenter.ReportParagraphs.Count;
+			while (paragraphIndex < paragraphCount)
 			{
-				ReportParagraph reportParagraph = state.NetworkPresenter.ReportParagraphs[num];
+				ReportParagraph reportParagraph = state.NetworkPresenter.ReportParagraphs[paragraphIndex];
 				// Paragraphs with no matching section are skipped; a paragraph listed twice writes
 				// its section twice.
 				if (repSections.ContainsKey(reportParagraph.ID))
 				{
 					repSections[reportParagraph.ID].Create(state, outputDirectory, repBuilder, token);
 				}
-				num++;
+				paragraphIndex++;
 			}
 		}
 	}
