@@ -79,10 +79,10 @@ namespace PrideZa.SMember
                             PageAttribute.UpdateDirectory(enumerator);
                         }
                     }
-                    // num is a property of the chained polyline used as the divisor when a
-                    // pattern's values are not used directly; e.g. with num = 4.0 a stored value
+                    // barChainDivisor is a property of the chained polyline used as the divisor when a
+                    // pattern's values are not used directly; e.g. with barChainDivisor = 4.0 a stored value
                     // of 1.0 becomes parameter 0.25.
-                    double num = NodeAttribute.UpdateDirectory(chainedPolyline);
+                    double barChainDivisor = NodeAttribute.UpdateDirectory(chainedPolyline);
                     // Without any patterns the dimension falls back to the full extent of the
                     // chained polyline, parameters 0 and 1.
                     if (ResourceProviderXmlFileInvoker.UpdateDirectory(reinforcementGroup) != null && SolutionCollectionXmlFileInvoker.UpdateDirectory(ResourceProviderXmlFileInvoker.UpdateDirectory(reinforcementGroup)) > 0)
@@ -94,9 +94,9 @@ namespace PrideZa.SMember
                             {
                                 IRebarSingleGroupPattern pattern = ProjectInfoXmlFileInvoker.UpdateDirectory(enumerator3);                         
                                 // When OutlineTable is true for the pattern, its start value is
-                                // passed through unchanged; otherwise it is divided by num first.
-                                IPoint3D point3D = OptionsTypeXmlFileInvoker.UpdateDirectory(chainedPolyline, OutlineTable.UpdateDirectory(pattern) ? WindowService.UpdateDirectory(pattern) : (WindowService.UpdateDirectory(pattern) / num));
-                                IPoint3D point3D2 = OptionsTypeXmlFileInvoker.UpdateDirectory(chainedPolyline, OutlineTable.UpdateDirectory(pattern) ? IconLoader.UpdateDirectory(pattern) : (IconLoader.UpdateDirectory(pattern) / num));
+                                // passed through unchanged; otherwise it is divided by barChainDivisor first.
+                                IPoint3D point3D = OptionsTypeXmlFileInvoker.UpdateDirectory(chainedPolyline, OutlineTable.UpdateDirectory(pattern) ? WindowService.UpdateDirectory(pattern) : (WindowService.UpdateDirectory(pattern) / barChainDivisor));
+                                IPoint3D point3D2 = OptionsTypeXmlFileInvoker.UpdateDirectory(chainedPolyline, OutlineTable.UpdateDirectory(pattern) ? IconLoader.UpdateDirectory(pattern) : (IconLoader.UpdateDirectory(pattern) / barChainDivisor));
                                 // Each pattern adds two points to the first outline, so the first
                                 // and last points taken further down span all patterns in order.
                                 AspectScopeXmlFileInvoker.UpdateDirectory(IconFactoryXmlFileInvoker.UpdateDirectory(list, 0), point3D);
@@ -158,17 +158,17 @@ namespace PrideZa.SMember
                                 PageAttribute.UpdateDirectory(enumerator);
                             }
                         }
-                        // num2 plays the same role for the stirrup chain as num does for the
+                        // stirrupChainDivisor plays the same role for the stirrup chain as barChainDivisor does for the
                         // single-bar chain.
-                        double num2 = NodeAttribute.UpdateDirectory(chainedPolyline2);
+                        double stirrupChainDivisor = NodeAttribute.UpdateDirectory(chainedPolyline2);
                         IEnumerator<IRebarStirrupPattern> enumerator3 = OptionsEditorXmlFileInvoker.UpdateDirectory(ImageQueueXmlFileInvoker.UpdateDirectory(DriveSetXmlFileInvoker.UpdateDirectory(ConfigStreamXmlFileInvoker.UpdateDirectory(rebarGroup))));
                         try
                         {
                             while (ConditionStream.UpdateDirectory(enumerator3))
                             {
                                 IRebarStirrupPattern pattern2 = VectorQueueXmlFileInvoker.UpdateDirectory(enumerator3);
-                                IPoint3D point3D5 = OptionsTypeXmlFileInvoker.UpdateDirectory(chainedPolyline2, OutlineTable.UpdateDirectory(pattern2) ? WindowService.UpdateDirectory(pattern2) : (WindowService.UpdateDirectory(pattern2) / num2));
-                                IPoint3D point3D6 = OptionsTypeXmlFileInvoker.UpdateDirectory(chainedPolyline2, OutlineTable.UpdateDirectory(pattern2) ? IconLoader.UpdateDirectory(pattern2) : (IconLoader.UpdateDirectory(pattern2) / num2));
+                                IPoint3D point3D5 = OptionsTypeXmlFileInvoker.UpdateDirectory(chainedPolyline2, OutlineTable.UpdateDirectory(pattern2) ? WindowService.UpdateDirectory(pattern2) : (WindowService.UpdateDirectory(pattern2) / stirrupChainDivisor));
+                                IPoint3D point3D6 = OptionsTypeXmlFileInvoker.UpdateDirectory(chainedPolyline2, OutlineTable.UpdateDirectory(pattern2) ? IconLoader.UpdateDirectory(pattern2) : (IconLoader.UpdateDirectory(pattern2) / stirrupChainDivisor));
                                 AspectScopeXmlFileInvoker.UpdateDirectory(IconFactoryXmlFileInvoker.UpdateDirectory(list, 0), point3D5);
                                 AspectScopeXmlFileInvoker.UpdateDirectory(IconFactoryXmlFileInvoker.UpdateDirectory(list, 0), point3D6);
                             }
