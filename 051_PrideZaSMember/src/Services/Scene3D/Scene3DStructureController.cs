@@ -1237,11 +1237,11 @@ namespace PrideZa.SMember.Services.Scene3D
         [System.Diagnostics.DebuggerNonUserCode]
         private double GetDeformationScale(IDictionary<int, IPoint3D> points, double modelSize)
         {
-            double num = modelSize * 0.03;
-            double num2 = GetMaxDistance(points);
-            if (num2 > 0.0001)
+            double targetSize = modelSize * 0.03;
+            double maxDistance = GetMaxDistance(points);
+            if (maxDistance > 0.0001)
             {
-                return num / num2;
+                return targetSize / maxDistance;
             }
             return 10.0;
         }
