@@ -64,14 +64,14 @@ namespace PrideZa.SMember
 			ConfigAttributeDirectorySerializer.UpdateDirectory(viewport, true);
 			ConnectionContextDirectorySerializer.UpdateDirectory(viewport, true);
 			SolutionInvokerDirectorySerializer.UpdateDirectory(viewport, true);
-			string text2 = Page.UpdateDirectory(49681);
-			System.Reflection.Assembly assembly = DirectoryResolverDirectorySerializer.UpdateDirectory(text2);
+			string addonAssemblyName = Page.UpdateDirectory(49681);
+			System.Reflection.Assembly assembly = DirectoryResolverDirectorySerializer.UpdateDirectory(addonAssemblyName);
 			// The add-on is optional; when this check fails, the defaults set above stay in place.
 			if (OutlineStackDirectorySerializer.UpdateDirectory(assembly, null))
 			{
 				System.Reflection.Assembly setupAssembly = assembly;
-				string text3 = Page.UpdateDirectory(49716);
-				object obj = ComponentScope.UpdateDirectory(setupAssembly, text3);
+				string setupTypeName = Page.UpdateDirectory(49716);
+				object obj = ComponentScope.UpdateDirectory(setupAssembly, setupTypeName);
 				// A missing object or one that does not implement IScene3DSetup leaves every
 				// default unchanged.
 				if (obj != null)
