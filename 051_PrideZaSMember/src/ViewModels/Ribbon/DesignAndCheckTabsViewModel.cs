@@ -785,9 +785,9 @@ public abstract class DesignAndCheckTabsViewModel : ReduxViewModelBase
 	/// </summary>
 	protected bool IsStepPossible(int? step)
 	{
-		int? num = step;
-		int num2 = 0;
-		if (!(num > num2 && step.HasValue))
+		int? stepValue = step;
+		int threshold = 0;
+		if (!(stepValue > threshold && step.HasValue))
 		{
 			return stateHistory.CanUndoAction;
 		}
