@@ -892,7 +892,7 @@ namespace PrideZa.SMember.ViewModels.Structure
 				// Records whether the same member was shown before, checked by id. The grid is
 				// only refreshed in place when the member, its support list and its single-member
 				// layout are all unchanged. Otherwise it is rebuilt in full.
-				bool flag2 = this.model != null && ResourceLoader.UpdateDirectory(this.model) == ResourceLoader.UpdateDirectory(newMember);
+				bool sameMember = this.model != null && ResourceLoader.UpdateDirectory(this.model) == ResourceLoader.UpdateDirectory(newMember);
 				this.model = newMember;
 				this.modelType = ComponentEventArgs.UpdateDirectory(newMember);
 				this.memberData = BookmarkOptions.UpdateDirectory(newMember);
@@ -991,11 +991,11 @@ namespace PrideZa.SMember.ViewModels.Structure
 				// one grid row per support.
 				if (!StreamList.UpdateDirectory(supportsInSubStr, this.substrSupports))
 				{
-					flag2 = false;
+					sameMember = false;
 				}
 				// Members made of several parts always get a full rebuild, because AddElements
 				// creates rows per element.
-				if (!flag2 || members.Length > 1)
+				if (!sameMember || members.Length > 1)
 				{
 					ComponentStack.UpdateDirectory(this);
 				}
