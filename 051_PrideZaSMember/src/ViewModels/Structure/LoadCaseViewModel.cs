@@ -159,8 +159,8 @@ namespace PrideZa.SMember.ViewModels.Structure
 					object obj = state.SelectedObject;
 					IStructureLoadCase lc = obj as IStructureLoadCase;
 					bool flag = lc != null;
-					bool flag2 = flag;
-					if (flag2)
+					bool hasLoadCase = flag;
+					if (hasLoadCase)
 					{
 						bool updateModel;
 						// Same load case id means the existing row view models are refreshed in
@@ -180,12 +180,12 @@ namespace PrideZa.SMember.ViewModels.Structure
 						// The previous list is passed so the refresh can tell what changed since
 						// the last state; it is stored again right after each call for the next
 						// comparison.
-						int num = ReduxViewModelBase.RefreshCollection<ILoadOnLine, LoadOnLineViewModel>(this.myLoadsOnLine, lc.LoadsOnLine, this.LoadsOnLine, (ILoadOnLine l) => new LoadOnLineViewModel(l, lc.Id, store, this.dialogService), delegate(LoadOnLineViewModel vm, ILoadOnLine m)
+						int lineLoadsRefreshed = ReduxViewModelBase.RefreshCollection<ILoadOnLine, LoadOnLineViewModel>(this.myLoadsOnLine, lc.LoadsOnLine, this.LoadsOnLine, (ILoadOnLine l) => new LoadOnLineViewModel(l, lc.Id, store, this.dialogService), delegate(LoadOnLineViewModel vm, ILoadOnLine m)
 							{
 								vm.SetModel(m);
 							});
 						this.myLoadsOnLine = lc.LoadsOnLine;
-						int num2 = ReduxViewModelBase.RefreshCollection<IPointLoadOnLine, PointLoadOnLineViewModel>(this.myPointLoadsOnLine, lc.PointLoadsOnLine, this.PointLoadsOnLine, (IPointLoadOnLine l) => new PointLoadOnLineViewModel(l, lc.Id, store, this.dialogService), delegate(PointLoadOnLineViewModel vm, IPointLoadOnLine m)
+						int pointLoadsRefreshed = ReduxViewModelBase.RefreshCollection<IPointLoadOnLine, PointLoadOnLineViewModel>(this.myPointLoadsOnLine, lc.PointLoadsOnLine, this.PointLoadsOnLine, (IPointLoadOnLine l) => new PointLoadOnLineViewModel(l, lc.Id, store, this.dialogService), delegate(PointLoadOnLineViewModel vm, IPointLoadOnLine m)
 							{
 								vm.SetModel(m);
 							});
