@@ -666,8 +666,8 @@ namespace PrideZa.SMember.Wizard
 			double angleZaxis = 0.0;
 			double angleXaxis = 0.0;
 			CrossSectionData css = null;
-			bool flag = false;
-			bool flag2 = false;
+			bool hasDirection = false;
+			bool continuous = false;
 			switch (dir)
 			{
 			case Direction.X:
@@ -675,27 +675,27 @@ namespace PrideZa.SMember.Wizard
 			case Direction.Xcont:
 				angleZaxis = 0.0;
 				css = topo.CssDataXplus;
-				flag = true;
-				flag2 = dir == Direction.Xcont;
+				hasDirection = true;
+				continuous = dir == Direction.Xcont;
 				break;
 			case Direction.Y:
 			case Direction.Yminus:
 			case Direction.Ycont:
 				angleZaxis = Math.PI / 2.0;
 				css = topo.CssDataYplus;
-				flag = true;
-				flag2 = dir == Direction.Ycont;
+				hasDirection = true;
+				continuous = dir == Direction.Ycont;
 				break;
 			case Direction.Z:
 			case Direction.Zminus:
 			case Direction.Zcont:
 				angleXaxis = Math.PI * 3.0 / 2.0;
 				css = topo.CssDataZplus;
-				flag = true;
-				flag2 = dir == Direction.Zcont;
+				hasDirection = true;
+				continuous = dir == Direction.Zcont;
 				break;
 			}
-			if (flag)
+			if (hasDirection)
 			{
 				int csId = -1;
 				// Cross-sections are matched by UniqueName. A missing one is added to the model
@@ -710,14 +710,14 @@ namespace PrideZa.SMember.Wizard
 					Roll = angleZaxis,
 					NodeID = nodeID,
 					CSId = csId,
-					Continuous = flag2
+					Continuous = continuous
 				};
 				myMaxBeamID++;
 				connectedBeams.Add(item);
 			}
 			angleZaxis = 0.0;
 			angleXaxis = 0.0;
-			flag = false;
+			hasDirection = false;
 			switch (dir)
 			{
 			case Direction.X:
