@@ -158,8 +158,8 @@ namespace PrideZa.SMember.ViewModels.Structure
 				{
 					object obj = state.SelectedObject;
 					IStructureLoadCase lc = obj as IStructureLoadCase;
-					bool flag = lc != null;
-					bool hasLoadCase = flag;
+					bool isLoadCase = lc != null;
+					bool hasLoadCase = isLoadCase;
 					if (hasLoadCase)
 					{
 						bool updateModel;
