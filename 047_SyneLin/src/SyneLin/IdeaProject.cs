@@ -553,8 +553,8 @@ namespace SyneLin.IdeaProject
 		public void UpdateResult(IServiceInputParam sourceProj)
 		{
 			string relativePath = sourceProj.StructuralModel.AnalysisModelManagerData.AnalysisModelDescriptorData.RelativePath;
-			string text = Path.Combine(sourceProj.StructModelWorkingDirectory, DefaultFileNames.AnalysisModelDirectory, relativePath);
-			if (!Directory.Exists(text))
+			string sourceDirectory = Path.Combine(sourceProj.StructModelWorkingDirectory, DefaultFileNames.AnalysisModelDirectory, relativePath);
+			if (!Directory.Exists(sourceDirectory))
 			{
 				// Checked before anything is cleared, so a missing source leaves this project
 				// unchanged.
@@ -585,20 +585,20 @@ namespace SyneLin.IdeaProject
 				ServiceInputParam.StructuralModel.Commit();
 			}
 			IAnalysisModelDescriptor analysisModelDescriptorData = ServiceInputParam.StructuralModel.AnalysisModelManagerData.AnalysisModelDescriptorData;
-			string text2 = Path.Combine(ServiceInputParam.StructModelWorkingDirectory, DefaultFileNames.AnalysisModelDirectory, analysisModelDescriptorData.RelativePath);
-			if (Directory.Exists(text2))
+			string targetDirectory = Path.Combine(ServiceInputParam.StructModelWorkingDirectory, DefaultFileNames.AnalysisModelDirectory, analysisModelDescriptorData.RelativePath);
+			if (Directory.Exists(targetDirectory))
 			{
-				Directory.Delete(text2, recursive: true);
+				Directory.Delete(targetDirectory, recursive: true);
 			}
 			// When the folder names differ, the descriptor is copied from the source and the
 			// target path recomputed so the copied files match the descriptor.
 			if (!string.Equals(relativePath, analysisModelDescriptorData.RelativePath))
 			{
 				analysisModelDescriptorData.CopyProperties(sourceProj.StructuralModel.AnalysisModelManagerData.AnalysisModelDescriptorData);
-				text2 = Path.Combine(ServiceInputParam.StructModelWorkingDirectory, DefaultFileNames.AnalysisModelDirectory, analysisModelDescriptorData.RelativePath);
+				targetDirectory = Path.Combine(ServiceInputParam.StructModelWorkingDirectory, DefaultFileNames.AnalysisModelDirectory, analysisModelDescriptorData.RelativePath);
 				ServiceInputParam.StructuralModel.Commit();
 			}
-			FilePathHelper.CopyFolder(text, text2, copyDir: false);
+			FilePathHelper.CopyFolder(sourceDirectory, targetDirectory, copyDir: false);
 		}
 
 		public void DeleteCheckResults()
