@@ -82,14 +82,14 @@ namespace Holders
 			{
 				value = InstanceHolder018.Invoke(StringStore.Get(740), propertyName);
 			}
-			string text2 = GetDefaultName();
-			if (!InstanceHolder138.Invoke(text2))
+			string defaultName = GetDefaultName();
+			if (!InstanceHolder138.Invoke(defaultName))
 			{
 				if (!InstanceHolder138.Invoke(value))
 				{
 					value = Weir.Invoke(value, StringStore.Get(747));
 				}
-				value = Weir.Invoke(value, text2);
+				value = Weir.Invoke(value, defaultName);
 			}
 			if (!InstanceHolder138.Invoke(description))
 			{
