@@ -191,11 +191,11 @@ namespace PrideZa.ViewModels.Ribbon
                 {
                     flag = pluginClient.AllowWindowFocusSwitch;
                 }
-                bool? flag2 = flag;
-                bool flag3 = false;
+                bool? allowFocusSwitch = flag;
+                bool expectedValue = false;
                 // True only when the plugin client exists and reports AllowWindowFocusSwitch as
                 // false; a missing client gives null and therefore false.
-                return flag2.GetValueOrDefault() == flag3 && flag2 != null;
+                return allowFocusSwitch.GetValueOrDefault() == expectedValue && allowFocusSwitch != null;
             });
         }
 
