@@ -94,7 +94,7 @@ namespace PrideZa.ViewModels.Report
 					DiskSet.NavigateRegistry(0);
 					PaneLoader.NavigateRegistry(text);
 				}
-				string text2 = Menu.NavigateRegistry(SelectionDictionary.NavigateRegistry(OutlineManager.NavigateRegistry(state)));
+				string modelDirectory = Menu.NavigateRegistry(SelectionDictionary.NavigateRegistry(OutlineManager.NavigateRegistry(state)));
 				IContainer<IConnectionPoint> container = PluginOptions.NavigateRegistry(state).GetContainer<IConnectionPoint>();
 				// Connections come first, then load combinations; both are tagged so the loop can
 				// tell which source path to open.
@@ -132,13 +132,13 @@ namespace PrideZa.ViewModels.Report
 						string bitmapFilename = ClientEditor.NavigateRegistry(openModelPath, PcitureAttribute.NavigateRegistry(9154));
 						// Bit 16 of the item type marks a load combination, whose file path comes
 						// from the state; a missing match gives a null path.
-						string text3 = (((int)cpId.Item2 & 16) == 0) ? ClientEditor.NavigateRegistry(text2, DatabaseManager.NavigateRegistry(FileSettings.NavigateRegistry(container, cpId.Item1))) : MemoryAttribute.NavigateRegistry(state).FirstOrDefault((NotContaineredItem lc) => TextFileDesigner.NavigateRegistry(lc) == cpId.Item1)?.Path;
+						string modelFilePath = (((int)cpId.Item2 & 16) == 0) ? ClientEditor.NavigateRegistry(modelDirectory, DatabaseManager.NavigateRegistry(FileSettings.NavigateRegistry(container, cpId.Item1))) : MemoryAttribute.NavigateRegistry(state).FirstOrDefault((NotContaineredItem lc) => TextFileDesigner.NavigateRegistry(lc) == cpId.Item1)?.Path;
 						// A fresh service is created per item and always released in the finally
 						// block, even when opening or generating fails.
 						ConnectionSrv connectionSrv = TextFileHelper.NavigateRegistry(this);
 						try
 						{
-							SolutionContext.NavigateRegistry(connectionSrv, text3, 0);
+							SolutionContext.NavigateRegistry(connectionSrv, modelFilePath, 0);
 							string filename = AspectFactory.NavigateRegistry(connectionSrv, reportSettings, paneEditor2);
 							Deployment.NavigateRegistry(bitmapFilename, filename);
 							List<DocumentIdentifierData> scriptIds = PageEditor.NavigateRegistry(reportData);
