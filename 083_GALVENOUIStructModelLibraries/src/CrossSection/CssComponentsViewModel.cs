@@ -211,7 +211,7 @@ namespace GALVENO.UI.StructModel.Libraries.CrossSection
       CssComponentsViewModel.jointsData.Clear();
       // Opening numbers run on across all components, so the names stay unique within the section
       // (O1, O2, ...).
-      int num = 0;
+      int openingNumber = 0;
       // A composite section is shown as one regions item built from its first two components,
       // never as separate concrete and steel rows.
       if (!this.IsCompositeCss)
@@ -231,11 +231,11 @@ namespace GALVENO.UI.StructModel.Libraries.CrossSection
           // taken from the shear reinforcement.
           if (section.ShapeType == ShapeType.Product)
           {
-            double num2 = openingsCover.HasValue ? openingsCover.Value : section.ShearReinf.Covers.GetCssEdgeCover();
+            double openingCover = openingsCover.HasValue ? openingsCover.Value : section.ShearReinf.Covers.GetCssEdgeCover();
             foreach (IPolyLine2D opening in component.Geometry.Openings)
             {
-              ++num;
-              CssOpeningViewModel cssOpeningViewModel = new CssOpeningViewModel(section.CrossSection, opening, num, num2);
+              ++openingNumber;
+              CssOpeningViewModel cssOpeningViewModel = new CssOpeningViewModel(section.CrossSection, opening, openingNumber, openingCover);
               CssComponentsViewModel.openingsData.Add(cssOpeningViewModel);
             }
           }
@@ -340,34 +340,34 @@ namespace GALVENO.UI.StructModel.Libraries.CrossSection
       if (cssCharacteristics == null)
         return (IDictionary<CharacteristicsType, CssCharacteristicViewModel>) null;
       Dictionary<CharacteristicsType, CssCharacteristicViewModel> data = new Dictionary<CharacteristicsType, CssCharacteristicViewModel>();
-      double num1 = -cssCharacteristics.Cgx;
-      double num2 = -cssCharacteristics.Cgy;
-      Characteristics characteristics = CharacteristicsHelper.Transform((Characteristics) cssCharacteristics.Characteristics, num1, num2, 0.0);
+      double shiftX = -cssCharacteristics.Cgx;
+      double shiftY = -cssCharacteristics.Cgy;
+      Characteristics characteristics = CharacteristicsHelper.Transform((Characteristics) cssCharacteristics.Characteristics, shiftX, shiftY, 0.0);
       // X1, X2, Y1 and Y2 must have values here, since .Value throws on null. Only the constructor
       // that takes bounds is expected to supply them.
-      data.Add(CharacteristicsType.Css, new CssCharacteristicViewModel((ICssCharacteristics) characteristics, cssCharacteristics.X1.Value + num1, cssCharacteristics.X2.Value + num1, cssCharacteristics.Y1.Value + num2, cssCharacteristics.Y2.Value + num2));
+      data.Add(CharacteristicsType.Css, new CssCharacteristicViewModel((ICssCharacteristics) characteristics, cssCharacteristics.X1.Value + shiftX, cssCharacteristics.X2.Value + shiftX, cssCharacteristics.Y1.Value + shiftY, cssCharacteristics.Y2.Value + shiftY));
       CssCharacteristicViewModel weakenedCssCharacteristics = this.WeakenedCssCharacteristics;
       if (weakenedCssCharacteristics != null)
       {
-        Characteristics weakCharact = CharacteristicsHelper.Transform((Characteristics) weakenedCssCharacteristics.Characteristics, num1, num2, 0.0);
+        Characteristics weakCharact = CharacteristicsHelper.Transform((Characteristics) weakenedCssCharacteristics.Characteristics, shiftX, shiftY, 0.0);
         data.Add(CharacteristicsType.WeakenedCss, new CssCharacteristicViewModel((ICssCharacteristics) weakCharact));
       }
       CssCharacteristicViewModel reinforcementCharacteristics = this.ReinforcementCharacteristics;
       if (reinforcementCharacteristics != null)
       {
-        Characteristics reinfCharact = CharacteristicsHelper.Transform((Characteristics) reinforcementCharacteristics.Characteristics, num1, num2, 0.0);
+        Characteristics reinfCharact = CharacteristicsHelper.Transform((Characteristics) reinforcementCharacteristics.Characteristics, shiftX, shiftY, 0.0);
         data.Add(CharacteristicsType.Reinforcement, new CssCharacteristicViewModel((ICssCharacteristics) reinfCharact));
       }
       CssCharacteristicViewModel tendonsCharacteristics = this.TendonsCharacteristics;
       if (tendonsCharacteristics != null)
       {
-        Characteristics tendCharact = CharacteristicsHelper.Transform((Characteristics) tendonsCharacteristics.Characteristics, num1, num2, 0.0);
+        Characteristics tendCharact = CharacteristicsHelper.Transform((Characteristics) tendonsCharacteristics.Characteristics, shiftX, shiftY, 0.0);
         data.Add(CharacteristicsType.Tendons, new CssCharacteristicViewModel((ICssCharacteristics) tendCharact));
       }
       CssCharacteristicViewModel ductsCharacteristics = this.DuctsCharacteristics;
       if (ductsCharacteristics != null)
       {
-        Characteristics ductCharact = CharacteristicsHelper.Transform((Characteristics) ductsCharacteristics.Characteristics, num1, num2, 0.0);
+        Characteristics ductCharact = CharacteristicsHelper.Transform((Characteristics) ductsCharacteristics.Characteristics, shiftX, shiftY, 0.0);
         data.Add(CharacteristicsType.Ducts, new CssCharacteristicViewModel((ICssCharacteristics) ductCharact));
       }
       return (IDictionary<CharacteristicsType, CssCharacteristicViewModel>) data;
