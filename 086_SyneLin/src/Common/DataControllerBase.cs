@@ -129,19 +129,19 @@ namespace SyneLin.Common
 			{
 				// The value is whatever follows the parameter prefix. For "<prefix>C:\Lib" it
 				// yields "C:\Lib".
-				string text = commandLineArgs.FirstOrDefault((string a) => a.StartsWith(SyneLin.Constants.SharedReposParam, StringComparison.InvariantCultureIgnoreCase));
-				if (!string.IsNullOrEmpty(text))
+				string sharedLibraryArg = commandLineArgs.FirstOrDefault((string a) => a.StartsWith(SyneLin.Constants.SharedReposParam, StringComparison.InvariantCultureIgnoreCase));
+				if (!string.IsNullOrEmpty(sharedLibraryArg))
 				{
-					string text2 = text.Substring(SyneLin.Constants.SharedReposParam.Length);
-					dataProviderLoggerBase.LogDebug("SharedLibraryPath = '" + text2 + "'");
-					SharedLibraryPath = text2;
+					string sharedLibraryPath = sharedLibraryArg.Substring(SyneLin.Constants.SharedReposParam.Length);
+					dataProviderLoggerBase.LogDebug("SharedLibraryPath = '" + sharedLibraryPath + "'");
+					SharedLibraryPath = sharedLibraryPath;
 				}
-				string text3 = commandLineArgs.FirstOrDefault((string a) => a.StartsWith(SyneLin.Constants.ProjectDirectoryParam, StringComparison.InvariantCultureIgnoreCase));
-				if (!string.IsNullOrEmpty(text3))
+				string projectDirectoryArg = commandLineArgs.FirstOrDefault((string a) => a.StartsWith(SyneLin.Constants.ProjectDirectoryParam, StringComparison.InvariantCultureIgnoreCase));
+				if (!string.IsNullOrEmpty(projectDirectoryArg))
 				{
-					string text4 = text3.Substring(SyneLin.Constants.ProjectDirectoryParam.Length);
-					dataProviderLoggerBase.LogDebug("ProjectDirectoryPath = '" + text4 + "'");
-					ProjectDirectoryPath = text4;
+					string projectDirectoryPath = projectDirectoryArg.Substring(SyneLin.Constants.ProjectDirectoryParam.Length);
+					dataProviderLoggerBase.LogDebug("ProjectDirectoryPath = '" + projectDirectoryPath + "'");
+					ProjectDirectoryPath = projectDirectoryPath;
 				}
 			}
 			MemoryFactory.ExitEmulator();
@@ -580,10 +580,10 @@ namespace SyneLin.Common
 				{
 					flag = true;
 					CommandModeArgument = text.Substring(5);
-					string text2 = commandLineArgs.FirstOrDefault((string s) => s.StartsWith("-OUTDIR:", StringComparison.InvariantCultureIgnoreCase));
-					if (!string.IsNullOrEmpty(text2))
+					string outDirArg = commandLineArgs.FirstOrDefault((string s) => s.StartsWith("-OUTDIR:", StringComparison.InvariantCultureIgnoreCase));
+					if (!string.IsNullOrEmpty(outDirArg))
 					{
-						CommandOutputDir = text2.Substring(8);
+						CommandOutputDir = outDirArg.Substring(8);
 					}
 				}
 			}
@@ -1176,11 +1176,11 @@ namespace SyneLin.Common
 						}
 						if (!verifyData.Archiv.Equals(Guid.Empty))
 						{
-							string text2 = filename + ".Archiv";
-							if (File.Exists(text2))
+							string archiveFile = filename + ".Archiv";
+							if (File.Exists(archiveFile))
 							{
 								ProjectExtractor projectExtractor = new ProjectExtractor();
-								projectExtractor.Extract(text2, GetArchivDirectory());
+								projectExtractor.Extract(archiveFile, GetArchivDirectory());
 								VerifyData verifyData2 = DataSerializer<VerifyData>.ReadXML(Path.Combine(GetArchivDirectory(), "Verification.xml"));
 								if (verifyData2 != null && verifyData.Archiv != verifyData2.Archiv)
 								{
@@ -1379,17 +1379,17 @@ namespace SyneLin.Common
 					// reports the user's choice and runs only after the dialog.
 					if (!flag && !isDlg)
 					{
-						string text2 = string.Format(Properties.Resources.WSDataSave, XmlFileExtension, BinFileExtension);
-						MessageDialog.OKCancel(Properties.Resources.WarningH, text2, MessageDesign.Warning, delegate(bool? res)
+						string saveWarning = string.Format(Properties.Resources.WSDataSave, XmlFileExtension, BinFileExtension);
+						MessageDialog.OKCancel(Properties.Resources.WarningH, saveWarning, MessageDesign.Warning, delegate(bool? res)
 						{
-							bool flag2 = res.HasValue && res.Value;
-							if (flag2)
+							bool confirmed = res.HasValue && res.Value;
+							if (confirmed)
 							{
 								SaveWsFile(data, filename, toTemp: false);
 							}
 							if (callback != null)
 							{
-								callback(flag2);
+								callback(confirmed);
 							}
 						});
 						return;
@@ -1524,13 +1524,13 @@ namespace SyneLin.Common
 			{
 				string structModelPath = DefaultFileNames.GetStructModelPath(serviceInputParam.StructModelWorkingDirectory);
 				string manifestFullPathName = DatabaseManifest.GetManifestFullPathName(structModelPath);
-				bool flag = File.Exists(structModelPath);
-				bool flag2 = File.Exists(manifestFullPathName);
-				if (flag && !flag2)
+				bool databaseExists = File.Exists(structModelPath);
+				bool manifestExists = File.Exists(manifestFullPathName);
+				if (databaseExists && !manifestExists)
 				{
 					throw new ArgumentException($"Can not open database {structModelPath} without its manifest");
 				}
-				if (flag2)
+				if (manifestExists)
 				{
 					DatabaseManifest databaseManifest = DatabaseManifest.GetManifestForDatabase(structModelPath);
 					int result = 0;
