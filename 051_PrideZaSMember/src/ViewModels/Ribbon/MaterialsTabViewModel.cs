@@ -558,37 +558,37 @@ public class MaterialsTabViewModel : ReduxViewModelBase
 	private void OnStateChanged(SMemberState state)
 	{
 		SelectedItemItem selectedItemItem = state.SelectedItemItem;
-		bool flag;
+		bool isMaterial;
 		if (selectedItemItem == null)
 		{
-			flag = false;
+			isMaterial = false;
 		}
 		else
 		{
-			flag = selectedItemItem.GetSelectedItemType() == SelectedItemTypeType.Material;
+			isMaterial = selectedItemItem.GetSelectedItemType() == SelectedItemTypeType.Material;
 		}
-		bool flag2;
-		if (!flag)
+		bool isMaterialOrBolt;
+		if (!isMaterial)
 		{
 			SelectedItemItem selectedItemItem2 = state.SelectedItemItem;
 			if (selectedItemItem2 == null)
 			{
-				flag2 = false;
+				isMaterialOrBolt = false;
 			}
 			else
 			{
-				flag2 = selectedItemItem2.GetSelectedItemType() == SelectedItemTypeType.BoltAssembly;
+				isMaterialOrBolt = selectedItemItem2.GetSelectedItemType() == SelectedItemTypeType.BoltAssembly;
 			}
 		}
 		else
 		{
-			flag2 = true;
+			isMaterialOrBolt = true;
 		}
-		bool flag3 = flag2;
+		bool canSaveOrEdit = isMaterialOrBolt;
 		// Save and Edit apply only to materials and bolt assemblies, only in user or embedded
 		// mode, and not when the selection comes from a cut project part. Otherwise both are
 		// disabled.
-		if (ApplicationUserMode && !state.IsSelectionFromCutProjectPart && flag3)
+		if (ApplicationUserMode && !state.IsSelectionFromCutProjectPart && canSaveOrEdit)
 		{
 			SelectedItemItem selectedItemItem3 = state.SelectedItemItem;
 			SelectedItemTypeType? valueOrDefault = selectedItemItem3?.GetSelectedItemType();
@@ -620,52 +620,52 @@ public class MaterialsTabViewModel : ReduxViewModelBase
 			SaveIsEnabled = (EditIsEnabled = false);
 		}
 		SelectedItemItem selectedItemItem4 = state.SelectedItemItem;
-		bool flag4;
+		bool isCss;
 		if (selectedItemItem4 == null)
 		{
-			flag4 = false;
+			isCss = false;
 		}
 		else
 		{
-			flag4 = selectedItemItem4.GetSelectedItemType() == SelectedItemTypeType.Css;
+			isCss = selectedItemItem4.GetSelectedItemType() == SelectedItemTypeType.Css;
 		}
-		bool flag5;
-		if (flag4)
+		bool isCopyable;
+		if (isCss)
 		{
-			flag5 = true;
+			isCopyable = true;
 		}
 		else
 		{
 			SelectedItemItem selectedItemItem5 = state.SelectedItemItem;
-			bool flag6;
+			bool isMaterialItem;
 			if (selectedItemItem5 == null)
 			{
-				flag6 = false;
+				isMaterialItem = false;
 			}
 			else
 			{
-				flag6 = selectedItemItem5.GetSelectedItemType() == SelectedItemTypeType.Material;
+				isMaterialItem = selectedItemItem5.GetSelectedItemType() == SelectedItemTypeType.Material;
 			}
-			if (flag6)
+			if (isMaterialItem)
 			{
-				flag5 = true;
+				isCopyable = true;
 			}
 			else
 			{
 				SelectedItemItem selectedItemItem6 = state.SelectedItemItem;
 				if (selectedItemItem6 == null)
 				{
-					flag5 = false;
+					isCopyable = false;
 				}
 				else
 				{
-					flag5 = selectedItemItem6.GetSelectedItemType() == SelectedItemTypeType.BoltAssembly;
+					isCopyable = selectedItemItem6.GetSelectedItemType() == SelectedItemTypeType.BoltAssembly;
 				}
 			}
 		}
-		bool cSCanEdit = flag5;
+		bool cSCanEdit = isCopyable;
 		// Copy and Change are available for cross-sections, materials and bolt assemblies whenever
-		// the application is in user or embedded mode, regardless of the cut-project-part flag.
+		// the application is in user or embedded mode, regardless of the cut-project-part isMaterial.
 		CopyIsEnabled = (ChangeIsEnabled = ApplicationUserMode && cSCanEdit);
 	}
 
