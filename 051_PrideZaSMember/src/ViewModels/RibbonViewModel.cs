@@ -564,8 +564,8 @@ internal sealed class RibbonViewModel : ReduxViewModelBase
     /// </summary>
     private void ApplyRulesForSelectedView(SelectedViewEnum selView)
     {
-        bool flag = false;
-        bool flag2 = false;
+        bool renderingModeChanged = false;
+        bool resultsModeChanged = false;
         SMemberState state = ViewDictionary.UpdateDirectory(store);
         ActionSequence actionSequence = QueueType.UpdateDirectory(BookmarkService.UpdateDirectory(selView));
         DrawingSetup drawingSetup = ActivatorCollection.UpdateDirectory(DialogLayout.UpdateDirectory(DatabaseSite.UpdateDirectory(state)));
@@ -575,7 +575,7 @@ internal sealed class RibbonViewModel : ReduxViewModelBase
             if (PathProvider.UpdateDirectory(DialogLayout.UpdateDirectory(DatabaseSite.UpdateDirectory(state))) == (RenderingMode)3)
             {
                 ComponentQueue.UpdateDirectory(drawingSetup, design_LastRenderingMode);
-                flag = true;
+                renderingModeChanged = true;
             }
         }
         else if (selView == SelectedViewEnum.CheckResults && PathProvider.UpdateDirectory(DialogLayout.UpdateDirectory(DatabaseSite.UpdateDirectory(state))) != (RenderingMode)3)
@@ -588,30 +588,30 @@ internal sealed class RibbonViewModel : ReduxViewModelBase
                 if (ActivityAttribute.UpdateDirectory(DirectoryTable.UpdateDirectory(ref setupAnalysisType), state))
                 {
                     ComponentQueue.UpdateDirectory(drawingSetup, (RenderingMode)3);
-                    flag = true;
+                    renderingModeChanged = true;
                     ToolbarContext.UpdateDirectory(resultsDrawingSetup, check_LastResultsType);
                     ConcreteDrawingSettings drawConcreteSettings = PluginOptions.UpdateDirectory(resultsDrawingSetup);
                     NodeLoader.UpdateDirectory(ref drawConcreteSettings, check_LastConcreteChecktResultsType);
                     PageOptions.UpdateDirectory(ref drawConcreteSettings, check_LastResultsLevel);
                     FormScope.UpdateDirectory(resultsDrawingSetup, drawConcreteSettings);
-                    flag2 = true;
+                    resultsModeChanged = true;
                 }
             }
             else
             {
                 ComponentQueue.UpdateDirectory(drawingSetup, check_LastRenderingMode);
-                flag = true;
+                renderingModeChanged = true;
             }
         }
 
         // A drawing action is added only when a mode changed, so an unchanged view just dispatches
         // the base sequence.
-        if (flag)
+        if (renderingModeChanged)
         {
             DriveManager.UpdateDirectory(actionSequence, StoreInfo.UpdateDirectory(drawingSetup));
         }
 
-        if (flag2)
+        if (resultsModeChanged)
         {
             DriveManager.UpdateDirectory(actionSequence, RegistryDesigner.UpdateDirectory(resultsDrawingSetup));
         }
