@@ -94,16 +94,16 @@ namespace SyneLin.ConnectionBuilder.Substructure
 			IContainer<IStructureLoadCase> container = serviceInputParam.StructuralModel.ContainerStorage.GetContainer<IStructureLoadCase>();
 			int nextIdILoadOnLine = 1;
 			int nextIdIPointLoadOnLine = 1;
-			List<int> list2 = new List<int>();
+			List<int> loadCaseIds = new List<int>();
 			foreach (IStructureLoadCase loadCase in structureLoading.LoadCases)
 			{
 				loadCase.Clear();
 
-				list2.Add(loadCase.Id);
+				loadCaseIds.Add(loadCase.Id);
 			}
 			// Ids are collected first and removed afterwards, so the container is not changed
 			// while the load cases are being cleared.
-			foreach (int id in list2)
+			foreach (int id in loadCaseIds)
 			{
 				container.Remove(id);
 			}
@@ -115,9 +115,9 @@ namespace SyneLin.ConnectionBuilder.Substructure
 				IStructureLoadCase lcd;
 				// Ids of the removed load cases are reused in order, so regenerated cases keep
 				// their previous ids where enough exist.
-				if (list2.Count > i)
+				if (loadCaseIds.Count > i)
 				{
-					lcd = loadingItemFactory.CreateStructureLoadCase(list2[i]);
+					lcd = loadingItemFactory.CreateStructureLoadCase(loadCaseIds[i]);
 				}
 				else
 				{
@@ -134,46 +134,46 @@ namespace SyneLin.ConnectionBuilder.Substructure
 			foreach (IDesignMemberInSubStructure realMember2 in geometry.RealMembers)
 			{
 				IDesignMember designMember = realMember2.DesignMember;
-				List<IMember1D> list3 = new List<IMember1D>();
+				List<IMember1D> realMembers = new List<IMember1D>();
 				foreach (IModelItem member3 in designMember.Members)
 				{
 					IMember1D item = member3 as IMember1D;
-					if (!list3.Contains(item))
+					if (!realMembers.Contains(item))
 					{
-						list3.Add(item);
+						realMembers.Add(item);
 					}
 				}
-				CreateLoads(list3, serviceInputParam, resultsOnimpulses, lcdLoadcase, structureLoading, realMember2, geometry, realmember: true, null, ref nextIdILoadOnLine, ref nextIdIPointLoadOnLine);
+				CreateLoads(realMembers, serviceInputParam, resultsOnimpulses, lcdLoadcase, structureLoading, realMember2, geometry, realmember: true, null, ref nextIdILoadOnLine, ref nextIdIPointLoadOnLine);
 			}
 
 			Dictionary<int, List<IPointLoadOnLine>> relatedImpulsesLcd = new Dictionary<int, List<IPointLoadOnLine>>();
 			foreach (IDesignMemberInSubStructure theoreticalMember2 in geometry.TheoreticalMembers)
 			{
 				IDesignMember designMember2 = theoreticalMember2.DesignMember;
-				List<IMember1D> list4 = new List<IMember1D>();
+				List<IMember1D> theoreticalMembers = new List<IMember1D>();
 				foreach (IModelItem member4 in designMember2.Members)
 				{
 					IMember1D memb3 = member4 as IMember1D;
-					if (!list4.Contains(memb3))
+					if (!theoreticalMembers.Contains(memb3))
 					{
-						list4.Add(memb3);
+						theoreticalMembers.Add(memb3);
 					}
 				}
-				CreateLoads(list4, serviceInputParam, resultsOnimpulses, lcdLoadcase, structureLoading, theoreticalMember2, geometry, realmember: false, relatedImpulsesLcd, ref nextIdILoadOnLine, ref nextIdIPointLoadOnLine);
+				CreateLoads(theoreticalMembers, serviceInputParam, resultsOnimpulses, lcdLoadcase, structureLoading, theoreticalMember2, geometry, realmember: false, relatedImpulsesLcd, ref nextIdILoadOnLine, ref nextIdIPointLoadOnLine);
 			}
 			foreach (IDesignMemberInSubStructure item3 in geometry.RealMembers)
 			{
 				IDesignMember designMember3 = item3.DesignMember;
-				List<IMember1D> list5 = new List<IMember1D>();
+				List<IMember1D> relatedMembers = new List<IMember1D>();
 				foreach (IModelItem member5 in designMember3.Members)
 				{
 					IMember1D memb4 = member5 as IMember1D;
-					if (!list5.Contains(memb4))
+					if (!relatedMembers.Contains(memb4))
 					{
-						list5.Add(memb4);
+						relatedMembers.Add(memb4);
 					}
 				}
-				CreateLoadsRelated(list5, serviceInputParam, lcdLoadcase, structureLoading, item3, geometry, relatedImpulsesLcd, ref nextIdILoadOnLine, ref nextIdIPointLoadOnLine);
+				CreateLoadsRelated(relatedMembers, serviceInputParam, lcdLoadcase, structureLoading, item3, geometry, relatedImpulsesLcd, ref nextIdILoadOnLine, ref nextIdIPointLoadOnLine);
 			}
 			if (!string.IsNullOrEmpty(substructureDir))
 			{
@@ -207,7 +207,7 @@ namespace SyneLin.ConnectionBuilder.Substructure
 						{
 							continue;
 						}
-						IList<IFemElement1D> list6 = new List<IFemElement1D>();
+						IList<IFemElement1D> femElements = new List<IFemElement1D>();
 						foreach (IFemElement1D item6 in femel)
 						{
 							hashSet.Add(item6.IdBeginNode);
@@ -232,9 +232,9 @@ namespace SyneLin.ConnectionBuilder.Substructure
 							femElement1D.Length = item6.Length;
 							femElement1D.Alpha = item6.Alpha;
 							instance.FemElements1D.Add(femElement1D);
-							list6.Add(femElement1D);
+							femElements.Add(femElement1D);
 						}
-						instance.MapStructureElem1D.Add(item5.Id, list6);
+						instance.MapStructureElem1D.Add(item5.Id, femElements);
 					}
 				}
 				foreach (int item7 in hashSet)
@@ -249,53 +249,53 @@ namespace SyneLin.ConnectionBuilder.Substructure
 					}
 				}
 				instance.Commit();
-				int num2 = 0;
+				int caseIndex = 0;
 				foreach (DangerToLC item8 in lcdLoadcase)
 				{
 					// Each load case gets its own Analysis/<id>/Imp folder, and the solver file
 					// names follow instance.Directory.
-					string text2 = Path.Combine(analysisdir, item8.Scd.Id.ToString());
-					if (!Directory.Exists(text2))
+					string caseDirectory = Path.Combine(analysisdir, item8.Scd.Id.ToString());
+					if (!Directory.Exists(caseDirectory))
 					{
-						Directory.CreateDirectory(text2);
+						Directory.CreateDirectory(caseDirectory);
 					}
-					string text3 = Path.Combine(text2, "Imp");
-					if (!Directory.Exists(text3))
+					string impulsDirectory = Path.Combine(caseDirectory, "Imp");
+					if (!Directory.Exists(impulsDirectory))
 					{
-						Directory.CreateDirectory(text3);
+						Directory.CreateDirectory(impulsDirectory);
 					}
-					instance.Directory = text3;
+					instance.Directory = impulsDirectory;
 					StructuralAnalysisSimple.FillAllResFiles(null, instance);
 					BinaryWriter binaryWriter = StructuralAnalysisSimple.CreateResFileEmpy(".r04", null, instance);
 					BinaryWriter binaryWriter2 = StructuralAnalysisSimple.CreateResFileEmpy(".s04", null, instance);
 					// The .s04 header is the number of FEM elements with results, followed by a
 					// constant 1. The per-element index entries come after it.
 					long value = resImpulses.Count;
-					long num3 = 1L;
+					long headerConstant = 1L;
 					binaryWriter2.Write(value);
-					binaryWriter2.Write(num3);
-					long num4 = 0L;
+					binaryWriter2.Write(headerConstant);
+					long bytesWritten = 0L;
 					long pos = 0L;
 					foreach (KeyValuePair<int, IList<IDictionary<float, IList<ResultVectorBeam>>>> item9 in resImpulses)
 					{
 						int key = item9.Key;
-						// num2 is the position of this case in lcdLoadcase, which was built in
+						// caseIndex is the position of this case in lcdLoadcase, which was built in
 						// dangerCombiList order. It therefore selects the matching combination's
 						// results that ReadResults stored for this element.
-						IDictionary<float, IList<ResultVectorBeam>> dictionary = item9.Value[num2];
+						IDictionary<float, IList<ResultVectorBeam>> dictionary = item9.Value[caseIndex];
 						StructuralAnalysisSimple.WriteIndexElement1D(key, dictionary.Count, pos, binaryWriter2);
-						num4 = StructuralAnalysisSimple.WriteResultsElement1D(dictionary, binaryWriter);
+						bytesWritten = StructuralAnalysisSimple.WriteResultsElement1D(dictionary, binaryWriter);
 						// pos is the running byte offset into the .r04 stream. Each element's
 						// index entry in .s04 points to where its results begin. For example, if
 						// the first element writes 96 bytes, the second element's entry gets
 						// offset 96.
-						pos += num4;
+						pos += bytesWritten;
 					}
 					binaryWriter.Close();
 					binaryWriter2.Close();
 					CreateResFile99(instance, item8.Scd.Id);
 					CreateResFileErr(instance);
-					num2++;
+					caseIndex++;
 				}
 				instance.Dispose();
 			}
@@ -639,10 +639,10 @@ namespace SyneLin.ConnectionBuilder.Substructure
 					}
 				}
 				int num = designMemberInSubStructure.DesignMember.Members.Count - 1;
-				int num2 = (designMemberInSubStructure.DesignMember.Members[num] as IMember1D).Elements1D.Count - 1;
+				int lastElementIndex = (designMemberInSubStructure.DesignMember.Members[num] as IMember1D).Elements1D.Count - 1;
 				foreach (IStructurePointSupportNode support4 in geometry.Supports)
 				{
-					if (((designMemberInSubStructure.DesignMember.Members[num] as IMember1D).Elements1D[num2].LineSegment.EndPoint as IModelItem).Id == ((support4.GeoPoint as IModelItem).Id))
+					if (((designMemberInSubStructure.DesignMember.Members[num] as IMember1D).Elements1D[lastElementIndex].LineSegment.EndPoint as IModelItem).Id == ((support4.GeoPoint as IModelItem).Id))
 					{
 						list.Add(new Tuple<IMember1D, double>(designMemberInSubStructure.DesignMember.Members[num] as IMember1D, 1.0));
 						break;
@@ -654,17 +654,17 @@ namespace SyneLin.ConnectionBuilder.Substructure
 			ICrossSection crossSection = (designMemberInSubStructure.DesignMember.Members.FirstOrDefault() as IMember1D).Elements1D.FirstOrDefault().CrossSectionBegin;
 			double wel = crossSection.CssCharact.Wel1;
 			double wel2 = crossSection.CssCharact.Wel2;
-			double num3 = 0.0;
+			double strength = 0.0;
 			if (crossSection.Components.Items.FirstOrDefault().Material is IMatSteel)
 			{
-				num3 = ((crossSection.Components.Items.FirstOrDefault().Material as IMatSteel)?.fy).GetValueOrDefault();
+				strength = ((crossSection.Components.Items.FirstOrDefault().Material as IMatSteel)?.fy).GetValueOrDefault();
 			}
 			if (crossSection.Components.Items.FirstOrDefault().Material is IMatConcrete)
 			{
-				num3 = ((crossSection.Components.Items.FirstOrDefault().Material as IMatConcrete)?.Fc).GetValueOrDefault();
+				strength = ((crossSection.Components.Items.FirstOrDefault().Material as IMatConcrete)?.Fc).GetValueOrDefault();
 			}
-			double num4 = num3 * wel;
-			double sigYW = num3 * wel2;
+			double sigYWel = strength * wel;
+			double sigYW = strength * wel2;
 			double length = desMem.Length;
 			// L²/8 is the midspan moment factor of a uniform load on a simple span. For example,
 			// L=4 gives 2, so a difference in intensity of 3 corresponds to a moment of 6.
@@ -680,32 +680,32 @@ namespace SyneLin.ConnectionBuilder.Substructure
 				{
 					foreach (IConnectionPoint connectedPoint in designMemberInSubStructure.SortedConnections)
 					{
-						double num5 = 0.0;
+						double distance = 0.0;
 						foreach (IMember1D m in designMemberInSubStructure.DesignMember.Members)
 						{
 							double length2 = m.Geometry.GetLength();
 							IPoint3D iPoint3D = m.Geometry.GetLCSMatrix(0.0).TransformToLCS(connectedPoint.Node);
 							if (0.0 <= iPoint3D.X && iPoint3D.X <= length2)
 							{
-								double item = iPoint3D.X + num5;
+								double item = iPoint3D.X + distance;
 								if (!dp.Contains(item))
 								{
 									dp.Add(item);
 								}
 							}
-							num5 += length2;
+							distance += length2;
 						}
 					}
 				}
 				else
 				{
-					double num5 = 0.0;
+					double distance = 0.0;
 					foreach (IMember1D item2 in designMemberInSubStructure.DesignMember.Members)
 					{
-						num5 += item2.Geometry.GetLength();
+						distance += item2.Geometry.GetLength();
 					}
 					dp.Add(0.0);
-					dp.Add(num5);
+					dp.Add(distance);
 					// Theoretical members span their whole length as a single interval with no
 					// trimming.
 					dl2 = 0.0;
@@ -754,9 +754,9 @@ namespace SyneLin.ConnectionBuilder.Substructure
 							GeometryPolyLine = designMemberInSubStructure.LoadingGeometry
 						};
 						ILoadOnLine iLoadOnLine = loadOnLine4;
-						int num6 = nextIdILoadOnLine;
-						nextIdILoadOnLine = num6 + 1;
-						iLoadOnLine.Id = num6;
+						int newId = nextIdILoadOnLine;
+						nextIdILoadOnLine = newId + 1;
+						iLoadOnLine.Id = newId;
 						IMember1D member = memsStructure.Find((IMember1D c) => c.Geometry == imp.GeometryPolyLine);
 						loadOnLine4.RelativeBeginPosition = desMem.GetRelativePosition(member, imp.RelativeBeginPosition, true);
 						loadOnLine4.RelativeEndPosition = desMem.GetRelativePosition(member, imp.RelativeEndPosition, true);
@@ -779,13 +779,13 @@ namespace SyneLin.ConnectionBuilder.Substructure
 						ILoadOnLine iLoadOnLine3 = lcd.LoadsOnLine[k];
 						if (iLoadOnLine2.Type == LoadType.PartialLoad && iLoadOnLine3.GeometryPolyLine == iLoadOnLine2.GeometryPolyLine)
 						{
-							double num7 = therVal * (iLoadOnLine2.Bimp.Y - iLoadOnLine3.Eimp.Y);
-							double num8 = therVal * (iLoadOnLine2.Bimp.Z - iLoadOnLine3.Eimp.Z);
+							double diffY = therVal * (iLoadOnLine2.Bimp.Y - iLoadOnLine3.Eimp.Y);
+							double diffZ = therVal * (iLoadOnLine2.Bimp.Z - iLoadOnLine3.Eimp.Z);
 							// Two consecutive partial loads on the same geometry are merged when
 							// three conditions hold: they meet within 10, and the moment from
 							// their intensity difference is below 1% of the elastic capacity
 							// fy*Wel (or Fc*Wel for concrete) about each axis.
-							if (GALVENO.Extension.IsEqual(iLoadOnLine3.Bimp.X, iLoadOnLine2.Eimp.X, 10.0) && Math.Abs(num7 / num4) < 0.01 && Math.Abs(num8 / sigYW) < 0.01)
+							if (GALVENO.Extension.IsEqual(iLoadOnLine3.Bimp.X, iLoadOnLine2.Eimp.X, 10.0) && Math.Abs(diffY / sigYWel) < 0.01 && Math.Abs(diffZ / sigYW) < 0.01)
 							{
 								iLoadOnLine2.RelativeEndPosition = iLoadOnLine3.RelativeEndPosition;
 								lcd.LoadsOnLine.RemoveAt(k);
@@ -835,9 +835,9 @@ namespace SyneLin.ConnectionBuilder.Substructure
 							PointLoadOnLine pointLoadOnLine4 = new PointLoadOnLine();
 							pointLoadOnLine4.CopyFrom(imp2);
 							IPointLoadOnLine iPointLoadOnLine = pointLoadOnLine4;
-							int num6 = nextIdIPointLoadOnLine;
-							nextIdIPointLoadOnLine = num6 + 1;
-							iPointLoadOnLine.Id = num6;
+							int newId = nextIdIPointLoadOnLine;
+							nextIdIPointLoadOnLine = newId + 1;
+							iPointLoadOnLine.Id = newId;
 							pointLoadOnLine4.GeometryPolyLine = designMemberInSubStructure.LoadingGeometry;
 							pointLoadOnLine4.RelativePosition = desMem.GetRelativePosition(mem2, imp2.RelativePosition, true);
 							// Remapped positions before the start are clamped to 0.
@@ -855,10 +855,10 @@ namespace SyneLin.ConnectionBuilder.Substructure
 						{
 							memsStructure.Find((IMember1D c) => c.Geometry == imp3.GeometryPolyLine);
 							double length3 = imp3.GeometryPolyLine.GetLength();
-							// num9 is dl2 as a fraction of the member length. A point load is
+							// relativeLength is dl2 as a fraction of the member length. A point load is
 							// smeared over that band, so on a 5 long member the band is 0.02 wide,
 							// centred on the load.
-							double num9 = dl2 / length3;
+							double relativeLength = dl2 / length3;
 							if (imp3.RelativePosition < 0.0001)
 							{
 								if (IsSupport(imp3.GeometryPolyLine.Segments.First().StartPoint, geometry.Supports))
@@ -873,16 +873,16 @@ namespace SyneLin.ConnectionBuilder.Substructure
 									lcd.PointLoadsOnLine.Add(imp3);
 								}
 							}
-							else if (num9 <= imp3.RelativePosition && imp3.RelativePosition <= 1.0 - num9)
+							else if (relativeLength <= imp3.RelativePosition && imp3.RelativePosition <= 1.0 - relativeLength)
 							{
 								LoadOnLine loadOnLine6 = GetLoadOnLineImpuls(imp3, dl2);
-								loadOnLine6.RelativeBeginPosition = imp3.RelativePosition - num9 * 0.5;
-								loadOnLine6.RelativeEndPosition = imp3.RelativePosition + num9 * 0.5;
+								loadOnLine6.RelativeBeginPosition = imp3.RelativePosition - relativeLength * 0.5;
+								loadOnLine6.RelativeEndPosition = imp3.RelativePosition + relativeLength * 0.5;
 								loadOnLine6.GeometryPolyLine = imp3.GeometryPolyLine;
 								ILoadOnLine iLoadOnLine = loadOnLine6;
-								int num6 = nextIdILoadOnLine;
-								nextIdILoadOnLine = num6 + 1;
-								iLoadOnLine.Id = num6;
+								int newId = nextIdILoadOnLine;
+								nextIdILoadOnLine = newId + 1;
+								iLoadOnLine.Id = newId;
 								loadOnLine6.Modify();
 								lcd.LoadsOnLine.Add(loadOnLine6);
 							}
@@ -906,7 +906,7 @@ namespace SyneLin.ConnectionBuilder.Substructure
 		}
 		private static void CreateLoadsRelated(List<IMember1D> memsStructure, IServiceInputParam serviceInputParam, List<DangerToLC> subStructureLoadcase, ISubStructureLoading structureLoading, IDesignMemberInSubStructure designMemberInSubStructure, ISubStructureGeometry geometry, Dictionary<int, List<IPointLoadOnLine>> relatedImpulsesLcd, ref int nextIdILoadOnLine, ref int nextIdIPointLoadOnLine)
 		{
-			double num = 0.1;
+			double loadLength = 0.1;
 			List<double> list = new List<double>();
 			foreach (IConnectionPoint sortedConnection in designMemberInSubStructure.SortedConnections)
 			{
@@ -945,10 +945,10 @@ namespace SyneLin.ConnectionBuilder.Substructure
 							item.Fy = vector2.DirectionY;
 							item.Fz = vector2.DirectionZ;
 							double length2 = member2.Geometry.GetLength();
-							double num2 = num / length2;
-							LoadOnLine loadOnLine = GetLoadOnLineImpuls(item, num);
-							loadOnLine.RelativeBeginPosition = position - num2 * 0.5;
-							loadOnLine.RelativeEndPosition = position + num2 * 0.5;
+							double relativeLength = loadLength / length2;
+							LoadOnLine loadOnLine = GetLoadOnLineImpuls(item, loadLength);
+							loadOnLine.RelativeBeginPosition = position - relativeLength * 0.5;
+							loadOnLine.RelativeEndPosition = position + relativeLength * 0.5;
 							loadOnLine.GeometryPolyLine = member2.Geometry;
 							loadOnLine.Id = nextIdILoadOnLine++;
 							loadOnLine.Modify();
@@ -1129,7 +1129,7 @@ namespace SyneLin.ConnectionBuilder.Substructure
 						resImpulses.Add(section.FemElemId, value);
 					}
 					// Each element's list of position dictionaries is indexed by combination, in
-					// dangerCombiList order. The writer loop later reads item9.Value[num2] with
+					// dangerCombiList order. The writer loop later reads item9.Value[caseIndex] with
 					// that same index, so both lists must stay in step.
 					for (int j = 0; j < dangerCombiList.Count; j++)
 					{
@@ -1231,12 +1231,12 @@ namespace SyneLin.ConnectionBuilder.Substructure
 				// coefficients refer to that index.
 				loadCaseMap.Add(item.Id, new Tuple<int, ILoadCase>(num++, item));
 			}
-			int num2 = 0;
+			int combiId = 0;
 			if (dangerCombiList.Any())
 			{
 				// New entries take ids above the current maximum so they do not collide with the
 				// dangerous combinations.
-				num2 = dangerCombiList.Max((CombiDescription c) => c.Id);
+				combiId = dangerCombiList.Max((CombiDescription c) => c.Id);
 			}
 			if (resultClass == null)
 			{
@@ -1253,9 +1253,9 @@ namespace SyneLin.ConnectionBuilder.Substructure
 						CombinationInput = (item2.LoadItem as IModelItem),
 						Description = (item2.LoadItem as ICombiInput).Description
 					};
-					num2++;
-					combiDescription.Id = num2;
-					AddCombiInputToDangerCombiList(ref combiDescription, loadCaseMap, ref num2, item2.LoadItem as ICombiInput);
+					combiId++;
+					combiDescription.Id = combiId;
+					AddCombiInputToDangerCombiList(ref combiDescription, loadCaseMap, ref combiId, item2.LoadItem as ICombiInput);
 					dangerCombiList.Add(combiDescription);
 				}
 				if (item2.LoadItem is ILoadCase && dangerCombiList.FirstOrDefault((CombiDescription c) => c.CombinationInput.Id == (item2.LoadItem as IModelItem).Id) == null)
@@ -1265,8 +1265,8 @@ namespace SyneLin.ConnectionBuilder.Substructure
 						CombinationInput = (item2.LoadItem as IModelItem),
 						Description = (item2.LoadItem as ILoadCase).Description
 					};
-					num2++;
-					combiDescription2.Id = num2;
+					combiId++;
+					combiDescription2.Id = combiId;
 					if (loadCaseMap.TryGetValue((item2.LoadItem as ILoadCase).Id, out var value))
 					{
 						combiDescription2.CombiRule.Add(new CombiCoefficient(1f, value.Item1, value.Item2));
