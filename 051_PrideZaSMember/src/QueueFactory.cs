@@ -72,26 +72,26 @@ namespace PrideZa.SMember
                             IResultsProperty rp = CommandDictionaryXmlFileInvoker.UpdateDirectory("", "", 0, FunctionLoaderXmlFileInvoker.UpdateDirectory(), -1f, GraphDirection.y);
                             if (LineManagerXmlFileInvoker.UpdateDirectory(ImageEventArgsXmlFileInvoker.UpdateDirectory(source)))
                             {
-                                string text3 = StubQueueXmlFileInvoker.UpdateDirectory(ImageEventArgsXmlFileInvoker.UpdateDirectory(source)).ToString();
+                                string forceName = StubQueueXmlFileInvoker.UpdateDirectory(ImageEventArgsXmlFileInvoker.UpdateDirectory(source)).ToString();
                                 // Each force choice sets the plotting direction and a sign of 1 or
                                 // -1; Ntd and Vz plot along z, the others along y.
                                 switch (StubQueueXmlFileInvoker.UpdateDirectory(ImageEventArgsXmlFileInvoker.UpdateDirectory(source)))
                                 {
                                     case InternalForces1D.N:
                                     case InternalForces1D.Ntc:
-                                        rp = CommandDictionaryXmlFileInvoker.UpdateDirectory(text3, text3, 0, FunctionLoaderXmlFileInvoker.UpdateDirectory(), -1f, GraphDirection.y);
+                                        rp = CommandDictionaryXmlFileInvoker.UpdateDirectory(forceName, forceName, 0, FunctionLoaderXmlFileInvoker.UpdateDirectory(), -1f, GraphDirection.y);
                                         break;
                                     case InternalForces1D.Ntd:
-                                        rp = CommandDictionaryXmlFileInvoker.UpdateDirectory(text3, text3, 0, FunctionLoaderXmlFileInvoker.UpdateDirectory(), -1f, GraphDirection.z);
+                                        rp = CommandDictionaryXmlFileInvoker.UpdateDirectory(forceName, forceName, 0, FunctionLoaderXmlFileInvoker.UpdateDirectory(), -1f, GraphDirection.z);
                                         break;
                                     case InternalForces1D.T:
-                                        rp = CommandDictionaryXmlFileInvoker.UpdateDirectory(text3, text3, 0, ViewTableXmlFileInvoker.UpdateDirectory(), 1f, GraphDirection.y);
+                                        rp = CommandDictionaryXmlFileInvoker.UpdateDirectory(forceName, forceName, 0, ViewTableXmlFileInvoker.UpdateDirectory(), 1f, GraphDirection.y);
                                         break;
                                     case InternalForces1D.My:
-                                        rp = CommandDictionaryXmlFileInvoker.UpdateDirectory(text3, text3, 0, ViewTableXmlFileInvoker.UpdateDirectory(), 1f, GraphDirection.y);
+                                        rp = CommandDictionaryXmlFileInvoker.UpdateDirectory(forceName, forceName, 0, ViewTableXmlFileInvoker.UpdateDirectory(), 1f, GraphDirection.y);
                                         break;
                                     case InternalForces1D.Vz:
-                                        rp = CommandDictionaryXmlFileInvoker.UpdateDirectory(text3, text3, 0, ViewTableXmlFileInvoker.UpdateDirectory(), -1f, GraphDirection.z);
+                                        rp = CommandDictionaryXmlFileInvoker.UpdateDirectory(forceName, forceName, 0, ViewTableXmlFileInvoker.UpdateDirectory(), -1f, GraphDirection.z);
                                         break;
                                 }
                             }
@@ -131,23 +131,23 @@ namespace PrideZa.SMember
                                                 while (ConditionStream.UpdateDirectory(enumerator3))
                                                 {
                                                     IElement1D element2 = BookmarkFactory.UpdateDirectory(enumerator3);
-                                                    double num2 = 0.0;
-                                                    // num2 and num3 receive the relative positions of
+                                                    double startRel = 0.0;
+                                                    // startRel and endRel receive the relative positions of
                                                     // the element's start and end points on the member
                                                     // polyline, within a tolerance of 0.0001.
-                                                    bool flag = ComponentService.UpdateDirectory(NetworkList.UpdateDirectory(element), XmlFileLoader.UpdateDirectory(PaneStream.UpdateDirectory(element2)), ref num2, 0.0001);
-                                                    double num3 = 0.0;
-                                                    bool flag2 = ComponentService.UpdateDirectory(NetworkList.UpdateDirectory(element), LineService.UpdateDirectory(PaneStream.UpdateDirectory(element2)), ref num3, 0.0001);
-                                                    // num4 is the running absolute position along the
+                                                    bool startFound = ComponentService.UpdateDirectory(NetworkList.UpdateDirectory(element), XmlFileLoader.UpdateDirectory(PaneStream.UpdateDirectory(element2)), ref startRel, 0.0001);
+                                                    double endRel = 0.0;
+                                                    bool endFound = ComponentService.UpdateDirectory(NetworkList.UpdateDirectory(element), LineService.UpdateDirectory(PaneStream.UpdateDirectory(element2)), ref endRel, 0.0001);
+                                                    // drawPosition is the running absolute position along the
                                                     // member at which the next diagram point goes; it
                                                     // starts at the element's start.
-                                                    double num4 = num2 * num;
-                                                    double num5 = TreeNodeFactory.UpdateDirectory(PaneStream.UpdateDirectory(element2));
+                                                    double drawPosition = startRel * num;
+                                                    double elementLength = TreeNodeFactory.UpdateDirectory(PaneStream.UpdateDirectory(element2));
                                                     // The finite elements generated for this element are
                                                     // looked up by the element's id.
                                                     IList<IFemElement1D> list = ConfigSerializerXmlFileInvoker.UpdateDirectory(MenuSetXmlFileInvoker.UpdateDirectory(analysisModel), ResourceLoader.UpdateDirectory(element2));
-                                                    bool flag3 = true;
-                                                    double num6 = 1.0;
+                                                    bool isFirstFem = true;
+                                                    double spanScale = 1.0;
                                                     IEnumerator<IFemElement1D> enumerator4 = ControlHelperXmlFileInvoker.UpdateDirectory(list);
                                                     try
                                                     {
@@ -155,9 +155,9 @@ namespace PrideZa.SMember
                                                         {
                                                             IFemElement1D femElement1D = DomainTypeXmlFileInvoker.UpdateDirectory(enumerator4);
                                                             // Only the first finite element of each element
-                                                            // needs the trimming below; flag3 is cleared
+                                                            // needs the trimming below; isFirstFem is cleared
                                                             // afterwards.
-                                                            if (flag3)
+                                                            if (isFirstFem)
                                                             {
                                                                 IPoint3D point3D = PageContextXmlFileInvoker.UpdateDirectory(ViewXmlFileInvoker.UpdateDirectory(analysisModel), ResourceTableXmlFileInvoker.UpdateDirectory(femElement1D));
                                                                 IPoint3D point3D2 = PageContextXmlFileInvoker.UpdateDirectory(ViewXmlFileInvoker.UpdateDirectory(analysisModel), PathSetXmlFileInvoker.UpdateDirectory(femElement1D));
@@ -171,66 +171,66 @@ namespace PrideZa.SMember
                                                                 Tuple<IPolyLine3D, IPolyLine3D> polyLine3D2 = DatabaseTreeXmlFileInvoker.UpdateDirectory(polyLine3D, plane);
                                                                 ViewInvokerXmlFileInvoker.UpdateDirectory(plane, OptionsStack.UpdateDirectory(point3D2));
                                                                 Tuple<IPolyLine3D, IPolyLine3D> polyLine3D3 = DatabaseTreeXmlFileInvoker.UpdateDirectory(polyLine3D, plane);
-                                                                // num2 and num7 are reset to 0 and 1 so a missing
+                                                                // startRel and cutEnd are reset to 0 and 1 so a missing
                                                                 // cut keeps the full element range.
-                                                                num2 = 0.0;
-                                                                double num7 = 1.0;
+                                                                startRel = 0.0;
+                                                                double cutEnd = 1.0;
                                                                 if (polyLine3D2 != null)
                                                                 {
                                                                         IPoint3D point3D3 = LineService.UpdateDirectory(Enumerable.Last<ISegment3D>(DatabaseProvider.UpdateDirectory(IconDictionaryXmlFileInvoker.UpdateDirectory(polyLine3D2))));
-                                                                        TreeNodeType.UpdateDirectory(PaneStream.UpdateDirectory(element2), point3D3, ref num2, 0.0001, 0.0001, false);
+                                                                        TreeNodeType.UpdateDirectory(PaneStream.UpdateDirectory(element2), point3D3, ref startRel, 0.0001, 0.0001, false);
                                                                 }
                                                                 if (polyLine3D3 != null)
                                                                 {
                                                                         IPoint3D point3D4 = LineService.UpdateDirectory(Enumerable.Last<ISegment3D>(DatabaseProvider.UpdateDirectory(IconDictionaryXmlFileInvoker.UpdateDirectory(polyLine3D3))));
-                                                                        TreeNodeType.UpdateDirectory(PaneStream.UpdateDirectory(element2), point3D4, ref num7, 0.0001, 0.0001, false);
+                                                                        TreeNodeType.UpdateDirectory(PaneStream.UpdateDirectory(element2), point3D4, ref cutEnd, 0.0001, 0.0001, false);
                                                                 }
-                                                                // num6 scales the FE element length; e.g. cuts at
+                                                                // spanScale scales the FE element length; e.g. cuts at
                                                                 // 0.1 and 0.6 give a span of 0.5.
-                                                                num6 = AssistantEventArgsXmlFileInvoker.UpdateDirectory(num7 - num2);
-                                                                double num8 = num2 * num5;
+                                                                spanScale = AssistantEventArgsXmlFileInvoker.UpdateDirectory(cutEnd - startRel);
+                                                                double gapLength = startRel * elementLength;
                                                                 // When the FE mesh starts after the element's start,
                                                                 // a zero-valued stretch fills the gap; the 0.0001
                                                                 // offset keeps its first position just past the
                                                                 // previous point.
-                                                                if (num8 > 0.0)
+                                                                if (gapLength > 0.0)
                                                                 {
-                                                                    LineSiteXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D2, num4 + 0.0001);
-                                                                    LineSiteXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D2, num8 + num4);
+                                                                    LineSiteXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D2, drawPosition + 0.0001);
+                                                                    LineSiteXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D2, gapLength + drawPosition);
                                                                     CommandEventArgsXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D2, 0, new double[1]);
                                                                     CommandEventArgsXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D2, 0, new double[1]);
                                                                 }
-                                                                num4 += num2 * num5;
-                                                                flag3 = false;
+                                                                drawPosition += startRel * elementLength;
+                                                                isFirstFem = false;
                                                             }
-                                                            // num9 is the FE element's length scaled by num6,
+                                                            // femLength is the FE element's length scaled by spanScale,
                                                             // used to map each result station onto the member.
-                                                            double num9 = IconInfoXmlFileInvoker.UpdateDirectory(femElement1D) * num6;
+                                                            double femLength = IconInfoXmlFileInvoker.UpdateDirectory(femElement1D) * spanScale;
                                                             DriveInfoXmlFileInvoker.UpdateDirectory(solverResult, femElement1D, 0, ref places);
                                                             // The first station is written separately before the
                                                             // loop, and the loop then walks all stations again
                                                             // from the start.
                                                             Tuple<float, float[]> firstPlace = AssemblyTokenXmlFileInvoker.UpdateDirectory(places, 0);
                                                             // Each station's position is its relative place
-                                                            // times num9, shifted by num4; e.g. place 0.5, num9
-                                                            // 2.0, num4 3.0 gives 4.0.
-                                                            LineSiteXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D2, PartitionDictionaryXmlFileInvoker.UpdateDirectory(firstPlace) * num9 + num4);
-                                                            double num10 = GetForceValue(firstPlace, StubQueueXmlFileInvoker.UpdateDirectory(ImageEventArgsXmlFileInvoker.UpdateDirectory(source)));
-                                                            CommandEventArgsXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D2, 0, new double[] { num10 });
+                                                            // times femLength, shifted by drawPosition; e.g. place 0.5, femLength
+                                                            // 2.0, drawPosition 3.0 gives 4.0.
+                                                            LineSiteXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D2, PartitionDictionaryXmlFileInvoker.UpdateDirectory(firstPlace) * femLength + drawPosition);
+                                                            double firstValue = GetForceValue(firstPlace, StubQueueXmlFileInvoker.UpdateDirectory(ImageEventArgsXmlFileInvoker.UpdateDirectory(source)));
+                                                            CommandEventArgsXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D2, 0, new double[] { firstValue });
                                                             // Each plotted value is also passed to the setup
                                                             // together with its current value from
                                                             // ConfigOptionsXmlFileInvoker.
-                                                            ActivityConverterXmlFileInvoker.UpdateDirectory(EmulatorAttributeXmlFileInvoker.UpdateDirectory(domainTree.setup), OutlineOptionsXmlFileInvoker.UpdateDirectory(MenuHelper.UpdateDirectory(num10), ConfigOptionsXmlFileInvoker.UpdateDirectory(EmulatorAttributeXmlFileInvoker.UpdateDirectory(domainTree.setup))));
+                                                            ActivityConverterXmlFileInvoker.UpdateDirectory(EmulatorAttributeXmlFileInvoker.UpdateDirectory(domainTree.setup), OutlineOptionsXmlFileInvoker.UpdateDirectory(MenuHelper.UpdateDirectory(firstValue), ConfigOptionsXmlFileInvoker.UpdateDirectory(EmulatorAttributeXmlFileInvoker.UpdateDirectory(domainTree.setup))));
                                                             IEnumerator<Tuple<float, float[]>> enumerator5 = PaneLayoutXmlFileInvoker.UpdateDirectory(places);
                                                             try
                                                             {
                                                                 while (ConditionStream.UpdateDirectory(enumerator5))
                                                                 {
                                                                     Tuple<float, float[]> place = PartitionTokenXmlFileInvoker.UpdateDirectory(enumerator5);
-                                                                    LineSiteXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D2, PartitionDictionaryXmlFileInvoker.UpdateDirectory(place) * num9 + num4);
-                                                                    double num11 = GetForceValue(place, StubQueueXmlFileInvoker.UpdateDirectory(ImageEventArgsXmlFileInvoker.UpdateDirectory(source)));
-                                                                    CommandEventArgsXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D2, 0, new double[] { num11 });
-                                                                    ActivityConverterXmlFileInvoker.UpdateDirectory(EmulatorAttributeXmlFileInvoker.UpdateDirectory(domainTree.setup), OutlineOptionsXmlFileInvoker.UpdateDirectory(MenuHelper.UpdateDirectory(num11), ConfigOptionsXmlFileInvoker.UpdateDirectory(EmulatorAttributeXmlFileInvoker.UpdateDirectory(domainTree.setup))));
+                                                                    LineSiteXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D2, PartitionDictionaryXmlFileInvoker.UpdateDirectory(place) * femLength + drawPosition);
+                                                                    double placeValue = GetForceValue(place, StubQueueXmlFileInvoker.UpdateDirectory(ImageEventArgsXmlFileInvoker.UpdateDirectory(source)));
+                                                                    CommandEventArgsXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D2, 0, new double[] { placeValue });
+                                                                    ActivityConverterXmlFileInvoker.UpdateDirectory(EmulatorAttributeXmlFileInvoker.UpdateDirectory(domainTree.setup), OutlineOptionsXmlFileInvoker.UpdateDirectory(MenuHelper.UpdateDirectory(placeValue), ConfigOptionsXmlFileInvoker.UpdateDirectory(EmulatorAttributeXmlFileInvoker.UpdateDirectory(domainTree.setup))));
                                                                 }
                                                             }
                                                             finally
@@ -242,7 +242,7 @@ namespace PrideZa.SMember
                                                             }
                                                             // The next FE element continues from where this one
                                                             // ended.
-                                                            num4 += num9;
+                                                            drawPosition += femLength;
                                                         }
                                                     }
                                                     finally
@@ -252,15 +252,15 @@ namespace PrideZa.SMember
                                                             PageAttribute.UpdateDirectory(enumerator4);
                                                         }
                                                     }
-                                                    double num12 = num4;
-                                                    double num13 = num3 * num;
+                                                    double reachedPosition = drawPosition;
+                                                    double endPosition = endRel * num;
                                                     // If the FE elements stop short of the element's
                                                     // end, a zero-valued stretch is added up to the end
-                                                    // position num13.
-                                                    if (num12 < num13)
+                                                    // position endPosition.
+                                                    if (reachedPosition < endPosition)
                                                     {
-                                                        LineSiteXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D2, num12 + 0.0001);
-                                                        LineSiteXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D2, num13);
+                                                        LineSiteXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D2, reachedPosition + 0.0001);
+                                                        LineSiteXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D2, endPosition);
                                                         CommandEventArgsXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D2, 0, new double[1]);
                                                         CommandEventArgsXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D2, 0, new double[1]);
                                                     }
