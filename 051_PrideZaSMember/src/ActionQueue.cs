@@ -49,8 +49,8 @@ namespace PrideZa.SMember
                         {
                             // The item is taken out of the target and the cache together, so the
                             // two stay in step.
-                            bool flag1 = DomainTreeDirectorySerializer.UpdateDirectory(target, modelItem);
-                            bool flag2 = StreamCollectionDirectorySerializer.UpdateDirectory(cache, modelItem);
+                            bool removedFromTarget = DomainTreeDirectorySerializer.UpdateDirectory(target, modelItem);
+                            bool removedFromCache = StreamCollectionDirectorySerializer.UpdateDirectory(cache, modelItem);
                         }
                     }
                 }
@@ -67,7 +67,7 @@ namespace PrideZa.SMember
             {
                 // Without a member, everything cached is removed from the target, and then the
                 // cache is emptied.
-                bool flag3 = PageServiceXmlFileInvoker.UpdateDirectory(target, cache);
+                bool removedAll = PageServiceXmlFileInvoker.UpdateDirectory(target, cache);
                 DriveTokenXmlFileInvoker.UpdateDirectory(cache);
             }
             ConcreteDrawingSettings drawingSettings = PluginOptions.UpdateDirectory(ImageEventArgsXmlFileInvoker.UpdateDirectory(source));
@@ -79,23 +79,23 @@ namespace PrideZa.SMember
             {
                 return;
             }
-            bool flag4 = ActivatorSerializerXmlFileInvoker.UpdateDirectory(VectorProviderXmlFileInvoker.UpdateDirectory(setup));
+            bool drawDeformed = ActivatorSerializerXmlFileInvoker.UpdateDirectory(VectorProviderXmlFileInvoker.UpdateDirectory(setup));
             FrameNLAAnalysisResults frameNLAAnalysisResult = null;
             string str = null;
             if (VectorOptions.UpdateDirectory(idea) != null)
             {
                 frameNLAAnalysisResult = PluginDictionary.ExitAddin(ActivatorEventArgs.UpdateDirectory(TreeNodeSiteXmlFileInvoker.UpdateDirectory(source)));
-                bool flag5 = AddinFactoryXmlFileInvoker.UpdateDirectory(DirectoryListXmlFileInvoker.UpdateDirectory(ActionStream.UpdateDirectory(TreeNodeSiteXmlFileInvoker.UpdateDirectory(source))), AspectStreamXmlFileInvoker.UpdateDirectory(ImageEventArgsXmlFileInvoker.UpdateDirectory(source)), ref str);
+                bool resultsFound = AddinFactoryXmlFileInvoker.UpdateDirectory(DirectoryListXmlFileInvoker.UpdateDirectory(ActionStream.UpdateDirectory(TreeNodeSiteXmlFileInvoker.UpdateDirectory(source))), AspectStreamXmlFileInvoker.UpdateDirectory(ImageEventArgsXmlFileInvoker.UpdateDirectory(source)), ref str);
                 SetupAnalysisType analysisType = SolutionFactory.UpdateDirectory(ImageEventArgsXmlFileInvoker.UpdateDirectory(source));
                 // For analysis type 10 the results and the string from the first lookup are
                 // replaced by those from a second source.
                 if (DirectoryTable.UpdateDirectory(ref analysisType) == (SolverAnalysisType)10)
                 {
                     frameNLAAnalysisResult = DirectoryOptions.ExitAddin(ActivatorEventArgs.UpdateDirectory(TreeNodeSiteXmlFileInvoker.UpdateDirectory(source)));
-                    bool flag6 = AddinFactoryXmlFileInvoker.UpdateDirectory(ToolboxHelperXmlFileInvoker.UpdateDirectory(ActionStream.UpdateDirectory(TreeNodeSiteXmlFileInvoker.UpdateDirectory(source))), AspectStreamXmlFileInvoker.UpdateDirectory(ImageEventArgsXmlFileInvoker.UpdateDirectory(source)), ref str);
+                    bool secondResultsFound = AddinFactoryXmlFileInvoker.UpdateDirectory(ToolboxHelperXmlFileInvoker.UpdateDirectory(ActionStream.UpdateDirectory(TreeNodeSiteXmlFileInvoker.UpdateDirectory(source))), AspectStreamXmlFileInvoker.UpdateDirectory(ImageEventArgsXmlFileInvoker.UpdateDirectory(source)), ref str);
                 }
                 IAnalysisModel analysisModel = null;
-                if (flag4)
+                if (drawDeformed)
                 {
                     analysisModel = ComponentInvokerXmlFileInvoker.UpdateDirectory(ActionStream.UpdateDirectory(TreeNodeSiteXmlFileInvoker.UpdateDirectory(source)));
                     // Without an analysis model, deformation is turned off after logging, and bars
@@ -103,7 +103,7 @@ namespace PrideZa.SMember
                     if (analysisModel == null)
                     {
                         DatabaseStream.UpdateDirectory(ActionQueue.rootCategory, Page.UpdateDirectory(49402), null);
-                        flag4 = false;
+                        drawDeformed = false;
                     }
                     else
                     {
@@ -111,7 +111,7 @@ namespace PrideZa.SMember
                     }
                 }
                 SolverK2Files k2File = null;
-                if (flag4)
+                if (drawDeformed)
                 {
                     k2File = PluginXmlFileInvoker.UpdateDirectory();
                     XmlFileLayoutXmlFileInvoker.UpdateDirectory(k2File, analysisModel);
@@ -149,7 +149,7 @@ namespace PrideZa.SMember
                     IMemberInSubstructureModel memberInSubstructureModel = Enumerable.FirstOrDefault<IMemberInSubstructureModel>(ComponentStream.UpdateDirectory(VectorOptions.UpdateDirectory(idea)), member => ResourceLoader.UpdateDirectory(ControlStream.UpdateDirectory(TemplateService.UpdateDirectory(member))) == ResourceLoader.UpdateDirectory(EmulatorEventArgsDirectorySerializer.UpdateDirectory(reinfMem)));
                     IConnectedBeam memberBeam = Enumerable.FirstOrDefault<IConnectedBeam>(XmlFileResolver.UpdateDirectory(SelectionResolver.UpdateDirectory(memberInSubstructureModel)));
                     IDictionary<int, Tuple<IPoint3D, DeformationVector>> tupleDictionary = null;
-                    if (flag4)
+                    if (drawDeformed)
                     {
                         tupleDictionary = this.GetNodeDeformations(ControlStream.UpdateDirectory(TemplateService.UpdateDirectory(memberInSubstructureModel)), frameNLAAnalysisResult, analysisModel, k2File, dictDictionary);
                     }
@@ -163,7 +163,7 @@ namespace PrideZa.SMember
                             if (rebarStirrup != null)
                             {
                                 IRebar rebar = ConditionOptionsDirectorySerializer.UpdateDirectory(ref keyValuePair);
-                                if (flag4)
+                                if (drawDeformed)
                                 {
                                     rebar = this.DeformStirrup(rebarStirrup, tupleDictionary, SolutionTreeXmlFileInvoker.UpdateDirectory(VectorProviderXmlFileInvoker.UpdateDirectory(setup)));
                                 }
@@ -180,7 +180,7 @@ namespace PrideZa.SMember
                                     {
                                         IRebarSingle rebarSingle = WindowCollectionDirectorySerializer.UpdateDirectory(orderedEnumerator2);
                                         IList<Tuple<IList<BarPosition>, int, IMatrix44>> tuples = null;
-                                        if (flag4)
+                                        if (drawDeformed)
                                         {
                                             DirectoryFactoryDirectorySerializer.UpdateDirectory(dictDictionary, ProjectStreamXmlFileInvoker.UpdateDirectory(rebarSingle), ref tuples);
                                         }
@@ -239,7 +239,7 @@ namespace PrideZa.SMember
                         // dictDictionary is filled as a side effect of GetNodeDeformations and is
                         // shared by every member in this loop, so bar ids must not clash across
                         // members.
-                        if (flag4)
+                        if (drawDeformed)
                         {
                             tupleDictionary1 = this.GetNodeDeformations(ControlStream.UpdateDirectory(TemplateService.UpdateDirectory(memberInSubstructureModel1)), frameNLAAnalysisResult, analysisModel, k2File, dictDictionary);
                         }
@@ -253,7 +253,7 @@ namespace PrideZa.SMember
                                 if (rebarStirrup1 != null)
                                 {
                                     IRebar rebar1 = ConditionOptionsDirectorySerializer.UpdateDirectory(ref keyValuePair1);
-                                    if (flag4)
+                                    if (drawDeformed)
                                     {
                                         rebar1 = this.DeformStirrup(rebarStirrup1, tupleDictionary1, SolutionTreeXmlFileInvoker.UpdateDirectory(VectorProviderXmlFileInvoker.UpdateDirectory(setup)));
                                     }
@@ -270,9 +270,9 @@ namespace PrideZa.SMember
                                         {
                                             IRebarSingle rebarSingle1 = WindowCollectionDirectorySerializer.UpdateDirectory(orderedEnumerator4);
                                             IList<Tuple<IList<BarPosition>, int, IMatrix44>> tuples1 = null;
-                                            if (flag4)
+                                            if (drawDeformed)
                                             {
-                                                bool flag8 = DirectoryFactoryDirectorySerializer.UpdateDirectory(dictDictionary, ProjectStreamXmlFileInvoker.UpdateDirectory(rebarSingle1), ref tuples1);
+                                                bool barPositionsFound = DirectoryFactoryDirectorySerializer.UpdateDirectory(dictDictionary, ProjectStreamXmlFileInvoker.UpdateDirectory(rebarSingle1), ref tuples1);
                                             }
                                             LongReinfResult longReinfResult1 = this.GetLongReinfResult(frameNLAAnalysisResult, ProjectStreamXmlFileInvoker.UpdateDirectory(rebarSingle1));
                                             if (longReinfResult1 != null)
@@ -386,9 +386,9 @@ namespace PrideZa.SMember
                     {
                         SortedSet<double> nums1 = nums;
                         KeyValuePair<double, ResultValue> keyValuePair = StoreSiteDirectorySerializer.UpdateDirectory(keyValuePairs, num + 1);
-                        double num1 = DirectoryLoaderDirectorySerializer.UpdateDirectory(ref keyValuePair);
+                        double nextPosition = DirectoryLoaderDirectorySerializer.UpdateDirectory(ref keyValuePair);
                         keyValuePair = StoreSiteDirectorySerializer.UpdateDirectory(keyValuePairs, num);
-                        bool flag1 = ConnectionTableDirectorySerializer.UpdateDirectory(nums1, (num1 + DirectoryLoaderDirectorySerializer.UpdateDirectory(ref keyValuePair)) / 2);
+                        bool cutAdded = ConnectionTableDirectorySerializer.UpdateDirectory(nums1, (nextPosition + DirectoryLoaderDirectorySerializer.UpdateDirectory(ref keyValuePair)) / 2);
                         num++;
                     }
                     if (barTransformations != null)
@@ -429,53 +429,53 @@ namespace PrideZa.SMember
                         }
                     }
                     ConnectionTableDirectorySerializer.UpdateDirectory(nums, 1);
-                    double num2 = NodeAttribute.UpdateDirectory(AddinEventArgsDirectorySerializer.UpdateDirectory(rebarGeometry));
+                    double barLength = NodeAttribute.UpdateDirectory(AddinEventArgsDirectorySerializer.UpdateDirectory(rebarGeometry));
                     IList<ISegment3D> segment3DS = MenuStackDirectorySerializer.UpdateDirectory(AddinEventArgsDirectorySerializer.UpdateDirectory(rebarGeometry), nums);
                     // The geometry's segments are cleared here and refilled below with the split
                     // segments, so segment3DS is the only copy during the loop.
                     StubServiceDirectorySerializer.UpdateDirectory(AddinEventArgsDirectorySerializer.UpdateDirectory(rebarGeometry));
-                    double num3 = 0;
-                    int num4 = 0;
+                    double lengthSoFar = 0;
+                    int resultIndex = 0;
                     IDictionary<double, Tuple<int, int>> dictionaries = DomainDictionaryDirectorySerializer.UpdateDirectory(SymbolTokenDirectorySerializer.UpdateDirectory(1E-08));
                     IDictionary<int, double> nums2 = ConfigManagerDirectorySerializer.UpdateDirectory();
-                    int num5 = 0;
-                    while (num5 < AspectProviderDirectorySerializer.UpdateDirectory(segment3DS))
+                    int segmentIndex = 0;
+                    while (segmentIndex < AspectProviderDirectorySerializer.UpdateDirectory(segment3DS))
                     {
-                        ISegment3D segment3D = PackageTokenDirectorySerializer.UpdateDirectory(segment3DS, num5);
-                        // This is the relative start of segment num5, keyed to the pair (previous
+                        ISegment3D segment3D = PackageTokenDirectorySerializer.UpdateDirectory(segment3DS, segmentIndex);
+                        // This is the relative start of segment segmentIndex, keyed to the pair (previous
                         // index, this index). The first segment yields key 0 mapped to (-1, 0).
-                        double num6 = num3 / num2;
-                        VectorTreeDirectorySerializer.UpdateDirectory(dictionaries, num6, Tuple.Create<int, int>(num5 - 1, num5));
+                        double relativePosition = lengthSoFar / barLength;
+                        VectorTreeDirectorySerializer.UpdateDirectory(dictionaries, relativePosition, Tuple.Create<int, int>(segmentIndex - 1, segmentIndex));
                         PcitureSerializer.UpdateDirectory(AddinEventArgsDirectorySerializer.UpdateDirectory(rebarGeometry), segment3D);
                         double segmentLength = TreeNodeFactory.UpdateDirectory(segment3D);
-                        PluginSetDirectorySerializer.UpdateDirectory(nums2, num5, segmentLength);
+                        PluginSetDirectorySerializer.UpdateDirectory(nums2, segmentIndex, segmentLength);
                         // The segment midpoint picks its result. The scan moves forward while the
                         // distance to the next result position shrinks. Because both lists are
-                        // ascending, num4 never moves back and the whole pass is linear.
-                        num6 = (num3 + segmentLength / 2) / num2;
-                        KeyValuePair<double, ResultValue> keyValuePair1 = StoreSiteDirectorySerializer.UpdateDirectory(keyValuePairs, num4);
-                        double num7 = MenuHelper.UpdateDirectory(num6 - DirectoryLoaderDirectorySerializer.UpdateDirectory(ref keyValuePair1));
-                        int num8 = num4 + 1;
-                        while (num8 < AssistantManagerDirectorySerializer.UpdateDirectory(keyValuePairs))
+                        // ascending, resultIndex never moves back and the whole pass is linear.
+                        relativePosition = (lengthSoFar + segmentLength / 2) / barLength;
+                        KeyValuePair<double, ResultValue> keyValuePair1 = StoreSiteDirectorySerializer.UpdateDirectory(keyValuePairs, resultIndex);
+                        double bestGap = MenuHelper.UpdateDirectory(relativePosition - DirectoryLoaderDirectorySerializer.UpdateDirectory(ref keyValuePair1));
+                        int candidateIndex = resultIndex + 1;
+                        while (candidateIndex < AssistantManagerDirectorySerializer.UpdateDirectory(keyValuePairs))
                         {
-                            KeyValuePair<double, ResultValue> keyValuePair2 = StoreSiteDirectorySerializer.UpdateDirectory(keyValuePairs, num8);
+                            KeyValuePair<double, ResultValue> keyValuePair2 = StoreSiteDirectorySerializer.UpdateDirectory(keyValuePairs, candidateIndex);
                             // The scan stops once the next result is not closer than the current
                             // one within 1E-10. On a tie the earlier result is kept.
-                            if (DockingPaneCollection.UpdateDirectory(MenuHelper.UpdateDirectory(num6 - DirectoryLoaderDirectorySerializer.UpdateDirectory(ref keyValuePair2)), num7, 1E-10))
+                            if (DockingPaneCollection.UpdateDirectory(MenuHelper.UpdateDirectory(relativePosition - DirectoryLoaderDirectorySerializer.UpdateDirectory(ref keyValuePair2)), bestGap, 1E-10))
                             {
-                                num4 = num8 - 1;
+                                resultIndex = candidateIndex - 1;
                                 break;
                             }
                             else
                             {
                                 keyValuePair1 = keyValuePair2;
-                                num7 = MenuHelper.UpdateDirectory(num6 - DirectoryLoaderDirectorySerializer.UpdateDirectory(ref keyValuePair2));
-                                num8++;
+                                bestGap = MenuHelper.UpdateDirectory(relativePosition - DirectoryLoaderDirectorySerializer.UpdateDirectory(ref keyValuePair2));
+                                candidateIndex++;
                             }
                         }
                         PaneSerializerDirectorySerializer.UpdateDirectory(resultValues1, AspectContextDirectorySerializer.UpdateDirectory(ref keyValuePair1));
-                        num3 = num3 + segmentLength;
-                        num5++;
+                        lengthSoFar = lengthSoFar + segmentLength;
+                        segmentIndex++;
                     }
                     // Relative position 1 maps to (last index, -1) so a transformation at the bar
                     // end can be found.
@@ -484,7 +484,7 @@ namespace PrideZa.SMember
                     {
                         IMatrix44 matrix44 = null;
                         DeformationVector deformationVector = new DeformationVector();
-                        int num9 = -1;
+                        int previousSegment = -1;
                         IList<Tuple<BarPosition, int, IMatrix44>> tuples = AssistantSiteDirectorySerializer.UpdateDirectory();
                         IEnumerator<Tuple<IList<BarPosition>, int, IMatrix44>> orderedEnumerator1 = PackageFactoryDirectorySerializer.UpdateDirectory(barTransformations);
                         try
@@ -578,22 +578,22 @@ namespace PrideZa.SMember
                                             ConnectionSettingsDirectorySerializer.UpdateDirectory(PackageTokenDirectorySerializer.UpdateDirectory(segment3DS, FunctionEventArgsDirectorySerializer.UpdateDirectory(segmentIndices)), segmentTransformation);
                                         }
                                         // Deformed positions lie between the previous position's
-                                        // segment (num9) and this position's segment. The segments
+                                        // segment (previousSegment) and this position's segment. The segments
                                         // in between are not pinned by any node, so their joints
                                         // are moved by linear interpolation over accumulated
-                                        // length. For example, with num9 = 0, Item1 = 2 and
-                                        // segment lengths 1, 1, 2, num10 is 4 and the two inner
+                                        // length. For example, with previousSegment = 0, Item1 = 2 and
+                                        // segment lengths 1, 1, 2, gapLength is 4 and the two inner
                                         // joints get fractions 0.25 and 0.5.
-                                        if (num9 >= 0 && SymbolInvokerDirectorySerializer.UpdateDirectory(segmentIndices) != num9)
+                                        if (previousSegment >= 0 && SymbolInvokerDirectorySerializer.UpdateDirectory(segmentIndices) != previousSegment)
                                         {
-                                            double num10 = 0;
-                                            int num11 = num9;
-                                            while (num11 <= SymbolInvokerDirectorySerializer.UpdateDirectory(segmentIndices))
+                                            double gapLength = 0;
+                                            int lengthIndex = previousSegment;
+                                            while (lengthIndex <= SymbolInvokerDirectorySerializer.UpdateDirectory(segmentIndices))
                                             {
-                                                num10 = num10 + SelectionLayoutDirectorySerializer.UpdateDirectory(nums2, num11);
-                                                num11++;
+                                                gapLength = gapLength + SelectionLayoutDirectorySerializer.UpdateDirectory(nums2, lengthIndex);
+                                                lengthIndex++;
                                             }
-                                            double num12 = 0;
+                                            double runningLength = 0;
                                             IPoint3D point3D3 = ProcessEditorDirectorySerializer.UpdateDirectory(matrix44);
                                             Vector3D vector3D1 = DeviceConverter.UpdateDirectory(ProcessEditorDirectorySerializer.UpdateDirectory(ControlScopeDirectorySerializer.UpdateDirectory(tuple1)), point3D3);
                                             Vector3D vector3D2 = QueueCollection.UpdateDirectory(StubTreeXmlFileInvoker.UpdateDirectory(ControlScopeDirectorySerializer.UpdateDirectory(tuple1)), StubTreeXmlFileInvoker.UpdateDirectory(matrix44));
@@ -612,22 +612,22 @@ namespace PrideZa.SMember
                                             float ry = deformationVector11.Ry - deformationVector.Ry;
                                             DeformationVector deformationVector12 = WindowResolverDirectorySerializer.UpdateDirectory(tuple2);
                                             ControlStackDirectorySerializer.UpdateDirectory(ref deformationVector6, dx1, dy1, dz, rx, ry, deformationVector12.Rz - deformationVector.Rz);
-                                            int num13 = num9;
-                                            while (num13 < SymbolInvokerDirectorySerializer.UpdateDirectory(segmentIndices))
+                                            int jointIndex = previousSegment;
+                                            while (jointIndex < SymbolInvokerDirectorySerializer.UpdateDirectory(segmentIndices))
                                             {
-                                                num12 = num12 + SelectionLayoutDirectorySerializer.UpdateDirectory(nums2, num13);
-                                                IPoint3D point3D4 = LineService.UpdateDirectory(PackageTokenDirectorySerializer.UpdateDirectory(segment3DS, num13));
-                                                // Fraction num12 / num10 blends the previous
+                                                runningLength = runningLength + SelectionLayoutDirectorySerializer.UpdateDirectory(nums2, jointIndex);
+                                                IPoint3D point3D4 = LineService.UpdateDirectory(PackageTokenDirectorySerializer.UpdateDirectory(segment3DS, jointIndex));
+                                                // Fraction runningLength / gapLength blends the previous
                                                 // position's matrix and deformation toward the
                                                 // current one. At fraction 0 the joint follows the
                                                 // previous position, and at fraction 1 it follows
                                                 // this one.
-                                                IPoint3D point3D5 = DeploymentLoader.UpdateDirectory(point3D3, OutlineSet.UpdateDirectory(vector3D1, num12 / num10));
+                                                IPoint3D point3D5 = DeploymentLoader.UpdateDirectory(point3D3, OutlineSet.UpdateDirectory(vector3D1, runningLength / gapLength));
                                                 Matrix44 matrix449 = QueueSettingsDirectorySerializer.UpdateDirectory();
                                                 ActionQueueDirectorySerializer.UpdateDirectory(matrix449, OptionsStack.UpdateDirectory(point3D5));
-                                                MethodQueueDirectorySerializer.UpdateDirectory(matrix449, NetworkSetDirectorySerializer.UpdateDirectory(StubTreeXmlFileInvoker.UpdateDirectory(matrix44), OutlineSet.UpdateDirectory(vector3D2, num12 / num10)));
-                                                ComponentAttributeDirectorySerializer.UpdateDirectory(matrix449, NetworkSetDirectorySerializer.UpdateDirectory(SelectionStackXmlFileInvoker.UpdateDirectory(matrix44), OutlineSet.UpdateDirectory(vector3D3, num12 / num10)));
-                                                TemplateScopeDirectorySerializer.UpdateDirectory(matrix449, NetworkSetDirectorySerializer.UpdateDirectory(GroupManagerXmlFileInvoker.UpdateDirectory(matrix44), OutlineSet.UpdateDirectory(vector3D4, num12 / num10)));
+                                                MethodQueueDirectorySerializer.UpdateDirectory(matrix449, NetworkSetDirectorySerializer.UpdateDirectory(StubTreeXmlFileInvoker.UpdateDirectory(matrix44), OutlineSet.UpdateDirectory(vector3D2, runningLength / gapLength)));
+                                                ComponentAttributeDirectorySerializer.UpdateDirectory(matrix449, NetworkSetDirectorySerializer.UpdateDirectory(SelectionStackXmlFileInvoker.UpdateDirectory(matrix44), OutlineSet.UpdateDirectory(vector3D3, runningLength / gapLength)));
+                                                TemplateScopeDirectorySerializer.UpdateDirectory(matrix449, NetworkSetDirectorySerializer.UpdateDirectory(GroupManagerXmlFileInvoker.UpdateDirectory(matrix44), OutlineSet.UpdateDirectory(vector3D4, runningLength / gapLength)));
                                                 point3D1 = ViewResolver.UpdateDirectory(matrix449, point3D4);
                                                 deformationVector1 = deformationVector;
                                                 // The deformation is interpolated as previous plus
@@ -635,20 +635,20 @@ namespace PrideZa.SMember
                                                 // must use the previous position's vector, which is
                                                 // why deformationVector is only overwritten after
                                                 // this block.
-                                                ViewStreamDirectorySerializer.UpdateDirectory(ref deformationVector1, deformationVector6, (float)(num12 / num10));
+                                                ViewStreamDirectorySerializer.UpdateDirectory(ref deformationVector1, deformationVector6, (float)(runningLength / gapLength));
                                                 Matrix44 matrix4410 = PackageListDirectorySerializer.UpdateDirectory(matrix449);
                                                 ActionQueueDirectorySerializer.UpdateDirectory(matrix4410, OptionsStack.UpdateDirectory(MenuEventArgsDirectorySerializer.UpdateDirectory(AspectStackDirectorySerializer.UpdateDirectory(matrix449), SymbolHelper.UpdateDirectory(deformationVector1.Dx * scale, deformationVector1.Dy * scale, deformationVector1.Dz * scale))));
                                                 ToolboxSerializer.UpdateDirectory(matrix4410, deformationVector1.Rx * scale, axisX);
                                                 ToolboxSerializer.UpdateDirectory(matrix4410, deformationVector1.Ry * scale, axisY);
                                                 ToolboxSerializer.UpdateDirectory(matrix4410, deformationVector1.Rz * scale, axisZ);
                                                 segmentTransformation = QueueLayout.UpdateDirectory(matrix4410, point3D1);
-                                                LineTableDirectorySerializer.UpdateDirectory(PackageTokenDirectorySerializer.UpdateDirectory(segment3DS, num13), segmentTransformation);
-                                                // Each inner joint is the end of segment num13 and
-                                                // the start of segment num13 + 1. Setting both to
+                                                LineTableDirectorySerializer.UpdateDirectory(PackageTokenDirectorySerializer.UpdateDirectory(segment3DS, jointIndex), segmentTransformation);
+                                                // Each inner joint is the end of segment jointIndex and
+                                                // the start of segment jointIndex + 1. Setting both to
                                                 // the same transformation keeps the polyline
                                                 // connected.
-                                                ConnectionSettingsDirectorySerializer.UpdateDirectory(PackageTokenDirectorySerializer.UpdateDirectory(segment3DS, num13 + 1), segmentTransformation);
-                                                num13++;
+                                                ConnectionSettingsDirectorySerializer.UpdateDirectory(PackageTokenDirectorySerializer.UpdateDirectory(segment3DS, jointIndex + 1), segmentTransformation);
+                                                jointIndex++;
                                             }
                                         }
                                         // These three values carry state to the next position in
@@ -657,9 +657,9 @@ namespace PrideZa.SMember
                                         // been filled.
                                         deformationVector = WindowResolverDirectorySerializer.UpdateDirectory(tuple2);
                                         // When the position sits at the bar end, Item2 is -1 and
-                                        // the segment before it is used instead. num9 then never
+                                        // the segment before it is used instead. previousSegment then never
                                         // goes negative once set.
-                                        num9 = ((FunctionEventArgsDirectorySerializer.UpdateDirectory(segmentIndices) >= 0) ? FunctionEventArgsDirectorySerializer.UpdateDirectory(segmentIndices) : SymbolInvokerDirectorySerializer.UpdateDirectory(segmentIndices));
+                                        previousSegment = ((FunctionEventArgsDirectorySerializer.UpdateDirectory(segmentIndices) >= 0) ? FunctionEventArgsDirectorySerializer.UpdateDirectory(segmentIndices) : SymbolInvokerDirectorySerializer.UpdateDirectory(segmentIndices));
                                         matrix44 = ControlScopeDirectorySerializer.UpdateDirectory(tuple1);
                                     }
                                 }
@@ -674,8 +674,8 @@ namespace PrideZa.SMember
                         }
                     }
                 }
-                int num14 = geometryIndex;
-                geometryIndex = num14 + 1;
+                int previousGeometryIndex = geometryIndex;
+                geometryIndex = previousGeometryIndex + 1;
             }
             return Tuple.Create<IRebarSingle, IList<IList<ResultValue>>>(rebarSingle, resultValues);
         }
@@ -742,7 +742,7 @@ namespace PrideZa.SMember
                 for (int j = 0; j < TextFileQueueXmlFileInvoker.UpdateDirectory(ServerType.UpdateDirectory(member1D)); j++)
                 {
                     int num = ResourceLoader.UpdateDirectory(FunctionDesigner.UpdateDirectory(ServerType.UpdateDirectory(member1D), j));
-                    bool flag1 = ReferenceAttributeDirectorySerializer.UpdateDirectory(MenuSetXmlFileInvoker.UpdateDirectory(analysisModel), num, ref femElement1Ds);
+                    bool femElementsFound = ReferenceAttributeDirectorySerializer.UpdateDirectory(MenuSetXmlFileInvoker.UpdateDirectory(analysisModel), num, ref femElement1Ds);
                     IEnumerator<IFemElement1D> orderedEnumerator = ControlHelperXmlFileInvoker.UpdateDirectory(femElement1Ds);
                     try
                     {
@@ -859,8 +859,8 @@ namespace PrideZa.SMember
                     IPoint3D startPoint = ProcessEditorDirectorySerializer.UpdateDirectory(AssemblyTableDirectorySerializer.UpdateDirectory(rebarGeometry));
                     // These are the distances to the nearest and second-nearest nodes. Infinity
                     // marks slots not yet filled.
-                    double num = Double.PositiveInfinity;
-                    double num1 = Double.PositiveInfinity;
+                    double nearestDistance = Double.PositiveInfinity;
+                    double secondDistance = Double.PositiveInfinity;
                     Tuple<IPoint3D, DeformationVector> nearest = Tuple.Create<IPoint3D, DeformationVector>(PaneTypeXmlFileInvoker.UpdateDirectory(), new DeformationVector());
                     Tuple<IPoint3D, DeformationVector> secondNearest = Tuple.Create<IPoint3D, DeformationVector>(PaneTypeXmlFileInvoker.UpdateDirectory(), new DeformationVector());
                     IEnumerator<Tuple<IPoint3D, DeformationVector>> orderedEnumerator = SelectionTreeDirectorySerializer.UpdateDirectory(TextFileInfoDirectorySerializer.UpdateDirectory(nodeDeformations));
@@ -869,23 +869,23 @@ namespace PrideZa.SMember
                         while (ConditionStream.UpdateDirectory(orderedEnumerator))
                         {
                             Tuple<IPoint3D, DeformationVector> current = PageAttributeDirectorySerializer.UpdateDirectory(orderedEnumerator);
-                            double num2 = ClientProviderDirectorySerializer.UpdateDirectory(startPoint, SolutionScopeDirectorySerializer.UpdateDirectory(current));
-                            if (num2 < num)
+                            double nodeDistance = ClientProviderDirectorySerializer.UpdateDirectory(startPoint, SolutionScopeDirectorySerializer.UpdateDirectory(current));
+                            if (nodeDistance < nearestDistance)
                             {
                                 // An unfilled nearest slot is not moved down, so the second slot
                                 // never takes an infinite distance from the first.
-                                if (!DeviceCollectionDirectorySerializer.UpdateDirectory(num))
+                                if (!DeviceCollectionDirectorySerializer.UpdateDirectory(nearestDistance))
                                 {
                                     secondNearest = nearest;
-                                    num1 = num;
+                                    secondDistance = nearestDistance;
                                 }
                                 nearest = current;
-                                num = num2;
+                                nearestDistance = nodeDistance;
                             }
-                            else if (num2 < num1)
+                            else if (nodeDistance < secondDistance)
                             {
                                 secondNearest = current;
-                                num1 = num2;
+                                secondDistance = nodeDistance;
                             }
                         }
                     }
@@ -896,9 +896,9 @@ namespace PrideZa.SMember
                             PageAttribute.UpdateDirectory(orderedEnumerator);
                         }
                     }
-                    double num3 = num + num1;
+                    double distanceSum = nearestDistance + secondDistance;
                     // A near-zero sum of both distances leaves this geometry undeformed.
-                    if (BitmapProvider.UpdateDirectory(num3, 1E-09))
+                    if (BitmapProvider.UpdateDirectory(distanceSum, 1E-09))
                     {
                         continue;
                     }
@@ -909,7 +909,7 @@ namespace PrideZa.SMember
                     // The weight is the distance to the nearest node over the sum of both
                     // distances. For distances 1 and 3 the result is nearest plus 0.25 of the
                     // difference toward the second.
-                    ViewStreamDirectorySerializer.UpdateDirectory(ref deformationVector, deformationDelta, (float)(num / num3));
+                    ViewStreamDirectorySerializer.UpdateDirectory(ref deformationVector, deformationDelta, (float)(nearestDistance / distanceSum));
                     Matrix44 matrix44 = EditorConverterDirectorySerializer.UpdateDirectory(AssemblyTableDirectorySerializer.UpdateDirectory(rebarGeometry));
                     ActionQueueDirectorySerializer.UpdateDirectory(matrix44, OptionsStack.UpdateDirectory(MenuEventArgsDirectorySerializer.UpdateDirectory(ProcessEditorDirectorySerializer.UpdateDirectory(AssemblyTableDirectorySerializer.UpdateDirectory(rebarGeometry)), SymbolHelper.UpdateDirectory(deformationVector.Dx * scale, deformationVector.Dy * scale, deformationVector.Dz * scale))));
                     ToolboxSerializer.UpdateDirectory(matrix44, deformationVector.Rx * scale, axisX);
