@@ -584,11 +584,10 @@ public class MaterialsTabViewModel : ReduxViewModelBase
 		{
 			isMaterialOrBolt = true;
 		}
-		bool canSaveOrEdit = isMaterialOrBolt;
 		// Save and Edit apply only to materials and bolt assemblies, only in user or embedded
 		// mode, and not when the selection comes from a cut project part. Otherwise both are
 		// disabled.
-		if (ApplicationUserMode && !state.IsSelectionFromCutProjectPart && canSaveOrEdit)
+		if (ApplicationUserMode && !state.IsSelectionFromCutProjectPart && isMaterialOrBolt)
 		{
 			SelectedItemItem selectedItemItem3 = state.SelectedItemItem;
 			SelectedItemTypeType? valueOrDefault = selectedItemItem3?.GetSelectedItemType();

@@ -158,8 +158,7 @@ namespace PrideZa.SMember.ViewModels.Structure
 				{
 					object obj = state.SelectedObject;
 					IStructureLoadCase lc = obj as IStructureLoadCase;
-					bool isLoadCase = lc != null;
-					bool hasLoadCase = isLoadCase;
+					bool hasLoadCase = lc != null;
 					if (hasLoadCase)
 					{
 						bool updateModel;
