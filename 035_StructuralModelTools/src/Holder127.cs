@@ -4,7 +4,7 @@ using GALVENO.StructModel.Loading;
 
 namespace StructuralModelTools
 {
-	/// <summary>A holder of the structural model operations' delegate cache and filters (StructuralModelOperations.20): the start of a range of point loads.</summary>
+	/// <summary>A holder of the structural model operations' delegate cache and filters (StructuralModelOperations.DelegateCache): the start of a range of point loads.</summary>
 	internal static class Holder127
 	{
 		internal static double Invoke(Tuple<double, double, IList<ILoadInPoint>> range)

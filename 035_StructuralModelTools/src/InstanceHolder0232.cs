@@ -3,7 +3,7 @@ using CI.Geometry3D;
 
 namespace StructuralModelTools
 {
-	/// <summary>A holder of the structural model operations' delegate cache and filters (StructuralModelOperations.20): whether two points coincide within a tolerance.</summary>
+	/// <summary>A holder of the structural model operations' delegate cache and filters (StructuralModelOperations.DelegateCache): whether two points coincide within a tolerance.</summary>
 	internal static class InstanceHolder0232
 	{
 		internal static bool Invoke(IPoint3D point, IPoint3D other, double tolerance)

@@ -2,7 +2,7 @@ using System.Windows;
 
 namespace StructuralModelTools
 {
-	/// <summary>A holder of the structural model operations' delegate cache and filters (StructuralModelOperations.20): a coordinate of a 2D point.</summary>
+	/// <summary>A holder of the structural model operations' delegate cache and filters (StructuralModelOperations.DelegateCache): a coordinate of a 2D point.</summary>
 	internal static class InstanceHolder1403
 	{
 		internal static double Invoke(ref Point p)

@@ -2,7 +2,7 @@ using GALVENO.StructModel.Loading;
 
 namespace StructuralModelTools
 {
-	/// <summary>A holder of the structural model operations' delegate cache and filters (StructuralModelOperations.20): a test of a point load against a tolerance.</summary>
+	/// <summary>A holder of the structural model operations' delegate cache and filters (StructuralModelOperations.DelegateCache): a test of a point load against a tolerance.</summary>
 	internal static class SelfInstanceHolder018
 	{
 		internal static bool Invoke(ILoadInPoint load, double tolerance)

@@ -2,7 +2,7 @@ using CI.Geometry3D;
 
 namespace StructuralModelTools
 {
-	/// <summary>A holder of the structural model operations' delegate cache and filters (StructuralModelOperations.20): a coordinate of a 3D point.</summary>
+	/// <summary>A holder of the structural model operations' delegate cache and filters (StructuralModelOperations.DelegateCache): a coordinate of a 3D point.</summary>
 	internal static class SingletonHolder1354
 	{
 		internal static double Invoke(IPoint3D p)

@@ -2,7 +2,7 @@ using GALVENO.StructModel.Structure;
 
 namespace StructuralModelTools
 {
-	/// <summary>A holder of the structural model operations' delegate cache and filters (StructuralModelOperations.20): the member of a connected member.</summary>
+	/// <summary>A holder of the structural model operations' delegate cache and filters (StructuralModelOperations.DelegateCache): the member of a connected member.</summary>
 	internal static class ValueHolder068
 	{
 		internal static IMember1D Invoke(IConnectedMember connectedMember)
