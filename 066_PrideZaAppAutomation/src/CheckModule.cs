@@ -51,7 +51,7 @@ namespace PrideZa.AppAutomation
             protected set;
         }
 
-        // used to reconnect the client, B#105670
+        // used to reconnect the client
         protected string BaseAddress { get; private set; }
 
         /// <summary>

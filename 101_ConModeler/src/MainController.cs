@@ -360,7 +360,7 @@ namespace ConModeler
 			{
 				base.OnAction(command);
 
-				//CBFEM-3039: It is necessary to update title also for undo and redo
+				//It is necessary to update title also for undo and redo
 				if (command == "Undo" || command == "Redo")
 				{
 					ReportPlugIn<ConnReportEditorVM> reportPlugIn = (ReportPlugIn as ReportPlugIn<ConnReportEditorVM>);

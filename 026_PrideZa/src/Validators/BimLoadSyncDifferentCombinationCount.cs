@@ -11,6 +11,6 @@ namespace PrideZa.Validators
 	{
 		public IModelItem Item => null;
 
-		public NonConformitySeverity Severity => NonConformitySeverity.Warning; //#62049
+		public NonConformitySeverity Severity => NonConformitySeverity.Warning;
 	}
 }

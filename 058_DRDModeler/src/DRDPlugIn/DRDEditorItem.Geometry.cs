@@ -226,7 +226,7 @@ namespace DRDModeler.DRDPlugIn
                     }
                     else if (geomData.CommandId.CompareTo(DRDesignCmdTypes.CreateMember1DCommandGuid) == 0)
                     {
-                        //missing haunch section - default equal to section - bug 879
+                        //missing haunch section - default equal to section
                         ILibDataItem drdItem = myOwner.LibDataFactory.CreateType(geomData.CommandId);
                         var member1D = drdItem.ToDRD(geomData.Data, null) as Member1DData;
                         if (member1D != null)

@@ -484,7 +484,7 @@ namespace ConModeler.ConnectionPlugIn
                 isModified = true;
             }
 
-            //v14 - HBPDESIGN-13495
+            //v14
             if (globalVersion < 14)
             {
                 ConnectorsSubLibCmd.ConvertToFasteners(libData, libData, libData.ReadEnum<PlateSizeMethodTypes>(255), Fastener.NotSpecified);

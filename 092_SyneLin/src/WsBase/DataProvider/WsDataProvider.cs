@@ -164,7 +164,7 @@ namespace SyneLin.WsBase.DataProvider
 		{
             CalculationEventData ret = null;
 
-            // implement CAD-27250:	WS - Console exemples - Solve doesn't provide a calculation result below.
+            // WS - Console exemples - Solve doesn't provide a calculation result below.
 			// lock and synchronize solver run
 			try
 			{
@@ -287,7 +287,7 @@ namespace SyneLin.WsBase.DataProvider
         }
 
         public D SyncWithCheckProject()
-        {   // CAD-33283 - Sections needed for modelling
+        {   // Sections needed for modelling
 
             string workingFolder = ServiceInputParam.StructModelWorkingDirectory;
             if (!System.IO.Directory.Exists(workingFolder))
@@ -348,7 +348,7 @@ namespace SyneLin.WsBase.DataProvider
                             {
                                 Trace.TraceError("WsDataProvider<{0}>.BeginGetPicture failed\n {1}", typeof(M).ToString(), err.GetDescription(5));
                                 CallException(err, "UI thread - GetPicture");
-                                // CAD-29163 - problem with picture in MAF
+                                // problem with picture in MAF
                                 if (ms != null)
                                 {
                                     ms.Close();
@@ -376,7 +376,7 @@ namespace SyneLin.WsBase.DataProvider
             {
                 Trace.TraceError("WsDataProvider<{0}>.BeginGetPicture failed\n {1}", typeof(M).ToString(), err.GetDescription(5));
                 CallException(err, "GetPicture");
-                // CAD-29163 - problem with picture in MAF
+                // problem with picture in MAF
                 if (ms != null)
                     ms.Close();
                 ms = new MemoryStream();

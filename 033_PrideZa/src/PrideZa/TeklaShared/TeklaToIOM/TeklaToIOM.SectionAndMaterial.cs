@@ -286,7 +286,7 @@ namespace PrideZa.TeklaShared.TeklaToIOM
           }
         }
 
-        // when material is not found, return default material - OS-12447
+        // when material is not found, return default material
         if (material == null)
           material = ResolveMaterial(openStructModel, beamMaterial);
 

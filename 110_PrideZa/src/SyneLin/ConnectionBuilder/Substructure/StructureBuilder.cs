@@ -163,7 +163,6 @@ namespace SyneLin.ConnectionBuilder.Substructure
 
 					foreach (IConnectionPoint nodeOriginal in dataStructureGeom.ConnectionPoints)
 					{
-						// fix issue #106993
 						excludedSupports.Add(nodeOriginal.Node);
 
 						// We have to filter out all non-connected and member-only connection points. 
