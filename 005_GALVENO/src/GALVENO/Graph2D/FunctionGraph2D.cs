@@ -94,13 +94,13 @@ public class FunctionGraph2D
             // The starting rectangle is degenerate: min and max are both the first point, so the
             // box has zero width and height until later points widen it.
             Point max=new Point(), min=new Point();
-            Point p = (Point)this.points[0].ScenePointToDraw();
+            Point p = this.points[0].ScenePointToDraw();
             double minX = p.X;
-            p = (Point)this.points[0].ScenePointToDraw();
+            p = this.points[0].ScenePointToDraw();
             min = new Point(minX, p.Y);
-            p = (Point)this.points[0].ScenePointToDraw();
+            p = this.points[0].ScenePointToDraw();
             double maxX = p.X;
-            p = (Point)this.points[0].ScenePointToDraw();
+            p = this.points[0].ScenePointToDraw();
             max = new Point(maxX, p.Y);
             rectangle = new Rect(min, max);
 
@@ -109,7 +109,7 @@ public class FunctionGraph2D
             // with (3,-2) gives x 0..3, y -2..0.
             for (int i = 1; i < length; i++)
             {
-                rectangle.Union((Point)this.points[i].ScenePointToDraw());
+                rectangle.Union(this.points[i].ScenePointToDraw());
             }
         }
 
