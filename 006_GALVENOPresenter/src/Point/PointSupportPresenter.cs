@@ -285,7 +285,7 @@ namespace GALVENO.Presenter.Point
         /// </summary>
         public IModelItem DataElement
         {
-            get { return this.PointSupport as IModelItem; }
+            get { return PointSupport; }
             // Non-support items are stored as null, and the direction getters then throw.
             set { this.PointSupport = value as ISupportGeneral; }
         }
