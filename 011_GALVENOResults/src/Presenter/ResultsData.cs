@@ -126,7 +126,7 @@ namespace GALVENO.Results.Presenter
       MaxValueR = 0.0d;
       foreach (KeyValuePair<int, float[]> pointReaction in PointReactions)
       {
-        double reactionZ = (double)pointReaction.Value[2];
+        double reactionZ = pointReaction.Value[2];
         MinValueR = reactionZ < MinValueR ? reactionZ : MinValueR;
         MaxValueR = reactionZ > MaxValueR ? reactionZ : MaxValueR;
       }
@@ -382,14 +382,14 @@ namespace GALVENO.Results.Presenter
             else if (resultsProvider.ResultsSettings.ResultsSettingsGlobal.TypeExtremeMinMax == TypeExtremeMinMax.Minimum)
             {
               float? nullable4 = nullable3;
-              double valueForMin = (double)results[resultsProvider.ResultsSettings.ActResultsProp.magnitude];
+              double valueForMin = results[resultsProvider.ResultsSettings.ActResultsProp.magnitude];
               if ((double)nullable4.GetValueOrDefault() > valueForMin & nullable4.HasValue)
                 nullable3 = new float?(results[resultsProvider.ResultsSettings.ActResultsProp.magnitude]);
             }
             else
             {
               float? nullable4 = nullable3;
-              double valueForMax = (double)results[resultsProvider.ResultsSettings.ActResultsProp.magnitude];
+              double valueForMax = results[resultsProvider.ResultsSettings.ActResultsProp.magnitude];
               if ((double)nullable4.GetValueOrDefault() < valueForMax & nullable4.HasValue)
                 nullable3 = new float?(results[resultsProvider.ResultsSettings.ActResultsProp.magnitude]);
             }
@@ -405,7 +405,7 @@ namespace GALVENO.Results.Presenter
             elementResultValue = new ElementResultValue();
 
           INodeResult nodeResult = new NodeResult();
-          nodeResult.Idnode = (int)infoFEM.Inx2;
+          nodeResult.Idnode = infoFEM.Inx2;
           if (nullable3.HasValue)
             nodeResult.Value = (double)nullable3.Value;
           if (nullable3.HasValue && !nullable2.HasValue)
@@ -434,7 +434,7 @@ namespace GALVENO.Results.Presenter
         else
         {
           INodeResult nodeResult = new NodeResult();
-          nodeResult.Idnode = (int)infoFEM.Inx2;
+          nodeResult.Idnode = infoFEM.Inx2;
           if (nullable3.HasValue)
             nodeResult.Value = (double)nullable3.Value;
 
@@ -534,14 +534,14 @@ namespace GALVENO.Results.Presenter
             else if (resultsProvider.ResultsSettings.ResultsSettingsGlobal.TypeExtremeMinMax == TypeExtremeMinMax.Minimum)
             {
               float? nullable4 = nullable3;
-              double valueForMin = (double)results[resultsProvider.ResultsSettings.ActResultsProp.magnitude];
+              double valueForMin = results[resultsProvider.ResultsSettings.ActResultsProp.magnitude];
               if ((double)nullable4.GetValueOrDefault() > valueForMin & nullable4.HasValue)
                 nullable3 = new float?(results[resultsProvider.ResultsSettings.ActResultsProp.magnitude]);
             }
             else
             {
               float? nullable4 = nullable3;
-              double valueForMax = (double)results[resultsProvider.ResultsSettings.ActResultsProp.magnitude];
+              double valueForMax = results[resultsProvider.ResultsSettings.ActResultsProp.magnitude];
               if ((double)nullable4.GetValueOrDefault() < valueForMax & nullable4.HasValue)
                 nullable3 = new float?(results[resultsProvider.ResultsSettings.ActResultsProp.magnitude]);
             }
@@ -554,7 +554,7 @@ namespace GALVENO.Results.Presenter
                 elementResultValue = new ElementResultValue();
 
               INodeResult nodeResult = new NodeResult();
-              nodeResult.Idnode = (int)infoFEM.Inx2;
+              nodeResult.Idnode = infoFEM.Inx2;
               if (nullable3.HasValue)
                 nodeResult.Value = (double)nullable3.Value;
               // Called only when results are non-null, so nullable3 has a value here.
@@ -569,7 +569,7 @@ namespace GALVENO.Results.Presenter
             else
             {
               INodeResult nodeResult = new NodeResult();
-              nodeResult.Idnode = (int)infoFEM.Inx2;
+              nodeResult.Idnode = infoFEM.Inx2;
               if (nullable3.HasValue)
                 nodeResult.Value = (double)nullable3.Value;
 
