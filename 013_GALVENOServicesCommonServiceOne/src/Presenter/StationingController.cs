@@ -119,8 +119,8 @@ namespace GALVENO.Services.Common.ServiceOne.Presenter
             this.AddToList(stationingElements, stationingdim1);
 
             IPointOnLine sliderPoint = new PointOnLine(polyLine, sliderRelativePosition);
-            var sliderdim1 = new LineSegment3D(firstPoint, (IPoint3D)sliderPoint);
-            var sliderdim2 = new LineSegment3D((IPoint3D)sliderPoint, lastPoint);
+            var sliderdim1 = new LineSegment3D(firstPoint, sliderPoint);
+            var sliderdim2 = new LineSegment3D(sliderPoint, lastPoint);
 
             // The two slider dimensions measure from each end of the member to the slider, at the
             // same offset.
@@ -322,7 +322,7 @@ namespace GALVENO.Services.Common.ServiceOne.Presenter
                         }
                         else
                         {
-                            pList.Add(posKey, (IPoint3D)point);
+                            pList.Add(posKey, point);
                             addItem = false;
                         }
 
