@@ -236,12 +236,12 @@ namespace GALVENO.UI.Services.BillOfMaterial
 				result.Add(new PriceTableItem()
 					{
 						ItemName = Properties.Resources.Steel,
-						Quantity = ((StraightConverter)massConverterForSteelAndReinforcement).Convert(
+						Quantity = massConverterForSteelAndReinforcement.Convert(
 							this.SummationSteel.RecalculatedWeightSteel,
 							typeof(String),
 							null,
 							null) as String,
-						Unit = ((StraightConverter)massConverterForSteelAndReinforcement).Convert(
+						Unit = massConverterForSteelAndReinforcement.Convert(
 							this.SummationSteel.RecalculatedWeightSteel,
 							typeof(String),
 							"signOnly",
@@ -295,12 +295,12 @@ namespace GALVENO.UI.Services.BillOfMaterial
 				result.Add(new PriceTableItem()
 					{
 						ItemName = Properties.Resources.Reinforcement,
-						Quantity = ((StraightConverter)massConverterForSteelAndReinforcement).Convert(
+						Quantity = massConverterForSteelAndReinforcement.Convert(
 							this.SummationConcrete.RecalculatedWeightReinforcement,
 							typeof(String),
 							null,
 							null) as String,
-						Unit = ((StraightConverter)massConverterForSteelAndReinforcement).Convert(
+						Unit = massConverterForSteelAndReinforcement.Convert(
 							this.SummationConcrete.RecalculatedWeightReinforcement,
 							typeof(String),
 							"signOnly",

@@ -21,7 +21,7 @@ namespace GALVENO.UI.Services.Converters
 				throw new InvalidOperationException("The target must be a System.Windows.Visibility");
 			// Every status other than Finished maps to true. The cast throws if the value is not a
 			// CalculationStatus.
-			return (CalculationStatus)value == CalculationStatus.Finished ? false : (object) true;
+			return (CalculationStatus)value == CalculationStatus.Finished ? false : true;
 		}
 
 		public object ConvertBack(object value, Type targetType, object parameter,
