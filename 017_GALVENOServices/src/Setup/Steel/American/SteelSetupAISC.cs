@@ -395,12 +395,12 @@ namespace GALVENO.Services.Setup.Steel.American
         /// </summary>
         protected override void GetValue<T>(int inx, out T value)
         {
-            value = (T)((SetupValueEc<T>)values[inx]).Value;
+            value = ((SetupValueEc<T>)values[inx]).Value;
         }
 
         protected override void SetValue<T>(int inx, T value)
         {
-            ((SetupValueEc<T>)values[inx]).Value = (T)value;
+            ((SetupValueEc<T>)values[inx]).Value = value;
             NotifyAllChanges();
         }
 
@@ -535,7 +535,7 @@ namespace GALVENO.Services.Setup.Steel.American
             {
                 foreach (NadValueBase nv in nad.Values)
                 {
-                    (values[nv.Id] as SetupValueBaseEc).SetNadValue((NadValueBase)null);
+                    (values[nv.Id] as SetupValueBaseEc).SetNadValue(null);
                 }
             }
             if (newNad != null)

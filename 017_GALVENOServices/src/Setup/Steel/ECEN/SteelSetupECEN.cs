@@ -1496,7 +1496,7 @@ namespace GALVENO.Services.Setup.Steel.ECEN
                         // upgrade and only its clause is refreshed.
                         this.values[i] = oldvalues[i];
                         this.values[i].Clause = clause;
-                        ((Perst.Persistent)this.values[i]).Modify();
+                        this.values[i].Modify();
                     }
                 }
 
@@ -1509,7 +1509,7 @@ namespace GALVENO.Services.Setup.Steel.ECEN
                     // This default and clause must match the ones in InitValues. Otherwise an
                     // upgraded file and a new setup would start with different values.
                     this.values[inx] = new SetupValueEc<double>(inx, .2) { Clause = "6.3.1.2 (4)" };
-                    ((Perst.Persistent)this.values[inx]).Modify();
+                    this.values[inx].Modify();
                 }
 
                 // Files older than ver5 get UseAlwaysEq62 forced back to false after the copy,
@@ -1518,7 +1518,7 @@ namespace GALVENO.Services.Setup.Steel.ECEN
                 {
                     int inx = (int)SetupValue.UseAlwaysEq62;
                     this.values[inx] = new SetupValueEc<bool>(inx, false) { Clause = "6.2.1" };
-                    ((Perst.Persistent)this.values[inx]).Modify();
+                    this.values[inx].Modify();
                 }
 
                 // Files older than ver7 get both slenderness settings reset. For example, a ver6
@@ -1530,11 +1530,11 @@ namespace GALVENO.Services.Setup.Steel.ECEN
                     // Without that, the old value would come back on the next load.
                     int inx = (int)SetupValue.ExecuteSlendernessCheck;
                     this.values[inx] = new SetupValueEc<bool>(inx, false);
-                    ((Perst.Persistent)this.values[inx]).Modify();
+                    this.values[inx].Modify();
 
                     inx = (int)SetupValue.SlendernessLimit;
                     this.values[inx] = new SetupValueEc<double>(inx, 200.0);
-                    ((Perst.Persistent)this.values[inx]).Modify();
+                    this.values[inx].Modify();
                 }
 
                 // The owning setup is marked modified too, because its values array now points to
