@@ -439,7 +439,7 @@ namespace GALVENO.Prestress.TendonDesignerProject
 			foreach (IBeamConstructionStage bcs in this.constructionStages)
 			{
 				// Each stage is cloned, so the clone never shares stage objects with the source.
-				designBeamClone.constructionStages.Add((bcs as ICloneable).Clone() as IBeamConstructionStage);
+				designBeamClone.constructionStages.Add(bcs.Clone() as IBeamConstructionStage);
 			}
 
 			((ObservableList<IBeamConstructionStage>)designBeamClone.constructionStages).CollectionChanged += designBeamClone.OnListChanged;

@@ -571,7 +571,7 @@ namespace GALVENO.Prestress.TendonDesignerProject
 
 							// Unselected or unavailable cases keep their slot index, so the layout
 							// matches the count of every load case in the model.
-							if (!calcResults.TryGetValue((loadCase as IModelItem).Id, out dictLC))
+							if (!calcResults.TryGetValue(loadCase.Id, out dictLC))
 							{
 								ind++;
 								continue;
@@ -1093,7 +1093,7 @@ namespace GALVENO.Prestress.TendonDesignerProject
 							// A load case is used only if its id was fetched above. Combinations
 							// contribute through their expanded load cases, keyed by those cases'
 							// ids.
-							if (calcResults.TryGetValue((loadCase as IModelItem).Id, out IDictionary<int, IList<InternalForcePosition>> dictLC))
+							if (calcResults.TryGetValue(loadCase.Id, out IDictionary<int, IList<InternalForcePosition>> dictLC))
 							{
 								IList<InternalForcePosition> stressOnElement = null;
 
@@ -1172,7 +1172,7 @@ namespace GALVENO.Prestress.TendonDesignerProject
 						int ind = 0;
 						foreach (ILoadCase loadCase in container.GetElements().Values)
 						{
-							if (!calcResults.TryGetValue((loadCase as IModelItem).Id, out IDictionary<int, IList<InternalForcePosition>> dictLC))
+							if (!calcResults.TryGetValue(loadCase.Id, out IDictionary<int, IList<InternalForcePosition>> dictLC))
 							{
 								ind++;
 								continue;
