@@ -188,7 +188,7 @@ namespace App.Actions
         /// </summary>
         private static IReinforcedSection CopyFirstSection(IReinforcedDesignMember clone, ContainerStorageImmutable storage)
         {
-            var sect = (clone.ReinforcedSections.First().ReinforcedSection as IReinforcedSection).Clone();
+            var sect = clone.ReinforcedSections.First().ReinforcedSection.Clone();
             clone.ReinforcedSections.First().ReinforcedSection = sect;
             var sections = storage.GetContainer<IReinforcedSection>();
             if (sections.TryGetValue(sect.Id, out _))

@@ -87,7 +87,7 @@ namespace PrideZa.SMemberStore.Actions
                 var calcSettings = Services.CalculationSettingsService.Default(projectService, ProjectData.ProjectLocation);
                 var reportSettings = Services.ReportSettingsService.Default(projectService, ProjectData.ProjectLocation);
                 // Falls back to the EU country code when the project has no design code.
-                CountryCode countryCode = ProjectData.DesignCode != null ? (CountryCode)ProjectData.DesignCode.CountryId : CountryCode.EU;
+                CountryCode countryCode = ProjectData.DesignCode != null ? ProjectData.DesignCode.CountryId : CountryCode.EU;
                 
                 // The first existing default template for the design code's country decides the
                 // unit system; without one, the current unit settings are parsed instead, and if

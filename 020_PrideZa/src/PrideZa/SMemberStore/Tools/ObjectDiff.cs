@@ -171,7 +171,7 @@ namespace PrideZa.SMemberStore.Tools
             ObjectDiff result = objectDiff;
             try
             {
-                PropertyInfo[] properties = ((object)oldValue).GetType().GetProperties();
+                PropertyInfo[] properties = oldValue.GetType().GetProperties();
                 foreach (PropertyInfo propertyInfo in properties)
                 {
                     // This property is skipped by name and never compared.

@@ -79,7 +79,7 @@ namespace App.Actions
             {
                 // The clone keeps the stored section apart from the action's item; Id and Name are
                 // copied back explicitly.
-                var section = addReinforcedSectionAction.Item.Clone() as IReinforcedSection;
+                var section = addReinforcedSectionAction.Item.Clone();
                 section.Id = addReinforcedSectionAction.Item.Id;
                 section.Name = addReinforcedSectionAction.Item.Name;
                 // A negative id marks a new section; it gets max existing key + 1, e.g. keys 3 and
