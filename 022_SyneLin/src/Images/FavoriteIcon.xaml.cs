@@ -19,11 +19,11 @@ namespace SyneLin.Images
 		{
 			get
 			{
-				return (SolidColorBrush)((UIElement)this).GetValue(ColorProperty);
+				return (SolidColorBrush)this.GetValue(ColorProperty);
 			}
 			set
 			{
-				((UIElement)this).SetValue(ColorProperty, (object)value);
+				this.SetValue(ColorProperty, value);
 			}
 		}
 

@@ -247,7 +247,7 @@ namespace SyneLin.WsLibCssClient
             {
                 // A picture is requested only while drawing is on. Unlike GetCssCharacteristics,
                 // this casts directly instead of using `as`.
-                if (myIsDrawing) ((IDalLibCss)myDalLib).GetPicture((Guid)myLibItem, OnPictureChanged);
+                if (myIsDrawing) ((IDalLibCss)myDalLib).GetPicture(myLibItem, OnPictureChanged);
             }
         }
     }

@@ -32,9 +32,9 @@ namespace SyneLin.PGItems.Controls
 
 		private void OnBindingValidationError(object sender, ValidationErrorEventArgs e)
 		{
-			if ((bool)((UIElement)txtBox).GetValue(Validation.HasErrorProperty))
+			if ((bool)txtBox.GetValue(Validation.HasErrorProperty))
 			{
-				BindingExpression bindingExpression = ((FrameworkElement)txtBox).GetBindingExpression(TextBox.TextProperty);
+				BindingExpression bindingExpression = txtBox.GetBindingExpression(TextBox.TextProperty);
 				string text = string.Format(SyneLin.Strings.Resources.InvalidThicknessValue, txtBox.Text);
 				// With fractional length units, the tooltip text replaces the message that quotes
 				// the typed value.
@@ -67,7 +67,7 @@ namespace SyneLin.PGItems.Controls
 				{
 					downBtn.Command.Execute(null);
 				}
-				((RoutedEventArgs)e).Handled = true;
+				e.Handled = true;
 			}
 		}
 
@@ -76,13 +76,13 @@ namespace SyneLin.PGItems.Controls
 			// Enter moves focus to the next control on the right.
 			if (e.Key == Key.Return)
 			{
-				bool flag = ((FrameworkElement)txtBox).MoveFocus(new TraversalRequest(FocusNavigationDirection.Right));
+				bool flag = txtBox.MoveFocus(new TraversalRequest(FocusNavigationDirection.Right));
 			}
 		}
 
 		public void SetFocus()
 		{
-			bool flag = ((Control)txtBox).Focus();
+			bool flag = txtBox.Focus();
 		}
 	}
 }
