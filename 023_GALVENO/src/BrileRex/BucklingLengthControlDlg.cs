@@ -206,7 +206,7 @@ namespace GALVENO.BrileRex
 			if (gl) bd.BorderThickness = new Thickness(1);
 			else bd.BorderThickness = new Thickness(1);
 			bd.Padding = new Thickness(2);
-			bd.BorderBrush = (Brush)Brushes.Gray;			
+			bd.BorderBrush = Brushes.Gray;
 			return bd;
 		}
 

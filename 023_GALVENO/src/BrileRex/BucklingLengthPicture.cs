@@ -115,7 +115,7 @@ namespace GALVENO.BrileRex
             // index.
             for (i = 0; i < sl.Members1D.Count; i++)
             {
-                IMember1D member1D = (IMember1D)sl.Members1D[i];
+                IMember1D member1D = sl.Members1D[i];
                 double memberLength = GeomOperation.GetLength(member1D.Geometry);
 
                 double xStart = 0.0;

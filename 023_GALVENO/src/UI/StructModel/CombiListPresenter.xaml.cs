@@ -78,7 +78,7 @@ namespace GALVENO.UI.StructModel
 				}
 
 				this.SetTextRC();
-				this.TextHeader.Text = this.TextHeader.Text + ((IModelItem)model).Name;
+				this.TextHeader.Text = this.TextHeader.Text + model.Name;
 			}
 		}
 

@@ -252,7 +252,7 @@ namespace GALVENO.UI.StructModel
                     ResultClassItem sO = o as ResultClassItem;
                     if (sO != null)
                     {
-                        this.selList.Remove(sO as ResultClassItem);
+                        this.selList.Remove(sO);
                         l.Add(sO);
                     }
                 };
