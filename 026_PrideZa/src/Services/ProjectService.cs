@@ -420,7 +420,7 @@ namespace PrideZa.Services
 			else
 			{
 				IApplicationBIM app = ActionQueue.ToggleVector(plugin);
-				bool? start = app != null ? (bool?)ReferenceLoader.ToggleVector(app) : null;
+				bool? start = app != null ? ReferenceLoader.ToggleVector(app) : null;
 				return NodeType.ToggleVector(ref start);
 			}
 		}

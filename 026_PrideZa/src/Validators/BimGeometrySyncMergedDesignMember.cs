@@ -29,7 +29,7 @@ namespace PrideZa.Validators
 
 			// Flattens every member of every design member into one comma-separated list.
 			IEnumerable<string> members = designMembers.SelectMany(dm => dm.GetAllMembers())
-				.Select(m => ((IModelItem)m).ToDescription());
+				.Select(m => m.ToDescription());
 			return $" Eurocodes does not support design member with multiple members {string.Join(",", members)} ";
 		}
 	}
