@@ -70,7 +70,7 @@ namespace PrideZa.ConnectionCheckEN
 					IConcreteBlock concreteBlock = dictionary6[value4.UniqueId];
 					AnchorType anchorType = dictionary4[value4.UniqueId].AnchorTypeData;
 					double anchorTypeDataSize = dictionary4[value4.UniqueId].AnchorTypeDataSize;
-					((Dictionary<int, ConcreteBlockStressData>)connectorLoadData.ConcreteBlocksStressDataLoadCases[loadCase.Key]).TryGetValue(openAnchorGrid.ConcreteBlock.UniqueId, out var concreteData);
+					connectorLoadData.ConcreteBlocksStressDataLoadCases[loadCase.Key].TryGetValue(openAnchorGrid.ConcreteBlock.UniqueId, out var concreteData);
 					// An anchor with no force in this load case gets no result for it.
 					if (value2.BoltsForces.TryGetValue(value4.UniqueId, out var value5))
 					{
