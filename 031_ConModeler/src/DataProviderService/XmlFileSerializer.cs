@@ -39,21 +39,21 @@ namespace ConModeler.DataProviderService
 			// If the high bit is clear, the prefix is one byte and holds a length of 0 to 127.
 			if ((XmlFileSerializer.propStoreSet[offset] & 0x80) == 0)
 			{
-				length = (Int32)XmlFileSerializer.propStoreSet[offset];
+				length = XmlFileSerializer.propStoreSet[offset];
 				offset++;
 			}
 			else if ((XmlFileSerializer.propStoreSet[offset] & 0x40) == 0)
 			{
 				length = (Int32)((XmlFileSerializer.propStoreSet[offset] & 0xFFFFFF7F) << 8);
-				length |= (Int32)XmlFileSerializer.propStoreSet[offset + 1];
+				length |= XmlFileSerializer.propStoreSet[offset + 1];
 				offset += 2;
 			}
 			else
 			{
 				length = (Int32)((XmlFileSerializer.propStoreSet[offset] & 0xFFFFFF3F) << 24);
-				length |= (Int32)XmlFileSerializer.propStoreSet[offset + 1] << 16;
-				length |= (Int32)XmlFileSerializer.propStoreSet[offset + 2] << 8;
-				length |= (Int32)XmlFileSerializer.propStoreSet[offset + 3];
+				length |= XmlFileSerializer.propStoreSet[offset + 1] << 16;
+				length |= XmlFileSerializer.propStoreSet[offset + 2] << 8;
+				length |= XmlFileSerializer.propStoreSet[offset + 3];
 				offset += 4;
 			}
 			// A zero length returns the empty string without decoding anything.

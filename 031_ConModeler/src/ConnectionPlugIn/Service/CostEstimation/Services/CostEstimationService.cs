@@ -45,20 +45,20 @@ namespace ConModeler.ConnectionPlugIn.Service.CostEstimation.Services
         this.CostSettings = (ICostSettings) new SettingsFactoryCreator(this.codeType).CreateSettingsFactory().CreateDefaultCostSettings();
       List<ICostEstimator> costEstimatorList = new List<ICostEstimator>()
       {
-        (ICostEstimator) new PlateCostEstimatorsWrapper(connectionModel),
-        (ICostEstimator) new BoltCostEstimatorsWrapper(connectionModel),
-        (ICostEstimator) new WeldCostEstimatorsWrapper(connectionModel, this.CostSettings),
-        (ICostEstimator) new HoleDrillingCostEstimator(this.CostSettings)
+        new PlateCostEstimatorsWrapper(connectionModel),
+        new BoltCostEstimatorsWrapper(connectionModel),
+        new WeldCostEstimatorsWrapper(connectionModel, this.CostSettings),
+        new HoleDrillingCostEstimator(this.CostSettings)
       };
       CostEstimationResults costEstimationResults = new CostEstimationResults();
-      IUnitCostService unitCostService = (IUnitCostService) new UnitCostService(this.CostSettings, this.codeType);
-      IElementWeightService elementWeightService = (IElementWeightService) new ElementWeightService();
+      IUnitCostService unitCostService = new UnitCostService(this.CostSettings, this.codeType);
+      IElementWeightService elementWeightService = new ElementWeightService();
       CostEstimationLogger costEstimationLogger = new CostEstimationLogger();
       // UpdateTotalCost adds to TotalEstimatedCost rather than setting it, so each estimator must
       // add its sum once, after its own EstimateCost has filled its lists.
       foreach (ICostEstimator costEstimator in costEstimatorList)
       {
-        costEstimator.EstimateCost(costEstimationResults, unitCostService, elementWeightService, (ICostEstimationLogger) costEstimationLogger);
+        costEstimator.EstimateCost(costEstimationResults, unitCostService, elementWeightService, costEstimationLogger);
         costEstimator.UpdateTotalCost(costEstimationResults);
       }
       costEstimationResults.LogMessage = costEstimationLogger.GetErrorLog();

@@ -20,7 +20,7 @@ namespace ConModeler.ConnectionPlugIn.Service.CostEstimation.Services
         }
       }
       // ConnectedParts must not be empty here, or Min throws.
-      return weld.ConnectedParts.Select<IWeldable, double>((System.Func<IWeldable, double>) (c => c.Thickness)).Min<double>();
+      return weld.ConnectedParts.Select<IWeldable, double>(c => c.Thickness).Min<double>();
     }
   }
 }

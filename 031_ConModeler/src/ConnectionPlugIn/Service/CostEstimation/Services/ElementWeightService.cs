@@ -26,7 +26,7 @@ namespace ConModeler.ConnectionPlugIn.Service.CostEstimation.Services
         return false;
       try
       {
-        IRegion2D shape = (IRegion2D) new Region2D(polyline);
+        IRegion2D shape = new Region2D(polyline);
         double num = new Region2DCharacteristics().Calculate(shape).A;
         weight = num * plate.Thickness * steelDensity;
       }

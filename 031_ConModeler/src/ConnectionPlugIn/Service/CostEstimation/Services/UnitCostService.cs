@@ -41,8 +41,8 @@ namespace ConModeler.ConnectionPlugIn.Service.CostEstimation.Services
       string boltGrade = connector.Properties.GradeName;
       // Grades not listed use the "DefaultValueHeader" set. At least one of the two must exist, or
       // costSet is null.
-      CostSet costSet = this.costSettings.BoltGradesCost.Where<CostSet>((System.Func<CostSet, bool>) (b => b.HeaderItem.Equals(boltGrade))).FirstOrDefault<CostSet>() ?? this.costSettings.BoltGradesCost.Where<CostSet>((System.Func<CostSet, bool>) (b => b.HeaderItem.Equals("DefaultValueHeader"))).FirstOrDefault<CostSet>();
-      List<CostItem> list = costSet.CostItems.OrderByDescending<CostItem, double>((System.Func<CostItem, double>) (c => c.MetaData)).ToList<CostItem>();
+      CostSet costSet = this.costSettings.BoltGradesCost.Where<CostSet>(b => b.HeaderItem.Equals(boltGrade)).FirstOrDefault<CostSet>() ?? this.costSettings.BoltGradesCost.Where<CostSet>(b => b.HeaderItem.Equals("DefaultValueHeader")).FirstOrDefault<CostSet>();
+      List<CostItem> list = costSet.CostItems.OrderByDescending<CostItem, double>(c => c.MetaData).ToList<CostItem>();
       double diameter = connector.Properties.Diameter;
       foreach (CostItem costItem in list)
       {
@@ -60,7 +60,7 @@ namespace ConModeler.ConnectionPlugIn.Service.CostEstimation.Services
       // Each call writes the parsed titles into the MetaData of the shared settings items. Titles
       // that do not parse keep their previous MetaData.
       this.SetWeldCostItemsMetaData(this.costSettings.FilletWeldsCost);
-      foreach (CostItem costItem in this.costSettings.FilletWeldsCost.OrderByDescending<CostItem, double>((System.Func<CostItem, double>) (c => c.MetaData)).ToList<CostItem>())
+      foreach (CostItem costItem in this.costSettings.FilletWeldsCost.OrderByDescending<CostItem, double>(c => c.MetaData).ToList<CostItem>())
       {
         if (weldSizeAccCodeType >= costItem.MetaData)
           return costItem.Value;
@@ -72,7 +72,7 @@ namespace ConModeler.ConnectionPlugIn.Service.CostEstimation.Services
     {
       double weldConnectedPartThickness = CostEstimationUtil.GetWeldConnectedPartThickness(weld);
       this.SetWeldCostItemsMetaData(this.costSettings.ButtWeldsCost);
-      foreach (CostItem costItem in this.costSettings.ButtWeldsCost.OrderByDescending<CostItem, double>((System.Func<CostItem, double>) (c => c.MetaData)).ToList<CostItem>())
+      foreach (CostItem costItem in this.costSettings.ButtWeldsCost.OrderByDescending<CostItem, double>(c => c.MetaData).ToList<CostItem>())
       {
         if (weldConnectedPartThickness >= costItem.MetaData)
           return costItem.Value;
@@ -86,7 +86,7 @@ namespace ConModeler.ConnectionPlugIn.Service.CostEstimation.Services
       {
         double result;
         // A comma is turned into a point first, so "4,5" and "4.5" both parse as 4.5.
-        if (double.TryParse(costItem.Title.Replace(',', '.'), NumberStyles.Any, (IFormatProvider) CultureInfo.InvariantCulture, out result))
+        if (double.TryParse(costItem.Title.Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out result))
           costItem.MetaData = result;
       }
     }
@@ -95,7 +95,7 @@ namespace ConModeler.ConnectionPlugIn.Service.CostEstimation.Services
       IList<CostItem> costItems,
       CostItemType costItemType)
     {
-      CostItem costItem = costItems.Where<CostItem>((System.Func<CostItem, bool>) (b => b.Title == "DefaultValueHeader")).FirstOrDefault<CostItem>();
+      CostItem costItem = costItems.Where<CostItem>(b => b.Title == "DefaultValueHeader").FirstOrDefault<CostItem>();
       return costItem == null ? new SettingsFactoryCreator(this.codeType).CreateSettingsFactory().GetDefaultCost(costItemType) : costItem.Value;
     }
 

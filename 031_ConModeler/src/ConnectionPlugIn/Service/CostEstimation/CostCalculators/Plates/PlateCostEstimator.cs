@@ -28,7 +28,7 @@ namespace ConModeler.ConnectionPlugIn.Service.CostEstimation.CostCalculators.Pla
       this.costEstimationLogger = costEstimationLogger;
     }
 
-    public ICostEstimationItemBase GetResults() => (ICostEstimationItemBase) new CostEstimationItemSteel()
+    public ICostEstimationItemBase GetResults() => new CostEstimationItemSteel()
     {
       UniqueId = this.plate.UniqueId,
       Name = this.plate.Material.Name,

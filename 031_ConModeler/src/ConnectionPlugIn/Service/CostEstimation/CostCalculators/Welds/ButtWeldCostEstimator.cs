@@ -41,7 +41,7 @@ namespace ConModeler.ConnectionPlugIn.Service.CostEstimation.CostCalculators.Wel
       this.plateTh = CostEstimationUtil.GetWeldConnectedPartThickness(this.weld);
       double unitCost = this.GetUnitCost();
       double weight = this.GetWeight();
-      return (ICostEstimationItemBase) new CostEstimationItemWeld()
+      return new CostEstimationItemWeld()
       {
         UniqueId = this.weld.UniqueId,
         WeldType = this.weld.WeldType,

@@ -32,7 +32,7 @@ namespace ConModeler.ConnectionPlugIn.Service.CostEstimation.CostCalculators.Wel
     {
       double unitCost = this.GetUnitCost();
       double weight = this.GetWeight();
-      return (ICostEstimationItemBase) new CostEstimationItemWeld()
+      return new CostEstimationItemWeld()
       {
         UniqueId = this.weld.UniqueId,
         WeldType = this.weld.WeldType,

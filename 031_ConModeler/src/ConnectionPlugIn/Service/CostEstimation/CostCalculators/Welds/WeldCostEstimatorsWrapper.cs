@@ -28,8 +28,8 @@ namespace ConModeler.ConnectionPlugIn.Service.CostEstimation.CostCalculators.Wel
     {
       // The lists are recreated on each call, so running again replaces earlier weld results
       // instead of appending to them.
-      costEstimationResults.ButtWeldCosts = (IList<CostEstimationItemWeld>) new List<CostEstimationItemWeld>();
-      costEstimationResults.FilletWeldCosts = (IList<CostEstimationItemWeld>) new List<CostEstimationItemWeld>();
+      costEstimationResults.ButtWeldCosts = new List<CostEstimationItemWeld>();
+      costEstimationResults.FilletWeldCosts = new List<CostEstimationItemWeld>();
       foreach (IWeld weld in (IEnumerable<IWeld>) this.connectionModel.Welds.Values)
       {
         // A null weld is logged with id 0 and an empty name and gets no result item.
@@ -37,13 +37,13 @@ namespace ConModeler.ConnectionPlugIn.Service.CostEstimation.CostCalculators.Wel
           costEstimationLogger.AppendError(0, "", CostEstimationPart.Weld, CostEstimationErrorType.Object);
         else if (weld.WeldType == SyneLin.Connections.Data.WeldTypeCode.ButtDouble)
         {
-          IItemCostEstimator itemCostEstimator = (IItemCostEstimator) new ButtWeldCostEstimator(weld, this.costSettings, unitCostService, elementWeightService, costEstimationLogger);
+          IItemCostEstimator itemCostEstimator = new ButtWeldCostEstimator(weld, this.costSettings, unitCostService, elementWeightService, costEstimationLogger);
           costEstimationResults.ButtWeldCosts.Add((CostEstimationItemWeld) itemCostEstimator.GetResults());
         }
         else
         {
           // All other weld types, not only fillets, land in FilletWeldCosts.
-          IItemCostEstimator itemCostEstimator = (IItemCostEstimator) new FilletWeldCostEstimator(weld, unitCostService, elementWeightService, costEstimationLogger);
+          IItemCostEstimator itemCostEstimator = new FilletWeldCostEstimator(weld, unitCostService, elementWeightService, costEstimationLogger);
           costEstimationResults.FilletWeldCosts.Add((CostEstimationItemWeld) itemCostEstimator.GetResults());
         }
       }
@@ -52,6 +52,6 @@ namespace ConModeler.ConnectionPlugIn.Service.CostEstimation.CostCalculators.Wel
     /// <summary>
     /// Adds to the running total, so call it once per EstimateCost or the welds are counted again.
     /// </summary>
-    public void UpdateTotalCost(CostEstimationResults costEstimationResults) => costEstimationResults.TotalEstimatedCost += costEstimationResults.FilletWeldCosts.Sum<CostEstimationItemWeld>((Func<CostEstimationItemWeld, double>) (b => b.Cost)) + costEstimationResults.ButtWeldCosts.Sum<CostEstimationItemWeld>((Func<CostEstimationItemWeld, double>) (b => b.Cost));
+    public void UpdateTotalCost(CostEstimationResults costEstimationResults) => costEstimationResults.TotalEstimatedCost += costEstimationResults.FilletWeldCosts.Sum<CostEstimationItemWeld>(b => b.Cost) + costEstimationResults.ButtWeldCosts.Sum<CostEstimationItemWeld>(b => b.Cost);
   }
 }
