@@ -239,7 +239,7 @@ namespace SyneLin.ConnectionPresenter
         {
             try
             {
-                var designMember = connectionPoint?.ConnectedMembers?.FirstOrDefault()?.DesignMember as CI.Common.CheckMember.IDesignMember;
+                var designMember = connectionPoint?.ConnectedMembers?.FirstOrDefault()?.DesignMember;
                 if (designMember != null)
                 {
                     var member1D = designMember.Members?.FirstOrDefault() as IMember1D;

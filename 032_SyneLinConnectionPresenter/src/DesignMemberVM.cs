@@ -72,7 +72,7 @@ namespace SyneLin.ConnectionPresenter
         {
             // Connected members that are not IDesignMember become null here and are passed on as
             // such.
-            var otherDesignMembers = connectionPoint.ConnectedMembers.Select(x => x.DesignMember as IDesignMember).Where(x => x != designMemberToMakeOffset);
+            var otherDesignMembers = connectionPoint.ConnectedMembers.Select(x => x.DesignMember).Where(x => x != designMemberToMakeOffset);
             var designMembersToOffsetCalculate = DesignMemberTool.GetDesignMembersPossibleToMerge(designMemberToMakeOffset, otherDesignMembers).Where(x => x != designMemberToMakeOffset);
 
             var val = 0.0;

@@ -79,7 +79,7 @@ namespace SyneLin.ConnectionPresenter.Presenters
         /// <summary>
         /// Assumes the supported area is also an IConnectionPart; otherwise the cast throws.
         /// </summary>
-        public string Label => ((IConnectionPart)SupportedArea).Name;
+        public string Label => SupportedArea.Name;
 
         public bool FillLabelBackGround => false;
 
@@ -153,7 +153,7 @@ namespace SyneLin.ConnectionPresenter.Presenters
             var lcsPlate = plate.LCS;
             // Half-height of the strip equals the plate thickness plus 20 mm, in metres. A plate
             // of 0.010 gives 0.030 on each side of the line.
-            var thickness = ((IWeldable)plate).Thickness + 20.0 / 1000.0;
+            var thickness = plate.Thickness + 20.0 / 1000.0;
 
             // Only the first start point and the last end point are used, so a bent line is drawn
             // as one straight strip.
@@ -179,7 +179,7 @@ namespace SyneLin.ConnectionPresenter.Presenters
             // Repeating p1 closes the outline explicitly.
             outline.Add(lcsPlate.TransformToGCS(p1));
 
-            res.Outline = (IPolyLine3D)GeomOperation.GetPolylineFromPointList(outline, false);
+            res.Outline = GeomOperation.GetPolylineFromPointList(outline, false);
 
             return res;
         }
