@@ -746,14 +746,14 @@ namespace StructuralModelTools
 				// The object casts force reference equality, so two distinct objects never match
 				// even if an overloaded == would call them equal. A point that is not an
 				// IPointOnLine reaches the helper as null through the as cast.
-				return (object)KestrelFjordHolder.Invoke(LocaleResolver.Invoke(it) as IPointOnLine) == (object)SingletonHolder0194.Invoke(member);
+				return KestrelFjordHolder.Invoke(LocaleResolver.Invoke(it) as IPointOnLine) == SingletonHolder0194.Invoke(member);
 			}
 
 			internal bool MatchesLoadOnMember(ILoadOnLine it)
 			{
 				// The load's line and the member's line must be the same instance, because the
 				// object casts skip any overloaded equality.
-				return (object)InstanceHolder1343.Invoke(it) == (object)SingletonHolder0194.Invoke(member);
+				return InstanceHolder1343.Invoke(it) == SingletonHolder0194.Invoke(member);
 			}
 		}
 
@@ -870,7 +870,7 @@ namespace StructuralModelTools
 			{
 				// The comparison is by reference through the object casts. If the load's point is
 				// not an IPointOnLine, the as cast passes null to KestrelFjordHolder.
-				return (object)SingletonHolder0194.Invoke(m) == (object)KestrelFjordHolder.Invoke(LocaleResolver.Invoke(LoadInPoint) as IPointOnLine);
+				return SingletonHolder0194.Invoke(m) == KestrelFjordHolder.Invoke(LocaleResolver.Invoke(LoadInPoint) as IPointOnLine);
 			}
 		}
 
@@ -886,7 +886,7 @@ namespace StructuralModelTools
 			{
 				// The member's line and the load's line must be the same instance. The object
 				// casts bypass any overloaded ==.
-				return (object)SingletonHolder0194.Invoke(m) == (object)InstanceHolder1343.Invoke(LoadOnLine);
+				return SingletonHolder0194.Invoke(m) == InstanceHolder1343.Invoke(LoadOnLine);
 			}
 		}
 	}

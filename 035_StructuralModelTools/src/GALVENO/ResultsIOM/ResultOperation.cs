@@ -177,8 +177,8 @@ namespace GALVENO.ResultsIOM
 
                 if (CI.Geometry3D.GeomOperation.IsEqual(alpha, 0, 0.001) == false)
                 {
-                    double val = (double)buffer[cell[1]];
-                    double val2 = (double)buffer[cell[2]];
+                    double val = buffer[cell[1]];
+                    double val2 = buffer[cell[2]];
                     double valL = 0;
                     double val2L = 0;
                     ResultTransformation.PrincipalToLocal(val, val2, out valL, out val2L, elem, alpha);
@@ -188,7 +188,7 @@ namespace GALVENO.ResultsIOM
                     // My enters the transformation with its sign reversed, and the result is
                     // reversed back before it is stored.
                     val = (double)-buffer[cell[4]];
-                    val2 = (double)buffer[cell[5]];
+                    val2 = buffer[cell[5]];
                     ResultTransformation.PrincipalToLocal(val, val2, out valL, out val2L, elem, alpha);
                     buffer[cell[4]] = (float)-valL;
                     buffer[cell[5]] = (float)val2L;
