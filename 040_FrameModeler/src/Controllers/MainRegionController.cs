@@ -927,7 +927,7 @@ namespace FrameModeler.Controllers
 		{
 			var data = new DataWizardVM(Units.LibraryI);
 
-			var wiz = new SyneLin.Controls.Wizard((IWizardController)new Wizard.Beam.WizardController(data), IntPtr.Zero,
+			var wiz = new SyneLin.Controls.Wizard(new Wizard.Beam.WizardController(data), IntPtr.Zero,
 				(args) =>
 				{
 					if (args.Result == true)
@@ -949,7 +949,7 @@ namespace FrameModeler.Controllers
 			var data = new Wizard.Column.DataWizardColumnVM(Units.LibraryI);
 
 			Wizard.Column.WizardColumnController c = new Wizard.Column.WizardColumnController(data);
-			var wiz = new SyneLin.Controls.Wizard((IWizardController)c, IntPtr.Zero,
+			var wiz = new SyneLin.Controls.Wizard(c, IntPtr.Zero,
 				(args) =>
 				{
 					if (args.Result == true)
@@ -1398,7 +1398,7 @@ namespace FrameModeler.Controllers
 		{
 			var data = new DataWizardVM(frameData, Units.LibraryI);
 
-			var wiz = new SyneLin.Controls.Wizard((IWizardController)new Wizard.Beam.WizardController(data), IntPtr.Zero,
+			var wiz = new SyneLin.Controls.Wizard(new Wizard.Beam.WizardController(data), IntPtr.Zero,
 				(args) =>
 				{
 					if (args.Result == true)
