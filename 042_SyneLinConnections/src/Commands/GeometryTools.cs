@@ -121,7 +121,7 @@ namespace SyneLin.Connections.Commands
 			{
 				ISegment2D segment = segments[i] is CircularArcSegment2D arc
 					? new CircularArcSegment2D(points[i], arc.Point)
-					: (ISegment2D)new LineSegment2D(points[i]);
+					: new LineSegment2D(points[i]);
 				outline.Segments.Add(segment);
 			}
 		}

@@ -101,7 +101,7 @@ namespace SyneLin.Connections.Model
 		/// </summary>
 		public IFastenerGrid CreateConnecquavaBexundPoint(IScriptExecutionContext context, IPlate mainPlate, IConnectorGridParam connectorGridParam, IMatrix44 anchoringLcs, bool isSymetrical, Fastener type)
 		{
-			return NewGrid(type == Fastener.Anchor ? new AnchorGrid() : (FastenerGrid)new BoltGrid(), type, context, anchoringLcs ?? mainPlate?.LCS, connectorGridParam, isSymetrical, default(System.Windows.Vector), null, mainPlate);
+			return NewGrid(type == Fastener.Anchor ? new AnchorGrid() : new BoltGrid(), type, context, anchoringLcs ?? mainPlate?.LCS, connectorGridParam, isSymetrical, default(System.Windows.Vector), null, mainPlate);
 		}
 
 		/// <summary>
@@ -118,7 +118,7 @@ namespace SyneLin.Connections.Model
 		public IFastenerGrid CreateFastenersGrid(IScriptExecutionContext context, IConnectorGridParam connectorGridParam, IMatrix44 lcs, Fastener type, System.Windows.Rect shift)
 		{
 			var offset = shift.IsEmpty ? default(System.Windows.Vector) : new System.Windows.Vector(shift.X, shift.Y);
-			return NewGrid(type == Fastener.Anchor ? new AnchorGrid() : (FastenerGrid)new BoltGrid(), type, context, lcs, connectorGridParam, false, offset, null, null);
+			return NewGrid(type == Fastener.Anchor ? new AnchorGrid() : new BoltGrid(), type, context, lcs, connectorGridParam, false, offset, null, null);
 		}
 
 		/// <summary>
@@ -150,7 +150,7 @@ namespace SyneLin.Connections.Model
 			{
 				int id = fasteners.Count + 1;
 				fasteners.Add(grid is IAnchorGrid
-					? (IConnector)Repository.CreateAnchor(id, grid.FastenerProperties, b.Node.X, b.Node.Y)
+					? Repository.CreateAnchor(id, grid.FastenerProperties, b.Node.X, b.Node.Y)
 					: Repository.CreateBolt(id, grid.FastenerProperties, b.Node.X, b.Node.Y));
 			}
 
@@ -217,7 +217,7 @@ namespace SyneLin.Connections.Model
 
 					int id = grid.Fasteners.Count + 1;
 					grid.Fasteners.Add(grid is IAnchorGrid
-						? (IConnector)Repository.CreateAnchor(id, grid.FastenerProperties, point.X, point.Y)
+						? Repository.CreateAnchor(id, grid.FastenerProperties, point.X, point.Y)
 						: Repository.CreateBolt(id, grid.FastenerProperties, point.X, point.Y));
 				}
 			}

@@ -130,8 +130,8 @@ namespace SyneLin.Connections.Model
 					str = compoundConnectionPart.ToString();
 				}
 				string compoundPart = str;
-				string supportedSide = string.Format("{0}", (object)this.SupportedSide);
-				string oppositeSide = string.Format("{0}", (object)this.OppositeSide);
+				string supportedSide = string.Format("{0}", SupportedSide);
+				string oppositeSide = string.Format("{0}", OppositeSide);
 				return string.Format("Plate: {0}, Type: '{1}' position={2}, CompoundPart : '{3}', SuportedSide: '{4}', OppositeSide: '{5}'", new object[]
 				{
 					plate,
