@@ -223,7 +223,7 @@ namespace SyneLin.Controls
     /// </summary>
     public object ConverterParameter
     {
-      get { return (object)GetValue(ConverterParameterProperty); }
+      get { return GetValue(ConverterParameterProperty); }
       set { SetValue(ConverterParameterProperty, value); }
     }
 

@@ -64,7 +64,7 @@ namespace SyneLin.Controls.PropertyGrid
             else if (this.Content is UIElement editor)
             {
                 editor.Focus();
-                Keyboard.Focus(editor as IInputElement);
+                Keyboard.Focus(editor);
             }
         }
     }
