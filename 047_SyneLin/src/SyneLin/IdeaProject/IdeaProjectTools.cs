@@ -82,14 +82,14 @@ namespace SyneLin.IdeaProject
             if (serviceInputData.CheckResultStorage != null)
             {
                 ideaLogger.LogDebug($"CloseOpenedProject : disposing CheckResultStorage");
-                ((IDisposable)serviceInputData.CheckResultStorage).Dispose();
+                serviceInputData.CheckResultStorage.Dispose();
                 serviceInputData.CheckResultStorage = null;
             }
 
             if (serviceInputData.AnalysisModel != null)
             {
                 ideaLogger.LogDebug($"CloseOpenedProject : disposing AnalysisModel");
-                ((IDisposable)serviceInputData.AnalysisModel).Dispose();
+                serviceInputData.AnalysisModel.Dispose();
                 serviceInputData.AnalysisModel = null;
             }
 
