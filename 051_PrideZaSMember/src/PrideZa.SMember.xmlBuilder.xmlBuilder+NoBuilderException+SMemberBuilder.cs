@@ -41,7 +41,7 @@ namespace PrideZa.SMember
 				{
 					if (enumerator != null)
 					{
-						((IDisposable)enumerator).Dispose();
+						enumerator.Dispose();
 					}
 				}
 			}

@@ -38,7 +38,7 @@ namespace PrideZa.SMember.PropertyGrid
 			{
 				// Writes straight to the parent property, then raises change notification so every
 				// radio button binding reevaluates its checked state.
-				this.myPropInfo.SetValue((object)this.myParent, value, null);
+				this.myPropInfo.SetValue(myParent, value, null);
 				this.NotifyPropertyChanged(nameof(Value), false);
 			}
 		}

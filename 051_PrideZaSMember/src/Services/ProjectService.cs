@@ -365,7 +365,7 @@ namespace PrideZa.SMember.Services
 						{
 							if (connection.Value.HasResults)
 							{
-								string connectionDir = Path.Combine(settingsInfo.ConnectionsDir, string.Format("{0}", (object)connection.Key));
+								string connectionDir = Path.Combine(settingsInfo.ConnectionsDir, string.Format("{0}", connection.Key));
 								ProjectCompressor compressor = new ProjectCompressor();
 								string connectionName = new DirectoryInfo(connectionDir).Name;
 								string dataDir = Path.Combine(connectionDir, "data");

@@ -170,7 +170,7 @@ namespace PrideZa.SMember.ViewModels.Structure
         {
             return pointsToMove.Distinct(PointComparer).Select(p =>
             {
-                var p2 = (IPoint3D)p.Clone();
+                var p2 = p.Clone();
                 p2.Move(ref move);
                 return p2;
             });
