@@ -141,12 +141,12 @@ namespace GALVENO.UI.Geometry
         /// <returns>A unit vector</returns>
         private static Vector GetVertexVector(Point point, Point prev, Point next)
         {
-            var v1 = (Vector)point.UnitVector(prev);
-            var v2 = (Vector)point.UnitVector(next);
+            var v1 = point.UnitVector(prev);
+            var v2 = point.UnitVector(next);
             // If prev and next lie in exactly opposite directions, the sum is zero; what
             // UnitVector returns for a zero vector is not shown here.
             var unitsumV = (v1 + v2) / 2.0;
-            return (Vector)new Point(0, 0).UnitVector(new Point(unitsumV.X, unitsumV.Y));
+            return new Point(0, 0).UnitVector(new Point(unitsumV.X, unitsumV.Y));
         }
 
         /// <summary>

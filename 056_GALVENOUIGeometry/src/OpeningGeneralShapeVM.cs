@@ -456,7 +456,7 @@ namespace GALVENO.UI.Geometry
             }
             if (openingComponent != null && Opening != null)
             {
-                IRegion2D regionWithOpening = (openingComponent.Geometry.Clone()) as IRegion2D;
+                IRegion2D regionWithOpening = openingComponent.Geometry.Clone();
                 regionWithOpening.Openings.Add(Opening);
                 regionList.Add(regionWithOpening);
             }
@@ -702,7 +702,7 @@ namespace GALVENO.UI.Geometry
             }
             if (compOpening != null && Opening != null)
             {
-                IRegion2D region = (compOpening.Geometry.Clone()) as IRegion2D;
+                IRegion2D region = compOpening.Geometry.Clone();
                 region.Openings.Add(Opening);
                 regions.Add(region);
             }
