@@ -26,7 +26,7 @@ namespace DRDModeler.DRDPlugIn
 			/// EN ids continue from NextId so they do not collide with the base concrete ids 0 to
 			/// 37 in the shared UnVisibility table.
 			/// </summary>
-			gEN1992 = (int)myID.NextId,
+			gEN1992 = myID.NextId,
 			epscu2,
 			epscu3,
 			epsct
@@ -63,7 +63,7 @@ namespace DRDModeler.DRDPlugIn
 					int idMat = dd.MaterialId.FirstOrDefault();
 					GALVENO.StructModel.Libraries.Material.IMaterial mat;
 					new SyneLin.WsLibCssService.Gcss.Service.ConversionTableAdapter(
-						(IDictionary<int, SyneLin.WsLibCssService.MaterialData>)myContextProvider.ActualContext.DataWs.Materials).TryGetSMMaterial(idMat, out mat);
+						myContextProvider.ActualContext.DataWs.Materials).TryGetSMMaterial(idMat, out mat);
 					if (mat != null && mat is GALVENO.StructModel.Libraries.Material.ECEN.IMatConcreteECEN)
 					{
 						diagramType = (mat as GALVENO.StructModel.Libraries.Material.ECEN.IMatConcreteECEN).DiagramType == 

@@ -886,7 +886,7 @@ namespace DRDModeler.DRDPlugIn
 
         public static void Copy(SummaryCheckResData from, SummaryCheckResData to)
         {
-            Copy(from as BaseCheckResData, to as BaseCheckResData);
+            Copy(from, to as BaseCheckResData);
 
             to.CheckMessage = from.CheckMessage;
             to.LongCheckMessage = from.LongCheckMessage;
@@ -932,7 +932,7 @@ namespace DRDModeler.DRDPlugIn
         /// </summary>
         public static void Copy(SummaryCheckGroupResData from, SummaryCheckGroupResData to)
         {
-            Copy(from as BaseCheckResData, to as BaseCheckResData);
+            Copy(from, to as BaseCheckResData);
 
             if (from.GroupResult != null)
             {
@@ -1003,7 +1003,7 @@ namespace DRDModeler.DRDPlugIn
         /// </summary>
         public static void Copy(UlsStrengthCheckResData from, UlsStrengthCheckResData to)
         {
-            Copy(from as BaseCheckResData, to as BaseCheckResData);
+            Copy(from, to as BaseCheckResData);
 
             to.CheckValueStress = from.CheckValueStress;
 
@@ -1165,7 +1165,7 @@ namespace DRDModeler.DRDPlugIn
 
         public static void Copy(UlsStrengthCheckConcreteResData from, UlsStrengthCheckConcreteResData to)
         {
-            Copy(from as BaseCheckResData, to as BaseCheckResData);
+            Copy(from, to as BaseCheckResData);
 
             to.WsGeomDataId = from.WsGeomDataId;
             to.Sigma1 = from.Sigma1;
@@ -1213,7 +1213,7 @@ namespace DRDModeler.DRDPlugIn
         /// </summary>
         public static void Copy(ConcreteULSCheckResData from, ConcreteULSCheckResData to)
         {
-            Copy(from as BaseCheckResData, to as BaseCheckResData);
+            Copy(from, to as BaseCheckResData);
             to.DetailResults = from.DetailResults != null ? new List<UlsStrengthCheckConcreteResData>(from.DetailResults) : null;
             to.DetailResultsNonAverage = from.DetailResultsNonAverage != null ? new List<UlsStrengthCheckConcreteResData>(from.DetailResultsNonAverage) : null;
         }
@@ -1321,7 +1321,7 @@ namespace DRDModeler.DRDPlugIn
 
         public static void Copy(UlsStrengthCheckReinforcementResData from, UlsStrengthCheckReinforcementResData to)
         {
-            Copy(from as BaseCheckResData, to as BaseCheckResData);
+            Copy(from, to as BaseCheckResData);
 
             to.SigmaCheck = from.SigmaCheck;
             to.SigmaYieldCheck = from.SigmaYieldCheck;
@@ -1352,7 +1352,7 @@ namespace DRDModeler.DRDPlugIn
 
         public static void Copy(ReinforcementULSCheckResData from, ReinforcementULSCheckResData to) 
         {
-            Copy(from as BaseCheckResData, to as BaseCheckResData);
+            Copy(from, to as BaseCheckResData);
             // This is a new list over the same detail objects, so the items are shared with the
             // source. A null list stays null.
             to.DetailResults = from.DetailResults != null ? new List<UlsStrengthCheckReinforcementResData>(from.DetailResults) : null;

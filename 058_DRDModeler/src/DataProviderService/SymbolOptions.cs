@@ -54,7 +54,7 @@ namespace DRDModeler.DataProviderService
 				throw;
 			}
 			FieldInfo[] fields = runtimeType.GetFields(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.GetField);
-			for (int i = 0; i < (int)fields.Length; i++)
+			for (int i = 0; i < fields.Length; i++)
 			{
 				FieldInfo fieldInfo = fields[i];
 				try
@@ -62,7 +62,7 @@ namespace DRDModeler.DataProviderService
 					ParameterInfo[] parameters = constructorInfo.GetParameters();
 					// One extra slot for the by-ref instance; a two-parameter method gives num =
 					// 3.
-					int num = (int)parameters.Length + 1;
+					int num = parameters.Length + 1;
 					Type[] parameterType = new Type[num];
 					// The instance goes by reference so the call works on the caller's value in
 					// place.

@@ -58,13 +58,13 @@ namespace DRDModeler.DataProviderService
 				throw;
 			}
 			FieldInfo[] fields = runtimeType.GetFields(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.GetField);
-			for (int i = 0; i < (int)fields.Length; i++)
+			for (int i = 0; i < fields.Length; i++)
 			{
 				FieldInfo fieldInfo = fields[i];
 				try
 				{
 					ParameterInfo[] parameters = constructorInfo.GetParameters();
-					int num = (int)parameters.Length;
+					int num = parameters.Length;
 					Type[] parameterType = new Type[num];
 					for (int j = 0; j < num; j++)
 					{
