@@ -75,7 +75,7 @@ namespace GALVENO.MainApplicationProject.RecentFileList
 					new XElement("TypeName", filesInfo.GetType().AssemblyQualifiedName),
 					new XElement("Data", filesInfo.CreateXElement())
 					);
-				doc.Add(project as XElement);
+				doc.Add(project);
 			}
 
 			var options = new XmlWriterSettings() { Indent = true };
