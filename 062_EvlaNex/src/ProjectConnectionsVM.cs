@@ -119,7 +119,7 @@ namespace EvlaNex
             {         
                 // selectedItem is not checked for null here; its DesignCode is read before the
                 // call, and a null item ends up in the catch and is only logged.
-                staadProConnection.StartFromPM(staadPro, (int)selectedItem.DesignCode, CallerManager, selectedItem);
+                staadProConnection.StartFromPM(staadPro, selectedItem.DesignCode, CallerManager, selectedItem);
             }
             catch (Exception exc)
             {
