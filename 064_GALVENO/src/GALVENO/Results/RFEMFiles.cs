@@ -283,12 +283,12 @@ namespace GALVENO.Results
                 case TypeResults.X:
                     offset = 8 * index * 2;
                     FileNx_1.functionDoubleReadBlock(x, offset, 2);
-                    return (int)(x[0] + header1[1] + _section + _section * (int)numLC * 6);
+                    return (int)(x[0] + header1[1] + _section + _section * numLC * 6);
                 case TypeResults.Rx:
                     // For Rx the item entry lies header1[0] bytes into NX1, not at byte 0.
                     header1[0] = header1[0] + 8 * index * 2;
                     FileNx_1.functionDoubleReadBlock(x, (int)header1[0], 2);
-                    return (int)(x[0] + header1[3] + _section + _section * (int)numLC * 6);
+                    return (int)(x[0] + header1[3] + _section + _section * numLC * 6);
                 case TypeResults.F:
                 case TypeResults.M:
                     {
