@@ -336,7 +336,7 @@ namespace PrideZa.AppAutomation
                                     // This exit code asks for the process to be launched again;
                                     // the loop has no retry limit, so a process that keeps
                                     // returning it restarts indefinitely.
-                                    if (exitCode == (int)SyneLin.Constants.AutomationAppNeedsRestartDueToFirstRunDialogExitCode)
+                                    if (exitCode == Constants.AutomationAppNeedsRestartDueToFirstRunDialogExitCode)
                                     {
                                         this.checkModuleLogger.LogDebug($"Process with id {proc.Id} was serving the First Run Setup dialog to the user and needs to be started again.");
                                         runProcessAgain = true;
