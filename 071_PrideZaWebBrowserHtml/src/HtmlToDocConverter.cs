@@ -535,8 +535,8 @@ namespace PrideZa.WebBrowser.Html
 				double scaleX = MaxImgWidth / picture.Width;
 				double scaleY = MaxImgHeight / picture.Height;
 				double scale = Math.Min(scaleX, scaleY);
-				picture.Height = (float)(int)(picture.Height * scale);
-				picture.Width = (float)(int)(picture.Width * scale);
+				picture.Height = (int)(picture.Height * scale);
+				picture.Width = (int)(picture.Width * scale);
 			}
 		}
 
