@@ -76,7 +76,7 @@ namespace Singletons
             var uiCulture = System.Threading.Thread.CurrentThread.CurrentUICulture;
             StringBuilder htmlLog = new StringBuilder();
             StringBuilder test2 = htmlLog.AppendLine("<table class=\"log\" border=\"1\" width=\"1000\" style=\"background-color:#101073;border-color:#104E8B;border-width:1px;border-style:Solid;\">");
-            htmlLog.Append(HtmlLogFormat.Element(string.Format("{0}: {1}", HtmlLogFormat.SeverityCaption, (object)log.Severity), "td", false, false, uiCulture));
+            htmlLog.Append(HtmlLogFormat.Element(string.Format("{0}: {1}", HtmlLogFormat.SeverityCaption, log.Severity), "td", false, false, uiCulture));
             htmlLog.Append(HtmlLogFormat.Element(log.Time.ToString(), "td", false, false, uiCulture));
             StringBuilder test3 = htmlLog.AppendLine("<tr>");
             htmlLog.AppendFormat("<td class=\"{0}\">", HtmlLogFormat.MessageCssClass);

@@ -64,7 +64,7 @@ namespace Singletons
                         // are assigned inside it, so they must not be read here until completion
                         // has been signalled.
                         Holder059.Invoke(ServiceHolder065.Invoke(LogLineHeader.Invoke()),
-                          DispatcherPriority.Normal, (ThreadStart)delegate
+                          DispatcherPriority.Normal, delegate
                           {
                               try
                               {
