@@ -129,7 +129,7 @@ typeof(LibraryComboBox), new FrameworkPropertyMetadata(null, FrameworkPropertyMe
                     DataContextChanged -= OnDataContextChanged;
                     if (this.container != null)
                     {
-                        (this.container as INotifyCollectionChanged).CollectionChanged -= LibraryComboBoxCollectionChanged;
+                        container.CollectionChanged -= LibraryComboBoxCollectionChanged;
                     }
                     SetValue(DataContextProperty, null);
                     AvailableItems.DataContext = null;
@@ -238,7 +238,7 @@ typeof(LibraryComboBox), new FrameworkPropertyMetadata(null, FrameworkPropertyMe
 
                 if (libCombo.container != null)
                 {
-                    (libCombo.container as INotifyCollectionChanged).CollectionChanged -= libCombo.LibraryComboBoxCollectionChanged;
+                    libCombo.container.CollectionChanged -= libCombo.LibraryComboBoxCollectionChanged;
                     libCombo.container = null;
                 }
             }
@@ -313,7 +313,7 @@ typeof(LibraryComboBox), new FrameworkPropertyMetadata(null, FrameworkPropertyMe
             // is attached at most once.
             if (container != null)
             {
-                (container as INotifyCollectionChanged).CollectionChanged -= LibraryComboBoxCollectionChanged;
+                container.CollectionChanged -= LibraryComboBoxCollectionChanged;
             }
             // If the storage has no container for the type, the items source and the edit-button
             // binding from any earlier call stay in place.
@@ -322,7 +322,7 @@ typeof(LibraryComboBox), new FrameworkPropertyMetadata(null, FrameworkPropertyMe
             {
                 return;
             }
-            (container as INotifyCollectionChanged).CollectionChanged += LibraryComboBoxCollectionChanged;
+            container.CollectionChanged += LibraryComboBoxCollectionChanged;
 
             var itemsSourceBinding = new System.Windows.Data.Binding();
             itemsSourceBinding.Source = container;

@@ -58,7 +58,7 @@ namespace GALVENO.UI.StructModel.Libraries.CrossSection
     {
       get
       {
-        return (List<IMatConcrete>) new MaterialENConcreteFilter().Convert((object) this.storage.GetContainer<IMaterial>().GetElements().Values, typeof (System.Collections.IEnumerable), (object) null, (System.Globalization.CultureInfo) null);
+        return (List<IMatConcrete>) new MaterialENConcreteFilter().Convert(storage.GetContainer<IMaterial>().GetElements().Values, typeof (System.Collections.IEnumerable), null, null);
       }
     }
 

@@ -261,11 +261,11 @@ namespace GALVENO.UI.StructModel.Libraries.CrossSection
           this.ownJoints.Add(css);
         }
       }
-      this.ConcreteShapesData = CollectionViewSource.GetDefaultView((object) CssComponentsViewModel.concreteShapesData);
-      this.SteelShapesData = CollectionViewSource.GetDefaultView((object) CssComponentsViewModel.steelShapesData);
-      this.OpeningsData = CollectionViewSource.GetDefaultView((object) CssComponentsViewModel.openingsData);
-      this.CompositeShapesData = CollectionViewSource.GetDefaultView((object) CssComponentsViewModel.compositeShapesData);
-      this.JointsData = CollectionViewSource.GetDefaultView((object) CssComponentsViewModel.jointsData);
+      this.ConcreteShapesData = CollectionViewSource.GetDefaultView(concreteShapesData);
+      this.SteelShapesData = CollectionViewSource.GetDefaultView(steelShapesData);
+      this.OpeningsData = CollectionViewSource.GetDefaultView(openingsData);
+      this.CompositeShapesData = CollectionViewSource.GetDefaultView(compositeShapesData);
+      this.JointsData = CollectionViewSource.GetDefaultView(jointsData);
       ((INotifyCollectionChanged) section.CrossSection.Components.Items).CollectionChanged += new NotifyCollectionChangedEventHandler(this.ShapesData_CollectionChanged);
       foreach (ICssComponent component in section.CrossSection.Components.Items)
         ((INotifyCollectionChanged) component.Geometry.Openings).CollectionChanged += new NotifyCollectionChangedEventHandler(this.OpeningsData_CollectionChanged);
@@ -287,10 +287,10 @@ namespace GALVENO.UI.StructModel.Libraries.CrossSection
           joint.PropertyChanged -= new PropertyChangedEventHandler(this.JointPropertyChanged);
         this.ownJoints.Clear();
       }
-      this.sectionData = (IReinforcedSection) null;
-      this.memberData = (IConcreteMemberData) null;
-      this.projectData = (IProjectDataConcrete) null;
-      this.storage = (IContainerStorage) null;
+      this.sectionData = null;
+      this.memberData = null;
+      this.projectData = null;
+      this.storage = null;
     }
 
     internal void EditGeneralCss()
@@ -307,7 +307,7 @@ namespace GALVENO.UI.StructModel.Libraries.CrossSection
     {
       CssCharacteristicViewModel cssCharacteristics = this.CssCharacteristics;
       if (cssCharacteristics == null)
-        return (IDictionary<CharacteristicsType, CssCharacteristicViewModel>) null;
+        return null;
       Dictionary<CharacteristicsType, CssCharacteristicViewModel> data = new Dictionary<CharacteristicsType, CssCharacteristicViewModel>() { 
         {
           CharacteristicsType.Css,
@@ -326,7 +326,7 @@ namespace GALVENO.UI.StructModel.Libraries.CrossSection
       CssCharacteristicViewModel ductsCharacteristics = this.DuctsCharacteristics;
       if (ductsCharacteristics != null)
         data.Add(CharacteristicsType.Ducts, ductsCharacteristics);
-      return (IDictionary<CharacteristicsType, CssCharacteristicViewModel>) data;
+      return data;
     }
 
     /// <summary>
@@ -338,39 +338,39 @@ namespace GALVENO.UI.StructModel.Libraries.CrossSection
     {
       CssCharacteristicViewModel cssCharacteristics = this.CssCharacteristics;
       if (cssCharacteristics == null)
-        return (IDictionary<CharacteristicsType, CssCharacteristicViewModel>) null;
+        return null;
       Dictionary<CharacteristicsType, CssCharacteristicViewModel> data = new Dictionary<CharacteristicsType, CssCharacteristicViewModel>();
       double shiftX = -cssCharacteristics.Cgx;
       double shiftY = -cssCharacteristics.Cgy;
       Characteristics characteristics = CharacteristicsHelper.Transform((Characteristics) cssCharacteristics.Characteristics, shiftX, shiftY, 0.0);
       // X1, X2, Y1 and Y2 must have values here, since .Value throws on null. Only the constructor
       // that takes bounds is expected to supply them.
-      data.Add(CharacteristicsType.Css, new CssCharacteristicViewModel((ICssCharacteristics) characteristics, cssCharacteristics.X1.Value + shiftX, cssCharacteristics.X2.Value + shiftX, cssCharacteristics.Y1.Value + shiftY, cssCharacteristics.Y2.Value + shiftY));
+      data.Add(CharacteristicsType.Css, new CssCharacteristicViewModel(characteristics, cssCharacteristics.X1.Value + shiftX, cssCharacteristics.X2.Value + shiftX, cssCharacteristics.Y1.Value + shiftY, cssCharacteristics.Y2.Value + shiftY));
       CssCharacteristicViewModel weakenedCssCharacteristics = this.WeakenedCssCharacteristics;
       if (weakenedCssCharacteristics != null)
       {
         Characteristics weakCharact = CharacteristicsHelper.Transform((Characteristics) weakenedCssCharacteristics.Characteristics, shiftX, shiftY, 0.0);
-        data.Add(CharacteristicsType.WeakenedCss, new CssCharacteristicViewModel((ICssCharacteristics) weakCharact));
+        data.Add(CharacteristicsType.WeakenedCss, new CssCharacteristicViewModel(weakCharact));
       }
       CssCharacteristicViewModel reinforcementCharacteristics = this.ReinforcementCharacteristics;
       if (reinforcementCharacteristics != null)
       {
         Characteristics reinfCharact = CharacteristicsHelper.Transform((Characteristics) reinforcementCharacteristics.Characteristics, shiftX, shiftY, 0.0);
-        data.Add(CharacteristicsType.Reinforcement, new CssCharacteristicViewModel((ICssCharacteristics) reinfCharact));
+        data.Add(CharacteristicsType.Reinforcement, new CssCharacteristicViewModel(reinfCharact));
       }
       CssCharacteristicViewModel tendonsCharacteristics = this.TendonsCharacteristics;
       if (tendonsCharacteristics != null)
       {
         Characteristics tendCharact = CharacteristicsHelper.Transform((Characteristics) tendonsCharacteristics.Characteristics, shiftX, shiftY, 0.0);
-        data.Add(CharacteristicsType.Tendons, new CssCharacteristicViewModel((ICssCharacteristics) tendCharact));
+        data.Add(CharacteristicsType.Tendons, new CssCharacteristicViewModel(tendCharact));
       }
       CssCharacteristicViewModel ductsCharacteristics = this.DuctsCharacteristics;
       if (ductsCharacteristics != null)
       {
         Characteristics ductCharact = CharacteristicsHelper.Transform((Characteristics) ductsCharacteristics.Characteristics, shiftX, shiftY, 0.0);
-        data.Add(CharacteristicsType.Ducts, new CssCharacteristicViewModel((ICssCharacteristics) ductCharact));
+        data.Add(CharacteristicsType.Ducts, new CssCharacteristicViewModel(ductCharact));
       }
-      return (IDictionary<CharacteristicsType, CssCharacteristicViewModel>) data;
+      return data;
     }
 
     private void JointPropertyChanged(object sender, PropertyChangedEventArgs e)
@@ -383,7 +383,7 @@ namespace GALVENO.UI.StructModel.Libraries.CrossSection
       get
       {
         if (this.sectionData == null || this.sectionData.CrossSection == null)
-          return (CssCharacteristicViewModel) null;
+          return null;
         ICssCharacteristics cache = this.sectionData.CrossSection.CssCharact;
         // An area of zero is treated as a stale cache. Setting RecalcCharacteristic forces the
         // cross section to recompute before the value is read again.
@@ -402,16 +402,16 @@ namespace GALVENO.UI.StructModel.Libraries.CrossSection
       {
         CssCharacteristicViewModel cssCharacteristics = this.CssCharacteristics;
         if (cssCharacteristics == null)
-          return (CssCharacteristicViewModel) null;
+          return null;
         // The weakened section is the gross section minus the duct holes. With no ducts inside the
         // section it is left out, not made equal to the gross section.
         CssCharacteristicViewModel tendonsCharacteristics = this.DuctsCharacteristics;
         if (tendonsCharacteristics == null)
-          return (CssCharacteristicViewModel) null;
+          return null;
         Characteristics weakCharact = new Characteristics();
         weakCharact.Add((Characteristics) cssCharacteristics.Characteristics);
         weakCharact.Subtract((Characteristics) tendonsCharacteristics.Characteristics);
-        return new CssCharacteristicViewModel((ICssCharacteristics) weakCharact);
+        return new CssCharacteristicViewModel(weakCharact);
       }
     }
 
@@ -443,8 +443,8 @@ namespace GALVENO.UI.StructModel.Libraries.CrossSection
         // Returns null when there are no bars at all, so callers leave the Reinforcement entry out
         // rather than add zeros.
         if (!flag)
-          return (CssCharacteristicViewModel) null;
-        return new CssCharacteristicViewModel((ICssCharacteristics) characteristics);
+          return null;
+        return new CssCharacteristicViewModel(characteristics);
       }
     }
 
@@ -471,8 +471,8 @@ namespace GALVENO.UI.StructModel.Libraries.CrossSection
           }
         }
         if (!flag)
-          return (CssCharacteristicViewModel) null;
-        return new CssCharacteristicViewModel((ICssCharacteristics) characteristics);
+          return null;
+        return new CssCharacteristicViewModel(characteristics);
       }
     }
 
@@ -504,8 +504,8 @@ namespace GALVENO.UI.StructModel.Libraries.CrossSection
           }
         }
         if (!flag)
-          return (CssCharacteristicViewModel) null;
-        return new CssCharacteristicViewModel((ICssCharacteristics) characteristics);
+          return null;
+        return new CssCharacteristicViewModel(characteristics);
       }
     }
 

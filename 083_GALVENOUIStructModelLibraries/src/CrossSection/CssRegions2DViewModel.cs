@@ -37,7 +37,7 @@ namespace GALVENO.UI.StructModel.Libraries.CrossSection
       set
       {
         this.reinforcedSection.CrossSection.Components.Items[0].Material = value;
-        ((PersistentBase) this.regions).NotifyPropertyChanged((string) null);
+        regions.NotifyPropertyChanged(null);
       }
     }
 
@@ -50,7 +50,7 @@ namespace GALVENO.UI.StructModel.Libraries.CrossSection
       set
       {
         this.reinforcedSection.CrossSection.Components.Items[1].Material = value;
-        ((PersistentBase) this.regions).NotifyPropertyChanged((string) null);
+        regions.NotifyPropertyChanged(null);
       }
     }
 

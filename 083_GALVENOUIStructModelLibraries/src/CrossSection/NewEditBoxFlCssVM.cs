@@ -254,7 +254,7 @@ namespace GALVENO.UI.StructModel.Libraries.CrossSection
         {
           // When the library has no such plate, an equivalent is built from the name; the cast
           // throws if it does not yield a steel plate thickness.
-          mat = (ISteelPlateThickness)CssFactory.CreateEquivalent(WebMprlName);
+          mat = CssFactory.CreateEquivalent(WebMprlName);
         }
 
         // If no plate is found, the previous web thickness stays in use.
@@ -442,7 +442,7 @@ namespace GALVENO.UI.StructModel.Libraries.CrossSection
 
       if (upperSteelPlate == null)
       {
-        upperSteelPlate = (ISteelPlateThickness)CssFactory.CreateEquivalent(UpperFlangeMprlName);
+        upperSteelPlate = CssFactory.CreateEquivalent(UpperFlangeMprlName);
       }
 
       ISteelPlateThickness bottomSteelPlate = null;
@@ -450,7 +450,7 @@ namespace GALVENO.UI.StructModel.Libraries.CrossSection
 
       if (bottomSteelPlate == null)
       {
-        bottomSteelPlate = (ISteelPlateThickness)CssFactory.CreateEquivalent(BottomFlangeMprlName);
+        bottomSteelPlate = CssFactory.CreateEquivalent(BottomFlangeMprlName);
       }
 
       ISteelPlateThickness webSteelPlate = null;
@@ -458,7 +458,7 @@ namespace GALVENO.UI.StructModel.Libraries.CrossSection
 
       if (webSteelPlate == null)
       {
-        webSteelPlate = (ISteelPlateThickness)CssFactory.CreateEquivalent(WebMprlName);
+        webSteelPlate = CssFactory.CreateEquivalent(WebMprlName);
       }
 
       // All three plates are dereferenced here, so a name that resolves to no plate throws at this

@@ -76,24 +76,24 @@ public class MaterialENPrestressSteelTableVM
             // Relaxation values require the relaxation table to implement IRelaxationTableEN; any
             // other table type makes the cast null and this line throws.
             string ro1000 = string.Format("<span>ρ<sub>1000</sub> = {0},</span>",
-                coeffConverter.Convert((((IMatPrestressSteel)prestress).RelaxationTable as IRelaxationTableEN).Ro1000, typeof(string), null, requiredCulture));
+                coeffConverter.Convert((prestress.RelaxationTable as IRelaxationTableEN).Ro1000, typeof(string), null, requiredCulture));
             buffer.AppendLine(ro1000);
 
             // The <br/> closes the force and relaxation row so diameter and area begin a new line.
             string roInfinity = string.Format("<span>ρ<sub>∞</sub> = {0},</span><br/>",
-                coeffConverter.Convert((((IMatPrestressSteel)prestress).RelaxationTable as IRelaxationTableEN).RoInfinity, typeof(string), null, requiredCulture));
+                coeffConverter.Convert((prestress.RelaxationTable as IRelaxationTableEN).RoInfinity, typeof(string), null, requiredCulture));
             buffer.AppendLine(roInfinity);
 
             // Diameter, Area and NumberOfWires are reached through IMatPrestressSteel, the
             // interface that declares them, rather than through the EN interface.
             string phi = string.Format("<span>Φ = {0} {1},</span>",
-                plConverter.Convert(((IMatPrestressSteel)prestress).Diameter, typeof(string), null, requiredCulture),
-                plConverter.Convert(((IMatPrestressSteel)prestress).Diameter, typeof(string), "signOnly", requiredCulture));
+                plConverter.Convert(prestress.Diameter, typeof(string), null, requiredCulture),
+                plConverter.Convert(prestress.Diameter, typeof(string), "signOnly", requiredCulture));
             buffer.AppendLine(phi);
 
             string area = string.Format("<span>{0} = {1} {2},</span>", Resources.MaterialDictionary_Area,
-                pLLConverter.Convert(((IMatPrestressSteel)prestress).Area, typeof(string), null, requiredCulture),
-                pLLConverter.Convert(((IMatPrestressSteel)prestress).Area, typeof(string), "signOnly", requiredCulture));
+                pLLConverter.Convert(prestress.Area, typeof(string), null, requiredCulture),
+                pLLConverter.Convert(prestress.Area, typeof(string), "signOnly", requiredCulture));
             buffer.AppendLine(area);
 
             string epsuk = string.Format("<span>ε<sub>uk</sub> = {0} {1},</span>",
@@ -131,7 +131,7 @@ public class MaterialENPrestressSteelTableVM
             // The wire count is inserted with string.Format's default formatting, not a unit
             // converter, so it carries no unit and is not formatted with requiredCulture.
             string wires = string.Format("<span>{0}: {1}</span><br/>", Resources.MaterialDictionary_NumberOfWires,
-                ((IMatPrestressSteel)prestress).NumberOfWires);
+                prestress.NumberOfWires);
             buffer.AppendLine(wires);
 
             // Stored unencoded; translated labels and converter output are trusted to contain no

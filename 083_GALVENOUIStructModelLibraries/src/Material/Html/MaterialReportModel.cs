@@ -98,9 +98,9 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
 							// Contains on a List makes collecting the ids quadratic in the number
 							// of components. Duplicates are skipped so that each material produces
 							// only one row.
-							if (!list2.Contains(((IModelItem)item2.Material).Id))
+							if (!list2.Contains(item2.Material.Id))
 							{
-								list2.Add(((IModelItem)item2.Material).Id);
+								list2.Add(item2.Material.Id);
 							}
 						}
 					}
@@ -152,9 +152,9 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
 						{
 							// Only ids of steel materials are collected, and they are sorted
 							// below, so SIA steel rows come out in ascending id order.
-							if (item2.Material is IMatSteel && !list2.Contains(((IModelItem)item2.Material).Id))
+							if (item2.Material is IMatSteel && !list2.Contains(item2.Material.Id))
 							{
-								list2.Add(((IModelItem)item2.Material).Id);
+								list2.Add(item2.Material.Id);
 							}
 						}
 					}
@@ -240,9 +240,9 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
 					{
 						foreach (ICssComponent item2 in (IEnumerable<ICssComponent>)item.Components.Items)
 						{
-							if (item2.Material is IMatConcrete && !list2.Contains(((IModelItem)item2.Material).Id))
+							if (item2.Material is IMatConcrete && !list2.Contains(item2.Material.Id))
 							{
-								list2.Add(((IModelItem)item2.Material).Id);
+								list2.Add(item2.Material.Id);
 							}
 						}
 					}
@@ -253,9 +253,9 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
 					{
 						foreach (IElement2D item4 in item3.Elements2D)
 						{
-							if (item4.Material is IMatConcrete && !list2.Contains(((IModelItem)item4.Material).Id))
+							if (item4.Material is IMatConcrete && !list2.Contains(item4.Material.Id))
 							{
-								list2.Add(((IModelItem)item4.Material).Id);
+								list2.Add(item4.Material.Id);
 							}
 						}
 					}
@@ -305,9 +305,9 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
 					{
 						foreach (ICssComponent item2 in (IEnumerable<ICssComponent>)item.Components.Items)
 						{
-							if (item2.Material is IMatConcrete && !list2.Contains(((IModelItem)item2.Material).Id))
+							if (item2.Material is IMatConcrete && !list2.Contains(item2.Material.Id))
 							{
-								list2.Add(((IModelItem)item2.Material).Id);
+								list2.Add(item2.Material.Id);
 							}
 						}
 					}
@@ -318,9 +318,9 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
 					{
 						foreach (IElement2D item4 in item3.Elements2D)
 						{
-							if (item4.Material is IMatConcrete && !list2.Contains(((IModelItem)item4.Material).Id))
+							if (item4.Material is IMatConcrete && !list2.Contains(item4.Material.Id))
 							{
-								list2.Add(((IModelItem)item4.Material).Id);
+								list2.Add(item4.Material.Id);
 							}
 						}
 					}
@@ -690,9 +690,9 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
 					{
 						// The check is against the concrete MaterialGeneral class rather than an
 						// interface, so only that type and its subclasses count as general.
-						if (item2.Material is MaterialGeneral && !list2.Contains(((IModelItem)item2.Material).Id))
+						if (item2.Material is MaterialGeneral && !list2.Contains(item2.Material.Id))
 						{
-							list2.Add(((IModelItem)item2.Material).Id);
+							list2.Add(item2.Material.Id);
 						}
 					}
 				}
@@ -703,9 +703,9 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
 				{
 					foreach (IElement2D item4 in item3.Elements2D)
 					{
-						if (item4.Material is MaterialGeneral && !list2.Contains(((IModelItem)item4.Material).Id))
+						if (item4.Material is MaterialGeneral && !list2.Contains(item4.Material.Id))
 						{
-							list2.Add(((IModelItem)item4.Material).Id);
+							list2.Add(item4.Material.Id);
 						}
 					}
 				}
@@ -756,9 +756,9 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
 				{
 					foreach (ICssComponent item2 in (IEnumerable<ICssComponent>)item.Components.Items)
 					{
-						if (item2.Material is IMatTimber && !list2.Contains(((IModelItem)item2.Material).Id))
+						if (item2.Material is IMatTimber && !list2.Contains(item2.Material.Id))
 						{
-							list2.Add(((IModelItem)item2.Material).Id);
+							list2.Add(item2.Material.Id);
 						}
 					}
 				}
@@ -769,9 +769,9 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
 				{
 					foreach (IElement2D item4 in item3.Elements2D)
 					{
-						if (item4.Material is IMatTimber && !list2.Contains(((IModelItem)item4.Material).Id))
+						if (item4.Material is IMatTimber && !list2.Contains(item4.Material.Id))
 						{
-							list2.Add(((IModelItem)item4.Material).Id);
+							list2.Add(item4.Material.Id);
 						}
 					}
 				}

@@ -41,8 +41,8 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
                 IMatSteelSIA mtlSt = material as IMatSteelSIA;
                 // fy and fu are read through the base IMatSteel interface; fy40 and fu40 below
                 // come from the SIA interface.
-                this.Fy = (mtlSt as GALVENO.StructModel.Libraries.Material.IMatSteel).fy;
-                this.Fu = (mtlSt as GALVENO.StructModel.Libraries.Material.IMatSteel).fu;
+                this.Fy = mtlSt.fy;
+                this.Fu = mtlSt.fu;
 
                 StringBuilder sb = new StringBuilder();
                 StressConverter stressConv = new StressConverter();
