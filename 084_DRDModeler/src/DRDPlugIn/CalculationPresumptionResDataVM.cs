@@ -20,7 +20,7 @@ namespace DRDModeler.DRDPlugIn
         {
             get
             {
-                return (CheckSetupData.TypeTable)Data.TypeTable;
+                return Data.TypeTable;
             }
         }
 

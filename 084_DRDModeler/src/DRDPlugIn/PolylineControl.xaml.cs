@@ -38,7 +38,7 @@ namespace DRDModeler.DRDPlugIn
     /// </summary>
     void gridView_RowLoaded(object sender, RowLoadedEventArgs e)
     {
-      var row = e.Row as GridViewRow;
+      var row = e.Row;
       if (row != null)
       {
         // The row item is assumed to be a SegmentViewModel; any other item type throws here.

@@ -64,7 +64,7 @@ namespace DRDModeler.DRDPlugIn
             {
                 // The stored result type is cast to the reaction enum, and each known type maps to
                 // a localized label, so the text follows the UI language.
-                switch ((ReactionResData.ReactionType)this.Data.ResultType)
+                switch (Data.ResultType)
                 {
                     case ReactionResData.ReactionType.Anchors:
                         return DRDModeler.Localization.ToolResourceReader.AnchoragesLabel;

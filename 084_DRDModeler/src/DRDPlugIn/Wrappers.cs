@@ -72,7 +72,7 @@ public class CheckSettingWr: SyneLin.Common.DiWrapper<CheckSetting>
     /// </summary>
     public override int GetID(CheckSetting from)
     {
-      return (int)from.Id;
+      return from.Id;
     }
 
     public override void SetID(CheckSetting to, int id)
@@ -360,7 +360,7 @@ public class CheckSetupDataWr : SyneLin.Common.UrClientComplex<CheckSetupData>
     /// </summary>
     public override int GetID(SectionResultSettings from)
     {
-      return (int)from.Id;
+      return from.Id;
     }
 
     public override void SetID(SectionResultSettings to, int id)
