@@ -1284,7 +1284,7 @@ namespace SyneLin.Common
 			}
 			// Only an empty name, not null, is replaced by the data's default name. Null means a
 			// temp snapshot.
-			if (filename != null && string.IsNullOrEmpty(filename) && (object)data is IDefaultSaveName)
+			if (filename != null && string.IsNullOrEmpty(filename) && data is IDefaultSaveName)
 			{
 				filename = ((IDefaultSaveName)data).DefaultName;
 			}

@@ -16,7 +16,7 @@ namespace SyneLin.WsBase
     {
       get
       {
-        return (IWsDataProviderDAL<D,S>)ProviderDAL;
+        return ProviderDAL;
       }
     }
   }

@@ -160,7 +160,7 @@ namespace SyneLin.WsBase
       if (!closeAllowed)
       {
         e.Cancel = true;
-        this.Dispatcher.BeginInvoke((Action)(() => this.Close()), DispatcherPriority.Background);
+        this.Dispatcher.BeginInvoke(() => this.Close(), DispatcherPriority.Background);
       }
       else
       {

@@ -124,7 +124,7 @@ namespace SyneLin.WsBase
     {
       get
       {
-        return Wrapper as IDiWrapper;
+        return Wrapper;
       }
     }
 

@@ -89,7 +89,7 @@ namespace SyneLin.PlugIn.Framework
 				myBootstrapper = null;
 				if (myBackupContainer != null)
 				{
-					((IDisposable)myService.Container).Dispose();
+					myService.Container.Dispose();
 					myService.Container = myBackupContainer;
 				}
 			}

@@ -46,7 +46,7 @@ namespace SyneLin.WsBase.Settings
 		private void WsUnitsDlg_Unloaded(object sender, RoutedEventArgs e)
 		{
 			// Restores the previous owner. A null Owner leaves no default owner.
-			MessageDialog.DefaultOwner = (ContentControl)Owner;
+			MessageDialog.DefaultOwner = Owner;
 		}
 
 		private void OKButton_Click(object sender, RoutedEventArgs e)
