@@ -230,9 +230,9 @@ namespace PrideZa
                 // height limit follows the saved ratio: with 4:3 it is 600 / (4/3) = 450.
                 if (PrideZaLib.Properties.SyneLinSettings.Default.WindowWidth < MyMinWidth || PrideZaLib.Properties.SyneLinSettings.Default.WindowHeight < MyMinWidth / sizeRatio)
                 {
-                    double width = Convert.ToDouble(((PrideZaLib.Properties.SyneLinSettings.Default.Properties["WindowWidth"] as System.Configuration.SettingsProperty).DefaultValue as string));
+                    double width = Convert.ToDouble((PrideZaLib.Properties.SyneLinSettings.Default.Properties["WindowWidth"].DefaultValue as string));
                     PrideZaLib.Properties.SyneLinSettings.Default.WindowWidth = width;
-                    double height = Convert.ToDouble(((PrideZaLib.Properties.SyneLinSettings.Default.Properties["WindowHeight"] as System.Configuration.SettingsProperty).DefaultValue as string));
+                    double height = Convert.ToDouble((PrideZaLib.Properties.SyneLinSettings.Default.Properties["WindowHeight"].DefaultValue as string));
                     PrideZaLib.Properties.SyneLinSettings.Default.WindowHeight = height;
                 }
             }

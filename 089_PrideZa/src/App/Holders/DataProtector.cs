@@ -22,7 +22,7 @@ namespace App.Holders {
 				return string.Empty;
 			}
 			try {
-				byte[] plainBytes = (byte[])ProtectedData.Unprotect(Convert.FromBase64String(protectedText), entropy, DataProtectionScope.CurrentUser);
+				byte[] plainBytes = ProtectedData.Unprotect(Convert.FromBase64String(protectedText), entropy, DataProtectionScope.CurrentUser);
 				return Encoding.Unicode.GetString(plainBytes);
 			} catch {
 				return string.Empty;

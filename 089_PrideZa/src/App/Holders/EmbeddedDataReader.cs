@@ -13,7 +13,7 @@ namespace App.Holders {
 				string resourceName = "SURFQVN0YXRpQ2Ek";
 				byte[] nameBytes = Convert.FromBase64String(resourceName);
 				resourceName = System.Text.Encoding.UTF8.GetString(nameBytes, 0, nameBytes.Length);
-				System.IO.Stream stream = (System.IO.Stream)Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceName);
+				System.IO.Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceName);
 				EmbeddedData = ResourceBlobReader.ReadBytesSafe(97L, stream);
 			}
 		}
