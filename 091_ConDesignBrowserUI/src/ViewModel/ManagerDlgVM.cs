@@ -319,7 +319,7 @@ namespace ConDesignBrowserUI.ViewModel
                     if (result == true)
                     {
                         ideaLogger.LogDebug("Closing dialog...");
-                        ((Window)dlg).Close();
+                        dlg.Close();
                         ideaLogger.LogEventInformation(new NavigationClickEvent("Cancel", "button"), "ManagerDlg");
                     }
                 });
