@@ -536,7 +536,7 @@ namespace SyneLin.Common
         /// <param name="typeModule"></param>
 		public static void RegistreModule(WsServiceContainer container, Type typeModule)
 		{
-			(container as WsServiceContainer).RegistreModule(typeModule);
+			container.RegistreModule(typeModule);
 		}
 
 		public static void RegistreModules(WsServiceContainer container, IEnumerable<Type> modules)

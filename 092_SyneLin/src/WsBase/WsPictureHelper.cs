@@ -22,7 +22,7 @@ namespace SyneLin.WsBase
                 {
                     MemoryStream memstream = new MemoryStream();
                     PngBitmapEncoder encoder = new PngBitmapEncoder();
-                    encoder.Frames.Add(BitmapFrame.Create((BitmapSource)img));
+                    encoder.Frames.Add(BitmapFrame.Create(img));
                     encoder.Interlace = PngInterlaceOption.On;
 
                     encoder.Save(memstream);

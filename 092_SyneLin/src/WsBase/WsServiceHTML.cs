@@ -27,7 +27,7 @@ namespace SyneLin.WsBase
                                                     // Each call gets a new STA thread with its own
                                                     // dispatcher, which is released in the finally block
                                                     // below.
-                                                    dispatcherC15 = (Dispatcher)SharedAppData.DispatcherPool.GetDispatcher();
+                                                    dispatcherC15 = SharedAppData.DispatcherPool.GetDispatcher();
                                                     DispatcherOperation operationC15 =
                                                         dispatcherC15.InvokeAsync(
                                                             delegate()
