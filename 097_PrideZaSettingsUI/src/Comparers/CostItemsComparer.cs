@@ -51,7 +51,7 @@ namespace PrideZa.SettingsUI.Comparers
 				return size;
 			}
 
-			return item.MetaData != 0 ? item.MetaData : (double?)null;
+			return item.MetaData != 0 ? item.MetaData : null;
 		}
 	}
 }

@@ -445,7 +445,7 @@ namespace PrideZa.SettingsUI.Views.HierarchicalThree
 
             }
             // The dialog is owned by the open settings window so it stays modal over it.
-            inputWindow.Owner = (Windows::Window)Windows::Application.Current.Windows.OfType<SettingsView>().FirstOrDefault();
+            inputWindow.Owner = Windows::Application.Current.Windows.OfType<SettingsView>().FirstOrDefault();
 
             //Dialog was successfully confirmed                
             if (inputWindow.ShowDialog() == true)
@@ -525,7 +525,7 @@ namespace PrideZa.SettingsUI.Views.HierarchicalThree
                     // The dialog size is in the stored thickness unit. It is multiplied by the
                     // factor only for the title, while the super title keeps the raw size as the
                     // key.
-                    double selectedItem = ((inputWindow as Windows::FrameworkElement).DataContext as ThicknessDialogViewModel).Size;
+                    double selectedItem = (inputWindow.DataContext as ThicknessDialogViewModel).Size;
                     double test = selectedItem * thicknessUnit.SelectedUnit.Convert(1);
                     var newValue = defaultValStore;
                     newValue = newValue / massUnit.SelectedUnit.Convert(1);

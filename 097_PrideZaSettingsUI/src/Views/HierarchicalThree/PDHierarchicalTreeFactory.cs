@@ -107,7 +107,7 @@ namespace PrideZa.SettingsUI.Views.HierarchicalThree
 			platesBasic.SetTitle($"{Resources.PlateDimensions} [{thicknessUnit.SelectedUnit.Sign}]", (1 / thicknessUnit.SelectedUnit.Convert(1d)));
 			// The plate rounding is shown through the thickness converter, and the title uses
 			// the thickness unit sign to match it.
-			object converted = ((StraightConverter)thc).Convert(pDSettings.PrecisionRoundingPlate, typeof(double), null, null);
+			object converted = thc.Convert(pDSettings.PrecisionRoundingPlate, typeof(double), null, null);
 			platesBasic.SetContent(converted, UnitsEnum.NoUnit, "");
 			platesBasic.SetPropertyInfo(typeof(IPDSettings).GetProperty(nameof(IPDSettings.PrecisionRoundingPlate)));
 
@@ -118,7 +118,7 @@ namespace PrideZa.SettingsUI.Views.HierarchicalThree
 			IHierarchicalItem platesThicknessBasic = new TextInputItem();
 			platesThicknessBasic.SetParent(basicRounding);
 			platesThicknessBasic.SetTitle($"{Resources.PlateThickness} [{thicknessUnit.SelectedUnit.Sign}]", (1 / thicknessUnit.SelectedUnit.Convert(1d)));
-			object convertedPlatesThicknessBasic = ((StraightConverter)thc).Convert(pDSettings.PrecisionRoundingPltThickness, typeof(double), null, null);
+			object convertedPlatesThicknessBasic = thc.Convert(pDSettings.PrecisionRoundingPltThickness, typeof(double), null, null);
 			platesThicknessBasic.SetContent(convertedPlatesThicknessBasic, UnitsEnum.NoUnit, "");
 			platesThicknessBasic.SetPropertyInfo(typeof(IPDSettings).GetProperty(nameof(IPDSettings.PrecisionRoundingPltThickness)));
 			subItems.Add(platesThicknessBasic);
@@ -129,7 +129,7 @@ namespace PrideZa.SettingsUI.Views.HierarchicalThree
 			// Bolt spacing rounding is labelled and converted with the thickness unit, not the
 			// length unit.
 			boltsBasic.SetTitle($"{Resources.BoltSpacing} [{thicknessUnit.SelectedUnit.Sign}]", (1 / thicknessUnit.SelectedUnit.Convert(1d)));
-			object convertedBoltsBasic = ((StraightConverter)thc).Convert(pDSettings.PrecisionRoundingBoltGrid, typeof(double), null, null);
+			object convertedBoltsBasic = thc.Convert(pDSettings.PrecisionRoundingBoltGrid, typeof(double), null, null);
 			boltsBasic.SetContent(convertedBoltsBasic, UnitsEnum.NoUnit, "");
 			boltsBasic.SetPropertyInfo(typeof(IPDSettings).GetProperty(nameof(IPDSettings.PrecisionRoundingBoltGrid)));
 			subItems.Add(boltsBasic);
@@ -137,7 +137,7 @@ namespace PrideZa.SettingsUI.Views.HierarchicalThree
 			IHierarchicalItem weldsBasic = new TextInputItem();
 			weldsBasic.SetParent(basicRounding);
 			weldsBasic.SetTitle($"{Resources.WeldSize} [{thicknessUnit.SelectedUnit.Sign}]", (1 / thicknessUnit.SelectedUnit.Convert(1d)));
-			object convertedWeldsBasic = ((StraightConverter)thc).Convert(pDSettings.PrecisionRoundingWeld, typeof(double), null, null);
+			object convertedWeldsBasic = thc.Convert(pDSettings.PrecisionRoundingWeld, typeof(double), null, null);
 			weldsBasic.SetContent(convertedWeldsBasic, UnitsEnum.NoUnit, "");
 			weldsBasic.SetPropertyInfo(typeof(IPDSettings).GetProperty(nameof(IPDSettings.PrecisionRoundingWeld)));
 			subItems.Add(weldsBasic);
@@ -300,7 +300,7 @@ namespace PrideZa.SettingsUI.Views.HierarchicalThree
 
 			// The owner is the first open SettingsView, or null when none is open. In that case
 			// the dialog still shows, just without an owner window.
-			dialogWindow.Owner = System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.OfType<SettingsView>((IEnumerable)System.Windows.Application.Current.Windows));
+			dialogWindow.Owner = System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.OfType<SettingsView>(Application.Current.Windows));
 
 			if (dialogWindow.ShowDialog() == true)
 			{
