@@ -372,13 +372,13 @@ namespace ConModeler.ConnectionPlugIn
 
             foreach (var item in this.myValue.InternalForces)
             {
-                IDiWrapper ifor = (IDiWrapper) cnls[item];
+                IDiWrapper ifor = cnls[item];
                 if (ifor != null)
                 {
                     cnls.DeleteItem(ifor);
                 }
 
-                IDiWrapper iforp = (IDiWrapper) cnlsPerc[item];
+                IDiWrapper iforp = cnlsPerc[item];
                 if (iforp != null)
                 {
                     cnlsPerc.DeleteItem(iforp);
