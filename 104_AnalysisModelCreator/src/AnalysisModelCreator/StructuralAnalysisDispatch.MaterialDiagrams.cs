@@ -69,7 +69,7 @@ namespace AnalysisModelCreator
                 double strainStep = peakStrain / 20.0;
                 for (int i = 1; i < 20; i++)
                 {
-                    double strain = (double)(20 - i) * strainStep;
+                    double strain = (20 - i) * strainStep;
                     // Parabola form kneeStress * (1 − (1 − ε/peakStrain)^n); at ε = peakStrain it
                     // gives kneeStress, and at ε = 0 it gives zero.
                     double stress = kneeStress * (1.0 - Singletons.Holder052.Evaluate(1.0 - strain / peakStrain, Singletons.InstanceHolder1122.Invoke(material)));
