@@ -111,7 +111,7 @@ namespace GALVENO.ConcServicePresentation
             parameterTypes[length2] = parameters[length2 - 1].ParameterType;
           // The method is owned by the delegate type and skips visibility checks, so non-public
           // constructors can be called.
-          DynamicMethod dynamicMethod = new DynamicMethod(string.Empty, (Type) null, parameterTypes, delegateType, true);
+          DynamicMethod dynamicMethod = new DynamicMethod(string.Empty, null, parameterTypes, delegateType, true);
           ILGenerator iLgenerator = dynamicMethod.GetILGenerator();
           if (length1 > 0)
             iLgenerator.Emit(OpCodes.Ldarg_0);
@@ -130,7 +130,7 @@ namespace GALVENO.ConcServicePresentation
           }
           iLgenerator.Emit(OpCodes.Call, constructor);
           iLgenerator.Emit(OpCodes.Ret);
-          field.SetValue((object) null, (object) dynamicMethod.CreateDelegate(delegateType));
+          field.SetValue(null, dynamicMethod.CreateDelegate(delegateType));
         }
         catch (Exception)
         {

@@ -15,7 +15,7 @@ namespace GALVENO.ConcServicePresentation
     {
       // Unprotects the UTF-16 bytes of the text itself, not Base64. Null returns null, and a
       // failed unprotect throws.
-      return versionHeader == null ? (string) null : Encoding.Unicode.GetString(ProtectedData.Unprotect(Encoding.Unicode.GetBytes(versionHeader), PaneSettings.versionHeader, DataProtectionScope.CurrentUser));
+      return versionHeader == null ? null : Encoding.Unicode.GetString(ProtectedData.Unprotect(Encoding.Unicode.GetBytes(versionHeader), PaneSettings.versionHeader, DataProtectionScope.CurrentUser));
     }
 
     [DebuggerStepThrough]

@@ -63,7 +63,7 @@ namespace GALVENO.ConcServicePresentation.Presenters
 			{
                 // InputLoadInComponent is cast to InputLoad to reach LoadImpulse; an item that is
                 // not an InputLoad throws an invalid cast exception.
-                if (((InputLoad)inputLoad).LoadImpulse is InternalForce) 
+                if (inputLoad.LoadImpulse is InternalForce)
 				    lstTableRow.Add(new HtmlInputLoadVM(inputLoad));
 			}
 
@@ -97,32 +97,32 @@ namespace GALVENO.ConcServicePresentation.Presenters
 
 			public double N
 			{
-                get { return (((InputLoad)load).LoadImpulse as InternalForce).N; }
+                get { return (load.LoadImpulse as InternalForce).N; }
 			}
 
 			public double Qy
 			{
-                get { return (((InputLoad)load).LoadImpulse as InternalForce).Qy; }
+                get { return (load.LoadImpulse as InternalForce).Qy; }
 			}
 
 			public double Qz
 			{
-                get { return (((InputLoad)load).LoadImpulse as InternalForce).Qz; }
+                get { return (load.LoadImpulse as InternalForce).Qz; }
 			}
 
 			public double Mx
 			{
-                get { return (((InputLoad)load).LoadImpulse as InternalForce).Mx; }
+                get { return (load.LoadImpulse as InternalForce).Mx; }
 			}
 
 			public double My
 			{
-                get { return (((InputLoad)load).LoadImpulse as InternalForce).My; }
+                get { return (load.LoadImpulse as InternalForce).My; }
 			}
 
 			public double Mz
 			{
-                get { return (((InputLoad)load).LoadImpulse as InternalForce).Mz; }
+                get { return (load.LoadImpulse as InternalForce).Mz; }
 			}
 		}
 	}

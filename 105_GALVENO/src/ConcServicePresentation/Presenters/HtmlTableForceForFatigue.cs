@@ -93,7 +93,7 @@ namespace GALVENO.ConcServicePresentation.Presenters
             // The shear direction is tested against the diagonal (1, 1): a negative dot product
             // means it points away from the positive axes, so both rows are negated together to
             // keep their relative sign.
-            var shearMax = (Vector)resFatigueOneCombiEC2.InternalForceMax.GetShearDirection();
+            var shearMax = resFatigueOneCombiEC2.InternalForceMax.GetShearDirection();
             if (System.Math.Sign(new Vector(1, 1) * shearMax) == -1)
             {
                 // opposite ConvertedQy direction as shear direction
@@ -104,7 +104,7 @@ namespace GALVENO.ConcServicePresentation.Presenters
             // negated only when the two shear directions oppose each other. Example: shearMax (1,
             // 0), shearMin (-1, 0) gives a dot product of -1, so min changes sign and both rows
             // read in the same direction.
-            var shearMin = (Vector)resFatigueOneCombiEC2.InternalForceMin.GetShearDirection();
+            var shearMin = resFatigueOneCombiEC2.InternalForceMin.GetShearDirection();
             if (System.Math.Sign(shearMax * shearMin) == -1)
             {
                 // opposite ConvertedQy direction as shear direction

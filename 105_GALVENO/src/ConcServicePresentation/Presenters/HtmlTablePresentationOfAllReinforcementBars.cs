@@ -108,7 +108,7 @@ namespace GALVENO.ConcServicePresentation.Presenters
                 // is listed; if Epsr is null the list stays empty and the method returns true.
                 if (extremes.Epsr != null)
                 {
-                    reinforcementBars.Add(new ReinforcementResultCheckPointVM(extremes.ResultComponentWithEpsr as IResultReinforcementComponent));
+                    reinforcementBars.Add(new ReinforcementResultCheckPointVM(extremes.ResultComponentWithEpsr));
                 }
             }
             else

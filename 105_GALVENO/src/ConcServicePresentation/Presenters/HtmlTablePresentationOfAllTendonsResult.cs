@@ -105,7 +105,7 @@ namespace GALVENO.ConcServicePresentation.Presenters
                 // listed; a null Epstt leaves the list empty.
                 if (extremes.Epstt != null)
                 {
-                    tendons.Add(new TendonResultCheckPointVM(extremes.ResultComponentWithEpstt as IResultTendonComponent));
+                    tendons.Add(new TendonResultCheckPointVM(extremes.ResultComponentWithEpstt));
                 }
             }
             else

@@ -103,7 +103,7 @@ namespace GALVENO.ConcServicePresentation.Presenters
                 // Epstt gives no rows.
                 if (extremes.Epstt != null)
                 {
-                    tendons.Add(new TendonResultCheckPointVM(extremes.ResultComponentWithEpstt as IResultTendonComponent));
+                    tendons.Add(new TendonResultCheckPointVM(extremes.ResultComponentWithEpstt));
                 }
             }
             else

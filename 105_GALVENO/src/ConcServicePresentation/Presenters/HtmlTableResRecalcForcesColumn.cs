@@ -101,7 +101,7 @@ namespace GALVENO.ConcServicePresentation.Presenters
 				// fail.
 				if (biaxialBending != null && !CheckResultHelper.IsFailed(biaxialBending.CheckBiaxialBending))
 				{
-					var bd = biaxialBending as IResBiaxialBendingEc2;
+					var bd = biaxialBending;
 
 					if (bd != null)
 					{
@@ -131,7 +131,7 @@ namespace GALVENO.ConcServicePresentation.Presenters
 			// together or not at all.
 			if (mainAxisAxisOnly && biaxialBending != null && !CheckResultHelper.IsFailed(biaxialBending.CheckBiaxialBending))
 			{
-				var bd = biaxialBending as IResBiaxialBendingEc2;
+				var bd = biaxialBending;
 				if (bd != null)
 				{
 					// Crossed pairing again: z moments with y eccentricities.

@@ -40,7 +40,7 @@ namespace GALVENO.ConcServicePresentation.Presenters
 
             // The method chosen in the setup is turned into a flag so that the explanation
             // converter can describe it.
-            IntDiagCheckMethodFlags intDiagCheckMethodType = (IntDiagCheckMethodFlags)IntDiagramCheck.GetFlagFromMethod(setup.InteractionDiagramCheckType);
+            IntDiagCheckMethodFlags intDiagCheckMethodType = IntDiagramCheck.GetFlagFromMethod(setup.InteractionDiagramCheckType);
 
             string intDiagCheckExplanation = new TypeIntDiagramExplanationConverter().Convert(intDiagCheckMethodType, null, null, null) as string;
             // The method label comes from this result's own check method, while the explanation

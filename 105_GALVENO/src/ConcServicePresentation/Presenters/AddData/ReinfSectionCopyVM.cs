@@ -58,7 +58,7 @@ namespace GALVENO.ConcServicePresentation.Presenters.AddData
       // Adding the sections of single check sections first puts the sections in use at the top of
       // the list.
       IContainer<ISingleCheckSection> container = this.storage.GetContainer<ISingleCheckSection>();
-      foreach (ISingleCheckSection singleCheckSection in (IEnumerable<ISingleCheckSection>) container.GetElements().Values)
+      foreach (ISingleCheckSection singleCheckSection in container.GetElements().Values)
       {
         if (!this.containerReinfSection.Contains(singleCheckSection.ReinfSection))
           this.containerReinfSection.Add(singleCheckSection.ReinfSection);
@@ -68,7 +68,7 @@ namespace GALVENO.ConcServicePresentation.Presenters.AddData
         IReinforcedSection reinf = reinfSect;
         // Only sections with no single check section are added here, and the list check prevents
         // duplicates.
-        if (container.GetElements().Values.Where<ISingleCheckSection>((Func<ISingleCheckSection, bool>) (rs => rs.ReinfSection.Equals((object) reinf))).FirstOrDefault<ISingleCheckSection>() == null && !this.containerReinfSection.Contains(reinfSect))
+        if (container.GetElements().Values.Where<ISingleCheckSection>(rs => rs.ReinfSection.Equals(reinf)).FirstOrDefault<ISingleCheckSection>() == null && !this.containerReinfSection.Contains(reinfSect))
           this.containerReinfSection.Add(reinfSect);
       }
       this.OnPropertyChanged("ReinfSectionSource");

@@ -36,12 +36,12 @@ namespace GALVENO.ConcServicePresentation.Presenters.Ec2
 		{
 			// A null CombiResults means no time intervals were computed, so no table is built
 			// rather than an empty one.
-			if (((ResListChecks)(this.actResult as ResLongthermLosses).TimeIntervalsDenominator).CombiResults == null)
+			if ((actResult as ResLongthermLosses).TimeIntervalsDenominator.CombiResults == null)
 				return null;
 
 			var source = new List<HtmlDenominatorValues_EN1992_1_1_5_46VM>();
 
-			foreach (var combiResult in ((ResListChecks)(this.actResult as ResLongthermLosses).TimeIntervalsDenominator).CombiResults)
+			foreach (var combiResult in (actResult as ResLongthermLosses).TimeIntervalsDenominator.CombiResults)
 			{
 				// Rows are taken from the DuringPretensioning stage, the same filter the standard
 				// table uses; only the time column text differs.

@@ -29,8 +29,8 @@ namespace GALVENO.ConcServicePresentation.Presenters.ProjectDataPresentation
             // Ensures a working life of 50 years when none is stored yet.
             SetDesignWorkingLife();
             RcsModeler = rcsModeler;
-            ((INotifyPropertyChanged)(ProjectDataConcrete as IProjectDataConcreteSIA).ExposureClassesData).PropertyChanged -= ExposureClassesData_PropertyChanged;
-            ((INotifyPropertyChanged)(ProjectDataConcrete as IProjectDataConcreteSIA).ExposureClassesData).PropertyChanged += ExposureClassesData_PropertyChanged;
+            (ProjectDataConcrete as IProjectDataConcreteSIA).ExposureClassesData.PropertyChanged -= ExposureClassesData_PropertyChanged;
+            (ProjectDataConcrete as IProjectDataConcreteSIA).ExposureClassesData.PropertyChanged += ExposureClassesData_PropertyChanged;
         }
 
         public ProjectDataConcreteSIAViewModel(ProjectDataConcreteSIAViewModel source)
@@ -42,8 +42,8 @@ namespace GALVENO.ConcServicePresentation.Presenters.ProjectDataPresentation
             {
                 Functionality = new List<RcsFuncion>(source.RcsModeler.GetFunctionality())
             };
-            ((INotifyPropertyChanged)(ProjectDataConcrete as IProjectDataConcreteSIA).ExposureClassesData).PropertyChanged -= ExposureClassesData_PropertyChanged;
-            ((INotifyPropertyChanged)(ProjectDataConcrete as IProjectDataConcreteSIA).ExposureClassesData).PropertyChanged += ExposureClassesData_PropertyChanged;
+            (ProjectDataConcrete as IProjectDataConcreteSIA).ExposureClassesData.PropertyChanged -= ExposureClassesData_PropertyChanged;
+            (ProjectDataConcrete as IProjectDataConcreteSIA).ExposureClassesData.PropertyChanged += ExposureClassesData_PropertyChanged;
             SetDesignWorkingLife();
         }
 
@@ -150,7 +150,7 @@ namespace GALVENO.ConcServicePresentation.Presenters.ProjectDataPresentation
         /// </summary>
         public override void Release()
         {
-            ((INotifyPropertyChanged)(ProjectDataConcrete as IProjectDataConcreteSIA).ExposureClassesData).PropertyChanged -= ExposureClassesData_PropertyChanged;
+            (ProjectDataConcrete as IProjectDataConcreteSIA).ExposureClassesData.PropertyChanged -= ExposureClassesData_PropertyChanged;
         }
 
         public override int GetDesignWorkingLife()

@@ -39,7 +39,7 @@ namespace GALVENO.ConcServicePresentation.ToolBar.Ribbon
         [Bindable(true)]
         public object CommandParameter
         {
-            get { return(object) GetValue(CommandParameterProperty); }
+            get { return GetValue(CommandParameterProperty); }
             set { SetValue(CommandParameterProperty, value); }
         }
     }

@@ -115,7 +115,7 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 		private void AddLayer(IReinforcedSectionObserver observer, int count, Point begin, Point end)
 		{
-			IBarTypePos position = count == 1 ? (IBarTypePos)new BarTypePosSingleYZ(begin.X, begin.Y) : new BarTypePosLayerBetween2Points(begin, end);
+			IBarTypePos position = count == 1 ? new BarTypePosSingleYZ(begin.X, begin.Y) : new BarTypePosLayerBetween2Points(begin, end);
 			var layer = new ReinfBarsGroupUniform(position, this.LongReinfDiameter, this.LongReinfMaterial, observer, this.ReinfSection.LongReinf.Groups.Count + 1);
 			for (int i = 0; i < count; i++)
 			{

@@ -67,7 +67,7 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		protected IBarTypePos Position(ICssComponent component)
 		{
 			return this.TypeCoverInx == 0
-				? (IBarTypePos)new BarTypePosLayerOnCssEdge(component.Id, this.IndexEdgeActComp, true, true) { LayerEdgeCover = { InpValue = this.ReinfSection.ShearReinf.Covers.GetCssEdgeCover(component.Id, this.IndexEdgeActComp) } }
+				? new BarTypePosLayerOnCssEdge(component.Id, this.IndexEdgeActComp, true, true) { LayerEdgeCover = { InpValue = this.ReinfSection.ShearReinf.Covers.GetCssEdgeCover(component.Id, this.IndexEdgeActComp) } }
 				: new BarTypePosLayerOnCssEdgeInclCover(component.Id, this.IndexEdgeActComp, this.EdgeCover, this.LeftEdgeCover, this.RightEdgeCover, false, false);
 		}
 

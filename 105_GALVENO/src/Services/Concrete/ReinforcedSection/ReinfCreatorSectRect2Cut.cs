@@ -85,7 +85,7 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 				return;
 			}
 
-			var layer = new ReinfBarsGroupUniform(count == 1 ? (IBarTypePos)new BarTypePosSingleYZ((begin.X + end.X) / 2, (begin.Y + end.Y) / 2) : new BarTypePosLayerBetween2Points(begin, end), diameter, this.LongReinfMaterial, observer, this.ReinfSection.LongReinf.Groups.Count + 1);
+			var layer = new ReinfBarsGroupUniform(count == 1 ? new BarTypePosSingleYZ((begin.X + end.X) / 2, (begin.Y + end.Y) / 2) : new BarTypePosLayerBetween2Points(begin, end), diameter, this.LongReinfMaterial, observer, this.ReinfSection.LongReinf.Groups.Count + 1);
 			for (int i = 0; i < count; i++)
 			{
 				layer.Bars.Add(new ReinfBarInGroup(diameter, this.LongReinfMaterial, observer));

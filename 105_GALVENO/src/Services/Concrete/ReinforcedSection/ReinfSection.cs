@@ -151,7 +151,7 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 					? new ReinfBarsGroupUniformSlab(position, slab.Diameter, slab.Material, copy, slab.Id, slab.BarsDistance, slab.TypeFirstBarEdgeDist, slab.FirstBarEdgeDist)
 					: group is ReinfBarsGroupUniform uniform
 					? new ReinfBarsGroupUniform(position, uniform.Diameter, uniform.Material, copy, uniform.Id)
-					: (ReinfBarsGroupBase)new ReinfBarsGroupSingle(null, copy) { Id = group.Id, Material = group.Material };
+					: new ReinfBarsGroupSingle(null, copy) { Id = group.Id, Material = group.Material };
 				foreach (IReinfBarBase bar in group.Bars)
 				{
 					newGroup.Bars.Add(new ReinfBar(bar.Diameter, bar.Material, copy) { Id = bar.Id, CentrePoint = matrix.Transform(bar.CentrePoint), BentUpBar = bar.BentUpBar, BentUpDistance = bar.BentUpDistance, BarInclXZ = bar.BarInclXZ, BarInclYZ = bar.BarInclYZ, ReinforcementType = bar.ReinforcementType, MandrelDiameter = bar.MandrelDiameter });

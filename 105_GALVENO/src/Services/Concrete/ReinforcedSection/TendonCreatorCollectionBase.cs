@@ -60,7 +60,7 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		internal static int AddDucts(IReinforcedSection section, IBarTypePos position, int count, double diameter, MaterialDuct materialDuct, bool isDebondingTube, ICalculationSetup setup, INonConformityInSection found)
 		{
 			var observer = section as IReinforcedSectionObserver;
-			ReinfBarsGroupBase layer = position is BarTypePosSingleYZ ? (ReinfBarsGroupBase)new TendonDuctLayerSingle(materialDuct, position, observer) : new TendonDuctLayerUniform(position, diameter, materialDuct, observer);
+			ReinfBarsGroupBase layer = position is BarTypePosSingleYZ ? new TendonDuctLayerSingle(materialDuct, position, observer) : new TendonDuctLayerUniform(position, diameter, materialDuct, observer);
 			for (int i = 0; i < count; i++)
 			{
 				layer.Bars.Add(new TendonDuctBar(diameter, materialDuct, isDebondingTube, observer));
@@ -80,7 +80,7 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		internal static void AddTendons(IReinforcedSection section, IBarTypePos position, int count, IMaterial material, int numStrands, int prestressingOrder, double inclinationXZ, double inclinationXY, int idDuct, ICalculationSetup setup, INonConformityInSection found)
 		{
 			var observer = section as IReinforcedSectionObserver;
-			ReinfBarsGroupBase layer = position is BarTypePosSingleYZ ? (ReinfBarsGroupBase)new TendonLayerSingle(position, idDuct, observer) : new TendonLayerUniform(position, material, numStrands, prestressingOrder, inclinationXZ, inclinationXY, idDuct, observer);
+			ReinfBarsGroupBase layer = position is BarTypePosSingleYZ ? new TendonLayerSingle(position, idDuct, observer) : new TendonLayerUniform(position, material, numStrands, prestressingOrder, inclinationXZ, inclinationXY, idDuct, observer);
 			for (int i = 0; i < count; i++)
 			{
 				layer.Bars.Add(new TendonBar(material, numStrands, prestressingOrder, inclinationXZ, inclinationXY, idDuct > 0, observer));

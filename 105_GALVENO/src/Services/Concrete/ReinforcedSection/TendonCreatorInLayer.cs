@@ -45,7 +45,7 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		/// <summary>The row's position: the begin point for one, the line between the points for more.</summary>
 		internal IBarTypePos Position()
 		{
-			return this.NumberReinfBars == 1 ? (IBarTypePos)new BarTypePosSingleYZ(this.BeginPointCoord.X, this.BeginPointCoord.Y) : new BarTypePosLayerBetween2Points(this.BeginPointCoord, this.EndPointCoord);
+			return this.NumberReinfBars == 1 ? new BarTypePosSingleYZ(this.BeginPointCoord.X, this.BeginPointCoord.Y) : new BarTypePosLayerBetween2Points(this.BeginPointCoord, this.EndPointCoord);
 		}
 
 		/// <summary>

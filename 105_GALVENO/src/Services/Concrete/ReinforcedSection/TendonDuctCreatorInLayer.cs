@@ -21,7 +21,7 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 			var found = new NonConformityInSection();
 			if (this.ReinfSection != null && this.NumberReinfBars > 0)
 			{
-				IBarTypePos position = this.NumberReinfBars == 1 ? (IBarTypePos)new BarTypePosSingleYZ(this.BeginPointCoord.X, this.BeginPointCoord.Y) : new BarTypePosLayerBetween2Points(this.BeginPointCoord, this.EndPointCoord);
+				IBarTypePos position = this.NumberReinfBars == 1 ? new BarTypePosSingleYZ(this.BeginPointCoord.X, this.BeginPointCoord.Y) : new BarTypePosLayerBetween2Points(this.BeginPointCoord, this.EndPointCoord);
 				TendonCreatorCollectionBase.AddDucts(this.ReinfSection, position, this.NumberReinfBars, this.TendonDuctDiameter, this.MaterialDuct, this.IsDebondingTube, this.ConcSetup, found);
 			}
 

@@ -139,8 +139,8 @@ namespace GALVENO.UI.Concrete.ServicePoint
             NonUniformByDiameterCreatorVM viewModel = DataContext as NonUniformByDiameterCreatorVM;
             if (viewModel != null)
             {
-                ncsec = ((ReinfCreatorSectBase)viewModel.Creator).NonConformity;
-                setup = ((ReinfCreatorSectBase)viewModel.Creator).ConcSetup;
+                ncsec = viewModel.Creator.NonConformity;
+                setup = viewModel.Creator.ConcSetup;
             }
 
             if (ncsec == null || ncsec.Items.Count == 0 || setup == null)

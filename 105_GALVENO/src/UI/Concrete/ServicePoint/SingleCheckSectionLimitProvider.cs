@@ -116,7 +116,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			{
 				return null;
 			}
-			IConcreteMemberData attribute = ((IMemberAttributes)Section.CheckMember).GetAttribute<IConcreteMemberData>();
+			IConcreteMemberData attribute = Section.CheckMember.GetAttribute<IConcreteMemberData>();
 			// For beams and composite beams, only Height is limited and Width is left unchecked.
 			// When the member has no concrete attribute, it is treated like any other member, and
 			// both Width and Height are limited.

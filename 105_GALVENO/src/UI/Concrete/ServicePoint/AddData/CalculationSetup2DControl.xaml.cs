@@ -46,7 +46,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
             if (sender is CalculationSetup2DControl && (sender as CalculationSetup2DControl).DataContext != null
                                     && (sender as CalculationSetup2DControl).DataContext is MemberDataCalculationSetup)
             {
-                (((sender as CalculationSetup2DControl).DataContext as MemberDataCalculationSetup) as CI.DataModel.PersistentBase).NotifyPropertyChanged(name);
+                ((sender as CalculationSetup2DControl).DataContext as MemberDataCalculationSetup).NotifyPropertyChanged(name);
             }
         }
 

@@ -70,7 +70,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
             // Works on clones, so cancelling leaves the model's member and its data untouched.
             var checkMemberClone = (newValue as StructModel.Structure.ICheckMember).Clone() as StructModel.Structure.ICheckMember;
             this.ActCheckMember = checkMemberClone;
-            var memberData = (checkMemberClone.GetAttribute<Services.MemberData.Concrete.IConcreteMemberData>() as Services.MemberData.Concrete.IConcreteMemberData).Clone() as Services.MemberData.Concrete.IConcreteMemberData;
+            var memberData = checkMemberClone.GetAttribute<Services.MemberData.Concrete.IConcreteMemberData>().Clone() as Services.MemberData.Concrete.IConcreteMemberData;
             this.MemberData = memberData;
             // The member counts as used when a staged section in the container refers to it by Id.
             var isUsed = this.ContainerStorage.GetContainer<Services.Concrete.ServicePoint.ISingleCheckSection>().GetElements().Values.OfType<Services.Concrete.ServicePoint.IStagedSection>().Cast<Services.Concrete.ServicePoint.ISingleCheckSection>().ToList().Where(rs => rs.CheckMember.Id == (newValue as StructModel.Structure.ICheckMember).Id).ToList().FirstOrDefault() != null;
@@ -97,7 +97,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
             }
             // The second data argument is the clone's own attribute, while the first is the
             // separate copy that Commit writes back.
-            var checkMemberVM = new ConcreteMemberDataVM(memberData, (checkMemberClone.GetAttribute<Services.MemberData.Concrete.IConcreteMemberData>() as Services.MemberData.Concrete.IConcreteMemberData),
+            var checkMemberVM = new ConcreteMemberDataVM(memberData, checkMemberClone.GetAttribute<Services.MemberData.Concrete.IConcreteMemberData>(),
                 checkMemberClone.Name, isUsed, isFatigueCheck, false, isEN1992_2, null);
             this.DataContext = checkMemberVM;
         }

@@ -21,7 +21,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
 			DesignMemberSpanIndex = designMemberSpanIndex;
 			// The span index picks which column entry is used. The cast gives null if that entry
 			// is not an IColumnDataEc2.
-			ColumnData = (MemberData as IConcreteMemberData).GetColumnData(designMemberSpanIndex) as IColumnDataEc2;
+			ColumnData = MemberData.GetColumnData(designMemberSpanIndex) as IColumnDataEc2;
 			RcsModeler = rcsModeler;
 		}
       

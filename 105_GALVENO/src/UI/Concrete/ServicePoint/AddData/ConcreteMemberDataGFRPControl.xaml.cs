@@ -74,7 +74,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData {
                         }
                         // These are the members whose concrete member data is this one. Their
                         // sections decide which tooltip text is used.
-                        IEnumerable<ICheckMember> members = ContainerStorage.GetContainer<ICheckMember>().Where(ch => memberData.Equals(((IMemberAttributes)ch).GetAttribute<IConcreteMemberData>() as IConcreteMemberDataGFRP));
+                        IEnumerable<ICheckMember> members = ContainerStorage.GetContainer<ICheckMember>().Where(ch => memberData.Equals(ch.GetAttribute<IConcreteMemberData>() as IConcreteMemberDataGFRP));
                         // The prestress variants of the tooltip are used only when at least one of
                         // those sections is a StagedSection.
                         if (ContainerStorage.GetContainer<ISingleCheckSection>().Where(sec => members.Contains(sec.CheckMember) && sec is StagedSection).FirstOrDefault() == null) {
@@ -192,7 +192,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData {
             if (Model != null) {
                 memberData = (Model as ConcreteMemberDataBaseVM).MemberData as ConcreteMemberDataGFRP;
             }
-            ((PersistentBase)memberData).NotifyPropertyChanged("ExposureClasses");
+            memberData.NotifyPropertyChanged("ExposureClasses");
             // Only concretes allowed by the most demanding chosen exposure class pass the filter.
             // The result is cast to a List, so the filter must return one.
             MaterialGFRPConcreteFilter filter = new MaterialGFRPConcreteFilter() { ExposureClass = exposureData.MaxExposureClass() };
@@ -208,7 +208,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData {
                     // The calculation setup is brought in line with the member type held by the
                     // member data, not the value carried by the event.
                     if (memberData != null) {
-                        ((IMemberDataCalculationSetup)memberData.CalculationSetup).UpdateSettingAccMember(((IConcreteMemberData)memberData).MemberType);
+                        ((IMemberDataCalculationSetup)memberData.CalculationSetup).UpdateSettingAccMember(memberData.MemberType);
                     }
                 }
             }
@@ -237,7 +237,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData {
         /// </summary>
         public static bool EnableMemberType(IContainerStorage containerStorage, IConcreteMemberData memberData) {
             IContainer<ISingleCheckSection> sections = containerStorage.GetContainer<ISingleCheckSection>();
-            IEnumerable<ICheckMember> members = containerStorage.GetContainer<ICheckMember>().GetElements().Values.Where(rs => memberData.Equals(((IMemberAttributes)rs).GetAttribute<IConcreteMemberData>()));
+            IEnumerable<ICheckMember> members = containerStorage.GetContainer<ICheckMember>().GetElements().Values.Where(rs => memberData.Equals(rs.GetAttribute<IConcreteMemberData>()));
             if (members != null) {
                 foreach (ICheckMember member in members) {
                     IEnumerable<ISingleCheckSection> memberSections = sections.GetElements().Values.Where(rs => rs.CheckMember.Equals(member));
@@ -254,7 +254,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData {
                                     // A shared reinforced section belonging to a member with
                                     // different member data locks the member type, because
                                     // changing it would also affect the other member.
-                                    if (!memberData.Equals(((IMemberAttributes)sameReinfSection.CheckMember).GetAttribute<IConcreteMemberData>())) {
+                                    if (!memberData.Equals(sameReinfSection.CheckMember.GetAttribute<IConcreteMemberData>())) {
                                         return false;
                                     }
                                 }
@@ -278,7 +278,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData {
                 return;
             }
             IContainer<ISingleCheckSection> sections = containerStorage.GetContainer<ISingleCheckSection>();
-            IEnumerable<ICheckMember> members = containerStorage.GetContainer<ICheckMember>().GetElements().Values.Where(rs => memberData.Equals(((IMemberAttributes)rs).GetAttribute<IConcreteMemberData>()));
+            IEnumerable<ICheckMember> members = containerStorage.GetContainer<ICheckMember>().GetElements().Values.Where(rs => memberData.Equals(rs.GetAttribute<IConcreteMemberData>()));
             if (members != null) {
                 foreach (ICheckMember member in members) {
                     IEnumerable<ISingleCheckSection> memberSections = sections.GetElements().Values.Where(rs => rs.CheckMember.Equals(member));
@@ -312,7 +312,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData {
                                 // gets the first allowed concrete, so the filter's order decides which
                                 // concrete replaces the forbidden one.
                                 if (component.Material is IMatConcrete) {
-                                    component.Material = (IMaterial)filteredlist[0];
+                                    component.Material = filteredlist[0];
                                 }
                             }
                         }

@@ -46,7 +46,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
 
 		public object Model
 		{
-			get { return (object) GetValue(ModelProperty); }
+			get { return GetValue(ModelProperty); }
 			set { SetValue(ModelProperty, value); }
 		}
 

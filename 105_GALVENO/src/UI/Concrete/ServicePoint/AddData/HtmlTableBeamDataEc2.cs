@@ -95,7 +95,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
         List<HtmlTableBeamDataEc2VM> vm = new List<HtmlTableBeamDataEc2VM>();
         for (int i = 0; i < beamsCount; i++)
         {
-          IBeamDataEc2 beamData = ((GALVENO.Services.MemberData.Concrete.IConcreteMemberData)cmd).GetBeamData(i, false) as GALVENO.Services.Concrete.Ec2.IBeamDataEc2;
+          IBeamDataEc2 beamData = cmd.GetBeamData(i, false) as GALVENO.Services.Concrete.Ec2.IBeamDataEc2;
           vm.Add(new HtmlTableBeamDataEc2VM(beamData, i + 1));
         }
         table.DataSource = vm;

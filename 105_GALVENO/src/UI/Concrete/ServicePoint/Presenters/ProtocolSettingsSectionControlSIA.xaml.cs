@@ -107,7 +107,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters
 				// Picks the first check member whose concrete attribute uses this exact
 				// calculation setup, compared with Equals; when none matches, visibility is left
 				// untouched.
-				var memberData = memberContainer.Where(m => ((IMemberAttributes)m).GetAttribute<IConcreteMemberData>() != null && ((IMemberAttributes)m).GetAttribute<IConcreteMemberData>().GetCalculationSetup().Equals(CalcSectSetup)).FirstOrDefault();
+				var memberData = memberContainer.Where(m => m.GetAttribute<IConcreteMemberData>() != null && m.GetAttribute<IConcreteMemberData>().GetCalculationSetup().Equals(CalcSectSetup)).FirstOrDefault();
 
 				if (memberData != null)
 				{
@@ -649,7 +649,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters
 		{
 			// Same contract as the overload above, for settings typed by interface; the value must
 			// implement ICloneable and clone to a SectionCheckReportSetting, or the casts throw.
-			var replSetting = (SectionCheckReportSetting)((ICloneable)origSetting).Clone();
+			var replSetting = (SectionCheckReportSetting)origSetting.Clone();
 
 			var dlg = new PropEditDialog(this.ContainerStorage, this.Container, replSetting, false, null);
 

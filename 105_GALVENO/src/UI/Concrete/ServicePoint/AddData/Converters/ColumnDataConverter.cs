@@ -27,23 +27,23 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData.Converters
 					{
 						// The cast picks the base ColumnData members, so the derived type's
 						// versions are not used.
-						return EffectiveLength(((ColumnData)columnDataEc).EffectiveLength);
+						return EffectiveLength(columnDataEc.EffectiveLength);
 					}
 					if (parameter.Equals("SupportTopY"))
 					{
-						return GetSupport(((ColumnData)columnDataEc).SupportTopY);
+						return GetSupport(columnDataEc.SupportTopY);
 					}
 					if (parameter.Equals("SupportTopZ"))
 					{
-						return GetSupport(((ColumnData)columnDataEc).SupportTopZ);
+						return GetSupport(columnDataEc.SupportTopZ);
 					}
 					if (parameter.Equals("SupportBottomY"))
 					{
-						return GetSupport(((ColumnData)columnDataEc).SupportBottomY);
+						return GetSupport(columnDataEc.SupportBottomY);
 					}
 					if (parameter.Equals("SupportBottomZ"))
 					{
-						return GetSupport(((ColumnData)columnDataEc).SupportBottomZ);
+						return GetSupport(columnDataEc.SupportBottomZ);
 					}
 					if (parameter.Equals("BracedY"))
 					{
@@ -106,7 +106,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData.Converters
 					GALVENO.Services.MemberData.Concrete.SIA.ColumnDataSIA columnDataSia = value as GALVENO.Services.MemberData.Concrete.SIA.ColumnDataSIA;
 					if (parameter.Equals("EffectiveLength"))
 					{
-						return EffectiveLength(((ColumnData)columnDataSia).EffectiveLength);
+						return EffectiveLength(columnDataSia.EffectiveLength);
 					}
 					// SIA column factors show the user's number only when UserDefined is chosen;
 					// every other choice shows a named case.
@@ -120,19 +120,19 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData.Converters
 					}
 					if (parameter.Equals("SupportTopY"))
 					{
-						return GetSupport(((ColumnData)columnDataSia).SupportTopY);
+						return GetSupport(columnDataSia.SupportTopY);
 					}
 					if (parameter.Equals("SupportTopZ"))
 					{
-						return GetSupport(((ColumnData)columnDataSia).SupportTopZ);
+						return GetSupport(columnDataSia.SupportTopZ);
 					}
 					if (parameter.Equals("SupportBottomY"))
 					{
-						return GetSupport(((ColumnData)columnDataSia).SupportBottomY);
+						return GetSupport(columnDataSia.SupportBottomY);
 					}
 					if (parameter.Equals("SupportBottomZ"))
 					{
-						return GetSupport(((ColumnData)columnDataSia).SupportBottomZ);
+						return GetSupport(columnDataSia.SupportBottomZ);
 					}
 					if (parameter.Equals("TypeCalcMaxCurvature"))
 					{
@@ -230,7 +230,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData.Converters
 				// in is null, so the converter's own formatting rules apply, not the binding
 				// culture.
 				CoeffConverter coeffConverter = new CoeffConverter();
-				return (string)((StraightConverter)coeffConverter).Convert(value, typeof(double), null, null);
+				return (string)coeffConverter.Convert(value, typeof(double), null, null);
 			}
 			case GALVENO.Services.MemberData.Concrete.SIA.ValueTypecSia.General:
 				return Resources.TypeOfcGeneral;

@@ -209,7 +209,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData.Converters
 						CoeffConverter converter = new CoeffConverter();
 						// Null is passed as the culture, so formatting depends on how
 						// CoeffConverter treats a missing culture.
-						return (string)converter.Convert(value, typeof(double), null, (CultureInfo)null);
+						return (string)converter.Convert(value, typeof(double), null, null);
 					}
 			}
 			return String.Empty;

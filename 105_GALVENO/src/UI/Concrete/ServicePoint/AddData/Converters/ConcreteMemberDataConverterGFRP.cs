@@ -90,7 +90,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData.Converters
 						CoeffConverter converter = new CoeffConverter();
 						// The culture argument is null, so the number's format is left to
 						// CoeffConverter.
-						return (string)converter.Convert(value, typeof(double), null, (CultureInfo)null);
+						return (string)converter.Convert(value, typeof(double), null, null);
 					}
 			}
 			return String.Empty;

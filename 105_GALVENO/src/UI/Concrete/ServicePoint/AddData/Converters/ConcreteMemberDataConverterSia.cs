@@ -174,7 +174,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData.Converters
 				case InputValue.Defined:
 					{
 						CoeffConverter converter = new CoeffConverter();
-						return (string)converter.Convert(value, typeof(double), null, (CultureInfo)null);
+						return (string)converter.Convert(value, typeof(double), null, null);
 					}
 			}
 			return String.Empty;

@@ -403,7 +403,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CodeValuesPresenter
 
                 if (item.ExistNadValue && saveNad != null)
                 {
-                    NadValueBase value = (saveNad.Values as NadValueBase[]).Where(v => v.Id == item.Key).FirstOrDefault();
+                    NadValueBase value = saveNad.Values.Where(v => v.Id == item.Key).FirstOrDefault();
 
                     if (value != null)
                     {
@@ -418,9 +418,9 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CodeValuesPresenter
             saveModel.Nad = saveNad;
             if (saveModel.Nad != null)
             {
-                for (int i = 0; i < (saveModel.Nad.Values as NadValueBase[]).Count(); i++)
+                for (int i = 0; i < saveModel.Nad.Values.Count(); i++)
                 {
-                    var nadValue = (saveModel.Nad.Values as NadValueBase[]).ElementAt(i);
+                    var nadValue = saveModel.Nad.Values.ElementAt(i);
                     CodeValueViewModel nadValueVM = viewModel.Data.Where(v => v.Key == nadValue.Id).FirstOrDefault();
                     if (nadValueVM != null)
                     {

@@ -33,7 +33,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.SingleCheckProject
     {
       get
       {
-        return ((IModelItem) this.CheckMember).Name + " (" + new ConcreteMemberDataConverter().Convert((object) this.MemberData, typeof (string), (object) "MemberType", (CultureInfo) null)?.ToString() + ")";
+        return CheckMember.Name + " (" + new ConcreteMemberDataConverter().Convert(MemberData, typeof (string), "MemberType", null)?.ToString() + ")";
       }
     }
 

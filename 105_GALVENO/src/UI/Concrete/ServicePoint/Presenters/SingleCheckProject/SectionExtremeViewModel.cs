@@ -65,9 +65,9 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.SingleCheckProject
     /// </summary>
     public void Release()
     {
-      this.Section = (ISingleCheckSection) null;
-      this.projectDataConcrete = (IProjectDataConcrete) null;
-      this.overallResult = (IResultCheckBase) null;
+      this.Section = null;
+      this.projectDataConcrete = null;
+      this.overallResult = null;
     }
 
     public ISingleCheckSection Section
@@ -104,7 +104,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.SingleCheckProject
       set
       {
         this.resultsInSection = value;
-        this.overallResult = (IResultCheckBase) null;
+        this.overallResult = null;
       }
     }
 
@@ -127,7 +127,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.SingleCheckProject
     {
       get
       {
-        return ((IModelItem) this.CheckMember).Name + " (" + new ConcreteMemberDataConverter().Convert((object) this.MemberData, typeof (string), (object) "MemberType", (CultureInfo) null)?.ToString() + ")";
+        return CheckMember.Name + " (" + new ConcreteMemberDataConverter().Convert(MemberData, typeof (string), "MemberType", null)?.ToString() + ")";
       }
     }
 
@@ -135,7 +135,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.SingleCheckProject
     {
       get
       {
-        return ((IMemberAttributes) this.section.CheckMember).GetAttribute<IConcreteMemberData>();
+        return section.CheckMember.GetAttribute<IConcreteMemberData>();
       }
       set
       {
@@ -157,7 +157,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.SingleCheckProject
     {
       get
       {
-        return ((IModelItem) this.ReinfSection).Name;
+        return ReinfSection.Name;
       }
     }
 
@@ -165,7 +165,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.SingleCheckProject
     {
       get
       {
-        return (ISectionExtremeViewModel) null;
+        return null;
       }
       set
       {
@@ -244,9 +244,9 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.SingleCheckProject
         {
           IResultCheckBase overallResult = this.GetOverallResult();
           if (overallResult != null)
-            return (IEnumerable) (overallResult as ResOverallCheck).OverallList;
+            return (overallResult as ResOverallCheck).OverallList;
         }
-        return (IEnumerable) null;
+        return null;
       }
     }
 
@@ -267,15 +267,15 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.SingleCheckProject
       get
       {
         LimitValueProvider limitValueProvider = new LimitValueProvider();
-        ((FrameworkElement) limitValueProvider).SetBinding(LimitValueProvider.MinValueProperty, (BindingBase) new Binding(nameof (Min))
+        limitValueProvider.SetBinding(LimitValueProvider.MinValueProperty, new Binding(nameof(Min))
         {
-          Source = (object) this
+          Source = this
         });
-        ((FrameworkElement) limitValueProvider).SetBinding(LimitValueProvider.MaxValueProperty, (BindingBase) new Binding(nameof (Max))
+        limitValueProvider.SetBinding(LimitValueProvider.MaxValueProperty, new Binding(nameof(Max))
         {
-          Source = (object) this
+          Source = this
         });
-        return (ILimitValueProvider) limitValueProvider;
+        return limitValueProvider;
       }
     }
 
@@ -288,7 +288,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.SingleCheckProject
     {
       get
       {
-        IOrderedEnumerable<ITimePoint> timePoints = (this.section != null ? (IEnumerable<ITimePoint>) this.MemberData.GetTimeAxis(this.section.DesignMemberTimeAxisIndex).Times : (IEnumerable<ITimePoint>) this.MemberData.GetTimeAxis(0).Times).OrderBy<ITimePoint, double>((Func<ITimePoint, double>) (c => c.Time));
+        IOrderedEnumerable<ITimePoint> timePoints = (this.section != null ? MemberData.GetTimeAxis(section.DesignMemberTimeAxisIndex).Times : MemberData.GetTimeAxis(0).Times).OrderBy<ITimePoint, double>(c => c.Time);
         // Default minimum age of 3 days; it is replaced by the section's strength-based minimum
         // only when the axis allows checks below 3 days.
         double val2 = Conversions.DaysToSystem(3.0);
@@ -313,7 +313,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.SingleCheckProject
     {
       get
       {
-        IOrderedEnumerable<ITimePoint> source = (this.section != null ? (IEnumerable<ITimePoint>) this.MemberData.GetTimeAxis(this.section.DesignMemberTimeAxisIndex).Times : (IEnumerable<ITimePoint>) this.MemberData.GetTimeAxis(0).Times).OrderBy<ITimePoint, double>((Func<ITimePoint, double>) (c => c.Time));
+        IOrderedEnumerable<ITimePoint> source = (this.section != null ? MemberData.GetTimeAxis(section.DesignMemberTimeAxisIndex).Times : MemberData.GetTimeAxis(0).Times).OrderBy<ITimePoint, double>(c => c.Time);
         return source.LastOrDefault<ITimePoint>() != null ? source.LastOrDefault<ITimePoint>().Time : Conversions.YearsToSystem(100.0);
       }
     }
@@ -349,24 +349,24 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.SingleCheckProject
       {
         ISectionExtremeAttribute attribute = ((IMemberAttributes) (this.section as ISectionExtremeBase)).GetAttribute<ISectionExtremeAttribute>();
         if (attribute == null)
-          return (string) null;
+          return null;
         IDictionary<CombinationType, ISectionExtremeAttributeCombi> combinations = (object) attribute.CombinationAttr as IDictionary<CombinationType, ISectionExtremeAttributeCombi>;
         if (combinations == null || combinations.Count <= 0)
-          return (string) null;
+          return null;
         string str1 = string.Empty;
         foreach (KeyValuePair<CombinationType, ISectionExtremeAttributeCombi> keyValuePair in combinations)
         {
           string str2 = str1;
           if (!string.IsNullOrEmpty(str2))
             str2 += "\n";
-          string str3 = str2 + keyValuePair.Value.CombiName + " (" + new InputLoadConverter().Convert((object) keyValuePair.Key, typeof (string), (object) "CombiType", (CultureInfo) null)?.ToString() + "): ";
+          string str3 = str2 + keyValuePair.Value.CombiName + " (" + new InputLoadConverter().Convert(keyValuePair.Key, typeof (string), "CombiType", null)?.ToString() + "): ";
           string combiDescription = keyValuePair.Value.CombiDescription;
           // Descriptions over 100 characters are cut to 100 and followed by "...".
           if (keyValuePair.Value.CombiDescription.Length > 100)
             combiDescription = keyValuePair.Value.CombiDescription.Remove(100) + "...";
           string str4 = str3 + combiDescription;
           if (keyValuePair.Value.Position != "")
-            str4 = str4 + "   " + Properties.Resources.Position + ": " + keyValuePair.Value.Position + (string) new GLConverter().Convert((object) 0.0, typeof (string), (object) "signOnly", (CultureInfo) null);
+            str4 = str4 + "   " + Properties.Resources.Position + ": " + keyValuePair.Value.Position + (string) new GLConverter().Convert(0.0, typeof (string), "signOnly", null);
           if (keyValuePair.Value.Extreme != "")
             str4 = str4 + "   " + Properties.Resources.ExtremeType + ": " + keyValuePair.Value.Extreme;
           str1 = str4;
@@ -395,7 +395,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.SingleCheckProject
         }
       }
       else
-        this.overallResult = (IResultCheckBase) null;
+        this.overallResult = null;
       return this.overallResult;
     }
   }

@@ -19,13 +19,13 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.SingleCheckProject
       }
 
       this.SectionName = section.Description;
-      this.MemberName = ((IModelItem)section.CheckMember).Name;
-      this.ReinfSectionName = ((IModelItem)section.ReinfSection).Name;
+      this.MemberName = section.CheckMember.Name;
+      this.ReinfSectionName = section.ReinfSection.Name;
 
       // Only staged sections have a time, so Time stays null for every other kind.
       if (section is StagedSectionExtreme)
       {
-        this.Time = ((SectionExtremeBase)(section as StagedSectionExtreme)).Time;
+        this.Time = (section as StagedSectionExtreme).Time;
       }
     }
 

@@ -188,43 +188,43 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results
 			// Column keys Stress0 to Stress6 must match the row property names.
 			if(times.Count > 0)
 			{
-				string time = ((StraightConverter)new TimeConverter()).Convert(times[0], typeof(double), null, null).ToString();
+				string time = new TimeConverter().Convert(times[0], typeof(double), null, null).ToString();
 				var StressColumn0 = new TableColumnDefinition("Stress0", ProtocolHelpersCs.WriteSubscriptValue("σ", time), new StressConverter());
 				columnDefinitions.Add(StressColumn0);
 			}
 			if (times.Count > 1)
             {
-				string time = ((StraightConverter)new TimeConverter()).Convert(times[1], typeof(double), null, null).ToString();
+				string time = new TimeConverter().Convert(times[1], typeof(double), null, null).ToString();
 				var StressColumn0 = new TableColumnDefinition("Stress1", ProtocolHelpersCs.WriteSubscriptValue("σ", time), new StressConverter());
 				columnDefinitions.Add(StressColumn0);
 			}
 			if (times.Count > 2)
 			{
-				string time = ((StraightConverter)new TimeConverter()).Convert(times[2], typeof(double), null, null).ToString();
+				string time = new TimeConverter().Convert(times[2], typeof(double), null, null).ToString();
 				var StressColumn0 = new TableColumnDefinition("Stress2", ProtocolHelpersCs.WriteSubscriptValue("σ", time), new StressConverter());
 				columnDefinitions.Add(StressColumn0);
 			}
 			if (times.Count > 3)
 			{
-				string time = ((StraightConverter)new TimeConverter()).Convert(times[3], typeof(double), null, null).ToString();
+				string time = new TimeConverter().Convert(times[3], typeof(double), null, null).ToString();
 				var StressColumn0 = new TableColumnDefinition("Stress3", ProtocolHelpersCs.WriteSubscriptValue("σ", time), new StressConverter());
 				columnDefinitions.Add(StressColumn0);
 			}
 			if (times.Count > 4)
 			{
-				string time = ((StraightConverter)new TimeConverter()).Convert(times[4], typeof(double), null, null).ToString();
+				string time = new TimeConverter().Convert(times[4], typeof(double), null, null).ToString();
 				var StressColumn0 = new TableColumnDefinition("Stress4", ProtocolHelpersCs.WriteSubscriptValue("σ", time), new StressConverter());
 				columnDefinitions.Add(StressColumn0);
 			}
 			if (times.Count > 5)
 			{
-				string time = ((StraightConverter)new TimeConverter()).Convert(times[5], typeof(double), null, null).ToString();
+				string time = new TimeConverter().Convert(times[5], typeof(double), null, null).ToString();
 				var StressColumn0 = new TableColumnDefinition("Stress5", ProtocolHelpersCs.WriteSubscriptValue("σ", time), new StressConverter());
 				columnDefinitions.Add(StressColumn0);
 			}
 			if (times.Count > 6)
 			{
-				string time = ((StraightConverter)new TimeConverter()).Convert(times[6], typeof(double), null, null).ToString();
+				string time = new TimeConverter().Convert(times[6], typeof(double), null, null).ToString();
 				var StressColumn0 = new TableColumnDefinition("Stress6", ProtocolHelpersCs.WriteSubscriptValue("σ", time), new StressConverter());
 				columnDefinitions.Add(StressColumn0);
 			}

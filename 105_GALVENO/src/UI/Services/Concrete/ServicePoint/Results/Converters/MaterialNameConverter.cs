@@ -28,7 +28,7 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.Converters
 			{
 				// The material must also implement IModelItem, or this cast throws
 				// InvalidCastException.
-				return ((IModelItem)material).Name;
+				return material.Name;
 			}
 			return "";
 		}

@@ -21,14 +21,14 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.Converters
 			TimeInterval TimeInterval = (TimeInterval)values[0];
 			object unit = values[1];
 			TimeConverter converter = new TimeConverter();
-			string startTime = (string)((StraightConverter)converter).Convert(TimeInterval.BegTime, typeof(Double), null, null);
-			string endTime = (string)((StraightConverter)converter).Convert(TimeInterval.EndTime, typeof(Double), null, null);
+			string startTime = (string)converter.Convert(TimeInterval.BegTime, typeof(Double), null, null);
+			string endTime = (string)converter.Convert(TimeInterval.EndTime, typeof(Double), null, null);
 
 			if (unit != null)
 			{
 				// The unit goes through the same time converter as the two times, so it must be a
 				// value that converter accepts.
-				string unitString = (string)((StraightConverter)converter).Convert(unit, typeof(Double), null, null);
+				string unitString = (string)converter.Convert(unit, typeof(Double), null, null);
 				return startTime + "-" + endTime + "/" + unitString;
 			} else
 			{

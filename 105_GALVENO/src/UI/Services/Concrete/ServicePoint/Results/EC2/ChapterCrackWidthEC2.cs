@@ -105,7 +105,7 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.Ec2
         {
             if (resSLSCrackWidthEC2 is null)
                 return;
-            var resSLSCrackWidth = resSLSCrackWidthEC2.CrackWidthExtremeCombi as ResSLSCrackWidthOneCombiEC2;
+            var resSLSCrackWidth = resSLSCrackWidthEC2.CrackWidthExtremeCombi;
             if (resSLSCrackWidth is null)
                 return;
             // When every combination lacks input forces, only the no-forces summary is printed,
@@ -281,7 +281,7 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.Ec2
         {
             if (resSLSCrackWidthBaseEC2 is null)
                 return;
-            var resSLSCrackWidth = resSLSCrackWidthBaseEC2.CrackWidthExtremeCombi as ResSLSCrackWidthOneCombiEC2;
+            var resSLSCrackWidth = resSLSCrackWidthBaseEC2.CrackWidthExtremeCombi;
             if (resSLSCrackWidth is null)
                 return;
             // This is the same no-forces rule as the staged case. Unlike the other branch, a null
@@ -343,7 +343,7 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.Ec2
 
             // Reinforcement layer data is taken from the WkFinal combination, not from the ShowWk1
             // one.
-            HtmlDocumentBlocks.SlabReinforcemenLayers(this, ((IResOneCombiExtended)combiOriginal).Extremes, result.ReinfSection);
+            HtmlDocumentBlocks.SlabReinforcemenLayers(this, combiOriginal.Extremes, result.ReinfSection);
         }
 
         /// <summary>
@@ -374,7 +374,7 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.Ec2
 
             // Crack spacing tables are only meaningful for a cracked section. An uncracked one
             // gets no spacing output.
-            if (((ResOneCombiExtended)resOneCombi).CrackedCrossSection)
+            if (resOneCombi.CrackedCrossSection)
             {
 
                 // A null SrMaxAcc_7_11 means neither spacing formula applies, so nothing is

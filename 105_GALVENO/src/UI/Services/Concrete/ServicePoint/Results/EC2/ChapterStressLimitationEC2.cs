@@ -181,7 +181,7 @@ namespace GALVENO.UI.Services.Concrete.ServicePoint.Results.Ec2
             {
                 if ((resSLSStressLimitationEC2Long != null) && (resSLSStressLimitationEC2Long.StressLimitationExtremeCombi != null))
                 {
-                    HtmlDocumentBlocksEc2.Creep(this as GALVENO.UI.Common.HtmlProtocolChapter, resSLSStressLimitationEC2Long.StressLimitationExtremeCombi.CreepCoefficient, result.AddExplanations, true);
+                    HtmlDocumentBlocksEc2.Creep(this, resSLSStressLimitationEC2Long.StressLimitationExtremeCombi.CreepCoefficient, result.AddExplanations, true);
                 }
             } 
 

@@ -81,7 +81,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
                 // with dependent layer
                 if (dependent != null && dependent is ITendonDuctLayer)
                 {
-                    cssLayerVMData = new CssSingleTendonAndDuctLayersVMData(reinfSection, selected, ((IReinfBarsGroupBase)dependent), selected.Id, fromTD,mprlControler);
+                    cssLayerVMData = new CssSingleTendonAndDuctLayersVMData(reinfSection, selected, dependent, selected.Id, fromTD,mprlControler);
                 }
                 else
                 {

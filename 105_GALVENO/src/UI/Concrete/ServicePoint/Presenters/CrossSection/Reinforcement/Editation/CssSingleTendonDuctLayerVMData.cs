@@ -28,7 +28,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
 			this.Id = id;
 			// Requires an ITendonDuctLayer with at least one bar; the first bar supplies diameter,
 			// material and centre.
-			var bar = (data as ITendonDuctLayer).Bars[0] as IReinfBarBase;
+			var bar = (data as ITendonDuctLayer).Bars[0];
 			InitializeData(bar.Diameter, bar.Material, bar.CentrePoint.X, bar.CentrePoint.Y, 0, 0);
 			InitializeTendonDuctMaterial((data as ITendonDuctLayer).MaterialDuct);
 			// Vertex-anchored input keeps its vertex references; free YZ input uses the bar centre

@@ -796,7 +796,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
             singleTendonAndDuctData.Clear();
             // Tendons whose duct id matches no duct in the section are shown in no list.
             foreach (ITendonLayerSingle layer in tendons.Where(t => t is ITendonLayerSingle && (t as ITendonLayerSingle).IdTendonDuctLayer > 0)) {
-                IReinfBarsGroupBase duct = ReinfSection != null ? ReinfSection.TendonDuctLayers.Where(d => d.Id == (layer as ITendonLayerSingle).IdTendonDuctLayer).FirstOrDefault() : null;
+                IReinfBarsGroupBase duct = ReinfSection != null ? ReinfSection.TendonDuctLayers.Where(d => d.Id == layer.IdTendonDuctLayer).FirstOrDefault() : null;
                 if (duct != null) {
                     CssSingleTendonAndDuctLayersVMData presenter = new CssSingleTendonAndDuctLayersVMData(ReinfSection, layer, duct, layer.Id, ProjectFromTD, mprlControler);
                     singleTendonAndDuctData.Add(presenter);
@@ -874,7 +874,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
         private void PrepareUniformTendonAndDuctData(IList<IReinfBarsGroupBase> tendons, IReinfBarsGroupBase selected) {
             uniformTendonAndDuctData.Clear();
             foreach (ITendonLayerUniform layer in tendons.Where(t => t is ITendonLayerUniform && (t as ITendonLayerUniform).TypeInputPosition is BarTypePosLayerInLine && (t as ITendonLayerUniform).IdTendonDuctLayer > 0)) {
-                IReinfBarsGroupBase duct = ReinfSection != null ? ReinfSection.TendonDuctLayers.Where(d => d.Id == (layer as ITendonLayerUniform).IdTendonDuctLayer).FirstOrDefault() : null;
+                IReinfBarsGroupBase duct = ReinfSection != null ? ReinfSection.TendonDuctLayers.Where(d => d.Id == layer.IdTendonDuctLayer).FirstOrDefault() : null;
                 if (duct != null) {
                     CssUniformTendonAndDuctLayersVMData presenter = new CssUniformTendonAndDuctLayersVMData(ReinfSection, layer, duct, layer.Id, ProjectFromTD, mprlControler);
                     uniformTendonAndDuctData.Add(presenter);
@@ -960,7 +960,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
         private void PrepareUniformTendonAndDuctOnEdgeData(IList<IReinfBarsGroupBase> tendons, IReinfBarsGroupBase selected) {
             uniformTendonAndDuctOnEdgeData.Clear();
             foreach (ITendonLayerUniform layer in tendons.Where(t => t is ITendonLayerUniform && IsTendonLayerOnEdge((t as ITendonLayerUniform).TypeInputPosition) && (t as ITendonLayerUniform).IdTendonDuctLayer > 0)) {
-                IReinfBarsGroupBase duct = ReinfSection != null ? ReinfSection.TendonDuctLayers.Where(d => d.Id == (layer as ITendonLayerUniform).IdTendonDuctLayer).FirstOrDefault() : null;
+                IReinfBarsGroupBase duct = ReinfSection != null ? ReinfSection.TendonDuctLayers.Where(d => d.Id == layer.IdTendonDuctLayer).FirstOrDefault() : null;
                 if (duct != null) {
                     CssUniformTendonAndDuctLayersVMData presenter = new CssUniformTendonAndDuctLayersVMData(ReinfSection, layer, duct, layer.Id, ProjectFromTD, mprlControler);
                     uniformTendonAndDuctOnEdgeData.Add(presenter);

@@ -146,7 +146,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
 					// the raw input.
 					pos.InpPoint = new Point(x, y);
 
-					((ReinfBarsGroupBase)(layer as ReinfBarsGroupUniformBase)).AddChangeInpPosDataEvent();
+					(layer as ReinfBarsGroupUniformBase).AddChangeInpPosDataEvent();
 
 					CentreX = pos.OutPoint.X;
 					CentreY = pos.OutPoint.Y;
@@ -180,7 +180,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
 
 					pos.InpPoint = new Point(x, y);
 
-					((ReinfBarsGroupBase)(layer as ReinfBarsGroupUniformBase)).AddChangeInpPosDataEvent();
+					(layer as ReinfBarsGroupUniformBase).AddChangeInpPosDataEvent();
 
 					CentreXEnd = pos.OutPoint.X;
 					CentreYEnd = pos.OutPoint.Y;

@@ -113,7 +113,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
 					// The duct point is set first and the displayed centre is read from its output
 					// point, which may differ from the point that was typed in.
 					reinfSectPointCssVert.InpPoint = (new System.Windows.Point(x, y));
-					(TendonDuctLayer as IReinfBarsGroupBase as ReinfBarsGroupUniformBase).AddChangeInpPosDataEvent();
+					(TendonDuctLayer as ReinfBarsGroupUniformBase).AddChangeInpPosDataEvent();
 					CentreX = reinfSectPointCssVert.OutPoint.X;
 					CentreY = reinfSectPointCssVert.OutPoint.Y;
 

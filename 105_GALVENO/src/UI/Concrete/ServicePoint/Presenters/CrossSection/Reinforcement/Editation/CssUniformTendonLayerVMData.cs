@@ -33,7 +33,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
 			var dataTendonLayer = data as ITendonLayerUniform;
 			InitializeTendonBarData(dataTendonLayer.NumStrandsInTendon, dataTendonLayer.PrestressingOrder, dataTendonLayer.TendonsTimeInstallation,
                 dataTendonLayer.InclinationXY, dataTendonLayer.InclinationXZ, dataTendonLayer.PrestressReinforcementType);
-			InitializeUniformLayer((dataTendonLayer as IReinfBarsGroupUniform).BarsDiameter, (dataTendonLayer as IReinfBarsGroupBase).NumberOfBars, (dataTendonLayer as IReinfBarsGroupUniform).BarsMaterial);
+			InitializeUniformLayer(dataTendonLayer.BarsDiameter, dataTendonLayer.NumberOfBars, dataTendonLayer.BarsMaterial);
 		}
 
 		protected override double GetAsLayer()

@@ -392,13 +392,13 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
             if (CurrentByStirrup.TryGetValue(this.stirrup, out previous))
             {
                 (previous.stirrup as OneStirrup).EventChangeTorsionCheck -= previous.StirrupVMData_EventChangeTorsionCheck;
-                ((StirrupBase)(previous.stirrup as OneStirrup)).EventChangeStirrupDiameter -= previous.StirrupVMData_EventChangeStirrupDiameter;
+                (previous.stirrup as OneStirrup).EventChangeStirrupDiameter -= previous.StirrupVMData_EventChangeStirrupDiameter;
                 CurrentByStirrup.Remove(this.stirrup);
             }
 
             CurrentByStirrup.Add(this.stirrup, this);
             (this.stirrup as OneStirrup).EventChangeTorsionCheck += this.StirrupVMData_EventChangeTorsionCheck;
-            ((StirrupBase)(this.stirrup as OneStirrup)).EventChangeStirrupDiameter += this.StirrupVMData_EventChangeStirrupDiameter;
+            (this.stirrup as OneStirrup).EventChangeStirrupDiameter += this.StirrupVMData_EventChangeStirrupDiameter;
         }
 
         private void StirrupVMData_EventChangeTorsionCheck(object sender)
