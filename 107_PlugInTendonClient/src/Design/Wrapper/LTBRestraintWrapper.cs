@@ -335,7 +335,7 @@ namespace PlugIn.TendonClient.Design.Wrapper
                     {
                         // For example, a 10 m member with begin 0.2 and RepeatN 5 gives (10 - 2) /
                         // 4 = 2 m.
-                        value = this.FromInternalLength((this.myValue.MemberLength - this.myValue.MemberLength * this.myValue.BeginPointRelPosition) / ((double)(this.RepeatN - 1)));
+                        value = this.FromInternalLength((this.myValue.MemberLength - this.myValue.MemberLength * this.myValue.BeginPointRelPosition) / (this.RepeatN - 1));
                     }
                 }
                 else
