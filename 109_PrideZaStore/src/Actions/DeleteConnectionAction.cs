@@ -16,7 +16,7 @@ namespace PrideZa.Store.Actions
             Storage = service.DeleteConnection(currentStorage, connectionPoints);
             // The id sequence is lazy, so it is re-evaluated from the given connection points each
             // time ToString runs.
-            ConnectionPointId = connectionPoints.Select(i => ((IModelItem)i).Id);
+            ConnectionPointId = connectionPoints.Select(i => i.Id);
         }
 
         /// <summary>

@@ -16,7 +16,7 @@ namespace PrideZa.Store.Actions
             Storage = service.DeleteSubStructure(currentStorage, substructure);
             // Ids are copied into an array now, so later changes to the given sequence do not
             // alter them.
-            SubStructureId = substructure.Select(s => ((IModelItem)s).Id).ToArray();
+            SubStructureId = substructure.Select(s => s.Id).ToArray();
         }
 
         internal IEnumerable<int> SubStructureId { get; }

@@ -189,7 +189,7 @@ namespace PrideZa.Store.Reducers
             // current storage so it matches the state.
             if (action is SetModifiedModelItemAction || action is DeleteModifiedMaterialItemAction || action is UpdateCssOfDesignMemberAction)
             {
-                using (ILibEntityRepository repository = libEntityReposFactory.GetAttached(string.Empty,(IContainerStorage)newState.Storage, newState.Project.ProjectInfo.CountryCode))
+                using (ILibEntityRepository repository = libEntityReposFactory.GetAttached(string.Empty, newState.Storage, newState.Project.ProjectInfo.CountryCode))
                 {
                     repository.ExportToFile(newState.Project.ProjectLocation.TempLibEntReposFile());
                 }
