@@ -82,7 +82,7 @@ namespace PrideZa.Structure
           if (methodInfo.IsStatic)
           {
             // Static methods are bound directly and need no emitted stub.
-            @delegate = Delegate.CreateDelegate(field.FieldType, (MethodInfo) methodInfo);
+            @delegate = Delegate.CreateDelegate(field.FieldType, methodInfo);
           }
           else
           {
@@ -126,7 +126,7 @@ namespace PrideZa.Structure
             // whose signature matches the emitted parameter list.
             @delegate = dynamicMethod.CreateDelegate(typeFromHandle);
           }
-          field.SetValue((object) null, (object) @delegate);
+          field.SetValue(null, @delegate);
         }
         catch (Exception)
         {
@@ -216,7 +216,7 @@ namespace PrideZa.Structure
           ilGenerator.Emit(OpCodes.Newobj, constructorInfo);
           ilGenerator.Emit(OpCodes.Ret);
           Delegate @delegate = dynamicMethod.CreateDelegate(typeFromHandle);
-          field.SetValue((object) null, (object) @delegate);
+          field.SetValue(null, @delegate);
         }
         catch (Exception)
         {
@@ -289,7 +289,7 @@ namespace PrideZa.Structure
           parameterTypes[0] = constructorInfo.DeclaringType.MakeByRefType();
           for (int index = 1; index < length; ++index)
             parameterTypes[index] = parameters[index - 1].ParameterType;
-          DynamicMethod dynamicMethod = new DynamicMethod(string.Empty, (Type) null, parameterTypes, typeFromHandle, true);
+          DynamicMethod dynamicMethod = new DynamicMethod(string.Empty, null, parameterTypes, typeFromHandle, true);
           ILGenerator ilGenerator = dynamicMethod.GetILGenerator();
           if (length > 0)
             ilGenerator.Emit(OpCodes.Ldarg_0);
@@ -309,7 +309,7 @@ namespace PrideZa.Structure
           ilGenerator.Emit(OpCodes.Call, constructorInfo);
           ilGenerator.Emit(OpCodes.Ret);
           Delegate @delegate = dynamicMethod.CreateDelegate(typeFromHandle);
-          field.SetValue((object) null, (object) @delegate);
+          field.SetValue(null, @delegate);
         }
         catch (Exception)
         {
