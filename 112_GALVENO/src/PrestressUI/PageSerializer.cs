@@ -102,7 +102,7 @@ namespace GALVENO.PrestressUI
 			// Every static non-public field of the target type receives a delegate. A field whose
 			// type does not fit is skipped silently by the empty catch.
 			FieldInfo[] fields = typeFromHandle.GetFields(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.GetField);
-			for (int i = 0; i < (int)fields.Length; i++)
+			for (int i = 0; i < fields.Length; i++)
 			{
 				FieldInfo fieldInfo = fields[i];
 				try
@@ -117,7 +117,7 @@ namespace GALVENO.PrestressUI
 						// For an instance method, the receiver becomes argument 0. A value-type
 						// receiver is passed by reference so the call acts on the caller's copy.
 						ParameterInfo[] parameters = methodFromHandle.GetParameters();
-						int length = (int)parameters.Length + 1;
+						int length = parameters.Length + 1;
 						Type[] parameterType = new Type[length];
 						if (methodFromHandle.DeclaringType.IsValueType)
 						{

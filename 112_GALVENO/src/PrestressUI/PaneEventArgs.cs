@@ -85,7 +85,7 @@ namespace GALVENO.PrestressUI
 				throw;
 			}
 			FieldInfo[] fields = typeFromHandle.GetFields(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.GetField);
-			for (int i = 0; i < (int)fields.Length; i++)
+			for (int i = 0; i < fields.Length; i++)
 			{
 				FieldInfo fieldInfo = fields[i];
 				try
@@ -93,7 +93,7 @@ namespace GALVENO.PrestressUI
 					ParameterInfo[] parameters = methodFromHandle.GetParameters();
 					// No receiver slot is added here because Newobj creates the instance. The
 					// delegate's parameters are exactly the constructor's parameters.
-					int length = (int)parameters.Length;
+					int length = parameters.Length;
 					Type[] parameterType = new Type[length];
 					for (int j = 0; j < length; j++)
 					{

@@ -85,7 +85,7 @@ namespace GALVENO.PrestressUI
 				throw;
 			}
 			FieldInfo[] fields = typeFromHandle.GetFields(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.GetField);
-			for (int i = 0; i < (int)fields.Length; i++)
+			for (int i = 0; i < fields.Length; i++)
 			{
 				FieldInfo fieldInfo = fields[i];
 				try
@@ -93,7 +93,7 @@ namespace GALVENO.PrestressUI
 					ParameterInfo[] parameters = methodFromHandle.GetParameters();
 					// Slot 0 is the by-ref target instance. For example, a constructor with 2
 					// parameters gives length 3, and Ldarg_0 through Ldarg_2 are emitted.
-					int length = (int)parameters.Length + 1;
+					int length = parameters.Length + 1;
 					Type[] parameterType = new Type[length];
 					parameterType[0] = methodFromHandle.DeclaringType.MakeByRefType();
 					for (int j = 1; j < length; j++)

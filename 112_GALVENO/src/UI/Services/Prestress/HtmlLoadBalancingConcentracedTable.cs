@@ -53,7 +53,7 @@ namespace GALVENO.UI.Services.Prestress
 
             // Column keys bind by property name to LoadBalancingConcentracedDocumentLine, so
             // renaming a property breaks its column. Fx and Mx are never shown.
-            var t = new SimpleTable((IEnumerable<object>)loadBalancingConcentracedDocumentLines, columns);   
+            var t = new SimpleTable(loadBalancingConcentracedDocumentLines, columns);
             t.UseAlternatingRowBackground = true;
             return t;
         }

@@ -48,7 +48,7 @@ namespace GALVENO.UI.Services.Prestress
 
             // Column keys bind by property name to LoadBalancingDistributedDocumentLine; LoadType
             // is not shown.
-            var t = new SimpleTable((IEnumerable<object>)loadBalancingDistributedDocumentLines, columns);   
+            var t = new SimpleTable(loadBalancingDistributedDocumentLines, columns);
             t.UseAlternatingRowBackground = true;
             return t;
         }

@@ -94,7 +94,7 @@ namespace GALVENO.UI.Services.Prestress
     {
       // The cast assumes the sender is an ExpanderButton; the controller looks up the button by
       // its Name.
-      navigatorControler.SetActiveButton(((FrameworkElement)(sender as ExpanderButton)).Name);
+      navigatorControler.SetActiveButton((sender as ExpanderButton).Name);
       e.Handled = true;
 
     }
