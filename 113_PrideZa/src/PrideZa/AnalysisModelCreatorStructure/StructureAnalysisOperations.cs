@@ -41,7 +41,7 @@ namespace PrideZa.AnalysisModelCreatorStructure
             if (supports != null && Singletons.Holder138.Invoke(supports) > 0)
             {
                 List<IPointSupportNode> supportList = Singletons.SupportListFactory.InvokeStatic();
-                IEnumerator<IMember1D> enumerator = Singletons.Holder037.Invoke(Enumerable.OfType<IMember1D>((IEnumerable)Singletons.Holder130.Invoke(Singletons.DesignMemberItemSource.Invoke(Singletons.ServiceHolder82.Invoke(memberModel)))));
+                IEnumerator<IMember1D> enumerator = Singletons.Holder037.Invoke(Enumerable.OfType<IMember1D>(Singletons.Holder130.Invoke(Singletons.DesignMemberItemSource.Invoke(Singletons.ServiceHolder82.Invoke(memberModel)))));
                 try
                 {
                     while (Singletons.EnumeratorMoveNext.Invoke(enumerator))
@@ -115,7 +115,7 @@ namespace PrideZa.AnalysisModelCreatorStructure
 
             internal bool MatchesSupportNode(IPointSupportNode supportNode)
             {
-                return (object)Singletons.SingletonHolder104.Invoke(supportNode) == (object)TargetPoint;
+                return Singletons.SingletonHolder104.Invoke(supportNode) == TargetPoint;
             }
         }
     }
