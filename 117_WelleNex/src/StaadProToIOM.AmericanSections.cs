@@ -208,7 +208,7 @@ namespace WelleNex
             // The Id is assigned after the geometry is filled. MapId takes the section name, not
             // the beam, so beams that share a nameSec get the Id that MapId returns for that name.
             int csId = myConversionTable.TableCrossSection.MapId(nameSec);
-            ((SyneLin.OpenModel.OpenElementId)oRect).Id = csId;
+            oRect.Id = csId;
             // The returned object is new on every call. The caller decides whether to add it to
             // the model.
             return oRect;

@@ -172,7 +172,7 @@ namespace WelleNex
                 {
                     SyneLin.OpenModel.Result.ResultOnSection onSection = new SyneLin.OpenModel.Result.ResultOnSection();
 
-                    double relative = ((double)j / (double)iSegmentCount);
+                    double relative = (j / (double)iSegmentCount);
                     onSection.AbsoluteRelative = SyneLin.OpenModel.Result.AbsoluteRelative.Relative;
                     onSection.Position = relative;
 

@@ -404,7 +404,7 @@ namespace WelleNex
                     case SyneLin.WsLibCssService.CodeFamily.CHN: concrete = new MatConcreteCHN() { Fck = strength }; break;
                     case SyneLin.WsLibCssService.CodeFamily.IND: concrete = new MatConcreteIND() { Fck = strength }; break;
                     case SyneLin.WsLibCssService.CodeFamily.HK: concrete = new MatConcreteHKG() { Fcu = strength }; break;
-                    default: concrete = code == CountryCode.SIA ? new MatConcreteSIA() { Fck = strength } : (MatConcrete)new MatConcreteEc2() { Fck = strength }; break;
+                    default: concrete = code == CountryCode.SIA ? new MatConcreteSIA() { Fck = strength } : new MatConcreteEc2() { Fck = strength }; break;
                 }
                 mat = concrete;
                 openStructModel.MatConcrete.Add(concrete);
