@@ -157,8 +157,8 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
             {
                 // Points are replaced on the clone only, so moving the clone's ends leaves this
                 // segment unchanged.
-                segment.StartPoint = (this.StartPoint as IPoint3D).Clone() as IPoint3D;
-                segment.EndPoint = (this.EndPoint as IPoint3D).Clone() as IPoint3D;
+                segment.StartPoint = StartPoint.Clone();
+                segment.EndPoint = EndPoint.Clone();
             }
             return segment;
         }
