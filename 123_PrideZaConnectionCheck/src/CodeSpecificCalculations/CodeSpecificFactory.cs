@@ -50,7 +50,7 @@ namespace PrideZa.ConnectionCheck.CodeSpecificCalculations
 			}
 			else if (typeof(T) == typeof(IConeBreakoutSpecificCheck))
 			{
-				result = family == CodeFamily.AISC || family == CodeFamily.CAN ? (object)new ConeBreakoutChecksAISC() : new ConeBreakoutChecksAUS();
+				result = family == CodeFamily.AISC || family == CodeFamily.CAN ? new ConeBreakoutChecksAISC() : new ConeBreakoutChecksAUS();
 			}
 
 			if (result == null)

@@ -51,7 +51,7 @@ namespace PrideZa.ConnectionCheck.GeometricCalculations.ShearForceEccentricity
             AvcAreas = new Dictionary<ISegment3D, double>();
 
             //set anchor grid right handed lcs
-            SetAnchorGridLCS(((IOpenGrid)anchorGridGeom.anchorGrid).LCS);
+            SetAnchorGridLCS(anchorGridGeom.anchorGrid.LCS);
 
             // Runs after the LCS is set, because the center point is built from anchor positions
             // transformed through the right-handed grid LCS.
@@ -419,7 +419,7 @@ namespace PrideZa.ConnectionCheck.GeometricCalculations.ShearForceEccentricity
                 // Throws if an anchor has no internal forces for this load case.
                 Vector3D intForces = new Vector3D(item.InternalForces[loadCaseId].Qz,
                     item.InternalForces[loadCaseId].Qy, 0);
-                Vector3D derivedZAxis = ((IOpenGrid)item.AnchorGrid).LCS.AxisZ;
+                Vector3D derivedZAxis = item.AnchorGrid.LCS.AxisZ;
                 // The sign of each r×F against the grid Z axis sets whether that anchor adds to or
                 // subtracts from the sum of moment magnitudes.
                 int temp = Math.Sign((ri * intForces).Normalize | derivedZAxis);

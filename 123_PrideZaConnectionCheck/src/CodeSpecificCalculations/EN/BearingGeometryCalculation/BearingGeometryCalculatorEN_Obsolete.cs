@@ -214,7 +214,7 @@ namespace PrideZa.ConnectionCheck.CodeSpecificCalculations.EN.BearingGeometryCal
 					// bulge. Each arc is replaced by its chord shifted outward by half that bulge.
 					var vectorInMidArc = AnalyticGeometryCalculator.GetVectorFromSegment(new LineSegment3D(
 						CI.Geometry3D.GeomOperation.GetLinearPoint(arcSegment.StartPoint, arcSegment.EndPoint, 0.5),
-						((IArcSegment3D)arcSegment).IntermedPoint));
+						arcSegment.IntermedPoint));
 
 					const double MIDPOINT_FACTOR = 0.5;
 					Vector3D midPointMoveVector = vectorInMidArc * MIDPOINT_FACTOR;
