@@ -89,7 +89,7 @@ namespace GALVENO.UI.Services.ServiceOne.ServiceOneViewModel
       if (memberAttributes != null)
       {
         memberAttributes.AddAttribute(this.model);
-        (this.member as IModelItem).Modify();
+        member.Modify();
       }
 
       (this.member as ElementBase).NotifyPropertyChanged("Attribute");

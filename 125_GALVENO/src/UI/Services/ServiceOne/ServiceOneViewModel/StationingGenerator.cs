@@ -166,7 +166,7 @@ namespace GALVENO.UI.Services.ServiceOne.ServiceOneViewModel
 			SortedList<double, IPoint3D> dictionary = new SortedList<double, IPoint3D>();
 			foreach (INodeOnLine node in Geometry3DHelper.GetNodeOnLine(polyline, nodeOnLineContainer))
 			{
-				INodeOnLine node1d = node as INodeOnLine;
+				INodeOnLine node1d = node;
 				if (node1d != null &&
 					node1d.BasePointOnLine.PolyLine.Equals(polyline))
 				{
