@@ -96,7 +96,7 @@ namespace CssModeler
                         {
                             PageCollection.TestPlugin(builder, PartitionSerializer.TestPlugin(
                                 GetText(() => GroupToken.TestPlugin(111))
-                                , (object)ConditionList.TestPlugin(ref item)
+                                , ConditionList.TestPlugin(ref item)
                                 , ComponentSettings.TestPlugin(ref item)));
                         }
                     }

@@ -31,19 +31,19 @@ namespace CssModeler {
             int length = 0;
             // Prefix with the top bit clear: one byte holds a length from 0 to 127.
             if ((GroupToken.stringData[offset] & 128) == 0) {
-                length = (int)GroupToken.stringData[offset];
+                length = GroupToken.stringData[offset];
                 offset++;
             }
             else if ((GroupToken.stringData[offset] & 64) == 0) {
-                length = ((int)GroupToken.stringData[offset] & -129) << 8;
-                length |= (int)GroupToken.stringData[offset + 1];
+                length = (GroupToken.stringData[offset] & -129) << 8;
+                length |= GroupToken.stringData[offset + 1];
                 offset += 2;
             }
             else {
-                length = ((int)GroupToken.stringData[offset] & -193) << 24;
-                length |= (int)GroupToken.stringData[offset + 1] << 16;
-                length |= (int)GroupToken.stringData[offset + 2] << 8;
-                length |= (int)GroupToken.stringData[offset + 3];
+                length = (GroupToken.stringData[offset] & -193) << 24;
+                length |= GroupToken.stringData[offset + 1] << 16;
+                length |= GroupToken.stringData[offset + 2] << 8;
+                length |= GroupToken.stringData[offset + 3];
                 offset += 4;
             }
             // The length counts bytes, not characters. A zero length returns the empty string

@@ -84,7 +84,7 @@ namespace CssModeler.PlugIn
           foreach (var item in provider.Wrapper.CrossSections.List)
           {
             // The item is cast to the cross-section wrapper type to read its Id.
-            lst.Add(new KeyValuePair<int, string>(((SyneLin.Common.DiWrapper<SyneLin.WsLibCssService.CrossSectionData>)item).Id, item.Name));
+            lst.Add(new KeyValuePair<int, string>(item.Id, item.Name));
           }
         }
         return lst;
@@ -111,7 +111,7 @@ namespace CssModeler.PlugIn
         var cross = provider.Wrapper.CrossSections.List.FirstOrDefault();
         if(cross != null)
         {
-          CrossSectionId = ((SyneLin.Common.DiWrapper<SyneLin.WsLibCssService.CrossSectionData>)cross).Id;
+          CrossSectionId = cross.Id;
         }
         // With an empty list, MatrixId likewise keeps its current value.
         var matrix = provider.Wrapper.Matrixes.List.FirstOrDefault();
