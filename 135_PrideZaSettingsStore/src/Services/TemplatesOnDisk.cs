@@ -94,20 +94,20 @@ namespace PrideZa.SettingsStore.Services
 					   ? settingsTemplateInfo.Find(t => t.Name.Equals(metricTemplateName))?.IsDefault
 						?? false
 					   : true;
-					templatesInfo.Add(new SettingsTemplateInfo(metricTemplateName, (bool)isDefaultMetric, true, CI.Units.EUnitSystem.Metric));
+					templatesInfo.Add(new SettingsTemplateInfo(metricTemplateName, isDefaultMetric, true, CI.Units.EUnitSystem.Metric));
                     string imperialTemplateName = "Factory settings template " + designCodeName + " - Imperial";
                     var isDefaultImperial = isFileManaged
 					  ? settingsTemplateInfo.Find(t => t.Name.Equals(imperialTemplateName))?.IsDefault
 						?? false
 					  : false;
-					templatesInfo.Add(new SettingsTemplateInfo(imperialTemplateName, (bool)isDefaultImperial, true, CI.Units.EUnitSystem.Imperial));
+					templatesInfo.Add(new SettingsTemplateInfo(imperialTemplateName, isDefaultImperial, true, CI.Units.EUnitSystem.Imperial));
 
                     configHandler.UpdateDefaultTemplatesConfigFile(SettingsType.PreDesignSettings, codeType,
-						new SettingsTemplateConfigItem { Name = metricTemplateName, IsDefault = (bool)isDefaultMetric },
+						new SettingsTemplateConfigItem { Name = metricTemplateName, IsDefault = isDefaultMetric },
 						(items, newAddedItem) => configHandler.AddSettingsTemplateInfo(items, newAddedItem));
 
 					configHandler.UpdateDefaultTemplatesConfigFile(SettingsType.PreDesignSettings, codeType,
-						new SettingsTemplateConfigItem { Name = imperialTemplateName, IsDefault = (bool)isDefaultImperial },
+						new SettingsTemplateConfigItem { Name = imperialTemplateName, IsDefault = isDefaultImperial },
 						(items, newAddedItem) => configHandler.AddSettingsTemplateInfo(items, newAddedItem));
 					break;
 				case SettingsType.CodeSettings:
