@@ -959,7 +959,7 @@ namespace PrideZa.RevitPlugin
 					if (first)
 					{
 						pl1.StartPoint = new System.Windows.Point(0.001 * p3d.x, 0.001 * p3d.y);
-						prevPoint = (System.Windows.Point)pl1.StartPoint;
+						prevPoint = pl1.StartPoint;
 						first = false;
 					}
 					else
@@ -978,7 +978,7 @@ namespace PrideZa.RevitPlugin
 					if (first)
 					{
 						pl3.StartPoint = new System.Windows.Point(0.001 * p3d.x, 0.001 * p3d.y);
-						prevPoint = (System.Windows.Point)pl3.StartPoint;
+						prevPoint = pl3.StartPoint;
 						first = false;
 					}
 					else
@@ -2649,23 +2649,23 @@ namespace PrideZa.RevitPlugin
 
 			SyneLin.Connections.Commands.GeometryTools.SortSegments(rReg.Outline, subjClip.Outline);
 
-			PrevPoint = (System.Windows.Point)rReg.Outline.StartPoint;
-			NextPoint = (System.Windows.Point)rReg.Outline.Segments[0].EndPoint;
+			PrevPoint = rReg.Outline.StartPoint;
+			NextPoint = rReg.Outline.Segments[0].EndPoint;
 			EdgeInx = 1;
-			var lenInter = (center - (System.Windows.Point)rReg.Outline.StartPoint);
-			var lenIntra = (center - (System.Windows.Point)rReg.Outline.Segments[0].EndPoint);
+			var lenInter = (center - rReg.Outline.StartPoint);
+			var lenIntra = (center - rReg.Outline.Segments[0].EndPoint);
 			var wLenMin = lenInter.Length + lenIntra.Length;
 			// The kept edge is the one whose two ends have the smallest summed distance to the
 			// bend centre.
 			for (int i = 1; i < rReg.Outline.Segments.Count; i++)
 			{
-				lenInter = (center - (System.Windows.Point)rReg.Outline.Segments[i - 1].EndPoint);
-				lenIntra = (center - (System.Windows.Point)rReg.Outline.Segments[i].EndPoint);
+				lenInter = (center - rReg.Outline.Segments[i - 1].EndPoint);
+				lenIntra = (center - rReg.Outline.Segments[i].EndPoint);
 				var wLen = lenInter.Length + lenIntra.Length;
 				if (wLenMin > wLen)
 				{
-					PrevPoint = (System.Windows.Point)rReg.Outline.Segments[i - 1].EndPoint;
-					NextPoint = (System.Windows.Point)rReg.Outline.Segments[i].EndPoint;
+					PrevPoint = rReg.Outline.Segments[i - 1].EndPoint;
+					NextPoint = rReg.Outline.Segments[i].EndPoint;
 					EdgeInx = i + 1;
 					wLenMin = wLen;
 				}
@@ -2867,7 +2867,7 @@ namespace PrideZa.RevitPlugin
 			}
 
 			// The weld is assumed to be a WeldPattern; any other type fails the cast.
-			Autodesk.AdvanceSteel.Modelling.WeldPattern.eWeldType asType = (weld as WeldPattern).GetWeldType(WeldPattern.eSeamPosition.kAllAround);
+			Autodesk.AdvanceSteel.Modelling.WeldPattern.eWeldType asType = weld.GetWeldType(WeldPattern.eSeamPosition.kAllAround);
 
 			switch (asType)
 			{
