@@ -37,7 +37,7 @@ namespace PropertyGrid.Models.PropertyItemModels
             {
                 SubElements = new ObservableCollection<PropertyItem>(element.GetElementTree(SubElements));
             }
-            input?.Add((PropertyItem)this);
+            input?.Add(this);
             return input;
         }
 
