@@ -998,7 +998,7 @@ namespace ConModeler.ConnectionPlugIn
             SelectOpCmdProp connectedToPlateId = libData.ReadObject<SelectOpCmdProp>((int)ip.ConnectedToPlate);
 
             var type = libData.ReadEnum<RequiredPartType>((int)ip.ConnectedToItemType);
-            var connectedToItemType = (RequiredPartType)type;
+            var connectedToItemType = type;
 
             // The legacy part index counts from 1, so 1 is subtracted for the zero-based plate
             // index; 0 gives −1, meaning no plate.

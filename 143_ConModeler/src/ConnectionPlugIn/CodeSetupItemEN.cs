@@ -110,7 +110,7 @@ namespace ConModeler.ConnectionPlugIn
 				ValidateInterval(data.ReadDouble(194), 0.0, 10.0, Resources.FatigueSectionOffset);
 
 				// Nb iteration must be between 5 and 50
-				ValidateInterval((double)data.ReadInt(112), 5.0, 50.0, Resources.NumberIterations);
+				ValidateInterval(data.ReadInt(112), 5.0, 50.0, Resources.NumberIterations);
 
 				double warnPls = data.ReadDouble(105);
 				double alarmPls = data.ReadDouble(157);

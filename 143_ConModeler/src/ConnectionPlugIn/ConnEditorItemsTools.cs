@@ -64,7 +64,7 @@ namespace ConModeler.ConnectionPlugIn
 					int plateIndex = -1;
 					// ActualId packs both the beam id and the index of the plate within that beam.
 					LibCmdTools.ExtractBeamAndPlateOfBeamID(selPltProp.ActualId, out beamId, out plateIndex);
-					ICompoundConnectionPart beam = (ICompoundConnectionPart)model.BeamByOperationId(beamId);
+					ICompoundConnectionPart beam = model.BeamByOperationId(beamId);
 					// The plate is found by position in the dictionary's value order, so
 					// plateIndex must match that order. An index out of range throws.
 					var plate = beam.Plates.Values.ToList()[plateIndex];

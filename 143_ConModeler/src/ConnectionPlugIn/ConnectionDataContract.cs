@@ -128,7 +128,7 @@ namespace ConModeler.ConnectionPlugIn
 				{
 					// Each entry goes through Add, so a copy always starts from empty dictionaries
 					// and keys are copied exactly once.
-					newData.Materials.Add(dictItem.Key, (MaterialData)dictItem.Value.Clone());
+					newData.Materials.Add(dictItem.Key, dictItem.Value.Clone());
 				}
 			}
 			if (CrossSections != null)
@@ -142,7 +142,7 @@ namespace ConModeler.ConnectionPlugIn
 			{
 				foreach (KeyValuePair<int, BoltAssemblyData> dictItem in BoltAssembly)
 				{
-					newData.BoltAssembly.Add(dictItem.Key, (BoltAssemblyData)dictItem.Value.Clone());
+					newData.BoltAssembly.Add(dictItem.Key, dictItem.Value.Clone());
 				}
 			}
 			if (Beams != null)

@@ -105,7 +105,7 @@ namespace ConModeler.ConnectionPlugIn
 		/// </summary>
 		public enum MyID
 		{
-			FromConnectedMemberExtendedPlate = (int)ConnectorsSubLibCmd2.myID.ExtendedPlate,
+			FromConnectedMemberExtendedPlate = ConnectorsSubLibCmd2.myID.ExtendedPlate,
 		}
 
 		public ConnectorsSubLibCmd3(PolarInputType polarInputType=PolarInputType.Length, int shiftId = 0)

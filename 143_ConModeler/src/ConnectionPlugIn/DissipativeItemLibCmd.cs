@@ -67,11 +67,11 @@ namespace ConModeler.ConnectionPlugIn
                     if (ConnectionTemplatesTools.ParsePlateOfBeam(path, out beamOperationId, out plateId))
                     {
                         IConnectedBeam beam = context.ConnectionModel.BeamByOperationId(beamOperationId);
-                        IPlate plate = ((ICompoundConnectionPart)beam).GetPlate(plateId);
+                        IPlate plate = beam.GetPlate(plateId);
                         // The selection stores the plate's position in the beam's plate list, not
                         // its id. ToCM turns it back by indexing the same list, so the two only
                         // agree while the list keeps its order.
-                        int plateIndex = ((ICompoundConnectionPart)beam).Plates.Values.ToList<IPlate>().IndexOf(plate);
+                        int plateIndex = beam.Plates.Values.ToList<IPlate>().IndexOf(plate);
                         SelectOpCmdWithFilterSwitchProp plateOfBeamProp = new SelectOpCmdWithFilterSwitchProp() { ActualId = LibCmdTools.CreateCompositeID_BeamAndPlateOfBeam(beamOperationId, plateIndex), PartType = RequiredPartType.PlateOfBeam };
                         selectedPlates.Add(plateOfBeamProp);
                     }
@@ -106,8 +106,8 @@ namespace ConModeler.ConnectionPlugIn
                     IConnectedBeam beam = context.ConnectionModel.BeamByOperationId(beamId);
                     // The position saved by FromCM is used as an index here, and the path is built
                     // from the plate's real id.
-                    IPlate plate = ((ICompoundConnectionPart)beam).Plates.Values.ToList<IPlate>()[plateIndex];
-                    return LibCmdTools.GetPlateOfBeamPath(((IConnectionPart)beam).OperationId, ((IConnectionPart)plate).Id, context);
+                    IPlate plate = beam.Plates.Values.ToList<IPlate>()[plateIndex];
+                    return LibCmdTools.GetPlateOfBeamPath(beam.OperationId, plate.Id, context);
                 }
 
                 if (selPltProp.PartType == RequiredPartType.Plate)

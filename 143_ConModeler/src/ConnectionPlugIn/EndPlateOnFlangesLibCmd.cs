@@ -262,7 +262,7 @@ namespace ConModeler.ConnectionPlugIn
                     // still reporting the type that applies to the hollow member.
                     if (member1 != null && member1.IsHollowSection())
                     {
-                        var tmpWeld = firstWeldForPlate.Clone() as IWeld;
+                        var tmpWeld = firstWeldForPlate.Clone();
                         tmpWeld.SetWeldPosition(member1);
                         memberWeb = (WeldDataCmdProp.WeldTypeCode)tmpWeld.WeldType;
                     }
@@ -289,7 +289,7 @@ namespace ConModeler.ConnectionPlugIn
                 {
                     if (member1 != null && member1.IsHollowSection())
                     {
-                        var tmpWeld = firstWeldForPlate.Clone() as IWeld;
+                        var tmpWeld = firstWeldForPlate.Clone();
                         tmpWeld.SetWeldPosition(member1);
                         memberFlangesType = (WeldDataCmdProp.WeldTypeCode)tmpWeld.WeldType;
                     }

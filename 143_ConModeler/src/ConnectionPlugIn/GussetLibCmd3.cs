@@ -74,7 +74,7 @@ public class GussetLibCmd3 : LibCommandItem<GussetData>
       preferredRounding = this.myContextProvider.ActualContext.Rounding;
     }
     else
-      wizardSettings = (WizardSettings) null;
+      wizardSettings = null;
     def.AddGroupe(0, SyneLin.Connections.Properties.Resources.CmdName_GussetPlateHeader, string.Empty);
     def.AddObject<SelectOpCmdProp>(1, Properties.Resources.Member, Properties.Resources.Guss_ConnectedMemberTT, new SelectOpCmdProp(), true);
     def.AddEnum<ConnectedToType>(2, Properties.Resources.ConnectedTo, Properties.Resources.Guss_ConnectedToTT, ConnectedToType.NewPlate, LibCmdDefines.DefConnectedToNEFList);
@@ -93,11 +93,11 @@ public class GussetLibCmd3 : LibCommandItem<GussetData>
     def.AddObject<SelectOpCmdWithFilterSwitchProp>(29, Properties.Resources.Guss_BottomObject, Properties.Resources.Guss_BottomObjectTT, new SelectOpCmdWithFilterSwitchProp()
     {
       PartType = RequiredPartType.Beam
-    }, true, obj: DataSerializer.WriteBIN((object) LibCmdDefines.ConnectionPartBeamPlateLst, typeof (RequiredPartTypeDescritionArray)));
+    }, true, obj: DataSerializer.WriteBIN(LibCmdDefines.ConnectionPartBeamPlateLst, typeof (RequiredPartTypeDescritionArray)));
     def.AddObject<SelectOpCmdWithFilterSwitchProp>(30, Properties.Resources.Guss_SideObject, Properties.Resources.Guss_SideObjectTT, new SelectOpCmdWithFilterSwitchProp()
     {
       PartType = RequiredPartType.None
-    }, true, obj: DataSerializer.WriteBIN((object) LibCmdDefines.ConnectionPartNoneBeamPlateLst, typeof (RequiredPartTypeDescritionArray)));
+    }, true, obj: DataSerializer.WriteBIN(LibCmdDefines.ConnectionPartNoneBeamPlateLst, typeof (RequiredPartTypeDescritionArray)));
     // The plate sub-library registers its own property ids here, so the ids declared in this
     // method must not collide with PlateDataSubLib.myID values.
     GussetLibCmd3.basicPlateData.AddMyDefine(def, this.myContextProvider.ActualContext, myUnitsProvider);
@@ -145,10 +145,10 @@ public class GussetLibCmd3 : LibCommandItem<GussetData>
       return;
     bool imperialRounding = pDSettings.PreferredRounding == PreferredRounding.Imperial;
     int currentOperationId = GetOperationID(libData);
-    List<IConnectedBeam> list = ((IEnumerable<IConnectedBeam>) context.ConnectionModel.Beams.Values).Where<IConnectedBeam>((Func<IConnectedBeam, bool>) (b => LibCmdTools.CheckBeamOperationId(currentOperationId, b.OperationId))).ToList<IConnectedBeam>();
+    List<IConnectedBeam> list = context.ConnectionModel.Beams.Values.Where<IConnectedBeam>(b => LibCmdTools.CheckBeamOperationId(currentOperationId, b.OperationId)).ToList<IConnectedBeam>();
     SelectOpCmdProp connectedMember = libData.ReadObject<SelectOpCmdProp>(1);
-    IConnectedBeam memberBeam = list.Find((Predicate<IConnectedBeam>) (b => b.OperationId == connectedMember.ActualId));
-    IPlate memberPlate = memberBeam != null ? ((ICompoundConnectionPart) memberBeam).Plates.Values.FirstOrDefault<IPlate>() : (IPlate) null;
+    IConnectedBeam memberBeam = list.Find(b => b.OperationId == connectedMember.ActualId);
+    IPlate memberPlate = memberBeam != null ? memberBeam.Plates.Values.FirstOrDefault<IPlate>() : null;
     if (memberPlate == null)
       return;
     // Defaults in metres: 4 mm metric, or 1/4 inch (0.00635) imperial. Default thickness is 10 mm
@@ -157,15 +157,15 @@ public class GussetLibCmd3 : LibCommandItem<GussetData>
     double thickness = imperialRounding ? 0.0127 : 0.01;
     WeldDataCmdProp.WeldTypeCode webWeldType = WeldDataCmdProp.WeldTypeCode.DoubleFillet;
     WeldDataCmdProp.WeldTypeCode plateWeldType = WeldDataCmdProp.WeldTypeCode.DoubleFillet;
-    IPlate gussetPlate = (IPlate) null;
+    IPlate gussetPlate = null;
     double newWebWeldSize = defaultWeldSize;
     double newNotWebWeldSize = defaultWeldSize;
     if (cleanup)
     {
       // Prefers a plate of this operation with part type 256, and otherwise falls back to the
       // plate picked in property 3.
-      gussetPlate = context.ConnectionModel.AllPlates?.Values?.FirstOrDefault<IPlate>((Func<IPlate, bool>) (p => p.OperationId == currentOperationId && (int) p.PartType == 256)) ?? (context.ConnectionModel.PartByOperationId(libData.ReadObject<SelectOpCmdProp>(3).ActualId) as IPlate);
-      (IEnumerable<IWeld> Web, IEnumerable<IWeld> NotWeb) weldsForOperationAndMember = SyneLin.Connections.Commands.ConnectedBeamTools.GetWeldsForOperationAndMember(context.ConnectionModel, currentOperationId, (IConnectionPart) memberBeam, false);
+      gussetPlate = context.ConnectionModel.AllPlates?.Values?.FirstOrDefault<IPlate>(p => p.OperationId == currentOperationId && (int)p.PartType == 256) ?? (context.ConnectionModel.PartByOperationId(libData.ReadObject<SelectOpCmdProp>(3).ActualId) as IPlate);
+      (IEnumerable<IWeld> Web, IEnumerable<IWeld> NotWeb) weldsForOperationAndMember = SyneLin.Connections.Commands.ConnectedBeamTools.GetWeldsForOperationAndMember(context.ConnectionModel, currentOperationId, memberBeam, false);
       IEnumerable<IWeld> web = weldsForOperationAndMember.Web;
       IEnumerable<IWeld> notWeb = weldsForOperationAndMember.NotWeb;
       (double calculatedWebSize, double calculatedNotWebSize) = InitializeOperationTools.CalculateCleanUpWeldSize(context, pDSettings, web, notWeb);
@@ -174,11 +174,11 @@ public class GussetLibCmd3 : LibCommandItem<GussetData>
       IEnumerable<IWeld> weldList = web?.Union<IWeld>(notWeb);
       // Every member weld, web and non-web alike, receives the web size; the non-web size computed
       // above is overwritten by the plate-weld size further down.
-      weldList?.ForEach<IWeld>((Action<IWeld>) (w => w.Size = newWebWeldSize));
+      weldList?.ForEach<IWeld>(w => w.Size = newWebWeldSize);
       IWeld firstWeld = weldList?.FirstOrDefault<IWeld>();
       // A weld type that is not a WeldDataCmdProp.WeldTypeCode value cannot be shown in the form,
       // so the property falls back to NotSpecified with size 0.
-      if (firstWeld != null && System.Enum.IsDefined(typeof (WeldDataCmdProp.WeldTypeCode), (object) (int) firstWeld.WeldType))
+      if (firstWeld != null && System.Enum.IsDefined(typeof (WeldDataCmdProp.WeldTypeCode), (int)firstWeld.WeldType))
       {
         webWeldType = (WeldDataCmdProp.WeldTypeCode)firstWeld.WeldType;
       }
@@ -189,11 +189,11 @@ public class GussetLibCmd3 : LibCommandItem<GussetData>
       }
       // The last argument selects welds on the gusset plate itself; their Web half is the
       // plate-to-support weld written to property 25.
-      IEnumerable<IWeld> plateWelds = SyneLin.Connections.Commands.ConnectedBeamTools.GetWeldsForOperationAndMember(context.ConnectionModel, currentOperationId, (IConnectionPart) gussetPlate, true).Web;
-      (newNotWebWeldSize, double _) = InitializeOperationTools.CalculateCleanUpWeldSize(context, pDSettings, plateWelds, (IEnumerable<IWeld>) null);
-      plateWelds?.ForEach<IWeld>((Action<IWeld>) (w => w.Size = newNotWebWeldSize));
+      IEnumerable<IWeld> plateWelds = SyneLin.Connections.Commands.ConnectedBeamTools.GetWeldsForOperationAndMember(context.ConnectionModel, currentOperationId, gussetPlate, true).Web;
+      (newNotWebWeldSize, double _) = InitializeOperationTools.CalculateCleanUpWeldSize(context, pDSettings, plateWelds, null);
+      plateWelds?.ForEach<IWeld>(w => w.Size = newNotWebWeldSize);
       IWeld firstPlateWeld = plateWelds?.FirstOrDefault<IWeld>();
-      if (firstPlateWeld != null && System.Enum.IsDefined(typeof (WeldDataCmdProp.WeldTypeCode), (object) (int) firstPlateWeld.WeldType))
+      if (firstPlateWeld != null && System.Enum.IsDefined(typeof (WeldDataCmdProp.WeldTypeCode), (int)firstPlateWeld.WeldType))
       {
         plateWeldType = (WeldDataCmdProp.WeldTypeCode)firstPlateWeld.WeldType;
       }
@@ -229,15 +229,15 @@ public class GussetLibCmd3 : LibCommandItem<GussetData>
   {
     GussetData gussetData = cmdData as GussetData;
     int currentOperationId = GetOperationID(libData);
-    List<IConnectedBeam> list = ((IEnumerable<IConnectedBeam>) context.ConnectionModel.Beams.Values).Where<IConnectedBeam>((Func<IConnectedBeam, bool>) (b => LibCmdTools.CheckBeamOperationId(currentOperationId, b.OperationId))).ToList<IConnectedBeam>();
-    IOrderedEnumerable<IConnectedBeam> endedBeams = ((IEnumerable<IConnectedBeam>) list).Where<IConnectedBeam>((Func<IConnectedBeam, bool>) (b => !SyneLin.Connections.Commands.ConnectedBeamTools.IsContinuous(b))).OrderBy<IConnectedBeam, int>((Func<IConnectedBeam, int>) (x => x.OperationId));
+    List<IConnectedBeam> list = context.ConnectionModel.Beams.Values.Where<IConnectedBeam>(b => LibCmdTools.CheckBeamOperationId(currentOperationId, b.OperationId)).ToList<IConnectedBeam>();
+    IOrderedEnumerable<IConnectedBeam> endedBeams = list.Where<IConnectedBeam>(b => !SyneLin.Connections.Commands.ConnectedBeamTools.IsContinuous(b)).OrderBy<IConnectedBeam, int>(x => x.OperationId);
     // Among ended beams, a non-tube is preferred, and a tube is used only when nothing else is
     // ended.
-    IConnectedBeam firstended = endedBeams != null ? endedBeams.FirstOrDefault<IConnectedBeam>((Func<IConnectedBeam, bool>) (b => !b.IsTube())) : (IConnectedBeam) null;
+    IConnectedBeam firstended = endedBeams != null ? endedBeams.FirstOrDefault<IConnectedBeam>(b => !b.IsTube()) : null;
     if (firstended == null)
-      firstended = endedBeams != null ? endedBeams.FirstOrDefault<IConnectedBeam>() : (IConnectedBeam) null;
-    IOrderedEnumerable<IConnectedBeam> continuousBeams = ((IEnumerable<IConnectedBeam>) list).Where<IConnectedBeam>((Func<IConnectedBeam, bool>) (b => SyneLin.Connections.Commands.ConnectedBeamTools.IsContinuous(b))).OrderBy<IConnectedBeam, int>((Func<IConnectedBeam, int>) (x => x.OperationId));
-    IConnectedBeam firstContinuous = continuousBeams != null ? continuousBeams.FirstOrDefault<IConnectedBeam>() : (IConnectedBeam) null;
+      firstended = endedBeams != null ? endedBeams.FirstOrDefault<IConnectedBeam>() : null;
+    IOrderedEnumerable<IConnectedBeam> continuousBeams = list.Where<IConnectedBeam>(b => SyneLin.Connections.Commands.ConnectedBeamTools.IsContinuous(b)).OrderBy<IConnectedBeam, int>(x => x.OperationId);
+    IConnectedBeam firstContinuous = continuousBeams != null ? continuousBeams.FirstOrDefault<IConnectedBeam>() : null;
     SelectOpCmdProp connectedMember = libData.ReadObject<SelectOpCmdProp>(1);
     if (firstended != null)
       connectedMember.ActualId = firstended.OperationId;
@@ -257,12 +257,12 @@ public class GussetLibCmd3 : LibCommandItem<GussetData>
     }
     else if (continuousBeams.Count<IConnectedBeam>() == list.Count)
     {
-      IConnectedBeam otherContinuous = continuousBeams.FirstOrDefault<IConnectedBeam>((Func<IConnectedBeam, bool>) (b => b.OperationId != firstContinuous.OperationId));
+      IConnectedBeam otherContinuous = continuousBeams.FirstOrDefault<IConnectedBeam>(b => b.OperationId != firstContinuous.OperationId);
       bottomSelection.ActualId = otherContinuous.OperationId;
     }
     else if (endedBeams.Count<IConnectedBeam>() == list.Count)
     {
-      IConnectedBeam otherEnded = endedBeams.FirstOrDefault<IConnectedBeam>((Func<IConnectedBeam, bool>) (b => b.OperationId != firstended.OperationId));
+      IConnectedBeam otherEnded = endedBeams.FirstOrDefault<IConnectedBeam>(b => b.OperationId != firstended.OperationId);
       bottomSelection.ActualId = otherEnded.OperationId;
     }
     else
@@ -283,7 +283,7 @@ public class GussetLibCmd3 : LibCommandItem<GussetData>
     GussetLibCmd3.boltsData3.FromCM(libData, gussetData.Fastening, context);
     ConnectionType connectionType = pDSettings.ManufacturingPreference == ManufacturingPreference.Welded ? ConnectionType.Welded : ConnectionType.Bolted;
     libData.WriteEnum<ConnectionType>(23, connectionType);
-    IConnectedBeam connectedBeam = list.Find((Predicate<IConnectedBeam>) (b => b.OperationId == connectedMember.ActualId));
+    IConnectedBeam connectedBeam = list.Find(b => b.OperationId == connectedMember.ActualId);
     if (connectedBeam != null)
     {
       // Angle and channel members get the gusset aligned to one side and never notched. Others are
@@ -321,10 +321,10 @@ public class GussetLibCmd3 : LibCommandItem<GussetData>
     SelectOpCmdProp currentSelect = data.ReadObject<SelectOpCmdProp>(1);
     int currentOperationId = GetOperationID(data);
     // Bit 0x40000000 in an operation id marks the beams eligible as the connected member.
-    IEnumerable<SelectOpCmdProp> list = ((IEnumerable<IConnectedBeam>) context.ConnectionModel.Beams.Values).Where<IConnectedBeam>((Func<IConnectedBeam, bool>) (b => (b.OperationId & 1073741824) > 0)).Select<IConnectedBeam, SelectOpCmdProp>((Func<IConnectedBeam, SelectOpCmdProp>) (b => new SelectOpCmdProp()
+    IEnumerable<SelectOpCmdProp> list = context.ConnectionModel.Beams.Values.Where<IConnectedBeam>(b => (b.OperationId & 1073741824) > 0).Select<IConnectedBeam, SelectOpCmdProp>(b => new SelectOpCmdProp()
     {
       ActualId = b.OperationId
-    }));
+    });
     LibCmdTools.SetFilterForBeam<SelectOpCmdProp>(data, context, currentOperationId, ret, currentSelect, 1, true, list);
     PositionCode positionCode = data.ReadEnum<PositionCode>(21);
     if (positionCode == PositionCode.Left || positionCode == PositionCode.Right)
@@ -389,7 +389,7 @@ public class GussetLibCmd3 : LibCommandItem<GussetData>
         }
         break;
       case ConnectedToType.ExistingPlate:
-        LibCmdTools.SetVisibilityFor<GussetLibCmd3.myID>((IEnumerable<GussetLibCmd3.myID>) GussetLibCmd3.plateEnums, new bool?(true), ret.UnVisibility);
+        LibCmdTools.SetVisibilityFor<GussetLibCmd3.myID>(plateEnums, new bool?(true), ret.UnVisibility);
         LibCmdTools.SetVisibilityForAll<PlateDataSubLib.myID>(new bool?(true), ret.UnVisibility, 0);
         ret.UnVisibility[4] = new bool?(true);
         ret.UnVisibility[5] = new bool?(true);
@@ -410,7 +410,7 @@ public class GussetLibCmd3 : LibCommandItem<GussetData>
         }
         break;
       case ConnectedToType.PlateOfConnected:
-        LibCmdTools.SetVisibilityFor<GussetLibCmd3.myID>((IEnumerable<GussetLibCmd3.myID>) GussetLibCmd3.plateEnums, new bool?(true), ret.UnVisibility);
+        LibCmdTools.SetVisibilityFor<GussetLibCmd3.myID>(plateEnums, new bool?(true), ret.UnVisibility);
         LibCmdTools.SetVisibilityForAll<PlateDataSubLib.myID>(new bool?(true), ret.UnVisibility, 0);
         ret.UnVisibility[3] = new bool?(true);
         SelectOpCmdProp connectedBeamOpSelect = data.ReadObject<SelectOpCmdProp>(4);
@@ -421,7 +421,7 @@ public class GussetLibCmd3 : LibCommandItem<GussetData>
           if (connectedBeam1 != null)
           {
             IConnectedBeam connectedBeam2 = context.ConnectionModel.BeamByOperationId(connectedBeamOpSelect.ActualId);
-            if (connectedBeam2 != null && ConnectionModelTools.GetParallelPlatesToVector(((ICompoundConnectionPart) connectedBeam2).Plates.Values, connectedBeam1.GetToConnectionDir().Direction, out List<IPlate> memberParallelPlates, AngleTolerance))
+            if (connectedBeam2 != null && ConnectionModelTools.GetParallelPlatesToVector(connectedBeam2.Plates.Values, connectedBeam1.GetToConnectionDir().Direction, out List<IPlate> memberParallelPlates, AngleTolerance))
               LibCommandItem<GussetData>.SetPlateOfBeamFiltering(data, ret, 5, memberParallelPlates, 1, false, 0);
             GussetLibCmd3.SetConnectedBeamPlates(data, context, currentOperationId, ret, 28, GussetLibCmd3.GetConnectedBeamPlates(connectedBeam1));
           }
@@ -494,14 +494,14 @@ public class GussetLibCmd3 : LibCommandItem<GussetData>
     SelectOpCmdProp selectOpCmdProp = data.ReadObject<SelectOpCmdProp>(propId);
     // Decodes id - 100 back to an index. An id above 0 but below 100 would give a negative index,
     // which is not guarded here.
-    return selectOpCmdProp == null || selectOpCmdProp.ActualId <= 0 || selectOpCmdProp.ActualId - 100 >= plates.Count ? (IPlate) null : plates[selectOpCmdProp.ActualId - 100];
+    return selectOpCmdProp == null || selectOpCmdProp.ActualId <= 0 || selectOpCmdProp.ActualId - 100 >= plates.Count ? null : plates[selectOpCmdProp.ActualId - 100];
   }
 
   private static IList<IPlate> GetConnectedBeamPlates(IConnectedBeam beam)
   {
     // Plates with part type 2048 are excluded, so indices match between SetConnectedBeamPlates and
     // GetConnectedBeamPlate only while this filter is identical for both.
-    return beam != null ? (IList<IPlate>) ((IEnumerable<IPlate>) ((ICompoundConnectionPart) beam).Plates.Values).Where<IPlate>((Func<IPlate, bool>) (p => (int) p.PartType != 2048)).ToArray<IPlate>() : (IList<IPlate>) new List<IPlate>();
+    return beam != null ? beam.Plates.Values.Where<IPlate>(p => (int)p.PartType != 2048).ToArray<IPlate>() : new List<IPlate>();
   }
 
   private static void WriteConnectedBeamPlate(LibItemData libData, IConnectionEditorContext context, string path)
@@ -576,7 +576,7 @@ public class GussetLibCmd3 : LibCommandItem<GussetData>
             {
               ConnectionTemplatesTools.ParsePartOperationId(cmdData.ConnectedToPlatePath, out uint partOperationId, out uint _);
               IConnectionPart connectionPart = context.ConnectionModel.PartByOperationId((int) partOperationId);
-              if (((IEnumerable<IConnectionPart>) parallelPlatesToVector).Contains<IConnectionPart>(connectionPart))
+              if (parallelPlatesToVector.Contains<IConnectionPart>(connectionPart))
                 libData.WriteObject<SelectOpCmdProp>(3, new SelectOpCmdProp()
                 {
                   ActualId = (int) ConnectionModelTools.GetIdentifier((uint) connectionPart.OperationId, (uint) connectionPart.OperationSubId)
@@ -602,9 +602,9 @@ public class GussetLibCmd3 : LibCommandItem<GussetData>
           {
             IConnectedBeam connectedBeam2 = context.ConnectionModel.BeamByOperationId(operationId2);
             List<IPlate> parallelPlatesToVector;
-            if (connectedBeam2 != null && ConnectionModelTools.GetParallelPlatesToVector(((ICompoundConnectionPart) connectedBeam2).Plates.Values, connectedBeam1.GetToConnectionDir().Direction, out parallelPlatesToVector, 0.08715574274765818))
+            if (connectedBeam2 != null && ConnectionModelTools.GetParallelPlatesToVector(connectedBeam2.Plates.Values, connectedBeam1.GetToConnectionDir().Direction, out parallelPlatesToVector, 0.08715574274765818))
             {
-              ((ICompoundConnectionPart) connectedBeam2).Plates.TryGetValue(partOperationId, out IPlate plate);
+              connectedBeam2.Plates.TryGetValue(partOperationId, out IPlate plate);
               int plateIndex = parallelPlatesToVector.IndexOf(plate);
               if (plateIndex >= 0)
               {
@@ -683,7 +683,7 @@ public class GussetLibCmd3 : LibCommandItem<GussetData>
           IConnectedBeam connectedBeam1 = context.ConnectionModel.BeamByOperationId(connectedMember.ActualId);
           IConnectedBeam connectedBeam2 = context.ConnectionModel.BeamByOperationId(memberSelect.ActualId);
           List<IPlate> parallelPlatesToVector;
-          if (connectedBeam2 != null && connectedBeam1 != null && ConnectionModelTools.GetParallelPlatesToVector(((ICompoundConnectionPart) connectedBeam2).Plates.Values, connectedBeam1.GetToConnectionDir().Direction, out parallelPlatesToVector, 0.08715574274765818))
+          if (connectedBeam2 != null && connectedBeam1 != null && ConnectionModelTools.GetParallelPlatesToVector(connectedBeam2.Plates.Values, connectedBeam1.GetToConnectionDir().Direction, out parallelPlatesToVector, 0.08715574274765818))
           {
             int index = libData.ReadObject<SelectOpCmdProp>(5).ActualId - 1;
             if (index >= 0 && index < parallelPlatesToVector.Count)

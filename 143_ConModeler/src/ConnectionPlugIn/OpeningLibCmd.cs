@@ -82,7 +82,7 @@ namespace ConModeler.ConnectionPlugIn
 			// Defaults are in metres and snapped to the closest preferred size; the strings use
 			// invariant "F2" so the pair converter reads a dot decimal whatever the user culture
 			// is.
-			PreferredRounding preferredRounding = ((IConnectionEditorContextProvider)myContextProvider).ActualContext.Rounding;
+			PreferredRounding preferredRounding = myContextProvider.ActualContext.Rounding;
 			CultureInfo invariantCulture = CultureInfo.InvariantCulture;
 			string dogBoneWidth1 = DefaultSizeHelper.GetClosestDefaultSize(0.14, preferredRounding).ToString("F2", invariantCulture);
 			string dogBoneWidth2 = DefaultSizeHelper.GetClosestDefaultSize(0.03, preferredRounding).ToString("F2", invariantCulture);
@@ -120,7 +120,7 @@ namespace ConModeler.ConnectionPlugIn
 			def.AddDouble(13, Resources.ThicknessCaption, Resources.Cmd_Opening_StiffenerThicknessTT, 0.0, SyneLin.Common.TypeUnit.UnitLength);
 			def.AddDouble(12, Resources.Cmd_Opening_StiffenerWidth, Resources.Cmd_Opening_StiffenerWidthTT, DefaultSizeHelper.GetClosestDefaultSize(0.05, preferredRounding), SyneLin.Common.TypeUnit.UnitLength);
 			def.AddString(15, "Opening edges", "Indexes of edges of opening, use * for all.", "*", SyneLin.Common.TypeUnit.NotSpecified);
-			openingStiffenerWeldData.AddMyDefine(def, WeldDataCmdProp.WeldTypeCode.DoubleFillet, Resources.AllWelds, Resources.AllWeldsTT, false, ((IConnectionEditorContextProvider)myContextProvider).ActualContext);
+			openingStiffenerWeldData.AddMyDefine(def, WeldDataCmdProp.WeldTypeCode.DoubleFillet, Resources.AllWelds, Resources.AllWeldsTT, false, myContextProvider.ActualContext);
 		}
 
 		public override void CleanUpDefaultValues(LibItemData libData, IConnectionEditorContext context, IPDSettings pDSettings, bool cleanup = true)

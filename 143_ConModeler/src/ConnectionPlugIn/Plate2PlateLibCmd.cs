@@ -253,12 +253,12 @@ namespace ConModeler.ConnectionPlugIn
                 }
 
                 // A zero thickness would round to zero, so the unit default is used instead.
-                if (mainPlate != null && ((IWeldable)mainPlate).Thickness != 0d)
+                if (mainPlate != null && mainPlate.Thickness != 0d)
                 {
                     // The plate thickness is rounded up to the thickness precision, for example
                     // 13.2 mm with a 1 mm step gives 14 mm, and then written back to the main
                     // plate.
-                    iplateHeightDefault = CI.Mathematics.Rounding.Mround2(((IWeldable)mainPlate).Thickness, pDSettings.PrecisionRoundingPltThickness, "up");
+                    iplateHeightDefault = CI.Mathematics.Rounding.Mround2(mainPlate.Thickness, pDSettings.PrecisionRoundingPltThickness, "up");
                 }
                 else
                 {
@@ -267,14 +267,14 @@ namespace ConModeler.ConnectionPlugIn
 
                 if (mainPlate != null)
                 {
-                    ((IWeldable)mainPlate).Thickness = iplateHeightDefault;
+                    mainPlate.Thickness = iplateHeightDefault;
                 }
             }
 
             // The material of the main plate wins; the first plate of member 1 is used only when
             // no main plate was found.
             IMaterial plateMaterial = (mainPlate as IWeldable)?.Material ?? (webPlate as IWeldable)?.Material;
-            libData.WriteMaterial(plateMaterial, (webPlate2 != null) ? (webPlate2 as IWeldable).Material : null,
+            libData.WriteMaterial(plateMaterial, (webPlate2 != null) ? webPlate2.Material : null,
                 150);
 
             libData.WritePlateThickness(iplateHeightDefault,

@@ -117,13 +117,13 @@ namespace ConModeler.ConnectionPlugIn.Service.Tools
 
             };
             // Set material to BoltAssemblyData
-            ((WsLibData)boltAssemblyData_In).LibData.WriteObject<MaterialMprlData>((int)CssPropertiesId.FASTENER_MATERIAL, md.IdMprl);
+            boltAssemblyData_In.LibData.WriteObject<MaterialMprlData>((int)CssPropertiesId.FASTENER_MATERIAL, md.IdMprl);
 
             // set geometry
             var boltAssembly = ConvertBoltAssembly(newMprlElementBa, designCode);
             // Geometry is written after the material so FromCM gets data that already holds the
             // fastener material.
-            iLibItem.FromCM(((WsLibData)boltAssemblyData_In).LibData, boltAssembly, convTable);
+            iLibItem.FromCM(boltAssemblyData_In.LibData, boltAssembly, convTable);
             return new Tuple<BoltAssemblyData, MaterialData>(boltAssemblyData_In, md);
         }
 
