@@ -545,7 +545,7 @@ namespace PrideZa.AdvanceSteel
 						result.Model = null;
 						result.Results = null;
 						result.Messages = new OpenMessages();
-						result.Messages.Add(OpenMessage.Create((MessageNumber)MessengerError.MSGERR_EXCEPTION, (OpenObject)null, (string)null, e.Message, (OpenMessage)null));
+						result.Messages.Add(OpenMessage.Create((MessageNumber)MessengerError.MSGERR_EXCEPTION, null, null, e.Message, null));
 						DocumentManager.UnlockCurrentDocument();
 						return result;
 
@@ -665,7 +665,7 @@ namespace PrideZa.AdvanceSteel
 						UserInteraction.PrintMess("ERROR");
 						UserInteraction.PrintMess(e.GetDescription());
 						OpenMessages messages = new OpenMessages();
-						messages.Add(OpenMessage.Create((MessageNumber)MessengerError.MSGERR_EXCEPTION, (OpenObject)null, (string)null, e.Message, (OpenMessage)null));
+						messages.Add(OpenMessage.Create((MessageNumber)MessengerError.MSGERR_EXCEPTION, null, null, e.Message, null));
 						ModelBIM resultErrorCase = new ModelBIM()
 						{
 							Model = null,

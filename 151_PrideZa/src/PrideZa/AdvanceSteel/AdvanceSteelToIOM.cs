@@ -466,7 +466,7 @@ namespace PrideZa.AdvanceSteel
                     if (beamMultiContourNotch.HasDrivingPassiveConstructionObject)
                     {
                         isAdded = true;
-                        UserAutoConstructionObject udAuto = beamMultiContourNotch.DrivingPassiveConstructionObject as UserAutoConstructionObject;
+                        UserAutoConstructionObject udAuto = beamMultiContourNotch.DrivingPassiveConstructionObject;
                         // A driver object that is not a UserAutoConstructionObject skips only
                         // this notch.
                         if (udAuto == null)
@@ -475,7 +475,7 @@ namespace PrideZa.AdvanceSteel
                         {
                             foreach (var beam in connectionDescriptor.Beams)
                             {
-                                cBeam = beam as Beam;
+                                cBeam = beam;
                                 // The beam never cuts itself. Handles are compared ordinally as
                                 // strings.
                                 if (String.Compare(cBeam.Handle, driver.Handle) == 0 && cBeam.ASId != mBeam.ASId)
@@ -586,7 +586,7 @@ namespace PrideZa.AdvanceSteel
             {
                 if (itemWeld.HasDrivingPassiveConstructionObject)
                 {
-                    UserAutoConstructionObject udAuto = itemWeld.DrivingPassiveConstructionObject as UserAutoConstructionObject;
+                    UserAutoConstructionObject udAuto = itemWeld.DrivingPassiveConstructionObject;
                     if (udAuto == null)
                         continue;
                     IEnumerable<ObjectId> drivers = udAuto.Drivers;
@@ -1163,24 +1163,24 @@ namespace PrideZa.AdvanceSteel
             // refer to a stable start point.
             SyneLin.Connections.Commands.GeometryTools.SortSegments(first2.Outline, subjectRegion.Outline);
 
-            PrevPoint = (System.Windows.Point)first2.Outline.StartPoint;
-            NextPoint = (System.Windows.Point)first2.Outline.Segments[0].EndPoint;
+            PrevPoint = first2.Outline.StartPoint;
+            NextPoint = first2.Outline.Segments[0].EndPoint;
             EdgeInx = 1;
 
-            System.Windows.Vector toPrev = centerPoint - (System.Windows.Point)first2.Outline.StartPoint;
-            System.Windows.Vector toNext = centerPoint - (System.Windows.Point)first2.Outline.Segments[0].EndPoint;
+            System.Windows.Vector toPrev = centerPoint - first2.Outline.StartPoint;
+            System.Windows.Vector toNext = centerPoint - first2.Outline.Segments[0].EndPoint;
             // The edge whose two endpoints have the smallest summed distance to the bend centre is
             // taken as the bend edge. EdgeInx is 1-based.
             double minDistance = toPrev.Length + toNext.Length;
             for (int i = 1; i < first2.Outline.Segments.Count; i++)
             {
-                toPrev = centerPoint - (System.Windows.Point)first2.Outline.Segments[i - 1].EndPoint;
-                toNext = centerPoint - (System.Windows.Point)first2.Outline.Segments[i].EndPoint;
+                toPrev = centerPoint - first2.Outline.Segments[i - 1].EndPoint;
+                toNext = centerPoint - first2.Outline.Segments[i].EndPoint;
                 double distance = toPrev.Length + toNext.Length;
                 if (minDistance > distance)
                 {
-                    PrevPoint = (System.Windows.Point)first2.Outline.Segments[i - 1].EndPoint;
-                    NextPoint = (System.Windows.Point)first2.Outline.Segments[i].EndPoint;
+                    PrevPoint = first2.Outline.Segments[i - 1].EndPoint;
+                    NextPoint = first2.Outline.Segments[i].EndPoint;
                     EdgeInx = i + 1;
                     minDistance = distance;
                 }
@@ -1273,7 +1273,7 @@ namespace PrideZa.AdvanceSteel
             FootingIsolated mFoundation = null;
             if (anchor.HasDrivingPassiveConstructionObject)
             {
-                UserAutoConstructionObject udAuto = anchor.DrivingPassiveConstructionObject as UserAutoConstructionObject;
+                UserAutoConstructionObject udAuto = anchor.DrivingPassiveConstructionObject;
                 if (udAuto != null)
                 {
                     // If several drivers are isolated footings, the last one supplies the concrete
@@ -1987,14 +1987,14 @@ namespace PrideZa.AdvanceSteel
                         double distance1 = 9e+99;
                         double distance2 = 9e+99;
                         double distance3 = 9e+99;
-                        CI.Geometry2D.PolyLine2D pltContourFP1 = new CI.Geometry2D.PolyLine2D((int)outerAugP.Vertices.Length);
+                        CI.Geometry2D.PolyLine2D pltContourFP1 = new CI.Geometry2D.PolyLine2D(outerAugP.Vertices.Length);
                         System.Windows.Point testrgFirstSubjectStartPointo = new System.Windows.Point(0, 0);
                         foreach (Autodesk.AdvanceSteel.Geometry.Point3d item in outerAugP.Vertices)
                         {
                             if (isFirst)
                             {
                                 pltContourFP1.StartPoint = new System.Windows.Point(0.001 * item.x, 0.001 * item.y);
-                                testrgFirstSubjectStartPointo = (System.Windows.Point)pltContourFP1.StartPoint;
+                                testrgFirstSubjectStartPointo = pltContourFP1.StartPoint;
                                 isFirst = false;
                             }
                             else
@@ -2006,7 +2006,7 @@ namespace PrideZa.AdvanceSteel
                         }
                         pltContourFP1.Close();
 
-                        CI.Geometry2D.PolyLine2D pltContourFP2 = new CI.Geometry2D.PolyLine2D((int)outerAugP2.Vertices.Length);
+                        CI.Geometry2D.PolyLine2D pltContourFP2 = new CI.Geometry2D.PolyLine2D(outerAugP2.Vertices.Length);
                         testrgFirstSubjectStartPointo = new System.Windows.Point(0, 0);
                         isFirst = true;
                         foreach (Autodesk.AdvanceSteel.Geometry.Point3d item in outerAugP2.Vertices)
@@ -2014,7 +2014,7 @@ namespace PrideZa.AdvanceSteel
                             if (isFirst)
                             {
                                 pltContourFP2.StartPoint = new System.Windows.Point(0.001 * item.x, 0.001 * item.y);
-                                testrgFirstSubjectStartPointo = (System.Windows.Point)pltContourFP2.StartPoint;
+                                testrgFirstSubjectStartPointo = pltContourFP2.StartPoint;
                                 isFirst = false;
                             }
                             else
