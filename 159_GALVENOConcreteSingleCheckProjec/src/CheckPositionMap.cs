@@ -108,7 +108,7 @@ namespace GALVENO.Concrete.SingleCheckProject.Builder
 
           if (pos_dict != null && pos_dict.Count() > 0)
           {
-            var sects = pos_dict[0].Value.Where(x => (object)x == (object)section).ToList();
+            var sects = pos_dict[0].Value.Where(x => x == section).ToList();
 
             if (sects != null)
             {

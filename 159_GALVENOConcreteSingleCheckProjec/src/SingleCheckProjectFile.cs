@@ -238,7 +238,7 @@ namespace GALVENO.Concrete.SingleCheckProject
 
 			foreach (XElement stirrup in element.Element("Stirrups").Elements("Stirrup"))
 			{
-				reinforced.ShearReinf.Stirrups.Add(new OneStirrup { Observer = reinforced as IReinforcedSectionObserver, Id = reinforced.ShearReinf.Stirrups.Count + 1, Diameter = P(stirrup.Attribute("Diameter")), Distance = P(stirrup.Attribute("Distance")), BaseDistance = stirrup.Attribute("BaseDistance") == null ? 0.0 : P(stirrup.Attribute("BaseDistance")), Material = material(stirrup.Attribute("Material")), Geometry = ReadPolyLine(stirrup.Element("CentreLine")) });
+				reinforced.ShearReinf.Stirrups.Add(new OneStirrup { Observer = reinforced, Id = reinforced.ShearReinf.Stirrups.Count + 1, Diameter = P(stirrup.Attribute("Diameter")), Distance = P(stirrup.Attribute("Distance")), BaseDistance = stirrup.Attribute("BaseDistance") == null ? 0.0 : P(stirrup.Attribute("BaseDistance")), Material = material(stirrup.Attribute("Material")), Geometry = ReadPolyLine(stirrup.Element("CentreLine")) });
 			}
 
 			foreach (XElement cover in element.Element("Covers").Elements("Cover"))
@@ -250,7 +250,7 @@ namespace GALVENO.Concrete.SingleCheckProject
 			project.SingleCheckFactory.AddReinforcedSection(reinforced);
 
 			string type = (string)element.Attribute("Type");
-			SectionBase section = type == nameof(StandardSlab) ? new StandardSlab() : type == nameof(StagedSection) ? new StagedSection() : (SectionBase)new StandardSection();
+			SectionBase section = type == nameof(StandardSlab) ? new StandardSlab() : type == nameof(StagedSection) ? new StagedSection() : new StandardSection();
 			section.Description = (string)element.Attribute("Description");
 			section.CheckMember = member;
 			section.ReinfSection = reinforced;
@@ -350,7 +350,7 @@ namespace GALVENO.Concrete.SingleCheckProject
 			{
 				var end = new Point(P(seg.Attribute("X")), P(seg.Attribute("Y")));
 				polyline.Segments.Add(seg.Name == "Arc"
-					? (ISegment2D)new CircularArcSegment2D { EndPoint = end, Point = new Point(P(seg.Attribute("MiddleX")), P(seg.Attribute("MiddleY"))) }
+					? new CircularArcSegment2D { EndPoint = end, Point = new Point(P(seg.Attribute("MiddleX")), P(seg.Attribute("MiddleY"))) }
 					: new LineSegment2D(end));
 			}
 
