@@ -92,7 +92,7 @@ namespace SyneLin.MprlService.Commands
         {
             if (storage.StorageType == StorageType.XAML)
             {
-                return new MprlElementHeader() as IMprlElementHeader;
+                return new MprlElementHeader();
             }
             return null;
         }
