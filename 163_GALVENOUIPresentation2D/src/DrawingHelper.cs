@@ -93,7 +93,7 @@ namespace GALVENO.UI.Presentation2D
                     foreach (var seg in polyline.Segments)
                     {
                         CI.GiCL2D.Path2D.ArcSegment arcSeg = seg as CI.GiCL2D.Path2D.ArcSegment;
-                        CI.GiCL2D.Circle2D center = arcSeg.Arc2D(seqStart) as Circle2D;
+                        CI.GiCL2D.Circle2D center = arcSeg.Arc2D(seqStart);
                         if (!isFirstArc)
                         {
                             firstCenter = center.Center;
@@ -275,7 +275,7 @@ namespace GALVENO.UI.Presentation2D
                     CI.GiCL2D.Path2D.ArcSegment arc = seg as CI.GiCL2D.Path2D.ArcSegment;
                     if (arc != null)
                     {
-                        CI.GiCL2D.Circle2D c = arc.Arc2D(prevPoint2) as CI.GiCL2D.Circle2D;
+                        CI.GiCL2D.Circle2D c = arc.Arc2D(prevPoint2);
                         bool clockwise = arc.Arc2D(prevPoint2).Clockwise;
 
                         // Consecutive arcs with the same radius and turning direction are one

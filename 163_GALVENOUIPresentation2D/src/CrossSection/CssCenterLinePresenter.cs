@@ -39,13 +39,13 @@ namespace GALVENO.UI.Presentation2D.CrossSection
 			{
 
 				// Element1 point
-				Point pnt1 = (Point)link.Segment1.Geometry.StartPoint;
+				Point pnt1 = link.Segment1.Geometry.StartPoint;
 				// Only the first segment of each geometry is used to place the link point at
 				// Position1, starting from the geometry's start point.
 				Point link_pnt1 = link.Segment1.Geometry.Segments[0].GetPointOnSegment(ref pnt1, link.Position1);
 
 				// Element2 point
-				Point pnt2 = (Point)link.Segment2.Geometry.StartPoint;
+				Point pnt2 = link.Segment2.Geometry.StartPoint;
 				Point link_pnt2 = link.Segment2.Geometry.Segments[0].GetPointOnSegment(ref pnt2, link.Position2);
 
 				// draw connection line

@@ -64,11 +64,11 @@ namespace GALVENO.UI.Presentation2D.CrossSection
 						{
 							// The arc is built through three points: its start, its interior
 							// point, and its end.
-							exposedOutline.AddArc(new CI.GiCL2D.Arc2D(rotation.Transform((System.Windows.Point)lastPoint), rotation.Transform(arc.Point), rotation.Transform((System.Windows.Point)seg.EndPoint)), pen);
+							exposedOutline.AddArc(new CI.GiCL2D.Arc2D(rotation.Transform((System.Windows.Point)lastPoint), rotation.Transform(arc.Point), rotation.Transform(seg.EndPoint)), pen);
 						}
 						else
 						{
-							exposedOutline.AddLine(rotation.Transform((System.Windows.Point)lastPoint), rotation.Transform((System.Windows.Point)seg.EndPoint), pen);
+							exposedOutline.AddLine(rotation.Transform((System.Windows.Point)lastPoint), rotation.Transform(seg.EndPoint), pen);
 						}
 					}
 
