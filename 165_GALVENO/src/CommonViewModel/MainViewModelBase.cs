@@ -50,7 +50,7 @@ namespace GALVENO.CommonViewModel
             // Resolves the control registered as "3DView". If that registration is missing or of
             // another type, view is null and the next line throws.
             GALVENO.UI.Common.ViewPort3DHostView view = Container.Resolve<UserControl>("3DView") as GALVENO.UI.Common.ViewPort3DHostView;
-            ViewPort = view.ViewPort as IViewport;
+            ViewPort = view.ViewPort;
         }
 
         protected IRegionManager RegionManager { get; private set; }

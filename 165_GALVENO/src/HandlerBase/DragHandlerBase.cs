@@ -524,7 +524,7 @@ namespace GALVENO.HandlerBase
 
             IPolyLine3D polylinePath = pointOnLine.PolyLine;
 
-            IPoint3D clone = pointOnLine.Clone() as IPoint3D;
+            IPoint3D clone = pointOnLine.Clone();
             clone.Move(displacement);
 
             Vector3D connectPoints = GeomOperation.Subtract(GeomOperation.GetNearestPoint(polylinePath, clone), pointOnLine);

@@ -344,7 +344,7 @@ namespace GALVENO.HandlerBase
 					CreateNode(p);
 				// The start is replaced with a point tied to the path, so the partial stays
 				// attached to the original line.
-				partialPolyline[0].StartPoint = (IPoint3D)p;
+				partialPolyline[0].StartPoint = p;
 			}
 
 			double relativePosEnd = 0.0;
@@ -359,7 +359,7 @@ namespace GALVENO.HandlerBase
 				PointOnLine p = new PointOnLine(path, relativePosEnd);
 				if (!IsPointExist(p))
 					CreateNode(p);
-				partialPolyline[size - 1].EndPoint = (IPoint3D)p;
+				partialPolyline[size - 1].EndPoint = p;
 			}
 
 			ElementBase dataModel = CreateObject(partialPolyline as ElementBase,

@@ -281,7 +281,7 @@ namespace GALVENO.HandlerBase
                         IGeometryElementBase geomElement = referredDataElement as IGeometryElementBase;
                         if (geomElement != null)
                         {
-                            geometryElementList.Add((IModelItem)geomElement.Geometry);
+                            geometryElementList.Add(geomElement.Geometry);
                         }
                     }
                 }
