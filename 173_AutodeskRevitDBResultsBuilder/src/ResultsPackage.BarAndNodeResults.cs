@@ -64,7 +64,7 @@ namespace Autodesk.Revit.DB.ResultsBuilder
 				foreach (ElementId loadCaseOrCombinationId in loadCasesOrCombinations)
 				{
 					// null is acceptable value so skip it
-					if ((ElementId)null == loadCaseOrCombinationId)
+					if (null == loadCaseOrCombinationId)
 					{
 						continue;
 					}
@@ -86,7 +86,7 @@ namespace Autodesk.Revit.DB.ResultsBuilder
 							for (int loadCaseIndex = 0; loadCaseIndex < loadCasesCount; ++loadCaseIndex)
 							{
 								// current
-								string loadCaseName = ((Element)elementLoadCombination).Document.GetElement(loadCases[loadCaseIndex].LoadCaseOrCombinationId).Name;
+								string loadCaseName = elementLoadCombination.Document.GetElement(loadCases[loadCaseIndex].LoadCaseOrCombinationId).Name;
 								ElementId loadCaseId;
 								if (loadCasesMap.ContainsKey(loadCaseName))
 								{
@@ -422,7 +422,7 @@ namespace Autodesk.Revit.DB.ResultsBuilder
 				foreach (ElementId loadCaseOrCombinationId in loadCasesOrCombinations)
 				{
 					// null is acceptable value so skip it
-					if ((ElementId)null == loadCaseOrCombinationId)
+					if (null == loadCaseOrCombinationId)
 					{
 						continue;
 					}
@@ -442,7 +442,7 @@ namespace Autodesk.Revit.DB.ResultsBuilder
 							for (int loadCaseIndex = 0; loadCaseIndex < loadCasesCount; ++loadCaseIndex)
 							{
 								// current
-								string loadCaseName = ((Element)elementLoadCombination).Document.GetElement(loadCases[loadCaseIndex].LoadCaseOrCombinationId).Name;
+								string loadCaseName = elementLoadCombination.Document.GetElement(loadCases[loadCaseIndex].LoadCaseOrCombinationId).Name;
 								ElementId loadCaseId;
 								if (loadCasesMap.ContainsKey(loadCaseName))
 								{
@@ -744,7 +744,7 @@ namespace Autodesk.Revit.DB.ResultsBuilder
 
 			foreach (ElementId loadCaseOrCombinationId in loadCasesOrCombinations)
 			{
-				if ((ElementId)null != loadCaseOrCombinationId)
+				if (null != loadCaseOrCombinationId)
 				{
 					Autodesk.Revit.DB.Structure.LoadCombination combination = resultsAccess.doc.GetElement(loadCaseOrCombinationId) as Autodesk.Revit.DB.Structure.LoadCombination;
 					if (null != combination)
@@ -757,7 +757,7 @@ namespace Autodesk.Revit.DB.ResultsBuilder
 							for (int loadCaseIndex = 0; loadCaseIndex < loadCasesCount; ++loadCaseIndex)
 							{
 								// current
-								string loadCaseName = ((Element)combination).Document.
+								string loadCaseName = combination.Document.
 									GetElement(loadCases[loadCaseIndex].LoadCaseOrCombinationId).Name;
 								// Names already known as simple load cases are not added again;
 								// new ones are added to allLoadCases each time they occur, while

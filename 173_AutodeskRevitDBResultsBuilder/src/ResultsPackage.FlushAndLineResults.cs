@@ -755,7 +755,7 @@ namespace Autodesk.Revit.DB.ResultsBuilder
                             for (int i = 0; i < loadComponentsSize; ++i)
                             {
                                 double thefactor = loadComponents[i].Factor;
-                                string loadCompName = ((Element)loadCombination).Document.GetElement(loadComponents[i].LoadCaseOrCombinationId).Name;
+                                string loadCompName = loadCombination.Document.GetElement(loadComponents[i].LoadCaseOrCombinationId).Name;
                                 //retrieve load case element from model
                                 ElementId loadCaseOrCombinationElement = FindCaseByName(loadCompName, mapCaseName2ElementId);
                                 if (loadCaseOrCombinationElement != null && loadCaseOrCombinationElement != ElementId.InvalidElementId)//this should always pass.

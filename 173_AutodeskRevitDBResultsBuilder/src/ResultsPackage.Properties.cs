@@ -123,7 +123,7 @@ namespace Autodesk.Revit.DB.ResultsBuilder
 					points.Add(new XYZ(listDomainX[i], listDomainY[i], listDomainZ[i]));
 				}
 
-                return new SurfaceGraph((IList<XYZ>)points, listValues, elemId, loadCase, surfaceMeasureResultType, lcs,
+                return new SurfaceGraph(points, listValues, elemId, loadCase, surfaceMeasureResultType, lcs,
                     domainDisplayUnitType, d);
 			}
 			else
@@ -151,7 +151,7 @@ namespace Autodesk.Revit.DB.ResultsBuilder
 					}
 					
 							// this is graph constructor for surface results
-                    return new SurfaceGraph((IList<XYZ>)points, listValues, elemId, loadCase, surfaceMeasureResultType,
+                    return new SurfaceGraph(points, listValues, elemId, loadCase, surfaceMeasureResultType,
 								lcs, domainDisplayUnitType, d);
 					
 				}

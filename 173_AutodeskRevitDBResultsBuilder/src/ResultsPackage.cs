@@ -446,7 +446,7 @@ namespace Autodesk.Revit.DB.ResultsBuilder
 		private static Dictionary<UnitType, DisplayUnitType> GetDefaultImperialUnitsMap()
 		{
 			Dictionary<UnitType, DisplayUnitType> unitTypes = new Dictionary<UnitType, DisplayUnitType>();
-			unitTypes.Add((UnitType)0, (DisplayUnitType)4);
+			unitTypes.Add(0, (DisplayUnitType)4);
 			unitTypes.Add((UnitType)26, (DisplayUnitType)91);
 			unitTypes.Add((UnitType)29, (DisplayUnitType)115);
 			unitTypes.Add((UnitType)48, (DisplayUnitType)143);
@@ -462,7 +462,7 @@ namespace Autodesk.Revit.DB.ResultsBuilder
 		private static Dictionary<UnitType, DisplayUnitType> GetDefaultMetricUnitsMap()
 		{
 			Dictionary<UnitType, DisplayUnitType> unitTypes = new Dictionary<UnitType, DisplayUnitType>();
-			unitTypes.Add((UnitType)0, (DisplayUnitType)0);
+			unitTypes.Add(0, 0);
 			unitTypes.Add((UnitType)26, (DisplayUnitType)87);
 			unitTypes.Add((UnitType)29, (DisplayUnitType)111);
 			unitTypes.Add((UnitType)48, (DisplayUnitType)139);
@@ -504,7 +504,7 @@ namespace Autodesk.Revit.DB.ResultsBuilder
 			{
 				return;
 			}
-			if ((object)ProviderDispatcher.Current != null)
+			if (ProviderDispatcher.Current != null)
 			{
 				if (!ProviderDispatcher.Current.CheckAccess())
 				{

@@ -57,7 +57,7 @@ namespace Autodesk.Revit.DB.ResultsBuilder.RemoteResults
         {
             // If the service with Id is not registered yet, mss is null and the next line throws
             // NullReferenceException.
-            MultiServerService mss = ExternalServiceRegistry.GetService(Id) as MultiServerService;
+            MultiServerService mss = ExternalServiceRegistry.GetService(Id);
             mss.AddServer(server);
         }
 
@@ -86,7 +86,7 @@ namespace Autodesk.Revit.DB.ResultsBuilder.RemoteResults
                 {
                     // Invoke, not BeginInvoke, so the provider thread blocks here until the
                     // dispatcher thread has queued the notification by re-entering this method.
-                    ProviderDispatcher.Current.Dispatcher.Invoke((Action<ResultsChangedEventArgs>)ExecuteResultsChanged, data);
+                    ProviderDispatcher.Current.Dispatcher.Invoke(ExecuteResultsChanged, data);
                     return;
                 }
             }

@@ -89,8 +89,8 @@ namespace Autodesk.Revit.DB.ResultsBuilder.RemoteResults
                 {
                     if (!ProviderDispatcher.Current.CheckAccess())
                     {
-                        ProviderDispatcher.Current.Dispatcher.BeginInvoke((Action)
-                            (() => handler.Invoke(null, args)));
+                        ProviderDispatcher.Current.Dispatcher.BeginInvoke(
+                            () => handler.Invoke(null, args));
                         return;
                     }
                 }
