@@ -785,7 +785,7 @@ namespace CI.Geometry3D
 				var end = new System.Windows.Point(segment.EndPoint.X, segment.EndPoint.Y);
 				result.Segments.Add(segment is IArcSegment3D arc
 					? new CircularArcSegment2D(end, new System.Windows.Point(arc.IntermedPoint.X, arc.IntermedPoint.Y))
-					: (ISegment2D)new LineSegment2D(end));
+					: new LineSegment2D(end));
 			}
 
 			return result;
@@ -803,7 +803,7 @@ namespace CI.Geometry3D
 				IPoint3D end = new Point3D(segment.EndPoint.X, segment.EndPoint.Y, z);
 				result.Add(segment is CircularArcSegment2D arc
 					? new ArcSegment3D(previous, new Point3D(arc.Point.X, arc.Point.Y, z), end)
-					: (ISegment3D)new LineSegment3D(previous, end));
+					: new LineSegment3D(previous, end));
 				previous = end;
 			}
 
