@@ -48,7 +48,7 @@ namespace CI.Geometry2D
 				if (source.Segments[i] is Path2D.LineSegment && source.Segments[i == 0 ? n - 1 : i - 1] is Path2D.LineSegment)
 				{
 					corners[i] = Fillet(points[before], points[i], points[i + 1], radius, out Point t1);
-					ends[i] = corners[i] != null ? t1 : (Point?)null;
+					ends[i] = corners[i] != null ? t1 : null;
 				}
 			}
 
@@ -57,7 +57,7 @@ namespace CI.Geometry2D
 			{
 				int corner = i == n && closed ? 0 : i;
 				Path2D.Segment segment = source.Segments[i - 1];
-				result.Segments.Add(segment is Path2D.ArcSegment arc ? new Path2D.ArcSegment(arc.Middle, arc.End) : (Path2D.Segment)new Path2D.LineSegment(ends[corner] ?? points[i]));
+				result.Segments.Add(segment is Path2D.ArcSegment arc ? new Path2D.ArcSegment(arc.Middle, arc.End) : new Path2D.LineSegment(ends[corner] ?? points[i]));
 				if (corners[corner] != null && (i < n || closed))
 				{
 					result.Segments.Add(corners[corner]);

@@ -19,7 +19,7 @@ namespace CI.Geometry2D
 		}
 
 		private RectanglePoly(RectanglePoly source)
-			: base((IPolyLine2D)source)
+			: base(source)
 		{
 			Width = source.Width;
 			Height = source.Height;

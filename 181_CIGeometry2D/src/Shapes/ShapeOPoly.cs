@@ -18,7 +18,7 @@ namespace CI.Geometry2D
 		}
 
 		private ShapeOPoly(ShapeOPoly source)
-			: base((IPolyLine2D)source)
+			: base(source)
 		{
 			Diameter = source.Diameter;
 			OffsetY = source.OffsetY;
