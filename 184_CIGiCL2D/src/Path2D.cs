@@ -112,7 +112,7 @@ namespace CI.GiCL2D
 			var polyline = new Polyline(source.StartPoint);
 			foreach (ISegment2D segment in source.Segments)
 			{
-				polyline.Segments.Add(segment is CircularArcSegment2D arc ? new ArcSegment(arc.Point, arc.EndPoint) : (Segment)new LineSegment(segment.EndPoint));
+				polyline.Segments.Add(segment is CircularArcSegment2D arc ? new ArcSegment(arc.Point, arc.EndPoint) : new LineSegment(segment.EndPoint));
 			}
 
 			if (closed && !source.IsClosed)
@@ -186,7 +186,7 @@ namespace CI.GiCL2D
 				var reverted = new Polyline(starts[starts.Count - 1]) { Tag = Tag };
 				for (int i = Segments.Count - 1; i >= 0; i--)
 				{
-					reverted.Segments.Add(Segments[i] is ArcSegment arc ? new ArcSegment(arc.Middle, starts[i]) : (Segment)new LineSegment(starts[i]));
+					reverted.Segments.Add(Segments[i] is ArcSegment arc ? new ArcSegment(arc.Middle, starts[i]) : new LineSegment(starts[i]));
 				}
 
 				return reverted;
