@@ -195,7 +195,7 @@ namespace CI.DataModel
 		/// <inheritdoc/>
 		public void CopyTo(Array array, int index)
 		{
-			((ICollection)this.items.Values.ToArray()).CopyTo(array, index);
+			this.items.Values.ToArray().CopyTo(array, index);
 		}
 
 		/// <inheritdoc/>

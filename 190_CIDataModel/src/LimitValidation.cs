@@ -58,7 +58,7 @@ namespace CI.DataModel
 			object number = this.Converter != null ? this.Converter.ConvertBack(value, typeof(double), null, cultureInfo) : value;
 			if (number is string text)
 			{
-				number = double.TryParse(text, NumberStyles.Float, cultureInfo, out double parsed) ? (object)parsed : null;
+				number = double.TryParse(text, NumberStyles.Float, cultureInfo, out double parsed) ? parsed : null;
 			}
 
 			if (!(number is double checkedValue))
