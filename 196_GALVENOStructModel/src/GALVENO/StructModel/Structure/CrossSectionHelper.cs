@@ -55,7 +55,7 @@ namespace GALVENO.StructModel.Structure
 				var end = new System.Windows.Point(segment.EndPoint.X * scale, segment.EndPoint.Y * scale);
 				result.Segments.Add(segment is CircularArcSegment2D arc
 					? new CircularArcSegment2D(end, new System.Windows.Point(arc.Point.X * scale, arc.Point.Y * scale))
-					: (ISegment2D)new LineSegment2D(end));
+					: new LineSegment2D(end));
 			}
 
 			return result;
