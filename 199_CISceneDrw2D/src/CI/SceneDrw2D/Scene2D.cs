@@ -69,7 +69,7 @@ namespace CI.SceneDrw2D
     public Rect GetOverallRect() => ViewRect;
 
     /// <summary>Fixes the rectangle the scene is shown in; Rect.Empty shows no more than the items.</summary>
-    public void SetBounds(Rect bounds) => fixedBounds = bounds.IsEmpty ? (Rect?)null : bounds;
+    public void SetBounds(Rect bounds) => fixedBounds = bounds.IsEmpty ? null : bounds;
 
     public void ClearItems() => items.Clear();
 
