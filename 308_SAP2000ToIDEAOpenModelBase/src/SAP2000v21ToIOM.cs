@@ -440,7 +440,7 @@ namespace SAP2000ToIDEAOpenModelBase
                     case SyneLin.WsLibCssService.CodeFamily.CHN: material = new MatConcreteCHN() { Fck = fc }; break;
                     case SyneLin.WsLibCssService.CodeFamily.IND: material = new MatConcreteIND() { Fck = fc }; break;
                     case SyneLin.WsLibCssService.CodeFamily.HK: material = new MatConcreteHKG() { Fcu = fc }; break;
-                    default: material = code == CountryCode.SIA ? new MatConcreteSIA() { Fck = fc, CalculateDependentValues = true } : (Material)new MatConcreteEc2() { Fck = fc, CalculateDependentValues = true }; break;
+                    default: material = code == CountryCode.SIA ? new MatConcreteSIA() { Fck = fc, CalculateDependentValues = true } : new MatConcreteEc2() { Fck = fc, CalculateDependentValues = true }; break;
                 }
             }
             else
