@@ -165,7 +165,7 @@ namespace SyneLin.TeklaLink
 				boltAssembly7.NutInscribedDiameter = 0.6 * diameter;
 				// The value assigned here is a circle area, pi times the radius squared; for 0.02
 				// it is about 0.000314, and the nut area takes the same value.
-				boltAssembly7.NutOutsideDiameter = 3.141592653589793 * Math.Pow(diameter * 0.5, 2.0);
+				boltAssembly7.NutOutsideDiameter = Math.PI * Math.Pow(diameter * 0.5, 2.0);
 				SyneLin.MprlModel.Fasteners.Perst.BoltAssembly element = boltAssembly7;
 				element.NutArea = element.NutOutsideDiameter;
 				boltAssembly7.ShearPlaneDistance = 0.6 * diameter;

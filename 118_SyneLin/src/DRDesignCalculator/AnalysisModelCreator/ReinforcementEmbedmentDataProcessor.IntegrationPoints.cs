@@ -170,7 +170,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 				{
 					// Bounds grow by the radius of a circle with point 1's area; key 1 must be
 					// present in every non-empty set.
-					double val = Math.Sqrt(dictionary2[1].Area / 3.141592653589793);
+					double val = Math.Sqrt(dictionary2[1].Area / Math.PI);
 					leftTop = dictionary2.Max((KeyValuePair<int, IntegrationPoint> x) => x.Value.Location.Y) + val;
 					leftBottom = dictionary2.Min((KeyValuePair<int, IntegrationPoint> x) => x.Value.Location.Y) - val;
 					rightTop = dictionary2.Max((KeyValuePair<int, IntegrationPoint> x) => x.Value.Location.Z) + val;
