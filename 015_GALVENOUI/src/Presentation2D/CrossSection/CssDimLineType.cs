@@ -8,7 +8,7 @@ namespace GALVENO.UI.Presentation2D.CrossSection
         Standard,
         BoundDimLinesInclLeftBottomCentreOfGravity,
         OnlyBoundDimLines,
-        // A value that 163's DimensionPresenter_Regions, of another version, names, after the enum's own.
+        // A value that 163's DimensionPresenter.BeamShapes, of another version, names, after the enum's own.
         Default,
     }
 }
