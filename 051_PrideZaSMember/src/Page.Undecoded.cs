@@ -1,4 +1,4 @@
-// Stands in for 051's Page (PrideZa.SMember_Page.cs, kept out with EditorQueue), the part's decoder
+// Stands in for 051's Page (Page.Decoder.cs, kept out with EditorQueue), the part's decoder
 // of its hidden string table: this one decodes nothing. As a missing string table gives back its
 // key, it gives back the entry's offset as "#" and the number.
 namespace PrideZa.SMember
