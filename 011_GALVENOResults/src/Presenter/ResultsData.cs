@@ -273,7 +273,7 @@ namespace GALVENO.Results.Presenter
       double targetLength = 0.01;
       double maxLength = 0.0;
 
-      IPoint3D point3D1;
+      IPoint3D nodeDisplacement;
       foreach (KeyValuePair<int, IPoint3D> keyValuePair in NodesDxyz)
       {
         KeyValuePair<int, IPoint3D> val = keyValuePair;
@@ -287,12 +287,12 @@ namespace GALVENO.Results.Presenter
         scaleFactor = targetLength / maxLength;
       foreach (KeyValuePair<int, IPoint3D> keyValuePair in NodesDxyz)
       {
-        point3D1 = keyValuePair.Value;
-        point3D1.X *= scaleFactor;
-        point3D1 = keyValuePair.Value;
-        point3D1.Y *= scaleFactor;
-        point3D1 = keyValuePair.Value;
-        point3D1.Z *= scaleFactor;
+        nodeDisplacement = keyValuePair.Value;
+        nodeDisplacement.X *= scaleFactor;
+        nodeDisplacement = keyValuePair.Value;
+        nodeDisplacement.Y *= scaleFactor;
+        nodeDisplacement = keyValuePair.Value;
+        nodeDisplacement.Z *= scaleFactor;
       }
     }
 
@@ -359,15 +359,15 @@ namespace GALVENO.Results.Presenter
         member2DResultsValue.Add(itemStruct.Id, member2DResultValue);
       }
 
-      float? nullable1 = new float?();
-      float? nullable2 = new float?();
+      float? rangeMax = new float?();
+      float? rangeMin = new float?();
       int numSection = resultsProvider.GetNumSection(itemStruct);
       for (int isection = 0; isection < numSection; ++isection)
       {
         FEMIdent infoFEM = new FEMIdent(true);
         double Eplus = 0.0;
         resultsProvider.GetFEMIdent(itemStruct, isection, ref infoFEM);
-        float? nullable3 = new float?();
+        float? sectionExtreme = new float?();
         for (int index = 0; index < listCombi.Count; ++index)
         {
           CombiDescription fceID = listCombi[index];
@@ -377,21 +377,21 @@ namespace GALVENO.Results.Presenter
           {
             // The first non-null result of a section seeds the extreme; later combinations only
             // replace it if more extreme.
-            if (!nullable3.HasValue)
-              nullable3 = new float?(results[resultsProvider.ResultsSettings.ActResultsProp.magnitude]);
+            if (!sectionExtreme.HasValue)
+              sectionExtreme = new float?(results[resultsProvider.ResultsSettings.ActResultsProp.magnitude]);
             else if (resultsProvider.ResultsSettings.ResultsSettingsGlobal.TypeExtremeMinMax == TypeExtremeMinMax.Minimum)
             {
-              float? nullable4 = nullable3;
+              float? current = sectionExtreme;
               double valueForMin = results[resultsProvider.ResultsSettings.ActResultsProp.magnitude];
-              if ((double)nullable4.GetValueOrDefault() > valueForMin & nullable4.HasValue)
-                nullable3 = new float?(results[resultsProvider.ResultsSettings.ActResultsProp.magnitude]);
+              if ((double)current.GetValueOrDefault() > valueForMin & current.HasValue)
+                sectionExtreme = new float?(results[resultsProvider.ResultsSettings.ActResultsProp.magnitude]);
             }
             else
             {
-              float? nullable4 = nullable3;
+              float? current = sectionExtreme;
               double valueForMax = results[resultsProvider.ResultsSettings.ActResultsProp.magnitude];
-              if ((double)nullable4.GetValueOrDefault() < valueForMax & nullable4.HasValue)
-                nullable3 = new float?(results[resultsProvider.ResultsSettings.ActResultsProp.magnitude]);
+              if ((double)current.GetValueOrDefault() < valueForMax & current.HasValue)
+                sectionExtreme = new float?(results[resultsProvider.ResultsSettings.ActResultsProp.magnitude]);
             }
           }
         }
@@ -406,24 +406,24 @@ namespace GALVENO.Results.Presenter
 
           INodeResult nodeResult = new NodeResult();
           nodeResult.Idnode = infoFEM.Inx2;
-          if (nullable3.HasValue)
-            nodeResult.Value = (double)nullable3.Value;
-          if (nullable3.HasValue && !nullable2.HasValue)
+          if (sectionExtreme.HasValue)
+            nodeResult.Value = (double)sectionExtreme.Value;
+          if (sectionExtreme.HasValue && !rangeMin.HasValue)
           {
             // The first section with a result seeds the range.
-            nullable2 = new float?(nullable3.Value);
-            nullable1 = new float?(nullable3.Value);
+            rangeMin = new float?(sectionExtreme.Value);
+            rangeMax = new float?(sectionExtreme.Value);
           }
-          else if (nullable3.HasValue)
+          else if (sectionExtreme.HasValue)
           {
-            float? nullable4 = nullable2;
-            float valueForMin = nullable3.Value;
-            if ((double)nullable4.GetValueOrDefault() > (double)valueForMin & nullable4.HasValue)
-              nullable2 = new float?(nullable3.Value);
-            nullable4 = nullable1;
-            float valueForMax = nullable3.Value;
-            if ((double)nullable4.GetValueOrDefault() < (double)valueForMax & nullable4.HasValue)
-              nullable1 = new float?(nullable3.Value);
+            float? current = rangeMin;
+            float valueForMin = sectionExtreme.Value;
+            if ((double)current.GetValueOrDefault() > (double)valueForMin & current.HasValue)
+              rangeMin = new float?(sectionExtreme.Value);
+            current = rangeMax;
+            float valueForMax = sectionExtreme.Value;
+            if ((double)current.GetValueOrDefault() < (double)valueForMax & current.HasValue)
+              rangeMax = new float?(sectionExtreme.Value);
           }
 
           elementResultValue.NodeResults.Add(infoFEM.Inx2, nodeResult);
@@ -435,8 +435,8 @@ namespace GALVENO.Results.Presenter
         {
           INodeResult nodeResult = new NodeResult();
           nodeResult.Idnode = infoFEM.Inx2;
-          if (nullable3.HasValue)
-            nodeResult.Value = (double)nullable3.Value;
+          if (sectionExtreme.HasValue)
+            nodeResult.Value = (double)sectionExtreme.Value;
 
           IElementResultValue elementResultValue;
           member2DResultValue.ElementResults.TryGetValue(infoFEM.Inx, out elementResultValue);
@@ -450,31 +450,31 @@ namespace GALVENO.Results.Presenter
           else
             elementResultValue.NodeResults.Add(infoFEM.Inx2, nodeResult);
 
-          if (nullable3.HasValue && !nullable2.HasValue)
+          if (sectionExtreme.HasValue && !rangeMin.HasValue)
           {
-            nullable2 = new float?(nullable3.Value);
-            nullable1 = new float?(nullable3.Value);
+            rangeMin = new float?(sectionExtreme.Value);
+            rangeMax = new float?(sectionExtreme.Value);
           }
-          else if (nullable3.HasValue)
+          else if (sectionExtreme.HasValue)
           {
-            float? nullable4 = nullable2;
-            float valueForMin = nullable3.Value;
-            if ((double)nullable4.GetValueOrDefault() > (double)valueForMin & nullable4.HasValue)
-              nullable2 = new float?(nullable3.Value);
-            nullable4 = nullable1;
-            float valueForMax = nullable3.Value;
-            if ((double)nullable4.GetValueOrDefault() < (double)valueForMax & nullable4.HasValue)
-              nullable1 = new float?(nullable3.Value);
+            float? current = rangeMin;
+            float valueForMin = sectionExtreme.Value;
+            if ((double)current.GetValueOrDefault() > (double)valueForMin & current.HasValue)
+              rangeMin = new float?(sectionExtreme.Value);
+            current = rangeMax;
+            float valueForMax = sectionExtreme.Value;
+            if ((double)current.GetValueOrDefault() < (double)valueForMax & current.HasValue)
+              rangeMax = new float?(sectionExtreme.Value);
           }
         }
       }
       // Only widens the stored range, so results from several members accumulate until Clear or
       // ClearValues resets it.
-      if (nullable2.HasValue && MinValue > (double)nullable2.Value)
-        MinValue = (double)nullable2.Value;
-      if (!nullable1.HasValue || MaxValue >= (double)nullable1.Value)
+      if (rangeMin.HasValue && MinValue > (double)rangeMin.Value)
+        MinValue = (double)rangeMin.Value;
+      if (!rangeMax.HasValue || MaxValue >= (double)rangeMax.Value)
         return;
-      MaxValue = (double)nullable1.Value;
+      MaxValue = (double)rangeMax.Value;
     }
 
     /// <summary>
@@ -514,36 +514,36 @@ namespace GALVENO.Results.Presenter
           member2DResultValue = new Member2DResultValue();
           member2DResultsValue.Add(itemStruct.Id, member2DResultValue);
         }
-        float? nullable1 = new float?();
-        float? nullable2 = new float?();
+        float? rangeMax = new float?();
+        float? rangeMin = new float?();
         int numSection = resultsProvider.GetNumSection(itemStruct);
         for (int isection = 0; isection < numSection; ++isection)
         {
           FEMIdent infoFEM = new FEMIdent(true);
           double Eplus = 0.0;
           resultsProvider.GetFEMIdent(itemStruct, isection, ref infoFEM);
-          float? nullable3 = new float?();
+          float? sectionExtreme = new float?();
           CombiDescription fceID = new CombiDescription(1);
           fceID.DescriptionType = CombiDescriptionType.Default;
           float[] results;
           resultsProvider.GetResultsVal(resultsProvider.ResultsSettings.TypeResults, itemStruct, infoFEM, Eplus, ref fceID, out results);
           if (results != null)
           {
-            if (!nullable3.HasValue)
-              nullable3 = new float?(results[resultsProvider.ResultsSettings.ActResultsProp.magnitude]);
+            if (!sectionExtreme.HasValue)
+              sectionExtreme = new float?(results[resultsProvider.ResultsSettings.ActResultsProp.magnitude]);
             else if (resultsProvider.ResultsSettings.ResultsSettingsGlobal.TypeExtremeMinMax == TypeExtremeMinMax.Minimum)
             {
-              float? nullable4 = nullable3;
+              float? current = sectionExtreme;
               double valueForMin = results[resultsProvider.ResultsSettings.ActResultsProp.magnitude];
-              if ((double)nullable4.GetValueOrDefault() > valueForMin & nullable4.HasValue)
-                nullable3 = new float?(results[resultsProvider.ResultsSettings.ActResultsProp.magnitude]);
+              if ((double)current.GetValueOrDefault() > valueForMin & current.HasValue)
+                sectionExtreme = new float?(results[resultsProvider.ResultsSettings.ActResultsProp.magnitude]);
             }
             else
             {
-              float? nullable4 = nullable3;
+              float? current = sectionExtreme;
               double valueForMax = results[resultsProvider.ResultsSettings.ActResultsProp.magnitude];
-              if ((double)nullable4.GetValueOrDefault() < valueForMax & nullable4.HasValue)
-                nullable3 = new float?(results[resultsProvider.ResultsSettings.ActResultsProp.magnitude]);
+              if ((double)current.GetValueOrDefault() < valueForMax & current.HasValue)
+                sectionExtreme = new float?(results[resultsProvider.ResultsSettings.ActResultsProp.magnitude]);
             }
             if (resultsProvider.ResultsSettings.ResultsSettingsGlobal.Location == Results2DLocation.ElementCorner)
             {
@@ -555,10 +555,10 @@ namespace GALVENO.Results.Presenter
 
               INodeResult nodeResult = new NodeResult();
               nodeResult.Idnode = infoFEM.Inx2;
-              if (nullable3.HasValue)
-                nodeResult.Value = (double)nullable3.Value;
-              // Called only when results are non-null, so nullable3 has a value here.
-              SetMinMaxValues(ref nullable2, ref nullable1, nullable3.Value);
+              if (sectionExtreme.HasValue)
+                nodeResult.Value = (double)sectionExtreme.Value;
+              // Called only when results are non-null, so sectionExtreme has a value here.
+              SetMinMaxValues(ref rangeMin, ref rangeMax, sectionExtreme.Value);
 
               elementResultValue.NodeResults.Add(infoFEM.Inx2, nodeResult);
 
@@ -570,8 +570,8 @@ namespace GALVENO.Results.Presenter
             {
               INodeResult nodeResult = new NodeResult();
               nodeResult.Idnode = infoFEM.Inx2;
-              if (nullable3.HasValue)
-                nodeResult.Value = (double)nullable3.Value;
+              if (sectionExtreme.HasValue)
+                nodeResult.Value = (double)sectionExtreme.Value;
 
               IElementResultValue elementResultValue;
               member2DResultValue.ElementResults.TryGetValue(infoFEM.Inx, out elementResultValue);
@@ -586,15 +586,15 @@ namespace GALVENO.Results.Presenter
               {
                 elementResultValue.NodeResults.Add(infoFEM.Inx2, nodeResult);
               }
-              SetMinMaxValues(ref nullable2, ref nullable1, nullable3.Value);
+              SetMinMaxValues(ref rangeMin, ref rangeMax, sectionExtreme.Value);
             }
           }
         }
-        if (nullable2.HasValue && MinValue > (double)nullable2.Value)
-          MinValue = (double)nullable2.Value;
-        if (!nullable1.HasValue || MaxValue >= (double)nullable1.Value)
+        if (rangeMin.HasValue && MinValue > (double)rangeMin.Value)
+          MinValue = (double)rangeMin.Value;
+        if (!rangeMax.HasValue || MaxValue >= (double)rangeMax.Value)
           return;
-        MaxValue = (double)nullable1.Value;
+        MaxValue = (double)rangeMax.Value;
       }
       catch
       {
@@ -616,9 +616,9 @@ namespace GALVENO.Results.Presenter
             min = new float?(minMax);
           else
           {
-            float? nullable = min;
+            float? current = min;
             float valueForMin = minMax;
-            if ((double)nullable.GetValueOrDefault() > (double)valueForMin & nullable.HasValue)
+            if ((double)current.GetValueOrDefault() > (double)valueForMin & current.HasValue)
               min = new float?(minMax);
           }
         }
@@ -628,9 +628,9 @@ namespace GALVENO.Results.Presenter
         }
         else
         {
-          float? nullable = max;
+          float? current = max;
           float valueForMax = minMax;
-          if ((double)nullable.GetValueOrDefault() >= (double)valueForMax || !nullable.HasValue)
+          if ((double)current.GetValueOrDefault() >= (double)valueForMax || !current.HasValue)
             return;
           max = new float?(minMax);
         }
@@ -642,13 +642,13 @@ namespace GALVENO.Results.Presenter
       }
       else
       {
-        float? nullable1 = min;
+        float? current = min;
         float valueForMin = minMax;
-        if ((double)nullable1.GetValueOrDefault() > (double)valueForMin & nullable1.HasValue)
+        if ((double)current.GetValueOrDefault() > (double)valueForMin & current.HasValue)
           min = new float?(minMax);
-        nullable1 = max;
+        current = max;
         float valueForMax = minMax;
-        if ((double)nullable1.GetValueOrDefault() >= (double)valueForMax || !nullable1.HasValue)
+        if ((double)current.GetValueOrDefault() >= (double)valueForMax || !current.HasValue)
           return;
         max = new float?(minMax);
       }
