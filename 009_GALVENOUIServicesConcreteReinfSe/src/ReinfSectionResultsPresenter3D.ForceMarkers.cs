@@ -69,16 +69,10 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
             double headRatio = 0.25;
             double tickSize = 0.01;
             Scene2D scene2D = new Scene2D();
-            Scene2D scene2D2 = scene2D;
             Scene2D scene2D3 = CreateCircleOutline(headRatio * length / 2.0, arrowColor, false, arrowColor);
-            double vectorScaling = 1.0;
-            double engAngle = 0.0;
-            scene2D2.PutItem(scene2D3, vectorScaling, engAngle);
-            Scene2D scene2D4 = scene2D;
+            scene2D.PutItem(scene2D3, 1.0, 0.0);
             Scene2D scene2D5 = CreateCrossSectionArrowSketch(headRatio * length / 2.0, headRatio * length, arrowColor);
-            double vectorScaling2 = 1.0;
-            double engAngle2 = 0.0;
-            scene2D4.PutItem(scene2D5, vectorScaling2, engAngle2);
+            scene2D.PutItem(scene2D5, 1.0, 0.0);
             Scene2D scene2D6 = new Scene2D();
             scene2D6.AddLine(new Point(), ProjectIsometric((1.0 - headRatio) * length, 0.0, 0.0), new Scene2D.Pen(arrowColor, 0.0), null);
             // The ring and cone are built at the origin and moved to the shaft end here, so the
@@ -90,8 +84,6 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
             // The height is measured from one fixed word, so every label gets the same size
             // whatever its text.
             double textHeight = TextFontHeight(TranslationEN.Get(Dict.Tension));
-            Scene2D scene2D8 = scene2D6;
-            string text = label;
             double labelHeight = textHeight;
             double labelX;
             // For a positive length the label sits half a text height beyond the tip. For a
@@ -103,11 +95,10 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
             }
             else
             {
-                double x3 = length;
                 textHeight = textHeight / 2.0;
-                labelX = x3 - textHeight;
+                labelX = length - textHeight;
             }
-            scene2D8.AddText(text, labelHeight, ProjectIsometric(labelX, 0.0, 0.0), 0.0, length.LessThan(0.0) ? Scene2D.TextAlign.txtLeft : Scene2D.TextAlign.txtRight, new Scene2D.Font(string.Empty, arrowColor, Scene2D.FontStyle.plain), null);
+            scene2D6.AddText(label, labelHeight, ProjectIsometric(labelX, 0.0, 0.0), 0.0, length.LessThan(0.0) ? Scene2D.TextAlign.txtLeft : Scene2D.TextAlign.txtRight, new Scene2D.Font(string.Empty, arrowColor, Scene2D.FontStyle.plain), null);
             return scene2D6;
         }
 
