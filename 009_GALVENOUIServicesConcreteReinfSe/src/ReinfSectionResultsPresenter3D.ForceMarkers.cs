@@ -45,10 +45,10 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
             footer = footer + StringResolver.ReadString(617) + (string)forceConverter.Convert(force.Fyu, typeof(double), StringResolver.ReadString(107), null) + (string)forceConverter.Convert(1.0, typeof(string), StringResolver.ReadString(69), null);
             string text = StringResolver.ReadString(624) + (string)UnitsConverter.PLConverter.Convert(force.Faz, typeof(double), null, null) + arg + StringResolver.ReadString(633) + (string)UnitsConverter.PLConverter.Convert(force.Mil, typeof(double), null, null) + arg;
             // The sign of Fyu is kept, so a negative force draws the arrow toward negative X.
-            Scene2D scene2D2 = PresentForceMarker(vectorScaling * force.Fyu, arrowColor, footer);
-            if (scene2D2 != null)
+            Scene2D marker = PresentForceMarker(vectorScaling * force.Fyu, arrowColor, footer);
+            if (marker != null)
             {
-                scene2D.PutItem(scene2D2, 1.0, 0.0, matrix.Transform(ProjectIsometric(0.0, force.Faz, force.Mil)), text, null, "");
+                scene2D.PutItem(marker, 1.0, 0.0, matrix.Transform(ProjectIsometric(0.0, force.Faz, force.Mil)), text, null, "");
             }
         }
 
@@ -68,19 +68,19 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
             // cone is 1 long and its base diameter is 0.5.
             double headRatio = 0.25;
             double tickSize = 0.01;
-            Scene2D scene2D = new Scene2D();
-            Scene2D scene2D3 = CreateCircleOutline(headRatio * length / 2.0, arrowColor, false, arrowColor);
-            scene2D.PutItem(scene2D3, 1.0, 0.0);
-            Scene2D scene2D5 = CreateCrossSectionArrowSketch(headRatio * length / 2.0, headRatio * length, arrowColor);
-            scene2D.PutItem(scene2D5, 1.0, 0.0);
-            Scene2D scene2D6 = new Scene2D();
-            scene2D6.AddLine(new Point(), ProjectIsometric((1.0 - headRatio) * length, 0.0, 0.0), new Scene2D.Pen(arrowColor, 0.0), null);
+            Scene2D arrowHead = new Scene2D();
+            Scene2D headRing = CreateCircleOutline(headRatio * length / 2.0, arrowColor, false, arrowColor);
+            arrowHead.PutItem(headRing, 1.0, 0.0);
+            Scene2D headCone = CreateCrossSectionArrowSketch(headRatio * length / 2.0, headRatio * length, arrowColor);
+            arrowHead.PutItem(headCone, 1.0, 0.0);
+            Scene2D arrow = new Scene2D();
+            arrow.AddLine(new Point(), ProjectIsometric((1.0 - headRatio) * length, 0.0, 0.0), new Scene2D.Pen(arrowColor, 0.0), null);
             // The ring and cone are built at the origin and moved to the shaft end here, so the
             // cone tip lands exactly at length.
-            scene2D6.PutItem(scene2D, 1.0, 0.0, ProjectIsometric((1.0 - headRatio) * length, 0.0, 0.0));
+            arrow.PutItem(arrowHead, 1.0, 0.0, ProjectIsometric((1.0 - headRatio) * length, 0.0, 0.0));
             // This fixed-size cross marks the point of action and does not scale with the force.
-            scene2D6.AddLine(ProjectIsometric(0.0, -tickSize, -tickSize), ProjectIsometric(0.0, tickSize, tickSize), new Scene2D.Pen(arrowColor, 0.0), null);
-            scene2D6.AddLine(ProjectIsometric(0.0, -tickSize, tickSize), ProjectIsometric(0.0, tickSize, -tickSize), new Scene2D.Pen(arrowColor, 0.0), null);
+            arrow.AddLine(ProjectIsometric(0.0, -tickSize, -tickSize), ProjectIsometric(0.0, tickSize, tickSize), new Scene2D.Pen(arrowColor, 0.0), null);
+            arrow.AddLine(ProjectIsometric(0.0, -tickSize, tickSize), ProjectIsometric(0.0, tickSize, -tickSize), new Scene2D.Pen(arrowColor, 0.0), null);
             // The height is measured from one fixed word, so every label gets the same size
             // whatever its text.
             double textHeight = TextFontHeight(TranslationEN.Get(Dict.Tension));
@@ -98,8 +98,8 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
                 textHeight = textHeight / 2.0;
                 labelX = length - textHeight;
             }
-            scene2D6.AddText(label, labelHeight, ProjectIsometric(labelX, 0.0, 0.0), 0.0, length.LessThan(0.0) ? Scene2D.TextAlign.txtLeft : Scene2D.TextAlign.txtRight, new Scene2D.Font(string.Empty, arrowColor, Scene2D.FontStyle.plain), null);
-            return scene2D6;
+            arrow.AddText(label, labelHeight, ProjectIsometric(labelX, 0.0, 0.0), 0.0, length.LessThan(0.0) ? Scene2D.TextAlign.txtLeft : Scene2D.TextAlign.txtRight, new Scene2D.Font(string.Empty, arrowColor, Scene2D.FontStyle.plain), null);
+            return arrow;
         }
 
         private static Scene2D CreateCrossSectionArrowSketch(double diameter, double length, System.Windows.Media.Color arrowColor)
@@ -125,45 +125,45 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
         /// </summary>
         private static double GetMaxUnityCheck(IResULSCheckResponseOneCombi response, SetupPresenter setup)
         {
-            double num = 0.0;
+            double maxUnityCheck = 0.0;
             if (response == null)
             {
-                return num;
+                return maxUnityCheck;
             }
             if (setup.ActiveUC_C)
             {
                 if (response.M2P_UC?.AbsolutePLValue is { } absolutePLValue)
                 {
-                    num = Math.Max(num, Math.Abs(1.0 * absolutePLValue));
+                    maxUnityCheck = Math.Max(maxUnityCheck, Math.Abs(1.0 * absolutePLValue));
                 }
             }
             if (setup.ActiveUC_N)
             {
                 if (response.N_UC?.AbsolutePLValue is { } absolutePLValue2)
                 {
-                    num = Math.Max(num, Math.Abs(1.0 * absolutePLValue2));
+                    maxUnityCheck = Math.Max(maxUnityCheck, Math.Abs(1.0 * absolutePLValue2));
                 }
             }
             if (setup.ActiveUC_STIRRUPS)
             {
                 if (response.STIRRUPS_UC?.AbsolutePLValue is { } absolutePLValue3)
                 {
-                    num = Math.Max(num, Math.Abs(1.0 * absolutePLValue3));
+                    maxUnityCheck = Math.Max(maxUnityCheck, Math.Abs(1.0 * absolutePLValue3));
                 }
             }
             if (setup.ActiveUC_STIRRUPS_WEB)
             {
                 if (response.STIRRUPS_WEB_UC?.AbsolutePLValue is { } absolutePLValue4)
                 {
-                    num = Math.Max(num, Math.Abs(1.0 * absolutePLValue4));
+                    maxUnityCheck = Math.Max(maxUnityCheck, Math.Abs(1.0 * absolutePLValue4));
                 }
             }
             // This check has no setup switch and counts whenever its magnitude is at least 0.1.
             if (!(Math.Abs(response.STIRRUPS_TCD_TCF_UC.AbsolutePLValue) < 0.1))
             {
-                num = Math.Max(num, Math.Abs(1.0 * response.STIRRUPS_TCD_TCF_UC.AbsolutePLValue));
+                maxUnityCheck = Math.Max(maxUnityCheck, Math.Abs(1.0 * response.STIRRUPS_TCD_TCF_UC.AbsolutePLValue));
             }
-            return num;
+            return maxUnityCheck;
         }
     }
 }
