@@ -29,15 +29,15 @@ namespace SyneLin.DRDesignCalculator.Result
 			IEnumerable<DataElement1D> bondSlipForceData = GetBondSlipForceData(reinforcement);
 			// Total bond-slip force along the bar, taken as the sum of the first value of each
 			// element's second entry.
-			float num = bondSlipForceData.Sum((DataElement1D f) => f.Elements[1][0]);
+			float totalBondSlipForce = bondSlipForceData.Sum((DataElement1D f) => f.Elements[1][0]);
 			double leftBondLimit;
 			double rightBondLimit;
-			double num2;
-			double num3;
-			GetBondLimitElements(reinforcement, out leftBondLimit, out rightBondLimit, out num2, out num3);
+			double leftEndBondLimit;
+			double rightEndBondLimit;
+			GetBondLimitElements(reinforcement, out leftBondLimit, out rightBondLimit, out leftEndBondLimit, out rightEndBondLimit);
 			DataElement1D dataBond = Data.DataBond[InternalForceHelper.GetHashCode(reinforcement)];
-			double startLeft = -num + leftBondLimit;
-			double startRight = -num + rightBondLimit;
+			double startLeft = -totalBondSlipForce + leftBondLimit;
+			double startRight = -totalBondSlipForce + rightBondLimit;
 			Dictionary<int, double> left = new Dictionary<int, double>();
 			if (bondSlipForceData.Any())
 			{
@@ -45,48 +45,48 @@ namespace SyneLin.DRDesignCalculator.Result
 				// the left limit, values are accumulated from that start.
 				if (Utilities.IsEqual(startRight, leftBondLimit, 1.0))
 				{
-					double num4 = startRight;
+					double runningValue = startRight;
 					for (int i = 0; i < dataBond.ElementCount; i++)
 					{
 						DataElement1D dataElement1D = bondSlipForceData.FirstOrDefault((DataElement1D el) => el.Parent == dataBond.GetElement(i));
-						float num5 = -dataElement1D.GetValue(0);
-						left.Add(dataElement1D.Parent.Id, num4);
-						num4 += num5;
+						float elementForce = -dataElement1D.GetValue(0);
+						left.Add(dataElement1D.Parent.Id, runningValue);
+						runningValue += elementForce;
 					}
 				}
 				else if (Utilities.IsEqual(startLeft, rightBondLimit, 1.0))
 				{
-					double num6 = leftBondLimit;
+					double previousValue = leftBondLimit;
 					for (int i = 0; i < dataBond.ElementCount; i++)
 					{
 						DataElement1D dataElement1D = bondSlipForceData.FirstOrDefault((DataElement1D el) => el.Parent == dataBond.GetElement(i));
-						double num7 = -dataElement1D.GetValue(0);
-						num7 = num6 + num7;
-						left.Add(dataElement1D.Parent.Id, num7);
-						num6 = num7;
+						double runningValue = -dataElement1D.GetValue(0);
+						runningValue = previousValue + runningValue;
+						left.Add(dataElement1D.Parent.Id, runningValue);
+						previousValue = runningValue;
 					}
 				}
 				else
 				{
-					double num8 = leftBondLimit;
-					double num9 = startRight;
-					bool flag = true;
-					// While flag is true, the running value from the left limit is used. Once the
-					// value running down from the right start exceeds it, flag stays false and the
+					double fromLeft = leftBondLimit;
+					double fromRight = startRight;
+					bool useFromLeft = true;
+					// While useFromLeft is true, the running value from the left limit is used. Once the
+					// value running down from the right start exceeds it, useFromLeft stays false and the
 					// right-side value is used for the rest of the bar.
 					for (int i = 0; i < dataBond.ElementCount; i++)
 					{
 						DataElement1D dataElement1D = bondSlipForceData.FirstOrDefault((DataElement1D el) => el.Parent == dataBond.GetElement(i));
-						double num10 = -dataElement1D.GetValue(0);
-						double num11 = num8 + num10;
-						left.Add(dataElement1D.Parent.Id, flag ? num11 : num9);
-						double num12 = num9 - num10;
-						if (flag && num12 > num11)
+						double elementForce = -dataElement1D.GetValue(0);
+						double nextFromLeft = fromLeft + elementForce;
+						left.Add(dataElement1D.Parent.Id, useFromLeft ? nextFromLeft : fromRight);
+						double nextFromRight = fromRight - elementForce;
+						if (useFromLeft && nextFromRight > nextFromLeft)
 						{
-							flag = false;
+							useFromLeft = false;
 						}
-						num8 = num11;
-						num9 = num12;
+						fromLeft = nextFromLeft;
+						fromRight = nextFromRight;
 					}
 				}
 			}
@@ -98,54 +98,54 @@ namespace SyneLin.DRDesignCalculator.Result
 					left.Add(dataBond.GetElement(i).Id, leftBondLimit);
 				}
 			}
-			double endLeft = num + num2;
-			double endRight = num + num3;
+			double endLeft = totalBondSlipForce + leftEndBondLimit;
+			double endRight = totalBondSlipForce + rightEndBondLimit;
 			Dictionary<int, double> right = new Dictionary<int, double>();
 			if (bondSlipForceData.Any())
 			{
-				if (Utilities.IsEqual(endRight, num2, 1.0))
+				if (Utilities.IsEqual(endRight, leftEndBondLimit, 1.0))
 				{
-					double num13 = endRight;
+					double runningValue = endRight;
 					for (int i = 0; i < dataBond.ElementCount; i++)
 					{
 						DataElement1D dataElement1D = bondSlipForceData.FirstOrDefault((DataElement1D el) => el.Parent == dataBond.GetElement(i));
-						float num14 = dataElement1D.GetValue(0);
-						right.Add(dataElement1D.Parent.Id, num13);
-						num13 -= num14;
+						float elementForce = dataElement1D.GetValue(0);
+						right.Add(dataElement1D.Parent.Id, runningValue);
+						runningValue -= elementForce;
 					}
 				}
-				else if (Utilities.IsEqual(endLeft, num3, 1.0))
+				else if (Utilities.IsEqual(endLeft, rightEndBondLimit, 1.0))
 				{
-					double num15 = num2;
+					double previousValue = leftEndBondLimit;
 					for (int i = 0; i < dataBond.ElementCount; i++)
 					{
 						DataElement1D dataElement1D = bondSlipForceData.FirstOrDefault((DataElement1D el) => el.Parent == dataBond.GetElement(i));
-						double num16 = dataElement1D.GetValue(0);
-						num16 = num15 + num16;
-						right.Add(dataElement1D.Parent.Id, num16);
-						num15 = num16;
+						double runningValue = dataElement1D.GetValue(0);
+						runningValue = previousValue + runningValue;
+						right.Add(dataElement1D.Parent.Id, runningValue);
+						previousValue = runningValue;
 					}
 				}
 				else
 				{
-					double num18 = num2;
-					double num19 = endRight;
-					bool flag = true;
+					double fromLeft = leftEndBondLimit;
+					double fromRight = endRight;
+					bool useFromLeft = true;
 					for (int i = 0; i < dataBond.ElementCount; i++)
 					{
 						DataElement1D dataElement1D = bondSlipForceData.FirstOrDefault((DataElement1D el) => el.Parent == dataBond.GetElement(i));
-						double num20 = dataElement1D.GetValue(0);
-						double num21 = num18 + num20;
-						right.Add(dataElement1D.Parent.Id, flag ? num21 : num19);
-						double num22 = num19 - num20;
+						double elementForce = dataElement1D.GetValue(0);
+						double nextFromLeft = fromLeft + elementForce;
+						right.Add(dataElement1D.Parent.Id, useFromLeft ? nextFromLeft : fromRight);
+						double nextFromRight = fromRight - elementForce;
 						// This mirrors the left pass with the comparison reversed: the switch
 						// happens once the descending right value drops below the ascending one.
-						if (flag && num22 < num21)
+						if (useFromLeft && nextFromRight < nextFromLeft)
 						{
-							flag = false;
+							useFromLeft = false;
 						}
-						num18 = num21;
-						num19 = num22;
+						fromLeft = nextFromLeft;
+						fromRight = nextFromRight;
 					}
 				}
 			}
@@ -154,26 +154,26 @@ namespace SyneLin.DRDesignCalculator.Result
 				// With no bond-slip data, every element gets the plain right limit.
 				for (int i = 0; i < dataBond.ElementCount; i++)
 				{
-					right.Add(dataBond.GetElement(i).Id, num2);
+					right.Add(dataBond.GetElement(i).Id, leftEndBondLimit);
 				}
 			}
-			Dictionary<int, Tuple<double, double>> dictionary5 = new Dictionary<int, Tuple<double, double>>();
+			Dictionary<int, Tuple<double, double>> bondLimits = new Dictionary<int, Tuple<double, double>>();
 			// Keys come from the right map. The left map holds the same element ids because both
 			// are filled from the same dataBond elements.
 			foreach (KeyValuePair<int, double> item in right)
 			{
-				dictionary5.Add(item.Key, Tuple.Create(left[item.Key], item.Value));
+				bondLimits.Add(item.Key, Tuple.Create(left[item.Key], item.Value));
 			}
-			value.Add(InternalForceHelper.GetHashCode(reinforcement), dictionary5);
-			return dictionary5;
+			value.Add(InternalForceHelper.GetHashCode(reinforcement), bondLimits);
+			return bondLimits;
 		}
 
 		public CI.Common.InternalForce GetImpulseActionResult(IEnumerable<LoadImpulse2D> impulses, Point point, int increment)
 		{
-			double num = 0.0;
-			double num2 = 0.0;
-			double num3 = 0.0;
-			float num4 = GetCoeff(increment);
+			double fx = 0.0;
+			double fy = 0.0;
+			double mz = 0.0;
+			float coeff = GetCoeff(increment);
 			foreach (LoadImpulse2D impulse in impulses)
 			{
 				switch (impulse)
@@ -182,95 +182,95 @@ namespace SyneLin.DRDesignCalculator.Result
 					if (pointLoadImpulseBase2D.LoadType == LoadType.Force)
 					{
 						Point loadPoint = pointLoadImpulseBase2D.Point;
-						double num5 = loadPoint.X - point.X;
+						double armX = loadPoint.X - point.X;
 						loadPoint = pointLoadImpulseBase2D.Point;
-						double num6 = loadPoint.Y - point.Y;
+						double armY = loadPoint.Y - point.Y;
 						LoadImpulse force = pointLoadImpulseBase2D.Force;
 						// This is the moment about point, Fy*dx - Fx*dy. For example, F=(0,10)
 						// applied at dx=2, dy=0 gives 20.
-						double num7 = force.Y * num5 - pointLoadImpulseBase2D.Force.X * num6;
-						num += pointLoadImpulseBase2D.Force.X * num4;
-						num2 += pointLoadImpulseBase2D.Force.Y * num4;
-						num3 += num7 * num4;
+						double pointMoment = force.Y * armX - pointLoadImpulseBase2D.Force.X * armY;
+						fx += pointLoadImpulseBase2D.Force.X * coeff;
+						fy += pointLoadImpulseBase2D.Force.Y * coeff;
+						mz += pointMoment * coeff;
 					}
 					else if (pointLoadImpulseBase2D.LoadType == LoadType.Moment)
 					{
-						num3 += pointLoadImpulseBase2D.Force.Z * num4;
+						mz += pointLoadImpulseBase2D.Force.Z * coeff;
 					}
 					break;
 				case LineLoadImpulse2D lineLoadImpulse2D:
 				{
-					double num8 = lineLoadImpulse2D.Line.Curve.Length;
-					double num9 = 0.0;
+					double curveLength = lineLoadImpulse2D.Line.Curve.Length;
+					double lengthSoFar = 0.0;
 					Point startSplineInterpolationPoint = lineLoadImpulse2D.Line.Curve.StartPoint;
 					LoadImpulse startLoadImpulse = lineLoadImpulse2D.StartLoadImpulse;
-					foreach (ISegment2D current2 in lineLoadImpulse2D.Line.Curve.Segments)
+					foreach (ISegment2D curveSegment in lineLoadImpulse2D.Line.Curve.Segments)
 					{
-						double length = current2.GetLength(ref startSplineInterpolationPoint);
-						num9 += length;
+						double length = curveSegment.GetLength(ref startSplineInterpolationPoint);
+						lengthSoFar += length;
 						// This is the fraction of the total curve length at the segment end. The
 						// impulse is interpolated linearly between the start and end values. For
 						// example, segments of 2 and 3 give 0.4, then 1.0.
-						double num10 = num9 / num8;
-						LoadImpulse loadImpulse = lineLoadImpulse2D.StartLoadImpulse + (lineLoadImpulse2D.EndLoadImpulse - lineLoadImpulse2D.StartLoadImpulse) * num10;
+						double lengthFraction = lengthSoFar / curveLength;
+						LoadImpulse loadImpulse = lineLoadImpulse2D.StartLoadImpulse + (lineLoadImpulse2D.EndLoadImpulse - lineLoadImpulse2D.StartLoadImpulse) * lengthFraction;
 						if (lineLoadImpulse2D.LoadType == LoadType.Force)
 						{
 							// This is the trapezoid resultant over the segment: the mean of the
 							// end intensities times the length.
-							double num11 = (startLoadImpulse.X + loadImpulse.X) * length / 2.0;
-							double num12 = (startLoadImpulse.Y + loadImpulse.Y) * length / 2.0;
-							double num13 = startSplineInterpolationPoint.X - point.X;
-							double num14 = startSplineInterpolationPoint.Y - point.Y;
+							double resultantX = (startLoadImpulse.X + loadImpulse.X) * length / 2.0;
+							double resultantY = (startLoadImpulse.Y + loadImpulse.Y) * length / 2.0;
+							double segmentArmX = startSplineInterpolationPoint.X - point.X;
+							double segmentArmY = startSplineInterpolationPoint.Y - point.Y;
 							// This is the distance of the trapezoid centroid from the segment
 							// start. For a load from 0 up to q over L it gives
 							// (q*L/2*2L/3)/(q*L/2) = 2L/3. A near-zero resultant yields 0 to avoid
 							// dividing by it.
-							double num15 = ((!num11.IsEqual(0.0, 1E-06)) ? ((startLoadImpulse.X * length * length / 2.0 + (loadImpulse.X - startLoadImpulse.X) * length / 2.0 * (length * 2.0 / 3.0)) / num11) : 0.0);
-							double num16 = ((!num12.IsEqual(0.0, 1E-06)) ? ((startLoadImpulse.Y * length * length / 2.0 + (loadImpulse.Y - startLoadImpulse.Y) * length / 2.0 * (length * 2.0 / 3.0)) / num12) : 0.0);
+							double centroidFromX = ((!resultantX.IsEqual(0.0, 1E-06)) ? ((startLoadImpulse.X * length * length / 2.0 + (loadImpulse.X - startLoadImpulse.X) * length / 2.0 * (length * 2.0 / 3.0)) / resultantX) : 0.0);
+							double centroidFromY = ((!resultantY.IsEqual(0.0, 1E-06)) ? ((startLoadImpulse.Y * length * length / 2.0 + (loadImpulse.Y - startLoadImpulse.Y) * length / 2.0 * (length * 2.0 / 3.0)) / resultantY) : 0.0);
 							if (lineLoadImpulse2D.LoadDirection != LoadDirection.LineCoordinateSystem)
 							{
-								Vector loadVector = new Vector(num11, num12);
+								Vector loadVector = new Vector(resultantX, resultantY);
 								Matrix transform = default(Matrix);
-								Vector vector = new Vector(1.0, 0.0);
+								Vector xAxis = new Vector(1.0, 0.0);
 								// Both the resultant and the centroid offset are rotated by the
 								// segment direction angle, measured from the global X axis.
-								Vector delta = current2.GetDelta(ref startSplineInterpolationPoint);
-								double angle = Vector.AngleBetween(vector, delta);
+								Vector delta = curveSegment.GetDelta(ref startSplineInterpolationPoint);
+								double angle = Vector.AngleBetween(xAxis, delta);
 								transform.Rotate(angle);
 								loadVector = transform.Transform(loadVector);
-								num11 = loadVector.X;
-								num12 = loadVector.Y;
-								Vector vector2 = new Vector(num16, num15);
-								vector2 = transform.Transform(vector2);
-								num13 += vector2.X;
-								num14 += vector2.Y;
+								resultantX = loadVector.X;
+								resultantY = loadVector.Y;
+								Vector centroidOffset = new Vector(centroidFromY, centroidFromX);
+								centroidOffset = transform.Transform(centroidOffset);
+								segmentArmX += centroidOffset.X;
+								segmentArmY += centroidOffset.Y;
 							}
 							else
 							{
-								num13 += num16;
-								num14 += num15;
+								segmentArmX += centroidFromY;
+								segmentArmY += centroidFromX;
 							}
-							double num17 = num12 * num13 - num11 * num14;
-							num += num11 * num4;
-							num2 += num12 * num4;
-							num3 += num17 * num4;
+							double segmentMoment = resultantY * segmentArmX - resultantX * segmentArmY;
+							fx += resultantX * coeff;
+							fy += resultantY * coeff;
+							mz += segmentMoment * coeff;
 						}
 						else if (lineLoadImpulse2D.LoadType == LoadType.Moment)
 						{
 							// The distributed moment is integrated with the same trapezoid rule.
-							num3 += (startLoadImpulse.Z + loadImpulse.Z) * length / 2.0 * (double)num4;
+							mz += (startLoadImpulse.Z + loadImpulse.Z) * length / 2.0 * (double)coeff;
 						}
 						// The segment end becomes the next segment's start, for both the intensity
 						// and the position.
 						startLoadImpulse = loadImpulse;
-						startSplineInterpolationPoint = current2.EndPoint;
+						startSplineInterpolationPoint = curveSegment.EndPoint;
 					}
 					break;
 				}
 				}
 			}
 			// Only Fx, Fy and Mz are produced. The other components are always zero.
-			return CI.Common.InternalForce.Create(num, num2, 0.0, 0.0, 0.0, num3);
+			return CI.Common.InternalForce.Create(fx, fy, 0.0, 0.0, 0.0, mz);
 		}
 
 		/// <summary>
@@ -281,12 +281,12 @@ namespace SyneLin.DRDesignCalculator.Result
 		{
 			// MapIndex returns -1 for an increment that is not defined. In that case the last
 			// coefficient is used, or 0 if there are no coefficients.
-			int num = MapIndex(increment);
-			if (num == -1)
+			int index = MapIndex(increment);
+			if (index == -1)
 			{
 				return Coefficients.LastOrDefault();
 			}
-			return Coefficients.ElementAt(num);
+			return Coefficients.ElementAt(index);
 		}
 
 		public IDictionary<int, IPolygon2D> GetReinforcementDiagram(IReinforcement2D reinforcement)
