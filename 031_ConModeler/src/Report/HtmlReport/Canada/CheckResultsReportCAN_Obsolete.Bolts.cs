@@ -28,233 +28,233 @@ namespace ConModeler.Report.HtmlReport.Canada
 		private static void AddResTableBolts(IList<BoltCheckResData> boltResults, StringBuilder sb, ConnItemReportModel model, IList<ExplanationTableItem> explanationTable, ConnOutputType boltOutputType)
 		{
 			bool isDataBp = ConnectionModelHelper.GetIsDataBp(model.Editor.ConnectionModel);
-			bool flag = model.Editor.IsBoltShearAvailable();
+			bool boltShearAvailable = model.Editor.IsBoltShearAvailable();
 			model.Editor.GetDetailing();
-			IList<BoltCheckResData> list = boltResults;
-			if (list.Count <= 0)
+			IList<BoltCheckResData> boltRows = boltResults;
+			if (boltRows.Count <= 0)
 			{
 				return;
 			}
 			// Keeps the first row for each combination of bolt count, assembly name and grade.
 			// This shorter list feeds the design data table, so repeated bolt layouts are listed
 			// once, in their original order.
-			List<BoltCheckResData> list2 = new List<BoltCheckResData>();
-			foreach (BoltCheckResData row in list)
+			List<BoltCheckResData> designRows = new List<BoltCheckResData>();
+			foreach (BoltCheckResData row in boltRows)
 			{
-				if (list2.Count == 0)
+				if (designRows.Count == 0)
 				{
-					list2.Add(row);
+					designRows.Add(row);
 				}
-				else if (!list2.Any((BoltCheckResData r) => r.NbrOfBolts == row.NbrOfBolts && r.BoltAssemblyName == row.BoltAssemblyName && r.Grade == row.Grade))
+				else if (!designRows.Any((BoltCheckResData r) => r.NbrOfBolts == row.NbrOfBolts && r.BoltAssemblyName == row.BoltAssemblyName && r.Grade == row.Grade))
 				{
-					list2.Add(row);
+					designRows.Add(row);
 				}
 			}
 			ResourceManager resourceManager = ConModeler.Properties.Resources.ResourceManager;
 			ForceConverter forceConverter = new ForceConverter();
 			// Converting 1.0 with "signOnly" returns just the unit sign, used in the column
-			// headers. text is for forces and text2 is for utilizations.
-			string text = (string)(object)forceConverter.Convert((object)1.0, typeof(string), (object)"signOnly", null);
+			// headers. forceUnit is for forces and checkUnit is for utilizations.
+			string forceUnit = (string)(object)forceConverter.Convert((object)1.0, typeof(string), (object)"signOnly", null);
 			BooleanToOkNotOKStringConverter booleanToOkNotOKStringConverter = new BooleanToOkNotOKStringConverter();
 			CheckStatusConverter checkStatusConverter = new CheckStatusConverter();
 			StraightConverter checkValueConverter = new CheckValueConverter();
-			string text2 = (string)(object)checkValueConverter.Convert((object)1.0, typeof(string), (object)"signOnly", null);
+			string checkUnit = (string)(object)checkValueConverter.Convert((object)1.0, typeof(string), (object)"signOnly", null);
 			SpecialCharactersConverter specialCharactersConverter = new SpecialCharactersConverter();
 			// Header columns are added under the same conditions as the main-plate row cells
 			// below: shear columns only when bolt shear is available, interaction only outside
 			// base plates, detailing only when enabled. Change both places together.
-			List<string> list3 = new List<string>(14);
-			list3.Add(resourceManager.GetString("Shape", model.RequiredCulture));
-			list3.Add(resourceManager.GetString("Name", model.RequiredCulture));
-			list3.Add(resourceManager.GetString("GradeCaption", model.RequiredCulture));
-			list3.Add(resourceManager.GetString("Loads", model.RequiredCulture));
-			list3.Add(string.Format("{0} <br/>[{1}]", ProtocolHelpersCs.WriteSubscriptValue("T", "f"), text));
-			if (flag)
+			List<string> headerCells = new List<string>(14);
+			headerCells.Add(resourceManager.GetString("Shape", model.RequiredCulture));
+			headerCells.Add(resourceManager.GetString("Name", model.RequiredCulture));
+			headerCells.Add(resourceManager.GetString("GradeCaption", model.RequiredCulture));
+			headerCells.Add(resourceManager.GetString("Loads", model.RequiredCulture));
+			headerCells.Add(string.Format("{0} <br/>[{1}]", ProtocolHelpersCs.WriteSubscriptValue("T", "f"), forceUnit));
+			if (boltShearAvailable)
 			{
-				list3.Add(string.Format("{0} <br/>[{1}]", ProtocolHelpersCs.WriteSubscriptValue("V", "f"), text));
+				headerCells.Add(string.Format("{0} <br/>[{1}]", ProtocolHelpersCs.WriteSubscriptValue("V", "f"), forceUnit));
 			}
-			list3.Add(string.Format("{0} <br/>[{1}]", ProtocolHelpersCs.WriteSubscriptValue("B", "r"), text));
-			list3.Add(string.Format("{0} <br/>[{1}]", ProtocolHelpersCs.WriteSubscriptValue("Ut", "t"), text2));
-			if (flag)
+			headerCells.Add(string.Format("{0} <br/>[{1}]", ProtocolHelpersCs.WriteSubscriptValue("B", "r"), forceUnit));
+			headerCells.Add(string.Format("{0} <br/>[{1}]", ProtocolHelpersCs.WriteSubscriptValue("Ut", "t"), checkUnit));
+			if (boltShearAvailable)
 			{
-				list3.Add(string.Format("{0} <br/>[{1}]", ProtocolHelpersCs.WriteSubscriptValue("Ut", "s"), text2));
+				headerCells.Add(string.Format("{0} <br/>[{1}]", ProtocolHelpersCs.WriteSubscriptValue("Ut", "s"), checkUnit));
 			}
 			if (!isDataBp)
 			{
-				list3.Add(string.Format("{0} <br/>[{1}]", ProtocolHelpersCs.WriteSubscriptValue("Ut", "ts"), text2));
+				headerCells.Add(string.Format("{0} <br/>[{1}]", ProtocolHelpersCs.WriteSubscriptValue("Ut", "ts"), checkUnit));
 			}
 			if (model.Editor.GetDetailing())
 			{
-				list3.Add(resourceManager.GetString("Detailing", model.RequiredCulture));
+				headerCells.Add(resourceManager.GetString("Detailing", model.RequiredCulture));
 			}
-			list3.Add(resourceManager.GetString("Status", model.RequiredCulture));
+			headerCells.Add(resourceManager.GetString("Status", model.RequiredCulture));
 			if (boltOutputType == 0)
 			{
-				ProtocolHelpersCs.AppendHeaderTableLine2(3, sb, resourceManager.GetString("Bolts", model.RequiredCulture), model.RequiredCulture, list3.ToArray());
+				ProtocolHelpersCs.AppendHeaderTableLine2(3, sb, resourceManager.GetString("Bolts", model.RequiredCulture), model.RequiredCulture, headerCells.ToArray());
 			}
 			else
 			{
-				ProtocolHelpersCs.AppendHeaderTableLine2(3, sb, resourceManager.GetString("AnchorsCaption", model.RequiredCulture), model.RequiredCulture, list3.ToArray());
+				ProtocolHelpersCs.AppendHeaderTableLine2(3, sb, resourceManager.GetString("AnchorsCaption", model.RequiredCulture), model.RequiredCulture, headerCells.ToArray());
 			}
 			// Main results are grouped by plate index, which is used as a key into AllPlates for
 			// the picture. Central results come as a flat list.
 			model.GetGroupedBoltResults(out var boltResultsByPlateMain, out var boltResultsByPlateCentral, boltOutputType);
-			uint num = 1u;
-			foreach (KeyValuePair<int, IList<BoltCheckResData>> item in boltResultsByPlateMain)
+			uint pictureCounter = 1u;
+			foreach (KeyValuePair<int, IList<BoltCheckResData>> plateGroup in boltResultsByPlateMain)
 			{
-				IPlate obj = model.Editor.ConnectionModel.AllPlates[item.Key];
-				// The random hash plus the running counter num gives each picture its own file
-				// name in OutputDir. num increments after use, so with hash 12345 the first file
+				IPlate groupPlate = model.Editor.ConnectionModel.AllPlates[plateGroup.Key];
+				// The random hash plus the running counter pictureCounter gives each picture its own file
+				// name in OutputDir. pictureCounter increments after use, so with hash 12345 the first file
 				// is "picPlateBLT123451.png".
-				uint num2 = (uint)Guid.NewGuid().GetHashCode();
-				Scene2D scene2D = new Scene2D();
-				ConnItemReportModel.DrawPlateShape(scene2D, obj, model.Editor.ConnectionModel, shiftToPositiveZ: false, model.Editor.Owner.UnitsProvider, true, false, true);
-				string text3 = Path.Combine(model.OutputDir, "picPlateBLT" + num2 + num++ + ".png");
-				// The default picture size is 100 × 100 px, and num5 is the row number from which
+				uint pictureHash = (uint)Guid.NewGuid().GetHashCode();
+				Scene2D plateScene = new Scene2D();
+				ConnItemReportModel.DrawPlateShape(plateScene, groupPlate, model.Editor.ConnectionModel, shiftToPositiveZ: false, model.Editor.Owner.UnitsProvider, true, false, true);
+				string picturePath = Path.Combine(model.OutputDir, "picPlateBLT" + pictureHash + pictureCounter++ + ".png");
+				// The default picture size is 100 × 100 px, and pageBreakRow is the row number from which
 				// page breaks are allowed.
-				double num3 = 100.0;
-				double num4 = 100.0;
-				int num5 = 11;
+				double pictureWidth = 100.0;
+				double pictureHeight = 100.0;
+				int pageBreakRow = 11;
 				// A plate more than three times taller than wide, with at least 11 bolts, gets a
 				// 300 px tall picture, and page breaks are held back until row 25 instead of row
 				// 11.
-				if (scene2D.Bounds.Height / scene2D.Bounds.Width > 3.0 && item.Value.Count >= num5)
+				if (plateScene.Bounds.Height / plateScene.Bounds.Width > 3.0 && plateGroup.Value.Count >= pageBreakRow)
 				{
-					num4 = 300.0;
-					num5 = 25;
+					pictureHeight = 300.0;
+					pageBreakRow = 25;
 				}
-				int num6 = 20;
-				ConnReportHelper.CreatePNGFileFromScene2D(scene2D, num3, num4, text3);
-				string text4 = $"<img src=\"{text3}\" alt=\"\" />\r\n";
-				bool flag2 = true;
-				int num7 = 1;
-				int num8 = item.Value.Count;
-				foreach (BoltCheckResData item2 in item.Value)
+				int extraHeight = 20;
+				ConnReportHelper.CreatePNGFileFromScene2D(plateScene, pictureWidth, pictureHeight, picturePath);
+				string pictureCell = $"<img src=\"{picturePath}\" alt=\"\" />\r\n";
+				bool isFirstRow = true;
+				int rowNumber = 1;
+				int rowCount = plateGroup.Value.Count;
+				foreach (BoltCheckResData boltResult in plateGroup.Value)
 				{
 					// Spreads the picture height plus 20 px over the group's rows as a minimum row
-					// height, e.g. (100 + 20) / 4 rows = 30 px. Rows numbered below num5 (rows 1
+					// height, e.g. (100 + 20) / 4 rows = 30 px. Rows numbered below pageBreakRow (rows 1
 					// to 10 by default) get page-break-after: avoid so the picture stays with its
 					// first rows. Later rows may break.
-					string text5 = ((num7 < num5) ? $"style=\" page-break-after: avoid; min-height: {(int)((num4 + (double)num6) / (double)num8)}px\" " : $"style=\"min-height: {(int)((num4 + (double)num6) / (double)num8)}px\" ");
+					string rowStyle = ((rowNumber < pageBreakRow) ? $"style=\" page-break-after: avoid; min-height: {(int)((pictureHeight + (double)extraHeight) / (double)rowCount)}px\" " : $"style=\"min-height: {(int)((pictureHeight + (double)extraHeight) / (double)rowCount)}px\" ");
 					// Only the first row of a plate group carries the picture cell, with a rowspan
 					// equal to the group size. Later rows leave that cell out so their columns
 					// still line up.
-					if (flag2)
+					if (isFirstRow)
 					{
-						List<Tuple<string, string>> list4 = new List<Tuple<string, string>>(14);
-						list4.Add(new Tuple<string, string>(text4, "rowspan=\"" + item.Value.Count + "\""));
-						list4.Add(new Tuple<string, string>((string)specialCharactersConverter.Convert((object)((BaseCheckResData)item2).Name, typeof(string), (object)null, model.RequiredCulture), string.Empty));
-						list4.Add(new Tuple<string, string>((string)specialCharactersConverter.Convert((object)item2.BoltAssemblyName, typeof(string), (object)null, model.RequiredCulture), string.Empty));
-						list4.Add(new Tuple<string, string>((string)specialCharactersConverter.Convert((object)((BaseCheckResData)item2).LoadCase, typeof(string), (object)null, model.RequiredCulture), string.Empty));
-						list4.Add(new Tuple<string, string>((string)(object)forceConverter.Convert((object)item2.BoltTensionForce, typeof(string), null, model.RequiredCulture), "class=\"right\" "));
-						if (flag)
+						List<Tuple<string, string>> firstRowCells = new List<Tuple<string, string>>(14);
+						firstRowCells.Add(new Tuple<string, string>(pictureCell, "rowspan=\"" + plateGroup.Value.Count + "\""));
+						firstRowCells.Add(new Tuple<string, string>((string)specialCharactersConverter.Convert((object)((BaseCheckResData)boltResult).Name, typeof(string), (object)null, model.RequiredCulture), string.Empty));
+						firstRowCells.Add(new Tuple<string, string>((string)specialCharactersConverter.Convert((object)boltResult.BoltAssemblyName, typeof(string), (object)null, model.RequiredCulture), string.Empty));
+						firstRowCells.Add(new Tuple<string, string>((string)specialCharactersConverter.Convert((object)((BaseCheckResData)boltResult).LoadCase, typeof(string), (object)null, model.RequiredCulture), string.Empty));
+						firstRowCells.Add(new Tuple<string, string>((string)(object)forceConverter.Convert((object)boltResult.BoltTensionForce, typeof(string), null, model.RequiredCulture), "class=\"right\" "));
+						if (boltShearAvailable)
 						{
-							list4.Add(new Tuple<string, string>((string)(object)forceConverter.Convert((object)Enumerable.Max(item2.BoltShearForces), typeof(string), null, model.RequiredCulture), "class=\"right\" "));
+							firstRowCells.Add(new Tuple<string, string>((string)(object)forceConverter.Convert((object)Enumerable.Max(boltResult.BoltShearForces), typeof(string), null, model.RequiredCulture), "class=\"right\" "));
 						}
-						list4.Add(new Tuple<string, string>((string)(object)forceConverter.Convert((object)item2.BoltBearingResistance, typeof(string), null, model.RequiredCulture), "class=\"right\" "));
-						list4.Add(new Tuple<string, string>((string)(object)checkValueConverter.Convert((object)item2.UnityCheckTension, typeof(string), null, model.RequiredCulture), "class=\"right\" "));
-						if (flag)
+						firstRowCells.Add(new Tuple<string, string>((string)(object)forceConverter.Convert((object)boltResult.BoltBearingResistance, typeof(string), null, model.RequiredCulture), "class=\"right\" "));
+						firstRowCells.Add(new Tuple<string, string>((string)(object)checkValueConverter.Convert((object)boltResult.UnityCheckTension, typeof(string), null, model.RequiredCulture), "class=\"right\" "));
+						if (boltShearAvailable)
 						{
-							list4.Add(new Tuple<string, string>((string)(object)checkValueConverter.Convert((object)item2.UnityCheckShear, typeof(string), null, model.RequiredCulture), "class=\"right\" "));
+							firstRowCells.Add(new Tuple<string, string>((string)(object)checkValueConverter.Convert((object)boltResult.UnityCheckShear, typeof(string), null, model.RequiredCulture), "class=\"right\" "));
 						}
 						if (!isDataBp)
 						{
-							list4.Add(new Tuple<string, string>((string)(object)checkValueConverter.Convert((object)item2.InteractionTensionShear, typeof(string), null, model.RequiredCulture), "class=\"right\" "));
+							firstRowCells.Add(new Tuple<string, string>((string)(object)checkValueConverter.Convert((object)boltResult.InteractionTensionShear, typeof(string), null, model.RequiredCulture), "class=\"right\" "));
 						}
 						if (model.Editor.GetDetailing())
 						{
-							list4.Add(new Tuple<string, string>((string)(object)booleanToOkNotOKStringConverter.Convert((object)item2.Detailing, typeof(string), null, model.RequiredCulture), "class=\"right\" "));
+							firstRowCells.Add(new Tuple<string, string>((string)(object)booleanToOkNotOKStringConverter.Convert((object)boltResult.Detailing, typeof(string), null, model.RequiredCulture), "class=\"right\" "));
 						}
-						list4.Add(new Tuple<string, string>((string)(object)checkStatusConverter.Convert((object)((BaseCheckResData)item2).CheckStatus, typeof(string), null, model.RequiredCulture), string.Empty));
-						ConnReportHelper.AppendTableLineWithAttributes(sb, list4.ToArray(), text5);
-						flag2 = false;
+						firstRowCells.Add(new Tuple<string, string>((string)(object)checkStatusConverter.Convert((object)((BaseCheckResData)boltResult).CheckStatus, typeof(string), null, model.RequiredCulture), string.Empty));
+						ConnReportHelper.AppendTableLineWithAttributes(sb, firstRowCells.ToArray(), rowStyle);
+						isFirstRow = false;
 					}
 					else
 					{
-						List<Tuple<string, string>> list5 = new List<Tuple<string, string>>(14);
-						list5.Add(new Tuple<string, string>((string)specialCharactersConverter.Convert((object)((BaseCheckResData)item2).Name, typeof(string), (object)null, model.RequiredCulture), string.Empty));
-						list5.Add(new Tuple<string, string>((string)specialCharactersConverter.Convert((object)item2.BoltAssemblyName, typeof(string), (object)null, model.RequiredCulture), string.Empty));
-						list5.Add(new Tuple<string, string>((string)specialCharactersConverter.Convert((object)((BaseCheckResData)item2).LoadCase, typeof(string), (object)null, model.RequiredCulture), string.Empty));
-						list5.Add(new Tuple<string, string>((string)(object)forceConverter.Convert((object)item2.BoltTensionForce, typeof(string), null, model.RequiredCulture), "class=\"right\" "));
-						if (flag)
+						List<Tuple<string, string>> rowCells = new List<Tuple<string, string>>(14);
+						rowCells.Add(new Tuple<string, string>((string)specialCharactersConverter.Convert((object)((BaseCheckResData)boltResult).Name, typeof(string), (object)null, model.RequiredCulture), string.Empty));
+						rowCells.Add(new Tuple<string, string>((string)specialCharactersConverter.Convert((object)boltResult.BoltAssemblyName, typeof(string), (object)null, model.RequiredCulture), string.Empty));
+						rowCells.Add(new Tuple<string, string>((string)specialCharactersConverter.Convert((object)((BaseCheckResData)boltResult).LoadCase, typeof(string), (object)null, model.RequiredCulture), string.Empty));
+						rowCells.Add(new Tuple<string, string>((string)(object)forceConverter.Convert((object)boltResult.BoltTensionForce, typeof(string), null, model.RequiredCulture), "class=\"right\" "));
+						if (boltShearAvailable)
 						{
-							list5.Add(new Tuple<string, string>((string)(object)forceConverter.Convert((object)Enumerable.Max(item2.BoltShearForces), typeof(string), null, model.RequiredCulture), "class=\"right\" "));
+							rowCells.Add(new Tuple<string, string>((string)(object)forceConverter.Convert((object)Enumerable.Max(boltResult.BoltShearForces), typeof(string), null, model.RequiredCulture), "class=\"right\" "));
 						}
-						list5.Add(new Tuple<string, string>((string)(object)forceConverter.Convert((object)item2.BoltBearingResistance, typeof(string), null, model.RequiredCulture), "class=\"right\" "));
-						list5.Add(new Tuple<string, string>((string)(object)checkValueConverter.Convert((object)item2.UnityCheckTension, typeof(string), null, model.RequiredCulture), "class=\"right\" "));
-						if (flag)
+						rowCells.Add(new Tuple<string, string>((string)(object)forceConverter.Convert((object)boltResult.BoltBearingResistance, typeof(string), null, model.RequiredCulture), "class=\"right\" "));
+						rowCells.Add(new Tuple<string, string>((string)(object)checkValueConverter.Convert((object)boltResult.UnityCheckTension, typeof(string), null, model.RequiredCulture), "class=\"right\" "));
+						if (boltShearAvailable)
 						{
-							list5.Add(new Tuple<string, string>((string)(object)checkValueConverter.Convert((object)item2.UnityCheckShear, typeof(string), null, model.RequiredCulture), "class=\"right\" "));
+							rowCells.Add(new Tuple<string, string>((string)(object)checkValueConverter.Convert((object)boltResult.UnityCheckShear, typeof(string), null, model.RequiredCulture), "class=\"right\" "));
 						}
 						if (!isDataBp)
 						{
-							list5.Add(new Tuple<string, string>((string)(object)checkValueConverter.Convert((object)item2.InteractionTensionShear, typeof(string), null, model.RequiredCulture), "class=\"right\" "));
+							rowCells.Add(new Tuple<string, string>((string)(object)checkValueConverter.Convert((object)boltResult.InteractionTensionShear, typeof(string), null, model.RequiredCulture), "class=\"right\" "));
 						}
 						if (model.Editor.GetDetailing())
 						{
-							list5.Add(new Tuple<string, string>((string)(object)booleanToOkNotOKStringConverter.Convert((object)item2.Detailing, typeof(string), null, model.RequiredCulture), "class=\"right\" "));
+							rowCells.Add(new Tuple<string, string>((string)(object)booleanToOkNotOKStringConverter.Convert((object)boltResult.Detailing, typeof(string), null, model.RequiredCulture), "class=\"right\" "));
 						}
-						list5.Add(new Tuple<string, string>((string)(object)checkStatusConverter.Convert((object)((BaseCheckResData)item2).CheckStatus, typeof(string), (object)null, model.RequiredCulture), string.Empty));
-						ConnReportHelper.AppendTableLineWithAttributes(sb, list5.ToArray(), text5);
+						rowCells.Add(new Tuple<string, string>((string)(object)checkStatusConverter.Convert((object)((BaseCheckResData)boltResult).CheckStatus, typeof(string), (object)null, model.RequiredCulture), string.Empty));
+						ConnReportHelper.AppendTableLineWithAttributes(sb, rowCells.ToArray(), rowStyle);
 					}
-					num7++;
+					rowNumber++;
 				}
 			}
 			// Central-plate results have no picture cell. Name, load case and the force or check
 			// values are plain objects. Assembly name and bearing resistance are passed as tuples
 			// carrying cell attributes.
-			foreach (BoltCheckResData item3 in boltResultsByPlateCentral)
+			foreach (BoltCheckResData centralResult in boltResultsByPlateCentral)
 			{
-				List<object> list6 = new List<object>(14);
-				list6.Add(specialCharactersConverter.Convert((object)((BaseCheckResData)item3).Name, typeof(string), (object)null, model.RequiredCulture));
-				list6.Add(new Tuple<string, string>((string)specialCharactersConverter.Convert((object)item3.BoltAssemblyName, typeof(string), (object)null, model.RequiredCulture), string.Empty));
-				list6.Add(specialCharactersConverter.Convert((object)((BaseCheckResData)item3).LoadCase, typeof(string), (object)null, model.RequiredCulture));
-				list6.Add(forceConverter.Convert((object)item3.BoltTensionForce, typeof(string), (object)null, model.RequiredCulture));
-				if (flag)
+				List<object> centralCells = new List<object>(14);
+				centralCells.Add(specialCharactersConverter.Convert((object)((BaseCheckResData)centralResult).Name, typeof(string), (object)null, model.RequiredCulture));
+				centralCells.Add(new Tuple<string, string>((string)specialCharactersConverter.Convert((object)centralResult.BoltAssemblyName, typeof(string), (object)null, model.RequiredCulture), string.Empty));
+				centralCells.Add(specialCharactersConverter.Convert((object)((BaseCheckResData)centralResult).LoadCase, typeof(string), (object)null, model.RequiredCulture));
+				centralCells.Add(forceConverter.Convert((object)centralResult.BoltTensionForce, typeof(string), (object)null, model.RequiredCulture));
+				if (boltShearAvailable)
 				{
-					list6.Add(forceConverter.Convert((object)Enumerable.Max(item3.BoltShearForces), typeof(string), (object)null, model.RequiredCulture));
+					centralCells.Add(forceConverter.Convert((object)Enumerable.Max(centralResult.BoltShearForces), typeof(string), (object)null, model.RequiredCulture));
 				}
-				list6.Add(new Tuple<string, string>((string)(object)forceConverter.Convert((object)item3.BoltBearingResistance, typeof(string), (object)null, model.RequiredCulture), "class=\"right\" "));
+				centralCells.Add(new Tuple<string, string>((string)(object)forceConverter.Convert((object)centralResult.BoltBearingResistance, typeof(string), (object)null, model.RequiredCulture), "class=\"right\" "));
 				// The cone breakout resistance column appears only for base plates whose analysis
 				// setup applies the tension cone breakout check.
 				if (isDataBp && AnchorageTypeFactory.ApplyTensionConeBreakoutCheck(model.Editor.ConnectionAnalysisSetup.ConeBreakoutCheckType))
 				{
-					list6.Add(forceConverter.Convert((object)item3.ConeBreakoutResistance, typeof(string), (object)null, model.RequiredCulture));
+					centralCells.Add(forceConverter.Convert((object)centralResult.ConeBreakoutResistance, typeof(string), (object)null, model.RequiredCulture));
 				}
-				list6.Add(checkValueConverter.Convert((object)item3.UnityCheckTension, typeof(string), (object)null, model.RequiredCulture));
-				if (flag)
+				centralCells.Add(checkValueConverter.Convert((object)centralResult.UnityCheckTension, typeof(string), (object)null, model.RequiredCulture));
+				if (boltShearAvailable)
 				{
-					list6.Add(checkValueConverter.Convert((object)item3.UnityCheckShear, typeof(string), (object)null, model.RequiredCulture));
+					centralCells.Add(checkValueConverter.Convert((object)centralResult.UnityCheckShear, typeof(string), (object)null, model.RequiredCulture));
 				}
 				if (!isDataBp)
 				{
-					list6.Add(checkValueConverter.Convert((object)item3.InteractionTensionShear, typeof(string), (object)null, model.RequiredCulture));
+					centralCells.Add(checkValueConverter.Convert((object)centralResult.InteractionTensionShear, typeof(string), (object)null, model.RequiredCulture));
 				}
 				// The pry-out and edge failure cells appear only for base plates when bolt shear
 				// is available.
-				if (flag & isDataBp)
+				if (boltShearAvailable & isDataBp)
 				{
-					list6.Add(booleanToOkNotOKStringConverter.Convert((object)item3.ConcretePryOutfailure, typeof(string), (object)null, model.RequiredCulture));
+					centralCells.Add(booleanToOkNotOKStringConverter.Convert((object)centralResult.ConcretePryOutfailure, typeof(string), (object)null, model.RequiredCulture));
 				}
-				if (flag & isDataBp)
+				if (boltShearAvailable & isDataBp)
 				{
-					list6.Add(booleanToOkNotOKStringConverter.Convert((object)item3.ConcreteEdgefailure, typeof(string), (object)null, model.RequiredCulture));
+					centralCells.Add(booleanToOkNotOKStringConverter.Convert((object)centralResult.ConcreteEdgefailure, typeof(string), (object)null, model.RequiredCulture));
 				}
 				if (model.Editor.GetDetailing())
 				{
-					list6.Add(booleanToOkNotOKStringConverter.Convert((object)item3.Detailing, typeof(string), (object)null, model.RequiredCulture));
+					centralCells.Add(booleanToOkNotOKStringConverter.Convert((object)centralResult.Detailing, typeof(string), (object)null, model.RequiredCulture));
 				}
-				list6.Add(checkStatusConverter.Convert((object)((BaseCheckResData)item3).CheckStatus, typeof(string), (object)null, model.RequiredCulture));
-				ConnReportHelper.AppendTableLine2(sb, list6.ToArray());
+				centralCells.Add(checkStatusConverter.Convert((object)((BaseCheckResData)centralResult).CheckStatus, typeof(string), (object)null, model.RequiredCulture));
+				ConnReportHelper.AppendTableLine2(sb, centralCells.ToArray());
 			}
 			// Closes the table that the header call opened.
 			sb.AppendLine("</table>");
 			// GUID-based ids keep chapter anchors distinct when this section is written more than
 			// once in a report.
-			string text6 = "ResTable_BoltsDesign_" + Guid.NewGuid().ToString();
-			string text7 = resourceManager.GetString("DesignData", model.RequiredCulture);
-			sb.Append(ProtocolHelpersCs.WriteChapterHeader(4, text7, text6, false, false, model.RequiredCulture));
-			string html = ProtocolHelpersCs.WriteSimpleTable(new SimpleTable(list2, GetBoltDesignTableColDef(model.RequiredCulture, model))
+			string designDataId = "ResTable_BoltsDesign_" + Guid.NewGuid().ToString();
+			string designDataTitle = resourceManager.GetString("DesignData", model.RequiredCulture);
+			sb.Append(ProtocolHelpersCs.WriteChapterHeader(4, designDataTitle, designDataId, false, false, model.RequiredCulture));
+			string html = ProtocolHelpersCs.WriteSimpleTable(new SimpleTable(designRows, GetBoltDesignTableColDef(model.RequiredCulture, model))
 			{
 				UseAlternatingRowBackground = true
 			}, model.RequiredCulture).ToHtmlString();
@@ -266,8 +266,8 @@ namespace ConModeler.Report.HtmlReport.Canada
 			{
 				if (model.Setup.ExplanationTableType == ReportSetupData.eExplanationTableType.Standard)
 				{
-					string text8 = "ChapterHeader" + Guid.NewGuid().ToString();
-					sb.Append(ProtocolHelpersCs.WriteChapterHeader(4, resourceManager.GetString("Explanation", model.RequiredCulture), text8, false, false, model.RequiredCulture));
+					string explanationId = "ChapterHeader" + Guid.NewGuid().ToString();
+					sb.Append(ProtocolHelpersCs.WriteChapterHeader(4, resourceManager.GetString("Explanation", model.RequiredCulture), explanationId, false, false, model.RequiredCulture));
 					sb.AppendLine("<table class=\"nogrid\">");
 					ConnReportHelper.AppendTableLine(sb, ProtocolHelpersCs.WriteSubscriptValue("T", "f"), resourceManager.GetString("CISC_BoltTensionForce", model.RequiredCulture));
 					if (model.Editor.IsBoltShearAvailable())
@@ -343,19 +343,19 @@ namespace ConModeler.Report.HtmlReport.Canada
 			// single extreme result.
 			if (model.Setup.Formulas == ReportSetupData.eFormulas.Full || model.Setup.Formulas == ReportSetupData.eFormulas.Extreme)
 			{
-				IList<BoltCheckResData> list7 = ((boltOutputType == 0) ? model.BoltResults : model.BoltResultsAnchor);
+				IList<BoltCheckResData> detailResults = ((boltOutputType == 0) ? model.BoltResults : model.BoltResultsAnchor);
 				if (model.Setup.Formulas == ReportSetupData.eFormulas.Extreme)
 				{
-					List<BoltCheckResData> list8 = new List<BoltCheckResData>();
-					list8.Add((boltOutputType == 0) ? model.ExtremeBoltResult : model.ExtremeBoltResultAnchor);
-					list7 = list8;
+					List<BoltCheckResData> extremeResults = new List<BoltCheckResData>();
+					extremeResults.Add((boltOutputType == 0) ? model.ExtremeBoltResult : model.ExtremeBoltResultAnchor);
+					detailResults = extremeResults;
 				}
-				foreach (BoltCheckResData item4 in list7)
+				foreach (BoltCheckResData detailResult in detailResults)
 				{
-					string text9 = "ResTable_BoltsDetail_" + Guid.NewGuid().GetHashCode().ToString();
-					string text10 = string.Format(resourceManager.GetString("DetailResultFor", model.RequiredCulture), item4.Name);
-					sb.Append(ProtocolHelpersCs.WriteChapterHeader(4, text10, text9, false, false, model.RequiredCulture));
-					sb.Append(DetailViewFactoryCAN.ResultDetails(item4));
+					string detailId = "ResTable_BoltsDetail_" + Guid.NewGuid().GetHashCode().ToString();
+					string detailTitle = string.Format(resourceManager.GetString("DetailResultFor", model.RequiredCulture), detailResult.Name);
+					sb.Append(ProtocolHelpersCs.WriteChapterHeader(4, detailTitle, detailId, false, false, model.RequiredCulture));
+					sb.Append(DetailViewFactoryCAN.ResultDetails(detailResult));
 				}
 			}
 		}
