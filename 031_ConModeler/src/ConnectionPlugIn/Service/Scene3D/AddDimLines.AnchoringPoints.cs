@@ -25,126 +25,126 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
 		/// </summary>
 		private List<IPoint3D> GetDimensionLinePointsForAnchoring(bool vertical, IPlate plate, PlateSizeMethodTypes plateSizeMethod, IFastening fastening, IConnectedBeam member, Rect profileBoundary, bool addReferencePoints = true)
 		{
-			List<IPoint3D> list = new List<IPoint3D>();
+			List<IPoint3D> linePoints = new List<IPoint3D>();
 			if (IsFasteningExploded(fastening))
 			{
-				return list;
+				return linePoints;
 			}
 			if (plateSizeMethod == PlateSizeMethodTypes.ByPoints)
 			{
-				return list;
+				return linePoints;
 			}
 			if (plateSizeMethod.HasFlag(PlateSizeMethodTypes.ByBoundaryOffset))
 			{
 				if (vertical)
 				{
-					bool flag = !addReferencePoints;
-					bool flag2 = !addReferencePoints;
+					bool firstReferenceAdded = !addReferencePoints;
+					bool secondReferenceAdded = !addReferencePoints;
 					// Negative-side offsets are taken from RowsNegative unless the rows are
 					// symmetric, in which case the positive rows serve both sides. Values are
 					// sorted ascending so points run in order along the line.
-					foreach (double item in (fastening.RowsSymmetry != Symmetry.Symmetry ? fastening.RowsNegative : fastening.Rows).ConvertToDoubles().OrderBy((double x) => x))
+					foreach (double negativeRowOffset in (fastening.RowsSymmetry != Symmetry.Symmetry ? fastening.RowsNegative : fastening.Rows).ConvertToDoubles().OrderBy((double x) => x))
 					{
 						// Each reference corner is inserted at most once, the first time an offset
 						// passes its threshold; the flags start true when addReferencePoints is
 						// false, so no corners are added then.
-						if (-item > 0.0 && !flag)
+						if (-negativeRowOffset > 0.0 && !firstReferenceAdded)
 						{
-							list.Add(plate.LCS.TransformToGCS(new Point3D(profileBoundary.Left, profileBoundary.Top, 0.0)));
-							flag = true;
+							linePoints.Add(plate.LCS.TransformToGCS(new Point3D(profileBoundary.Left, profileBoundary.Top, 0.0)));
+							firstReferenceAdded = true;
 						}
-						if (-item > profileBoundary.Bottom && !flag2)
+						if (-negativeRowOffset > profileBoundary.Bottom && !secondReferenceAdded)
 						{
-							list.Add(plate.LCS.TransformToGCS(new Point3D(profileBoundary.Left, profileBoundary.Bottom, 0.0)));
-							flag2 = true;
+							linePoints.Add(plate.LCS.TransformToGCS(new Point3D(profileBoundary.Left, profileBoundary.Bottom, 0.0)));
+							secondReferenceAdded = true;
 						}
 						// Negative-side rows are measured downward from the top edge: Top 200 with
 						// offset 50 gives y = 150.
-						list.Add(plate.LCS.TransformToGCS(new Point3D(profileBoundary.Left, profileBoundary.Top - item, 0.0)));
+						linePoints.Add(plate.LCS.TransformToGCS(new Point3D(profileBoundary.Left, profileBoundary.Top - negativeRowOffset, 0.0)));
 					}
 					// If no offset passed the threshold, the reference corner is still appended
 					// after the negative points, so the line always reaches both boundary edges
 					// when reference points are requested.
-					if (!flag)
+					if (!firstReferenceAdded)
 					{
-						list.Add(plate.LCS.TransformToGCS(new Point3D(profileBoundary.Left, profileBoundary.Top, 0.0)));
-						flag = true;
+						linePoints.Add(plate.LCS.TransformToGCS(new Point3D(profileBoundary.Left, profileBoundary.Top, 0.0)));
+						firstReferenceAdded = true;
 					}
-					if (!flag2)
+					if (!secondReferenceAdded)
 					{
-						list.Add(plate.LCS.TransformToGCS(new Point3D(profileBoundary.Left, profileBoundary.Bottom, 0.0)));
-						flag2 = true;
+						linePoints.Add(plate.LCS.TransformToGCS(new Point3D(profileBoundary.Left, profileBoundary.Bottom, 0.0)));
+						secondReferenceAdded = true;
 					}
 					// Positive-side rows are measured upward from the bottom edge: Bottom 0 with
 					// offset 50 gives y = 50.
-					foreach (double item2 in fastening.Rows.ConvertToDoubles().OrderBy((double x) => x))
+					foreach (double positiveRowOffset in fastening.Rows.ConvertToDoubles().OrderBy((double x) => x))
 					{
-						if (item2 > 0.0 && !flag)
+						if (positiveRowOffset > 0.0 && !firstReferenceAdded)
 						{
-							list.Add(plate.LCS.TransformToGCS(new Point3D(profileBoundary.Left, profileBoundary.Bottom, 0.0)));
-							flag = true;
+							linePoints.Add(plate.LCS.TransformToGCS(new Point3D(profileBoundary.Left, profileBoundary.Bottom, 0.0)));
+							firstReferenceAdded = true;
 						}
-						if (item2 > profileBoundary.Top && !flag2)
+						if (positiveRowOffset > profileBoundary.Top && !secondReferenceAdded)
 						{
-							list.Add(plate.LCS.TransformToGCS(new Point3D(profileBoundary.Left, profileBoundary.Top, 0.0)));
-							flag2 = true;
+							linePoints.Add(plate.LCS.TransformToGCS(new Point3D(profileBoundary.Left, profileBoundary.Top, 0.0)));
+							secondReferenceAdded = true;
 						}
-						list.Add(plate.LCS.TransformToGCS(new Point3D(profileBoundary.Left, profileBoundary.Bottom + item2, 0.0)));
+						linePoints.Add(plate.LCS.TransformToGCS(new Point3D(profileBoundary.Left, profileBoundary.Bottom + positiveRowOffset, 0.0)));
 					}
 				}
 				else
 				{
-					bool flag3 = !addReferencePoints;
-					bool flag4 = !addReferencePoints;
-					foreach (double item3 in (fastening.ColsSymmetry != Symmetry.Symmetry ? fastening.ColsNegative : fastening.Cols).ConvertToDoubles().OrderBy((double x) => x))
+					bool firstReferenceAdded = !addReferencePoints;
+					bool secondReferenceAdded = !addReferencePoints;
+					foreach (double negativeColOffset in (fastening.ColsSymmetry != Symmetry.Symmetry ? fastening.ColsNegative : fastening.Cols).ConvertToDoubles().OrderBy((double x) => x))
 					{
-						if (-item3 > 0.0 && !flag3)
+						if (-negativeColOffset > 0.0 && !firstReferenceAdded)
 						{
-							list.Add(plate.LCS.TransformToGCS(new Point3D(profileBoundary.Left, profileBoundary.Top, 0.0)));
-							flag3 = true;
+							linePoints.Add(plate.LCS.TransformToGCS(new Point3D(profileBoundary.Left, profileBoundary.Top, 0.0)));
+							firstReferenceAdded = true;
 						}
-						if (-item3 > profileBoundary.Right && !flag4)
+						if (-negativeColOffset > profileBoundary.Right && !secondReferenceAdded)
 						{
-							list.Add(plate.LCS.TransformToGCS(new Point3D(profileBoundary.Right, profileBoundary.Top, 0.0)));
-							flag4 = true;
+							linePoints.Add(plate.LCS.TransformToGCS(new Point3D(profileBoundary.Right, profileBoundary.Top, 0.0)));
+							secondReferenceAdded = true;
 						}
 						// Negative-side columns are measured leftward from the left edge: Left 10
 						// with offset 30 gives x = -20.
-						list.Add(plate.LCS.TransformToGCS(new Point3D(profileBoundary.Left - item3, profileBoundary.Top, 0.0)));
+						linePoints.Add(plate.LCS.TransformToGCS(new Point3D(profileBoundary.Left - negativeColOffset, profileBoundary.Top, 0.0)));
 					}
-					if (!flag3)
+					if (!firstReferenceAdded)
 					{
-						list.Add(plate.LCS.TransformToGCS(new Point3D(profileBoundary.Left, profileBoundary.Top, 0.0)));
-						flag3 = true;
+						linePoints.Add(plate.LCS.TransformToGCS(new Point3D(profileBoundary.Left, profileBoundary.Top, 0.0)));
+						firstReferenceAdded = true;
 					}
-					if (!flag4)
+					if (!secondReferenceAdded)
 					{
-						list.Add(plate.LCS.TransformToGCS(new Point3D(profileBoundary.Right, profileBoundary.Top, 0.0)));
-						flag4 = true;
+						linePoints.Add(plate.LCS.TransformToGCS(new Point3D(profileBoundary.Right, profileBoundary.Top, 0.0)));
+						secondReferenceAdded = true;
 					}
-					foreach (double item4 in fastening.Cols.ConvertToDoubles().OrderBy((double x) => x))
+					foreach (double positiveColOffset in fastening.Cols.ConvertToDoubles().OrderBy((double x) => x))
 					{
-						if (item4 > 0.0 && !flag3)
+						if (positiveColOffset > 0.0 && !firstReferenceAdded)
 						{
-							list.Add(plate.LCS.TransformToGCS(new Point3D(profileBoundary.Right, profileBoundary.Top, 0.0)));
-							flag3 = true;
+							linePoints.Add(plate.LCS.TransformToGCS(new Point3D(profileBoundary.Right, profileBoundary.Top, 0.0)));
+							firstReferenceAdded = true;
 						}
-						if (item4 > profileBoundary.Left && !flag4)
+						if (positiveColOffset > profileBoundary.Left && !secondReferenceAdded)
 						{
-							list.Add(plate.LCS.TransformToGCS(new Point3D(profileBoundary.Left, profileBoundary.Top, 0.0)));
-							flag4 = true;
+							linePoints.Add(plate.LCS.TransformToGCS(new Point3D(profileBoundary.Left, profileBoundary.Top, 0.0)));
+							secondReferenceAdded = true;
 						}
 						// Positive-side columns are measured rightward from the right edge.
-						list.Add(plate.LCS.TransformToGCS(new Point3D(profileBoundary.Right + item4, profileBoundary.Top, 0.0)));
+						linePoints.Add(plate.LCS.TransformToGCS(new Point3D(profileBoundary.Right + positiveColOffset, profileBoundary.Top, 0.0)));
 					}
-					if (!flag3)
+					if (!firstReferenceAdded)
 					{
-						list.Add(plate.LCS.TransformToGCS(new Point3D(profileBoundary.Right, profileBoundary.Top, 0.0)));
+						linePoints.Add(plate.LCS.TransformToGCS(new Point3D(profileBoundary.Right, profileBoundary.Top, 0.0)));
 					}
-					if (!flag4)
+					if (!secondReferenceAdded)
 					{
-						list.Add(plate.LCS.TransformToGCS(new Point3D(profileBoundary.Left, profileBoundary.Top, 0.0)));
-						flag4 = true;
+						linePoints.Add(plate.LCS.TransformToGCS(new Point3D(profileBoundary.Left, profileBoundary.Top, 0.0)));
+						secondReferenceAdded = true;
 					}
 				}
 			}
@@ -152,81 +152,81 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
 			{
 				// Without a boundary offset, positions are measured from the plate LCS origin, and
 				// one origin point is added where the sorted offsets change sign.
-				bool flag5 = !addReferencePoints;
-				IEnumerable<double> enumerable = fastening.Rows.ConvertToDoubles().OrderBy((double x) => x);
+				bool originAdded = !addReferencePoints;
+				IEnumerable<double> rowOffsets = fastening.Rows.ConvertToDoubles().OrderBy((double x) => x);
 				// With FromCenter the same rows are also mirrored to the negative side, so each
 				// row appears at -d and +d around the origin.
 				if (plateSizeMethod.HasFlag(PlateSizeMethodTypes.FromCenter))
 				{
-					foreach (double item5 in enumerable)
+					foreach (double mirroredRowOffset in rowOffsets)
 					{
-						if (-item5 > 0.0 && !flag5)
+						if (-mirroredRowOffset > 0.0 && !originAdded)
 						{
-							list.Add(plate.LCS.TransformToGCS(new Point3D(0.0, 0.0, 0.0)));
-							flag5 = true;
+							linePoints.Add(plate.LCS.TransformToGCS(new Point3D(0.0, 0.0, 0.0)));
+							originAdded = true;
 						}
-						list.Add(plate.LCS.TransformToGCS(new Point3D(0.0, 0.0 - item5, 0.0)));
+						linePoints.Add(plate.LCS.TransformToGCS(new Point3D(0.0, 0.0 - mirroredRowOffset, 0.0)));
 					}
-					if (!flag5)
+					if (!originAdded)
 					{
-						list.Add(plate.LCS.TransformToGCS(new Point3D(0.0, 0.0, 0.0)));
-						flag5 = true;
+						linePoints.Add(plate.LCS.TransformToGCS(new Point3D(0.0, 0.0, 0.0)));
+						originAdded = true;
 					}
 				}
-				enumerable = fastening.Rows.ConvertToDoubles().OrderBy((double x) => x);
-				foreach (double item6 in enumerable)
+				rowOffsets = fastening.Rows.ConvertToDoubles().OrderBy((double x) => x);
+				foreach (double rowOffset in rowOffsets)
 				{
-					if (item6 > 0.0 && !flag5)
+					if (rowOffset > 0.0 && !originAdded)
 					{
-						list.Add(plate.LCS.TransformToGCS(new Point3D(0.0, 0.0, 0.0)));
-						flag5 = true;
+						linePoints.Add(plate.LCS.TransformToGCS(new Point3D(0.0, 0.0, 0.0)));
+						originAdded = true;
 					}
-					list.Add(plate.LCS.TransformToGCS(new Point3D(0.0, item6, 0.0)));
+					linePoints.Add(plate.LCS.TransformToGCS(new Point3D(0.0, rowOffset, 0.0)));
 				}
 				// Adds the origin at the end when every offset was zero or negative, keeping the
 				// origin in the chain.
-				if (!flag5)
+				if (!originAdded)
 				{
-					list.Add(plate.LCS.TransformToGCS(new Point3D(0.0, 0.0, 0.0)));
+					linePoints.Add(plate.LCS.TransformToGCS(new Point3D(0.0, 0.0, 0.0)));
 				}
 			}
 			else
 			{
-				bool flag6 = !addReferencePoints;
-				IEnumerable<double> enumerable2 = fastening.Cols.ConvertToDoubles().OrderBy((double x) => x);
+				bool originAdded = !addReferencePoints;
+				IEnumerable<double> colOffsets = fastening.Cols.ConvertToDoubles().OrderBy((double x) => x);
 				if (plateSizeMethod.HasFlag(PlateSizeMethodTypes.FromCenter))
 				{
-					foreach (double item7 in enumerable2)
+					foreach (double mirroredColOffset in colOffsets)
 					{
-						if (-item7 > 0.0 && !flag6)
+						if (-mirroredColOffset > 0.0 && !originAdded)
 						{
-							list.Add(plate.LCS.TransformToGCS(new Point3D(0.0, 0.0, 0.0)));
-							flag6 = true;
+							linePoints.Add(plate.LCS.TransformToGCS(new Point3D(0.0, 0.0, 0.0)));
+							originAdded = true;
 						}
-						list.Add(plate.LCS.TransformToGCS(new Point3D(0.0 - item7, 0.0, 0.0)));
+						linePoints.Add(plate.LCS.TransformToGCS(new Point3D(0.0 - mirroredColOffset, 0.0, 0.0)));
 					}
-					if (!flag6)
+					if (!originAdded)
 					{
-						list.Add(plate.LCS.TransformToGCS(new Point3D(0.0, 0.0, 0.0)));
-						flag6 = true;
+						linePoints.Add(plate.LCS.TransformToGCS(new Point3D(0.0, 0.0, 0.0)));
+						originAdded = true;
 					}
 				}
-				enumerable2 = fastening.Cols.ConvertToDoubles().OrderBy((double x) => x);
-				foreach (double item8 in enumerable2)
+				colOffsets = fastening.Cols.ConvertToDoubles().OrderBy((double x) => x);
+				foreach (double colOffset in colOffsets)
 				{
-					if (item8 > 0.0 && !flag6)
+					if (colOffset > 0.0 && !originAdded)
 					{
-						list.Add(plate.LCS.TransformToGCS(new Point3D(0.0, 0.0, 0.0)));
-						flag6 = true;
+						linePoints.Add(plate.LCS.TransformToGCS(new Point3D(0.0, 0.0, 0.0)));
+						originAdded = true;
 					}
-					list.Add(plate.LCS.TransformToGCS(new Point3D(item8, 0.0, 0.0)));
+					linePoints.Add(plate.LCS.TransformToGCS(new Point3D(colOffset, 0.0, 0.0)));
 				}
-				if (!flag6)
+				if (!originAdded)
 				{
-					list.Add(plate.LCS.TransformToGCS(new Point3D(0.0, 0.0, 0.0)));
+					linePoints.Add(plate.LCS.TransformToGCS(new Point3D(0.0, 0.0, 0.0)));
 				}
 			}
-			return list;
+			return linePoints;
 		}
 
 		/// <summary>
@@ -235,81 +235,81 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
 		/// </summary>
 		private List<IPoint3D> GetDimensionLinePointsForAnchoringAroundPoint(bool vertical, IMatrix44 LCS, IAnchoring anchoring)
 		{
-			List<IPoint3D> list = new List<IPoint3D>();
+			List<IPoint3D> linePoints = new List<IPoint3D>();
 			if (IsFasteningExploded(anchoring))
 			{
-				return list;
+				return linePoints;
 			}
-			List<double> list2 = new List<double>();
+			List<double> allPositions = new List<double>();
 			if (vertical)
 			{
-				bool flag = false;
+				bool originAdded = false;
 				if (anchoring.Rows == null)
 				{
-					return list;
+					return linePoints;
 				}
-				string[] array = AnchoringDataHelper.ParseToGroups(anchoring.Rows);
-				foreach (string pos in array)
+				string[] groups = AnchoringDataHelper.ParseToGroups(anchoring.Rows);
+				foreach (string groupText in groups)
 				{
 					// Each group string is expanded to absolute positions; the 1000.0 argument is
 					// passed through unchanged to ParseToAbsPos.
-					double[] array2 = AnchoringDataHelper.ParseToAbsPos(pos, 1000.0);
-					foreach (double item in array2)
+					double[] groupPositions = AnchoringDataHelper.ParseToAbsPos(groupText, 1000.0);
+					foreach (double absPosition in groupPositions)
 					{
-						list2.Add(item);
+						allPositions.Add(absPosition);
 					}
 				}
-				foreach (double item2 in from x in list2
+				foreach (double sortedPosition in from x in allPositions
 				orderby x
 				select x)
 				{
 					// The origin is inserted once, before the first positive position, so it falls
 					// in sorted order among the points.
-					if (item2 > 0.0 && !flag)
+					if (sortedPosition > 0.0 && !originAdded)
 					{
-						list.Add(LCS.TransformToGCS(new Point3D(0.0, 0.0, 0.0)));
-						flag = true;
+						linePoints.Add(LCS.TransformToGCS(new Point3D(0.0, 0.0, 0.0)));
+						originAdded = true;
 					}
-					list.Add(LCS.TransformToGCS(new Point3D(0.0, item2, 0.0)));
+					linePoints.Add(LCS.TransformToGCS(new Point3D(0.0, sortedPosition, 0.0)));
 				}
-				if (!flag)
+				if (!originAdded)
 				{
-					list.Add(LCS.TransformToGCS(new Point3D(0.0, 0.0, 0.0)));
+					linePoints.Add(LCS.TransformToGCS(new Point3D(0.0, 0.0, 0.0)));
 				}
 			}
 			else
 			{
-				bool flag2 = false;
+				bool originAdded = false;
 				if (anchoring.Cols == null)
 				{
-					return list;
+					return linePoints;
 				}
-				string[] array = AnchoringDataHelper.ParseToGroups(anchoring.Cols);
-				foreach (string pos2 in array)
+				string[] groups = AnchoringDataHelper.ParseToGroups(anchoring.Cols);
+				foreach (string groupText in groups)
 				{
-					double[] array3 = AnchoringDataHelper.ParseToAbsPos(pos2, 1000.0);
-					foreach (double item3 in array3)
+					double[] groupPositions = AnchoringDataHelper.ParseToAbsPos(groupText, 1000.0);
+					foreach (double absPosition in groupPositions)
 					{
-						list2.Add(item3);
+						allPositions.Add(absPosition);
 					}
 				}
-				foreach (double item4 in from x in list2
+				foreach (double sortedPosition in from x in allPositions
 				orderby x
 				select x)
 				{
-					if (item4 > 0.0 && !flag2)
+					if (sortedPosition > 0.0 && !originAdded)
 					{
-						list.Add(LCS.TransformToGCS(new Point3D(0.0, 0.0, 0.0)));
-						flag2 = true;
+						linePoints.Add(LCS.TransformToGCS(new Point3D(0.0, 0.0, 0.0)));
+						originAdded = true;
 					}
-					list.Add(LCS.TransformToGCS(new Point3D(item4, 0.0, 0.0)));
+					linePoints.Add(LCS.TransformToGCS(new Point3D(sortedPosition, 0.0, 0.0)));
 				}
-				if (!flag2)
+				if (!originAdded)
 				{
-					list.Add(LCS.TransformToGCS(new Point3D(0.0, 0.0, 0.0)));
+					linePoints.Add(LCS.TransformToGCS(new Point3D(0.0, 0.0, 0.0)));
 				}
 			}
-			return list;
+			return linePoints;
 		}
 
 		/// <summary>
@@ -353,12 +353,12 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
 			{
 				return new IPoint3D[0];
 			}
-			List<double> list = numberGroups.ConvertToDoubles();
-			if (!list.Contains(0.0))
+			List<double> offsets = numberGroups.ConvertToDoubles();
+			if (!offsets.Contains(0.0))
 			{
-				list.Add(0.0);
+				offsets.Add(0.0);
 			}
-			list.Sort();
+			offsets.Sort();
 			Func<double, IPoint3D> createPoint = delegate(double x)
 			{
 				if (vertical)
@@ -367,34 +367,34 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
 				}
 				return LCS.TransformToGCS(new Point3D(x, 0.0, 0.0));
 			};
-			return list.Select(createPoint).ToArray();
+			return offsets.Select(createPoint).ToArray();
 		}
 
 		private IList<IPoint3D> GetDimensionLinePointsFromBegin(bool vertical, IMatrix44 LCS, IFastening fastening)
 		{
 			// Uses the actual rectangular bolt positions, so the dimension chain follows the real
 			// grid instead of the row offsets.
-			List<System.Windows.Point> list = ConnectionFactory.CreateRectangularPoints(fastening).ToList();
-			if (list.Count == 0)
+			List<System.Windows.Point> boltPoints = ConnectionFactory.CreateRectangularPoints(fastening).ToList();
+			if (boltPoints.Count == 0)
 			{
 				return new IPoint3D[0];
 			}
-			List<double> list2 = new List<double>();
+			List<double> boltCoordinates = new List<double>();
 			if (vertical)
 			{
-				list2.AddRange(list.Select((System.Windows.Point p) => p.Y));
+				boltCoordinates.AddRange(boltPoints.Select((System.Windows.Point p) => p.Y));
 			}
 			else
 			{
-				list2.AddRange(list.Select((System.Windows.Point p) => p.X));
+				boltCoordinates.AddRange(boltPoints.Select((System.Windows.Point p) => p.X));
 			}
 			// Adding 0 when it is absent makes the chain start at the LCS origin, the begin point
 			// the name refers to.
-			if (!list2.Contains(0.0))
+			if (!boltCoordinates.Contains(0.0))
 			{
-				list2.Add(0.0);
+				boltCoordinates.Add(0.0);
 			}
-			list2.Sort();
+			boltCoordinates.Sort();
 			Func<double, IPoint3D> createPoint = delegate(double x)
 			{
 				if (vertical)
@@ -403,7 +403,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
 				}
 				return LCS.TransformToGCS(new Point3D(x, 0.0, 0.0));
 			};
-			return list2.Select(createPoint).ToArray();
+			return boltCoordinates.Select(createPoint).ToArray();
 		}
 
 		/// <summary>
@@ -412,21 +412,21 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
 		/// </summary>
 		private IList<IPoint3D> GetDimensionLinePointsWithoutBegin(bool vertical, IMatrix44 LCS, IFastening fastening)
 		{
-			List<System.Windows.Point> list = ConnectionFactory.CreateRectangularPoints(fastening).ToList();
-			if (list.Count == 0)
+			List<System.Windows.Point> boltPoints = ConnectionFactory.CreateRectangularPoints(fastening).ToList();
+			if (boltPoints.Count == 0)
 			{
 				return new IPoint3D[0];
 			}
-			List<double> list2 = new List<double>();
+			List<double> boltCoordinates = new List<double>();
 			if (vertical)
 			{
-				list2.AddRange(list.Select((System.Windows.Point p) => p.Y));
+				boltCoordinates.AddRange(boltPoints.Select((System.Windows.Point p) => p.Y));
 			}
 			else
 			{
-				list2.AddRange(list.Select((System.Windows.Point p) => p.X));
+				boltCoordinates.AddRange(boltPoints.Select((System.Windows.Point p) => p.X));
 			}
-			list2.Sort();
+			boltCoordinates.Sort();
 			Func<double, IPoint3D> createPoint = delegate(double x)
 			{
 				if (vertical)
@@ -435,7 +435,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
 				}
 				return LCS.TransformToGCS(new Point3D(x, 0.0, 0.0));
 			};
-			return list2.Select(createPoint).ToArray();
+			return boltCoordinates.Select(createPoint).ToArray();
 		}
 
 		/// <summary>
@@ -444,13 +444,13 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
 		/// </summary>
 		private Rect GetProfileBoundary(IPlate plate, double offsetLeft, double offsetRight, double offsetTop, double offsetBottom)
 		{
-			IPoint3D iPoint3D = plate.LCS.TransformToLCS(plate.OriginalGeometry.Outline[0].StartPoint);
-			iPoint3D.X += offsetLeft;
-			iPoint3D.Y += offsetBottom;
-			IPoint3D iPoint3D2 = plate.LCS.TransformToLCS(plate.OriginalGeometry.Outline[1].EndPoint);
-			iPoint3D2.X -= offsetRight;
-			iPoint3D2.Y -= offsetTop;
-			return new Rect(new System.Windows.Point(iPoint3D.X, iPoint3D.Y), new System.Windows.Point(iPoint3D2.X, iPoint3D2.Y));
+			IPoint3D bottomLeft = plate.LCS.TransformToLCS(plate.OriginalGeometry.Outline[0].StartPoint);
+			bottomLeft.X += offsetLeft;
+			bottomLeft.Y += offsetBottom;
+			IPoint3D topRight = plate.LCS.TransformToLCS(plate.OriginalGeometry.Outline[1].EndPoint);
+			topRight.X -= offsetRight;
+			topRight.Y -= offsetTop;
+			return new Rect(new System.Windows.Point(bottomLeft.X, bottomLeft.Y), new System.Windows.Point(topRight.X, topRight.Y));
 		}
 
 		/// <summary>
@@ -469,20 +469,20 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
 				return;
 			}
 			CI.DataModel.IDataModel visualObject = target;
-			List<IPoint3D> list = new List<IPoint3D>();
-			ISegment3D iSegment3D = supportedLine.Segments.First();
-			list.Add(iSegment3D.StartPoint);
-			list.Add(iSegment3D.EndPoint);
-			IList<IPoint3D> list2 = new List<IPoint3D>();
-			IList<IList<IPoint3D>> list3 = new List<IList<IPoint3D>>();
+			List<IPoint3D> collisionPoints = new List<IPoint3D>();
+			ISegment3D firstSegment = supportedLine.Segments.First();
+			collisionPoints.Add(firstSegment.StartPoint);
+			collisionPoints.Add(firstSegment.EndPoint);
+			IList<IPoint3D> dimPoints = new List<IPoint3D>();
+			IList<IList<IPoint3D>> dimChains = new List<IList<IPoint3D>>();
 			IPoint3D startPoint = supportedLine[0].StartPoint;
 			IPoint3D endPoint = supportedLine[0].EndPoint;
-			IPoint3D iPoint3D = supportedPlate.LCS.TransformToLCS(startPoint);
-			IPoint3D iPoint3D2 = supportedPlate.LCS.TransformToLCS(endPoint);
-			IPoint3D item = supportedPlate.LCS.TransformToGCS(iPoint3D);
-			IPoint3D item2 = supportedPlate.LCS.TransformToGCS(iPoint3D2);
-			list2.Add(item);
-			list2.Add(item2);
+			IPoint3D startInPlate = supportedPlate.LCS.TransformToLCS(startPoint);
+			IPoint3D endInPlate = supportedPlate.LCS.TransformToLCS(endPoint);
+			IPoint3D startPointGcs = supportedPlate.LCS.TransformToGCS(startInPlate);
+			IPoint3D endPointGcs = supportedPlate.LCS.TransformToGCS(endInPlate);
+			dimPoints.Add(startPointGcs);
+			dimPoints.Add(endPointGcs);
 			double supportXPosition = lsup.SupportXposition;
 			// A zero position or full member length needs only the segment end points.
 			if (!lsup.FullMemberLength && !supportXPosition.IsZero())
@@ -492,49 +492,49 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
 				if (connectedBeam.IsContinuous() && !connectedBeam.IsAddedMember())
 				{
 					BoundingBox3D boundingBox = supportedPlate.GetBoundingBox();
-					System.Windows.Media.Media3D.Point3D p = supportedPlate.LCS.TransformToGCS(boundingBox.MinimumValue).ToMediaPoint();
-					System.Windows.Media.Media3D.Point3D p2 = supportedPlate.LCS.TransformToGCS(boundingBox.MaximumValue).ToMediaPoint();
-					IPoint3D item3 = GeomOperation.GetMidPoint(ref p, ref p2).ToIndoPoint3D();
-					list2.Add(item3);
+					System.Windows.Media.Media3D.Point3D boxMin = supportedPlate.LCS.TransformToGCS(boundingBox.MinimumValue).ToMediaPoint();
+					System.Windows.Media.Media3D.Point3D boxMax = supportedPlate.LCS.TransformToGCS(boundingBox.MaximumValue).ToMediaPoint();
+					IPoint3D boxCentre = GeomOperation.GetMidPoint(ref boxMin, ref boxMax).ToIndoPoint3D();
+					dimPoints.Add(boxCentre);
 				}
 				else
 				{
-					Point3D point3D = new Point3D(startPoint);
-					System.Windows.Media.Media3D.Vector3D vector3D = GeomOperation.GetDirection(iSegment3D);
+					Point3D supportPoint = new Point3D(startPoint);
+					System.Windows.Media.Media3D.Vector3D shift = GeomOperation.GetDirection(firstSegment);
 					// Moves from the segment start against the segment direction by
 					// SupportXposition.
-					vector3D *= 0.0 - supportXPosition;
-					point3D.Move(ref vector3D);
-					list2.Add(point3D);
+					shift *= 0.0 - supportXPosition;
+					supportPoint.Move(ref shift);
+					dimPoints.Add(supportPoint);
 				}
 			}
-			list3.Add(list2);
+			dimChains.Add(dimPoints);
 			Matrix44 matrix = new Matrix44(supportedPlate.LCS);
-			System.Windows.Media.Media3D.Point3D point3D2 = iSegment3D.StartPoint.ToMediaPoint();
-			point3D2 = connectedBeam.LCS.TransformToLCS(point3D2);
-			System.Windows.Media.Media3D.Point3D p3 = iSegment3D.EndPoint.ToMediaPoint();
-			p3 = connectedBeam.LCS.TransformToLCS(p3);
-			IPoint3D item4 = GeomOperation.GetMidPoint(ref point3D2, ref p3).ToIndoPoint3D();
+			System.Windows.Media.Media3D.Point3D segmentStart = firstSegment.StartPoint.ToMediaPoint();
+			segmentStart = connectedBeam.LCS.TransformToLCS(segmentStart);
+			System.Windows.Media.Media3D.Point3D segmentEnd = firstSegment.EndPoint.ToMediaPoint();
+			segmentEnd = connectedBeam.LCS.TransformToLCS(segmentEnd);
+			IPoint3D testPoint = GeomOperation.GetMidPoint(ref segmentStart, ref segmentEnd).ToIndoPoint3D();
 			// The test point is the segment midpoint, pushed one plate thickness along the plate
 			// normal, in member coordinates.
-			Vector3D m = new Vector3D(supportedPlate.LCS.AxisZ).Normalize;
-			m = connectedBeam.LCS.TransformToLCS(m);
-			m *= supportedPlate.Thickness;
-			item4.Move(m);
-			BoundingBox3D boundingBox3D = new BoundingBox3D();
-			foreach (IPlate value in connectedBeam.Plates.Values)
+			Vector3D normalOffset = new Vector3D(supportedPlate.LCS.AxisZ).Normalize;
+			normalOffset = connectedBeam.LCS.TransformToLCS(normalOffset);
+			normalOffset *= supportedPlate.Thickness;
+			testPoint.Move(normalOffset);
+			BoundingBox3D memberPlatesBox = new BoundingBox3D();
+			foreach (IPlate memberPlate in connectedBeam.Plates.Values)
 			{
-				foreach (ISegment3D segment in value.Geometry.Outline.Segments)
+				foreach (ISegment3D segment in memberPlate.Geometry.Outline.Segments)
 				{
-					IPoint3D point = connectedBeam.LCS.TransformToLCS(segment.StartPoint);
-					boundingBox3D.Inflate(point);
-					IPoint3D point2 = connectedBeam.LCS.TransformToLCS(segment.EndPoint);
-					boundingBox3D.Inflate(point2);
+					IPoint3D outlineStart = connectedBeam.LCS.TransformToLCS(segment.StartPoint);
+					memberPlatesBox.Inflate(outlineStart);
+					IPoint3D outlineEnd = connectedBeam.LCS.TransformToLCS(segment.EndPoint);
+					memberPlatesBox.Inflate(outlineEnd);
 				}
 			}
 			// If that point lies inside the box around all member plates, the dimension plane is
 			// turned the other way about X, so the dimension lies on the outer side of the plates.
-			if ((int)boundingBox3D.IsPointInside(item4) == 1)
+			if ((int)memberPlatesBox.IsPointInside(testPoint) == 1)
 			{
 				matrix.Rotate(-(Math.PI / 2.0), matrix.AxisX);
 			}
@@ -542,10 +542,10 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
 			{
 				matrix.Rotate(System.Math.PI / 2.0, matrix.AxisX);
 			}
-			DimLineVM dimLineVM = new DimLineVM(list3);
+			DimLineVM dimLineVM = new DimLineVM(dimChains);
 			dimLineVM.LCS = matrix;
 			dimLineVM.OppositeSide = false;
-			dimLineVM.CollisionPoints = list;
+			dimLineVM.CollisionPoints = collisionPoints;
 			dimLineVM.ExtensionLineOffset = 0.04;
 			visualObject.AddDataElement(dimLineVM);
 			cache.Add(dimLineVM);
