@@ -316,7 +316,7 @@ namespace ConModeler.ConnectionPlugIn
 			}
 			invariantCulture = CultureInfo.InvariantCulture;
 			double closestDefaultSize = DefaultSizeHelper.GetClosestDefaultSize(0.05, preferredRounding);
-			string text = (DefaultSizeHelper.GetClosestDefaultSize(0.01, preferredRounding) * 1000.0).ToString("F1", invariantCulture);
+			string defaultLidOffsets = (DefaultSizeHelper.GetClosestDefaultSize(0.01, preferredRounding) * 1000.0).ToString("F1", invariantCulture);
 			def.AddGroupe(0, Resources.CmdName_TonguePlateHeader);
 			def.AddObject<SelectOpCmdProp>(1, ConModeler.Properties.Resources.Member, ConModeler.Properties.Resources.Tongue_ConnectedMemberTT, new SelectOpCmdProp());
 			def.AddEnum<AddedMemberPartCode>(42, ConModeler.Properties.Resources.Cmd_PltCut_RemainingPart, ConModeler.Properties.Resources.Cmd_PltCut_RemainingPartTT, AddedMemberPartCode.NotSpecified, LibCmdDefines.AddedMemberPartPlusMininusDefine);
@@ -362,7 +362,7 @@ namespace ConModeler.ConnectionPlugIn
 			def.AddDouble(29, ConModeler.Properties.Resources.Tongue_Overlap, ConModeler.Properties.Resources.Tongue_OverlapTT, DefaultSizeHelper.GetClosestDefaultSize(0.1, preferredRounding), TypeUnit.Length);
 			def.AddDouble(26, ConModeler.Properties.Resources.Tongue_Excentricity, ConModeler.Properties.Resources.Tongue_ExcentricityTT, 0.0, TypeUnit.Length);
 			def.AddObject<PlateMprlData>(30, ConModeler.Properties.Resources.Tongue_LidThickness, ConModeler.Properties.Resources.Tongue_LidThicknessTT, SimpleCssFactory.Plate_T("0"), true, TypeUnit.Length);
-			def.AddString(31, ConModeler.Properties.Resources.Tongue_LidOffsets, ConModeler.Properties.Resources.Tongue_LidOffsetsTT, text, TypeUnit.Length, "ConModeler ConModeler.ConnectionPlugIn.View.OffsetStringConverter1000", "NoFormat");
+			def.AddString(31, ConModeler.Properties.Resources.Tongue_LidOffsets, ConModeler.Properties.Resources.Tongue_LidOffsetsTT, defaultLidOffsets, TypeUnit.Length, "ConModeler ConModeler.ConnectionPlugIn.View.OffsetStringConverter1000", "NoFormat");
 			def.AddEnum<PlateShapeCode>(32, ConModeler.Properties.Resources.Tongue_LidShape, ConModeler.Properties.Resources.Tongue_LidShapeTT, PlateShapeCode.Tapered, LibCmdDefines.ShapeCodeRectCircleDefine);
 			def.AddEnum<ConnectionType>(33, ConModeler.Properties.Resources.ConnectionType, ConModeler.Properties.Resources.Tongue_PlateConnectionTypeTT, ConnectionType.Bolted, LibCmdDefines.DefConnectionTypeBoltWeld);
 			def.AddGroupe(41, ConModeler.Properties.Resources.WeldsGroup);
@@ -415,174 +415,174 @@ namespace ConModeler.ConnectionPlugIn
 			{
 				connectionDataContract = context.DataWs;
 			}
-			bool flag = pDSettings.PreferredRounding == PreferredRounding.Imperial;
+			bool isImperial = pDSettings.PreferredRounding == PreferredRounding.Imperial;
 			int currentOperationId = GetOperationID(libData);
-			List<IConnectedBeam> list = context.ConnectionModel.Beams.Values.Where<IConnectedBeam>((IConnectedBeam b) => LibCmdTools.CheckBeamOperationId(currentOperationId, b.OperationId)).ToList<IConnectedBeam>();
+			List<IConnectedBeam> operationBeams = context.ConnectionModel.Beams.Values.Where<IConnectedBeam>((IConnectedBeam b) => LibCmdTools.CheckBeamOperationId(currentOperationId, b.OperationId)).ToList<IConnectedBeam>();
 			SelectOpCmdProp connectedMember = libData.ReadObject<SelectOpCmdProp>(1);
-			IConnectedBeam connectedBeam = list.Find((IConnectedBeam b) => b.OperationId == connectedMember.ActualId);
-			IPlate plate = (connectedBeam == null) ? null : connectedBeam.Plates.Values.FirstOrDefault<IPlate>();
-			if (plate != null)
+			IConnectedBeam connectedBeam = operationBeams.Find((IConnectedBeam b) => b.OperationId == connectedMember.ActualId);
+			IPlate memberPlate = (connectedBeam == null) ? null : connectedBeam.Plates.Values.FirstOrDefault<IPlate>();
+			if (memberPlate != null)
 			{
-				libData.WriteMaterial((plate == null) ? null : plate.Material, 150);
+				libData.WriteMaterial((memberPlate == null) ? null : memberPlate.Material, 150);
 			}
-			IPlate plate2 = null;
+			IPlate r1Plate = null;
 			SelectOpCmdWithFilterSwitchProp r1Entity = libData.ReadObject<SelectOpCmdWithFilterSwitchProp>(43);
 			if (r1Entity.PartType == RequiredPartType.Beam)
 			{
-				IConnectedBeam connectedBeam2 = list.Find((IConnectedBeam b) => b.OperationId == r1Entity.ActualId);
-				plate2 = connectedBeam2?.Plates?.Values?.FirstOrDefault<IPlate>();
+				IConnectedBeam r1Beam = operationBeams.Find((IConnectedBeam b) => b.OperationId == r1Entity.ActualId);
+				r1Plate = r1Beam?.Plates?.Values?.FirstOrDefault<IPlate>();
 			}
 			else if (r1Entity.PartType == RequiredPartType.Plate)
 			{
-				plate2 = context.ConnectionModel.AllPlates?.Values.FirstOrDefault((IPlate b) => b.OperationId == r1Entity.ActualId);
+				r1Plate = context.ConnectionModel.AllPlates?.Values.FirstOrDefault((IPlate b) => b.OperationId == r1Entity.ActualId);
 			}
-			libData.WriteMaterial((plate2 == null) ? null : plate2.Material, 13);
-			double num = flag ? 0.0127 : 0.01;
-			double num2 = num;
-			double num3 = num;
+			libData.WriteMaterial((r1Plate == null) ? null : r1Plate.Material, 13);
+			double gussetThickness = isImperial ? 0.0127 : 0.01;
+			double tongueThickness = gussetThickness;
+			double lidThickness = gussetThickness;
 			double gp_wSize;
 			double tp_to_cap_wSize;
 			double tp_to_gp_wSize;
 			double cap_wSize;
-			gp_wSize = (tp_to_cap_wSize = (tp_to_gp_wSize = (cap_wSize = flag ? 0.00635 : 0.004)));
-			WeldDataCmdProp.WeldTypeCode weldTypeCode = WeldDataCmdProp.WeldTypeCode.DoubleFillet;
-			WeldDataCmdProp.WeldTypeCode weldTypeCode2;
-			WeldDataCmdProp.WeldTypeCode weldTypeCode3;
-			WeldDataCmdProp.WeldTypeCode weldTypeCode4;
-			weldTypeCode3 = (weldTypeCode4 = (weldTypeCode2 = WeldDataCmdProp.WeldTypeCode.Fillet));
-			IPlate plate3 = null;
-			IPlate plate4 = null;
-			IPlate plate5 = null;
+			gp_wSize = (tp_to_cap_wSize = (tp_to_gp_wSize = (cap_wSize = isImperial ? 0.00635 : 0.004)));
+			WeldDataCmdProp.WeldTypeCode gpWeldType = WeldDataCmdProp.WeldTypeCode.DoubleFillet;
+			WeldDataCmdProp.WeldTypeCode tpToGpWeldType;
+			WeldDataCmdProp.WeldTypeCode capWeldType;
+			WeldDataCmdProp.WeldTypeCode tpToCapWeldType;
+			capWeldType = (tpToCapWeldType = (tpToGpWeldType = WeldDataCmdProp.WeldTypeCode.Fillet));
+			IPlate gussetPlate = null;
+			IPlate tonguePlate = null;
+			IPlate lidPlate = null;
 			if (cleanup)
 			{
-				IPlate plate6 = context.ConnectionModel.AllPlates?.Values?.FirstOrDefault((IPlate p) => p.OperationId == currentOperationId && p.PartType == ConnectionPartType.ConnectionPlate);
-				plate3 = plate6;
-				num = ((plate3 != null && plate3.Thickness != 0.0) ? Rounding.Mround2(plate3.Thickness, pDSettings.PrecisionRoundingPltThickness, "up") : (flag ? 0.0127 : 0.012));
-				if (plate3 != null)
+				IPlate foundGussetPlate = context.ConnectionModel.AllPlates?.Values?.FirstOrDefault((IPlate p) => p.OperationId == currentOperationId && p.PartType == ConnectionPartType.ConnectionPlate);
+				gussetPlate = foundGussetPlate;
+				gussetThickness = ((gussetPlate != null && gussetPlate.Thickness != 0.0) ? Rounding.Mround2(gussetPlate.Thickness, pDSettings.PrecisionRoundingPltThickness, "up") : (isImperial ? 0.0127 : 0.012));
+				if (gussetPlate != null)
 				{
-					plate3.Thickness = num;
-					IEnumerable<IWeld> welds = ConnectedBeamTools.GetWeldsForOperationAndMember(context.ConnectionModel, currentOperationId, plate3, true).Item1;
-					(double item, double item2) tuple = InitializeOperationTools.CalculateCleanUpWeldSize(context, pDSettings, welds, null);
+					gussetPlate.Thickness = gussetThickness;
+					IEnumerable<IWeld> gpWelds = ConnectedBeamTools.GetWeldsForOperationAndMember(context.ConnectionModel, currentOperationId, gussetPlate, true).Item1;
+					(double item, double item2) tuple = InitializeOperationTools.CalculateCleanUpWeldSize(context, pDSettings, gpWelds, null);
 					gp_wSize = tuple.item;
-					if (welds != null)
+					if (gpWelds != null)
 					{
-						welds.ForEach(delegate(IWeld w)
+						gpWelds.ForEach(delegate(IWeld w)
 						{
 							w.Size = gp_wSize;
 						});
 					}
-					IWeld weld = (welds != null) ? welds.FirstOrDefault<IWeld>() : null;
-					if (weld != null && Enum.IsDefined(typeof(WeldDataCmdProp.WeldTypeCode), (object)(int)weld.WeldType))
+					IWeld gpWeld = (gpWelds != null) ? gpWelds.FirstOrDefault<IWeld>() : null;
+					if (gpWeld != null && Enum.IsDefined(typeof(WeldDataCmdProp.WeldTypeCode), (object)(int)gpWeld.WeldType))
 					{
-						weldTypeCode = (WeldDataCmdProp.WeldTypeCode)weld.WeldType;
+						gpWeldType = (WeldDataCmdProp.WeldTypeCode)gpWeld.WeldType;
 					}
 					else
 					{
 						gp_wSize = 0.0;
-						weldTypeCode = WeldDataCmdProp.WeldTypeCode.NotSpecified;
+						gpWeldType = WeldDataCmdProp.WeldTypeCode.NotSpecified;
 					}
 				}
-				IPlate plate7 = context.ConnectionModel.AllPlates?.Values?.FirstOrDefault((IPlate p) => p.OperationId == currentOperationId && p.PartType == ConnectionPartType.TonguePlateEdgePlate);
-				plate4 = plate7;
-				num2 = ((plate4 != null && plate4.Thickness != 0.0) ? Rounding.Mround2(plate4.Thickness, pDSettings.PrecisionRoundingPltThickness, "up") : (flag ? 0.0127 : 0.012));
-				if (plate4 != null)
+				IPlate foundTonguePlate = context.ConnectionModel.AllPlates?.Values?.FirstOrDefault((IPlate p) => p.OperationId == currentOperationId && p.PartType == ConnectionPartType.TonguePlateEdgePlate);
+				tonguePlate = foundTonguePlate;
+				tongueThickness = ((tonguePlate != null && tonguePlate.Thickness != 0.0) ? Rounding.Mround2(tonguePlate.Thickness, pDSettings.PrecisionRoundingPltThickness, "up") : (isImperial ? 0.0127 : 0.012));
+				if (tonguePlate != null)
 				{
-					plate4.Thickness = num2;
-					IEnumerable<IWeld> welds2 = ConnectedBeamTools.GetWeldsForOperationAndMember(context.ConnectionModel, currentOperationId, plate4, true).Item1;
-					if (welds2.Any<IWeld>())
+					tonguePlate.Thickness = tongueThickness;
+					IEnumerable<IWeld> tpWelds = ConnectedBeamTools.GetWeldsForOperationAndMember(context.ConnectionModel, currentOperationId, tonguePlate, true).Item1;
+					if (tpWelds.Any<IWeld>())
 					{
-						IEnumerable<IWeld> enumerable = (welds2 != null) ? welds2.Where((IWeld w) => w.ConnectedParts.Any((IWeldable p) => p is IPlate && ((IPlate)p).PartType == ConnectionPartType.TonguePlateLidPlate)) : null;
-						IEnumerable<IWeld> enumerable2 = (welds2 != null) ? welds2.Where((IWeld w) => w.ConnectedParts.Any((IWeldable p) => p is IPlate && ((IPlate)p).PartType == ConnectionPartType.ConnectionPlate)) : null;
-						bool flag2 = false;
-						if (!enumerable.Any<IWeld>())
+						IEnumerable<IWeld> tpToCapWelds = (tpWelds != null) ? tpWelds.Where((IWeld w) => w.ConnectedParts.Any((IWeldable p) => p is IPlate && ((IPlate)p).PartType == ConnectionPartType.TonguePlateLidPlate)) : null;
+						IEnumerable<IWeld> tpToGpWelds = (tpWelds != null) ? tpWelds.Where((IWeld w) => w.ConnectedParts.Any((IWeldable p) => p is IPlate && ((IPlate)p).PartType == ConnectionPartType.ConnectionPlate)) : null;
+						bool capWeldsMissing = false;
+						if (!tpToCapWelds.Any<IWeld>())
 						{
-							flag2 = true;
-							enumerable = welds2.Except(enumerable2);
+							capWeldsMissing = true;
+							tpToCapWelds = tpWelds.Except(tpToGpWelds);
 						}
-						(double item, double item2) tuple = InitializeOperationTools.CalculateCleanUpWeldSize(context, pDSettings, enumerable, null);
+						(double item, double item2) tuple = InitializeOperationTools.CalculateCleanUpWeldSize(context, pDSettings, tpToCapWelds, null);
 						tp_to_cap_wSize = tuple.item;
-						if (enumerable != null)
+						if (tpToCapWelds != null)
 						{
-							enumerable.ForEach(delegate(IWeld w)
+							tpToCapWelds.ForEach(delegate(IWeld w)
 							{
 								w.Size = tp_to_cap_wSize;
 							});
 						}
-						IWeld weld2 = (enumerable != null) ? enumerable.FirstOrDefault<IWeld>() : null;
-						if (weld2 != null && Enum.IsDefined(typeof(WeldDataCmdProp.WeldTypeCode), (object)(int)weld2.WeldType))
+						IWeld tpWeld = (tpToCapWelds != null) ? tpToCapWelds.FirstOrDefault<IWeld>() : null;
+						if (tpWeld != null && Enum.IsDefined(typeof(WeldDataCmdProp.WeldTypeCode), (object)(int)tpWeld.WeldType))
 						{
-							if (connectedBeam != null && connectedBeam.IsHollowSection() && flag2)
+							if (connectedBeam != null && connectedBeam.IsHollowSection() && capWeldsMissing)
 							{
-								IWeld weld3 = weld2.Clone();
-								WeldTools.SetWeldPosition(weld3, connectedBeam);
-								weldTypeCode4 = (WeldDataCmdProp.WeldTypeCode)weld3.WeldType;
+								IWeld positionedWeld = tpWeld.Clone();
+								WeldTools.SetWeldPosition(positionedWeld, connectedBeam);
+								tpToCapWeldType = (WeldDataCmdProp.WeldTypeCode)positionedWeld.WeldType;
 							}
 							else
 							{
-								weldTypeCode4 = (WeldDataCmdProp.WeldTypeCode)weld2.WeldType;
+								tpToCapWeldType = (WeldDataCmdProp.WeldTypeCode)tpWeld.WeldType;
 							}
 						}
 						else
 						{
 							tp_to_cap_wSize = 0.0;
-							weldTypeCode4 = WeldDataCmdProp.WeldTypeCode.NotSpecified;
+							tpToCapWeldType = WeldDataCmdProp.WeldTypeCode.NotSpecified;
 						}
-						tuple = InitializeOperationTools.CalculateCleanUpWeldSize(context, pDSettings, enumerable2, null);
+						tuple = InitializeOperationTools.CalculateCleanUpWeldSize(context, pDSettings, tpToGpWelds, null);
 						tp_to_gp_wSize = tuple.item;
-						if (enumerable2 != null)
+						if (tpToGpWelds != null)
 						{
-							enumerable2.ForEach(delegate(IWeld w)
+							tpToGpWelds.ForEach(delegate(IWeld w)
 							{
 								w.Size = tp_to_gp_wSize;
 							});
 						}
-						weld2 = ((enumerable2 != null) ? enumerable2.FirstOrDefault<IWeld>() : null);
-						if (weld2 != null && Enum.IsDefined(typeof(WeldDataCmdProp.WeldTypeCode), (object)(int)weld2.WeldType))
+						tpWeld = ((tpToGpWelds != null) ? tpToGpWelds.FirstOrDefault<IWeld>() : null);
+						if (tpWeld != null && Enum.IsDefined(typeof(WeldDataCmdProp.WeldTypeCode), (object)(int)tpWeld.WeldType))
 						{
-							weldTypeCode2 = (WeldDataCmdProp.WeldTypeCode)weld2.WeldType;
+							tpToGpWeldType = (WeldDataCmdProp.WeldTypeCode)tpWeld.WeldType;
 						}
 						else
 						{
 							tp_to_gp_wSize = 0.0;
-							weldTypeCode2 = WeldDataCmdProp.WeldTypeCode.NotSpecified;
+							tpToGpWeldType = WeldDataCmdProp.WeldTypeCode.NotSpecified;
 						}
 					}
 				}
-				IPlate plate8 = context.ConnectionModel.AllPlates?.Values?.FirstOrDefault((IPlate p) => p.OperationId == currentOperationId && p.PartType == ConnectionPartType.TonguePlateLidPlate);
-				plate5 = plate8;
-				num3 = (plate5 == null || plate5.Thickness == 0.0) ? (flag ? 0.0127 : 0.012) : Rounding.Mround2(plate5.Thickness, pDSettings.PrecisionRoundingPltThickness, "up");
-				if (plate5 != null)
+				IPlate foundLidPlate = context.ConnectionModel.AllPlates?.Values?.FirstOrDefault((IPlate p) => p.OperationId == currentOperationId && p.PartType == ConnectionPartType.TonguePlateLidPlate);
+				lidPlate = foundLidPlate;
+				lidThickness = (lidPlate == null || lidPlate.Thickness == 0.0) ? (isImperial ? 0.0127 : 0.012) : Rounding.Mround2(lidPlate.Thickness, pDSettings.PrecisionRoundingPltThickness, "up");
+				if (lidPlate != null)
 				{
-					plate5.Thickness = num3;
-					IEnumerable<IWeld> welds3 = ConnectedBeamTools.GetWeldsForOperationAndMember(context.ConnectionModel, currentOperationId, plate5, true).Item1;
-					(double item, double item2) tuple = InitializeOperationTools.CalculateCleanUpWeldSize(context, pDSettings, welds3, null);
+					lidPlate.Thickness = lidThickness;
+					IEnumerable<IWeld> capWelds = ConnectedBeamTools.GetWeldsForOperationAndMember(context.ConnectionModel, currentOperationId, lidPlate, true).Item1;
+					(double item, double item2) tuple = InitializeOperationTools.CalculateCleanUpWeldSize(context, pDSettings, capWelds, null);
 					cap_wSize = tuple.item;
-					if (welds3 != null)
+					if (capWelds != null)
 					{
-						welds3.ForEach(delegate(IWeld w)
+						capWelds.ForEach(delegate(IWeld w)
 						{
 							w.Size = cap_wSize;
 						});
 					}
-					IWeld weld4 = (welds3 != null) ? welds3.FirstOrDefault<IWeld>() : null;
-					if (weld4 != null && Enum.IsDefined(typeof(WeldDataCmdProp.WeldTypeCode), (object)(int)weld4.WeldType))
+					IWeld capWeld = (capWelds != null) ? capWelds.FirstOrDefault<IWeld>() : null;
+					if (capWeld != null && Enum.IsDefined(typeof(WeldDataCmdProp.WeldTypeCode), (object)(int)capWeld.WeldType))
 					{
-						weldTypeCode3 = (WeldDataCmdProp.WeldTypeCode)weld4.WeldType;
+						capWeldType = (WeldDataCmdProp.WeldTypeCode)capWeld.WeldType;
 					}
 					else
 					{
 						cap_wSize = 0.0;
-						weldTypeCode3 = WeldDataCmdProp.WeldTypeCode.NotSpecified;
+						capWeldType = WeldDataCmdProp.WeldTypeCode.NotSpecified;
 					}
 				}
 			}
-			libData.WritePlateThickness(num3, 30);
-			libData.WritePlateThickness(num, 14);
-			libData.WritePlateThickness(num2, 151);
-			libData.WriteWeld(weldTypeCode, gp_wSize, plate2, connectionDataContract, 36);
-			libData.WriteWeld(weldTypeCode4, tp_to_cap_wSize, plate, connectionDataContract, 38);
-			libData.WriteWeld(weldTypeCode3, cap_wSize, plate, connectionDataContract, 37);
-			libData.WriteWeld(weldTypeCode2, tp_to_gp_wSize, plate, plate2, connectionDataContract, -1);
+			libData.WritePlateThickness(lidThickness, 30);
+			libData.WritePlateThickness(gussetThickness, 14);
+			libData.WritePlateThickness(tongueThickness, 151);
+			libData.WriteWeld(gpWeldType, gp_wSize, r1Plate, connectionDataContract, 36);
+			libData.WriteWeld(tpToCapWeldType, tp_to_cap_wSize, memberPlate, connectionDataContract, 38);
+			libData.WriteWeld(capWeldType, cap_wSize, memberPlate, connectionDataContract, 37);
+			libData.WriteWeld(tpToGpWeldType, tp_to_gp_wSize, memberPlate, r1Plate, connectionDataContract, -1);
 		}
 
 		/// <summary>
@@ -595,59 +595,59 @@ namespace ConModeler.ConnectionPlugIn
 		/// <autogeneratedoc />
 		public override void InitializeOperation(LibItemData libData, ConnectionCmdData cmdData, IConnectionEditorContext context, IPDSettings pDSettings)
 		{
-			bool flag = pDSettings.PreferredRounding == PreferredRounding.Imperial;
-			double item = InitializeOperationTools.GetRoundings(pDSettings).Item1;
+			bool isImperial = pDSettings.PreferredRounding == PreferredRounding.Imperial;
+			double defaultWeldSize = InitializeOperationTools.GetRoundings(pDSettings).Item1;
 			int operationID = GetOperationID(libData);
 			IConnectedBeam connectedBeam = InitializeOperationTools.FirstContinuousBeam(context.ConnectionModel, operationID);
 			IConnectedBeam connectedBeam2 = InitializeOperationTools.FirstEndedBeam(context.ConnectionModel, operationID, true);
 			IConnectedBeam connectedMember = (connectedBeam2 ?? connectedBeam);
-			double num = 0.0;
-			bool flag2 = false;
+			double memberDepth = 0.0;
+			bool isTube = false;
 			if (connectedMember != null)
 			{
 				libData.WriteObject<SelectOpCmdProp>(1, new SelectOpCmdProp
 				{
 					ActualId = connectedMember.OperationId
 				});
-				num = connectedMember.CrossSection.Bounds.Height;
-				flag2 = connectedMember.IsTube();
+				memberDepth = connectedMember.CrossSection.Bounds.Height;
+				isTube = connectedMember.IsTube();
 			}
-			IConnectedBeam connectedBeam3 = connectedBeam ?? (from b in InitializeOperationTools.GetEndedBeams(context.ConnectionModel, operationID)
+			IConnectedBeam otherBeam = connectedBeam ?? (from b in InitializeOperationTools.GetEndedBeams(context.ConnectionModel, operationID)
 			where b != connectedMember
 			select b).FirstOrDefault<IConnectedBeam>() ?? connectedMember;
-			double num2 = 0.0;
-			double num3 = 90.0;
-			if (connectedBeam3 != null)
+			double otherBeamDepth = 0.0;
+			double sinAngle = 90.0;
+			if (otherBeam != null)
 			{
 				libData.WriteObject<SelectOpCmdProp>(8, new SelectOpCmdProp
 				{
-					ActualId = connectedBeam3.OperationId
+					ActualId = otherBeam.OperationId
 				});
-				num2 = connectedBeam3.CrossSection.Bounds.Height;
+				otherBeamDepth = otherBeam.CrossSection.Bounds.Height;
 				if (connectedMember != null)
 				{
-					Vector3D value = connectedMember.GetToConnectionDir().Direction;
-					value.Normalize();
-					Vector3D value2 = connectedBeam3.GetToConnectionDir().Direction;
-					value2.Normalize();
-					double num4 = Vector3D.DotProduct(value, value2);
-					num3 = Math.Sqrt(1.0 - num4 * num4);
+					Vector3D memberDirection = connectedMember.GetToConnectionDir().Direction;
+					memberDirection.Normalize();
+					Vector3D otherDirection = otherBeam.GetToConnectionDir().Direction;
+					otherDirection.Normalize();
+					double cosAngle = Vector3D.DotProduct(memberDirection, otherDirection);
+					sinAngle = Math.Sqrt(1.0 - cosAngle * cosAngle);
 				}
-				if (num3 < 0.1)
+				if (sinAngle < 0.1)
 				{
-					num3 = 0.1;
+					sinAngle = 0.1;
 				}
 			}
-			libData.WriteDouble(15, flag ? 0.254 : 0.25);
-			libData.WriteDouble(16, flag ? 0.1016 : 0.11);
-			libData.WriteDouble(23, Rounding.Mround2(((flag ? 0.12065 : 0.12) + num2 / 2.0) / num3, item, ""));
-			libData.WriteDouble(24, flag ? 0.1016 : 0.11);
-			libData.WriteDouble(25, Rounding.Mround2(num, item, ""));
-			libData.WriteEnum<PlateShapeCode>(32, flag2 ? PlateShapeCode.Circle : PlateShapeCode.Tapered);
+			libData.WriteDouble(15, isImperial ? 0.254 : 0.25);
+			libData.WriteDouble(16, isImperial ? 0.1016 : 0.11);
+			libData.WriteDouble(23, Rounding.Mround2(((isImperial ? 0.12065 : 0.12) + otherBeamDepth / 2.0) / sinAngle, defaultWeldSize, ""));
+			libData.WriteDouble(24, isImperial ? 0.1016 : 0.11);
+			libData.WriteDouble(25, Rounding.Mround2(memberDepth, defaultWeldSize, ""));
+			libData.WriteEnum<PlateShapeCode>(32, isTube ? PlateShapeCode.Circle : PlateShapeCode.Tapered);
 			libData.WriteEnum<ConnectionType>(33, pDSettings.ManufacturingPreference);
-			libData.WriteDouble(29, flag ? 0.1016 : 0.1);
-			libData.WriteString(31, ((flag ? 0.0127 : 0.01) * 1000.0).ToString("F1", CultureInfo.InvariantCulture));
-			libData.WriteObject<NumberGroups>(409, NumberGroups.Create(flag ? 0.0508 : 0.05));
+			libData.WriteDouble(29, isImperial ? 0.1016 : 0.1);
+			libData.WriteString(31, ((isImperial ? 0.0127 : 0.01) * 1000.0).ToString("F1", CultureInfo.InvariantCulture));
+			libData.WriteObject<NumberGroups>(409, NumberGroups.Create(isImperial ? 0.0508 : 0.05));
 			this.CleanUpDefaultValues(libData, context, pDSettings, false);
 		}
 
@@ -763,11 +763,11 @@ namespace ConModeler.ConnectionPlugIn
 				if (selectOpCmdProp.ActualId > 0)
 				{
 					IConnectedBeam connectedBeam = context.ConnectionModel.BeamByOperationId(selectOpCmdProp.ActualId);
-					List<IPlate> list;
-					if (connectedBeam != null && ConnectionModelTools.GetParallelPlatesToVector(context.ConnectionModel.Parts.Values.OfType<IPlate>(), connectedBeam.GetToConnectionDir().Direction, out list, 0.08715574274765818))
+					List<IPlate> parallelPlates;
+					if (connectedBeam != null && ConnectionModelTools.GetParallelPlatesToVector(context.ConnectionModel.Parts.Values.OfType<IPlate>(), connectedBeam.GetToConnectionDir().Direction, out parallelPlates, 0.08715574274765818))
 					{
 						SelectOpCmdProp selectOpCmdProp2 = data.ReadObject<SelectOpCmdProp>(3);
-						LibCmdTools.SetFilterForPlate<SelectOpCmdProp>(data, context, operationID, ret, selectOpCmdProp2, 3, list);
+						LibCmdTools.SetFilterForPlate<SelectOpCmdProp>(data, context, operationID, ret, selectOpCmdProp2, 3, parallelPlates);
 					}
 				}
 				break;
@@ -784,10 +784,10 @@ namespace ConModeler.ConnectionPlugIn
 				{
 					IConnectedBeam connectedBeam = context.ConnectionModel.BeamByOperationId(selectOpCmdProp.ActualId);
 					IConnectedBeam connectedBeam2 = context.ConnectionModel.BeamByOperationId(selectOpCmdProp3.ActualId);
-					List<IPlate> list;
-					if (connectedBeam != null && connectedBeam2 != null && ConnectionModelTools.GetParallelPlatesToVector(connectedBeam2.Plates.Values, connectedBeam.GetToConnectionDir().Direction, out list, 1E-06))
+					List<IPlate> parallelPlates;
+					if (connectedBeam != null && connectedBeam2 != null && ConnectionModelTools.GetParallelPlatesToVector(connectedBeam2.Plates.Values, connectedBeam.GetToConnectionDir().Direction, out parallelPlates, 1E-06))
 					{
-						LibCommandItem<TonguePlateData>.SetPlateOfBeamFiltering(data, ret, 5, list, 1, false, 0);
+						LibCommandItem<TonguePlateData>.SetPlateOfBeamFiltering(data, ret, 5, parallelPlates, 1, false, 0);
 					}
 				}
 				break;
@@ -804,10 +804,10 @@ namespace ConModeler.ConnectionPlugIn
 			else if (data.ReadEnum<ConnectionType>(33) == ConnectionType.Welded)
 			{
 				TonguePlateLibCmd2.boltsData3.HideAll(ret.UnVisibility);
-				string text = TonguePlateLibCmd2.weldData.MyValidate(initialize, data, context, ret, ref updating);
-				if (!string.IsNullOrEmpty(text))
+				string weldMessage = TonguePlateLibCmd2.weldData.MyValidate(initialize, data, context, ret, ref updating);
+				if (!string.IsNullOrEmpty(weldMessage))
 				{
-					ret.Message = text;
+					ret.Message = weldMessage;
 					return false;
 				}
 			}
@@ -817,24 +817,24 @@ namespace ConModeler.ConnectionPlugIn
 				TonguePlateLibCmd2.boltsData3.MyValidate(initialize, data, context, ret, PlateSizeMethodTypes.PltPrefer, ref updating, true);
 			}
 			updating = false;
-			string text2 = TonguePlateLibCmd2.basicPlateData.MyValidate(initialize, data, context, ret, ref updating);
-			if (!string.IsNullOrEmpty(text2))
+			string message = TonguePlateLibCmd2.basicPlateData.MyValidate(initialize, data, context, ret, ref updating);
+			if (!string.IsNullOrEmpty(message))
 			{
-				ret.Message = text2;
+				ret.Message = message;
 				return false;
 			}
-			text2 = PlateDataSubLib.ValidatePlateThickness(data.ReadObject<PlateMprlData>(14).Thickness, TonguePlateLibCmd2.myUnitsProvider);
-			if (!string.IsNullOrEmpty(text2))
+			message = PlateDataSubLib.ValidatePlateThickness(data.ReadObject<PlateMprlData>(14).Thickness, TonguePlateLibCmd2.myUnitsProvider);
+			if (!string.IsNullOrEmpty(message))
 			{
-				ret.Message = text2;
+				ret.Message = message;
 				return false;
 			}
 			if (tongueType == TongueType.Weld)
 			{
-				string value = data.ReadString(31);
+				string offsetsText = data.ReadString(31);
 				try
 				{
-					DataHelper.ParseToOffset(value, 1.0, null);
+					DataHelper.ParseToOffset(offsetsText, 1.0, null);
 				}
 				catch
 				{
@@ -857,10 +857,10 @@ namespace ConModeler.ConnectionPlugIn
 			}
 			if (tongueType == TongueType.Weld || tongueType == TongueType.NoStiffener)
 			{
-				text2 = PlateDataSubLib.ValidatePlateThickness(data.ReadObject<PlateMprlData>(30).Thickness, TonguePlateLibCmd2.myUnitsProvider);
-				if (!string.IsNullOrEmpty(text2))
+				message = PlateDataSubLib.ValidatePlateThickness(data.ReadObject<PlateMprlData>(30).Thickness, TonguePlateLibCmd2.myUnitsProvider);
+				if (!string.IsNullOrEmpty(message))
 				{
-					ret.Message = text2;
+					ret.Message = message;
 					return false;
 				}
 			}
@@ -900,17 +900,17 @@ namespace ConModeler.ConnectionPlugIn
 			{
 				LibCmdTools.WriteBeamOrPlateOperationId(libData, context, cmdData.BottomObjectPath, 8, 9, 7);
 				LibCmdTools.WriteBeamOrPlateOperationId(libData, context, cmdData.SideObjectPath, 11, 12, 10);
-				SelectOpCmdWithFilterSwitchProp value = new SelectOpCmdWithFilterSwitchProp();
-				LibCmdTools.WriteBeamOrPlateSelection(libData, context, cmdData.BottomObjectPath, 43, value);
-				SelectOpCmdWithFilterSwitchProp value2 = new SelectOpCmdWithFilterSwitchProp();
-				LibCmdTools.WriteBeamOrPlateSelection(libData, context, cmdData.SideObjectPath, 44, value2);
-				int num = 0;
+				SelectOpCmdWithFilterSwitchProp bottomSelection = new SelectOpCmdWithFilterSwitchProp();
+				LibCmdTools.WriteBeamOrPlateSelection(libData, context, cmdData.BottomObjectPath, 43, bottomSelection);
+				SelectOpCmdWithFilterSwitchProp sideSelection = new SelectOpCmdWithFilterSwitchProp();
+				LibCmdTools.WriteBeamOrPlateSelection(libData, context, cmdData.SideObjectPath, 44, sideSelection);
+				int materialId = 0;
 				if (!string.IsNullOrEmpty(cmdData.PlateMaterialName) && cmdData.PlateMaterialName.Substring(0, 1).Equals("#"))
 				{
-					num = int.Parse(cmdData.PlateMaterialName.Substring(1, cmdData.PlateMaterialName.Length - 1));
+					materialId = int.Parse(cmdData.PlateMaterialName.Substring(1, cmdData.PlateMaterialName.Length - 1));
 				}
 				MatOpCmdProp matOpCmdProp = libData.ReadObject<MatOpCmdProp>(13);
-				matOpCmdProp.MatId = num;
+				matOpCmdProp.MatId = materialId;
 				libData.WriteObject<MatOpCmdProp>(13, matOpCmdProp);
 				libData.WriteObject<PlateMprlData>(14, SimpleCssFactory.Plate_T((cmdData.PlateThickness * 1000.0).ToString("F2")));
 				libData.WriteDouble(15, cmdData.PlateWidth);
@@ -923,27 +923,27 @@ namespace ConModeler.ConnectionPlugIn
 				if (cmdData.PlateWeld != null)
 				{
 					MaterialMprlData material = ParseMaterial(cmdData.PlateWeld.WeldMaterialName, context.DataWs);
-					WeldDataCmdProp value3 = new WeldDataCmdProp
+					WeldDataCmdProp plateWeldData = new WeldDataCmdProp
 					{
 						WeldType = cmdData.PlateWeld.WeldType,
 						Size = cmdData.PlateWeld.Size,
 						Material = material
 					};
-					libData.WriteObject<WeldDataCmdProp>(36, value3);
+					libData.WriteObject<WeldDataCmdProp>(36, plateWeldData);
 				}
 				break;
 			}
 			case ConnectedToType.OnPlate:
 			{
-				int num2 = ConnectionTemplatesTools.ParseBeamOperationId(cmdData.ConnectedMemberPath);
-				if (num2 > 0)
+				int memberId = ConnectionTemplatesTools.ParseBeamOperationId(cmdData.ConnectedMemberPath);
+				if (memberId > 0)
 				{
-					IConnectedBeam connectedBeam = context.ConnectionModel.BeamByOperationId(num2);
+					IConnectedBeam connectedBeam = context.ConnectionModel.BeamByOperationId(memberId);
 					List<IPlate> beamPlates;
 					if (connectedBeam != null && ConnectionModelTools.GetParallelPlatesToVector(context.ConnectionModel.Parts.Values.OfType<IPlate>(), connectedBeam.GetToConnectionDir().Direction, out beamPlates, 0.08715574274765818))
 					{
-						ConnectionTemplatesTools.ParsePartOperationId(cmdData.ConnectedToPlatePath, out uint num3, out uint num4);
-						IConnectionPart connectionPart = context.ConnectionModel.PartByOperationId((int)num3);
+						ConnectionTemplatesTools.ParsePartOperationId(cmdData.ConnectedToPlatePath, out uint beamId, out uint platePartId);
+						IConnectionPart connectionPart = context.ConnectionModel.PartByOperationId((int)beamId);
 						if (beamPlates.Contains<IConnectionPart>(connectionPart))
 						{
 							libData.WriteObject<SelectOpCmdProp>(3, new SelectOpCmdProp
@@ -957,26 +957,26 @@ namespace ConModeler.ConnectionPlugIn
 			}
 			case ConnectedToType.PlateInKerf:
 			{
-				int num5 = ConnectionTemplatesTools.ParseBeamOperationId(cmdData.ConnectedMemberPath);
-				if (num5 > 0)
+				int memberToAttachedId = ConnectionTemplatesTools.ParseBeamOperationId(cmdData.ConnectedMemberPath);
+				if (memberToAttachedId > 0)
 				{
-					ConnectionTemplatesTools.ParsePlateOfBeam(cmdData.ConnectedToPlatePath, out int num6, out int num7);
+					ConnectionTemplatesTools.ParsePlateOfBeam(cmdData.ConnectedToPlatePath, out int memberId, out int platePartId);
 					libData.WriteObject<SelectOpCmdProp>(4, new SelectOpCmdProp
 					{
-						ActualId = num6
+						ActualId = memberId
 					});
-					IConnectedBeam connectedBeam = context.ConnectionModel.BeamByOperationId(num5);
-					IConnectedBeam connectedBeam2 = context.ConnectionModel.BeamByOperationId(num6);
-					List<IPlate> list;
-					if (connectedBeam != null && connectedBeam2 != null && ConnectionModelTools.GetParallelPlatesToVector(connectedBeam2.Plates.Values, connectedBeam.GetToConnectionDir().Direction, out list, 1E-06))
+					IConnectedBeam connectedBeam = context.ConnectionModel.BeamByOperationId(memberToAttachedId);
+					IConnectedBeam connectedBeam2 = context.ConnectionModel.BeamByOperationId(memberId);
+					List<IPlate> parallelPlates;
+					if (connectedBeam != null && connectedBeam2 != null && ConnectionModelTools.GetParallelPlatesToVector(connectedBeam2.Plates.Values, connectedBeam.GetToConnectionDir().Direction, out parallelPlates, 1E-06))
 					{
-						connectedBeam2.Plates.TryGetValue(num7, out IPlate plate);
-						int num8 = list.IndexOf(plate);
-						if (num8 >= 0)
+						connectedBeam2.Plates.TryGetValue(platePartId, out IPlate plate);
+						int index = parallelPlates.IndexOf(plate);
+						if (index >= 0)
 						{
 							libData.WriteObject<SelectOpCmdProp>(5, new SelectOpCmdProp
 							{
-								ActualId = num8 + 1
+								ActualId = index + 1
 							});
 						}
 					}
@@ -1001,21 +1001,21 @@ namespace ConModeler.ConnectionPlugIn
 			TonguePlateLibCmd2.weldData.FromCM(libData, cmdData.Weld, context);
 			libData.WriteDouble(34, cmdData.InsideWeldLength);
 			MaterialMprlData material2 = ParseMaterial(cmdData.LidWeld.WeldMaterialName, context.DataWs);
-			WeldDataCmdProp value4 = new WeldDataCmdProp
+			WeldDataCmdProp lidWeldData = new WeldDataCmdProp
 			{
 				WeldType = cmdData.LidWeld.WeldType,
 				Size = cmdData.LidWeld.Size,
 				Material = material2
 			};
-			libData.WriteObject<WeldDataCmdProp>(37, value4);
+			libData.WriteObject<WeldDataCmdProp>(37, lidWeldData);
 			MaterialMprlData material3 = ParseMaterial(cmdData.TonguePlateWeld.WeldMaterialName, context.DataWs);
-			WeldDataCmdProp value5 = new WeldDataCmdProp
+			WeldDataCmdProp tonguePlateWeldData = new WeldDataCmdProp
 			{
 				WeldType = cmdData.TonguePlateWeld.WeldType,
 				Size = cmdData.TonguePlateWeld.Size,
 				Material = material3
 			};
-			libData.WriteObject<WeldDataCmdProp>(38, value5);
+			libData.WriteObject<WeldDataCmdProp>(38, tonguePlateWeldData);
 			TonguePlateLibCmd2.boltsData3.FromCM(libData, cmdData.Fastening, context);
 			PlateEditorData plateEditorData = null;
 			if (cmdData.ShapeData != null)
@@ -1082,8 +1082,8 @@ namespace ConModeler.ConnectionPlugIn
 				if (selectOpCmdProp.ActualId > 0)
 				{
 					IConnectedBeam connectedBeam = context.ConnectionModel.BeamByOperationId(selectOpCmdProp.ActualId);
-					List<IPlate> list;
-					if (connectedBeam != null && ConnectionModelTools.GetParallelPlatesToVector(context.ConnectionModel.Parts.Values.OfType<IPlate>(), connectedBeam.GetToConnectionDir().Direction, out list, 0.08715574274765818))
+					List<IPlate> parallelPlates;
+					if (connectedBeam != null && ConnectionModelTools.GetParallelPlatesToVector(context.ConnectionModel.Parts.Values.OfType<IPlate>(), connectedBeam.GetToConnectionDir().Direction, out parallelPlates, 0.08715574274765818))
 					{
 						int actualId = libData.ReadObject<SelectOpCmdProp>(3).ActualId;
 						cmdData.ConnectedToPlatePath = LibCmdTools.GetPlatePath(actualId, context);
@@ -1097,13 +1097,13 @@ namespace ConModeler.ConnectionPlugIn
 				{
 					IConnectedBeam connectedBeam = context.ConnectionModel.BeamByOperationId(selectOpCmdProp.ActualId);
 					IConnectedBeam connectedBeam2 = context.ConnectionModel.BeamByOperationId(selectOpCmdProp2.ActualId);
-					List<IPlate> list;
-					if (connectedBeam != null && connectedBeam2 != null && ConnectionModelTools.GetParallelPlatesToVector(connectedBeam2.Plates.Values, connectedBeam.GetToConnectionDir().Direction, out list, 1E-06))
+					List<IPlate> parallelPlates;
+					if (connectedBeam != null && connectedBeam2 != null && ConnectionModelTools.GetParallelPlatesToVector(connectedBeam2.Plates.Values, connectedBeam.GetToConnectionDir().Direction, out parallelPlates, 1E-06))
 					{
-						int num = libData.ReadObject<SelectOpCmdProp>(5).ActualId - 1;
-						if (num >= 0 && num < list.Count)
+						int index = libData.ReadObject<SelectOpCmdProp>(5).ActualId - 1;
+						if (index >= 0 && index < parallelPlates.Count)
 						{
-							IPlate plate = list[num];
+							IPlate plate = parallelPlates[index];
 							cmdData.ConnectedToPlatePath = LibCmdTools.GetPlateOfBeamPath(selectOpCmdProp2.ActualId, plate.Id, context);
 						}
 					}
@@ -1142,11 +1142,11 @@ namespace ConModeler.ConnectionPlugIn
 			TonguePlateLibCmd2.boltsData3.ToCM(cmdData.Fastening, libData, context);
 			if (cmdData.ConnectedTo == ConnectedToType.OnSurface || cmdData.ConnectedTo == ConnectedToType.InKerf)
 			{
-				PlateEditorData item = libData.ReadObject<PlateEditorData>(39);
-				cmdData.ShapeData.Add(item);
+				PlateEditorData gussetPlateParams = libData.ReadObject<PlateEditorData>(39);
+				cmdData.ShapeData.Add(gussetPlateParams);
 			}
-			PlateEditorData item2 = libData.ReadObject<PlateEditorData>(40);
-			cmdData.ShapeData.Add(item2);
+			PlateEditorData tonguePlateParams = libData.ReadObject<PlateEditorData>(40);
+			cmdData.ShapeData.Add(tonguePlateParams);
 		}
 
 		/// <summary>
@@ -1156,50 +1156,50 @@ namespace ConModeler.ConnectionPlugIn
 		/// <autogeneratedoc />
 		public override List<LibCommand.PropertyMapItem> GetPropertyMap()
 		{
-			List<LibCommand.PropertyMapItem> list = base.GetPropertyMap();
-			list.Add(new LibCommand.PropertyMapItem
+			List<LibCommand.PropertyMapItem> propertyMap = base.GetPropertyMap();
+			propertyMap.Add(new LibCommand.PropertyMapItem
 			{
 				PropertyID = 36,
 				PartType = ConnectionPartType.ConnectionPlate,
 				PropertyType = typeof(WeldDataCmdProp)
 			});
-			list.Add(new LibCommand.PropertyMapItem
+			propertyMap.Add(new LibCommand.PropertyMapItem
 			{
 				PropertyID = 37,
 				PartType = ConnectionPartType.Weld,
 				PropertyType = typeof(WeldDataCmdProp)
 			});
-			list.Add(new LibCommand.PropertyMapItem
+			propertyMap.Add(new LibCommand.PropertyMapItem
 			{
 				PropertyID = 38,
 				PartType = ConnectionPartType.TonguePlateEdgePlate,
 				PropertyType = typeof(WeldDataCmdProp)
 			});
-			list.Add(new LibCommand.PropertyMapItem
+			propertyMap.Add(new LibCommand.PropertyMapItem
 			{
 				PropertyID = 105,
 				PartType = ConnectionPartType.TonguePlateEdgePlate,
 				PropertyType = typeof(WeldDataCmdProp)
 			});
-			list.Add(new LibCommand.PropertyMapItem
+			propertyMap.Add(new LibCommand.PropertyMapItem
 			{
 				PropertyID = 151,
 				PartType = ConnectionPartType.TonguePlateEdgePlate,
 				PropertyType = typeof(PlateMprlData)
 			});
-			list.Add(new LibCommand.PropertyMapItem
+			propertyMap.Add(new LibCommand.PropertyMapItem
 			{
 				PropertyID = 14,
 				PartType = ConnectionPartType.ConnectionPlate,
 				PropertyType = typeof(PlateMprlData)
 			});
-			list.Add(new LibCommand.PropertyMapItem
+			propertyMap.Add(new LibCommand.PropertyMapItem
 			{
 				PropertyID = 30,
 				PartType = ConnectionPartType.TonguePlateLidPlate,
 				PropertyType = typeof(PlateMprlData)
 			});
-			return list;
+			return propertyMap;
 		}
 	}
 }
