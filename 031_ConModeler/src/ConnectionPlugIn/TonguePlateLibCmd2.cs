@@ -455,8 +455,7 @@ namespace ConModeler.ConnectionPlugIn
 			IPlate lidPlate = null;
 			if (cleanup)
 			{
-				IPlate foundGussetPlate = context.ConnectionModel.AllPlates?.Values?.FirstOrDefault((IPlate p) => p.OperationId == currentOperationId && p.PartType == ConnectionPartType.ConnectionPlate);
-				gussetPlate = foundGussetPlate;
+				gussetPlate = context.ConnectionModel.AllPlates?.Values?.FirstOrDefault((IPlate p) => p.OperationId == currentOperationId && p.PartType == ConnectionPartType.ConnectionPlate);
 				gussetThickness = ((gussetPlate != null && gussetPlate.Thickness != 0.0) ? Rounding.Mround2(gussetPlate.Thickness, pDSettings.PrecisionRoundingPltThickness, "up") : (isImperial ? 0.0127 : 0.012));
 				if (gussetPlate != null)
 				{
@@ -482,8 +481,7 @@ namespace ConModeler.ConnectionPlugIn
 						gpWeldType = WeldDataCmdProp.WeldTypeCode.NotSpecified;
 					}
 				}
-				IPlate foundTonguePlate = context.ConnectionModel.AllPlates?.Values?.FirstOrDefault((IPlate p) => p.OperationId == currentOperationId && p.PartType == ConnectionPartType.TonguePlateEdgePlate);
-				tonguePlate = foundTonguePlate;
+				tonguePlate = context.ConnectionModel.AllPlates?.Values?.FirstOrDefault((IPlate p) => p.OperationId == currentOperationId && p.PartType == ConnectionPartType.TonguePlateEdgePlate);
 				tongueThickness = ((tonguePlate != null && tonguePlate.Thickness != 0.0) ? Rounding.Mround2(tonguePlate.Thickness, pDSettings.PrecisionRoundingPltThickness, "up") : (isImperial ? 0.0127 : 0.012));
 				if (tonguePlate != null)
 				{
@@ -548,8 +546,7 @@ namespace ConModeler.ConnectionPlugIn
 						}
 					}
 				}
-				IPlate foundLidPlate = context.ConnectionModel.AllPlates?.Values?.FirstOrDefault((IPlate p) => p.OperationId == currentOperationId && p.PartType == ConnectionPartType.TonguePlateLidPlate);
-				lidPlate = foundLidPlate;
+				lidPlate = context.ConnectionModel.AllPlates?.Values?.FirstOrDefault((IPlate p) => p.OperationId == currentOperationId && p.PartType == ConnectionPartType.TonguePlateLidPlate);
 				lidThickness = (lidPlate == null || lidPlate.Thickness == 0.0) ? (isImperial ? 0.0127 : 0.012) : Rounding.Mround2(lidPlate.Thickness, pDSettings.PrecisionRoundingPltThickness, "up");
 				if (lidPlate != null)
 				{
