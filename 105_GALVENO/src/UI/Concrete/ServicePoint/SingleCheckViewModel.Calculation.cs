@@ -36,8 +36,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			else
 				presentState = ConcServicePresentStateEnum.None;
 			ConcServicePresentStateEnum concServicePresentStateEnum = presentState;
-			bool flag = concServicePresentStateEnum == ConcServicePresentStateEnum.CheckAll;
-			if (flag)
+			if (concServicePresentStateEnum == ConcServicePresentStateEnum.CheckAll)
 			{
 				this.CheckAllSections();
 			}
@@ -52,8 +51,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 					// A section without a cross-section can only be checked when it is a 2D
 					// reinforced section. Otherwise the strain scene is replaced with an empty
 					// one, the property panel is refreshed and the check is skipped.
-					bool flag3 = reinfSection.CrossSection == null && !(reinfSection is IReinforcedSection2D);
-					if (flag3)
+					if (reinfSection.CrossSection == null && !(reinfSection is IReinforcedSection2D))
 					{
 						SceneControl2D sceneControl2D = this.RegionManager.Regions["MainRegion"].GetView("concrResultView") as SceneControl2D;
 						this.SceneStrain = new Scene2D();
@@ -68,8 +66,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 					ISingleCheckSection section = null;
 					// When every extreme is presented, the selected extreme goes into the
 					// selection as well. Otherwise it stays null and only the section is passed.
-					bool flag4 = this.Project.ResultPresentationSetting.TypePresentExtremes == TypePresentResult.All;
-					if (flag4)
+					if (this.Project.ResultPresentationSetting.TypePresentExtremes == TypePresentResult.All)
 					{
 						section = this.SelectedSingleCheckSection;
 					}
@@ -102,8 +99,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			}
 			else
 			{
-				bool flag = this.canRebuildProject;
-				if (flag)
+				if (this.canRebuildProject)
 				{
 					result = false;
 				}
@@ -111,19 +107,16 @@ namespace GALVENO.UI.Concrete.ServicePoint
 				{
 					// The nullable enum is compared by its name. A null argument gives an empty
 					// string, so the extra rules below apply only to the AllResults state.
-					bool flag2 = arg.ToString().Equals("AllResults");
-					if (flag2)
+					if (arg.ToString().Equals("AllResults"))
 					{
-						bool flag3 = this.SelectedSingleCheckSection == null || this.SelectedSingleCheckSection.ReinfSection == null;
-						if (flag3)
+						if (this.SelectedSingleCheckSection == null || this.SelectedSingleCheckSection.ReinfSection == null)
 						{
 							result = false;
 							return result;
 						}
 						// AllResults needs a selected extreme whose reinforced section either is
 						// 2D or has a cross-section. This mirrors the early return in Calculation.
-						bool flag4 = !(this.SelectedSingleCheckSection.ReinfSection is IReinforcedSection2D) && this.SelectedSingleCheckSection.ReinfSection.CrossSection == null;
-						if (flag4)
+						if (!(this.SelectedSingleCheckSection.ReinfSection is IReinforcedSection2D) && this.SelectedSingleCheckSection.ReinfSection.CrossSection == null)
 						{
 							result = false;
 							return result;
@@ -273,8 +266,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 				if (!flag2)
 				{
 					StagedSectionExtreme stagedExtreme = (StagedSectionExtreme)this.SelectedSingleCheckSection;
-					bool flag3 = stagedSection.ActionStages.InitialDetermination == InitialDetermination.FinalValues;
-					if (flag3)
+					if (stagedSection.ActionStages.InitialDetermination == InitialDetermination.FinalValues)
 					{
 						InternalForce value = new InternalForce();
 						foreach (InputLoad inputLoad in stagedSection.ActionStages.PermanentLoad)
@@ -283,8 +275,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 							// extreme's time is accumulated, with a tolerance of 1E-10. For
 							// example, N = -100 at t = 0 and N = -50 at t = 28, with the extreme
 							// at t = 28, gives N = -150.
-							bool flag4 = Extension.IsLesserOrEqual(inputLoad.Time, stagedExtreme.Time, 1E-10);
-							if (flag4)
+							if (Extension.IsLesserOrEqual(inputLoad.Time, stagedExtreme.Time, 1E-10))
 							{
 								value.AddAssign(inputLoad.LoadImpulse as InternalForce);
 							}
@@ -296,8 +287,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 						stagedExtreme.NotifyPropertyChanged(null);
 						stagedSection.NotifyPropertyChanged(null);
 					}
-					bool flag5 = stagedSection.ActionStages.InitialDetermination == InitialDetermination.Increments;
-					if (flag5)
+					if (stagedSection.ActionStages.InitialDetermination == InitialDetermination.Increments)
 					{
 						InternalForce internalForce = new InternalForce();
 						foreach (InputLoadInComponent inputLoadInComponent in stagedSection.ActionStages.ConcreteForces)
@@ -305,16 +295,14 @@ namespace GALVENO.UI.Concrete.ServicePoint
 							// For increments, only concrete forces at exactly the extreme's time
 							// count, not the earlier stages. Load impulses that are not
 							// InternalForce are skipped.
-							bool flag6 = inputLoadInComponent.LoadImpulse is InternalForce && Extension.IsEqual(inputLoadInComponent.Time, stagedExtreme.Time, 1E-10);
-							if (flag6)
+							if (inputLoadInComponent.LoadImpulse is InternalForce && Extension.IsEqual(inputLoadInComponent.Time, stagedExtreme.Time, 1E-10))
 							{
 								internalForce.AddAssign(inputLoadInComponent.LoadImpulse as InternalForce);
 							}
 						}
 						foreach (InputLoad inputLoad2 in stagedSection.ActionStages.PrestressLoad)
 						{
-							bool flag7 = Extension.IsEqual(inputLoad2.Time, stagedExtreme.Time, 1E-10);
-							if (flag7)
+							if (Extension.IsEqual(inputLoad2.Time, stagedExtreme.Time, 1E-10))
 							{
 								// Prestress loads at the same time are subtracted from the
 								// concrete component forces.
@@ -346,8 +334,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			// Every load-type and combination pair written below must already exist in
 			// LoadingInSection.Loads. If one is missing, FirstOrDefault returns null and the
 			// assignment throws.
-			bool flag = obj.ToString() == "LoadInternalForces";
-			if (flag)
+			if (obj.ToString() == "LoadInternalForces")
 			{
 				(from l in stagedExtreme.LoadingInSection.Loads
 					where l.LoadType == LoadType.UltimateBearingCapacity && l.CombiType == CombinationType.Common
@@ -374,8 +361,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 					where l.LoadType == LoadType.UltimateBearingCapacity && l.CombiType == CombinationType.Seismic
 					select l).FirstOrDefault<InputLoad>().LoadImpulse = frequentInternalForcesForSection;
 			}
-			bool flag2 = obj.ToString() == "LoadULSInternalForces";
-			if (flag2)
+			if (obj.ToString() == "LoadULSInternalForces")
 			{
 				(from l in stagedExtreme.LoadingInSection.Loads
 					where l.LoadType == LoadType.UltimateBearingCapacity && l.CombiType == CombinationType.Common
@@ -393,8 +379,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 					where l.LoadType == LoadType.UltimateBearingCapacity && l.CombiType == CombinationType.Seismic
 					select l).FirstOrDefault<InputLoad>().LoadImpulse = frequentInternalForcesForSection;
 			}
-			bool flag3 = obj.ToString() == "LoadSLSInternalForces";
-			if (flag3)
+			if (obj.ToString() == "LoadSLSInternalForces")
 			{
 				(from l in stagedExtreme.LoadingInSection.Loads
 					where l.LoadType == LoadType.UltimateBearingCapacity && l.CombiType == CombinationType.Characteristic
@@ -420,8 +405,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			ActualResultCombi currentCombi = (this.Project == null) ? ActualResultCombi.MostLoaded : this.Project.ResultPresentationSetting.ActualResultCombi;
 			ActualResultCombi actualResultCombi = currentCombi;
 			IResultInSectionProvider resultsInCurrectSection = this.GetResultsInCurrectSection();
-			bool flag = resultsInCurrectSection != null;
-			if (flag)
+			if (resultsInCurrectSection != null)
 			{
 				string text = obj.ToString();
 				if (text != null)
@@ -457,8 +441,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 							// When all capacity results are presented, the diagram covers the
 							// whole section. Otherwise it covers only the selected extreme and the
 							// active combination.
-							bool flag2 = this.PresentSectionCheckCapacitty() == TypePresentResult.AllResults;
-							if (flag2)
+							if (this.PresentSectionCheckCapacitty() == TypePresentResult.AllResults)
 							{
 								resultCheckBase = this.viewModelOperations.GetULSSectionsCapacityResults(this.SelectedCheckSection);
 							}
@@ -588,12 +571,10 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			{
 				resultCheckBase = this.GetResultCheckBaseToPresentPreview(obj);
 			}
-			bool flag2 = resultCheckBase == null;
-			if (flag2)
+			if (resultCheckBase == null)
 			{
 				IResultInSectionProvider resultsInSection = this.Project.ProjectResults.GetResultsInSection(this.SelectedCheckSection, false);
-				bool flag3 = resultsInSection != null;
-				if (flag3)
+				if (resultsInSection != null)
 				{
 					string text = obj.ToString();
 					if (text != null)
@@ -629,15 +610,12 @@ namespace GALVENO.UI.Concrete.ServicePoint
 							// treated as ResActionStagesInSection, and when its losses part is
 							// missing, a failed validation ends the preview with nothing
 							// presented.
-							bool flag4 = this.SelectedSingleCheckSection is StagedSectionExtreme;
-							if (flag4)
+							if (this.SelectedSingleCheckSection is StagedSectionExtreme)
 							{
 								resultCheckBase = this.viewModelOperations.GetLongTermLossesResult(this.SelectedSingleCheckSection, resultsInSection);
-								bool flag5 = resultCheckBase != null && (resultCheckBase as ResActionStagesInSection).ResLongthermLosses == null;
-								if (flag5)
+								if (resultCheckBase != null && (resultCheckBase as ResActionStagesInSection).ResLongthermLosses == null)
 								{
-									bool flag6 = !this.ValidateLongTermLossesResult();
-									if (flag6)
+									if (!this.ValidateLongTermLossesResult())
 									{
 										return;
 									}
@@ -660,8 +638,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 							{
 								if (text2 == "LongTermLosses")
 								{
-									bool flag7 = !this.ValidateLongTermLossesResult();
-									if (flag7)
+									if (!this.ValidateLongTermLossesResult())
 									{
 										return;
 									}
