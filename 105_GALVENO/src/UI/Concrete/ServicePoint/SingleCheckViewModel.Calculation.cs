@@ -44,8 +44,8 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			{
 				// With no selected section there is nothing to check, and the command does
 				// nothing.
-				bool flag2 = this.SelectedCheckSection == null;
-				if (!flag2)
+				bool noSectionSelected = this.SelectedCheckSection == null;
+				if (!noSectionSelected)
 				{
 					IReinforcedSection reinfSection = this.SelectedCheckSection.ReinfSection;
 					// A section without a cross-section can only be checked when it is a 2D
@@ -135,13 +135,13 @@ namespace GALVENO.UI.Concrete.ServicePoint
 		/// </summary>
 		private void CleanMaterials(object obj)
 		{
-			IEnumerable<IEnumerable<IMaterial>> enumerable = from reinfSection in this.Project.ReinfSections.OfType<IReinforcedSection>()
+			IEnumerable<IEnumerable<IMaterial>> materialLists = from reinfSection in this.Project.ReinfSections.OfType<IReinforcedSection>()
 			                                    select reinfSection.GetUsedReinfSectionMaterialList();
-			IEnumerable<IMaterial> usedMaterials = enumerable.SelectMany((IEnumerable<IMaterial> ss) => ss).ToList<IMaterial>();
-			bool flag = this.Project.RcsModeler.GetFunctionality().Contains(RcsFuncion.EditMaterial);
+			IEnumerable<IMaterial> usedMaterials = materialLists.SelectMany((IEnumerable<IMaterial> ss) => ss).ToList<IMaterial>();
+			bool canEditMaterial = this.Project.RcsModeler.GetFunctionality().Contains(RcsFuncion.EditMaterial);
 			// Concrete and prestressing steel are pruned only when the modeler allows material
 			// editing. Reinforcement is always pruned.
-			if (flag)
+			if (canEditMaterial)
 			{
 				this.RemoveUnusedMaterials<IMatConcrete, IMaterial>(usedMaterials);
 				// The conversion table is updated right after the concrete pass. It drops pairs
@@ -183,18 +183,18 @@ namespace GALVENO.UI.Concrete.ServicePoint
 		/// </summary>
 		private void UpdateConcreteConversionTable()
 		{
-			bool flag = this.Project.StructuralModelFake == null;
-			if (!flag)
+			bool condition = this.Project.StructuralModelFake == null;
+			if (!condition)
 			{
 				IMaterialContainerConversionTable conversionTableForMaterial = this.Project.StructuralModelFake.GetConversionTableForMaterial();
-				bool flag2 = conversionTableForMaterial == null;
-				if (!flag2)
+				bool noConversionTable = conversionTableForMaterial == null;
+				if (!noConversionTable)
 				{
 					IContainer<IMaterial> container = this.Project.ContainerStorage.GetContainer<IMaterial>();
 					foreach (int openSmMat in conversionTableForMaterial.GetModellerMaterialsList())
 					{
 						IMaterial smMaterial;
-						bool flag3;
+						bool materialGone;
 						// A pair is dropped only when its material resolves to a non-null object
 						// that is no longer in the IMaterial container. The membership test uses
 						// ==, which is reference equality unless IMaterial types overload it.
@@ -202,9 +202,9 @@ namespace GALVENO.UI.Concrete.ServicePoint
 						{
 							if (smMaterial != null)
 							{
-								flag = container.Any<IMaterial>(material => material == smMaterial);
-								flag3 = !flag;
-								if (flag3)
+								condition = container.Any<IMaterial>(material => material == smMaterial);
+								materialGone = !condition;
+								if (materialGone)
 								{
 									conversionTableForMaterial.RemoveMaterialPair(smMaterial);
 								}
@@ -221,12 +221,12 @@ namespace GALVENO.UI.Concrete.ServicePoint
         /// </summary>
         private void InternalForcesToCSS(object obj)
 		{
-			bool flag = !(this.SelectedCheckSection is StagedSection);
-			if (!flag)
+			bool notStaged = !(this.SelectedCheckSection is StagedSection);
+			if (!notStaged)
 			{
 				StagedSection stagedSection = (StagedSection)this.SelectedCheckSection;
-				bool flag2 = !(this.SelectedSingleCheckSection is StagedSectionExtreme);
-				if (!flag2)
+				bool notStagedExtreme = !(this.SelectedSingleCheckSection is StagedSectionExtreme);
+				if (!notStagedExtreme)
 				{
 					StagedSectionExtreme stagedExtreme = (StagedSectionExtreme)this.SelectedSingleCheckSection;
 					this.UpdateSectionDataPropVM();
@@ -258,17 +258,17 @@ namespace GALVENO.UI.Concrete.ServicePoint
 		/// </summary>
 		private void LoadInternalForces(object obj)
 		{
-			bool flag = !(this.SelectedCheckSection is StagedSection);
-			if (!flag)
+			bool notStaged = !(this.SelectedCheckSection is StagedSection);
+			if (!notStaged)
 			{
 				StagedSection stagedSection = (StagedSection)this.SelectedCheckSection;
-				bool flag2 = !(this.SelectedSingleCheckSection is StagedSectionExtreme);
-				if (!flag2)
+				bool notStagedExtreme = !(this.SelectedSingleCheckSection is StagedSectionExtreme);
+				if (!notStagedExtreme)
 				{
 					StagedSectionExtreme stagedExtreme = (StagedSectionExtreme)this.SelectedSingleCheckSection;
 					if (stagedSection.ActionStages.InitialDetermination == InitialDetermination.FinalValues)
 					{
-						InternalForce value = new InternalForce();
+						InternalForce finalForce = new InternalForce();
 						foreach (InputLoad inputLoad in stagedSection.ActionStages.PermanentLoad)
 						{
 							// For final values, every permanent load up to and including the
@@ -277,13 +277,13 @@ namespace GALVENO.UI.Concrete.ServicePoint
 							// at t = 28, gives N = -150.
 							if (Extension.IsLesserOrEqual(inputLoad.Time, stagedExtreme.Time, 1E-10))
 							{
-								value.AddAssign(inputLoad.LoadImpulse as InternalForce);
+								finalForce.AddAssign(inputLoad.LoadImpulse as InternalForce);
 							}
 						}
 						// The ULS force is the sum scaled by LoadCoeffULS, and the SLS force is
 						// the sum unscaled. With the -150 above and a coefficient of 1.35, the ULS
 						// value is N = -202.5.
-						SingleCheckViewModel.FillLoadedInternalForces(obj, stagedExtreme, value.Multiply(this.LoadCoeffULS), value);
+						SingleCheckViewModel.FillLoadedInternalForces(obj, stagedExtreme, finalForce.Multiply(this.LoadCoeffULS), finalForce);
 						stagedExtreme.NotifyPropertyChanged(null);
 						stagedSection.NotifyPropertyChanged(null);
 					}
@@ -407,10 +407,10 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			IResultInSectionProvider resultsInCurrectSection = this.GetResultsInCurrectSection();
 			if (resultsInCurrectSection != null)
 			{
-				string text = obj.ToString();
-				if (text != null)
+				string resultName = obj.ToString();
+				if (resultName != null)
 				{
-					switch (text)
+					switch (resultName)
 					{
 					case "SectionCheck":
 						{
@@ -566,8 +566,8 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			ActualResultCombi actualResultCombi = currentCombi;
 			// The per-extreme lookup comes first. The section results, fetched with the false
 			// flag, are used only when that lookup gives nothing.
-			bool flag = this.GetResultsInCurrectSection() != null;
-			if (flag)
+			bool hasSectionResults = this.GetResultsInCurrectSection() != null;
+			if (hasSectionResults)
 			{
 				resultCheckBase = this.GetResultCheckBaseToPresentPreview(obj);
 			}
@@ -576,16 +576,16 @@ namespace GALVENO.UI.Concrete.ServicePoint
 				IResultInSectionProvider resultsInSection = this.Project.ProjectResults.GetResultsInSection(this.SelectedCheckSection, false);
 				if (resultsInSection != null)
 				{
-					string text = obj.ToString();
-					if (text != null)
+					string resultName = obj.ToString();
+					if (resultName != null)
 					{
-						if (!(text == "LongTermLosses"))
+						if (!(resultName == "LongTermLosses"))
 						{
-							if (!(text == "DesignReinforcement"))
+							if (!(resultName == "DesignReinforcement"))
 							{
-								if (!(text == "StateOfCrossSection"))
+								if (!(resultName == "StateOfCrossSection"))
 								{
-									if (!(text == "InitialStateOfCrossSection"))
+									if (!(resultName == "InitialStateOfCrossSection"))
 									{
 										resultCheckBase = null;
 									}
@@ -626,17 +626,17 @@ namespace GALVENO.UI.Concrete.ServicePoint
 				}
 				else
 				{
-					string text2 = obj.ToString();
-					if (text2 != null)
+					string previewName = obj.ToString();
+					if (previewName != null)
 					{
 						// Without section results, these two checks show a not-recalculated
 						// explanation instead of a result. LongTermLosses may end the preview when
 						// validation fails.
-						if (!(text2 == "DimForcesTwoWaySlab"))
+						if (!(previewName == "DimForcesTwoWaySlab"))
 						{
-							if (!(text2 == "SecondOrderEffect"))
+							if (!(previewName == "SecondOrderEffect"))
 							{
-								if (text2 == "LongTermLosses")
+								if (previewName == "LongTermLosses")
 								{
 									if (!this.ValidateLongTermLossesResult())
 									{
