@@ -57,8 +57,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			// Steps the selected extreme forward with wrap-around. With 4 extremes and the
 			// selection at index 3, the next one is index 0. If the current selection is not found
 			// in the list (index -1), it also restarts at index 0.
-			bool flag = arg == ConcServicePresentStateEnum.NextExtreme;
-			if (flag)
+			if (arg == ConcServicePresentStateEnum.NextExtreme)
 			{
 				// An empty section has no extreme to select, so the selection is left as it is
 				// rather than indexing item 0.
@@ -70,15 +69,13 @@ namespace GALVENO.UI.Concrete.ServicePoint
 				int i = -1;
 				for (int j = 0; j < count; j++)
 				{
-					bool flag2 = sectionViewModel[j] == sectionViewModel.SelectedSectionExtreme;
-					if (flag2)
+					if (sectionViewModel[j] == sectionViewModel.SelectedSectionExtreme)
 					{
 						i = j;
 						break;
 					}
 				}
-				bool flag3 = i == -1 || i == count - 1;
-				if (flag3)
+				if (i == -1 || i == count - 1)
 				{
 					sectionViewModel.SelectedSectionExtreme = sectionViewModel[0];
 				}
@@ -92,8 +89,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			{
 				// Any argument other than NextExtreme or PreviousExtreme, including null, leaves
 				// the selection unchanged.
-				bool flag4 = arg == ConcServicePresentStateEnum.PreviousExtreme;
-				if (flag4)
+				if (arg == ConcServicePresentStateEnum.PreviousExtreme)
 				{
 					int count2 = sectionViewModel.Count;
 					if (count2 == 0)
@@ -103,8 +99,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 					int l = -1;
 					for (int k = 0; k < count2; k++)
 					{
-						bool flag5 = sectionViewModel[k] == sectionViewModel.SelectedSectionExtreme;
-						if (flag5)
+						if (sectionViewModel[k] == sectionViewModel.SelectedSectionExtreme)
 						{
 							l = k;
 							break;
@@ -112,8 +107,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 					}
 					// Steps backward with wrap-around. With 4 extremes and the selection at index
 					// 0, or with no selection found, the last item (index 3) is selected.
-					bool flag6 = l == -1 || l == 0;
-					if (flag6)
+					if (l == -1 || l == 0)
 					{
 						sectionViewModel.SelectedSectionExtreme = sectionViewModel[sectionViewModel.Count - 1];
 					}
@@ -139,8 +133,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 		private void SetSectionBinding()
 		{
 			UserControl sectionListRegion = this.RegionManager.Regions["MainRegion"].GetView("SectionPresenter") as UserControl;
-			bool flag = this.SectionsViewModel != null;
-			if (flag)
+			if (this.SectionsViewModel != null)
 			{
 				this.SectionsViewModel.SelectionChanged -= this.OnSelectedSectionChanged;
 				this.SectionsViewModel.Dispose();
@@ -159,8 +152,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			// Columns 6, 7 and 8 are optional. Each block runs only if the grid has at least that
 			// many columns, so a shorter grid simply skips them.
 			GridView gridView = (sectionListRegion.Content as SectionListView).View as GridView;
-			bool flag2 = gridView != null && gridView.Columns.Count > 6;
-			if (flag2)
+			if (gridView != null && gridView.Columns.Count > 6)
 			{
 				(gridView.Columns[6] as GridViewColumnExt).IsVisible = this.ShowStatusColumn;
 				TextBlock textBlock = new TextBlock
@@ -175,8 +167,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 				binding3.Source = this;
 				BindingOperations.SetBinding(gridView.Columns[6], GridViewColumnExt.IsVisibleProperty, binding3);
 			}
-			bool flag3 = gridView != null && gridView.Columns.Count > 7;
-			if (flag3)
+			if (gridView != null && gridView.Columns.Count > 7)
 			{
 				(gridView.Columns[7] as GridViewColumnExt).IsVisible = this.ShowCoefficientNN_2_1;
 				TextBlock textBlock2 = new TextBlock
@@ -191,8 +182,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 				binding4.Source = this;
 				BindingOperations.SetBinding(gridView.Columns[7], GridViewColumnExt.IsVisibleProperty, binding4);
 			}
-			bool flag4 = gridView != null && gridView.Columns.Count > 8;
-			if (flag4)
+			if (gridView != null && gridView.Columns.Count > 8)
 			{
 				(gridView.Columns[8] as GridViewColumnExt).IsVisible = this.ShowFireResistancePosition;
 				Binding binding5 = new Binding("ShowFireResistancePosition");
@@ -220,11 +210,9 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			// current when they are connected.
 			this.DisconnectEventOnSetup();
 			this.DisconnectEventOnMemberData();
-			bool flag = section == null;
-			if (flag)
+			if (section == null)
 			{
-				bool flag2 = this.sectDataPropVM != null;
-				if (flag2)
+				if (this.sectDataPropVM != null)
 				{
 					// The property view model belongs to the previous section, so it is disposed
 					// on every selection change, whether the new selection is null or not.
@@ -237,8 +225,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			}
 			else
 			{
-				bool flag3 = this.sectDataPropVM != null;
-				if (flag3)
+				if (this.sectDataPropVM != null)
 				{
 					this.sectDataPropVM.Dispose();
 					this.sectDataPropVM = null;
@@ -247,11 +234,9 @@ namespace GALVENO.UI.Concrete.ServicePoint
 				// Only SectionViewModel carries a selected extreme. For any other section type the
 				// actual extreme is cleared, so a stale extreme from an earlier section cannot
 				// remain.
-				bool flag4 = section is SectionViewModel;
-				if (flag4)
+				if (section is SectionViewModel)
 				{
-					bool flag5 = section.SelectedSectionExtreme == null;
-					if (flag5)
+					if (section.SelectedSectionExtreme == null)
 					{
 						this.actualSectionExtreme = null;
 					}
@@ -272,8 +257,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			this.InitViewModelOperations(this.Project.ProjectData.Code);
 			this.ConnectEventOnMemberData();
 			this.ConnectEventOnSetup();
-			bool flag6 = this.SelectedSingleCheckSection != null;
-			if (flag6)
+			if (this.SelectedSingleCheckSection != null)
 			{
 				this.DeleteSelectionTag();
 				this.UpdateView(null);
@@ -344,12 +328,10 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			// non-staged section. If that section is missing or is a slab, it comes instead from
 			// the last member that is not a slab or is calculated as a slab. Otherwise the last
 			// used check member is reused.
-			bool flag = !contSections.Any((ISingleCheckSection sec) => sec is IStandardSection);
-			if (flag)
+			if (!contSections.Any((ISingleCheckSection sec) => sec is IStandardSection))
 			{
 				ISingleCheckSection lastSection = contSections.LastOrDefault((ISingleCheckSection sec) => !(sec is StagedSection));
-				bool flag2 = lastSection == null || lastSection is StandardSlab;
-				if (flag2)
+				if (lastSection == null || lastSection is StandardSlab)
 				{
 					IContainer<ICheckMember> chkCont = this.Project.ContainerStorage.GetContainer<ICheckMember>();
 					checkMemeber = chkCont.LastOrDefault((ICheckMember s) => (!(s.IsSlab())) || s.IsCalculatedAsSlab());
@@ -370,8 +352,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			// If no member is found, a new beam member is created. It is then taken as the last
 			// element of the member container, which relies on a new member being appended at the
 			// end.
-			bool flag3 = sectionBase.CheckMember == null;
-			if (flag3)
+			if (sectionBase.CheckMember == null)
 			{
 				this.CreateCheckMember(MemberType.Beam);
 				IContainer<ICheckMember> contMbr = this.Project.ContainerStorage.GetContainer<ICheckMember>();
@@ -418,26 +399,21 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			// For the first staged section, a member is picked only if the currently selected
 			// section's member is a beam or a column. Otherwise the section starts with no member,
 			// and a new beam is created for it below.
-			bool flag = !contSections.Any((ISingleCheckSection sec) => sec is StagedSection);
-			if (flag)
+			if (!contSections.Any((ISingleCheckSection sec) => sec is StagedSection))
 			{
 				ISingleCheckSection lastSection = contSections.LastOrDefault((ISingleCheckSection sec) => sec is StagedSection);
-				bool flag2 = lastSection == null;
-				if (flag2)
+				if (lastSection == null)
 				{
 					IContainer<ICheckMember> chkCont = this.Project.ContainerStorage.GetContainer<ICheckMember>();
 					checkMemeber = chkCont.LastOrDefault(delegate(ICheckMember s)
 					{
-						bool flag3 = !s.IsSlab();
-						bool result = flag3;
+						bool result = !s.IsSlab();
 						if (result)
 						{
 							IConcreteMemberData memberAttributes = null;
-							bool flag4 = this.SelectedSingleCheckSection != null && this.SelectedSingleCheckSection.CheckMember.GetAttribute(out memberAttributes);
-							if (flag4)
+							if (this.SelectedSingleCheckSection != null && this.SelectedSingleCheckSection.CheckMember.GetAttribute(out memberAttributes))
 							{
-								bool flag5 = memberAttributes.MemberType == MemberType.Beam || memberAttributes.MemberType == MemberType.Column;
-								if (flag5)
+								if (memberAttributes.MemberType == MemberType.Beam || memberAttributes.MemberType == MemberType.Column)
 								{
 									result = true;
 								}
@@ -453,15 +429,12 @@ namespace GALVENO.UI.Concrete.ServicePoint
 						}
 						return result;
 					});
-					bool flag6 = checkMemeber != null;
-					if (flag6)
+					if (checkMemeber != null)
 					{
 						IConcreteMemberData memberAttributes2;
-						bool flag7 = this.SelectedSingleCheckSection.CheckMember.GetAttribute(out memberAttributes2);
-						if (flag7)
+						if (this.SelectedSingleCheckSection.CheckMember.GetAttribute(out memberAttributes2))
 						{
-							bool flag8 = memberAttributes2.MemberType != MemberType.Beam && memberAttributes2.MemberType != MemberType.Column;
-							if (flag8)
+							if (memberAttributes2.MemberType != MemberType.Beam && memberAttributes2.MemberType != MemberType.Column)
 							{
 								checkMemeber = null;
 							}
@@ -485,8 +458,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			};
 			sectionBase.ReportSetting.SectionDocumentSettings = this.LastSectionDocumentSettings;
 			sectionBase.CreateSectionExtreme();
-			bool flag9 = sectionBase.CheckMember == null;
-			if (flag9)
+			if (sectionBase.CheckMember == null)
 			{
 				this.CreateCheckMember(MemberType.Beam);
 				IContainer<ICheckMember> contMbr = this.Project.ContainerStorage.GetContainer<ICheckMember>();
@@ -531,8 +503,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			};
 			sectionBase.ReportSetting.SectionDocumentSettings = this.LastSectionDocumentSettings;
 			sectionBase.CreateSectionExtreme();
-			bool flag = sectionBase.CheckMember == null;
-			if (flag)
+			if (sectionBase.CheckMember == null)
 			{
 				this.CreateCheckMember(MemberType.Slab);
 				IContainer<ICheckMember> contMbr = this.Project.ContainerStorage.GetContainer<ICheckMember>();
@@ -542,12 +513,10 @@ namespace GALVENO.UI.Concrete.ServicePoint
 				// NoTwoWay.
 				object obj;
 				((IDictionary<int, object>)DE.Instance.Data).TryGetValue(1007, out obj);
-				bool flag2 = obj != null && (uint)obj > 0u;
-				if (flag2)
+				if (obj != null && (uint)obj > 0u)
 				{
 					IConcreteMemberData IcmShow = sectionBase.CheckMember.GetAttribute<IConcreteMemberData>();
-					bool flag3 = IcmShow != null;
-					if (flag3)
+					if (IcmShow != null)
 					{
 						IcmShow.TwoWaySlabType = TwoWaySlabType.NoTwoWay;
 					}
@@ -584,16 +553,14 @@ namespace GALVENO.UI.Concrete.ServicePoint
 		/// </summary>
 		private void CreateExtremesFromTable()
 		{
-			bool flag = this.SelectedSingleCheckSection is StandardSectionExtreme;
-			if (flag)
+			if (this.SelectedSingleCheckSection is StandardSectionExtreme)
 			{
 				this.viewModelOperations.CreateStandardSectionExtremesFromTable(this.container);
 				this.UpdateExtremeDescription();
 			}
 			else
 			{
-				bool flag2 = this.SelectedSingleCheckSection is StandardSlabExtreme;
-				if (flag2)
+				if (this.SelectedSingleCheckSection is StandardSlabExtreme)
 				{
 					this.viewModelOperations.CreateStandardSlabExtremesFromTable(this.container);
 					this.UpdateExtremeDescription();
@@ -633,8 +600,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			// different object with the same values is never selected.
 			ISectionViewModel newSection = (items.SourceCollection as IEnumerable<ISectionViewModel>).FirstOrDefault((ISectionViewModel t) => object.ReferenceEquals(t.Section, section));
 			int newSectionIndex = items.Count - 1;
-			bool flag = newSection != null;
-			if (flag)
+			if (newSection != null)
 			{
 				newSectionIndex = items.IndexOf(newSection);
 			}
@@ -653,8 +619,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			sectionListView.RemoveAdoners();
 			ISectionViewModel newSection = (sectionListView.Items.SourceCollection as IEnumerable<ISectionViewModel>).FirstOrDefault((ISectionViewModel t) => object.ReferenceEquals(t.Section, section));
 			int newSectionIndex = sectionListView.Items.Count - 1;
-			bool flag = newSection != null;
-			if (flag)
+			if (newSection != null)
 			{
 				newSectionIndex = sectionListView.Items.IndexOf(newSection);
 			}
@@ -670,8 +635,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 		{
 			IContainer<IReinforcedSection> contRein = this.Project.ContainerStorage.GetContainer<IReinforcedSection>();
 			string reinfName = "R " + (contRein.Count + 1).ToString();
-			bool flag = contRein.Any((IReinforcedSection t) => t.Name == reinfName);
-			if (flag)
+			if (contRein.Any((IReinforcedSection t) => t.Name == reinfName))
 			{
 				int num = contRein.Count + 1;
 				do
@@ -712,20 +676,16 @@ namespace GALVENO.UI.Concrete.ServicePoint
 		/// </summary>
 		private void RefreshReinforcedSectionsList()
 		{
-			bool flag = this.ControlerState == ConcServicePresentStateEnum.ReinforcedCrossSections;
-			if (flag)
+			if (this.ControlerState == ConcServicePresentStateEnum.ReinforcedCrossSections)
 			{
 				UserControl userControl = this.RegionManager.Regions["MainRegion"].GetView("ProjectItemsPresenter") as UserControl;
-				bool flag2 = userControl != null;
-				if (flag2)
+				if (userControl != null)
 				{
 					ReinforcedSectionsControl reinforcedSectionsControl = userControl.Content as ReinforcedSectionsControl;
-					bool flag3 = reinforcedSectionsControl != null;
-					if (flag3)
+					if (reinforcedSectionsControl != null)
 					{
 						ReinforcedSectionsControlVM reinforcedSectionsControlVM = reinforcedSectionsControl.DataContext as ReinforcedSectionsControlVM;
-						bool flag4 = reinforcedSectionsControlVM != null;
-						if (flag4)
+						if (reinforcedSectionsControlVM != null)
 						{
 							reinforcedSectionsControlVM.RefreshReinfSectionList(this);
 						}
