@@ -310,8 +310,8 @@ namespace GALVENO.UI.Concrete.ServicePoint
 				}
 				break;
 			}
-			object obj = this.RegionManager.Regions["DataRegion"].GetView("EmptyView");
-			this.RegionManager.Regions["DataRegion"].Activate(obj);
+			object emptyView = this.RegionManager.Regions["DataRegion"].GetView("EmptyView");
+			this.RegionManager.Regions["DataRegion"].Activate(emptyView);
 		}
 
 		/// <summary>
@@ -322,7 +322,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 		{
 			IContainer<ISingleCheckSection> contSections = this.Project.ContainerStorage.GetContainer<ISingleCheckSection>();
 			IContainer<ISectionDocumentSetting> contSectionDocumentSetting = this.Project.ContainerStorage.GetContainer<ISectionDocumentSetting>();
-			string text = "S " + (contSections.Count + 1).ToString();
+			string sectionName = "S " + (contSections.Count + 1).ToString();
 			ICheckMember checkMemeber = this.LastCheckMember;
 			// For the first standard section in the project, the check member comes from the last
 			// non-staged section. If that section is missing or is a slab, it comes instead from
@@ -345,7 +345,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			{
 				CheckMember = checkMemeber,
 				ReinfSection = this.LastReinforcedSection,
-				Description = text
+				Description = sectionName
 			};
 			sectionBase.ReportSetting.SectionDocumentSettings = this.LastSectionDocumentSettings;
 			sectionBase.CreateSectionExtreme();
@@ -364,9 +364,9 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			bool? dialogResult = dialog.DialogResult;
 			// Only an explicit false result counts as a cancel. A null dialog result is treated
 			// like OK, and the section is added.
-			bool flag4 = dialogResult.GetValueOrDefault() == false && dialogResult != null;
+			bool isCancelled = dialogResult.GetValueOrDefault() == false && dialogResult != null;
 			bool result;
-			if (flag4)
+			if (isCancelled)
 			{
 				result = false;
 			}
@@ -394,7 +394,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 		{
 			IContainer<ISingleCheckSection> contSections = this.Project.ContainerStorage.GetContainer<ISingleCheckSection>();
 			IContainer<ISectionDocumentSetting> contSectionDocumentSetting = this.Project.ContainerStorage.GetContainer<ISectionDocumentSetting>();
-			string text = "S " + (contSections.Count + 1).ToString();
+			string sectionName = "S " + (contSections.Count + 1).ToString();
 			ICheckMember checkMemeber = this.LastCheckMember;
 			// For the first staged section, a member is picked only if the currently selected
 			// section's member is a beam or a column. Otherwise the section starts with no member,
@@ -431,10 +431,10 @@ namespace GALVENO.UI.Concrete.ServicePoint
 					});
 					if (checkMemeber != null)
 					{
-						IConcreteMemberData memberAttributes2;
-						if (this.SelectedSingleCheckSection.CheckMember.GetAttribute(out memberAttributes2))
+						IConcreteMemberData selectedAttributes;
+						if (this.SelectedSingleCheckSection.CheckMember.GetAttribute(out selectedAttributes))
 						{
-							if (memberAttributes2.MemberType != MemberType.Beam && memberAttributes2.MemberType != MemberType.Column)
+							if (selectedAttributes.MemberType != MemberType.Beam && selectedAttributes.MemberType != MemberType.Column)
 							{
 								checkMemeber = null;
 							}
@@ -454,7 +454,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			{
 				CheckMember = checkMemeber,
 				ReinfSection = this.LastReinforcedSection,
-				Description = text
+				Description = sectionName
 			};
 			sectionBase.ReportSetting.SectionDocumentSettings = this.LastSectionDocumentSettings;
 			sectionBase.CreateSectionExtreme();
@@ -468,9 +468,9 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			Window dialog = new PropEditDialog(this.Project.ContainerStorage, this.container, vm, false, this.limitValueProvider, Application.Current.MainWindow);
 			dialog.ShowDialog();
 			bool? dialogResult = dialog.DialogResult;
-			bool flag10 = dialogResult.GetValueOrDefault() == false && dialogResult != null;
+			bool isCancelled = dialogResult.GetValueOrDefault() == false && dialogResult != null;
 			bool result;
-			if (flag10)
+			if (isCancelled)
 			{
 				result = false;
 			}
@@ -492,14 +492,14 @@ namespace GALVENO.UI.Concrete.ServicePoint
 		private bool AddSingleSlab()
 		{
 			IContainer<ISingleCheckSection> contSections = this.Project.ContainerStorage.GetContainer<ISingleCheckSection>();
-			string text = "S " + (contSections.Count + 1).ToString();
+			string sectionName = "S " + (contSections.Count + 1).ToString();
 			// Slabs keep their own last member and last reinforcement, separate from standard and
 			// staged sections. Only the document settings are shared with them.
 			ISectionBase sectionBase = new StandardSlab
 			{
 				CheckMember = this.LastCheckMemberSlab,
 				ReinfSection = this.LastReinforcedSlab,
-				Description = text
+				Description = sectionName
 			};
 			sectionBase.ReportSetting.SectionDocumentSettings = this.LastSectionDocumentSettings;
 			sectionBase.CreateSectionExtreme();
@@ -526,9 +526,9 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			Window dialog = new PropEditDialog(this.Project.ContainerStorage, this.container, vm, false, this.limitValueProvider, Application.Current.MainWindow);
 			dialog.ShowDialog();
 			bool? dialogResult = dialog.DialogResult;
-			bool flag4 = dialogResult.GetValueOrDefault() == false && dialogResult != null;
+			bool isCancelled = dialogResult.GetValueOrDefault() == false && dialogResult != null;
 			bool result;
-			if (flag4)
+			if (isCancelled)
 			{
 				result = false;
 			}
@@ -637,11 +637,11 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			string reinfName = "R " + (contRein.Count + 1).ToString();
 			if (contRein.Any((IReinforcedSection t) => t.Name == reinfName))
 			{
-				int num = contRein.Count + 1;
+				int reinfNumber = contRein.Count + 1;
 				do
 				{
-					num++;
-					reinfName = "R " + num.ToString();
+					reinfNumber++;
+					reinfName = "R " + reinfNumber.ToString();
 				}
 				while (contRein.Any((IReinforcedSection t) => t.Name == reinfName));
 			}
@@ -660,8 +660,8 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			Window dialog = new PropEditDialog(this.Project.ContainerStorage, this.container, reinforcedSection, false, this.limitValueProvider, Application.Current.MainWindow);
 			dialog.ShowDialog();
 			bool? dialogResult = dialog.DialogResult;
-			bool flag2 = dialogResult.GetValueOrDefault() == false && dialogResult != null;
-			if (!flag2)
+			bool isCancelled = dialogResult.GetValueOrDefault() == false && dialogResult != null;
+			if (!isCancelled)
 			{
 				this.Project.SingleCheckFactory.AddReinforcedSection(reinforcedSection);
 				contRein.Refresh(false);
