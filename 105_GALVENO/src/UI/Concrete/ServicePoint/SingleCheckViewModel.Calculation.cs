@@ -36,8 +36,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			else
 				presentState = ConcServicePresentStateEnum.None;
 			ConcServicePresentStateEnum concServicePresentStateEnum = presentState;
-			bool flag = concServicePresentStateEnum == ConcServicePresentStateEnum.CheckAll;
-			if (flag)
+			if (concServicePresentStateEnum == ConcServicePresentStateEnum.CheckAll)
 			{
 				this.CheckAllSections();
 			}
@@ -45,15 +44,14 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			{
 				// With no selected section there is nothing to check, and the command does
 				// nothing.
-				bool flag2 = this.SelectedCheckSection == null;
-				if (!flag2)
+				bool noSectionSelected = this.SelectedCheckSection == null;
+				if (!noSectionSelected)
 				{
 					IReinforcedSection reinfSection = this.SelectedCheckSection.ReinfSection;
 					// A section without a cross-section can only be checked when it is a 2D
 					// reinforced section. Otherwise the strain scene is replaced with an empty
 					// one, the property panel is refreshed and the check is skipped.
-					bool flag3 = reinfSection.CrossSection == null && !(reinfSection is IReinforcedSection2D);
-					if (flag3)
+					if (reinfSection.CrossSection == null && !(reinfSection is IReinforcedSection2D))
 					{
 						SceneControl2D sceneControl2D = this.RegionManager.Regions["MainRegion"].GetView("concrResultView") as SceneControl2D;
 						this.SceneStrain = new Scene2D();
@@ -68,8 +66,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 					ISingleCheckSection section = null;
 					// When every extreme is presented, the selected extreme goes into the
 					// selection as well. Otherwise it stays null and only the section is passed.
-					bool flag4 = this.Project.ResultPresentationSetting.TypePresentExtremes == TypePresentResult.All;
-					if (flag4)
+					if (this.Project.ResultPresentationSetting.TypePresentExtremes == TypePresentResult.All)
 					{
 						section = this.SelectedSingleCheckSection;
 					}
@@ -102,8 +99,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			}
 			else
 			{
-				bool flag = this.canRebuildProject;
-				if (flag)
+				if (this.canRebuildProject)
 				{
 					result = false;
 				}
@@ -111,19 +107,16 @@ namespace GALVENO.UI.Concrete.ServicePoint
 				{
 					// The nullable enum is compared by its name. A null argument gives an empty
 					// string, so the extra rules below apply only to the AllResults state.
-					bool flag2 = arg.ToString().Equals("AllResults");
-					if (flag2)
+					if (arg.ToString().Equals("AllResults"))
 					{
-						bool flag3 = this.SelectedSingleCheckSection == null || this.SelectedSingleCheckSection.ReinfSection == null;
-						if (flag3)
+						if (this.SelectedSingleCheckSection == null || this.SelectedSingleCheckSection.ReinfSection == null)
 						{
 							result = false;
 							return result;
 						}
 						// AllResults needs a selected extreme whose reinforced section either is
 						// 2D or has a cross-section. This mirrors the early return in Calculation.
-						bool flag4 = !(this.SelectedSingleCheckSection.ReinfSection is IReinforcedSection2D) && this.SelectedSingleCheckSection.ReinfSection.CrossSection == null;
-						if (flag4)
+						if (!(this.SelectedSingleCheckSection.ReinfSection is IReinforcedSection2D) && this.SelectedSingleCheckSection.ReinfSection.CrossSection == null)
 						{
 							result = false;
 							return result;
@@ -142,13 +135,13 @@ namespace GALVENO.UI.Concrete.ServicePoint
 		/// </summary>
 		private void CleanMaterials(object obj)
 		{
-			IEnumerable<IEnumerable<IMaterial>> enumerable = from reinfSection in this.Project.ReinfSections.OfType<IReinforcedSection>()
+			IEnumerable<IEnumerable<IMaterial>> materialLists = from reinfSection in this.Project.ReinfSections.OfType<IReinforcedSection>()
 			                                    select reinfSection.GetUsedReinfSectionMaterialList();
-			IEnumerable<IMaterial> usedMaterials = enumerable.SelectMany((IEnumerable<IMaterial> ss) => ss).ToList<IMaterial>();
-			bool flag = this.Project.RcsModeler.GetFunctionality().Contains(RcsFuncion.EditMaterial);
+			IEnumerable<IMaterial> usedMaterials = materialLists.SelectMany((IEnumerable<IMaterial> ss) => ss).ToList<IMaterial>();
+			bool canEditMaterial = this.Project.RcsModeler.GetFunctionality().Contains(RcsFuncion.EditMaterial);
 			// Concrete and prestressing steel are pruned only when the modeler allows material
 			// editing. Reinforcement is always pruned.
-			if (flag)
+			if (canEditMaterial)
 			{
 				this.RemoveUnusedMaterials<IMatConcrete, IMaterial>(usedMaterials);
 				// The conversion table is updated right after the concrete pass. It drops pairs
@@ -190,18 +183,18 @@ namespace GALVENO.UI.Concrete.ServicePoint
 		/// </summary>
 		private void UpdateConcreteConversionTable()
 		{
-			bool flag = this.Project.StructuralModelFake == null;
-			if (!flag)
+			bool condition = this.Project.StructuralModelFake == null;
+			if (!condition)
 			{
 				IMaterialContainerConversionTable conversionTableForMaterial = this.Project.StructuralModelFake.GetConversionTableForMaterial();
-				bool flag2 = conversionTableForMaterial == null;
-				if (!flag2)
+				bool noConversionTable = conversionTableForMaterial == null;
+				if (!noConversionTable)
 				{
 					IContainer<IMaterial> container = this.Project.ContainerStorage.GetContainer<IMaterial>();
 					foreach (int openSmMat in conversionTableForMaterial.GetModellerMaterialsList())
 					{
 						IMaterial smMaterial;
-						bool flag3;
+						bool materialGone;
 						// A pair is dropped only when its material resolves to a non-null object
 						// that is no longer in the IMaterial container. The membership test uses
 						// ==, which is reference equality unless IMaterial types overload it.
@@ -209,9 +202,9 @@ namespace GALVENO.UI.Concrete.ServicePoint
 						{
 							if (smMaterial != null)
 							{
-								flag = container.Any<IMaterial>(material => material == smMaterial);
-								flag3 = !flag;
-								if (flag3)
+								condition = container.Any<IMaterial>(material => material == smMaterial);
+								materialGone = !condition;
+								if (materialGone)
 								{
 									conversionTableForMaterial.RemoveMaterialPair(smMaterial);
 								}
@@ -228,12 +221,12 @@ namespace GALVENO.UI.Concrete.ServicePoint
         /// </summary>
         private void InternalForcesToCSS(object obj)
 		{
-			bool flag = !(this.SelectedCheckSection is StagedSection);
-			if (!flag)
+			bool notStaged = !(this.SelectedCheckSection is StagedSection);
+			if (!notStaged)
 			{
 				StagedSection stagedSection = (StagedSection)this.SelectedCheckSection;
-				bool flag2 = !(this.SelectedSingleCheckSection is StagedSectionExtreme);
-				if (!flag2)
+				bool notStagedExtreme = !(this.SelectedSingleCheckSection is StagedSectionExtreme);
+				if (!notStagedExtreme)
 				{
 					StagedSectionExtreme stagedExtreme = (StagedSectionExtreme)this.SelectedSingleCheckSection;
 					this.UpdateSectionDataPropVM();
@@ -265,39 +258,36 @@ namespace GALVENO.UI.Concrete.ServicePoint
 		/// </summary>
 		private void LoadInternalForces(object obj)
 		{
-			bool flag = !(this.SelectedCheckSection is StagedSection);
-			if (!flag)
+			bool notStaged = !(this.SelectedCheckSection is StagedSection);
+			if (!notStaged)
 			{
 				StagedSection stagedSection = (StagedSection)this.SelectedCheckSection;
-				bool flag2 = !(this.SelectedSingleCheckSection is StagedSectionExtreme);
-				if (!flag2)
+				bool notStagedExtreme = !(this.SelectedSingleCheckSection is StagedSectionExtreme);
+				if (!notStagedExtreme)
 				{
 					StagedSectionExtreme stagedExtreme = (StagedSectionExtreme)this.SelectedSingleCheckSection;
-					bool flag3 = stagedSection.ActionStages.InitialDetermination == InitialDetermination.FinalValues;
-					if (flag3)
+					if (stagedSection.ActionStages.InitialDetermination == InitialDetermination.FinalValues)
 					{
-						InternalForce value = new InternalForce();
+						InternalForce finalForce = new InternalForce();
 						foreach (InputLoad inputLoad in stagedSection.ActionStages.PermanentLoad)
 						{
 							// For final values, every permanent load up to and including the
 							// extreme's time is accumulated, with a tolerance of 1E-10. For
 							// example, N = -100 at t = 0 and N = -50 at t = 28, with the extreme
 							// at t = 28, gives N = -150.
-							bool flag4 = Extension.IsLesserOrEqual(inputLoad.Time, stagedExtreme.Time, 1E-10);
-							if (flag4)
+							if (Extension.IsLesserOrEqual(inputLoad.Time, stagedExtreme.Time, 1E-10))
 							{
-								value.AddAssign(inputLoad.LoadImpulse as InternalForce);
+								finalForce.AddAssign(inputLoad.LoadImpulse as InternalForce);
 							}
 						}
 						// The ULS force is the sum scaled by LoadCoeffULS, and the SLS force is
 						// the sum unscaled. With the -150 above and a coefficient of 1.35, the ULS
 						// value is N = -202.5.
-						SingleCheckViewModel.FillLoadedInternalForces(obj, stagedExtreme, value.Multiply(this.LoadCoeffULS), value);
+						SingleCheckViewModel.FillLoadedInternalForces(obj, stagedExtreme, finalForce.Multiply(this.LoadCoeffULS), finalForce);
 						stagedExtreme.NotifyPropertyChanged(null);
 						stagedSection.NotifyPropertyChanged(null);
 					}
-					bool flag5 = stagedSection.ActionStages.InitialDetermination == InitialDetermination.Increments;
-					if (flag5)
+					if (stagedSection.ActionStages.InitialDetermination == InitialDetermination.Increments)
 					{
 						InternalForce internalForce = new InternalForce();
 						foreach (InputLoadInComponent inputLoadInComponent in stagedSection.ActionStages.ConcreteForces)
@@ -305,16 +295,14 @@ namespace GALVENO.UI.Concrete.ServicePoint
 							// For increments, only concrete forces at exactly the extreme's time
 							// count, not the earlier stages. Load impulses that are not
 							// InternalForce are skipped.
-							bool flag6 = inputLoadInComponent.LoadImpulse is InternalForce && Extension.IsEqual(inputLoadInComponent.Time, stagedExtreme.Time, 1E-10);
-							if (flag6)
+							if (inputLoadInComponent.LoadImpulse is InternalForce && Extension.IsEqual(inputLoadInComponent.Time, stagedExtreme.Time, 1E-10))
 							{
 								internalForce.AddAssign(inputLoadInComponent.LoadImpulse as InternalForce);
 							}
 						}
 						foreach (InputLoad inputLoad2 in stagedSection.ActionStages.PrestressLoad)
 						{
-							bool flag7 = Extension.IsEqual(inputLoad2.Time, stagedExtreme.Time, 1E-10);
-							if (flag7)
+							if (Extension.IsEqual(inputLoad2.Time, stagedExtreme.Time, 1E-10))
 							{
 								// Prestress loads at the same time are subtracted from the
 								// concrete component forces.
@@ -346,8 +334,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			// Every load-type and combination pair written below must already exist in
 			// LoadingInSection.Loads. If one is missing, FirstOrDefault returns null and the
 			// assignment throws.
-			bool flag = obj.ToString() == "LoadInternalForces";
-			if (flag)
+			if (obj.ToString() == "LoadInternalForces")
 			{
 				(from l in stagedExtreme.LoadingInSection.Loads
 					where l.LoadType == LoadType.UltimateBearingCapacity && l.CombiType == CombinationType.Common
@@ -374,8 +361,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 					where l.LoadType == LoadType.UltimateBearingCapacity && l.CombiType == CombinationType.Seismic
 					select l).FirstOrDefault<InputLoad>().LoadImpulse = frequentInternalForcesForSection;
 			}
-			bool flag2 = obj.ToString() == "LoadULSInternalForces";
-			if (flag2)
+			if (obj.ToString() == "LoadULSInternalForces")
 			{
 				(from l in stagedExtreme.LoadingInSection.Loads
 					where l.LoadType == LoadType.UltimateBearingCapacity && l.CombiType == CombinationType.Common
@@ -393,8 +379,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 					where l.LoadType == LoadType.UltimateBearingCapacity && l.CombiType == CombinationType.Seismic
 					select l).FirstOrDefault<InputLoad>().LoadImpulse = frequentInternalForcesForSection;
 			}
-			bool flag3 = obj.ToString() == "LoadSLSInternalForces";
-			if (flag3)
+			if (obj.ToString() == "LoadSLSInternalForces")
 			{
 				(from l in stagedExtreme.LoadingInSection.Loads
 					where l.LoadType == LoadType.UltimateBearingCapacity && l.CombiType == CombinationType.Characteristic
@@ -420,13 +405,12 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			ActualResultCombi currentCombi = (this.Project == null) ? ActualResultCombi.MostLoaded : this.Project.ResultPresentationSetting.ActualResultCombi;
 			ActualResultCombi actualResultCombi = currentCombi;
 			IResultInSectionProvider resultsInCurrectSection = this.GetResultsInCurrectSection();
-			bool flag = resultsInCurrectSection != null;
-			if (flag)
+			if (resultsInCurrectSection != null)
 			{
-				string text = obj.ToString();
-				if (text != null)
+				string resultName = obj.ToString();
+				if (resultName != null)
 				{
-					switch (text)
+					switch (resultName)
 					{
 					case "SectionCheck":
 						{
@@ -457,8 +441,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 							// When all capacity results are presented, the diagram covers the
 							// whole section. Otherwise it covers only the selected extreme and the
 							// active combination.
-							bool flag2 = this.PresentSectionCheckCapacitty() == TypePresentResult.AllResults;
-							if (flag2)
+							if (this.PresentSectionCheckCapacitty() == TypePresentResult.AllResults)
 							{
 								resultCheckBase = this.viewModelOperations.GetULSSectionsCapacityResults(this.SelectedCheckSection);
 							}
@@ -583,28 +566,26 @@ namespace GALVENO.UI.Concrete.ServicePoint
 			ActualResultCombi actualResultCombi = currentCombi;
 			// The per-extreme lookup comes first. The section results, fetched with the false
 			// flag, are used only when that lookup gives nothing.
-			bool flag = this.GetResultsInCurrectSection() != null;
-			if (flag)
+			bool hasSectionResults = this.GetResultsInCurrectSection() != null;
+			if (hasSectionResults)
 			{
 				resultCheckBase = this.GetResultCheckBaseToPresentPreview(obj);
 			}
-			bool flag2 = resultCheckBase == null;
-			if (flag2)
+			if (resultCheckBase == null)
 			{
 				IResultInSectionProvider resultsInSection = this.Project.ProjectResults.GetResultsInSection(this.SelectedCheckSection, false);
-				bool flag3 = resultsInSection != null;
-				if (flag3)
+				if (resultsInSection != null)
 				{
-					string text = obj.ToString();
-					if (text != null)
+					string resultName = obj.ToString();
+					if (resultName != null)
 					{
-						if (!(text == "LongTermLosses"))
+						if (!(resultName == "LongTermLosses"))
 						{
-							if (!(text == "DesignReinforcement"))
+							if (!(resultName == "DesignReinforcement"))
 							{
-								if (!(text == "StateOfCrossSection"))
+								if (!(resultName == "StateOfCrossSection"))
 								{
-									if (!(text == "InitialStateOfCrossSection"))
+									if (!(resultName == "InitialStateOfCrossSection"))
 									{
 										resultCheckBase = null;
 									}
@@ -629,15 +610,12 @@ namespace GALVENO.UI.Concrete.ServicePoint
 							// treated as ResActionStagesInSection, and when its losses part is
 							// missing, a failed validation ends the preview with nothing
 							// presented.
-							bool flag4 = this.SelectedSingleCheckSection is StagedSectionExtreme;
-							if (flag4)
+							if (this.SelectedSingleCheckSection is StagedSectionExtreme)
 							{
 								resultCheckBase = this.viewModelOperations.GetLongTermLossesResult(this.SelectedSingleCheckSection, resultsInSection);
-								bool flag5 = resultCheckBase != null && (resultCheckBase as ResActionStagesInSection).ResLongthermLosses == null;
-								if (flag5)
+								if (resultCheckBase != null && (resultCheckBase as ResActionStagesInSection).ResLongthermLosses == null)
 								{
-									bool flag6 = !this.ValidateLongTermLossesResult();
-									if (flag6)
+									if (!this.ValidateLongTermLossesResult())
 									{
 										return;
 									}
@@ -648,20 +626,19 @@ namespace GALVENO.UI.Concrete.ServicePoint
 				}
 				else
 				{
-					string text2 = obj.ToString();
-					if (text2 != null)
+					string previewName = obj.ToString();
+					if (previewName != null)
 					{
 						// Without section results, these two checks show a not-recalculated
 						// explanation instead of a result. LongTermLosses may end the preview when
 						// validation fails.
-						if (!(text2 == "DimForcesTwoWaySlab"))
+						if (!(previewName == "DimForcesTwoWaySlab"))
 						{
-							if (!(text2 == "SecondOrderEffect"))
+							if (!(previewName == "SecondOrderEffect"))
 							{
-								if (text2 == "LongTermLosses")
+								if (previewName == "LongTermLosses")
 								{
-									bool flag7 = !this.ValidateLongTermLossesResult();
-									if (flag7)
+									if (!this.ValidateLongTermLossesResult())
 									{
 										return;
 									}
