@@ -37,60 +37,60 @@ namespace StructuralModelTools.Creator
                 // Nothing here clears the list, so converting into the same ooObj1 twice adds each
                 // key twice.
                 var parameter = ooObj1.GetParameters();
-                var localObj1 = Parameter.CreateParameterDouble();
-                localObj1.SetGuid(Parameter.CrossSectionParameterTypeGuid.HelCssFirstParamsGuid);
-                localObj1.SetValue(smObj2.B);
-                parameter.Add(localObj1);
+                var dimension = Parameter.CreateParameterDouble();
+                dimension.SetGuid(Parameter.CrossSectionParameterTypeGuid.HelCssFirstParamsGuid);
+                dimension.SetValue(smObj2.B);
+                parameter.Add(dimension);
             }
             #endregion
 
             #region Parameter H
             {
                 var parameter = ooObj1.GetParameters();
-                var localObj1 = Parameter.CreateParameterDouble();
-                localObj1.SetGuid(Parameter.CrossSectionParameterTypeGuid.HelCssNextParamsGuid);
-                localObj1.SetValue(smObj2.H);
-                parameter.Add(localObj1);
+                var dimension = Parameter.CreateParameterDouble();
+                dimension.SetGuid(Parameter.CrossSectionParameterTypeGuid.HelCssNextParamsGuid);
+                dimension.SetValue(smObj2.H);
+                parameter.Add(dimension);
             }
             #endregion
 
             #region Parameter t2
             {
                 var parameter = ooObj1.GetParameters();
-                var localObj1 = Parameter.CreateParameterDouble();
-                localObj1.SetGuid(Parameter.CrossSectionParameterTypeGuid.HelCssParamT2Guid);
-                localObj1.SetValue(smObj2.T2);
-                parameter.Add(localObj1);
+                var dimension = Parameter.CreateParameterDouble();
+                dimension.SetGuid(Parameter.CrossSectionParameterTypeGuid.HelCssParamT2Guid);
+                dimension.SetValue(smObj2.T2);
+                parameter.Add(dimension);
             }
             #endregion
 
             #region Parameter tf2
             {
                 var parameter = ooObj1.GetParameters();
-                var localObj1 = Parameter.CreateParameterDouble();
-                localObj1.SetGuid(Parameter.CrossSectionParameterTypeGuid.HelCssParamTf2Guid);
-                localObj1.SetValue(smObj2.Tf2);
-                parameter.Add(localObj1);
+                var dimension = Parameter.CreateParameterDouble();
+                dimension.SetGuid(Parameter.CrossSectionParameterTypeGuid.HelCssParamTf2Guid);
+                dimension.SetValue(smObj2.Tf2);
+                parameter.Add(dimension);
             }
             #endregion
 
             #region Parameter t3
             {
                 var parameter = ooObj1.GetParameters();
-                var localObj1 = Parameter.CreateParameterDouble();
-                localObj1.SetGuid(Parameter.CrossSectionParameterTypeGuid.HelCssParamT3Guid);
-                localObj1.SetValue(smObj2.T3);
-                parameter.Add(localObj1);
+                var dimension = Parameter.CreateParameterDouble();
+                dimension.SetGuid(Parameter.CrossSectionParameterTypeGuid.HelCssParamT3Guid);
+                dimension.SetValue(smObj2.T3);
+                parameter.Add(dimension);
             }
             #endregion
 
             #region Parameter tf3
             {
                 var parameter = ooObj1.GetParameters();
-                var localObj1 = Parameter.CreateParameterDouble();
-                localObj1.SetGuid(Parameter.CrossSectionParameterTypeGuid.HelCssParamTf3Guid);
-                localObj1.SetValue(smObj2.Tf3);
-                parameter.Add(localObj1);
+                var dimension = Parameter.CreateParameterDouble();
+                dimension.SetGuid(Parameter.CrossSectionParameterTypeGuid.HelCssParamTf3Guid);
+                dimension.SetValue(smObj2.Tf3);
+                parameter.Add(dimension);
             }
             #endregion
         }
@@ -123,103 +123,103 @@ namespace StructuralModelTools.Creator
             #region Parameter B
             {
                 var parameter = ooObj1.GetParameters();
-                var localObj1 = Parameter.CreateParameterDouble();
-                localObj1.SetGuid(Parameter.CrossSectionParameterTypeGuid.HelCssParamBGuid);
-                localObj1.SetValue(smObj2.B);
-                parameter.Add(localObj1);
+                var dimension = Parameter.CreateParameterDouble();
+                dimension.SetGuid(Parameter.CrossSectionParameterTypeGuid.HelCssParamBGuid);
+                dimension.SetValue(smObj2.B);
+                parameter.Add(dimension);
             }
             #endregion
 
             #region Parameter acha
             {
                 var parameter = ooObj1.GetParameters();
-                var localObj1 = Parameter.CreateParameterDouble();
-                localObj1.SetGuid(Parameter.CrossSectionParameterTypeGuid.HelCssParamAchaIHaChaGuid);
-                localObj1.SetValue(smObj2.Acha);
-                parameter.Add(localObj1);
+                var dimension = Parameter.CreateParameterDouble();
+                dimension.SetGuid(Parameter.CrossSectionParameterTypeGuid.HelCssParamAchaIHaChaGuid);
+                dimension.SetValue(smObj2.Acha);
+                parameter.Add(dimension);
             }
             #endregion
 
             #region Parameter tchf
             {
                 var parameter = ooObj1.GetParameters();
-                var localObj1 = Parameter.CreateParameterDouble();
-                localObj1.SetGuid(Parameter.CrossSectionParameterTypeGuid.HelCssParamTCHFIHaChaGuid);
-                localObj1.SetValue(smObj2.Tchf);
-                parameter.Add(localObj1);
+                var dimension = Parameter.CreateParameterDouble();
+                dimension.SetGuid(Parameter.CrossSectionParameterTypeGuid.HelCssParamTCHFIHaChaGuid);
+                dimension.SetValue(smObj2.Tchf);
+                parameter.Add(dimension);
             }
             #endregion
 
             #region Parameter Tw
             {
                 var parameter = ooObj1.GetParameters();
-                var localObj1 = Parameter.CreateParameterDouble();
-                localObj1.SetGuid(Parameter.CrossSectionParameterTypeGuid.HelCssParamTwIHaChaGuid);
-                localObj1.SetValue(smObj2.Tw);
-                parameter.Add(localObj1);
+                var dimension = Parameter.CreateParameterDouble();
+                dimension.SetGuid(Parameter.CrossSectionParameterTypeGuid.HelCssParamTwIHaChaGuid);
+                dimension.SetValue(smObj2.Tw);
+                parameter.Add(dimension);
             }
             #endregion
 
             #region Parameter Tcr
             {
                 var parameter = ooObj1.GetParameters();
-                var localObj1 = Parameter.CreateParameterDouble();
-                localObj1.SetGuid(Parameter.CrossSectionParameterTypeGuid.HelCssParamTcrIHaChaGuid);
-                localObj1.SetValue(smObj2.Tcr);
-                parameter.Add(localObj1);
+                var dimension = Parameter.CreateParameterDouble();
+                dimension.SetGuid(Parameter.CrossSectionParameterTypeGuid.HelCssParamTcrIHaChaGuid);
+                dimension.SetValue(smObj2.Tcr);
+                parameter.Add(dimension);
             }
             #endregion
 
             #region Parameter H
             {
                 var parameter = ooObj1.GetParameters();
-                var localObj1 = Parameter.CreateParameterDouble();
+                var dimension = Parameter.CreateParameterDouble();
                 // A key GUID names a dimension only together with the section type.
                 // HelCssNextParamsGuid carries H here and in the hollow rectangle, but B2 for the
                 // reversed U-beam.
-                localObj1.SetGuid(Parameter.CrossSectionParameterTypeGuid.HelCssNextParamsGuid);
-                localObj1.SetValue(smObj2.H);
-                parameter.Add(localObj1);
+                dimension.SetGuid(Parameter.CrossSectionParameterTypeGuid.HelCssNextParamsGuid);
+                dimension.SetValue(smObj2.H);
+                parameter.Add(dimension);
             }
             #endregion
 
             #region Parameter tf
             {
                 var parameter = ooObj1.GetParameters();
-                var localObj1 = Parameter.CreateParameterDouble();
-                localObj1.SetGuid(Parameter.CrossSectionParameterTypeGuid.HelTfGuid);
-                localObj1.SetValue(smObj2.Tf);
-                parameter.Add(localObj1);
+                var dimension = Parameter.CreateParameterDouble();
+                dimension.SetGuid(Parameter.CrossSectionParameterTypeGuid.HelTfGuid);
+                dimension.SetValue(smObj2.Tf);
+                parameter.Add(dimension);
             }
             #endregion
 
             #region Parameter acfu
             {
                 var parameter = ooObj1.GetParameters();
-                var localObj1 = Parameter.CreateParameterDouble();
-                localObj1.SetGuid(Parameter.CrossSectionParameterTypeGuid.HelCssParamAcfuIHaChaGuid);
-                localObj1.SetValue(smObj2.Acfu);
-                parameter.Add(localObj1);
+                var dimension = Parameter.CreateParameterDouble();
+                dimension.SetGuid(Parameter.CrossSectionParameterTypeGuid.HelCssParamAcfuIHaChaGuid);
+                dimension.SetValue(smObj2.Acfu);
+                parameter.Add(dimension);
             }
             #endregion
 
             #region Parameter tfu
             {
                 var parameter = ooObj1.GetParameters();
-                var localObj1 = Parameter.CreateParameterDouble();
-                localObj1.SetGuid(Parameter.CrossSectionParameterTypeGuid.HelCssParamTfuIHaChaGuid);
-                localObj1.SetValue(smObj2.Tfu);
-                parameter.Add(localObj1);
+                var dimension = Parameter.CreateParameterDouble();
+                dimension.SetGuid(Parameter.CrossSectionParameterTypeGuid.HelCssParamTfuIHaChaGuid);
+                dimension.SetValue(smObj2.Tfu);
+                parameter.Add(dimension);
             }
             #endregion
 
             #region Parameter B2
             {
                 var parameter = ooObj1.GetParameters();
-                var localObj1 = Parameter.CreateParameterDouble();
-                localObj1.SetGuid(Parameter.CrossSectionParameterTypeGuid.HelCssParamB2Guid);
-                localObj1.SetValue(smObj2.B2);
-                parameter.Add(localObj1);
+                var dimension = Parameter.CreateParameterDouble();
+                dimension.SetGuid(Parameter.CrossSectionParameterTypeGuid.HelCssParamB2Guid);
+                dimension.SetValue(smObj2.B2);
+                parameter.Add(dimension);
             }
             #endregion
         }
@@ -245,52 +245,52 @@ namespace StructuralModelTools.Creator
             #region Parameter B2
             {
                 var parameter = ooObj1.GetParameters();
-                var localObj1 = Parameter.CreateParameterDouble();
+                var dimension = Parameter.CreateParameterDouble();
                 // For this section type, B2 is stored under HelCssNextParamsGuid, the same key
                 // that holds H in the other two conversions.
-                localObj1.SetGuid(Parameter.CrossSectionParameterTypeGuid.HelCssNextParamsGuid);
-                localObj1.SetValue(smObj2.B2);
-                parameter.Add(localObj1);
+                dimension.SetGuid(Parameter.CrossSectionParameterTypeGuid.HelCssNextParamsGuid);
+                dimension.SetValue(smObj2.B2);
+                parameter.Add(dimension);
             }
             #endregion
 
             #region Parameter D
             {
                 var parameter = ooObj1.GetParameters();
-                var localObj1 = Parameter.CreateParameterDouble();
-                localObj1.SetGuid(Parameter.CrossSectionParameterTypeGuid.HelDGuid);
-                localObj1.SetValue(smObj2.D);
-                parameter.Add(localObj1);
+                var dimension = Parameter.CreateParameterDouble();
+                dimension.SetGuid(Parameter.CrossSectionParameterTypeGuid.HelDGuid);
+                dimension.SetValue(smObj2.D);
+                parameter.Add(dimension);
             }
             #endregion
 
             #region Parameter Tw
             {
                 var parameter = ooObj1.GetParameters();
-                var localObj1 = Parameter.CreateParameterDouble();
-                localObj1.SetGuid(Parameter.CrossSectionParameterTypeGuid.HelCssParamT2Guid);
-                localObj1.SetValue(smObj2.A);
-                parameter.Add(localObj1);
+                var dimension = Parameter.CreateParameterDouble();
+                dimension.SetGuid(Parameter.CrossSectionParameterTypeGuid.HelCssParamT2Guid);
+                dimension.SetValue(smObj2.A);
+                parameter.Add(dimension);
             }
             #endregion
 
             #region Parameter Afl1S
             {
                 var parameter = ooObj1.GetParameters();
-                var localObj1 = Parameter.CreateParameterDouble();
-                localObj1.SetGuid(Parameter.CrossSectionParameterTypeGuid.HelCssParamAflS1Guid);
-                localObj1.SetValue(smObj2.AflS1);
-                parameter.Add(localObj1);
+                var dimension = Parameter.CreateParameterDouble();
+                dimension.SetGuid(Parameter.CrossSectionParameterTypeGuid.HelCssParamAflS1Guid);
+                dimension.SetValue(smObj2.AflS1);
+                parameter.Add(dimension);
             }
             #endregion
 
             #region Parameter Afl2S
             {
                 var parameter = ooObj1.GetParameters();
-                var localObj1 = Parameter.CreateParameterDouble();
-                localObj1.SetGuid(Parameter.CrossSectionParameterTypeGuid.HelCssParamTf3Guid);
-                localObj1.SetValue(smObj2.AflS2);
-                parameter.Add(localObj1);
+                var dimension = Parameter.CreateParameterDouble();
+                dimension.SetGuid(Parameter.CrossSectionParameterTypeGuid.HelCssParamTf3Guid);
+                dimension.SetValue(smObj2.AflS2);
+                parameter.Add(dimension);
             }
             #endregion
         }
