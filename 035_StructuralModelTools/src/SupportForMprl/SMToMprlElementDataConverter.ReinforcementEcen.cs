@@ -25,85 +25,85 @@ namespace StructuralModelTools.SupportForMprl
 
                 // Each entry gets its target list through this call before adding to it; every
                 // block below repeats that step.
-                var list2 = SMToMprlElementDataConverter.InsertTypeOfObjectAsFirst(line);
-                PropertyDescriptor propDescriptor = new PropertyDescriptor();
-                propDescriptor.PropertyId = 0x7943; // Object Type
+                var objectTypeList = SMToMprlElementDataConverter.InsertTypeOfObjectAsFirst(line);
+                PropertyDescriptor objectTypeDescriptor = new PropertyDescriptor();
+                objectTypeDescriptor.PropertyId = 0x7943; // Object Type
                 // The material type is stored as the enum member's name, for example
                 // "Reinforcement". Renaming that member changes the stored text.
-                propDescriptor.PropertyValue = MaterialType.Reinforcement.ToString();
-                propDescriptor.PropertyType = typeof(string).GetPrecisionName();
-                list2.Add(propDescriptor);
+                objectTypeDescriptor.PropertyValue = MaterialType.Reinforcement.ToString();
+                objectTypeDescriptor.PropertyType = typeof(string).GetPrecisionName();
+                objectTypeList.Add(objectTypeDescriptor);
 
-                List<PropertyDescriptor> list4 = SMToMprlElementDataConverter.InsertTypeOfObjectAsFirst(line);
-                PropertyDescriptor propDescriptor3 = new PropertyDescriptor();
-                propDescriptor3.PropertyId = (long)PropertyCodes.StructModelObjectMatReinfYieldRangeLowIMatReinforcementECEN;
+                List<PropertyDescriptor> yieldLowList = SMToMprlElementDataConverter.InsertTypeOfObjectAsFirst(line);
+                PropertyDescriptor yieldLowDescriptor = new PropertyDescriptor();
+                yieldLowDescriptor.PropertyId = (long)PropertyCodes.StructModelObjectMatReinfYieldRangeLowIMatReinforcementECEN;
                 // The strength bounds keep their numeric value, so PropertyType has to name double
                 // to match. The settings further down store text instead.
-                propDescriptor3.PropertyValue = matReinf.MinimumFyk();
-                propDescriptor3.PropertyType = typeof(double).GetPrecisionName();
-                list4.Add(propDescriptor3);
+                yieldLowDescriptor.PropertyValue = matReinf.MinimumFyk();
+                yieldLowDescriptor.PropertyType = typeof(double).GetPrecisionName();
+                yieldLowList.Add(yieldLowDescriptor);
 
-                List<PropertyDescriptor> list5 = SMToMprlElementDataConverter.InsertTypeOfObjectAsFirst(line);
-                PropertyDescriptor propDescriptor4 = new PropertyDescriptor();
-                propDescriptor4.PropertyId = (long)PropertyCodes.StructModelObjectMatReinfYieldRangeHighIMatReinforcementECEN;
-                propDescriptor4.PropertyValue = matReinf.MaximumFyk();
-                propDescriptor4.PropertyType = typeof(double).GetPrecisionName();
-                list5.Add(propDescriptor4);
+                List<PropertyDescriptor> yieldHighList = SMToMprlElementDataConverter.InsertTypeOfObjectAsFirst(line);
+                PropertyDescriptor yieldHighDescriptor = new PropertyDescriptor();
+                yieldHighDescriptor.PropertyId = (long)PropertyCodes.StructModelObjectMatReinfYieldRangeHighIMatReinforcementECEN;
+                yieldHighDescriptor.PropertyValue = matReinf.MaximumFyk();
+                yieldHighDescriptor.PropertyType = typeof(double).GetPrecisionName();
+                yieldHighList.Add(yieldHighDescriptor);
 
-                List<PropertyDescriptor> list6 = SMToMprlElementDataConverter.InsertTypeOfObjectAsFirst(line);
-                PropertyDescriptor propDescriptor5 = new PropertyDescriptor();
-                propDescriptor5.PropertyId = (long)PropertyCodes.StructModelObjectMatReinfTensileStrengthLowIMatReinforcementECEN;
-                propDescriptor5.PropertyValue = matReinf.MinimumFtk();
-                propDescriptor5.PropertyType = typeof(double).GetPrecisionName();
-                list6.Add(propDescriptor5);
+                List<PropertyDescriptor> tensileLowList = SMToMprlElementDataConverter.InsertTypeOfObjectAsFirst(line);
+                PropertyDescriptor tensileLowDescriptor = new PropertyDescriptor();
+                tensileLowDescriptor.PropertyId = (long)PropertyCodes.StructModelObjectMatReinfTensileStrengthLowIMatReinforcementECEN;
+                tensileLowDescriptor.PropertyValue = matReinf.MinimumFtk();
+                tensileLowDescriptor.PropertyType = typeof(double).GetPrecisionName();
+                tensileLowList.Add(tensileLowDescriptor);
 
-                List<PropertyDescriptor> list7 = SMToMprlElementDataConverter.InsertTypeOfObjectAsFirst(line);
-                PropertyDescriptor propDescriptor6 = new PropertyDescriptor();
-                propDescriptor6.PropertyId = (long)PropertyCodes.StructModelObjectMatReinfTensileStrengthHighIMatReinforcementECEN;
-                propDescriptor6.PropertyValue = matReinf.MaximumFtk();
-                propDescriptor6.PropertyType = typeof(double).GetPrecisionName();
-                list7.Add(propDescriptor6);
+                List<PropertyDescriptor> tensileHighList = SMToMprlElementDataConverter.InsertTypeOfObjectAsFirst(line);
+                PropertyDescriptor tensileHighDescriptor = new PropertyDescriptor();
+                tensileHighDescriptor.PropertyId = (long)PropertyCodes.StructModelObjectMatReinfTensileStrengthHighIMatReinforcementECEN;
+                tensileHighDescriptor.PropertyValue = matReinf.MaximumFtk();
+                tensileHighDescriptor.PropertyType = typeof(double).GetPrecisionName();
+                tensileHighList.Add(tensileHighDescriptor);
 
-                List<PropertyDescriptor> list10 = SMToMprlElementDataConverter.InsertTypeOfObjectAsFirst(line);
-                PropertyDescriptor propDescriptor9 = new PropertyDescriptor();
-                propDescriptor9.PropertyId = (long)PropertyCodes.StructModelObjectMatReinfIssecondaryReinforcementIMatReinforcementECEN;
+                List<PropertyDescriptor> secondaryList = SMToMprlElementDataConverter.InsertTypeOfObjectAsFirst(line);
+                PropertyDescriptor secondaryDescriptor = new PropertyDescriptor();
+                secondaryDescriptor.PropertyId = (long)PropertyCodes.StructModelObjectMatReinfIssecondaryReinforcementIMatReinforcementECEN;
                 // Stored as the result of ToString with a string type tag, so the entry holds text
                 // rather than the value's own type.
-                propDescriptor9.PropertyValue = matReinf.Issecondaryreinforcement().ToString();
-                propDescriptor9.PropertyType = typeof(string).GetPrecisionName();
-                list10.Add(propDescriptor9);
+                secondaryDescriptor.PropertyValue = matReinf.Issecondaryreinforcement().ToString();
+                secondaryDescriptor.PropertyType = typeof(string).GetPrecisionName();
+                secondaryList.Add(secondaryDescriptor);
 
-                List<PropertyDescriptor> list11 = SMToMprlElementDataConverter.InsertTypeOfObjectAsFirst(line);
-                PropertyDescriptor propDescriptor10 = new PropertyDescriptor();
-                propDescriptor10.PropertyId = (long)PropertyCodes.StructModelObjectMatReinfISClimate1IMatReinforcementECEN;
-                propDescriptor10.PropertyValue = matReinf.ISClimate1().ToString();
-                propDescriptor10.PropertyType = typeof(string).GetPrecisionName();
-                list11.Add(propDescriptor10);
+                List<PropertyDescriptor> climateList = SMToMprlElementDataConverter.InsertTypeOfObjectAsFirst(line);
+                PropertyDescriptor climateDescriptor = new PropertyDescriptor();
+                climateDescriptor.PropertyId = (long)PropertyCodes.StructModelObjectMatReinfISClimate1IMatReinforcementECEN;
+                climateDescriptor.PropertyValue = matReinf.ISClimate1().ToString();
+                climateDescriptor.PropertyType = typeof(string).GetPrecisionName();
+                climateList.Add(climateDescriptor);
 
-                List<PropertyDescriptor> list13 = SMToMprlElementDataConverter.InsertTypeOfObjectAsFirst(line);
-                PropertyDescriptor propDescriptor12 = new PropertyDescriptor();
-                propDescriptor12.PropertyId = (long)PropertyCodes.StructModelObjectMatReinfAnchorageAndLappingSpecIMatReinforcementECEN;
+                List<PropertyDescriptor> fabricationList = SMToMprlElementDataConverter.InsertTypeOfObjectAsFirst(line);
+                PropertyDescriptor fabricationDescriptor = new PropertyDescriptor();
+                fabricationDescriptor.PropertyId = (long)PropertyCodes.StructModelObjectMatReinfAnchorageAndLappingSpecIMatReinforcementECEN;
                 ReinfFabrication fabrication = matReinf.AnchorageAndLappingSpec();
                 // An enum value that is not a defined member prints as its number. The stored text
                 // is then a digit string, not a member name.
-                propDescriptor12.PropertyValue = fabrication.ToString();
-                propDescriptor12.PropertyType = typeof(string).GetPrecisionName();
-                list13.Add(propDescriptor12);
+                fabricationDescriptor.PropertyValue = fabrication.ToString();
+                fabricationDescriptor.PropertyType = typeof(string).GetPrecisionName();
+                fabricationList.Add(fabricationDescriptor);
 
-                List<PropertyDescriptor> list14 = SMToMprlElementDataConverter.InsertTypeOfObjectAsFirst(line);
-                PropertyDescriptor propDescriptor13 = new PropertyDescriptor();
-                propDescriptor13.PropertyId = (long)PropertyCodes.StructModelObjectMatReinfDiagramTypeIMatReinforcementECEN;
+                List<PropertyDescriptor> diagramTypeList = SMToMprlElementDataConverter.InsertTypeOfObjectAsFirst(line);
+                PropertyDescriptor diagramTypeDescriptor = new PropertyDescriptor();
+                diagramTypeDescriptor.PropertyId = (long)PropertyCodes.StructModelObjectMatReinfDiagramTypeIMatReinforcementECEN;
                 ReinfDiagramType diagramType = matReinf.DiagramType();
-                propDescriptor13.PropertyValue = diagramType.ToString();
-                propDescriptor13.PropertyType = typeof(string).GetPrecisionName();
-                list14.Add(propDescriptor13);
+                diagramTypeDescriptor.PropertyValue = diagramType.ToString();
+                diagramTypeDescriptor.PropertyType = typeof(string).GetPrecisionName();
+                diagramTypeList.Add(diagramTypeDescriptor);
 
-                List<PropertyDescriptor> list15 = SMToMprlElementDataConverter.InsertTypeOfObjectAsFirst(line);
-                PropertyDescriptor propDescriptor15 = new PropertyDescriptor();
-                propDescriptor15.PropertyId = (long)PropertyCodes.StructModelObjectMatReinfTensileStressPlatoTypeIMatReinforcementECEN;
-                propDescriptor15.PropertyValue = matReinf.TensileStressPlatoType().ToString();
-                propDescriptor15.PropertyType = typeof(string).GetPrecisionName();
-                list15.Add(propDescriptor15);
+                List<PropertyDescriptor> platoTypeList = SMToMprlElementDataConverter.InsertTypeOfObjectAsFirst(line);
+                PropertyDescriptor platoTypeDescriptor = new PropertyDescriptor();
+                platoTypeDescriptor.PropertyId = (long)PropertyCodes.StructModelObjectMatReinfTensileStressPlatoTypeIMatReinforcementECEN;
+                platoTypeDescriptor.PropertyValue = matReinf.TensileStressPlatoType().ToString();
+                platoTypeDescriptor.PropertyType = typeof(string).GetPrecisionName();
+                platoTypeList.Add(platoTypeDescriptor);
 
                 return line;
             }
