@@ -37,90 +37,90 @@ namespace StructuralModelTools
 			// The attributes of Point1 hold element names, not values: X names the element
 			// carrying IsRotated and Shape, Ymax the point elements, and Ymin the material
 			// element.
-			string value = Utils.Convert(elemParam.Element(xnamespace + "Point1"), "X", ", ");
-			string value2 = Utils.Convert(elemParam.Element(xnamespace + "Point1"), "Ymax", ", ");
-			string value3 = Utils.Convert(elemParam.Element(xnamespace + "Point1"), "Ymin", ", ");
+			string shapeElementName = Utils.Convert(elemParam.Element(xnamespace + "Point1"), "X", ", ");
+			string pointElementName = Utils.Convert(elemParam.Element(xnamespace + "Point1"), "Ymax", ", ");
+			string materialElementName = Utils.Convert(elemParam.Element(xnamespace + "Point1"), "Ymin", ", ");
 			if (nodesDef != null)
 			{
-				value = XMLImportTools.CreateTextWithShiftDefCss(value, xnamespace, nodesDef, "Pg1", "", "", "", true);
-				value2 = XMLImportTools.CreateTextWithShiftDefCss(value2, xnamespace, nodesDef, "Pg2", "", "", "", true);
-				value3 = XMLImportTools.CreateTextWithShiftDefCss(value3, xnamespace, nodesDef, "Pg3", "", "", "", true);
+				shapeElementName = XMLImportTools.CreateTextWithShiftDefCss(shapeElementName, xnamespace, nodesDef, "Pg1", "", "", "", true);
+				pointElementName = XMLImportTools.CreateTextWithShiftDefCss(pointElementName, xnamespace, nodesDef, "Pg2", "", "", "", true);
+				materialElementName = XMLImportTools.CreateTextWithShiftDefCss(materialElementName, xnamespace, nodesDef, "Pg3", "", "", "", true);
 			}
 			// Missing names are only reported; the import still goes on, and lookups under an
 			// empty name find nothing.
-			if (value.Equals(string.Empty))
+			if (shapeElementName.Equals(string.Empty))
 			{
                 GlobalMessages.Add(Resources.Error, "X", ImportUtils.GetSourceDefConverter(elemParam), XMLImportTools.missingParamMsg);
 			}
-			if (value2.Equals(string.Empty))
+			if (pointElementName.Equals(string.Empty))
 			{
                 GlobalMessages.Add(Resources.Error, "Ymax", ImportUtils.GetSourceDefConverter(elemParam), XMLImportTools.missingParamMsg);
 			}
-			if (value3.Equals(string.Empty))
+			if (materialElementName.Equals(string.Empty))
 			{
                 GlobalMessages.Add(Resources.Error, "Ymin", ImportUtils.GetSourceDefConverter(elemParam), XMLImportTools.missingParamMsg);
 			}
 			ICrossSection result = null;
-			IEnumerable<XElement> enumerable = elemParam.Elements(xnamespace + "GeneralParams");
+			IEnumerable<XElement> generalParams = elemParam.Elements(xnamespace + "GeneralParams");
 			int unrotatedCount = 0;
 			bool ignoreReported;
-			using (IEnumerator<XElement> enumerator = enumerable.GetEnumerator())
+			using (IEnumerator<XElement> generalParamsEnumerator = generalParams.GetEnumerator())
 			{
-				while (enumerator.MoveNext())
+				while (generalParamsEnumerator.MoveNext())
 				{
-					XElement current = enumerator.Current;
-					if (ImportUtils.GetIntAttribute(current.Element(xnamespace + value), "IsRotated") == 0)
+					XElement generalParam = generalParamsEnumerator.Current;
+					if (ImportUtils.GetIntAttribute(generalParam.Element(xnamespace + shapeElementName), "IsRotated") == 0)
 					{
 						unrotatedCount++;
 					}
 				}
 			}
 			ignoreReported = false;
-			using (IEnumerator<XElement> enumerator = enumerable.GetEnumerator())
+			using (IEnumerator<XElement> generalParamsEnumerator = generalParams.GetEnumerator())
 			{
-				while (enumerator.MoveNext())
+				while (generalParamsEnumerator.MoveNext())
 				{
-					XElement current2 = enumerator.Current;
-					IEnumerable<XElement> enumerable2 = current2.Elements(xnamespace + value2);
-					List<Point> list = new List<Point>();
-					IEnumerator<XElement> enumerator2;
-					using (enumerator2 = enumerable2.GetEnumerator())
+					XElement generalParam = generalParamsEnumerator.Current;
+					IEnumerable<XElement> pointElements = generalParam.Elements(xnamespace + pointElementName);
+					List<Point> points = new List<Point>();
+					IEnumerator<XElement> pointEnumerator;
+					using (pointEnumerator = pointElements.GetEnumerator())
 					{
-						while (enumerator2.MoveNext())
+						while (pointEnumerator.MoveNext())
 						{
-							XElement current3 = enumerator2.Current;
-							double x = ImportUtils.GetDoubleAttribute(current3, "X");
-							double y = ImportUtils.GetDoubleAttribute(current3, "Y");
-							list.Add(new Point(x, y));
+							XElement pointElement = pointEnumerator.Current;
+							double x = ImportUtils.GetDoubleAttribute(pointElement, "X");
+							double y = ImportUtils.GetDoubleAttribute(pointElement, "Y");
+							points.Add(new Point(x, y));
 						}
 					}
-					XElement xelement = current2.Element(xnamespace + value);
-					int isRotated = ImportUtils.GetIntAttribute(xelement, "IsRotated");
-					string shape = ImportUtils.GetAttributeValue(xelement, "Shape");
+					XElement shapeElement = generalParam.Element(xnamespace + shapeElementName);
+					int isRotated = ImportUtils.GetIntAttribute(shapeElement, "IsRotated");
+					string shape = ImportUtils.GetAttributeValue(shapeElement, "Shape");
 					// The first polygon that passes this test becomes the outline. Later ones are
 					// reported as ignored, and polygons before it are never kept as openings.
 					if (isRotated == 0 || shape.Equals("IPOS"))
 					{
 						XMLImportTools.MaterialNameFilter materialFilter = new XMLImportTools.MaterialNameFilter();
-						XElement xelement2 = current2.Element(xnamespace + value3);
-						materialFilter.materialString = ImportUtils.GetAttributeValue(xelement2, "Name");
+						XElement materialElement = generalParam.Element(xnamespace + materialElementName);
+						materialFilter.materialString = ImportUtils.GetAttributeValue(materialElement, "Name");
 						// A material is taken by name only when exactly one entry matches;
 						// otherwise the passed ideMaterial stays.
 						if (!materialFilter.materialString.Equals(string.Empty))
 						{
-							IEnumerable<KeyValuePair<int, IMaterial>> enumerable3 = mapMaterials.Where(materialFilter.MatchesMaterial);
-							if (enumerable3 != null && enumerable3.Count() == 1)
+							IEnumerable<KeyValuePair<int, IMaterial>> matchingMaterials = mapMaterials.Where(materialFilter.MatchesMaterial);
+							if (matchingMaterials != null && matchingMaterials.Count() == 1)
 							{
-								KeyValuePair<int, IMaterial> keyValuePair = enumerable3.First();
-								ideMaterial = keyValuePair.Key;
+								KeyValuePair<int, IMaterial> materialEntry = matchingMaterials.First();
+								ideMaterial = materialEntry.Key;
 							}
 						}
 						if (result == null)
 						{
-							result = XMLImportTools.CreateComponentCss(list, ideMaterial, ideCss, cssFactory, matFactory, mapMaterials);
+							result = XMLImportTools.CreateComponentCss(points, ideMaterial, ideCss, cssFactory, matFactory, mapMaterials);
 							// With fewer than three points, a fallback section is returned at once
 							// and any remaining GeneralParams are not read.
-							if (result == null && list.Count < 3)
+							if (result == null && points.Count < 3)
 							{
                                 XMLImportTools.AddCssNonconformity(new Guid(StructuralModelTools.Resources.Nottsupported), XMLImportTools.actualCssName);
 								return XMLImportTools.CreateGeneralCss(ideCss, ideMaterial, cssFactory, matFactory, mapMaterials);
@@ -140,7 +140,7 @@ namespace StructuralModelTools
 							int componentIndex = 0;
 							// A report is recorded only when fewer than three points were read,
 							// not when collinear pruning leaves too few.
-							if (!XMLImportTools.CreateOpeningInComponent(result, componentIndex, list) && list.Count < 3)
+							if (!XMLImportTools.CreateOpeningInComponent(result, componentIndex, points) && points.Count < 3)
 							{
                                 XMLImportTools.AddCssNonconformity(new Guid(StructuralModelTools.Resources.OpeningIgnored), XMLImportTools.actualCssName);
 							}
@@ -157,9 +157,9 @@ namespace StructuralModelTools
                 XMLImportTools.AddCssNonconformity(new Guid(StructuralModelTools.Resources.PointsConversion), XMLImportTools.actualCssName);
 				return XMLImportTools.CreateGeneralCss(ideCss, ideMaterial, cssFactory, matFactory, mapMaterials);
 			}
-			ICrossSection crossSection2 = result;
+			ICrossSection sectionToShift = result;
 			// The regions are changed in place, so result itself ends up moved.
-			XMLImportTools.ShiftCrossSectionToOriginal(ref crossSection2);
+			XMLImportTools.ShiftCrossSectionToOriginal(ref sectionToShift);
 			return result;
 		}
 
@@ -201,12 +201,12 @@ namespace StructuralModelTools
 
 		private static bool ShiftCrossSectionToOriginal(ref ICrossSection crossSection)
 		{
-			List<IRegion2D> list = new List<IRegion2D>();
-			foreach (ICssComponent current in crossSection.GetCssComponents())
+			List<IRegion2D> regions = new List<IRegion2D>();
+			foreach (ICssComponent component in crossSection.GetCssComponents())
 			{
-				list.Add(current.GetMainRegion());
+				regions.Add(component.GetMainRegion());
 			}
-			Characteristics union = Characteristics.GetUnion(new Characteristics(), list);
+			Characteristics union = Characteristics.GetUnion(new Characteristics(), regions);
 			// Zero area has no defined centre of gravity, so the section is left where it is.
 			if (Math.Abs(union.A) < 1E-09)
 			{
@@ -215,9 +215,9 @@ namespace StructuralModelTools
 			Matrix matrix = default(Matrix);
 			// Example: a centre of gravity at (0.2, 0.5) gives a translation of (-0.2, -0.5).
 			matrix.Translate(0.0 - union.Cgx, 0.0 - union.Cgy);
-			foreach (ICssComponent current2 in crossSection.GetCssComponents())
+			foreach (ICssComponent component in crossSection.GetCssComponents())
 			{
-				IRegion2D region = current2.GetMainRegion();
+				IRegion2D region = component.GetMainRegion();
 				region.Outline = region.Outline.TransformWithConversion(ref matrix);
 				int openingIndex = 0;
 				// Openings move with the outline so they keep their position inside it.
@@ -274,21 +274,21 @@ namespace StructuralModelTools
 		{
 			if (XMLImportTools.nonConformity != null)
 			{
-				IList<Guid> list = null;
+				IList<Guid> reports = null;
 				// Reports pile up per section name, and duplicates are kept.
 				if (XMLImportTools.nonConformity.ContainsKey(item))
 				{
-					list = XMLImportTools.nonConformity[item];
-					if (list == null)
+					reports = XMLImportTools.nonConformity[item];
+					if (reports == null)
 					{
-						list = new List<Guid>();
+						reports = new List<Guid>();
 					}
-					list.Add(giudNonConf);
+					reports.Add(giudNonConf);
 					return;
 				}
-				list = new List<Guid>();
-				list.Add(giudNonConf);
-				XMLImportTools.nonConformity.Add(item, list);
+				reports = new List<Guid>();
+				reports.Add(giudNonConf);
+				XMLImportTools.nonConformity.Add(item, reports);
 			}
 		}
 
