@@ -24,19 +24,19 @@ namespace StructuralModelTools.Creator
 		public static void GetConnectionPoint(ConnectionPoint connection, OpenModel openStructModel)
 		{
 			List<LineSegment3D> segmentList = new List<LineSegment3D>();
-			List<Point3D> list = new List<Point3D>();
+			List<Point3D> endPoints = new List<Point3D>();
 			Point3D startPoint = null;
 			Point3D endPoint = null;
 			foreach (ConnectedMember connectedMember in connection.ConnectedMembers)
 			{
-				foreach (ReferenceElement item2 in (connectedMember.MemberId.Element as Member1D).Elements1D)
+				foreach (ReferenceElement elementRef in (connectedMember.MemberId.Element as Member1D).Elements1D)
 				{
-					LineSegment3D item = (item2.Element as Element1D).Segment.Element as LineSegment3D;
-					segmentList.Add(item);
-					startPoint = item.StartPoint.Element as Point3D;
-					endPoint = item.EndPoint.Element as Point3D;
-					list.Add(startPoint);
-					list.Add(endPoint);
+					LineSegment3D segment = (elementRef.Element as Element1D).Segment.Element as LineSegment3D;
+					segmentList.Add(segment);
+					startPoint = segment.StartPoint.Element as Point3D;
+					endPoint = segment.EndPoint.Element as Point3D;
+					endPoints.Add(startPoint);
+					endPoints.Add(endPoint);
 				}
 			}
 			// startPoint and endPoint hold the ends of the last segment visited. If every segment
@@ -81,19 +81,19 @@ namespace StructuralModelTools.Creator
 			}
 			// An existing end point within 0.0001 per axis is preferred over the computed point,
 			// so the node refers to a point already in the model.
-			Point3D point3D2 = list.Find((Point3D p) => p.X.IsEqual(intersectPoint.X, 0.0001) && p.Y.IsEqual(intersectPoint.Y, 0.0001) && p.Z.IsEqual(intersectPoint.Z, 0.0001));
-			if (point3D2 != null)
+			Point3D existingPoint = endPoints.Find((Point3D p) => p.X.IsEqual(intersectPoint.X, 0.0001) && p.Y.IsEqual(intersectPoint.Y, 0.0001) && p.Z.IsEqual(intersectPoint.Z, 0.0001));
+			if (existingPoint != null)
 			{
-				connection.Node = new ReferenceElement(point3D2);
-				foreach (ConnectedMember connectedMember2 in connection.ConnectedMembers)
+				connection.Node = new ReferenceElement(existingPoint);
+				foreach (ConnectedMember connectedMember in connection.ConnectedMembers)
 				{
-					foreach (ReferenceElement item4 in (connectedMember2.MemberId.Element as Member1D).Elements1D)
+					foreach (ReferenceElement elementRef in (connectedMember.MemberId.Element as Member1D).Elements1D)
 					{
-						if (IsPointOnLine((item4.Element as Element1D).Segment.Element as LineSegment3D, point3D2))
+						if (IsPointOnLine((elementRef.Element as Element1D).Segment.Element as LineSegment3D, existingPoint))
 						{
 							// Only the first element of each member containing the point is split,
 							// because of the break.
-							DevideElement(openStructModel, connectedMember2.MemberId.Element as Member1D, item4.Element as Element1D, point3D2);
+							DevideElement(openStructModel, connectedMember.MemberId.Element as Member1D, elementRef.Element as Element1D, existingPoint);
 							break;
 						}
 					}
@@ -103,13 +103,13 @@ namespace StructuralModelTools.Creator
 			// A computed point is new, so it is added to the model before the node refers to it.
 			openStructModel.AddObject(intersectPoint);
 			connection.Node = new ReferenceElement(intersectPoint);
-			foreach (ConnectedMember connectedMember3 in connection.ConnectedMembers)
+			foreach (ConnectedMember connectedMember in connection.ConnectedMembers)
 			{
-				foreach (ReferenceElement item5 in (connectedMember3.MemberId.Element as Member1D).Elements1D)
+				foreach (ReferenceElement elementRef in (connectedMember.MemberId.Element as Member1D).Elements1D)
 				{
-					if (IsPointOnLine((item5.Element as Element1D).Segment.Element as LineSegment3D, intersectPoint))
+					if (IsPointOnLine((elementRef.Element as Element1D).Segment.Element as LineSegment3D, intersectPoint))
 					{
-						DevideElement(openStructModel, connectedMember3.MemberId.Element as Member1D, item5.Element as Element1D, intersectPoint);
+						DevideElement(openStructModel, connectedMember.MemberId.Element as Member1D, elementRef.Element as Element1D, intersectPoint);
 						break;
 					}
 				}
@@ -234,11 +234,11 @@ namespace StructuralModelTools.Creator
 		/// </summary>
 		public static bool IsPointOnLine(LineSegment3D segment, Point3D point)
 		{
-			Vector3D vector3D = GetVector(segment);
-			Vector3D vector3D2 = GetVector(point, segment.StartPoint.Element as Point3D);
-			Vector3D vector3D3 = GetVector(point, segment.EndPoint.Element as Point3D);
+			Vector3D segmentVector = GetVector(segment);
+			Vector3D toStartVector = GetVector(point, segment.StartPoint.Element as Point3D);
+			Vector3D toEndVector = GetVector(point, segment.EndPoint.Element as Point3D);
 
-			if (VectorMagnitude(vector3D).IsEqual(VectorMagnitude(vector3D2) + VectorMagnitude(vector3D3), 0.001))
+			if (VectorMagnitude(segmentVector).IsEqual(VectorMagnitude(toStartVector) + VectorMagnitude(toEndVector), 0.001))
 			{
 				return true;
 			}
@@ -317,13 +317,13 @@ namespace StructuralModelTools.Creator
 				if (IsPointOnLine(segment, point))
 				{
 					Element1D element = openStructModel.Element1D.Where((Element1D s) => s.Segment.Element as LineSegment3D == segment).First();
-					foreach (Member1D member2 in openStructModel.Member1D)
+					foreach (Member1D candidateMember in openStructModel.Member1D)
 					{
-						foreach (ReferenceElement referenceElement in member2.Elements1D)
+						foreach (ReferenceElement referenceElement in candidateMember.Elements1D)
 						{
 							if ((referenceElement.Element as Element1D) == element)
 							{
-								member = member2;
+								member = candidateMember;
 								return element;
 							}
 						}
@@ -370,15 +370,15 @@ namespace StructuralModelTools.Creator
 				{
 					position = crossLength / normalLength;
 				}
-				Point3D point3D = new Point3D();
-				point3D.X = (line1.StartPoint.Element as Point3D).X + position * direction1.X;
-				point3D.Y = (line1.StartPoint.Element as Point3D).Y + position * direction1.Y;
-				point3D.Z = (line1.StartPoint.Element as Point3D).Z + position * direction1.Z;
+				Point3D intersection = new Point3D();
+				intersection.X = (line1.StartPoint.Element as Point3D).X + position * direction1.X;
+				intersection.Y = (line1.StartPoint.Element as Point3D).Y + position * direction1.Y;
+				intersection.Z = (line1.StartPoint.Element as Point3D).Z + position * direction1.Z;
 				// Both checks keep only points inside both segments, not merely on the infinite
 				// lines.
-				if (IsPointOnLine(line1, point3D) && IsPointOnLine(line2, point3D))
+				if (IsPointOnLine(line1, intersection) && IsPointOnLine(line2, intersection))
 				{
-					return point3D;
+					return intersection;
 				}
 			}
 			ideaLogger.LogInformation(Resources.Localization.SMTLog015, null);
@@ -506,12 +506,12 @@ namespace StructuralModelTools.Creator
 				ideaLogger.LogInformation(Resources.Localization.SMTLog019, null);
 				return null;
 			}
-			LineSegment3D lineSegment3D = element.Segment.Element as LineSegment3D;
-			LineSegment3D lineSegment3D2 = new LineSegment3D();
-			lineSegment3D2.StartPoint = new ReferenceElement(lineSegment3D.StartPoint.Element as Point3D);
-			lineSegment3D2.EndPoint = new ReferenceElement(lineSegment3D.EndPoint.Element as Point3D);
-			lineSegment3D2.LocalCoordinateSystem = lineSegment3D.LocalCoordinateSystem;
-			element1D.Segment = new ReferenceElement(lineSegment3D2);
+			LineSegment3D sourceSegment = element.Segment.Element as LineSegment3D;
+			LineSegment3D cloneSegment = new LineSegment3D();
+			cloneSegment.StartPoint = new ReferenceElement(sourceSegment.StartPoint.Element as Point3D);
+			cloneSegment.EndPoint = new ReferenceElement(sourceSegment.EndPoint.Element as Point3D);
+			cloneSegment.LocalCoordinateSystem = sourceSegment.LocalCoordinateSystem;
+			element1D.Segment = new ReferenceElement(cloneSegment);
 			element1D.CrossSectionBegin = new ReferenceElement(element.CrossSectionBegin.Element as CrossSection);
 			element1D.CrossSectionEnd = new ReferenceElement(element.CrossSectionEnd.Element as CrossSection);
 			element1D.EccentricityBeginX = element.EccentricityBeginX;
@@ -527,29 +527,29 @@ namespace StructuralModelTools.Creator
 
 		private static Vector3D GetVector(Point3D StartPoint, Point3D EndPoint)
 		{
-			Vector3D vector3D = new Vector3D();
-			vector3D.X = EndPoint.X - StartPoint.X;
-			vector3D.Y = EndPoint.Y - StartPoint.Y;
-			vector3D.Z = EndPoint.Z - StartPoint.Z;
-			return vector3D;
+			Vector3D vector = new Vector3D();
+			vector.X = EndPoint.X - StartPoint.X;
+			vector.Y = EndPoint.Y - StartPoint.Y;
+			vector.Z = EndPoint.Z - StartPoint.Z;
+			return vector;
 		}
 
 		private static Vector3D GetVector(LineSegment3D LineSegment)
 		{
-			Vector3D vector3D = new Vector3D();
-			vector3D.X = (LineSegment.EndPoint.Element as Point3D).X - (LineSegment.StartPoint.Element as Point3D).X;
-			vector3D.Y = (LineSegment.EndPoint.Element as Point3D).Y - (LineSegment.StartPoint.Element as Point3D).Y;
-			vector3D.Z = (LineSegment.EndPoint.Element as Point3D).Z - (LineSegment.StartPoint.Element as Point3D).Z;
-			return vector3D;
+			Vector3D vector = new Vector3D();
+			vector.X = (LineSegment.EndPoint.Element as Point3D).X - (LineSegment.StartPoint.Element as Point3D).X;
+			vector.Y = (LineSegment.EndPoint.Element as Point3D).Y - (LineSegment.StartPoint.Element as Point3D).Y;
+			vector.Z = (LineSegment.EndPoint.Element as Point3D).Z - (LineSegment.StartPoint.Element as Point3D).Z;
+			return vector;
 		}
 
 		private static Vector3D VectorCrossProduct(Vector3D Vector1, Vector3D Vector2)
 		{
-			Vector3D vector3D = new Vector3D();
-			vector3D.X = Vector1.Y * Vector2.Z - Vector1.Z * Vector2.Y;
-			vector3D.Y = Vector1.Z * Vector2.X - Vector1.X * Vector2.Z;
-			vector3D.Z = Vector1.X * Vector2.Y - Vector1.Y * Vector2.X;
-			return vector3D;
+			Vector3D product = new Vector3D();
+			product.X = Vector1.Y * Vector2.Z - Vector1.Z * Vector2.Y;
+			product.Y = Vector1.Z * Vector2.X - Vector1.X * Vector2.Z;
+			product.Z = Vector1.X * Vector2.Y - Vector1.Y * Vector2.X;
+			return product;
 		}
 
 		private static double VectorMagnitude(Vector3D Vec)
@@ -573,51 +573,51 @@ namespace StructuralModelTools.Creator
 			{
 				if (openModel.Member1D.Count > 1)
 				{
-					Dictionary<int, bool> dictionary = new Dictionary<int, bool>();
+					Dictionary<int, bool> reverseById = new Dictionary<int, bool>();
 					for (int i = 0; i < openModel.Member1D.Count - 1; i++)
 					{
-						Point3D point3D = ((openModel.Member1D[i].Elements1D.FirstOrDefault().Element as Element1D).Segment.Element as Segment3D).StartPoint.Element as Point3D;
-						Point3D point3D2 = ((openModel.Member1D[i].Elements1D.LastOrDefault().Element as Element1D).Segment.Element as Segment3D).EndPoint.Element as Point3D;
-						Point3D point3D3 = ((openModel.Member1D[i + 1].Elements1D.FirstOrDefault().Element as Element1D).Segment.Element as Segment3D).StartPoint.Element as Point3D;
-						Point3D point3D4 = ((openModel.Member1D[i + 1].Elements1D.LastOrDefault().Element as Element1D).Segment.Element as Segment3D).EndPoint.Element as Point3D;
-						if (point3D2 == point3D3)
+						Point3D memberStart = ((openModel.Member1D[i].Elements1D.FirstOrDefault().Element as Element1D).Segment.Element as Segment3D).StartPoint.Element as Point3D;
+						Point3D memberEnd = ((openModel.Member1D[i].Elements1D.LastOrDefault().Element as Element1D).Segment.Element as Segment3D).EndPoint.Element as Point3D;
+						Point3D nextStart = ((openModel.Member1D[i + 1].Elements1D.FirstOrDefault().Element as Element1D).Segment.Element as Segment3D).StartPoint.Element as Point3D;
+						Point3D nextEnd = ((openModel.Member1D[i + 1].Elements1D.LastOrDefault().Element as Element1D).Segment.Element as Segment3D).EndPoint.Element as Point3D;
+						if (memberEnd == nextStart)
 						{
 							if (i == 0)
 							{
-								dictionary.Add(openModel.Member1D[i].Id, value: false);
+								reverseById.Add(openModel.Member1D[i].Id, value: false);
 							}
-							dictionary.Add(openModel.Member1D[i + 1].Id, value: false);
+							reverseById.Add(openModel.Member1D[i + 1].Id, value: false);
 						}
-						else if (point3D2 == point3D4)
+						else if (memberEnd == nextEnd)
 						{
 							if (i == 0)
 							{
-								dictionary.Add(openModel.Member1D[i].Id, value: false);
+								reverseById.Add(openModel.Member1D[i].Id, value: false);
 							}
-							dictionary.Add(openModel.Member1D[i + 1].Id, value: true);
+							reverseById.Add(openModel.Member1D[i + 1].Id, value: true);
 						}
-						else if (point3D == point3D3)
+						else if (memberStart == nextStart)
 						{
 							if (i == 0)
 							{
-								dictionary.Add(openModel.Member1D[i].Id, value: true);
+								reverseById.Add(openModel.Member1D[i].Id, value: true);
 							}
-							dictionary.Add(openModel.Member1D[i + 1].Id, value: false);
+							reverseById.Add(openModel.Member1D[i + 1].Id, value: false);
 						}
-						else if (point3D == point3D4)
+						else if (memberStart == nextEnd)
 						{
 							if (i == 0)
 							{
-								dictionary.Add(openModel.Member1D[i].Id, value: true);
+								reverseById.Add(openModel.Member1D[i].Id, value: true);
 							}
-							dictionary.Add(openModel.Member1D[i + 1].Id, value: true);
+							reverseById.Add(openModel.Member1D[i + 1].Id, value: true);
 						}
 					}
-					foreach (KeyValuePair<int, bool> item in dictionary)
+					foreach (KeyValuePair<int, bool> entry in reverseById)
 					{
-						if (!item.Value)
+						if (!entry.Value)
 							continue;
-                        Member1D member = openModel.Member1D.FirstOrDefault((Member1D m) => m.Id == item.Key);
+                        Member1D member = openModel.Member1D.FirstOrDefault((Member1D m) => m.Id == entry.Key);
 						// Only members with a single element are reversed; others are logged and
 						// left as they are.
 						if (member.Elements1D.Count != 1)
@@ -629,11 +629,11 @@ namespace StructuralModelTools.Creator
 						{
 							if (openModelR.ResultOnMembers.Any())
 							{
-								foreach (ReferenceElement item2 in member.Elements1D)
+								foreach (ReferenceElement elementRef in member.Elements1D)
 								{
 									foreach (ResultOnMembers resultOnMembers in openModelR.ResultOnMembers)
 									{
-										ResultOnMember r = resultOnMembers.Members.FirstOrDefault((ResultOnMember x) => x.Member.Id == item2.Id);
+										ResultOnMember r = resultOnMembers.Members.FirstOrDefault((ResultOnMember x) => x.Member.Id == elementRef.Id);
 										if (r != null)
 										{
 											foreach (ResultBase cr in r.Results)
