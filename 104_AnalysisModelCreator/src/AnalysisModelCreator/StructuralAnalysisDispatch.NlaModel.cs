@@ -51,64 +51,64 @@ namespace AnalysisModelCreator
 		/// </summary>
 		private IDictionary<ISegment3D, IList<double>> CollectSegmentPositions(IContainerStorage storage)
 		{
-			IDictionary<ISegment3D, IList<double>> val = new Dictionary<ISegment3D, IList<double>>();
-			IContainer<IMember2D> container = storage.GetContainer<IMember2D>();
-			if (container != null)
+			IDictionary<ISegment3D, IList<double>> positionsBySegment = new Dictionary<ISegment3D, IList<double>>();
+			IContainer<IMember2D> member2DContainer = storage.GetContainer<IMember2D>();
+			if (member2DContainer != null)
 			{
-				foreach (KeyValuePair<int, IMember2D> current in container)
+				foreach (KeyValuePair<int, IMember2D> memberEntry in member2DContainer)
 				{
-					foreach (IElement2D current2 in current.Value.ElementList)
+					foreach (IElement2D element in memberEntry.Value.ElementList)
 					{
-						foreach (ISegment3D current3 in current2.Geometry.Outline.Segments)
+						foreach (ISegment3D segment in element.Geometry.Outline.Segments)
 						{
-							if (!val.ContainsKey(current3))
+							if (!positionsBySegment.ContainsKey(segment))
 							{
-								IList<double> value = GetInitialRelativePositions();
-								val.Add(current3, value);
+								IList<double> positions = GetInitialRelativePositions();
+								positionsBySegment.Add(segment, positions);
 							}
 						}
-						foreach (IPolyLine3D opening in current2.Geometry.Openings)
+						foreach (IPolyLine3D opening in element.Geometry.Openings)
 						{
-							foreach (ISegment3D current3 in opening.Segments)
+							foreach (ISegment3D segment in opening.Segments)
 							{
-								if (!val.ContainsKey(current3))
+								if (!positionsBySegment.ContainsKey(segment))
 								{
-									IList<double> value2 = GetInitialRelativePositions();
-									val.Add(current3, value2);
+									IList<double> positions = GetInitialRelativePositions();
+									positionsBySegment.Add(segment, positions);
 								}
 							}
 						}
-						foreach (IPolyLine3D internalLine in current2.Internals)
+						foreach (IPolyLine3D internalLine in element.Internals)
 						{
 							// Each internal line reports S0181 through the error handler, and its
 							// segments are still collected afterwards.
 							ServiceContext.ErrorHandler.HandleError("S0181");
-							foreach (ISegment3D current3 in internalLine.Segments)
+							foreach (ISegment3D segment in internalLine.Segments)
 							{
-								if (!val.ContainsKey(current3))
+								if (!positionsBySegment.ContainsKey(segment))
 								{
-									IList<double> value3 = GetInitialRelativePositions();
-									val.Add(current3, value3);
+									IList<double> positions = GetInitialRelativePositions();
+									positionsBySegment.Add(segment, positions);
 								}
 							}
 						}
 					}
 				}
 			}
-			IContainer<ILineSupportSegment> container2 = storage.GetContainer<ILineSupportSegment>();
-			if (container2 != null)
+			IContainer<ILineSupportSegment> lineSupportContainer = storage.GetContainer<ILineSupportSegment>();
+			if (lineSupportContainer != null)
 			{
-				foreach (KeyValuePair<int, ILineSupportSegment> current4 in container2)
+				foreach (KeyValuePair<int, ILineSupportSegment> supportEntry in lineSupportContainer)
 				{
-					ISegment3D val2 = current4.Value.Geometry3D;
-					if (!val.ContainsKey(val2))
+					ISegment3D supportSegment = supportEntry.Value.Geometry3D;
+					if (!positionsBySegment.ContainsKey(supportSegment))
 					{
-						IList<double> value4 = GetInitialRelativePositions();
-						val.Add(val2, value4);
+						IList<double> positions = GetInitialRelativePositions();
+						positionsBySegment.Add(supportSegment, positions);
 					}
 				}
 			}
-			return val;
+			return positionsBySegment;
 		}
 
 		/// <summary>
@@ -117,10 +117,10 @@ namespace AnalysisModelCreator
 		/// </summary>
 		protected IList<double> GetInitialRelativePositions()
 		{
-			List<double> val = new List<double>();
-			val.Add(0.0);
-			val.Add(1.0);
-			return val;
+			List<double> positions = new List<double>();
+			positions.Add(0.0);
+			positions.Add(1.0);
+			return positions;
 		}
 
 		/// <summary>
