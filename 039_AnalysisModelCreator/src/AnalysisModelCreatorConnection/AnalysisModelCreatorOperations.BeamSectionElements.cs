@@ -20,14 +20,14 @@ namespace AnalysisModelCreatorConnection
             IDictionary<int, ForceInNode> forces = new Dictionary<int, ForceInNode>();
             IList<ForceInNode> list = itemsX;
             // ToDictionary throws if one list holds the same BarID twice.
-            Dictionary<int, ForceInNode> list1 = list.ToDictionary(p => p.BarID, p => p);
-            Dictionary<int, ForceInNode> list2 = itemsY.ToDictionary(p => p.BarID, p => p);
-            Dictionary<int, ForceInNode> list3 = itemsZ.ToDictionary(p => p.BarID, p => p);
+            Dictionary<int, ForceInNode> fxByBarId = list.ToDictionary(p => p.BarID, p => p);
+            Dictionary<int, ForceInNode> fyByBarId = itemsY.ToDictionary(p => p.BarID, p => p);
+            Dictionary<int, ForceInNode> fzByBarId = itemsZ.ToDictionary(p => p.BarID, p => p);
 
             // The result has one entry per BarID found in any of the three lists. Later loops set
             // only their own component on existing entries, and a component absent from every list
             // keeps its ForceInNode default.
-            foreach (KeyValuePair<int, ForceInNode> item in list1)
+            foreach (KeyValuePair<int, ForceInNode> item in fxByBarId)
             {
                 if (forces.TryGetValue(item.Value.BarID, out ForceInNode value))
                 {
@@ -42,7 +42,7 @@ namespace AnalysisModelCreatorConnection
                 }
             }
 
-            foreach (KeyValuePair<int, ForceInNode> item in list2)
+            foreach (KeyValuePair<int, ForceInNode> item in fyByBarId)
             {
                 if (forces.TryGetValue(item.Value.BarID, out ForceInNode value))
                 {
@@ -57,7 +57,7 @@ namespace AnalysisModelCreatorConnection
                 }
             }
 
-            foreach (KeyValuePair<int, ForceInNode> item in list3)
+            foreach (KeyValuePair<int, ForceInNode> item in fzByBarId)
             {
                 if (forces.TryGetValue(item.Value.BarID, out ForceInNode value))
                 {
@@ -76,7 +76,7 @@ namespace AnalysisModelCreatorConnection
 
         public static IList<IFemElement2D> GetFemElementInBeamSection(IAnalysisModel analysisModel, IConnectedBeam beam, double dx)
         {
-            List<IFemElement2D> list = new List<IFemElement2D>();
+            List<IFemElement2D> sectionElements = new List<IFemElement2D>();
             // The origin is moved to the point dx along the beam's local x axis, and the section
             // test reads the X coordinate of nodes transformed by the inverse of this matrix.
             Matrix44 matrix = new Matrix44(beam.GetBeamTransformationMatrix());
@@ -87,20 +87,20 @@ namespace AnalysisModelCreatorConnection
             foreach (KeyValuePair<int, IPlate> item in plateDic)
             {
                 // Plates with no elements in the analysis model add nothing.
-                if (analysisModel.Elements.TryGetValue(item.Value.Id, out IList<IFemElement2D> list1))
+                if (analysisModel.Elements.TryGetValue(item.Value.Id, out IList<IFemElement2D> plateElements))
                 {
-                    IDictionary<int, IPoint3D> transformedPoints = TransformPoints(list1.GetNodes(analysisModel), matrix.GetInverse());
-                    for (int i = 0; i < list1.Count; i++)
+                    IDictionary<int, IPoint3D> transformedPoints = TransformPoints(plateElements.GetNodes(analysisModel), matrix.GetInverse());
+                    for (int i = 0; i < plateElements.Count; i++)
                     {
-                        IFemElement2D element = list1[i];
+                        IFemElement2D element = plateElements[i];
                         if (IsElementWithinSection(element, transformedPoints))
                         {
-                            list.Add(element);
+                            sectionElements.Add(element);
                         }
                     }
                 }
             }
-            return list;
+            return sectionElements;
         }
 
         private static bool IsElementWithinSection(IFemElement2D fe, IDictionary<int, IPoint3D> transformedPoints)
@@ -163,37 +163,37 @@ namespace AnalysisModelCreatorConnection
                 // Only plates are checked; other connection parts are never reported.
                 if (!(item.Value is IPlate plate)) continue;
 
-                IList<IFastenerGrid> l = new List<IFastenerGrid>();
-                int num = 0;
+                IList<IFastenerGrid> countedGrids = new List<IFastenerGrid>();
+                int gridCount = 0;
                 foreach (IFastenerGrid grid in connectionModel.FastenerGrids.Values)
                 {
                     for (int i = 0; i < grid.GetConnectedParts().Count; i++)
                     {
                         if (grid.GetConnectedParts()[i].Plate.Id == plate.Id)
                         {
-                            // A grid joining exactly two parts and holding connectors sets num to
+                            // A grid joining exactly two parts and holding connectors sets gridCount to
                             // 2, which already keeps the plate out of the weld check.
                             if (grid.GetConnectedParts().Count == 2)
                             {
                                 if (grid.Connectors.Any())
                                 {
-                                    num = 2;
+                                    gridCount = 2;
                                 }
                             }
                             // A grid is counted only when HasConnectedFastenerGrid is false for
                             // it.
-                            if (!HasConnectedFastenerGrid(l, grid))
+                            if (!HasConnectedFastenerGrid(countedGrids, grid))
                             {
-                                l.Add(grid);
-                                num++;
+                                countedGrids.Add(grid);
+                                gridCount++;
                             }
                         }
                     }
                 }
                 // Only plates with at most one counted grid go on to the weld check.
-                if (num <= 1)
+                if (gridCount <= 1)
                 {
-                    bool b1 = true;
+                    bool notWelded = true;
                     foreach (KeyValuePair<int, IWeld> pair in connectionModel.Welds)
                     {
                         if (pair.Value is IWeld weld)
@@ -203,11 +203,11 @@ namespace AnalysisModelCreatorConnection
                             if (weld.GetConnectedParts()[0] is IPlate plate1 && weld.GetConnectedParts()[1] is IPlate plate2)
                             {
                                 if (plate1.Id == plate.Id || plate2.Id == plate.Id)
-                                    b1 = false;
+                                    notWelded = false;
                             }
                         }
                     }
-                    if (b1)
+                    if (notWelded)
                         result.Add(plate.Id);
                 }
             }
