@@ -18,9 +18,8 @@ namespace AnalysisModelCreatorConnection
         private static IList<ForceInNode> MergeForceInNodes(IList<ForceInNode> itemsX, IList<ForceInNode> itemsY, IList<ForceInNode> itemsZ)
         {
             IDictionary<int, ForceInNode> forces = new Dictionary<int, ForceInNode>();
-            IList<ForceInNode> list = itemsX;
             // ToDictionary throws if one list holds the same BarID twice.
-            Dictionary<int, ForceInNode> fxByBarId = list.ToDictionary(p => p.BarID, p => p);
+            Dictionary<int, ForceInNode> fxByBarId = itemsX.ToDictionary(p => p.BarID, p => p);
             Dictionary<int, ForceInNode> fyByBarId = itemsY.ToDictionary(p => p.BarID, p => p);
             Dictionary<int, ForceInNode> fzByBarId = itemsZ.ToDictionary(p => p.BarID, p => p);
 
