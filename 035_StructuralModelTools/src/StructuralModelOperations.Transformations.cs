@@ -14,12 +14,12 @@ namespace StructuralModelTools
     {
         private static IPolygon2D DiscretizeRegion(IRegion2D region)
         {
-            GeomTools2D.DiscretizationParam discretizationParamForSVS2 = GeomTools2D.DiscretizationParam.Create();
-            discretizationParamForSVS2.QtyPointsForInfinitesimalLength = 5.0;
+            GeomTools2D.DiscretizationParam discretization = GeomTools2D.DiscretizationParam.Create();
+            discretization.QtyPointsForInfinitesimalLength = 5.0;
             // With no length limit, curves are not split by length.
-            discretizationParamForSVS2.MaxLengthOfCurveInPolygon = double.MaxValue;
-            discretizationParamForSVS2.KeepInputVertexes = true;
-            GeomTools2D.DiscretizationParam param = discretizationParamForSVS2;
+            discretization.MaxLengthOfCurveInPolygon = double.MaxValue;
+            discretization.KeepInputVertexes = true;
+            GeomTools2D.DiscretizationParam param = discretization;
             return region.DiscretizeRegion(param);
         }
 
@@ -57,42 +57,42 @@ namespace StructuralModelTools
         public static IPolyLine3D CopyAndMove(IMember1D member)
         {
             IPolyLine3D curve = member.BaseLine.GetCurve();
-            foreach (ISegment3D item in curve.GetSegments())
+            foreach (ISegment3D segment in curve.GetSegments())
             {
                 // Build a new reference point and system, so the shift applied to the reference
                 // point further down lands on that new point and not on the one the old system
                 // held.
-                ICoordSystem coordSystem = (item as Segment3D).Transformation;
+                ICoordSystem coordSystem = (segment as Segment3D).Transformation;
                 // The exact type is compared, so subclasses of CoordSystemByPoint are left
                 // untouched.
                 if (coordSystem != null && coordSystem.GetType() == typeof(CoordSystemByPoint))
                 {
                     CoordSystemByPoint coordSystemByPoint = coordSystem as CoordSystemByPoint;
                     Point3D pointRef = new Point3D(coordSystemByPoint.Point);
-                    (item as Segment3D).Transformation = new CoordSystemByPoint(pointRef, coordSystemByPoint.XVector);
+                    (segment as Segment3D).Transformation = new CoordSystemByPoint(pointRef, coordSystemByPoint.XVector);
                 }
             }
-            IList<IPoint3D> list = curve.GetAllPoints();
+            IList<IPoint3D> points = curve.GetAllPoints();
             // The torsional eccentricity of the first element is applied to every point of the
             // member.
             double tor = member.GetElement1Ds()[0].EccentricityTor;
-            int num = 0;
+            int segmentIndex = 0;
             // Element i is paired with segment i by position, so the element order must follow the
             // segment order; a repeated segment makes Add throw.
-            IDictionary<ISegment3D, IElement1D> dictionary = new Dictionary<ISegment3D, IElement1D>();
-            foreach (IElement1D item2 in member.GetElement1Ds())
+            IDictionary<ISegment3D, IElement1D> elementBySegment = new Dictionary<ISegment3D, IElement1D>();
+            foreach (IElement1D element in member.GetElement1Ds())
             {
-                dictionary.Add(curve.GetSegmentByIndex(num), item2);
-                num++;
+                elementBySegment.Add(curve.GetSegmentByIndex(segmentIndex), element);
+                segmentIndex++;
             }
-            IDictionary<ISegment3D, IPoint3D> dictionary2 = new Dictionary<ISegment3D, IPoint3D>();
-            IDictionary<IPoint3D, IPoint3D> dictionary3 = new Dictionary<IPoint3D, IPoint3D>();
-            foreach (IPoint3D item3 in list)
+            IDictionary<ISegment3D, IPoint3D> offsetBySegment = new Dictionary<ISegment3D, IPoint3D>();
+            IDictionary<IPoint3D, IPoint3D> offsetByPoint = new Dictionary<IPoint3D, IPoint3D>();
+            foreach (IPoint3D point in points)
             {
                 double parameter = 0.0;
                 // Points whose parameter is not found within 0.001 get no entry and keep their
                 // position.
-                if (!curve.TryGetParameterFromCurvilinearLength(item3, out parameter, 0.001))
+                if (!curve.TryGetParameterFromCurvilinearLength(point, out parameter, 0.001))
                 {
                     continue;
                 }
@@ -103,58 +103,58 @@ namespace StructuralModelTools
                 {
                     continue;
                 }
-                IElement1D iElement1D2 = dictionary[segmentByParameter];
+                IElement1D element = elementBySegment[segmentByParameter];
                 // Eccentricities vary linearly along the segment, e.g. min 0.1, max 0.3 at
                 // relative 0.25 gives 0.15.
-                double eccentricityY = iElement1D2.MinimumEccentricityY + (iElement1D2.MaximumEccentricityY - iElement1D2.MinimumEccentricityY) * relativeParameter;
-                double eccentricityZ = iElement1D2.MinimumEccentricityZ + (iElement1D2.MaximumEccentricityZ - iElement1D2.MinimumEccentricityZ) * relativeParameter;
-                IMatrix44 iMatrix = segmentByParameter.GetTransformation(relativeParameter);
+                double eccentricityY = element.MinimumEccentricityY + (element.MaximumEccentricityY - element.MinimumEccentricityY) * relativeParameter;
+                double eccentricityZ = element.MinimumEccentricityZ + (element.MaximumEccentricityZ - element.MinimumEccentricityZ) * relativeParameter;
+                IMatrix44 localFrame = segmentByParameter.GetTransformation(relativeParameter);
                 // The translation is cleared so the matrix only rotates; the eccentricity is an
                 // offset, not a position.
-                iMatrix.SetTranslation(Point3D.Create(0.0, 0.0, 0.0));
+                localFrame.SetTranslation(Point3D.Create(0.0, 0.0, 0.0));
                 // The local frame is turned about its own x axis by the torsional eccentricity
                 // before the offset is applied.
-                iMatrix.Rotate(tor, iMatrix.AxisX);
-                IPoint3D iPoint3D2 = Point3D.Create(0.0, eccentricityY, eccentricityZ);
-                IPoint3D val = iMatrix.TransformToGlobal(iPoint3D2);
+                localFrame.Rotate(tor, localFrame.AxisX);
+                IPoint3D localOffset = Point3D.Create(0.0, eccentricityY, eccentricityZ);
+                IPoint3D offset = localFrame.TransformToGlobal(localOffset);
                 // Each point must occur only once in the list, or Add throws.
-                dictionary3.Add(item3, val);
+                offsetByPoint.Add(point, offset);
                 // A segment takes the offset of the first of its points that is found along the
                 // curve.
-                if (!dictionary2.ContainsKey(segmentByParameter))
+                if (!offsetBySegment.ContainsKey(segmentByParameter))
                 {
-                    dictionary2.Add(segmentByParameter, val);
+                    offsetBySegment.Add(segmentByParameter, offset);
                 }
             }
             // Each segment's reference point moves by the same offset as its first point, so the
             // orientation frame follows the shifted geometry.
-            foreach (KeyValuePair<ISegment3D, IPoint3D> item4 in dictionary2)
+            foreach (KeyValuePair<ISegment3D, IPoint3D> segmentOffset in offsetBySegment)
             {
-                ICoordSystem coordSystem2 = (item4.Key as Segment3D).Transformation;
-                if (coordSystem2 != null && coordSystem2.GetType() == typeof(CoordSystemByPoint))
+                ICoordSystem coordSystem = (segmentOffset.Key as Segment3D).Transformation;
+                if (coordSystem != null && coordSystem.GetType() == typeof(CoordSystemByPoint))
                 {
-                    IPoint3D val2 = item4.Value;
-                    CoordSystemByPoint coordSystemByPoint2 = coordSystem2 as CoordSystemByPoint;
+                    IPoint3D offset = segmentOffset.Value;
+                    CoordSystemByPoint coordSystemByPoint = coordSystem as CoordSystemByPoint;
                     // pointX, pointY and pointZ are one object; each line shifts one coordinate of
                     // it.
-                    Point3D pointX = (coordSystem2 as CoordSystemByPoint).Point;
-                    pointX.VectorX = pointX.VectorX + val2.VectorX;
-                    Point3D pointY = coordSystemByPoint2.Point;
-                    pointY.VectorY = pointY.VectorY + val2.VectorY;
-                    Point3D pointZ = coordSystemByPoint2.Point;
-                    pointZ.VectorZ = pointZ.VectorZ + val2.VectorZ;
+                    Point3D pointX = (coordSystem as CoordSystemByPoint).Point;
+                    pointX.VectorX = pointX.VectorX + offset.VectorX;
+                    Point3D pointY = coordSystemByPoint.Point;
+                    pointY.VectorY = pointY.VectorY + offset.VectorY;
+                    Point3D pointZ = coordSystemByPoint.Point;
+                    pointZ.VectorZ = pointZ.VectorZ + offset.VectorZ;
                 }
             }
             // Points are moved only after every offset is computed, so all parameter lookups above
             // run on the unshifted curve.
-            foreach (IPoint3D item5 in list)
+            foreach (IPoint3D point in points)
             {
-                if (dictionary3.ContainsKey(item5))
+                if (offsetByPoint.ContainsKey(point))
                 {
-                    IPoint3D val3 = dictionary3[item5];
-                    item5.VectorX = item5.VectorX + val3.VectorX;
-                    item5.VectorY = item5.VectorY + val3.VectorY;
-                    item5.VectorZ = item5.VectorZ + val3.VectorZ;
+                    IPoint3D offset = offsetByPoint[point];
+                    point.VectorX = point.VectorX + offset.VectorX;
+                    point.VectorY = point.VectorY + offset.VectorY;
+                    point.VectorZ = point.VectorZ + offset.VectorZ;
                 }
             }
             return curve;
@@ -179,15 +179,15 @@ namespace StructuralModelTools
             ICrossSection crosssection = element.Crosssection;
             // The principal angle is the sum of Ea and AlphaY; the values are rotated by its
             // negative.
-            double num = crosssection.Ea.Value + crosssection.AlphaY;
+            double angle = crosssection.Ea.Value + crosssection.AlphaY;
             // Angles within 1e-6 of zero leave the values unchanged.
-            if (!GeometryTools.IsEqual(num, 0.0, 1E-06))
+            if (!GeometryTools.IsEqual(angle, 0.0, 1E-06))
             {
-                double x = Math.Cos(-num);
-                double x2 = Math.Sin(-num);
+                double cos = Math.Cos(-angle);
+                double sin = Math.Sin(-angle);
                 // Example: angle pi/2 with (valY, valZ) = (1, 0) gives y = 0, z = 1.
-                z = valZ * x - valY * x2;
-                y = valZ * x2 + valY * x;
+                z = valZ * cos - valY * sin;
+                y = valZ * sin + valY * cos;
             }
         }
 
@@ -212,9 +212,9 @@ namespace StructuralModelTools
                 matrix.SetIdentity();
                 matrix.Rotate(alpha, matrix.AxisX);
                 // The vector is rotated about the x axis, so only y and z change.
-                Vector3D val = matrix.TransformToGlobal(new Vector3D(0.0, valY, valZ));
-                y = val.VectorY;
-                z = val.VectorZ;
+                Vector3D rotated = matrix.TransformToGlobal(new Vector3D(0.0, valY, valZ));
+                y = rotated.VectorY;
+                z = rotated.VectorZ;
             }
         }
 
@@ -235,19 +235,19 @@ namespace StructuralModelTools
             {
                 return;
             }
-            ICrossSection iCrossSection = null;
+            ICrossSection crossSection = null;
             // A tapered section is interpolated at relPos only when the next cross-section is set
             // and is a different object; otherwise the start section is used.
-            iCrossSection = ((element.Crosssection != element.NextCrosssection && element.NextCrosssection != null) ? CrossSectionTapered.GetInterpolatedCrossSection(element.Crosssection, element.NextCrosssection, withSecD: true, relPos) : element.Crosssection);
-            if (iCrossSection != null)
+            crossSection = ((element.Crosssection != element.NextCrosssection && element.NextCrosssection != null) ? CrossSectionTapered.GetInterpolatedCrossSection(element.Crosssection, element.NextCrosssection, withSecD: true, relPos) : element.Crosssection);
+            if (crossSection != null)
             {
-                double num = iCrossSection.Ea.Value + iCrossSection.AlphaY;
-                if (!GeometryTools.IsEqual(num, 0.0, 1E-06))
+                double angle = crossSection.Ea.Value + crossSection.AlphaY;
+                if (!GeometryTools.IsEqual(angle, 0.0, 1E-06))
                 {
-                    double x = Math.Cos(-num);
-                    double x2 = Math.Sin(-num);
-                    z = valZ * x - valY * x2;
-                    y = valZ * x2 + valY * x;
+                    double cos = Math.Cos(-angle);
+                    double sin = Math.Sin(-angle);
+                    z = valZ * cos - valY * sin;
+                    y = valZ * sin + valY * cos;
                 }
             }
         }
@@ -268,13 +268,13 @@ namespace StructuralModelTools
             {
                 return;
             }
-            double num = css.Ea.Value + css.AlphaY;
-            if (!GeometryTools.IsEqual(num, 0.0, 1E-06))
+            double angle = css.Ea.Value + css.AlphaY;
+            if (!GeometryTools.IsEqual(angle, 0.0, 1E-06))
             {
-                double x = Math.Cos(-num);
-                double x2 = Math.Sin(-num);
-                z = valZ * x - valY * x2;
-                y = valZ * x2 + valY * x;
+                double cos = Math.Cos(-angle);
+                double sin = Math.Sin(-angle);
+                z = valZ * cos - valY * sin;
+                y = valZ * sin + valY * cos;
             }
         }
 
@@ -303,16 +303,16 @@ namespace StructuralModelTools
         /// <param name="structuralModel">The structural model.</param>
         public static IDictionary<ISegment3D, IPolyLine3D> GetMapSegments3D(IStructuralModel structuralModel)
         {
-            IDictionary<ISegment3D, IPolyLine3D> dictionary = new Dictionary<ISegment3D, IPolyLine3D>();
-            foreach (IPolyLine3D item3 in structuralModel.Model.GetContainer<IPolyLine3D>().Items.Values)
+            IDictionary<ISegment3D, IPolyLine3D> polylineBySegment = new Dictionary<ISegment3D, IPolyLine3D>();
+            foreach (IPolyLine3D polyline in structuralModel.Model.GetContainer<IPolyLine3D>().Items.Values)
             {
-                foreach (ISegment3D item4 in ((ICurve3D)item3).GetSegments())
+                foreach (ISegment3D segment in ((ICurve3D)polyline).GetSegments())
                 {
                     // A segment shared by two polylines makes Add throw.
-                    dictionary.Add(item4, item3);
+                    polylineBySegment.Add(segment, polyline);
                 }
             }
-            return dictionary;
+            return polylineBySegment;
         }
     }
 }
