@@ -19,8 +19,7 @@ namespace StructuralModelTools
             // With no length limit, curves are not split by length.
             discretization.MaxLengthOfCurveInPolygon = double.MaxValue;
             discretization.KeepInputVertexes = true;
-            GeomTools2D.DiscretizationParam param = discretization;
-            return region.DiscretizeRegion(param);
+            return region.DiscretizeRegion(discretization);
         }
 
         public static bool CheckMaterialEC(IStructuralModel structuralModel)
