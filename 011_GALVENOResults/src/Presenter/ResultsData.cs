@@ -274,10 +274,10 @@ namespace GALVENO.Results.Presenter
       double maxLength = 0.0;
 
       IPoint3D nodeDisplacement;
-      foreach (KeyValuePair<int, IPoint3D> keyValuePair in NodesDxyz)
+      foreach (KeyValuePair<int, IPoint3D> nodeEntry in NodesDxyz)
       {
-        KeyValuePair<int, IPoint3D> val = keyValuePair;
-        double displacementLength = Math.Sqrt(Math.Pow(val.Value.X, 2.0) + Math.Pow(val.Value.Y, 2.0) + Math.Pow(val.Value.Z, 2.0));
+        KeyValuePair<int, IPoint3D> displacementEntry = nodeEntry;
+        double displacementLength = Math.Sqrt(Math.Pow(displacementEntry.Value.X, 2.0) + Math.Pow(displacementEntry.Value.Y, 2.0) + Math.Pow(displacementEntry.Value.Z, 2.0));
         maxLength = displacementLength > maxLength ? displacementLength : maxLength;
       }
       double scaleFactor = 1.0;
@@ -285,13 +285,13 @@ namespace GALVENO.Results.Presenter
       // nothing.
       if (maxLength > 1E-07)
         scaleFactor = targetLength / maxLength;
-      foreach (KeyValuePair<int, IPoint3D> keyValuePair in NodesDxyz)
+      foreach (KeyValuePair<int, IPoint3D> nodeEntry in NodesDxyz)
       {
-        nodeDisplacement = keyValuePair.Value;
+        nodeDisplacement = nodeEntry.Value;
         nodeDisplacement.X *= scaleFactor;
-        nodeDisplacement = keyValuePair.Value;
+        nodeDisplacement = nodeEntry.Value;
         nodeDisplacement.Y *= scaleFactor;
-        nodeDisplacement = keyValuePair.Value;
+        nodeDisplacement = nodeEntry.Value;
         nodeDisplacement.Z *= scaleFactor;
       }
     }
@@ -306,10 +306,10 @@ namespace GALVENO.Results.Presenter
       MaxValue = 0.0d;
       if (NodesDxyz != null)
       {
-        foreach (KeyValuePair<int, IPoint3D> keyValuePair in NodesDxyz)
+        foreach (KeyValuePair<int, IPoint3D> nodeEntry in NodesDxyz)
         {
-          KeyValuePair<int, IPoint3D> val = keyValuePair;
-          double displacementLength = Math.Sqrt(Math.Pow(val.Value.X, 2.0) + Math.Pow(val.Value.Y, 2.0) + Math.Pow(val.Value.Z, 2.0));
+          KeyValuePair<int, IPoint3D> displacementEntry = nodeEntry;
+          double displacementLength = Math.Sqrt(Math.Pow(displacementEntry.Value.X, 2.0) + Math.Pow(displacementEntry.Value.Y, 2.0) + Math.Pow(displacementEntry.Value.Z, 2.0));
           MinValue = displacementLength < MinValue ? displacementLength : MinValue;
           MaxValue = displacementLength > MaxValue ? displacementLength : MaxValue;
         }
@@ -322,21 +322,21 @@ namespace GALVENO.Results.Presenter
       if (ResultsSettings.TypeResults != TypeResults.DirectDesignStrain || ResultsSettings.ActResultsProp.magnitude != 0)
         return;
       double maxValue = MaxValue;
-      double local = maxValue;
-      foreach (KeyValuePair<int, IMember2DResultValue> keyValuePair1 in member2DResultsValue)
+      double minPositive = maxValue;
+      foreach (KeyValuePair<int, IMember2DResultValue> memberEntry in member2DResultsValue)
       {
-        foreach (KeyValuePair<int, IElementResultValue> keyValuePair2 in keyValuePair1.Value.ElementResults)
+        foreach (KeyValuePair<int, IElementResultValue> elementEntry in memberEntry.Value.ElementResults)
         {
-          foreach (KeyValuePair<int, INodeResult> keyValuePair3 in keyValuePair2.Value.NodeResults)
+          foreach (KeyValuePair<int, INodeResult> nodeEntry in elementEntry.Value.NodeResults)
           {
             // Finds the smallest strictly positive node value, so zeros from unstrained areas do
             // not pin the minimum at 0.
-            if (keyValuePair3.Value.Value > 1E-09 && local > keyValuePair3.Value.Value)
-              local = keyValuePair3.Value.Value;
+            if (nodeEntry.Value.Value > 1E-09 && minPositive > nodeEntry.Value.Value)
+              minPositive = nodeEntry.Value.Value;
           }
         }
       }
-      MinValue = local;
+      MinValue = minPositive;
     }
 
     /// <summary>
@@ -381,16 +381,16 @@ namespace GALVENO.Results.Presenter
               sectionExtreme = new float?(results[resultsProvider.ResultsSettings.ActResultsProp.magnitude]);
             else if (resultsProvider.ResultsSettings.ResultsSettingsGlobal.TypeExtremeMinMax == TypeExtremeMinMax.Minimum)
             {
-              float? current = sectionExtreme;
+              float? extreme = sectionExtreme;
               double valueForMin = results[resultsProvider.ResultsSettings.ActResultsProp.magnitude];
-              if ((double)current.GetValueOrDefault() > valueForMin & current.HasValue)
+              if ((double)extreme.GetValueOrDefault() > valueForMin & extreme.HasValue)
                 sectionExtreme = new float?(results[resultsProvider.ResultsSettings.ActResultsProp.magnitude]);
             }
             else
             {
-              float? current = sectionExtreme;
+              float? extreme = sectionExtreme;
               double valueForMax = results[resultsProvider.ResultsSettings.ActResultsProp.magnitude];
-              if ((double)current.GetValueOrDefault() < valueForMax & current.HasValue)
+              if ((double)extreme.GetValueOrDefault() < valueForMax & extreme.HasValue)
                 sectionExtreme = new float?(results[resultsProvider.ResultsSettings.ActResultsProp.magnitude]);
             }
           }
@@ -416,13 +416,13 @@ namespace GALVENO.Results.Presenter
           }
           else if (sectionExtreme.HasValue)
           {
-            float? current = rangeMin;
+            float? bound = rangeMin;
             float valueForMin = sectionExtreme.Value;
-            if ((double)current.GetValueOrDefault() > (double)valueForMin & current.HasValue)
+            if ((double)bound.GetValueOrDefault() > (double)valueForMin & bound.HasValue)
               rangeMin = new float?(sectionExtreme.Value);
-            current = rangeMax;
+            bound = rangeMax;
             float valueForMax = sectionExtreme.Value;
-            if ((double)current.GetValueOrDefault() < (double)valueForMax & current.HasValue)
+            if ((double)bound.GetValueOrDefault() < (double)valueForMax & bound.HasValue)
               rangeMax = new float?(sectionExtreme.Value);
           }
 
@@ -457,13 +457,13 @@ namespace GALVENO.Results.Presenter
           }
           else if (sectionExtreme.HasValue)
           {
-            float? current = rangeMin;
+            float? bound = rangeMin;
             float valueForMin = sectionExtreme.Value;
-            if ((double)current.GetValueOrDefault() > (double)valueForMin & current.HasValue)
+            if ((double)bound.GetValueOrDefault() > (double)valueForMin & bound.HasValue)
               rangeMin = new float?(sectionExtreme.Value);
-            current = rangeMax;
+            bound = rangeMax;
             float valueForMax = sectionExtreme.Value;
-            if ((double)current.GetValueOrDefault() < (double)valueForMax & current.HasValue)
+            if ((double)bound.GetValueOrDefault() < (double)valueForMax & bound.HasValue)
               rangeMax = new float?(sectionExtreme.Value);
           }
         }
@@ -490,10 +490,10 @@ namespace GALVENO.Results.Presenter
         member2DResultValue = new Member2DResultValue();
         member2DResultsValue.Add(itemStruct.Id, member2DResultValue);
       }
-      foreach (KeyValuePair<int, IElementResultValue> keyValuePair1 in member2DResultValue.ElementResults)
+      foreach (KeyValuePair<int, IElementResultValue> elementEntry in member2DResultValue.ElementResults)
       {
-        foreach (KeyValuePair<int, INodeResult> keyValuePair2 in keyValuePair1.Value.NodeResults)
-          keyValuePair2.Value.Value = 0.0;
+        foreach (KeyValuePair<int, INodeResult> nodeEntry in elementEntry.Value.NodeResults)
+          nodeEntry.Value.Value = 0.0;
       }
     }
 
@@ -533,16 +533,16 @@ namespace GALVENO.Results.Presenter
               sectionExtreme = new float?(results[resultsProvider.ResultsSettings.ActResultsProp.magnitude]);
             else if (resultsProvider.ResultsSettings.ResultsSettingsGlobal.TypeExtremeMinMax == TypeExtremeMinMax.Minimum)
             {
-              float? current = sectionExtreme;
+              float? extreme = sectionExtreme;
               double valueForMin = results[resultsProvider.ResultsSettings.ActResultsProp.magnitude];
-              if ((double)current.GetValueOrDefault() > valueForMin & current.HasValue)
+              if ((double)extreme.GetValueOrDefault() > valueForMin & extreme.HasValue)
                 sectionExtreme = new float?(results[resultsProvider.ResultsSettings.ActResultsProp.magnitude]);
             }
             else
             {
-              float? current = sectionExtreme;
+              float? extreme = sectionExtreme;
               double valueForMax = results[resultsProvider.ResultsSettings.ActResultsProp.magnitude];
-              if ((double)current.GetValueOrDefault() < valueForMax & current.HasValue)
+              if ((double)extreme.GetValueOrDefault() < valueForMax & extreme.HasValue)
                 sectionExtreme = new float?(results[resultsProvider.ResultsSettings.ActResultsProp.magnitude]);
             }
             if (resultsProvider.ResultsSettings.ResultsSettingsGlobal.Location == Results2DLocation.ElementCorner)
@@ -616,9 +616,9 @@ namespace GALVENO.Results.Presenter
             min = new float?(minMax);
           else
           {
-            float? current = min;
+            float? bound = min;
             float valueForMin = minMax;
-            if ((double)current.GetValueOrDefault() > (double)valueForMin & current.HasValue)
+            if ((double)bound.GetValueOrDefault() > (double)valueForMin & bound.HasValue)
               min = new float?(minMax);
           }
         }
@@ -628,9 +628,9 @@ namespace GALVENO.Results.Presenter
         }
         else
         {
-          float? current = max;
+          float? bound = max;
           float valueForMax = minMax;
-          if ((double)current.GetValueOrDefault() >= (double)valueForMax || !current.HasValue)
+          if ((double)bound.GetValueOrDefault() >= (double)valueForMax || !bound.HasValue)
             return;
           max = new float?(minMax);
         }
@@ -642,13 +642,13 @@ namespace GALVENO.Results.Presenter
       }
       else
       {
-        float? current = min;
+        float? bound = min;
         float valueForMin = minMax;
-        if ((double)current.GetValueOrDefault() > (double)valueForMin & current.HasValue)
+        if ((double)bound.GetValueOrDefault() > (double)valueForMin & bound.HasValue)
           min = new float?(minMax);
-        current = max;
+        bound = max;
         float valueForMax = minMax;
-        if ((double)current.GetValueOrDefault() >= (double)valueForMax || !current.HasValue)
+        if ((double)bound.GetValueOrDefault() >= (double)valueForMax || !bound.HasValue)
           return;
         max = new float?(minMax);
       }
@@ -674,10 +674,10 @@ namespace GALVENO.Results.Presenter
           INode node1 = (nodes[index] as INode).CreateClone();
           if (nodesDxyz != null)
           {
-            IPoint3D point3D = nodesDxyz[(nodes[index] as IModelItem).Id];
-            node1.X += point3D.X;
-            node1.Y += point3D.Y;
-            node1.Z += point3D.Z;
+            IPoint3D displacement = nodesDxyz[(nodes[index] as IModelItem).Id];
+            node1.X += displacement.X;
+            node1.Y += displacement.Y;
+            node1.Z += displacement.Z;
           }
           dictionaryNodes.Add((nodes[index] as IModelItem).Id, node1);
         }
