@@ -143,16 +143,16 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 
 				if (zeroPointsLine != null)
 				{
-					List<System.Windows.Point> list0 = new List<System.Windows.Point>();
+					List<System.Windows.Point> zeroPoints = new List<System.Windows.Point>();
 
 					foreach (System.Windows.Point item in zeroPointsLine)
 					{
 						var rotatedPoint = stressRotationMatrix.Transform(new System.Windows.Point(0, item.Y));
 
-						list0.Add(new System.Windows.Point(item.X, rotatedPoint.Y));
+						zeroPoints.Add(new System.Windows.Point(item.X, rotatedPoint.Y));
 					}
 
-					DrawHatchedCurve(list0, transY, scene, limit1StressPen, fTopLine, fTopLine1, hType);
+					DrawHatchedCurve(zeroPoints, transY, scene, limit1StressPen, fTopLine, fTopLine1, hType);
 				}
 
 				double? localStressResult = null;
@@ -241,7 +241,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 
 				if (upperPointsLine != null)
 				{
-					List<System.Windows.Point> list2 = new List<System.Windows.Point>();
+					List<System.Windows.Point> upperPoints = new List<System.Windows.Point>();
 
 					foreach (System.Windows.Point item in upperPointsLine)
 					{
@@ -249,26 +249,26 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 						// in radians. The stress value stays as the horizontal coordinate.
 						var rotatedPoint = stressRotationMatrix.Transform(new System.Windows.Point(0, item.Y));
 
-						list2.Add(new System.Windows.Point(item.X, rotatedPoint.Y));
+						upperPoints.Add(new System.Windows.Point(item.X, rotatedPoint.Y));
 					}
 
-					DrawHatchedCurve(list2, transY, scene, limit1StressPen, fTopLine, fTopLine1, hType);
+					DrawHatchedCurve(upperPoints, transY, scene, limit1StressPen, fTopLine, fTopLine1, hType);
 				}
 
 				if (lowerPointsLine != null)
 				{
-					List<System.Windows.Point> list = new List<System.Windows.Point>();
+					List<System.Windows.Point> lowerPoints = new List<System.Windows.Point>();
 
 					foreach (System.Windows.Point item in lowerPointsLine)
 					{
 						var rotatedPoint = stressRotationMatrix.Transform(new System.Windows.Point(0, item.Y));
 
-						list.Add(new System.Windows.Point(item.X, rotatedPoint.Y));
+						lowerPoints.Add(new System.Windows.Point(item.X, rotatedPoint.Y));
 					}
 
 					// The lower side uses the alternate pen and brushes, so the two sides of the
 					// neutral axis are drawn in different colours.
-					DrawHatchedCurve(list, transY, scene, limit2StressPen, fBottomLine, fBottomLine1, hType);
+					DrawHatchedCurve(lowerPoints, transY, scene, limit2StressPen, fBottomLine, fBottomLine1, hType);
 				}
 			}
 		}
