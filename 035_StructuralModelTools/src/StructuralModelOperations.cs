@@ -39,11 +39,11 @@ namespace StructuralModelTools
 				}
 			}
 
-			using (var enumerator = structuralModel.GetModelItemContainer<IMember1D>().GetEnumerator()) {
-				while (enumerator.MoveNext()) {
-					using (var enumerator2 = enumerator.Current.Elements.GetEnumerator()) {
-						while (enumerator2.MoveNext()) {
-							IElement1D element1D = enumerator2.Current;
+			using (var memberEnumerator = structuralModel.GetModelItemContainer<IMember1D>().GetEnumerator()) {
+				while (memberEnumerator.MoveNext()) {
+					using (var elementEnumerator = memberEnumerator.Current.Elements.GetEnumerator()) {
+						while (elementEnumerator.MoveNext()) {
+							IElement1D element1D = elementEnumerator.Current;
 							keysToDelete.Remove(element1D.CrossSectionBegin.Key);
 							keysToDelete.Remove(element1D.CrossSectionEnd.Key);
 						}
@@ -70,12 +70,12 @@ namespace StructuralModelTools
 			// An existing class is reused only when nonlinear flag, type and name all match.
 			using (var enumerator = structuralModel.GetModelItemContainer<IResultClass>().OpenEnumerator()) {
 				while (enumerator.MoveNext()) {
-					IResultClass current = enumerator.Current;
+					IResultClass resultClass = enumerator.Current;
 					// take into account a nonlinear case
-					if (current.IsNonlinear == nonlinear) {
-						if (current.ResultsClassType == typeResultClass) {
-							if (current.Name == name)
-                                return current;
+					if (resultClass.IsNonlinear == nonlinear) {
+						if (resultClass.ResultsClassType == typeResultClass) {
+							if (resultClass.Name == name)
+                                return resultClass;
 						}
 					}
 				}
@@ -171,8 +171,8 @@ namespace StructuralModelTools
 
 				using (var enumerator = baseRegion.Holes.GetEnumerator()) {
 					while (enumerator.MoveNext()) {
-						IPolyLine3D current = enumerator.Current;
-						fullRegion.AddHole(current);
+						IPolyLine3D hole = enumerator.Current;
+						fullRegion.AddHole(hole);
 					}
 				}
 				(fullRegion as IModelItem).Recalculate();
@@ -231,9 +231,9 @@ namespace StructuralModelTools
 			// Returns the first concrete material in dictionary order, or null when there is none.
 			using (var enumerator = mats.Values.GetEnumerator()) {
 				while (enumerator.MoveNext()) {
-					IMaterial current = enumerator.Current;
-					if (current is MatConcreteECEN) {
-						return current;
+					IMaterial material = enumerator.Current;
+					if (material is MatConcreteECEN) {
+						return material;
 					}
 				}
 			}
