@@ -82,38 +82,38 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
 			{
 				return steelEN;
 			}
-			List<MaterialENSteelTableVM> list = new List<MaterialENSteelTableVM>();
+			List<MaterialENSteelTableVM> rows = new List<MaterialENSteelTableVM>();
 			if (structModel != null)
 			{
-				if (structModel.ContainerStorage.TryGetContainer<ICrossSection>(out var c))
+				if (structModel.ContainerStorage.TryGetContainer<ICrossSection>(out var crossSections))
 				{
 					// This collects every component material id, whatever its type. The IMatSteel
 					// check below then filters them, and the ids stay in first-seen order because,
 					// unlike in the SIA variant, they are not sorted here.
-					List<int> list2 = new List<int>();
-					foreach (ICrossSection item in c)
+					List<int> materialIds = new List<int>();
+					foreach (ICrossSection crossSection in crossSections)
 					{
-						foreach (ICssComponent item2 in (IEnumerable<ICssComponent>)item.Components.Items)
+						foreach (ICssComponent component in (IEnumerable<ICssComponent>)crossSection.Components.Items)
 						{
 							// Contains on a List makes collecting the ids quadratic in the number
 							// of components. Duplicates are skipped so that each material produces
 							// only one row.
-							if (!list2.Contains(item2.Material.Id))
+							if (!materialIds.Contains(component.Material.Id))
 							{
-								list2.Add(item2.Material.Id);
+								materialIds.Add(component.Material.Id);
 							}
 						}
 					}
-					if (structModel.ContainerStorage.TryGetContainer<IMaterial>(out var c2))
+					if (structModel.ContainerStorage.TryGetContainer<IMaterial>(out var materialContainer))
 					{
-						for (int num = 0; num < list2.Count; num++)
+						for (int index = 0; index < materialIds.Count; index++)
 						{
 							// The id is looked up through TryGetValue on the container itself,
 							// while the other methods use GetElements(). Ids that are missing from
 							// the material container are silently skipped.
-							if (c2.TryGetValue(list2[num], out IMaterial value) && value is IMatSteel)
+							if (materialContainer.TryGetValue(materialIds[index], out IMaterial value) && value is IMatSteel)
 							{
-								list.Add(new MaterialENSteelTableVM(value as IMatSteel, RequiredCulture));
+								rows.Add(new MaterialENSteelTableVM(value as IMatSteel, RequiredCulture));
 							}
 						}
 					}
@@ -124,14 +124,14 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
 				int i = 0;
 				for (int count = materials.Count; i < count; i++)
 				{
-					if (materials[i] is IMatSteel item3)
+					if (materials[i] is IMatSteel steel)
 					{
-						list.Add(new MaterialENSteelTableVM(item3, RequiredCulture));
+						rows.Add(new MaterialENSteelTableVM(steel, RequiredCulture));
 					}
 				}
 			}
-			steelEN = list;
-			return list;
+			steelEN = rows;
+			return rows;
 		}
 
 		internal IEnumerable<MaterialSIASteelTableVM> GetMaterialSteelSIA()
@@ -140,32 +140,32 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
 			{
 				return steelSIA;
 			}
-			List<MaterialSIASteelTableVM> list = new List<MaterialSIASteelTableVM>();
+			List<MaterialSIASteelTableVM> rows = new List<MaterialSIASteelTableVM>();
 			if (structModel != null)
 			{
-				if (structModel.ContainerStorage.TryGetContainer<ICrossSection>(out var c))
+				if (structModel.ContainerStorage.TryGetContainer<ICrossSection>(out var crossSections))
 				{
-					List<int> list2 = new List<int>();
-					foreach (ICrossSection item in c)
+					List<int> materialIds = new List<int>();
+					foreach (ICrossSection crossSection in crossSections)
 					{
-						foreach (ICssComponent item2 in (IEnumerable<ICssComponent>)item.Components.Items)
+						foreach (ICssComponent component in (IEnumerable<ICssComponent>)crossSection.Components.Items)
 						{
 							// Only ids of steel materials are collected, and they are sorted
 							// below, so SIA steel rows come out in ascending id order.
-							if (item2.Material is IMatSteel && !list2.Contains(item2.Material.Id))
+							if (component.Material is IMatSteel && !materialIds.Contains(component.Material.Id))
 							{
-								list2.Add(item2.Material.Id);
+								materialIds.Add(component.Material.Id);
 							}
 						}
 					}
-					list2 = list2.OrderBy((int x) => x).ToList();
-					if (structModel.ContainerStorage.TryGetContainer<IMaterial>(out var c2))
+					materialIds = materialIds.OrderBy((int x) => x).ToList();
+					if (structModel.ContainerStorage.TryGetContainer<IMaterial>(out var materialContainer))
 					{
-						for (int num = 0; num < list2.Count; num++)
+						for (int index = 0; index < materialIds.Count; index++)
 						{
-							if (c2.GetElements().TryGetValue(list2[num], out IMaterial value) && value is IMatSteel)
+							if (materialContainer.GetElements().TryGetValue(materialIds[index], out IMaterial value) && value is IMatSteel)
 							{
-								list.Add(new MaterialSIASteelTableVM(value as IMatSteel, RequiredCulture));
+								rows.Add(new MaterialSIASteelTableVM(value as IMatSteel, RequiredCulture));
 							}
 						}
 					}
@@ -176,14 +176,14 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
 				int i = 0;
 				for (int count = materials.Count; i < count; i++)
 				{
-					if (materials[i] is IMatSteel item3)
+					if (materials[i] is IMatSteel steel)
 					{
-						list.Add(new MaterialSIASteelTableVM(item3, RequiredCulture));
+						rows.Add(new MaterialSIASteelTableVM(steel, RequiredCulture));
 					}
 				}
 			}
-			steelSIA = list;
-			return list;
+			steelSIA = rows;
+			return rows;
 		}
 
 		internal bool IsMaterialSteel()
@@ -192,7 +192,7 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
 			{
 				// An empty material container gives false without building any rows. Design codes
 				// other than EN and SIA also fall through and give false.
-				if (structModel.ContainerStorage.TryGetContainer<IMaterial>(out var c) && c.Any())
+				if (structModel.ContainerStorage.TryGetContainer<IMaterial>(out var materialContainer) && materialContainer.Any())
 				{
 					if (GetDesignCode() == CountryCode.EN)
 					{
@@ -227,49 +227,49 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
 			// This is resolved once per call and shared by every EN concrete row. It is null
 			// outside model mode or when the model does not use the EN code.
 			bool? highstrength = HighStrengthConcrete();
-			List<MaterialENConcreteTableVM> list = new List<MaterialENConcreteTableVM>();
+			List<MaterialENConcreteTableVM> rows = new List<MaterialENConcreteTableVM>();
 			if (structModel != null)
 			{
 				// Concrete is searched for in cross-section components and in 2D member elements.
 				// One id list is shared by both, so a material used in both places gives only one
 				// row.
-				List<int> list2 = new List<int>();
-				if (structModel.ContainerStorage.TryGetContainer<ICrossSection>(out var c))
+				List<int> materialIds = new List<int>();
+				if (structModel.ContainerStorage.TryGetContainer<ICrossSection>(out var crossSections))
 				{
-					foreach (ICrossSection item in c)
+					foreach (ICrossSection crossSection in crossSections)
 					{
-						foreach (ICssComponent item2 in (IEnumerable<ICssComponent>)item.Components.Items)
+						foreach (ICssComponent component in (IEnumerable<ICssComponent>)crossSection.Components.Items)
 						{
-							if (item2.Material is IMatConcrete && !list2.Contains(item2.Material.Id))
+							if (component.Material is IMatConcrete && !materialIds.Contains(component.Material.Id))
 							{
-								list2.Add(item2.Material.Id);
+								materialIds.Add(component.Material.Id);
 							}
 						}
 					}
 				}
-				if (structModel.ContainerStorage.TryGetContainer<IMember2D>(out var c2))
+				if (structModel.ContainerStorage.TryGetContainer<IMember2D>(out var members))
 				{
-					foreach (IMember2D item3 in c2)
+					foreach (IMember2D member in members)
 					{
-						foreach (IElement2D item4 in item3.Elements2D)
+						foreach (IElement2D element in member.Elements2D)
 						{
-							if (item4.Material is IMatConcrete && !list2.Contains(item4.Material.Id))
+							if (element.Material is IMatConcrete && !materialIds.Contains(element.Material.Id))
 							{
-								list2.Add(item4.Material.Id);
+								materialIds.Add(element.Material.Id);
 							}
 						}
 					}
 				}
 				// Sorting makes the row order follow ascending material id, whatever order the
 				// model stores things in.
-				list2 = list2.OrderBy((int x) => x).ToList();
-				if (structModel.ContainerStorage.TryGetContainer<IMaterial>(out var c3))
+				materialIds = materialIds.OrderBy((int x) => x).ToList();
+				if (structModel.ContainerStorage.TryGetContainer<IMaterial>(out var materialContainer))
 				{
-					for (int num = 0; num < list2.Count; num++)
+					for (int index = 0; index < materialIds.Count; index++)
 					{
-						if (c3.GetElements().TryGetValue(list2[num], out IMaterial value) && value is IMatConcrete)
+						if (materialContainer.GetElements().TryGetValue(materialIds[index], out IMaterial value) && value is IMatConcrete)
 						{
-							list.Add(new MaterialENConcreteTableVM(value as IMatConcrete, highstrength, RequiredCulture));
+							rows.Add(new MaterialENConcreteTableVM(value as IMatConcrete, highstrength, RequiredCulture));
 						}
 					}
 				}
@@ -279,14 +279,14 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
 				int i = 0;
 				for (int count = materials.Count; i < count; i++)
 				{
-					if (materials[i] is IMatConcrete item5)
+					if (materials[i] is IMatConcrete concrete)
 					{
-						list.Add(new MaterialENConcreteTableVM(item5, highstrength, RequiredCulture));
+						rows.Add(new MaterialENConcreteTableVM(concrete, highstrength, RequiredCulture));
 					}
 				}
 			}
-			concrEN = list;
-			return list;
+			concrEN = rows;
+			return rows;
 		}
 
 		internal IEnumerable<MaterialSIAConcreteTableVM> GetMaterialConcreteSIA()
@@ -295,44 +295,44 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
 			{
 				return concrSIA;
 			}
-			List<MaterialSIAConcreteTableVM> list = new List<MaterialSIAConcreteTableVM>();
+			List<MaterialSIAConcreteTableVM> rows = new List<MaterialSIAConcreteTableVM>();
 			if (structModel != null)
 			{
-				List<int> list2 = new List<int>();
-				if (structModel.ContainerStorage.TryGetContainer<ICrossSection>(out var c))
+				List<int> materialIds = new List<int>();
+				if (structModel.ContainerStorage.TryGetContainer<ICrossSection>(out var crossSections))
 				{
-					foreach (ICrossSection item in c)
+					foreach (ICrossSection crossSection in crossSections)
 					{
-						foreach (ICssComponent item2 in (IEnumerable<ICssComponent>)item.Components.Items)
+						foreach (ICssComponent component in (IEnumerable<ICssComponent>)crossSection.Components.Items)
 						{
-							if (item2.Material is IMatConcrete && !list2.Contains(item2.Material.Id))
+							if (component.Material is IMatConcrete && !materialIds.Contains(component.Material.Id))
 							{
-								list2.Add(item2.Material.Id);
+								materialIds.Add(component.Material.Id);
 							}
 						}
 					}
 				}
-				if (structModel.ContainerStorage.TryGetContainer<IMember2D>(out var c2))
+				if (structModel.ContainerStorage.TryGetContainer<IMember2D>(out var members))
 				{
-					foreach (IMember2D item3 in c2)
+					foreach (IMember2D member in members)
 					{
-						foreach (IElement2D item4 in item3.Elements2D)
+						foreach (IElement2D element in member.Elements2D)
 						{
-							if (item4.Material is IMatConcrete && !list2.Contains(item4.Material.Id))
+							if (element.Material is IMatConcrete && !materialIds.Contains(element.Material.Id))
 							{
-								list2.Add(item4.Material.Id);
+								materialIds.Add(element.Material.Id);
 							}
 						}
 					}
 				}
-				list2 = list2.OrderBy((int x) => x).ToList();
-				if (structModel.ContainerStorage.TryGetContainer<IMaterial>(out var c3))
+				materialIds = materialIds.OrderBy((int x) => x).ToList();
+				if (structModel.ContainerStorage.TryGetContainer<IMaterial>(out var materialContainer))
 				{
-					for (int num = 0; num < list2.Count; num++)
+					for (int index = 0; index < materialIds.Count; index++)
 					{
-						if (c3.GetElements().TryGetValue(list2[num], out IMaterial value) && value is IMatConcrete)
+						if (materialContainer.GetElements().TryGetValue(materialIds[index], out IMaterial value) && value is IMatConcrete)
 						{
-							list.Add(new MaterialSIAConcreteTableVM(value as IMatConcrete, RequiredCulture));
+							rows.Add(new MaterialSIAConcreteTableVM(value as IMatConcrete, RequiredCulture));
 						}
 					}
 				}
@@ -342,21 +342,21 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
 				int i = 0;
 				for (int count = materials.Count; i < count; i++)
 				{
-					if (materials[i] is IMatConcrete item5)
+					if (materials[i] is IMatConcrete concrete)
 					{
-						list.Add(new MaterialSIAConcreteTableVM(item5, RequiredCulture));
+						rows.Add(new MaterialSIAConcreteTableVM(concrete, RequiredCulture));
 					}
 				}
 			}
-			concrSIA = list;
-			return list;
+			concrSIA = rows;
+			return rows;
 		}
 
 		internal bool IsMaterialConcrete()
 		{
 			if (structModel != null)
 			{
-				if (structModel.ContainerStorage.TryGetContainer<IMaterial>(out var c) && c.Any())
+				if (structModel.ContainerStorage.TryGetContainer<IMaterial>(out var materialContainer) && materialContainer.Any())
 				{
 					if (GetDesignCode() == CountryCode.EN)
 					{
@@ -388,19 +388,19 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
 			{
 				return reinfEN;
 			}
-			List<MaterialENReinfTableVM> list = new List<MaterialENReinfTableVM>();
+			List<MaterialENReinfTableVM> rows = new List<MaterialENReinfTableVM>();
 			if (structModel != null)
 			{
 				// Reinforcement is not reached through cross-sections. Each stored reinforcement
 				// material is kept only if some reinforced section lists it as used, and rows
 				// follow the container's enumeration order.
-				if (structModel.ContainerStorage.TryGetContainer<IMatReinforcement>(out var c))
+				if (structModel.ContainerStorage.TryGetContainer<IMatReinforcement>(out var reinforcements))
 				{
-					foreach (IMatReinforcement item in c)
+					foreach (IMatReinforcement reinforcement in reinforcements)
 					{
-						if (UsedMaterialInReinfSection(item))
+						if (UsedMaterialInReinfSection(reinforcement))
 						{
-							list.Add(new MaterialENReinfTableVM(item, RequiredCulture));
+							rows.Add(new MaterialENReinfTableVM(reinforcement, RequiredCulture));
 						}
 					}
 				}
@@ -410,14 +410,14 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
 				int i = 0;
 				for (int count = materials.Count; i < count; i++)
 				{
-					if (materials[i] is IMatReinforcement item2)
+					if (materials[i] is IMatReinforcement reinforcement)
 					{
-						list.Add(new MaterialENReinfTableVM(item2, RequiredCulture));
+						rows.Add(new MaterialENReinfTableVM(reinforcement, RequiredCulture));
 					}
 				}
 			}
-			reinfEN = list;
-			return list;
+			reinfEN = rows;
+			return rows;
 		}
 
 		internal IEnumerable<MaterialSIAReinfTableVM> GetMaterialReinfSIA()
@@ -426,16 +426,16 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
 			{
 				return reinfSIA;
 			}
-			List<MaterialSIAReinfTableVM> list = new List<MaterialSIAReinfTableVM>();
+			List<MaterialSIAReinfTableVM> rows = new List<MaterialSIAReinfTableVM>();
 			if (structModel != null)
 			{
-				if (structModel.ContainerStorage.TryGetContainer<IMatReinforcement>(out var c))
+				if (structModel.ContainerStorage.TryGetContainer<IMatReinforcement>(out var reinforcements))
 				{
-					foreach (IMatReinforcement item in c)
+					foreach (IMatReinforcement reinforcement in reinforcements)
 					{
-						if (UsedMaterialInReinfSection(item))
+						if (UsedMaterialInReinfSection(reinforcement))
 						{
-							list.Add(new MaterialSIAReinfTableVM(item, RequiredCulture));
+							rows.Add(new MaterialSIAReinfTableVM(reinforcement, RequiredCulture));
 						}
 					}
 				}
@@ -445,14 +445,14 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
 				int i = 0;
 				for (int count = materials.Count; i < count; i++)
 				{
-					if (materials[i] is IMatReinforcement item2)
+					if (materials[i] is IMatReinforcement reinforcement)
 					{
-						list.Add(new MaterialSIAReinfTableVM(item2, RequiredCulture));
+						rows.Add(new MaterialSIAReinfTableVM(reinforcement, RequiredCulture));
 					}
 				}
 			}
-			reinfSIA = list;
-			return list;
+			reinfSIA = rows;
+			return rows;
 		}
 
 		internal IEnumerable<MaterialENPrestressSteelTableVM> GetMaterialPrestressSteelEN()
@@ -461,45 +461,45 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
 			{
 				return prestressEN;
 			}
-			List<MaterialENPrestressSteelTableVM> list = new List<MaterialENPrestressSteelTableVM>();
+			List<MaterialENPrestressSteelTableVM> rows = new List<MaterialENPrestressSteelTableVM>();
 			if (structModel != null)
 			{
 				// This stays null when there is no bonded tendon container, and in that case the
 				// pretensioned materials are not reduced by Except.
-				IEnumerable<IMatPrestressSteel> enumerable = null;
+				IEnumerable<IMatPrestressSteel> bondedMaterials = null;
 				if (structModel.ContainerStorage.IsContainer<IBondedTendon>())
 				{
 					// Distinct is applied to material references, so tendons sharing one material
 					// give one row. A null material passes through Distinct and is skipped by the
 					// null check below.
-					enumerable = structModel.ContainerStorage.GetContainer<IBondedTendon>().GetElements().Values
+					bondedMaterials = structModel.ContainerStorage.GetContainer<IBondedTendon>().GetElements().Values
 						.Select((IBondedTendon tnd) => tnd.Material)
 						.Distinct();
-					foreach (IMatPrestressSteel item in enumerable)
+					foreach (IMatPrestressSteel bondedMaterial in bondedMaterials)
 					{
-						if (item != null)
+						if (bondedMaterial != null)
 						{
-							list.Add(new MaterialENPrestressSteelTableVM(item, RequiredCulture));
+							rows.Add(new MaterialENPrestressSteelTableVM(bondedMaterial, RequiredCulture));
 						}
 					}
 				}
 				if (structModel.ContainerStorage.IsContainer<IPretensionedTendon>())
 				{
-					IEnumerable<IMatPrestressSteel> enumerable2 = structModel.ContainerStorage.GetContainer<IPretensionedTendon>().GetElements().Values
+					IEnumerable<IMatPrestressSteel> pretensionedMaterials = structModel.ContainerStorage.GetContainer<IPretensionedTendon>().GetElements().Values
 						.Select((IPretensionedTendon tnd) => tnd.Material)
 						.Distinct();
-					if (enumerable != null)
+					if (bondedMaterials != null)
 					{
 						// Except drops any materials already listed for bonded tendons, so a
 						// material used by both kinds of tendon is not listed twice. Bonded rows
 						// always come before pretensioned ones.
-						enumerable2 = enumerable2.Except(enumerable);
+						pretensionedMaterials = pretensionedMaterials.Except(bondedMaterials);
 					}
-					foreach (IMatPrestressSteel item2 in enumerable2)
+					foreach (IMatPrestressSteel pretensionedMaterial in pretensionedMaterials)
 					{
-						if (item2 != null)
+						if (pretensionedMaterial != null)
 						{
-							list.Add(new MaterialENPrestressSteelTableVM(item2, RequiredCulture));
+							rows.Add(new MaterialENPrestressSteelTableVM(pretensionedMaterial, RequiredCulture));
 						}
 					}
 				}
@@ -509,14 +509,14 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
 				int i = 0;
 				for (int count = materials.Count; i < count; i++)
 				{
-					if (materials[i] is IMatPrestressSteel tableObjectParent)
+					if (materials[i] is IMatPrestressSteel prestressSteel)
 					{
-						list.Add(new MaterialENPrestressSteelTableVM(tableObjectParent, RequiredCulture));
+						rows.Add(new MaterialENPrestressSteelTableVM(prestressSteel, RequiredCulture));
 					}
 				}
 			}
-			prestressEN = list;
-			return list;
+			prestressEN = rows;
+			return rows;
 		}
 
 		internal IEnumerable<MaterialSIAPrestressSteelTableVM> GetMaterialPrestressSteelSIA()
@@ -525,37 +525,37 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
 			{
 				return prestressSIA;
 			}
-			List<MaterialSIAPrestressSteelTableVM> list = new List<MaterialSIAPrestressSteelTableVM>();
+			List<MaterialSIAPrestressSteelTableVM> rows = new List<MaterialSIAPrestressSteelTableVM>();
 			if (structModel != null)
 			{
-				IEnumerable<IMatPrestressSteel> enumerable = null;
+				IEnumerable<IMatPrestressSteel> bondedMaterials = null;
 				if (structModel.ContainerStorage.IsContainer<IBondedTendon>())
 				{
-					enumerable = structModel.ContainerStorage.GetContainer<IBondedTendon>().GetElements().Values
+					bondedMaterials = structModel.ContainerStorage.GetContainer<IBondedTendon>().GetElements().Values
 						.Select((IBondedTendon tnd) => tnd.Material)
 						.Distinct();
-					foreach (IMatPrestressSteel item in enumerable)
+					foreach (IMatPrestressSteel bondedMaterial in bondedMaterials)
 					{
-						if (item != null)
+						if (bondedMaterial != null)
 						{
-							list.Add(new MaterialSIAPrestressSteelTableVM(item, RequiredCulture));
+							rows.Add(new MaterialSIAPrestressSteelTableVM(bondedMaterial, RequiredCulture));
 						}
 					}
 				}
 				if (structModel.ContainerStorage.IsContainer<IPretensionedTendon>())
 				{
-					IEnumerable<IMatPrestressSteel> enumerable2 = structModel.ContainerStorage.GetContainer<IPretensionedTendon>().GetElements().Values
+					IEnumerable<IMatPrestressSteel> pretensionedMaterials = structModel.ContainerStorage.GetContainer<IPretensionedTendon>().GetElements().Values
 						.Select((IPretensionedTendon tnd) => tnd.Material)
 						.Distinct();
-					if (enumerable != null)
+					if (bondedMaterials != null)
 					{
-						enumerable2 = enumerable2.Except(enumerable);
+						pretensionedMaterials = pretensionedMaterials.Except(bondedMaterials);
 					}
-					foreach (IMatPrestressSteel item2 in enumerable2)
+					foreach (IMatPrestressSteel pretensionedMaterial in pretensionedMaterials)
 					{
-						if (item2 != null)
+						if (pretensionedMaterial != null)
 						{
-							list.Add(new MaterialSIAPrestressSteelTableVM(item2, RequiredCulture));
+							rows.Add(new MaterialSIAPrestressSteelTableVM(pretensionedMaterial, RequiredCulture));
 						}
 					}
 				}
@@ -565,14 +565,14 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
 				int i = 0;
 				for (int count = materials.Count; i < count; i++)
 				{
-					if (materials[i] is IMatPrestressSteel tableObjectParent)
+					if (materials[i] is IMatPrestressSteel prestressSteel)
 					{
-						list.Add(new MaterialSIAPrestressSteelTableVM(tableObjectParent, RequiredCulture));
+						rows.Add(new MaterialSIAPrestressSteelTableVM(prestressSteel, RequiredCulture));
 					}
 				}
 			}
-			prestressSIA = list;
-			return list;
+			prestressSIA = rows;
+			return rows;
 		}
 
 		internal CountryCode GetDesignCode()
@@ -594,9 +594,9 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
 			IContainer<IReinforcedSection> container = structModel.ContainerStorage.GetContainer<IReinforcedSection>();
 			if (container != null)
 			{
-				foreach (IReinforcedSection item in container)
+				foreach (IReinforcedSection section in container)
 				{
-					IList<IMaterial> usedReinfSectionMaterialList = item.GetUsedReinfSectionMaterialList();
+					IList<IMaterial> usedReinfSectionMaterialList = section.GetUsedReinfSectionMaterialList();
 					if (usedReinfSectionMaterialList != null && usedReinfSectionMaterialList.Contains((IMaterial)(object)mat))
 					{
 						return true;
@@ -612,7 +612,7 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
 			{
 				// This gate checks the reinforcement container directly. The rows themselves still
 				// require that a reinforced section uses the material.
-				if (structModel.ContainerStorage.TryGetContainer<IMatReinforcement>(out var c) && c.Count() > 0)
+				if (structModel.ContainerStorage.TryGetContainer<IMatReinforcement>(out var reinforcements) && reinforcements.Count() > 0)
 				{
 					if (GetDesignCode() == CountryCode.EN)
 					{
@@ -680,51 +680,51 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
 			{
 				return generalMats;
 			}
-			List<MaterialGeneralTableVM> list = new List<MaterialGeneralTableVM>();
-			List<int> list2 = new List<int>();
-			if (structModel.ContainerStorage.TryGetContainer<ICrossSection>(out var c))
+			List<MaterialGeneralTableVM> rows = new List<MaterialGeneralTableVM>();
+			List<int> materialIds = new List<int>();
+			if (structModel.ContainerStorage.TryGetContainer<ICrossSection>(out var crossSections))
 			{
-				foreach (ICrossSection item in c)
+				foreach (ICrossSection crossSection in crossSections)
 				{
-					foreach (ICssComponent item2 in (IEnumerable<ICssComponent>)item.Components.Items)
+					foreach (ICssComponent component in (IEnumerable<ICssComponent>)crossSection.Components.Items)
 					{
 						// The check is against the concrete MaterialGeneral class rather than an
 						// interface, so only that type and its subclasses count as general.
-						if (item2.Material is MaterialGeneral && !list2.Contains(item2.Material.Id))
+						if (component.Material is MaterialGeneral && !materialIds.Contains(component.Material.Id))
 						{
-							list2.Add(item2.Material.Id);
+							materialIds.Add(component.Material.Id);
 						}
 					}
 				}
 			}
-			if (structModel.ContainerStorage.TryGetContainer<IMember2D>(out var c2))
+			if (structModel.ContainerStorage.TryGetContainer<IMember2D>(out var members))
 			{
-				foreach (IMember2D item3 in c2)
+				foreach (IMember2D member in members)
 				{
-					foreach (IElement2D item4 in item3.Elements2D)
+					foreach (IElement2D element in member.Elements2D)
 					{
-						if (item4.Material is MaterialGeneral && !list2.Contains(item4.Material.Id))
+						if (element.Material is MaterialGeneral && !materialIds.Contains(element.Material.Id))
 						{
-							list2.Add(item4.Material.Id);
+							materialIds.Add(element.Material.Id);
 						}
 					}
 				}
 			}
-			list2 = list2.OrderBy((int x) => x).ToList();
-			if (structModel.ContainerStorage.TryGetContainer<IMaterial>(out var c3))
+			materialIds = materialIds.OrderBy((int x) => x).ToList();
+			if (structModel.ContainerStorage.TryGetContainer<IMaterial>(out var materialContainer))
 			{
-				for (int num = 0; num < list2.Count; num++)
+				for (int index = 0; index < materialIds.Count; index++)
 				{
 					// There is no type check after the lookup. The material is trusted because of
 					// the MaterialGeneral filter applied when the ids were collected.
-					if (c3.GetElements().TryGetValue(list2[num], out IMaterial value))
+					if (materialContainer.GetElements().TryGetValue(materialIds[index], out IMaterial value))
 					{
-						list.Add(new MaterialGeneralTableVM(value, RequiredCulture));
+						rows.Add(new MaterialGeneralTableVM(value, RequiredCulture));
 					}
 				}
 			}
-			generalMats = list;
-			return list;
+			generalMats = rows;
+			return rows;
 		}
 
 		internal bool IsMaterialTimber()
@@ -733,11 +733,11 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
 			{
 				return false;
 			}
-			if (structModel.ContainerStorage.TryGetContainer<IMaterial>(out var c))
+			if (structModel.ContainerStorage.TryGetContainer<IMaterial>(out var materialContainer))
 			{
 				// This is true whenever a timber material is stored, even if nothing uses it, so
 				// GetMaterialTimber can still return no rows.
-				return c.Any((IMaterial m) => m is IMatTimber);
+				return materialContainer.Any((IMaterial m) => m is IMatTimber);
 			}
 			return false;
 		}
@@ -748,54 +748,54 @@ namespace GALVENO.UI.StructModel.Libraries.Material.Html
 		/// </summary>
 		internal IEnumerable<MaterialGeneralTableVM> GetMaterialTimber()
 		{
-			List<MaterialGeneralTableVM> list = new List<MaterialGeneralTableVM>();
-			List<int> list2 = new List<int>();
-			if (structModel.ContainerStorage.TryGetContainer<ICrossSection>(out var c))
+			List<MaterialGeneralTableVM> rows = new List<MaterialGeneralTableVM>();
+			List<int> materialIds = new List<int>();
+			if (structModel.ContainerStorage.TryGetContainer<ICrossSection>(out var crossSections))
 			{
-				foreach (ICrossSection item in c)
+				foreach (ICrossSection crossSection in crossSections)
 				{
-					foreach (ICssComponent item2 in (IEnumerable<ICssComponent>)item.Components.Items)
+					foreach (ICssComponent component in (IEnumerable<ICssComponent>)crossSection.Components.Items)
 					{
-						if (item2.Material is IMatTimber && !list2.Contains(item2.Material.Id))
+						if (component.Material is IMatTimber && !materialIds.Contains(component.Material.Id))
 						{
-							list2.Add(item2.Material.Id);
+							materialIds.Add(component.Material.Id);
 						}
 					}
 				}
 			}
-			if (structModel.ContainerStorage.TryGetContainer<IMember2D>(out var c2))
+			if (structModel.ContainerStorage.TryGetContainer<IMember2D>(out var members))
 			{
-				foreach (IMember2D item3 in c2)
+				foreach (IMember2D member in members)
 				{
-					foreach (IElement2D item4 in item3.Elements2D)
+					foreach (IElement2D element in member.Elements2D)
 					{
-						if (item4.Material is IMatTimber && !list2.Contains(item4.Material.Id))
+						if (element.Material is IMatTimber && !materialIds.Contains(element.Material.Id))
 						{
-							list2.Add(item4.Material.Id);
+							materialIds.Add(element.Material.Id);
 						}
 					}
 				}
 			}
-			if (structModel.ContainerStorage.TryGetContainer<IMaterial>(out var c3))
+			if (structModel.ContainerStorage.TryGetContainer<IMaterial>(out var materialContainer))
 			{
-				for (int num = 0; num < list2.Count; num++)
+				for (int index = 0; index < materialIds.Count; index++)
 				{
-					if (c3.GetElements().TryGetValue(list2[num], out IMaterial value) && value is IMatTimber)
+					if (materialContainer.GetElements().TryGetValue(materialIds[index], out IMaterial value) && value is IMatTimber)
 					{
-						list.Add(new MaterialGeneralTableVM(value, RequiredCulture));
+						rows.Add(new MaterialGeneralTableVM(value, RequiredCulture));
 					}
 				}
 			}
-			return list;
+			return rows;
 		}
 
 		private bool? HighStrengthConcrete()
 		{
 			// The high-strength setting is read from the first EN concrete setup found among the
 			// calculation setups. With no such setup, null is passed to the rows.
-			if (structModel != null && structModel.DesignCode == CountryCode.EN && structModel.ContainerStorage.GetContainer<ICalculationSetup>().OfType<IConcSetupECEN>().FirstOrDefault() is ICalculationSetup { } iCalculationSetup && iCalculationSetup is IConcSetupECEN iConcSetupECEN)
+			if (structModel != null && structModel.DesignCode == CountryCode.EN && structModel.ContainerStorage.GetContainer<ICalculationSetup>().OfType<IConcSetupECEN>().FirstOrDefault() is ICalculationSetup { } setup && setup is IConcSetupECEN concreteSetup)
 			{
-				return iConcSetupECEN.NA_3_1_2_6_NCI_HighStrengthConcrete();
+				return concreteSetup.NA_3_1_2_6_NCI_HighStrengthConcrete();
 			}
 			return null;
 		}
