@@ -95,8 +95,7 @@ namespace DRDModeler.DRDPlugIn
                     {
                         readerColumns.Add(Tuple.Create(reader.Key, reader.Value.Item2));
                     }
-                    Tuple<ResultElement1DReader.ResultType, IList<Tuple<string, int>>> readerGroup = Tuple.Create(grouping.Key, (IList<Tuple<string, int>>)readerColumns);
-                    reinfReaderGroups.Add(readerGroup);
+                    reinfReaderGroups.Add(Tuple.Create(grouping.Key, (IList<Tuple<string, int>>)readerColumns));
                 }
                 IDictionary<string, Tuple<DataType, int>> dataValueReaders1D = checkValue.GetDataValueReaders1D();
                 List<Tuple<DataType, IList<Tuple<string, int>>>> dataReaderGroups = new List<Tuple<DataType, IList<Tuple<string, int>>>>();
@@ -109,8 +108,7 @@ namespace DRDModeler.DRDPlugIn
                     {
                         readerColumns.Add(Tuple.Create(reader.Key, reader.Value.Item2));
                     }
-                    Tuple<DataType, IList<Tuple<string, int>>> readerGroup = Tuple.Create(grouping.Key, (IList<Tuple<string, int>>)readerColumns);
-                    dataReaderGroups.Add(readerGroup);
+                    dataReaderGroups.Add(Tuple.Create(grouping.Key, (IList<Tuple<string, int>>)readerColumns));
                 }
                 // Maps the FEM element back to its structural reinforcement. First throws if the
                 // element belongs to no mapped 1D structure or if no reinforcement has that Id.
@@ -174,8 +172,7 @@ namespace DRDModeler.DRDPlugIn
                     {
                         readerColumns.Add(Tuple.Create(reader.Key, reader.Value.Item2));
                     }
-                    Tuple<ResultElement2DReader.ResultType, IList<Tuple<string, int>>> readerGroup = Tuple.Create(grouping.Key, (IList<Tuple<string, int>>)readerColumns);
-                    concreteReaderGroups.Add(readerGroup);
+                    concreteReaderGroups.Add(Tuple.Create(grouping.Key, (IList<Tuple<string, int>>)readerColumns));
                 }
                 // 2D results are collected from every Wall2D part, because the concrete nodes next
                 // to the bar may belong to any wall.
