@@ -31,9 +31,9 @@ namespace DRDModeler.DRDPlugIn;
 
 public partial class DRDEditorItem : IScriptExecutionContext, IDRDEditorItem, IDisposable, IDRDEditorContext, IDRDesignDataRepository
 {
-	private ResultBaseData GetResultDataStresLimitation(IDRModel2D model2D, CheckSetupData setupData, DRDDrawingSetup dRDDrawingSetup, PaletteSettingData paletteSetting, CheckResultsData checkResultsData, double x, double y, bool tooltip)
+	private ResultBaseData GetResultDataStresLimitation(IDRModel2D model2D, CheckSetupData setupData, DRDDrawingSetup drawingSetup, PaletteSettingData paletteSetting, CheckResultsData checkResultsData, double x, double y, bool tooltip)
 	{
-		DRDResultSLS dRDResultSLS = GetDRDResultForDrawing(model2D, setupData, CombinationType.Normal) as DRDResultSLS;
+		DRDResultSLS slsResult = GetDRDResultForDrawing(model2D, setupData, CombinationType.Normal) as DRDResultSLS;
 		if (setupData.ActualItemTableType == CheckSetupData.ItemTableType.Concrete)
 		{
 			IValueConverter converter = null;
@@ -42,62 +42,62 @@ public partial class DRDEditorItem : IScriptExecutionContext, IDRDEditorItem, ID
 			string modelTypeName = ((stressCheckResData != null && stressCheckResData.Concrete != null && stressCheckResData.Concrete.Extreme != null) ? stressCheckResData.Concrete.Extreme.ModelType : null);
 			if (!string.IsNullOrEmpty(modelTypeName))
 			{
-				dRDResultSLS.SetActiveModel(CheckDispatcher.GetModelTypeFromStr(modelTypeName));
+				slsResult.SetActiveModel(CheckDispatcher.GetModelTypeFromStr(modelTypeName));
 			}
-			int increment = ((!tooltip) ? (-1) : CheckDispatcher.GetActualIncrementIndexSLS(dRDResultSLS, setupData.ActualIncrementIndex, GetSLSModelType(setupData.SelectedTable, setupData.SLSModelType)));
-			if (dRDResultSLS.ResultMap.GetConcreteElement(x, y) is IResultElement2DReader iResultElement2DReader)
+			int increment = ((!tooltip) ? (-1) : CheckDispatcher.GetActualIncrementIndexSLS(slsResult, setupData.ActualIncrementIndex, GetSLSModelType(setupData.SelectedTable, setupData.SLSModelType)));
+			if (slsResult.ResultMap.GetConcreteElement(x, y) is IResultElement2DReader concreteElement)
 			{
-				var idNode = dRDResultSLS.ResultMap.GetNearestNode(iResultElement2DReader, x, y);
-				CheckValue2D checkValue2D = GetCheckValue2D(CheckSLSType.CheckStress, CheckMaterialType.Concrete, dRDResultSLS.CalcCase.PredefinedCheckCombination);
+				var idNode = slsResult.ResultMap.GetNearestNode(concreteElement, x, y);
+				CheckValue2D checkValue2D = GetCheckValue2D(CheckSLSType.CheckStress, CheckMaterialType.Concrete, slsResult.CalcCase.PredefinedCheckCombination);
 				IDictionary<string, Tuple<SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType, int>> valueReaders = checkValue2D.GetValueReaders();
 				List<Tuple<SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType, IList<Tuple<string, int>>>> readerGroups = new List<Tuple<SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType, IList<Tuple<string, int>>>>();
-				foreach (IGrouping<SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType, KeyValuePair<string, Tuple<SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType, int>>> item2 in from it in valueReaders
+				foreach (IGrouping<SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType, KeyValuePair<string, Tuple<SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType, int>>> grouping in from it in valueReaders
 					where it.Value != null
 					group it by it.Value.Item1)
 				{
 					List<Tuple<string, int>> readerColumns = new List<Tuple<string, int>>();
-					foreach (KeyValuePair<string, Tuple<SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType, int>> item3 in item2)
+					foreach (KeyValuePair<string, Tuple<SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType, int>> reader in grouping)
 					{
-						readerColumns.Add(Tuple.Create(item3.Key, item3.Value.Item2));
+						readerColumns.Add(Tuple.Create(reader.Key, reader.Value.Item2));
 					}
-					Tuple<SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType, IList<Tuple<string, int>>> item = Tuple.Create(item2.Key, (IList<Tuple<string, int>>)readerColumns);
-					readerGroups.Add(item);
+					Tuple<SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType, IList<Tuple<string, int>>> readerGroup = Tuple.Create(grouping.Key, (IList<Tuple<string, int>>)readerColumns);
+					readerGroups.Add(readerGroup);
 				}
-				Dictionary<SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType, List<ResultElement2D>> dictionary = new Dictionary<SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType, List<ResultElement2D>>();
-				foreach (Tuple<SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType, IList<Tuple<string, int>>> item4 in readerGroups)
+				Dictionary<SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType, List<ResultElement2D>> resultsByType = new Dictionary<SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType, List<ResultElement2D>>();
+				foreach (Tuple<SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType, IList<Tuple<string, int>>> readerGroup in readerGroups)
 				{
-					IEnumerable<ResultElement2D> result2D = dRDResultSLS.GetResult2D(item4.Item1, iResultElement2DReader.ID, increment);
+					IEnumerable<ResultElement2D> result2D = slsResult.GetResult2D(readerGroup.Item1, concreteElement.ID, increment);
 					if (result2D != null)
 					{
-						if (!dictionary.TryGetValue(item4.Item1, out var value))
+						if (!resultsByType.TryGetValue(readerGroup.Item1, out var results))
 						{
-							value = new List<ResultElement2D>();
-							dictionary.Add(item4.Item1, value);
+							results = new List<ResultElement2D>();
+							resultsByType.Add(readerGroup.Item1, results);
 						}
-						value.AddRange(result2D);
+						results.AddRange(result2D);
 					}
 				}
-				Dictionary<int, IDictionary<SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType, ResultElement2DNode>> dictionary2 = new Dictionary<int, IDictionary<SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType, ResultElement2DNode>>();
-				foreach (SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType key in dictionary.Keys)
+				Dictionary<int, IDictionary<SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType, ResultElement2DNode>> nodeResultsByIncrement = new Dictionary<int, IDictionary<SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType, ResultElement2DNode>>();
+				foreach (SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType resultType in resultsByType.Keys)
 				{
-					for (int i = 0; i < dictionary[key].Count; i++)
+					for (int i = 0; i < resultsByType[resultType].Count; i++)
 					{
-						if (dictionary[key][i].ResultNodes.FirstOrDefault((ResultElement2DNode it) => it.ID == idNode) is ResultElement2DNode value2)
+						if (resultsByType[resultType][i].ResultNodes.FirstOrDefault((ResultElement2DNode it) => it.ID == idNode) is ResultElement2DNode resultNode)
 						{
-							if (!dictionary2.TryGetValue(dictionary[key][i].Index, out var value3))
+							if (!nodeResultsByIncrement.TryGetValue(resultsByType[resultType][i].Index, out var nodeResults))
 							{
-								value3 = new Dictionary<SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType, ResultElement2DNode>();
-								dictionary2.Add(dictionary[key][i].Index, value3);
+								nodeResults = new Dictionary<SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType, ResultElement2DNode>();
+								nodeResultsByIncrement.Add(resultsByType[resultType][i].Index, nodeResults);
 							}
-							value3.Add(key, value2);
+							nodeResults.Add(resultType, resultNode);
 						}
 					}
 				}
-				if (dictionary2.Count > 0)
+				if (nodeResultsByIncrement.Count > 0)
 				{
-					KeyValuePair<int, IList<IFemElement2D>> keyValuePair = dRDResultSLS.AnalysisModel.MapStructuralElem2D.First((KeyValuePair<int, IList<IFemElement2D>> it1) => it1.Value.Any((IFemElement2D it2) => it2.ID == iResultElement2DReader.ID));
-					MemberPart2D member = model2D.Member.Parts.OfType<MemberPart2D>().First((MemberPart2D it) => it.GetElement() == keyValuePair.Value[0]);
-					switch (dRDDrawingSetup.StressLimitationResultType)
+					KeyValuePair<int, IList<IFemElement2D>> elementMapping = slsResult.AnalysisModel.MapStructuralElem2D.First((KeyValuePair<int, IList<IFemElement2D>> it1) => it1.Value.Any((IFemElement2D it2) => it2.ID == concreteElement.ID));
+					MemberPart2D member = model2D.Member.Parts.OfType<MemberPart2D>().First((MemberPart2D it) => it.GetElement() == elementMapping.Value[0]);
+					switch (drawingSetup.StressLimitationResultType)
 					{
 					case StressLimitationResultType.CheckValue:
 						converter = new CheckValueConverter();
@@ -110,11 +110,11 @@ public partial class DRDEditorItem : IScriptExecutionContext, IDRDEditorItem, ID
 					}
 					if (tooltip)
 					{
-						KeyValuePair<int, IDictionary<SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType, ResultElement2DNode>> keyValuePair2 = dictionary2.First();
-						double value4 = checkValue2D.GetValue(keyValuePair2.Value, member, model2D, dRDResultSLS.CalcCase);
-						if (dRDDrawingSetup.StressLimitationResultType == StressLimitationResultType.Sigma && !checkValue2D.Values.TryGetValue("sigma2", out value4))
+						KeyValuePair<int, IDictionary<SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType, ResultElement2DNode>> firstIncrement = nodeResultsByIncrement.First();
+						double nodeValue = checkValue2D.GetValue(firstIncrement.Value, member, model2D, slsResult.CalcCase);
+						if (drawingSetup.StressLimitationResultType == StressLimitationResultType.Sigma && !checkValue2D.Values.TryGetValue("sigma2", out nodeValue))
 						{
-							value4 = 0.0;
+							nodeValue = 0.0;
 						}
 						ResultTooltipData resultTooltipData = new ResultTooltipData
 						{
@@ -124,9 +124,9 @@ public partial class DRDEditorItem : IScriptExecutionContext, IDRDEditorItem, ID
 							ValueName = valueName,
 							Value = new ChartDataValue
 							{
-								SubCaseType = dRDResultSLS.IncrementCoefficients.ElementAt(dictionary.First().Value[0].Index).SubCase,
-								Coefficient = dRDResultSLS.IncrementCoefficients.ElementAt(dictionary.First().Value[0].Index).Coefficient,
-								Value = value4
+								SubCaseType = slsResult.IncrementCoefficients.ElementAt(resultsByType.First().Value[0].Index).SubCase,
+								Coefficient = slsResult.IncrementCoefficients.ElementAt(resultsByType.First().Value[0].Index).Coefficient,
+								Value = nodeValue
 							}
 						};
 						return resultTooltipData;
@@ -139,17 +139,17 @@ public partial class DRDEditorItem : IScriptExecutionContext, IDRDEditorItem, ID
 						ValueName = valueName,
 						Values = new List<ChartDataValue>()
 					};
-					foreach (KeyValuePair<int, IDictionary<SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType, ResultElement2DNode>> item5 in dictionary2.OrderBy((KeyValuePair<int, IDictionary<SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType, ResultElement2DNode>> it) => it.Key))
+					foreach (KeyValuePair<int, IDictionary<SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType, ResultElement2DNode>> incrementResults in nodeResultsByIncrement.OrderBy((KeyValuePair<int, IDictionary<SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType, ResultElement2DNode>> it) => it.Key))
 					{
-						double value5 = checkValue2D.GetValue(item5.Value, member, model2D, dRDResultSLS.CalcCase);
-						IncrementCoefficient incrementCoefficient = dRDResultSLS.IncrementCoefficients.ElementAt(item5.Key);
-						ChartDataValue item = new ChartDataValue
+						double nodeValue = checkValue2D.GetValue(incrementResults.Value, member, model2D, slsResult.CalcCase);
+						IncrementCoefficient incrementCoefficient = slsResult.IncrementCoefficients.ElementAt(incrementResults.Key);
+						ChartDataValue chartValue = new ChartDataValue
 						{
 							SubCaseType = incrementCoefficient.SubCase,
 							Coefficient = incrementCoefficient.Coefficient,
-							Value = value5
+							Value = nodeValue
 						};
-						resultChartData.Values.Add(item);
+						resultChartData.Values.Add(chartValue);
 					}
 					return resultChartData;
 				}
@@ -157,112 +157,112 @@ public partial class DRDEditorItem : IScriptExecutionContext, IDRDEditorItem, ID
 		}
 		else if (setupData.ActualItemTableType == CheckSetupData.ItemTableType.Reinforcement)
 		{
-			StressCheckResData stressCheckResData2 = checkResultsData?.Stress.Values.FirstOrDefault((StressCheckResData it) => it.Reinforcement != null);
-			string modelTypeName = ((stressCheckResData2 != null && stressCheckResData2.Reinforcement != null && stressCheckResData2.Reinforcement.Extreme != null) ? stressCheckResData2.Reinforcement.Extreme.ModelType : null);
+			StressCheckResData stressCheckResData = checkResultsData?.Stress.Values.FirstOrDefault((StressCheckResData it) => it.Reinforcement != null);
+			string modelTypeName = ((stressCheckResData != null && stressCheckResData.Reinforcement != null && stressCheckResData.Reinforcement.Extreme != null) ? stressCheckResData.Reinforcement.Extreme.ModelType : null);
 			if (!string.IsNullOrEmpty(modelTypeName))
 			{
-				dRDResultSLS.SetActiveModel(CheckDispatcher.GetModelTypeFromStr(modelTypeName));
+				slsResult.SetActiveModel(CheckDispatcher.GetModelTypeFromStr(modelTypeName));
 			}
-			int increment = ((!tooltip) ? (-1) : CheckDispatcher.GetActualIncrementIndexSLS(dRDResultSLS, setupData.ActualIncrementIndex, GetSLSModelType(setupData.SelectedTable, setupData.SLSModelType)));
-			if (dRDResultSLS.ResultMap.GetReinforcementElement(x, y) is IResultElement1DReader element)
+			int increment = ((!tooltip) ? (-1) : CheckDispatcher.GetActualIncrementIndexSLS(slsResult, setupData.ActualIncrementIndex, GetSLSModelType(setupData.SelectedTable, setupData.SLSModelType)));
+			if (slsResult.ResultMap.GetReinforcementElement(x, y) is IResultElement1DReader element)
 			{
-				OneCheck sLSResultCheck = GetSLSResultCheck(CheckSLSType.CheckStress, CheckMaterialType.Reinforcement, 0);
-				if (sLSResultCheck != null)
+				OneCheck slsResultCheck = GetSLSResultCheck(CheckSLSType.CheckStress, CheckMaterialType.Reinforcement, 0);
+				if (slsResultCheck != null)
 				{
-					string unit2 = string.Empty;
-					CheckValue1D checkValue1D = new StressLimitationCheckValue1D(sLSResultCheck.CheckName, SetupCoefficient.GetValue(DRDesignSetup, sLSResultCheck.CheckReference));
-					IDictionary<string, Tuple<SyneLin.DRDesignCalculator.Result.ResultElement1DReader.ResultType, int>> valueReaders2 = checkValue1D.GetValueReaders();
+					string unit = string.Empty;
+					CheckValue1D checkValue1D = new StressLimitationCheckValue1D(slsResultCheck.CheckName, SetupCoefficient.GetValue(DRDesignSetup, slsResultCheck.CheckReference));
+					IDictionary<string, Tuple<SyneLin.DRDesignCalculator.Result.ResultElement1DReader.ResultType, int>> valueReaders = checkValue1D.GetValueReaders();
 					List<Tuple<SyneLin.DRDesignCalculator.Result.ResultElement1DReader.ResultType, IList<Tuple<string, int>>>> readerGroups = new List<Tuple<SyneLin.DRDesignCalculator.Result.ResultElement1DReader.ResultType, IList<Tuple<string, int>>>>();
-					foreach (IGrouping<SyneLin.DRDesignCalculator.Result.ResultElement1DReader.ResultType, KeyValuePair<string, Tuple<SyneLin.DRDesignCalculator.Result.ResultElement1DReader.ResultType, int>>> item6 in from it in valueReaders2
+					foreach (IGrouping<SyneLin.DRDesignCalculator.Result.ResultElement1DReader.ResultType, KeyValuePair<string, Tuple<SyneLin.DRDesignCalculator.Result.ResultElement1DReader.ResultType, int>>> grouping in from it in valueReaders
 						group it by it.Value.Item1)
 					{
 						IList<Tuple<string, int>> readerColumns = new List<Tuple<string, int>>();
-						foreach (KeyValuePair<string, Tuple<SyneLin.DRDesignCalculator.Result.ResultElement1DReader.ResultType, int>> item7 in item6)
+						foreach (KeyValuePair<string, Tuple<SyneLin.DRDesignCalculator.Result.ResultElement1DReader.ResultType, int>> reader in grouping)
 						{
-							readerColumns.Add(Tuple.Create(item7.Key, item7.Value.Item2));
+							readerColumns.Add(Tuple.Create(reader.Key, reader.Value.Item2));
 						}
-						Tuple<SyneLin.DRDesignCalculator.Result.ResultElement1DReader.ResultType, IList<Tuple<string, int>>> item8 = Tuple.Create(item6.Key, readerColumns);
-						readerGroups.Add(item8);
+						Tuple<SyneLin.DRDesignCalculator.Result.ResultElement1DReader.ResultType, IList<Tuple<string, int>>> readerGroup = Tuple.Create(grouping.Key, readerColumns);
+						readerGroups.Add(readerGroup);
 					}
-					KeyValuePair<int, IList<IFemElement1D>> keyValuePair4 = dRDResultSLS.AnalysisModel.MapStructuralElem1D.First((KeyValuePair<int, IList<IFemElement1D>> it1) => it1.Value.Any((IFemElement1D it2) => it2.ID == element.ID));
-					int id = keyValuePair4.Value[0].Label.Id;
+					KeyValuePair<int, IList<IFemElement1D>> elementMapping = slsResult.AnalysisModel.MapStructuralElem1D.First((KeyValuePair<int, IList<IFemElement1D>> it1) => it1.Value.Any((IFemElement1D it2) => it2.ID == element.ID));
+					int id = elementMapping.Value[0].Label.Id;
 					IReinforcement2D bar = model2D.Member.AllReinforcements.First((IReinforcement2D it) => it.ID == id);
-					Dictionary<SyneLin.DRDesignCalculator.Result.ResultElement1DReader.ResultType, List<Tuple<IBaseBar2D, ResultElement1D>>> dictionary3 = new Dictionary<SyneLin.DRDesignCalculator.Result.ResultElement1DReader.ResultType, List<Tuple<IBaseBar2D, ResultElement1D>>>();
-					bool flag = false;
-					foreach (Tuple<SyneLin.DRDesignCalculator.Result.ResultElement1DReader.ResultType, IList<Tuple<string, int>>> item9 in readerGroups)
+					Dictionary<SyneLin.DRDesignCalculator.Result.ResultElement1DReader.ResultType, List<Tuple<IBaseBar2D, ResultElement1D>>> resultsByType = new Dictionary<SyneLin.DRDesignCalculator.Result.ResultElement1DReader.ResultType, List<Tuple<IBaseBar2D, ResultElement1D>>>();
+					bool hasResults = false;
+					foreach (Tuple<SyneLin.DRDesignCalculator.Result.ResultElement1DReader.ResultType, IList<Tuple<string, int>>> readerGroup in readerGroups)
 					{
-						IEnumerable<ResultElement1DBase> result1D = dRDResultSLS.GetResult1D(item9.Item1, element.ID, increment);
+						IEnumerable<ResultElement1DBase> result1D = slsResult.GetResult1D(readerGroup.Item1, element.ID, increment);
 						if (result1D != null)
 						{
-							if (!dictionary3.TryGetValue(item9.Item1, out var value6))
+							if (!resultsByType.TryGetValue(readerGroup.Item1, out var results))
 							{
-								value6 = new List<Tuple<IBaseBar2D, ResultElement1D>>();
-								dictionary3.Add(item9.Item1, value6);
+								results = new List<Tuple<IBaseBar2D, ResultElement1D>>();
+								resultsByType.Add(readerGroup.Item1, results);
 							}
-							foreach (ResultElement1D item10 in result1D.OfType<ResultElement1D>())
+							foreach (ResultElement1D resultElement in result1D.OfType<ResultElement1D>())
 							{
-								flag = true;
-								value6.Add(Tuple.Create((IBaseBar2D)bar, item10));
+								hasResults = true;
+								results.Add(Tuple.Create((IBaseBar2D)bar, resultElement));
 							}
 						}
 					}
-					if (flag)
+					if (hasResults)
 					{
-						string valueName2 = null;
-						IValueConverter converter2 = null;
-						switch (dRDDrawingSetup.StressLimitationResultType)
+						string valueName = null;
+						IValueConverter converter = null;
+						switch (drawingSetup.StressLimitationResultType)
 						{
 						case StressLimitationResultType.CheckValue:
-							converter2 = new CheckValueConverter();
-							unit2 = "σs / σlim";
+							converter = new CheckValueConverter();
+							unit = "σs / σlim";
 							break;
 						case StressLimitationResultType.Sigma:
-							valueName2 = "sigmas";
-							converter2 = new StressConverter();
-							unit2 = "σs";
+							valueName = "sigmas";
+							converter = new StressConverter();
+							unit = "σs";
 							break;
 						}
-						IEnumerable<Tuple<IBaseBar2D, ResultElement1D>> source = CheckValue1DTools.TheValuesInElement(dictionary3, checkValue1D, valueName2, dRDResultSLS, dRDResultSLS.CalcCase);
+						IEnumerable<Tuple<IBaseBar2D, ResultElement1D>> barResults = CheckValue1DTools.TheValuesInElement(resultsByType, checkValue1D, valueName, slsResult, slsResult.CalcCase);
 						if (tooltip)
 						{
-							double y2 = source.First().Item2.ResultPosition[0].GetValue(0);
-							ResultTooltipData resultTooltipData2 = new ResultTooltipData
+							double value = barResults.First().Item2.ResultPosition[0].GetValue(0);
+							ResultTooltipData resultTooltipData = new ResultTooltipData
 							{
 								X = x,
 								Z = y,
-								Converter = converter2,
-								ValueName = unit2
+								Converter = converter,
+								ValueName = unit
 							};
-							IncrementCoefficient incrementCoefficient2 = dRDResultSLS.IncrementCoefficients.ElementAt(source.First().Item2.Index);
-							resultTooltipData2.Value = new ChartDataValue
+							IncrementCoefficient incrementCoefficient = slsResult.IncrementCoefficients.ElementAt(barResults.First().Item2.Index);
+							resultTooltipData.Value = new ChartDataValue
 							{
-								SubCaseType = incrementCoefficient2.SubCase,
-								Coefficient = incrementCoefficient2.Coefficient,
-								Value = y2
+								SubCaseType = incrementCoefficient.SubCase,
+								Coefficient = incrementCoefficient.Coefficient,
+								Value = value
 							};
-							return resultTooltipData2;
+							return resultTooltipData;
 						}
-						ResultChartData resultChartData2 = new ResultChartData
+						ResultChartData resultChartData = new ResultChartData
 						{
 							X = x,
 							Z = y,
-							Converter = converter2,
-							ValueName = unit2,
+							Converter = converter,
+							ValueName = unit,
 							Values = new List<ChartDataValue>()
 						};
-						foreach (Tuple<IBaseBar2D, ResultElement1D> item11 in source.OrderBy((Tuple<IBaseBar2D, ResultElement1D> it) => it.Item2.Index))
+						foreach (Tuple<IBaseBar2D, ResultElement1D> barResult in barResults.OrderBy((Tuple<IBaseBar2D, ResultElement1D> it) => it.Item2.Index))
 						{
-							double value7 = item11.Item2.ResultPosition[0].GetValue(0);
-							IncrementCoefficient incrementCoefficient3 = dRDResultSLS.IncrementCoefficients.ElementAt(item11.Item2.Index);
-							ChartDataValue item = new ChartDataValue
+							double value = barResult.Item2.ResultPosition[0].GetValue(0);
+							IncrementCoefficient incrementCoefficient = slsResult.IncrementCoefficients.ElementAt(barResult.Item2.Index);
+							ChartDataValue chartValue = new ChartDataValue
 							{
-								SubCaseType = incrementCoefficient3.SubCase,
-								Coefficient = incrementCoefficient3.Coefficient,
-								Value = value7
+								SubCaseType = incrementCoefficient.SubCase,
+								Coefficient = incrementCoefficient.Coefficient,
+								Value = value
 							};
-							resultChartData2.Values.Add(item);
+							resultChartData.Values.Add(chartValue);
 						}
-						return resultChartData2;
+						return resultChartData;
 					}
 				}
 			}
