@@ -60,8 +60,7 @@ public partial class DRDEditorItem : IScriptExecutionContext, IDRDEditorItem, ID
 					{
 						readerColumns.Add(Tuple.Create(reader.Key, reader.Value.Item2));
 					}
-					Tuple<SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType, IList<Tuple<string, int>>> readerGroup = Tuple.Create(grouping.Key, (IList<Tuple<string, int>>)readerColumns);
-					readerGroups.Add(readerGroup);
+					readerGroups.Add(Tuple.Create(grouping.Key, (IList<Tuple<string, int>>)readerColumns));
 				}
 				Dictionary<SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType, List<ResultElement2D>> resultsByType = new Dictionary<SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType, List<ResultElement2D>>();
 				foreach (Tuple<SyneLin.DRDesignCalculator.Result.ResultElement2DReader.ResultType, IList<Tuple<string, int>>> readerGroup in readerGroups)
@@ -181,8 +180,7 @@ public partial class DRDEditorItem : IScriptExecutionContext, IDRDEditorItem, ID
 						{
 							readerColumns.Add(Tuple.Create(reader.Key, reader.Value.Item2));
 						}
-						Tuple<SyneLin.DRDesignCalculator.Result.ResultElement1DReader.ResultType, IList<Tuple<string, int>>> readerGroup = Tuple.Create(grouping.Key, readerColumns);
-						readerGroups.Add(readerGroup);
+						readerGroups.Add(Tuple.Create(grouping.Key, readerColumns));
 					}
 					KeyValuePair<int, IList<IFemElement1D>> elementMapping = slsResult.AnalysisModel.MapStructuralElem1D.First((KeyValuePair<int, IList<IFemElement1D>> it1) => it1.Value.Any((IFemElement1D it2) => it2.ID == element.ID));
 					int id = elementMapping.Value[0].Label.Id;
