@@ -365,9 +365,9 @@ namespace DRDModeler.DRDPlugIn
 			if (nodesAndMembers.Any(x => x.CommandGuid == SyneLin.DRDesign.DRDesignCmdTypes.CreateFrameJointCommandGuid))
 			{
 				List<int> errors = new List<int>();
-				List<GeomWr> list1 = nodesAndMembers.Where(x => x.CommandGuid == SyneLin.DRDesign.DRDesignCmdTypes.CreateFrameJointCommandGuid).
+				List<GeomWr> frameJoints = nodesAndMembers.Where(x => x.CommandGuid == SyneLin.DRDesign.DRDesignCmdTypes.CreateFrameJointCommandGuid).
 					ToList();
-				var iterator = list1.GetEnumerator();
+				var iterator = frameJoints.GetEnumerator();
 				while (iterator.MoveNext())
 				{
 					string msg = (this.AddErrorMsg(SyneLin.DRDesign.DRDesignCmdTypes.CreateFrameJointCommandGuid, iterator.Current.Name, Resources.connectionSelectError));
