@@ -94,40 +94,40 @@ namespace GALVENO.PrestressUI
 						else
 						{
 							ParameterInfo[] parameters = methodInfo.GetParameters();
-							int num = parameters.Length + 1;
-							Type[] array2 = new Type[num];
+							int argumentCount = parameters.Length + 1;
+							Type[] argumentTypes = new Type[argumentCount];
 							// For value types the receiver is passed by reference so that the call
 							// acts on the caller's instance and not a copy.
 							if (methodInfo.DeclaringType.IsValueType)
 							{
-								array2[0] = methodInfo.DeclaringType.MakeByRefType();
+								argumentTypes[0] = methodInfo.DeclaringType.MakeByRefType();
 							}
 							else
 							{
-								array2[0] = typeof(object);
+								argumentTypes[0] = typeof(object);
 							}
-							for (int j = 1; j < num; j++)
+							for (int j = 1; j < argumentCount; j++)
 							{
-								array2[j] = parameters[j - 1].ParameterType;
+								argumentTypes[j] = parameters[j - 1].ParameterType;
 							}
-							DynamicMethod dynamicMethod = new DynamicMethod(string.Empty, methodInfo.ReturnType, array2, typeFromHandle, true);
+							DynamicMethod dynamicMethod = new DynamicMethod(string.Empty, methodInfo.ReturnType, argumentTypes, typeFromHandle, true);
 							ILGenerator iLGenerator = dynamicMethod.GetILGenerator();
 							iLGenerator.Emit(OpCodes.Ldarg_0);
-							if (num > 1)
+							if (argumentCount > 1)
 							{
 								iLGenerator.Emit(OpCodes.Ldarg_1);
 							}
-							if (num > 2)
+							if (argumentCount > 2)
 							{
 								iLGenerator.Emit(OpCodes.Ldarg_2);
 							}
-							if (num > 3)
+							if (argumentCount > 3)
 							{
 								iLGenerator.Emit(OpCodes.Ldarg_3);
 							}
-							if (num > 4)
+							if (argumentCount > 4)
 							{
-								for (int k = 4; k < num; k++)
+								for (int k = 4; k < argumentCount; k++)
 								{
 									iLGenerator.Emit(OpCodes.Ldarg_S, k);
 								}
