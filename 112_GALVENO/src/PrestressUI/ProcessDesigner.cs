@@ -79,35 +79,35 @@ namespace GALVENO.PrestressUI
 						ParameterInfo[] parameters = constructorInfo.GetParameters();
 						// There is no receiver slot here, unlike the method binder, because Newobj
 						// takes only the constructor arguments.
-						int num = parameters.Length;
-						Type[] array2 = new Type[num];
-						for (int j = 0; j < num; j++)
+						int parameterCount = parameters.Length;
+						Type[] parameterTypes = new Type[parameterCount];
+						for (int j = 0; j < parameterCount; j++)
 						{
-							array2[j] = parameters[j].ParameterType;
+							parameterTypes[j] = parameters[j].ParameterType;
 						}
 						// The return type is the constructor's declaring type, so the delegate
 						// signature must return that type.
-						DynamicMethod dynamicMethod = new DynamicMethod(string.Empty, constructorInfo.DeclaringType, array2, typeFromHandle, true);
+						DynamicMethod dynamicMethod = new DynamicMethod(string.Empty, constructorInfo.DeclaringType, parameterTypes, typeFromHandle, true);
 						ILGenerator iLGenerator = dynamicMethod.GetILGenerator();
-						if (num > 0)
+						if (parameterCount > 0)
 						{
 							iLGenerator.Emit(OpCodes.Ldarg_0);
 						}
-						if (num > 1)
+						if (parameterCount > 1)
 						{
 							iLGenerator.Emit(OpCodes.Ldarg_1);
 						}
-						if (num > 2)
+						if (parameterCount > 2)
 						{
 							iLGenerator.Emit(OpCodes.Ldarg_2);
 						}
-						if (num > 3)
+						if (parameterCount > 3)
 						{
 							iLGenerator.Emit(OpCodes.Ldarg_3);
 						}
-						if (num > 4)
+						if (parameterCount > 4)
 						{
-							for (int k = 4; k < num; k++)
+							for (int k = 4; k < parameterCount; k++)
 							{
 								iLGenerator.Emit(OpCodes.Ldarg_S, (byte)k);
 							}
