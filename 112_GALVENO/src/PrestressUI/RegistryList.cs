@@ -79,8 +79,7 @@ namespace GALVENO.PrestressUI
 				// is resolved as a type token and used as that context.
 				MethodInfo methodInfo = ((lineList != 16777215) ? ((MethodInfo)MethodBase.GetMethodFromHandle(colorEnabled.ResolveMethodHandle(addressList), colorEnabled.ResolveTypeHandle(lineList))) : ((MethodInfo)MethodBase.GetMethodFromHandle(colorEnabled.ResolveMethodHandle(addressList))));
 				FieldInfo[] fields = typeFromHandle.GetFields(BindingFlags.Static | BindingFlags.GetField | BindingFlags.NonPublic);
-				FieldInfo[] array = fields;
-				foreach (FieldInfo fieldInfo in array)
+				foreach (FieldInfo fieldInfo in fields)
 				{
 					try
 					{
