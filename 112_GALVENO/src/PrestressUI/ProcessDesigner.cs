@@ -71,8 +71,7 @@ namespace GALVENO.PrestressUI
 				// the value is resolved as a type token and used as that context.
 				ConstructorInfo constructorInfo = ((lineList != 16777215) ? ((ConstructorInfo)MethodBase.GetMethodFromHandle(colorEnabled.ResolveMethodHandle(addressList), colorEnabled.ResolveTypeHandle(lineList))) : ((ConstructorInfo)MethodBase.GetMethodFromHandle(colorEnabled.ResolveMethodHandle(addressList))));
 				FieldInfo[] fields = typeFromHandle.GetFields(BindingFlags.Static | BindingFlags.GetField | BindingFlags.NonPublic);
-				FieldInfo[] array = fields;
-				foreach (FieldInfo fieldInfo in array)
+				foreach (FieldInfo fieldInfo in fields)
 				{
 					try
 					{
