@@ -59,18 +59,18 @@ public class CssViewModel : NotifyPropertyChangedImpl, IDisposable
 
     internal void SetLimits()
     {
-        double num = 0.0;
+        double totalLength = 0.0;
         if (designMember is not null && designMember.DesignMember is not null && PrestressedDesignMemberTools.IsValidDesignMember((IStructuralModel)null, designMember.DesignMember))
         {
             foreach (global::GALVENO.StructModel.Structure.IMember1D member in designMember.DesignMember.Members)
             {
-                num += GeomOperation.GetLength(member.Geometry);
+                totalLength += GeomOperation.GetLength(member.Geometry);
             }
         }
-        MaxCssPosition = num;
+        MaxCssPosition = totalLength;
         // MaxCssPosition is set first so that the setter's clamp uses the new limit. When the
         // member is not valid, the limit is 0 and the position drops to 0.
-        CssPosition = Math.Min(CssPosition, num);
+        CssPosition = Math.Min(CssPosition, totalLength);
     }
 
     internal void NotifyAllProperties()
@@ -93,13 +93,13 @@ public class CssViewModel : NotifyPropertyChangedImpl, IDisposable
         {
             // The value is clamped to [0, MaxCssPosition]. For example, with a limit of 10, an
             // input of -2 becomes 0 and 12 becomes 10.
-            double num = Math.Max(0.0, value);
-            num = Math.Min(num, MaxCssPosition);
+            double clampedPosition = Math.Max(0.0, value);
+            clampedPosition = Math.Min(clampedPosition, MaxCssPosition);
             // The 1e-10 tolerance stops change notifications from rounding noise. Only a real move
             // refreshes the dependent properties and rebuilds the scene.
-            if (!Extension.IsEqual(cssPosition, num, 1e-10))
+            if (!Extension.IsEqual(cssPosition, clampedPosition, 1e-10))
             {
-                cssPosition = num;
+                cssPosition = clampedPosition;
                 OnPropertyChanged("CssPosition");
                 OnPropertyChanged("CssPositionInfo");
                 OnPropertyChanged("ActualMember");
@@ -268,17 +268,17 @@ public class CssViewModel : NotifyPropertyChangedImpl, IDisposable
     {
         get
         {
-            string text = string.Empty;
+            string materialNames = string.Empty;
             // Material names are joined in component order, separated by ", ". The result is empty
             // when there is no section or the section has no components.
             if (ActualCss is not null && ActualCss.Components.Items.Any())
             {
-                foreach (ICssComponent item in ActualCss.Components.Items)
+                foreach (ICssComponent component in ActualCss.Components.Items)
                 {
-                    text += (text.Equals(string.Empty) ? ((IModelItem)item.Material).Name : (", " + ((IModelItem)item.Material).Name));
+                    materialNames += (materialNames.Equals(string.Empty) ? ((IModelItem)component.Material).Name : (", " + ((IModelItem)component.Material).Name));
                 }
             }
-            return text;
+            return materialNames;
         }
     }
 
@@ -299,20 +299,20 @@ public class CssViewModel : NotifyPropertyChangedImpl, IDisposable
         {
             return;
         }
-        Scene2D scene2D = new Scene2D();
-        List<Tuple<Scene2D, double>> list = new List<Tuple<Scene2D, double>>();
+        Scene2D sectionScene = new Scene2D();
+        List<Tuple<Scene2D, double>> tendonLabels = new List<Tuple<Scene2D, double>>();
         int actualMemberInx = ActualMemberInx;
         if (actualMemberInx >= 0)
         {
             global::GALVENO.StructModel.Structure.IMember1D activeMember = ActualMember;
             Matrix trans = default(Matrix);
-            double num = 0.0;
+            double rotationAngle = 0.0;
             // The base rotation comes from the first element of the first member, in radians.
             // Matrix.Rotate needs degrees, hence the conversion below.
             IPresentationAttribute attribute = ((designMember.DesignMember.Members[0] as global::GALVENO.StructModel.Structure.IMember1D).Elements1D[0] as IMemberAttributes).GetAttribute<IPresentationAttribute>();
             if (attribute is not null)
             {
-                num = attribute.CssRotation;
+                rotationAngle = attribute.CssRotation;
             }
             IPrestressedAttribute prestressedAttribute = PrestressedDesignMemberTools.GetPrestressedAttribute((IStructuralModel)null, designMember.DesignMember, false);
             if (prestressedAttribute is not null && prestressedAttribute.AxesRotation)
@@ -322,10 +322,10 @@ public class CssViewModel : NotifyPropertyChangedImpl, IDisposable
                 // relative to member 0.
                 if (actualMemberInx != 0)
                 {
-                    num += rotationOfLCS[actualMemberInx];
+                    rotationAngle += rotationOfLCS[actualMemberInx];
                 }
             }
-            trans.Rotate(num * 180.0 / Math.PI);
+            trans.Rotate(rotationAngle * 180.0 / Math.PI);
             ICrossSection crossSection = ActualCss;
             // When the member has no section assigned, a 1.0 x 0.3 rectangle with a general
             // material is drawn, so tendons still have an outline to sit in.
@@ -334,17 +334,17 @@ public class CssViewModel : NotifyPropertyChangedImpl, IDisposable
                 crossSection = new CrossSection();
                 Rectangle2D rectangle2D = new Rectangle2D(1.0, 0.3, true);
                 IMaterial material = new MaterialGeneral();
-                ICssComponent item = new CssComponent((IRegion2D)rectangle2D, material);
-                crossSection.Components.Items.Add(item);
+                ICssComponent component = new CssComponent((IRegion2D)rectangle2D, material);
+                crossSection.Components.Items.Add(component);
             }
             CrossSectionPresenterSetup crossSectionPresenterSetup = new CrossSectionPresenterSetup();
             crossSectionPresenterSetup.DimensionSetup.FixedTextHeightForDimension = Extension.IsLesser(textHeight, 0.0, 1e-10);
             crossSectionPresenterSetup.DimensionSetup.DimensionTextHeight = Math.Abs(textHeight);
             // The section presenter is given the rotation directly. Reinforcement and tendons
             // below use trans, which holds the same angle, so all parts line up.
-            CrossSectionPresenter.PresentCrossSection(crossSection, scene2D, crossSectionPresenterSetup, false, null, viewDimLines == ViewCssDimLines.viewCssDimLines, true, null, num, null);
-            AddStirrupsInScene(scene2D, shearReinf, trans);
-            AddLongReinfBarsInScene(scene2D, longReinf, trans, 0.0, 0.0);
+            CrossSectionPresenter.PresentCrossSection(crossSection, sectionScene, crossSectionPresenterSetup, false, null, viewDimLines == ViewCssDimLines.viewCssDimLines, true, null, rotationAngle, null);
+            AddStirrupsInScene(sectionScene, shearReinf, trans);
+            AddLongReinfBarsInScene(sectionScene, longReinf, trans, 0.0, 0.0);
             List<Point> tendonPoints = new List<Point>();
             double positionOnActualMember = PositionOnActualMember;
             Matrix44 lcsOnPositionWithEccentricities = activeMember.GetLcsOnPositionWithEccentricities(positionOnActualMember) as Matrix44;
@@ -364,9 +364,9 @@ public class CssViewModel : NotifyPropertyChangedImpl, IDisposable
                     }
                     else if (tendon is IPretensionedTendonGroup)
                     {
-                        foreach (global::GALVENO.StructModel.Structure.ITendon tendon2 in ((IPretensionedTendonGroup)tendon).Tendons)
+                        foreach (global::GALVENO.StructModel.Structure.ITendon groupTendon in ((IPretensionedTendonGroup)tendon).Tendons)
                         {
-                            strands.Add(tendon2);
+                            strands.Add(groupTendon);
                         }
                     }
                     else
@@ -378,11 +378,11 @@ public class CssViewModel : NotifyPropertyChangedImpl, IDisposable
                     // The same colour is used for its label.
                     Color color = ((actualTendon is not null && tendon == actualTendon) ? Colors.Red : Colors.MediumBlue);
                     List<Point> strandPoints = new List<Point>();
-                    foreach (global::GALVENO.StructModel.Structure.ITendon item2 in strands)
+                    foreach (global::GALVENO.StructModel.Structure.ITendon strand in strands)
                     {
                         // Tendons whose reference geometry does not include the current member are
                         // skipped. Such a tendon has no point in this section.
-                        if (!(item2.Geometry.ReferenceGeometry is ITendonReferenceGeometryMember1D iTendonReferenceGeometryMember1D) || !iTendonReferenceGeometryMember1D.ListMember.Contains(ActualMember))
+                        if (!(strand.Geometry.ReferenceGeometry is ITendonReferenceGeometryMember1D iTendonReferenceGeometryMember1D) || !iTendonReferenceGeometryMember1D.ListMember.Contains(ActualMember))
                         {
                             continue;
                         }
@@ -400,62 +400,62 @@ public class CssViewModel : NotifyPropertyChangedImpl, IDisposable
                             }
                             distanceAlongTendon += designMemberWrapper.Member1DLength(member);
                         }
-                        IPoint3D pointOnPosition = item2.Geometry.GetPointOnPosition(distanceAlongTendon, false);
+                        IPoint3D pointOnPosition = strand.Geometry.GetPointOnPosition(distanceAlongTendon, false);
                         if (pointOnPosition is null)
                         {
                             continue;
                         }
                         // The global point is moved into the member LCS at this position,
                         // eccentricities included. Local Y and Z become the drawing's x and y.
-                        IPoint3D point = lcsOnPositionWithEccentricities.TransformToLCS(pointOnPosition);
-                        Point point2 = trans.Transform(new Point(point.Y, point.Z));
-                        strandPoints.Add(point2);
-                        if (item2 is IBondedTendon)
+                        IPoint3D pointInLcs = lcsOnPositionWithEccentricities.TransformToLCS(pointOnPosition);
+                        Point strandPoint = trans.Transform(new Point(pointInLcs.Y, pointInLcs.Z));
+                        strandPoints.Add(strandPoint);
+                        if (strand is IBondedTendon)
                         {
                             // The duct is filled first and then outlined, before the strand
                             // itself, so the strand circle is drawn on top.
-                            scene2D.AddCircle(point2, ((IBondedTendon)item2).Duct.Diameter / 2.0, new Scene2D.Brush(Colors.WhiteSmoke), item2);
-                            scene2D.AddCircle(point2, ((IBondedTendon)item2).Duct.Diameter / 2.0, new Scene2D.Pen(Colors.Black, 0.0), item2);
-                            circleRadius = Math.Max(circleRadius, ((IBondedTendon)item2).Duct.Diameter / 2.0);
+                            sectionScene.AddCircle(strandPoint, ((IBondedTendon)strand).Duct.Diameter / 2.0, new Scene2D.Brush(Colors.WhiteSmoke), strand);
+                            sectionScene.AddCircle(strandPoint, ((IBondedTendon)strand).Duct.Diameter / 2.0, new Scene2D.Pen(Colors.Black, 0.0), strand);
+                            circleRadius = Math.Max(circleRadius, ((IBondedTendon)strand).Duct.Diameter / 2.0);
                         }
-                        if (item2 is IPretensionedTendon && item2.Geometry.SourceGeometry is ITendonSourceGeometryBlanketedLength)
+                        if (strand is IPretensionedTendon && strand.Geometry.SourceGeometry is ITendonSourceGeometryBlanketedLength)
                         {
-                            double blanketedLengthBegin = ((ITendonSourceGeometryBlanketedLength)item2.Geometry.SourceGeometry).BlanketedLengthBegin;
-                            double blanketedLengthEnd = ((ITendonSourceGeometryBlanketedLength)item2.Geometry.SourceGeometry).BlanketedLengthEnd;
+                            double blanketedLengthBegin = ((ITendonSourceGeometryBlanketedLength)strand.Geometry.SourceGeometry).BlanketedLengthBegin;
+                            double blanketedLengthEnd = ((ITendonSourceGeometryBlanketedLength)strand.Geometry.SourceGeometry).BlanketedLengthEnd;
                             // The debonded check runs only when either blanketed length is
                             // non-zero within 1e-6. A point counts as debonded if it lies before
                             // the begin length or beyond the curve length minus the end length.
                             if (!Extension.IsZero(blanketedLengthBegin, 1e-06) || !Extension.IsZero(blanketedLengthEnd, 1e-06))
                             {
-                                double length = GeomOperation.GetLength(item2.Geometry.SourceGeometry.SourceCurve);
-                                bool flag = false;
+                                double length = GeomOperation.GetLength(strand.Geometry.SourceGeometry.SourceCurve);
+                                bool debonded = false;
                                 if (!Extension.IsZero(blanketedLengthBegin, 1e-06))
                                 {
-                                    flag = Extension.IsLesser(distanceAlongTendon, blanketedLengthBegin, 1e-10);
+                                    debonded = Extension.IsLesser(distanceAlongTendon, blanketedLengthBegin, 1e-10);
                                 }
-                                if (!Extension.IsZero(blanketedLengthEnd, 1e-06) && !flag)
+                                if (!Extension.IsZero(blanketedLengthEnd, 1e-06) && !debonded)
                                 {
-                                    flag = Extension.IsGreater(distanceAlongTendon, length - blanketedLengthEnd, 1e-10);
+                                    debonded = Extension.IsGreater(distanceAlongTendon, length - blanketedLengthEnd, 1e-10);
                                 }
-                                if (flag)
+                                if (debonded)
                                 {
                                     // A debonded strand gets a marker whose radius equals the
                                     // strand diameter. For example, a 0.015 strand gets a circle
                                     // of radius 0.015.
-                                    circleRadius = item2.Diameter / 2.0 * 2.0;
-                                    scene2D.AddCircle(point2, circleRadius, new Scene2D.Brush(Colors.WhiteSmoke), item2);
-                                    scene2D.AddCircle(point2, circleRadius, new Scene2D.Pen(Colors.Black, 0.0), item2);
+                                    circleRadius = strand.Diameter / 2.0 * 2.0;
+                                    sectionScene.AddCircle(strandPoint, circleRadius, new Scene2D.Brush(Colors.WhiteSmoke), strand);
+                                    sectionScene.AddCircle(strandPoint, circleRadius, new Scene2D.Pen(Colors.Black, 0.0), strand);
                                 }
                             }
                         }
                         Scene2D.Pen pen = new Scene2D.Pen(color, 0.0);
                         Scene2D.Brush brush = new Scene2D.Brush(color);
-                        ISceneItem sceneItem = scene2D.AddCircle(point2, item2.Diameter / 2.0, pen, brush);
+                        ISceneItem strandItem = sectionScene.AddCircle(strandPoint, strand.Diameter / 2.0, pen, brush);
                         if (tendonSelectable)
                         {
-                            sceneItem.Tag = tendon;
+                            strandItem.Tag = tendon;
                         }
-                        tendonPoints.Add(point2);
+                        tendonPoints.Add(strandPoint);
                     }
                     // Labels are built only when some dimension lines are requested and at least
                     // one strand of this tendon was drawn.
@@ -464,20 +464,20 @@ public class CssViewModel : NotifyPropertyChangedImpl, IDisposable
                         continue;
                     }
                     Rect rect = new Rect(strandPoints.First(), strandPoints.First());
-                    foreach (Point item3 in strandPoints)
+                    foreach (Point strandPoint in strandPoints)
                     {
-                        rect.Union(item3);
+                        rect.Union(strandPoint);
                     }
-                    Scene2D scene2D2 = new Scene2D();
-                    string text = ((IModelItem)tendon).Name + " - " + ((IModelItem)tendon.Material).Name;
-                    ISceneItem sceneItem2 = scene2D2.AddText(text, textHeight * 1.2, new Point(0.0, 0.0), 0.0, Scene2D.TextAlign.Center, new Scene2D.FontPattern(string.Empty, color));
+                    Scene2D labelScene = new Scene2D();
+                    string labelText = ((IModelItem)tendon).Name + " - " + ((IModelItem)tendon.Material).Name;
+                    ISceneItem labelItem = labelScene.AddText(labelText, textHeight * 1.2, new Point(0.0, 0.0), 0.0, Scene2D.TextAlign.Center, new Scene2D.FontPattern(string.Empty, color));
                     if (tendonSelectable)
                     {
-                        sceneItem2.Tag = tendon;
+                        labelItem.Tag = tendon;
                     }
                     // Each label is keyed by the bottom of its tendon's bounding box. The labels
                     // are later stacked in this order.
-                    list.Add(Tuple.Create(scene2D2, rect.Bottom));
+                    tendonLabels.Add(Tuple.Create(labelScene, rect.Bottom));
                 }
             }
             Scene2D scene2D3 = null;
@@ -494,28 +494,28 @@ public class CssViewModel : NotifyPropertyChangedImpl, IDisposable
                 // The ReinfSection outline is unrotated. It is turned by the same angle as the
                 // drawn section so that the dimension lines match. Angles below 0.001 rad are left
                 // as they are.
-                if (!Extension.IsZero(num, 0.001))
+                if (!Extension.IsZero(rotationAngle, 0.001))
                 {
                     Matrix rotation = default(Matrix);
-                    rotation.Rotate(num * 180.0 / Math.PI);
+                    rotation.Rotate(rotationAngle * 180.0 / Math.PI);
                     if (!rotation.IsIdentity)
                     {
                         cssOutline = Region2DTransform.Transform(cssOutline, ref rotation);
                     }
                 }
-                ReinfSectionPresenter.DrawTendonDimensionLines(cssOutline, reinfSection.ShapeType, scene2D, tendonPoints, dimLinesSetting, crossSectionPresenterSetup.DimensionSetup, 0.0, ref scene2D3, ref scene2D4, ref scene2D5, ref scene2D6);
+                ReinfSectionPresenter.DrawTendonDimensionLines(cssOutline, reinfSection.ShapeType, sectionScene, tendonPoints, dimLinesSetting, crossSectionPresenterSetup.DimensionSetup, 0.0, ref scene2D3, ref scene2D4, ref scene2D5, ref scene2D6);
                 // The section reference is dropped once the dimension lines are built.
                 reinfSection.CrossSection = null;
             }
-            Scene2D scene2D7 = null;
+            Scene2D headerScene = null;
             if (printHeader)
             {
-                scene2D7 = new Scene2D();
+                headerScene = new Scene2D();
                 GLConverter gLConverter = new GLConverter();
                 string positionText = $"{Properties.Resources.Position}: {gLConverter.Convert(CssPosition, typeof(string), null, Thread.CurrentThread.CurrentUICulture)} {gLConverter.Convert(1.0, typeof(string), "signOnly", Thread.CurrentThread.CurrentUICulture)}";
-                scene2D7.AddText(positionText, textHeight * 1.5, default(Point), 0.0, Scene2D.TextAlign.Left, new Scene2D.FontPattern(string.Empty, Colors.Black));
+                headerScene.AddText(positionText, textHeight * 1.5, default(Point), 0.0, Scene2D.TextAlign.Left, new Scene2D.FontPattern(string.Empty, Colors.Black));
             }
-            if (list.Any())
+            if (tendonLabels.Any())
             {
                 // 3 x 3 layout with the section in the centre. The dimension scenes go above,
                 // below, to the right and to the left, and null cells stay empty.
@@ -528,7 +528,7 @@ public class CssViewModel : NotifyPropertyChangedImpl, IDisposable
                     },
                     {
                         scene2D6,
-                        scene2D,
+                        sectionScene,
                         scene2D5
                     },
                     {
@@ -537,30 +537,30 @@ public class CssViewModel : NotifyPropertyChangedImpl, IDisposable
                         null
                     }
                 };
-                Scene2D scene2D8 = new Scene2D();
+                Scene2D sectionGridScene = new Scene2D();
                 double scenesDistance = BaseObjectPresenter.GetScenesDistance();
-                scene2D8.AddBlockInsertGrid(crossSectionObject, 0.0, default(Point), scenesDistance);
-                Scene2D scene2D9 = new Scene2D();
+                sectionGridScene.AddBlockInsertGrid(crossSectionObject, 0.0, default(Point), scenesDistance);
+                Scene2D labelStackScene = new Scene2D();
                 // With fewer than 5 labels the stack starts at the average key, otherwise at the
                 // smallest. It is stacked downward in key order with a gap of textHeight / 3.
-                double blockInsertVerticalBase = ((list.Count < 5) ? list.Average(it => it.Item2) : list.Min(it => it.Item2));
-                scene2D9.AddBlockInsertStack(list.OrderBy(it => it.Item2).Select(it2 => it2.Item1), 0.0, new Point(0.0, blockInsertVerticalBase), textHeight / 3.0, Scene2D.BlockInsertStack.Orientation.downward);
-                Scene2D[,] iNsertObjects2 = new Scene2D[2, 1]
+                double blockInsertVerticalBase = ((tendonLabels.Count < 5) ? tendonLabels.Average(it => it.Item2) : tendonLabels.Min(it => it.Item2));
+                labelStackScene.AddBlockInsertStack(tendonLabels.OrderBy(it => it.Item2).Select(it2 => it2.Item1), 0.0, new Point(0.0, blockInsertVerticalBase), textHeight / 3.0, Scene2D.BlockInsertStack.Orientation.downward);
+                Scene2D[,] sectionAndLabelsGrid = new Scene2D[2, 1]
                 {
-                    { scene2D8 },
-                    { scene2D9 }
+                    { sectionGridScene },
+                    { labelStackScene }
                 };
-                Scene2D scene2D10 = new Scene2D();
-                scene2D10.AddBlockInsertGrid(iNsertObjects2, 0.0, default(Point), scenesDistance);
+                Scene2D sectionAndLabelsScene = new Scene2D();
+                sectionAndLabelsScene.AddBlockInsertGrid(sectionAndLabelsGrid, 0.0, default(Point), scenesDistance);
                 // The header goes to the right of the section-and-label block.
-                Scene2D[,] array = new Scene2D[1, 2]
+                Scene2D[,] sceneGrid = new Scene2D[1, 2]
                 {
                     {
-                        scene2D10,
-                        scene2D7
+                        sectionAndLabelsScene,
+                        headerScene
                     }
                 };
-                sceneAll.AddBlockInsertGrid(array, 0.0, default(Point), scenesDistance);
+                sceneAll.AddBlockInsertGrid(sceneGrid, 0.0, default(Point), scenesDistance);
             }
             else
             {
@@ -576,9 +576,9 @@ public class CssViewModel : NotifyPropertyChangedImpl, IDisposable
                     },
                     {
                         scene2D6,
-                        scene2D,
+                        sectionScene,
                         scene2D5,
-                        scene2D7
+                        headerScene
                     },
                     {
                         null,
@@ -587,8 +587,8 @@ public class CssViewModel : NotifyPropertyChangedImpl, IDisposable
                         null
                     }
                 };
-                double scenesDistance2 = BaseObjectPresenter.GetScenesDistance();
-                sceneAll.AddBlockInsertGrid(sceneGrid, 0.0, default(Point), scenesDistance2);
+                double scenesDistance = BaseObjectPresenter.GetScenesDistance();
+                sceneAll.AddBlockInsertGrid(sceneGrid, 0.0, default(Point), scenesDistance);
             }
         }
     }
@@ -619,9 +619,9 @@ public class CssViewModel : NotifyPropertyChangedImpl, IDisposable
         {
             Scene2D.Pen pen = new Scene2D.Pen(Colors.Maroon, 0.0);
             Scene2D.Brush brush = new Scene2D.Brush(Colors.Maroon);
-            foreach (global::GALVENO.Services.Concrete.ReinforcedSection.IReinfBarsGroupBase item in longReinf)
+            foreach (global::GALVENO.Services.Concrete.ReinforcedSection.IReinfBarsGroupBase barsGroup in longReinf)
             {
-                foreach (global::GALVENO.Services.Concrete.ReinforcedSection.IReinfBarBase bar in item.Bars)
+                foreach (global::GALVENO.Services.Concrete.ReinforcedSection.IReinfBarBase bar in barsGroup.Bars)
                 {
                     // Bar centres use X and Y and are rotated by the same trans as the section.
                     Point point = trans.Transform(new Point(bar.CentrePoint.X, bar.CentrePoint.Y));
