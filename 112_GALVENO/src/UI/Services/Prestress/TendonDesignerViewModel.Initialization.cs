@@ -420,13 +420,13 @@ namespace GALVENO.UI.Services.Prestress
 
             if (this.regionManager.Regions.ContainsRegionWithName("MainRegion"))
             {
-                object obj = this.regionManager.Regions["MainRegion"].GetView("View3D");
+                object view3D = this.regionManager.Regions["MainRegion"].GetView("View3D");
                 // Only a View3D that is IDisposable is handled; it is then also taken to be a
                 // SceneControl3D, and the cast throws a null reference if it is not one.
-                if (obj != null && obj is IDisposable)
+                if (view3D != null && view3D is IDisposable)
                 {
-                    (obj as SceneControl3D).ViewPort.OnViewportMouseClick -= OnViewPortMouseClick;
-                    (obj as IDisposable).Dispose();
+                    (view3D as SceneControl3D).ViewPort.OnViewportMouseClick -= OnViewPortMouseClick;
+                    (view3D as IDisposable).Dispose();
                 }
             }
 
