@@ -17,40 +17,40 @@ namespace PrideZa.AnalysisModelCreatorStructure
 	{
 		private IList<IElement1D> GetElem1Ds(ISegment3D sg)
 		{
-			IList<IElement1D> list = new List<IElement1D>();
-			foreach (IMemberInSubstructureModel item in structure.MembersInSubstructure)
+			IList<IElement1D> elements = new List<IElement1D>();
+			foreach (IMemberInSubstructureModel memberInSubstructure in structure.MembersInSubstructure)
 			{
-				foreach (IMember1D member1D in item.MemberAsPart.DesignMember.Members1D)
+				foreach (IMember1D member1D in memberInSubstructure.MemberAsPart.DesignMember.Members1D)
 				{
-					foreach (IElement1D item2 in member1D.Elements1D)
+					foreach (IElement1D element in member1D.Elements1D)
 					{
 						double min = 0.0;
 						// An element counts only when both its ends lie on the segment within
 						// 0.0001; the shared min parameter is overwritten by each call and not
 						// used afterwards.
-						if (sg.IsPointOnSegment(item2.GetLine().GetStart(), ref min, 0.0001, 0.0001, false) && sg.IsPointOnSegment(item2.GetLine().GetEnd(), ref min, 0.0001, 0.0001, false))
+						if (sg.IsPointOnSegment(element.GetLine().GetStart(), ref min, 0.0001, 0.0001, false) && sg.IsPointOnSegment(element.GetLine().GetEnd(), ref min, 0.0001, 0.0001, false))
 						{
-							list.Add(item2);
+							elements.Add(element);
 						}
 					}
 				}
 			}
-			return list;
+			return elements;
 		}
 
 		private IElement1D GetElem1D(ISegment3D sg)
 		{
-			foreach (IMemberInSubstructureModel item in structure.MembersInSubstructure)
+			foreach (IMemberInSubstructureModel memberInSubstructure in structure.MembersInSubstructure)
 			{
-				foreach (IMember1D member1D in item.MemberAsPart.DesignMember.Members1D)
+				foreach (IMember1D member1D in memberInSubstructure.MemberAsPart.DesignMember.Members1D)
 				{
-					foreach (IElement1D item2 in member1D.Elements1D)
+					foreach (IElement1D element in member1D.Elements1D)
 					{
 						// Returns the first element whose line equals the segment, or null when
 						// none does.
-						if (item2.GetLine() == sg)
+						if (element.GetLine() == sg)
 						{
-							return item2;
+							return element;
 						}
 					}
 				}
@@ -60,34 +60,34 @@ namespace PrideZa.AnalysisModelCreatorStructure
 
 		private void UpdateLoad(ConnectionAnalysisDispatch generator, SolverLoadCase analysisLoadCase, IList<ILoadOnSurface> loadCaseLoadsOnSurface)
 		{
-			foreach (ILoadOnSurface item in loadCaseLoadsOnSurface)
+			foreach (ILoadOnSurface surfaceLoad in loadCaseLoadsOnSurface)
 			{
-				IPlate plate = GetPlate(item.Surface);
+				IPlate plate = GetPlate(surfaceLoad.Surface);
 				// Surface loads on plates without meshed FEM elements are skipped.
 				if (plate != null && analysisModel.GetFemesAsDictionary().TryGetValue(plate.Name, out IList<IFemElement2D> femElems))
 				{
 					IList<IPoint3D> loadPoints = AnalysisModelCreatorExtensions.GetLoadPoints(femElems, analysisModel);
-					generator.CreateLoadPlate(item, analysisLoadCase, femElems, loadPoints, analysisModel);
+					generator.CreateLoadPlate(surfaceLoad, analysisLoadCase, femElems, loadPoints, analysisModel);
 				}
 			}
 		}
 
 		private void UpdateLoad(ConnectionAnalysisDispatch generator, SolverLoadCase analysisLoadCase, IList<ILoadOnLine> loadCaseLoadsOnLine)
 		{
-			foreach (ILoadOnLine item in loadCaseLoadsOnLine)
+			foreach (ILoadOnLine lineLoad in loadCaseLoadsOnLine)
 			{
 				// LoadBeam wins over Element1D when both are set; loads on no connected beam are
 				// dropped.
-				IConnectedBeam connectedBeam = GetBeam(item.LoadBeam ?? item.Element1D);
+				IConnectedBeam connectedBeam = GetBeam(lineLoad.LoadBeam ?? lineLoad.Element1D);
 				if (connectedBeam != null)
 				{
-					if (connectedBeam.IsHollowSection() || item.Position == Border.All)
+					if (connectedBeam.IsHollowSection() || lineLoad.Position == Border.All)
 					{
-						UpdateLoadMember(generator, analysisLoadCase, connectedBeam, item);
+						UpdateLoadMember(generator, analysisLoadCase, connectedBeam, lineLoad);
 					}
 					else
 					{
-						UpdateLoadHollow(generator, analysisLoadCase, connectedBeam, item);
+						UpdateLoadHollow(generator, analysisLoadCase, connectedBeam, lineLoad);
 					}
 				}
 			}
@@ -96,11 +96,11 @@ namespace PrideZa.AnalysisModelCreatorStructure
 		private void UpdateLoadMember(ConnectionAnalysisDispatch generator, SolverLoadCase analysisLoadCase, IConnectedBeam beam, ILoadOnLine loadLine)
 		{
 			ConnectionPartType beamPart = GetBeamPart(loadLine);
-			IList<IFemElement2D> list = new List<IFemElement2D>();
-			AddBeamMembers(beam, list, beamPart);
+			IList<IFemElement2D> beamFemElements = new List<IFemElement2D>();
+			AddBeamMembers(beam, beamFemElements, beamPart);
 			IPlate plateFromConnectedBeam = GetPlateFromConnectedBeam(beam, beamPart);
 			IList<IFemElement2D> loadedElements = new List<IFemElement2D>();
-			loadedElements.AddRange(list);
+			loadedElements.AddRange(beamFemElements);
 			IList<int> femIds = GetFemIds(loadedElements);
 			IList<IPoint3D> loadPoints = GetLoadPointsByFemIds(femIds, analysisModel);
 			// Without load points the line load is not created.
@@ -108,7 +108,7 @@ namespace PrideZa.AnalysisModelCreatorStructure
 			{
 				IList<ILoadOnLine> loadLines = new List<ILoadOnLine>(1);
 				loadLines.Add(loadLine);
-				generator.CreateLoadLines(loadLines, analysisLoadCase, list, loadPoints, plateFromConnectedBeam.Id);
+				generator.CreateLoadLines(loadLines, analysisLoadCase, beamFemElements, loadPoints, plateFromConnectedBeam.Id);
 			}
 		}
 
@@ -128,8 +128,8 @@ namespace PrideZa.AnalysisModelCreatorStructure
 
 		private void UpdateLoadHollow(ConnectionAnalysisDispatch generator, SolverLoadCase analysisLoadCase, IConnectedBeam beam, ILoadOnLine loadLine)
 		{
-			IList<IFemElement2D> list = new List<IFemElement2D>();
-			AddBeamMembers(beam, list, loadLine);
+			IList<IFemElement2D> beamFemElements = new List<IFemElement2D>();
+			AddBeamMembers(beam, beamFemElements, loadLine);
 			IMatrix44 matrix = beam.GetMatrix();
 			// Only the force vector uses this switched matrix; the positions below still go
 			// through the beam matrix.
@@ -137,37 +137,37 @@ namespace PrideZa.AnalysisModelCreatorStructure
 			{
 				matrix = GeometryHelper.GetSwitchedZMatrix();
 			}
-			IPoint3D point3D = loadLine.Element1D.GetPointOnElement(loadLine.LineBegin);
-			IPoint3D point3D2 = loadLine.Element1D.GetPointOnElement(loadLine.LineEnd);
-			IPoint3D point3D3 = beam.Geometry.Segments.FirstOrDefault().GetStart();
-			IPoint3D point3D4 = beam.Geometry.Segments.Last().GetEnd();
-			IPoint3D begin = beam.GetMatrix().MultiplyPoint(point3D);
-			IPoint3D end = beam.GetMatrix().MultiplyPoint(point3D2);
-			IPoint3D beg = beam.GetMatrix().MultiplyPoint(point3D3);
-			IPoint3D endPt = beam.GetMatrix().MultiplyPoint(point3D4);
+			IPoint3D loadStart = loadLine.Element1D.GetPointOnElement(loadLine.LineBegin);
+			IPoint3D loadEnd = loadLine.Element1D.GetPointOnElement(loadLine.LineEnd);
+			IPoint3D beamStart = beam.Geometry.Segments.FirstOrDefault().GetStart();
+			IPoint3D beamEnd = beam.Geometry.Segments.Last().GetEnd();
+			IPoint3D begin = beam.GetMatrix().MultiplyPoint(loadStart);
+			IPoint3D end = beam.GetMatrix().MultiplyPoint(loadEnd);
+			IPoint3D beg = beam.GetMatrix().MultiplyPoint(beamStart);
+			IPoint3D endPt = beam.GetMatrix().MultiplyPoint(beamEnd);
 			// The load extent is clipped to the beam extent by comparing X in the beam's local
 			// frame: the begin is the larger X of beam start and lower load end, the end is the
 			// smaller X of beam end and upper load end.
-			IPoint3D begin2 = GlobalBegin(beg, begin, end);
-			IPoint3D end2 = GlobalEnd(endPt, begin, end);
-			double loadLength = begin2.DistTo(end2);
+			IPoint3D clippedBegin = GlobalBegin(beg, begin, end);
+			IPoint3D clippedEnd = GlobalEnd(endPt, begin, end);
+			double loadLength = clippedBegin.DistTo(clippedEnd);
 			// Resultant of a linearly varying load is the mean of its two end intensities times
 			// the clipped length, e.g. 2 and 4 per unit length over 3 gives (2 + 4) * 3 * 0.5 = 9.
 			double resultantX = (loadLine.LoadForce.X + loadLine.LoadForce2.X) * loadLength * 0.5;
 			double resultantY = (loadLine.LoadForce.Y + loadLine.LoadForce2.Y) * loadLength * 0.5;
 			double resultantZ = (loadLine.LoadForce.Z + loadLine.LoadForce2.Z) * loadLength * 0.5;
 			Vector3D v = new Vector3D(resultantX, resultantY, resultantZ);
-			Vector3D vector3D = matrix.Transform(v);
-			AddImpuls(list, vector3D.X, vector3D.Y, vector3D.Z, analysisLoadCase);
+			Vector3D transformedResultant = matrix.Transform(v);
+			AddImpuls(beamFemElements, transformedResultant.X, transformedResultant.Y, transformedResultant.Z, analysisLoadCase);
 		}
 
 		private IPoint3D GlobalEnd(IPoint3D lep, IPoint3D lbeg, IPoint3D lend)
 		{
 			if (lbeg.X > lend.X)
 			{
-				IPoint3D iPoint3D = lbeg;
+				IPoint3D formerBegin = lbeg;
 				lbeg = lend;
-				lend = iPoint3D;
+				lend = formerBegin;
 			}
 			if (lep.X < lend.X)
 			{
@@ -180,9 +180,9 @@ namespace PrideZa.AnalysisModelCreatorStructure
 		{
 			if (lbeg.X > lend.X)
 			{
-				IPoint3D iPoint3D = lbeg;
+				IPoint3D formerBegin = lbeg;
 				lbeg = lend;
-				lend = iPoint3D;
+				lend = formerBegin;
 			}
 			if (lsp.X < lbeg.X)
 			{
@@ -209,13 +209,13 @@ namespace PrideZa.AnalysisModelCreatorStructure
 			double nodeImpulsX = impulsX / femIds.Count;
 			double nodeImpulsY = impulsY / femIds.Count;
 			double nodeImpulsZ = impulsZ / femIds.Count;
-			foreach (int item in femIds)
+			foreach (int femId in femIds)
 			{
 				ForceInNode analysisLoad = new ForceInNode();
 				analysisLoad.IMPULSE1 = nodeImpulsX;
 				analysisLoad.IMPULSE2 = nodeImpulsY;
 				analysisLoad.IMPULSE3 = nodeImpulsZ;
-				analysisLoad.NODEID = item;
+				analysisLoad.NODEID = femId;
 				analysisLoad.LOADCASE = analysisLoadCase.Id;
 				analysisLoadCase.Loads.Add(analysisLoad);
 			}
