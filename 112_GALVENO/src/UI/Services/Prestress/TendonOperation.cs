@@ -79,8 +79,8 @@ namespace GALVENO.UI.Services.Prestress
 			}
 			//Prestressed attribute
 			IPrestressedAttribute prestrAtt = project.StructuralModel.GetPrestressedAttribute(designMember, true);
-			IEnumerable<StructModel.Structure.IBondedTendon> list1 = prestrAtt.Tendons.OfType<StructModel.Structure.IBondedTendon>();
-			int _ = list1.Count();
+			IEnumerable<StructModel.Structure.IBondedTendon> bondedTendons = prestrAtt.Tendons.OfType<StructModel.Structure.IBondedTendon>();
+			int _ = bondedTendons.Count();
 			//Factories
 			StructModel.Structure.IStructureItemFactory structItemFactory = project.StructuralModel.StructureItemFactory;
 			StructModel.Libraries.Prestress.IPrestressFactory prestressFactory = project.StructuralModel.PrestressFactory;
@@ -137,14 +137,14 @@ namespace GALVENO.UI.Services.Prestress
 			(tendonReferenceGeometry as StructModel.Structure.ITendonReferenceGeometryMember1D).AxesRotation = prestrAtt.AxesRotation;
 			StructModel.Structure.ITendonSolverData tendonSolverData = tendon as StructModel.Structure.ITendonSolverData;
 			tendonSolverData.Allocation = new List<CI.DataModel.IModelItem>();
-			IList<StructModel.Structure.IMember1D> members1 = new List<StructModel.Structure.IMember1D>();
-			// The reference geometry, the solver allocation and members1 all receive the same
-			// members in the same order. The span and polygon builders rely on members1 matching
+			IList<StructModel.Structure.IMember1D> allocatedMembers = new List<StructModel.Structure.IMember1D>();
+			// The reference geometry, the solver allocation and allocatedMembers all receive the same
+			// members in the same order. The span and polygon builders rely on allocatedMembers matching
 			// the allocation.
 			foreach (var member in members)
 			{
 				(tendonReferenceGeometry as StructModel.Structure.ITendonReferenceGeometryMember1D).ListMember.Add(member);
-				members1.Add(member);
+				allocatedMembers.Add(member);
 				tendonSolverData.Allocation.Add(member);
 			}
 			tendon.Geometry.ReferenceGeometry = tendonReferenceGeometry;
@@ -188,7 +188,7 @@ namespace GALVENO.UI.Services.Prestress
 				if (!(tendonSourceGeometry is StructModel.Structure.ITendonSourceGeometry2DPolygons))
 				{
 					tendon.Geometry.SourceGeometry = source2DPolygons;
-					CreateTendonSourceGeometryPolygon(project, designMember, tendon, members1, typ);
+					CreateTendonSourceGeometryPolygon(project, designMember, tendon, allocatedMembers, typ);
 				}// ak som sa pokusial skopirovat zdrojovu geometriu, tak skopirujem polygony a primarnu cestu
 				else if (source2DPolygons is StructModel.Structure.ITendonSourceGeometry2DPolygons)
 				{
@@ -208,7 +208,7 @@ namespace GALVENO.UI.Services.Prestress
 				// the casts below to work.
 				if (tendonSourceGeometry == null)
 				{
-					CreateTendonSourceGeometry(project, designMember, tendon, members1, typ, stage);
+					CreateTendonSourceGeometry(project, designMember, tendon, allocatedMembers, typ, stage);
 				}
 				//ak som sa pokusial skopirovat zdrojovu geometriu, tak skopirujem primarnu cestu a Spany
 				else if (tendon.Geometry.SourceGeometry is StructModel.Structure.ITendonSourceGeometry2DSpans)
@@ -278,8 +278,8 @@ namespace GALVENO.UI.Services.Prestress
 			}
 			//Prestressed attribute
 			IPrestressedAttribute prestrAtt = project.StructuralModel.GetPrestressedAttribute(designMember, true);
-			IEnumerable<StructModel.Structure.IPretensionedTendonGroup> list1 = prestrAtt.Tendons.OfType<StructModel.Structure.IPretensionedTendonGroup>();
-			int _ = list1.Count();
+			IEnumerable<StructModel.Structure.IPretensionedTendonGroup> tendonGroups = prestrAtt.Tendons.OfType<StructModel.Structure.IPretensionedTendonGroup>();
+			int _ = tendonGroups.Count();
 			//Factories
 			StructModel.Structure.IStructureItemFactory structItemFactory = project.StructuralModel.StructureItemFactory;
 			StructModel.Libraries.Prestress.IPrestressFactory prestressFactory = project.StructuralModel.PrestressFactory;
@@ -330,11 +330,11 @@ namespace GALVENO.UI.Services.Prestress
 			(tendonReferenceGeometry as StructModel.Structure.ITendonReferenceGeometryMember1D).AxesRotation = prestrAtt.AxesRotation;
 			StructModel.Structure.ITendonSolverData tendonSolverData = tendon as StructModel.Structure.ITendonSolverData;
 			tendonSolverData.Allocation = new List<CI.DataModel.IModelItem>();
-			IList<StructModel.Structure.IMember1D> members1 = new List<StructModel.Structure.IMember1D>();
+			IList<StructModel.Structure.IMember1D> allocatedMembers = new List<StructModel.Structure.IMember1D>();
 			foreach (var member in members)
 			{
 				(tendonReferenceGeometry as StructModel.Structure.ITendonReferenceGeometryMember1D).ListMember.Add(member);
-				members1.Add(member);
+				allocatedMembers.Add(member);
 				tendonSolverData.Allocation.Add(member);
 			}
 			tendon.Geometry.ReferenceGeometry = tendonReferenceGeometry;
