@@ -22,57 +22,57 @@ namespace GALVENO.ConcServicePresentation.Presenters.SIA
 
 		public override SimpleTable Table()
 		{
-			TableColumnDefinition tableColumnDefinition = new TableColumnDefinition("Fd.N", ProtocolHelpersCs.WriteSubscriptValue("N", "d"), new ForceConverter(), PrideZa.Translation.Resources.DictionaryConcreteResultsString_ConcreteNEdExplanation, true);
-			TableColumnDefinition tableColumnDefinition2 = new TableColumnDefinition("Fd.My", ProtocolHelpersCs.WriteSubscriptValue("M", "d,y"), new BendMomentConverter(), PrideZa.Translation.Resources.DictionaryConcreteResultsString_ConcreteMEydExplanation, true);
-			TableColumnDefinition tableColumnDefinition3 = new TableColumnDefinition("Fd.Mz", ProtocolHelpersCs.WriteSubscriptValue("M", "d,z"), new BendMomentConverter(), PrideZa.Translation.Resources.DictionaryConcreteResultsString_ConcreteMEzdExplanation, true);
-			TableColumnDefinition tableColumnDefinition4 = new TableColumnDefinition("CheckValueLongReinf", ProtocolHelpersCs.WriteSubscriptValue(PrideZa.Translation.Resources.DictionaryConcreteResultsString_DetailingRatio, PrideZa.Translation.Resources.DictionaryConcreteResultsString_DetailingSubscriptLong), new CheckValueConverter(), PrideZa.Translation.Resources.DictionaryConcreteResultsString_DetailingRatioLongExplanation, true);
-			TableColumnDefinition tableColumnDefinition5 = new TableColumnDefinition("CheckValueShearReinf", ProtocolHelpersCs.WriteSubscriptValue(PrideZa.Translation.Resources.DictionaryConcreteResultsString_DetailingRatio, PrideZa.Translation.Resources.DictionaryConcreteResultsString_DetailingSubscriptShear), new CheckValueConverter(), PrideZa.Translation.Resources.DictionaryConcreteResultsString_DetailingRatioShearExplanation, true);
-			TableColumnDefinition tableColumnDefinition6 = new TableColumnDefinition("CheckValuePrestress", ProtocolHelpersCs.WriteSubscriptValue(PrideZa.Translation.Resources.DictionaryConcreteResultsString_DetailingRatio, PrideZa.Translation.Resources.DictionaryConcreteResultsString_DetailingSubscriptPrestressing), new CheckValueConverter(), PrideZa.Translation.Resources.DictionaryConcreteResultsString_DetailingRatioPrestressingExplanation, true);
-			TableColumnDefinition tableColumnDefinition7 = new TableColumnDefinition("CheckValue", PrideZa.Translation.Resources.DictionaryConcreteResultsString_DetailinGoverning, new CheckValueConverter(), PrideZa.Translation.Resources.DictionaryConcreteResultsString_DetailingGoverningExplanation, true);
-			TableColumnDefinition tableColumnDefinition8 = new TableColumnDefinition("LimitCheckValue", PrideZa.Translation.Resources.DictionaryConcreteResultsString_DetailingLimit, new CheckValueConverter(), PrideZa.Translation.Resources.DictionaryConcreteResultsString_DetailingLimitExplanation, true);
+			TableColumnDefinition nColumn = new TableColumnDefinition("Fd.N", ProtocolHelpersCs.WriteSubscriptValue("N", "d"), new ForceConverter(), PrideZa.Translation.Resources.DictionaryConcreteResultsString_ConcreteNEdExplanation, true);
+			TableColumnDefinition myColumn = new TableColumnDefinition("Fd.My", ProtocolHelpersCs.WriteSubscriptValue("M", "d,y"), new BendMomentConverter(), PrideZa.Translation.Resources.DictionaryConcreteResultsString_ConcreteMEydExplanation, true);
+			TableColumnDefinition mzColumn = new TableColumnDefinition("Fd.Mz", ProtocolHelpersCs.WriteSubscriptValue("M", "d,z"), new BendMomentConverter(), PrideZa.Translation.Resources.DictionaryConcreteResultsString_ConcreteMEzdExplanation, true);
+			TableColumnDefinition longReinfColumn = new TableColumnDefinition("CheckValueLongReinf", ProtocolHelpersCs.WriteSubscriptValue(PrideZa.Translation.Resources.DictionaryConcreteResultsString_DetailingRatio, PrideZa.Translation.Resources.DictionaryConcreteResultsString_DetailingSubscriptLong), new CheckValueConverter(), PrideZa.Translation.Resources.DictionaryConcreteResultsString_DetailingRatioLongExplanation, true);
+			TableColumnDefinition shearReinfColumn = new TableColumnDefinition("CheckValueShearReinf", ProtocolHelpersCs.WriteSubscriptValue(PrideZa.Translation.Resources.DictionaryConcreteResultsString_DetailingRatio, PrideZa.Translation.Resources.DictionaryConcreteResultsString_DetailingSubscriptShear), new CheckValueConverter(), PrideZa.Translation.Resources.DictionaryConcreteResultsString_DetailingRatioShearExplanation, true);
+			TableColumnDefinition prestressColumn = new TableColumnDefinition("CheckValuePrestress", ProtocolHelpersCs.WriteSubscriptValue(PrideZa.Translation.Resources.DictionaryConcreteResultsString_DetailingRatio, PrideZa.Translation.Resources.DictionaryConcreteResultsString_DetailingSubscriptPrestressing), new CheckValueConverter(), PrideZa.Translation.Resources.DictionaryConcreteResultsString_DetailingRatioPrestressingExplanation, true);
+			TableColumnDefinition governingColumn = new TableColumnDefinition("CheckValue", PrideZa.Translation.Resources.DictionaryConcreteResultsString_DetailinGoverning, new CheckValueConverter(), PrideZa.Translation.Resources.DictionaryConcreteResultsString_DetailingGoverningExplanation, true);
+			TableColumnDefinition limitColumn = new TableColumnDefinition("LimitCheckValue", PrideZa.Translation.Resources.DictionaryConcreteResultsString_DetailingLimit, new CheckValueConverter(), PrideZa.Translation.Resources.DictionaryConcreteResultsString_DetailingLimitExplanation, true);
 			// This column passes null where the others pass an explanation string, and passes the
 			// explanation text in the last argument instead of true.
-			TableColumnDefinition tableColumnDefinition9 = new TableColumnDefinition("Result", PrideZa.Translation.Resources.DictionaryConcreteResultsString_DetailingCheck, new CheckResultConverter(), null, PrideZa.Translation.Resources.DictionaryConcreteResultsString_ExplanationConcreteCheck);
+			TableColumnDefinition resultColumn = new TableColumnDefinition("Result", PrideZa.Translation.Resources.DictionaryConcreteResultsString_DetailingCheck, new CheckResultConverter(), null, PrideZa.Translation.Resources.DictionaryConcreteResultsString_ExplanationConcreteCheck);
 			// The parameter tells the shared converter which force component to take from the
 			// result's Fd object, because all three columns share the converter types.
-			tableColumnDefinition.ConverterParameter = "N";
-			tableColumnDefinition2.ConverterParameter = "My";
-			tableColumnDefinition3.ConverterParameter = "Mz";
-			List<TableColumnDefinition> list = new List<TableColumnDefinition>();
-			list.Add(tableColumnDefinition);
-			list.Add(tableColumnDefinition2);
-			list.Add(tableColumnDefinition3);
+			nColumn.ConverterParameter = "N";
+			myColumn.ConverterParameter = "My";
+			mzColumn.ConverterParameter = "Mz";
+			List<TableColumnDefinition> columns = new List<TableColumnDefinition>();
+			columns.Add(nColumn);
+			columns.Add(myColumn);
+			columns.Add(mzColumn);
 			MemberType memberType = this.actResult.MemberType;
 			// Foundations, shells and walls get no shear reinforcement ratio column; every other
 			// member type shows both the longitudinal and the shear ratio.
 			if (memberType == MemberType.COL_FOUNDATION || memberType == MemberType.SHELL || memberType == MemberType.WALL)
 			{
-				list.Add(tableColumnDefinition4);
+				columns.Add(longReinfColumn);
 			}
 			else
 			{
-				list.Add(tableColumnDefinition4);
-				list.Add(tableColumnDefinition5);
+				columns.Add(longReinfColumn);
+				columns.Add(shearReinfColumn);
 			}
 			// The prestressing ratio column is shown only if the flags include Prestress or
 			// PrestressCase; either flag alone is enough.
 			if ((this.actResult.type & (ResULSDetailingType.Prestress | ResULSDetailingType.PrestressCase)) != ResULSDetailingType.None)
 			{
-				list.Add(tableColumnDefinition6);
+				columns.Add(prestressColumn);
 			}
 			// These three columns are always placed last, after the optional ones, so the
 			// governing ratio, limit and verdict keep their position at the end.
-			list.Add(tableColumnDefinition7);
-			list.Add(tableColumnDefinition8);
-			list.Add(tableColumnDefinition9);
-			List<object> list2 = new List<object>();
+			columns.Add(governingColumn);
+			columns.Add(limitColumn);
+			columns.Add(resultColumn);
+			List<object> rows = new List<object>();
 			// The result itself is the only row, so the count check below never returns null.
-			list2.Add(this.actResult);
-			if (list2.Count == 0)
+			rows.Add(this.actResult);
+			if (rows.Count == 0)
 			{
 				return null;
 			}
-			return new SimpleTable(list2, list);
+			return new SimpleTable(rows, columns);
 		}
 
 		private IResULSDetailingOneCombiSIA actResult;
