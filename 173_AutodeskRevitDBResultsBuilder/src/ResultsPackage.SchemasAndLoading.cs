@@ -26,13 +26,13 @@ namespace Autodesk.Revit.DB.ResultsBuilder
 				elements.RemoveAll((ElementId e) => e == ElementId.InvalidElementId);
 				loads = new List<ElementId>(entity.Get<IList<ElementId>>(fieldLoadsId));
 				loads.RemoveAll((ElementId l) => l == ElementId.InvalidElementId);
-				IList<Entity> list = entity.Get<IList<Entity>>(fieldMeasurements);
+				IList<Entity> measurementEntities = entity.Get<IList<Entity>>(fieldMeasurements);
 				ElementPackageSchemaGuid = entity.Get<Guid>(fieldNameResultsGuid).ToString();
 				LoadsMapSchemaGuid = entity.Get<Guid>(fieldNameLoadsGuid).ToString();
-				int num = ResultsAccess.ParseExtensibleStorageVersion(schema);
+				int layoutVersion = ResultsAccess.ParseExtensibleStorageVersion(schema);
 				// Layouts before version 4 store no measurement sub-schema guid, so a fixed one is
 				// assumed.
-				if (num < 4)
+				if (layoutVersion < 4)
 				{
 					MeasurementDescriptionSchemaGuid = "C74B5C3E-D180-404E-A92B-ABFBA5FA9BE4";
 				}
@@ -41,32 +41,32 @@ namespace Autodesk.Revit.DB.ResultsBuilder
 					MeasurementDescriptionSchemaGuid = entity.Get<Guid>(fieldNameMeasurementsGuid).ToString();
 				}
 				measurements.Clear();
-				foreach (Entity item in list)
+				foreach (Entity measurementEntity in measurementEntities)
 				{
-					string name = item.Get<string>(fieldNameMeasurementName);
-					DisplayUnitType dut = (DisplayUnitType)item.Get<int>(fieldNameUnitType);
-					UnitType ut = (UnitType)item.Get<int>(fieldNameUnit);
-					MeasurementResultType ress = (MeasurementResultType)item.Get<int>(fieldNameResultType);
-					Guid guid = item.Get<Guid>(fieldNameMeasurementGuid);
+					string name = measurementEntity.Get<string>(fieldNameMeasurementName);
+					DisplayUnitType dut = (DisplayUnitType)measurementEntity.Get<int>(fieldNameUnitType);
+					UnitType ut = (UnitType)measurementEntity.Get<int>(fieldNameUnit);
+					MeasurementResultType ress = (MeasurementResultType)measurementEntity.Get<int>(fieldNameResultType);
+					Guid guid = measurementEntity.Get<Guid>(fieldNameMeasurementGuid);
 					// Before version 8 no dependency type is stored, so every measurement counts
 					// as load-case dependent.
 					MeasurementDependencyType depvalue = MeasurementDependencyType.LoadCaseDependent;
-					if (num >= 8)
+					if (layoutVersion >= 8)
 					{
-						depvalue = (MeasurementDependencyType)item.Get<int>(fieldNameDependencyType);
+						depvalue = (MeasurementDependencyType)measurementEntity.Get<int>(fieldNameDependencyType);
 					}
 					bool withdata = true;
 					// Before version 9 every measurement is assumed to carry data.
-					if (num >= 9)
+					if (layoutVersion >= 9)
 					{
-						withdata = item.Get<bool>(fieldNameHasResults);
+						withdata = measurementEntity.Get<bool>(fieldNameHasResults);
 					}
 					measurements.Add(new MeasurementDescription(name, dut, ut, ress, depvalue, guid.ToString(), withdata));
 				}
 				// Fallback used when the layout predates version 3 or the stored text does not
 				// parse.
 				creationTime = new DateTimeOffset(2011, 8, 30, 0, 0, 0, default(TimeSpan));
-				if (num >= 3)
+				if (layoutVersion >= 3)
 				{
 					string s = entity.Get<string>(fieldNameCreationTime);
 					// RoundtripKind keeps the stored offset instead of converting to local time.
@@ -75,7 +75,7 @@ namespace Autodesk.Revit.DB.ResultsBuilder
 						creationTime = result;
 					}
 				}
-				if (num >= 6)
+				if (layoutVersion >= 6)
 				{
 					vendorId = entity.Get<string>(fieldNameVendorId);
 					vendorDescription = entity.Get<string>(fieldNameVendorDescription);
@@ -83,21 +83,21 @@ namespace Autodesk.Revit.DB.ResultsBuilder
 					description = entity.Get<string>(fieldNameDescription);
 					modelId = entity.Get<Guid>(fieldNameModelId);
 				}
-				if (num >= 7)
+				if (layoutVersion >= 7)
 				{
 					guid = entity.Get<Guid>(fieldNamePackageGuid);
 				}
-				if (num >= 9)
+				if (layoutVersion >= 9)
 				{
 					analysisName = entity.Get<string>(fieldNameAnalysisName);
 				}
-				if (num >= 10)
+				if (layoutVersion >= 10)
 				{
 					resultsPackageTypes = (ResultsPackageTypes)entity.Get<int>(fieldNameResultsPackageType);
 				}
 				// Fields newer than the stored layout are reset to defaults. This way nothing from
 				// the constructor or an earlier state leaks through.
-				if (num >= 11)
+				if (layoutVersion >= 11)
 				{
 					packageSize = entity.Get<int>(fieldNamePackageSize);
 				}
@@ -105,7 +105,7 @@ namespace Autodesk.Revit.DB.ResultsBuilder
 				{
 					packageSize = 0;
 				}
-				if (num >= 12)
+				if (layoutVersion >= 12)
 				{
 					password = entity.Get<string>(fieldNamePass);
 				}
@@ -113,7 +113,7 @@ namespace Autodesk.Revit.DB.ResultsBuilder
 				{
 					password = "";
 				}
-				if (num >= 13)
+				if (layoutVersion >= 13)
 				{
 					providerName = entity.Get<string>(fieldNameProviderName);
 				}
@@ -121,7 +121,7 @@ namespace Autodesk.Revit.DB.ResultsBuilder
 				{
 					providerName = "";
 				}
-				if (num >= 14)
+				if (layoutVersion >= 14)
 				{
 					modelInfo = entity.Get<string>(fieldNameModelInfo);
 					analysisInfo = entity.Get<string>(fieldNameAnalysisInfo);
@@ -143,8 +143,8 @@ namespace Autodesk.Revit.DB.ResultsBuilder
 		private LoadCase FindLoadCaseByName(string loadCaseName)
 		{
 			FilteredElementCollector filteredElementCollector = new FilteredElementCollector(resultsAccess.doc);
-			FilteredElementCollector filteredElementCollector2 = filteredElementCollector.OfClass(typeof(LoadCase));
-			foreach (Element item in filteredElementCollector2.ToElements())
+			FilteredElementCollector loadCaseCollector = filteredElementCollector.OfClass(typeof(LoadCase));
+			foreach (Element item in loadCaseCollector.ToElements())
 			{
 				if (item.Name == loadCaseName)
 				{
@@ -163,12 +163,12 @@ namespace Autodesk.Revit.DB.ResultsBuilder
 		/// </summary>
 		private void ReadLineGraphFromEntity(Entity values_, int ix, Dictionary<UnitType, DisplayUnitType> unitsMap, List<int> baseResults, List<ElementId> simpleLoadCases, ElementId loadCase, List<LineGraph> retLineGraphs, List<LineGraph> auxLineGraphs, LineGraphParameters lineGraphMode, ElementId elemId)
 		{
-			Entity entity;
+			Entity domainEntity;
 			// Provided results live in an in-memory tree, not in entities. A missing domain array
 			// means this case yields no graphs.
 			if (state == State.Provided)
 			{
-				entity = null;
+				domainEntity = null;
 				if (!resultsTreeStorage[elemId.IntegerValue][loadCase.IntegerValue].data.ContainsKey(ix))
 				{
 					return;
@@ -176,25 +176,25 @@ namespace Autodesk.Revit.DB.ResultsBuilder
 			}
 			else
 			{
-				entity = values_.Get<Entity>(MeasurementDescriptionFieldName(ix));
-				if (!entity.IsValid())
+				domainEntity = values_.Get<Entity>(MeasurementDescriptionFieldName(ix));
+				if (!domainEntity.IsValid())
 				{
 					return;
 				}
 			}
-			DisplayUnitType displayUnitType = measurements[ix].DisplayUnitType;
+			DisplayUnitType domainUnitType = measurements[ix].DisplayUnitType;
 			if (unitsMap != null && unitsMap.ContainsKey(measurements[ix].UnitType))
 			{
-				displayUnitType = unitsMap[measurements[ix].UnitType];
+				domainUnitType = unitsMap[measurements[ix].UnitType];
 			}
-			IList<double> list;
+			IList<double> domainValues;
 			if (state == State.Provided)
 			{
-				list = resultsTreeStorage[elemId.IntegerValue][loadCase.IntegerValue].data[ix];
+				domainValues = resultsTreeStorage[elemId.IntegerValue][loadCase.IntegerValue].data[ix];
 			}
 			else
 			{
-				list = entity.Get<IList<double>>(fieldNameValuesArray, displayUnitType);
+				domainValues = domainEntity.Get<IList<double>>(fieldNameValuesArray, domainUnitType);
 			}
 			foreach (int baseResult in baseResults)
 			{
@@ -205,53 +205,53 @@ namespace Autodesk.Revit.DB.ResultsBuilder
 				{
 					if (!(loadCase != null) || measurements[baseResult].DependencyType != MeasurementDependencyType.LoadCaseIndependent)
 					{
-						DisplayUnitType displayUnitType2 = measurements[baseResult].DisplayUnitType;
+						DisplayUnitType baseUnitType = measurements[baseResult].DisplayUnitType;
 						if (unitsMap != null && unitsMap.ContainsKey(measurements[baseResult].UnitType))
 						{
-							displayUnitType2 = unitsMap[measurements[baseResult].UnitType];
+							baseUnitType = unitsMap[measurements[baseResult].UnitType];
 						}
-						IList<double> list2 = null;
+						IList<double> baseValues = null;
 						if (state == State.Provided)
 						{
 							if (!resultsTreeStorage[elemId.IntegerValue][loadCase.IntegerValue].data.ContainsKey(baseResult))
 							{
 								continue;
 							}
-							list2 = resultsTreeStorage[elemId.IntegerValue][loadCase.IntegerValue].data[baseResult];
+							baseValues = resultsTreeStorage[elemId.IntegerValue][loadCase.IntegerValue].data[baseResult];
 						}
 						else
 						{
 							Schema schema = BuildSchemaForValues(baseResult);
-							Field field = schema.GetField(fieldNameValuesMode);
-							Field field2 = schema.GetField(fieldNameValuesArray);
-							Entity entity2 = values_.Get<Entity>(MeasurementDescriptionFieldName(baseResult));
-							if (!entity2.IsValid())
+							Field modeField = schema.GetField(fieldNameValuesMode);
+							Field arrayField = schema.GetField(fieldNameValuesArray);
+							Entity baseEntity = values_.Get<Entity>(MeasurementDescriptionFieldName(baseResult));
+							if (!baseEntity.IsValid())
 							{
 								continue;
 							}
-							list2 = new List<double>(list.Count);
+							baseValues = new List<double>(domainValues.Count);
 							// A Zero-mode measurement stores no array. Zeros are made to match the
 							// domain length.
-							if ((ValuesMode)entity2.Get<int>(field) == ValuesMode.Zero)
+							if ((ValuesMode)baseEntity.Get<int>(modeField) == ValuesMode.Zero)
 							{
 								int i = 0;
-								for (int count = list.Count; i < count; i++)
+								for (int count = domainValues.Count; i < count; i++)
 								{
-									list2.Add(0.0);
+									baseValues.Add(0.0);
 								}
 							}
 							else
 							{
-								list2 = entity2.Get<IList<double>>(field2, displayUnitType2);
+								baseValues = baseEntity.Get<IList<double>>(arrayField, baseUnitType);
 							}
 						}
-						List<UV> uVs = new List<UV>(list.Count);
+						List<UV> uVs = new List<UV>(domainValues.Count);
 						int j = 0;
 						// Values are paired by index, so each base array must be at least as long
 						// as the domain array.
-						for (int count2 = list.Count; j < count2; j++)
+						for (int count2 = domainValues.Count; j < count2; j++)
 						{
-							uVs.Add(new UV(list[j], list2[j]));
+							uVs.Add(new UV(domainValues[j], baseValues[j]));
 						}
 						LinearResultType lrt = LinearResultType.Unknown;
 						// The result type comes from the measurement name. A name that is not a
@@ -260,7 +260,7 @@ namespace Autodesk.Revit.DB.ResultsBuilder
 						{
 							lrt = result;
 						}
-						LineGraph lineGraph = new LineGraph(uVs, elemId, loadCase, lrt, displayUnitType, displayUnitType2);
+						LineGraph lineGraph = new LineGraph(uVs, elemId, loadCase, lrt, domainUnitType, baseUnitType);
 						// Graphs for requested simple cases, and for the independent slot, are
 						// returned. Cases that were pulled in only as combination components go to
 						// the auxiliary list. They are used for summing but never returned.
@@ -284,7 +284,7 @@ namespace Autodesk.Revit.DB.ResultsBuilder
 				LoadFromESStorage();
 			}
 			int forVersion;
-			Dictionary<UnitType, DisplayUnitType> dictionary;
+			Dictionary<UnitType, DisplayUnitType> unitsMap;
 			if (state != State.Provided)
 			{
 				Schema schema = BuildAnalysisSchema();
@@ -298,49 +298,49 @@ namespace Autodesk.Revit.DB.ResultsBuilder
 			}
 			// An Unknown units system leaves the map null. Each measurement then keeps its own
 			// stored display unit.
-			dictionary = null;
+			unitsMap = null;
 			switch (lineGraphMode.UnitsSystem)
 			{
 			case UnitsSystem.Imperial:
-				dictionary = GetDefaultImperialUnitsMap();
+				unitsMap = GetDefaultImperialUnitsMap();
 				break;
 			case UnitsSystem.Metric:
-				dictionary = GetDefaultMetricUnitsMap();
+				unitsMap = GetDefaultMetricUnitsMap();
 				break;
 			}
-			Schema schema2;
+			Schema elementSchema;
 			if (state == State.Provided)
 			{
-				schema2 = null;
+				elementSchema = null;
 			}
 			else
 			{
-				schema2 = BuildSchemaForElement();
+				elementSchema = BuildSchemaForElement();
 			}
-			List<LineGraph> list = new List<LineGraph>(elementIds.Count * loadCasesOrCombinations.Count * resultsIndexes.Count);
-			List<ElementId> list2 = new List<ElementId>();
-			Dictionary<string, ElementId> dictionary2 = new Dictionary<string, ElementId>();
-			foreach (ElementId item in loadCasesOrCombinations)
+			List<LineGraph> lineGraphs = new List<LineGraph>(elementIds.Count * loadCasesOrCombinations.Count * resultsIndexes.Count);
+			List<ElementId> simpleCases = new List<ElementId>();
+			Dictionary<string, ElementId> caseIdsByName = new Dictionary<string, ElementId>();
+			foreach (ElementId caseId in loadCasesOrCombinations)
 			{
-				if (!(item != null))
+				if (!(caseId != null))
 				{
 					continue;
 				}
-				Element element = resultsAccess.doc.GetElement(item);
-				if (!(element is LoadCombination))
+				Element caseElement = resultsAccess.doc.GetElement(caseId);
+				if (!(caseElement is LoadCombination))
 				{
-					list2.Add(item);
-					if (element is LoadCase)
+					simpleCases.Add(caseId);
+					if (caseElement is LoadCase)
 					{
 						// Case names are dictionary keys, so two requested load cases with the
 						// same name throw ArgumentException.
-						dictionary2.Add(element.Name, item);
+						caseIdsByName.Add(caseElement.Name, caseId);
 					}
 				}
 			}
 			// nsimpleCases decides which cases are read from storage. ncases maps component names
 			// to case ids for the combination sums below.
-			FillLoadCombinations(list2, loadCasesOrCombinations, ref dictionary2, out List<ElementId> nsimpleCases, out Dictionary<string, ElementId> ncases);
+			FillLoadCombinations(simpleCases, loadCasesOrCombinations, ref caseIdsByName, out List<ElementId> nsimpleCases, out Dictionary<string, ElementId> ncases);
 			List<int> retMeasIndexes = new List<int>();
 			List<int> baseResults = new List<int>();
 			List<int> auxResults = new List<int>();
@@ -362,138 +362,138 @@ namespace Autodesk.Revit.DB.ResultsBuilder
 					}
 				}
 			}
-			IEnumerable<ElementId> enumerable;
+			IEnumerable<ElementId> resultElementIds;
 			if (state == State.Provided)
 			{
 				// Only elements that actually hold results are visited. In the provided state
 				// these are the tree keys, otherwise the package's element list.
-				enumerable = elementIds.Intersect(resultsTreeStorage.Keys.Select((int k) => new ElementId(k)));
+				resultElementIds = elementIds.Intersect(resultsTreeStorage.Keys.Select((int k) => new ElementId(k)));
 			}
 			else
 			{
-				enumerable = elementIds.Intersect(elements);
+				resultElementIds = elementIds.Intersect(elements);
 			}
 			// The X domain measurement supplies the abscissa of every graph. Each base result
 			// supplies the ordinate.
 			int measurementIndex = FindMeasurementIndex(DomainResultType.X.ToString(), MeasurementResultType.Domain);
-			foreach (ElementId item2 in enumerable)
+			foreach (ElementId elementId in resultElementIds)
 			{
-				List<LineGraph> list3 = new List<LineGraph>(nsimpleCases.Count * resultsIndexes.Count);
-				List<LineGraph> list4 = new List<LineGraph>(nsimpleCases.Count * resultsIndexes.Count);
-				Element element2 = resultsAccess.doc.GetElement(item2);
-				if (element2 == null)
+				List<LineGraph> returnedGraphs = new List<LineGraph>(nsimpleCases.Count * resultsIndexes.Count);
+				List<LineGraph> auxGraphs = new List<LineGraph>(nsimpleCases.Count * resultsIndexes.Count);
+				Element hostElement = resultsAccess.doc.GetElement(elementId);
+				if (hostElement == null)
 				{
 					continue;
 				}
 				if (state == State.Provided)
 				{
-					if (resultsTreeStorage.ContainsKey(item2.IntegerValue))
+					if (resultsTreeStorage.ContainsKey(elementId.IntegerValue))
 					{
-						IDictionary<int, ESData> dictionary3 = resultsTreeStorage[item2.IntegerValue];
+						IDictionary<int, ESData> storedCases = resultsTreeStorage[elementId.IntegerValue];
 						// In the provided state, every stored load case of the element is read,
 						// not only the requested ones. The simpleLoadCases check in
 						// ReadLineGraphFromEntity sends the extra ones to the auxiliary list.
-						foreach (int key in dictionary3.Keys)
+						foreach (int key in storedCases.Keys)
 						{
 							ElementId loadCase = new ElementId(key);
-							ReadLineGraphFromEntity(null, measurementIndex, dictionary, baseResults, list2, loadCase, list3, list4, lineGraphMode, item2);
+							ReadLineGraphFromEntity(null, measurementIndex, unitsMap, baseResults, simpleCases, loadCase, returnedGraphs, auxGraphs, lineGraphMode, elementId);
 						}
 					}
 				}
 				else
 				{
-					Entity entity = element2.GetEntity(schema2);
-					IDictionary<ElementId, Entity> dictionary4 = entity.Get<IDictionary<ElementId, Entity>>(fieldLoadCasesMap);
-					foreach (ElementId item3 in nsimpleCases)
+					Entity elementEntity = hostElement.GetEntity(elementSchema);
+					IDictionary<ElementId, Entity> caseEntities = elementEntity.Get<IDictionary<ElementId, Entity>>(fieldLoadCasesMap);
+					foreach (ElementId simpleCase in nsimpleCases)
 					{
-						if (!dictionary4.ContainsKey(item3))
+						if (!caseEntities.ContainsKey(simpleCase))
 						{
 							continue;
 						}
-						Entity entity2 = dictionary4[item3];
-						if (entity2.IsValid())
+						Entity caseEntity = caseEntities[simpleCase];
+						if (caseEntity.IsValid())
 						{
-							ReadLineGraphFromEntity(entity2, measurementIndex, dictionary, baseResults, list2, item3, list3, list4, lineGraphMode, item2);
+							ReadLineGraphFromEntity(caseEntity, measurementIndex, unitsMap, baseResults, simpleCases, simpleCase, returnedGraphs, auxGraphs, lineGraphMode, elementId);
 						}
 					}
 					// Layouts from version 8 on hold one extra entity for load-case-independent
 					// values. It is read with a null load case.
 					if (forVersion >= 8)
 					{
-						Entity entity3 = entity.Get<Entity>(fieldLoadCase);
-						if (entity3.IsValid())
+						Entity independentEntity = elementEntity.Get<Entity>(fieldLoadCase);
+						if (independentEntity.IsValid())
 						{
-							ReadLineGraphFromEntity(entity3, measurementIndex, dictionary, baseResults, list2, null, list3, list4, lineGraphMode, item2);
+							ReadLineGraphFromEntity(independentEntity, measurementIndex, unitsMap, baseResults, simpleCases, null, returnedGraphs, auxGraphs, lineGraphMode, elementId);
 						}
 					}
 				}
-				foreach (ElementId item4 in loadCasesOrCombinations)
+				foreach (ElementId caseOrCombination in loadCasesOrCombinations)
 				{
-					if (item4 != null && resultsAccess.doc.GetElement(item4) is LoadCombination loadCombination)
+					if (caseOrCombination != null && resultsAccess.doc.GetElement(caseOrCombination) is LoadCombination loadCombination)
 					{
-						foreach (int item5 in baseResults)
+						foreach (int baseResult in baseResults)
 						{
 							LinearResultType lrt = LinearResultType.Unknown;
-							if (Enum.TryParse(measurements[item5].Name, out LinearResultType result))
+							if (Enum.TryParse(measurements[baseResult].Name, out LinearResultType result))
 							{
 								lrt = result;
 							}
-							LineGraph lineGraph5 = null;
+							LineGraph combinationGraph = null;
 							// Only linear combinations are summed. Any other combination type
-							// leaves lineGraph5 null, so it adds no graph.
+							// leaves combinationGraph null, so it adds no graph.
 							if (loadCombination.Type == LoadCombinationType.Combination)
 							{
 								IList<LoadComponent> components = loadCombination.GetComponents();
 								int count = components.Count;
 								for (int i = 0; i < count; i++)
 								{
-									Element element3 = loadCombination.Document.GetElement(components[i].LoadCaseOrCombinationId);
-									string key2 = element3.Name;
+									Element componentElement = loadCombination.Document.GetElement(components[i].LoadCaseOrCombinationId);
+									string componentName = componentElement.Name;
 									double factor = components[i].Factor;
 									// Components are matched to read cases by element name through
 									// ncases. A component whose case has no graph is skipped, so
 									// the sum covers only the components found. For example,
 									// components A×1.2 and B×1.5 give 1.2·A + 1.5·B.
-									if (ncases.ContainsKey(key2))
+									if (ncases.ContainsKey(componentName))
 									{
-										ElementId elem = ncases[key2];
+										ElementId elem = ncases[componentName];
 										// Requested cases are searched before auxiliary ones. A
 										// combination can then reuse a graph the caller also asked
 										// for.
-										LineGraph lineGraph = FindLineGraphByTypeAndCase(list3, lrt, elem);
+										LineGraph lineGraph = FindLineGraphByTypeAndCase(returnedGraphs, lrt, elem);
 										if (lineGraph == null)
 										{
-											lineGraph = FindLineGraphByTypeAndCase(list4, lrt, elem);
+											lineGraph = FindLineGraphByTypeAndCase(auxGraphs, lrt, elem);
 										}
 										if (lineGraph != null)
 										{
-											if (lineGraph5 == null)
+											if (combinationGraph == null)
 											{
 												// The first found component is scaled and relabelled
 												// with the combination id. Each later component is
 												// added onto it with its own factor.
-												lineGraph5 = lineGraph.Multiply(factor, loadCombination.Id);
+												combinationGraph = lineGraph.Multiply(factor, loadCombination.Id);
 											}
 											else
 											{
-												lineGraph5 = lineGraph5.AddMultiplied(factor, lineGraph);
+												combinationGraph = combinationGraph.AddMultiplied(factor, lineGraph);
 											}
 										}
 									}
 								}
 							}
-							if (lineGraph5 != null)
+							if (combinationGraph != null)
 							{
-								list3.Add(lineGraph5);
+								returnedGraphs.Add(combinationGraph);
 							}
 						}
 					}
 				}
 				// Only the returned list is kept. Auxiliary component graphs are dropped once the
 				// combinations for this element are formed.
-				list.AddRange(list3);
+				lineGraphs.AddRange(returnedGraphs);
 			}
-			return list;
+			return lineGraphs;
 		}
 
 		private static LineGraph FindLineGraphByTypeAndCase(ICollection<LineGraph> lineGraphs, LinearResultType lrt, ElementId loadCaseId)
@@ -813,9 +813,9 @@ namespace Autodesk.Revit.DB.ResultsBuilder
 				SchemaBuilder schemaBuilder = new SchemaBuilder(guid);
 				ResultsAccess.CommonSchemaBuilderInitialization(schemaBuilder, ResultsAccess.StorageVersionType.LatestVersion);
 				schemaBuilder.SetSchemaName(AnalysisResultSchemaName);
-				Schema schema2 = BuildSchemaForLoadCase();
-				schemaBuilder.AddMapField(fieldLoadCasesMap, typeof(ElementId), typeof(Entity)).SetSubSchemaGUID(schema2.GUID);
-				schemaBuilder.AddSimpleField(fieldLoadCase, typeof(Entity)).SetSubSchemaGUID(schema2.GUID);
+				Schema loadCaseSchema = BuildSchemaForLoadCase();
+				schemaBuilder.AddMapField(fieldLoadCasesMap, typeof(ElementId), typeof(Entity)).SetSubSchemaGUID(loadCaseSchema.GUID);
+				schemaBuilder.AddSimpleField(fieldLoadCase, typeof(Entity)).SetSubSchemaGUID(loadCaseSchema.GUID);
 				schema = schemaBuilder.Finish();
 			}
 			return schema;
