@@ -88,8 +88,8 @@ namespace GALVENO.UI.Services.ServiceOne
 			{
 				while (enumerator.MoveNext())
 				{
-					IModelItem current = enumerator.Current;
-					IDesignOptionSteelData designOptionSteelData = MemberDesignGroupTools.GetDesignOptionSteelData(this.Project.StructModel.ContainerStorage, current as IMember1D);
+					IModelItem memberItem = enumerator.Current;
+					IDesignOptionSteelData designOptionSteelData = MemberDesignGroupTools.GetDesignOptionSteelData(this.Project.StructModel.ContainerStorage, memberItem as IMember1D);
 					if (designOptionSteelData != null)
 					{
 						IDesignOptionsSteelDataEN iDesignOptionsSteelDataEN = designOptionSteelData as IDesignOptionsSteelDataEN;
@@ -195,7 +195,7 @@ namespace GALVENO.UI.Services.ServiceOne
 		/// </summary>
 		private IList<IModelItem> GetItemsGroup(string typeOfDocument, ref ValueSelectionCheckType outputSelectionType, ref bool exNavigatorAction, ref IList<IModelItem> listMemberProperties)
 		{
-			List<IModelItem> list = new List<IModelItem>();
+			List<IModelItem> items = new List<IModelItem>();
 			// Report types are compared by enum name as a string, so typeOfDocument must match the
 			// name exactly.
 			if (typeOfDocument == ServiceOneState.SummaryReport.ToString() || typeOfDocument == ServiceOneState.DetailedReport.ToString())
@@ -204,25 +204,25 @@ namespace GALVENO.UI.Services.ServiceOne
 				if (this.TypeLocationNavigator == ValueSelectionCheckType.Member)
 				{
 					outputSelectionType = ValueSelectionCheckType.Member;
-					IMember1D item = this.actualCheckMember.BeamCheck.Beam as IMember1D;
-					list.Add(item);
-					listMemberProperties = list;
-					return list;
+					IMember1D checkedMember = this.actualCheckMember.BeamCheck.Beam as IMember1D;
+					items.Add(checkedMember);
+					listMemberProperties = items;
+					return items;
 				}
 				outputSelectionType = ValueSelectionCheckType.DesignGroup;
-				foreach (KeyValuePair<int, ICheckMember> current in this.Project.StructModel.ContainerStorage.GetContainer<ICheckMember>().GetElements())
+				foreach (KeyValuePair<int, ICheckMember> checkMemberEntry in this.Project.StructModel.ContainerStorage.GetContainer<ICheckMember>().GetElements())
 				{
-					IDesignGroup designGroup = current.Value as IDesignGroup;
+					IDesignGroup designGroup = checkMemberEntry.Value as IDesignGroup;
 					IDesignOptionSteelData attribute = (designGroup as IMemberAttributes).GetAttribute<IDesignOptionSteelData>();
 					if (attribute != null && attribute.Id == ((IModelItem)this.ActualDesignOptionSteelSWCCData).Id)
 					{
-						list.Add(designGroup);
-						listMemberProperties = list;
-						return list;
+						items.Add(designGroup);
+						listMemberProperties = items;
+						return items;
 					}
 				}
-				listMemberProperties = list;
-				return list;
+				listMemberProperties = items;
+				return items;
 			}
 			exNavigatorAction = false;
 			switch (this.documentSettings.TypeLocationProtocol)
@@ -234,24 +234,24 @@ namespace GALVENO.UI.Services.ServiceOne
 				{
 					listMemberProperties = new List<IModelItem>();
 					IContainer<IMember1D> container = this.StructModel.ContainerStorage.GetContainer<IMember1D>();
-					foreach (KeyValuePair<int, IMember1D> current2 in container.GetElements())
+					foreach (KeyValuePair<int, IMember1D> memberEntry in container.GetElements())
 					{
-						IMember1D value = current2.Value;
-						listMemberProperties.Add(value);
+						IMember1D member = memberEntry.Value;
+						listMemberProperties.Add(member);
 					}
 					// Returns after adding the first member, so the returned list has a single
 					// item. With an empty container, the loop below runs and adds nothing.
-					foreach (KeyValuePair<int, IMember1D> current in container.GetElements())
+					foreach (KeyValuePair<int, IMember1D> firstMemberEntry in container.GetElements())
 					{
-						IMember1D item = current.Value;
-						list.Add(item);
-						return list;
+						IMember1D firstMember = firstMemberEntry.Value;
+						items.Add(firstMember);
+						return items;
 					}
 				}
-				foreach (KeyValuePair<int, IMember1D> current3 in this.StructModel.ContainerStorage.GetContainer<IMember1D>().GetElements())
+				foreach (KeyValuePair<int, IMember1D> memberPair in this.StructModel.ContainerStorage.GetContainer<IMember1D>().GetElements())
 				{
-					IMember1D value2 = current3.Value;
-					list.Add(value2);
+					IMember1D listedMember = memberPair.Value;
+					items.Add(listedMember);
 				}
 				break;
 			case ValueSelectionCheckType.DesignGroup:
@@ -260,35 +260,35 @@ namespace GALVENO.UI.Services.ServiceOne
 				if (this.TypeExtremeProtocolGroup == ResultsExtreme.WorstOverall && typeOfDocument != "BriefReport")
 				{
 					listMemberProperties = new List<IModelItem>();
-					foreach (KeyValuePair<int, ICheckMember> current4 in container2.GetElements())
+					foreach (KeyValuePair<int, ICheckMember> groupEntry in container2.GetElements())
 					{
-						IDesignGroup designGroup2 = current4.Value as IDesignGroup;
-						listMemberProperties.Add(designGroup2);
+						IDesignGroup listedGroup = groupEntry.Value as IDesignGroup;
+						listMemberProperties.Add(listedGroup);
 					}
 					// Returns after adding the first design group, so the returned list has a
 					// single item while listMemberProperties holds all groups.
-					foreach (KeyValuePair<int, ICheckMember> current in container2.GetElements())
+					foreach (KeyValuePair<int, ICheckMember> firstGroupEntry in container2.GetElements())
 					{
-						IDesignGroup item = current.Value as IDesignGroup;
-						list.Add(item);
-						return list;
+						IDesignGroup firstGroup = firstGroupEntry.Value as IDesignGroup;
+						items.Add(firstGroup);
+						return items;
 					}
-					foreach (KeyValuePair<int, IMember1D> current5 in this.StructModel.ContainerStorage.GetContainer<IMember1D>().GetElements())
+					foreach (KeyValuePair<int, IMember1D> firstMemberPair in this.StructModel.ContainerStorage.GetContainer<IMember1D>().GetElements())
 					{
-						IMember1D item = current5.Value;
-						list.Add(item);
-						return list;
+						IMember1D firstModelMember = firstMemberPair.Value;
+						items.Add(firstModelMember);
+						return items;
 					}
 				}
-				foreach (KeyValuePair<int, ICheckMember> current in container2.GetElements())
+				foreach (KeyValuePair<int, ICheckMember> checkEntry in container2.GetElements())
 				{
-					IDesignGroup item = current.Value as IDesignGroup;
-					list.Add(item);
+					IDesignGroup listedDesignGroup = checkEntry.Value as IDesignGroup;
+					items.Add(listedDesignGroup);
 				}
 				break;
 			}
-			listMemberProperties = list;
-			return list;
+			listMemberProperties = items;
+			return items;
 		}
 
 		/// <summary>
@@ -299,26 +299,26 @@ namespace GALVENO.UI.Services.ServiceOne
 		/// </summary>
 		private IList<IModelItem> GetSelectedItems(string typeOfDocument, ValueSelectionCheckType sel, IModelItem act, ResultsExtreme ExtremeLocations)
 		{
-			IList<IModelItem> list = new List<IModelItem>();
+			IList<IModelItem> selectedItems = new List<IModelItem>();
 			if (typeOfDocument == ServiceOneState.SummaryReport.ToString() || typeOfDocument == ServiceOneState.DetailedReport.ToString())
 			{
 				if (this.TypeLocationNavigator == ValueSelectionCheckType.DesignGroup)
 				{
-					foreach (IModelItem current in MemberDesignGroupTools.GetMembersForDesignGroup(this.StructModel.ContainerStorage, act.Id))
+					foreach (IModelItem groupMember in MemberDesignGroupTools.GetMembersForDesignGroup(this.StructModel.ContainerStorage, act.Id))
 					{
-						if (current is IMember1D)
+						if (groupMember is IMember1D)
 						{
 							// The first element decides whether the whole member counts as steel.
-							if ((current as IMember1D).Elements1D[0].CrossSectionBegin.Components.Items[0].Material is IMatSteel)
+							if ((groupMember as IMember1D).Elements1D[0].CrossSectionBegin.Components.Items[0].Material is IMatSteel)
 							{
-								list.Add(current);
+								selectedItems.Add(groupMember);
 							}
 						}
 					}
 				}
 				else if ((act as IMember1D).Elements1D[0].CrossSectionBegin.Components.Items[0].Material is IMatSteel)
 				{
-					list.Add(act);
+					selectedItems.Add(act);
 				}
 			}
 			else
@@ -327,39 +327,39 @@ namespace GALVENO.UI.Services.ServiceOne
 				// narrow the list.
 				if (ExtremeLocations == ResultsExtreme.WorstOverall)
 				{
-					foreach (KeyValuePair<int, IMember1D> current2 in this.StructModel.ContainerStorage.GetContainer<IMember1D>().GetElements())
+					foreach (KeyValuePair<int, IMember1D> memberEntry in this.StructModel.ContainerStorage.GetContainer<IMember1D>().GetElements())
 					{
-						IMember1D value = current2.Value;
-						if (value.Elements1D[0].CrossSectionBegin.Components.Items[0].Material is IMatSteel)
+						IMember1D member = memberEntry.Value;
+						if (member.Elements1D[0].CrossSectionBegin.Components.Items[0].Material is IMatSteel)
 						{
-							list.Add(value);
+							selectedItems.Add(member);
 						}
 					}
-					return list;
+					return selectedItems;
 				}
 				switch (sel)
 				{
 				case ValueSelectionCheckType.Member:
 					if ((act as IMember1D).Elements1D[0].CrossSectionBegin.Components.Items[0].Material is IMatSteel)
 					{
-						list.Add(act);
+						selectedItems.Add(act);
 					}
 					break;
 				case ValueSelectionCheckType.DesignGroup:
-					foreach (IModelItem current3 in MemberDesignGroupTools.GetMembersForDesignGroup(this.StructModel.ContainerStorage, act.Id))
+					foreach (IModelItem designGroupMember in MemberDesignGroupTools.GetMembersForDesignGroup(this.StructModel.ContainerStorage, act.Id))
 					{
-						if (current3 is IMember1D)
+						if (designGroupMember is IMember1D)
 						{
-							if ((current3 as IMember1D).Elements1D[0].CrossSectionBegin.Components.Items[0].Material is IMatSteel)
+							if ((designGroupMember as IMember1D).Elements1D[0].CrossSectionBegin.Components.Items[0].Material is IMatSteel)
 							{
-								list.Add(current3);
+								selectedItems.Add(designGroupMember);
 							}
 						}
 					}
 					break;
 				}
 			}
-			return list;
+			return selectedItems;
 		}
 
 		/// <summary>
@@ -460,21 +460,21 @@ namespace GALVENO.UI.Services.ServiceOne
 			{
 				if (!exNavigatorAction)
 				{
-					foreach (IDesignOptionSteelData current in values)
+					foreach (IDesignOptionSteelData designOption in values)
 					{
 						IDesignGroup me = null;
-						foreach (KeyValuePair<int, ICheckMember> current2 in container2.GetElements())
+						foreach (KeyValuePair<int, ICheckMember> checkMemberEntry in container2.GetElements())
 						{
-							IDesignGroup designGroup = current2.Value as IDesignGroup;
+							IDesignGroup designGroup = checkMemberEntry.Value as IDesignGroup;
 							IDesignOptionSteelData attribute = (designGroup as IMemberAttributes).GetAttribute<IDesignOptionSteelData>();
-							if (attribute != null && current.Id == attribute.Id)
+							if (attribute != null && designOption.Id == attribute.Id)
 							{
 								me = designGroup;
 								break;
 							}
 						}
-						ServiceOnePresentation.DesignGroupViewModel item = new ServiceOnePresentation.DesignGroupViewModel(this.StructModel, current, me, this.membersInProjectList);
-						this.designGroupInProjectList.Add(item);
+						ServiceOnePresentation.DesignGroupViewModel designGroupRow = new ServiceOnePresentation.DesignGroupViewModel(this.StructModel, designOption, me, this.membersInProjectList);
+						this.designGroupInProjectList.Add(designGroupRow);
 					}
 					designGroupBriefProtocolControl.DataContext = this.designGroupInProjectList;
 					document.Add(designGroupBriefProtocolControl);
@@ -483,21 +483,21 @@ namespace GALVENO.UI.Services.ServiceOne
 			}
 			// Keyed by design option Id, so members that share a design option produce one row.
 			// For example, three members using option 5 give one row.
-			IDictionary<int, int> dictionary = new Dictionary<int, int>();
+			IDictionary<int, int> listedOptionIds = new Dictionary<int, int>();
 			switch (outputSelectionType)
 			{
 			case ValueSelectionCheckType.Member:
-				foreach (IModelItem current3 in ig)
+				foreach (IModelItem memberItem in ig)
 				{
-					IDesignOptionSteelData designOptionSteelData = MemberDesignGroupTools.GetDesignOptionSteelData(this.steelCheckProject.StructModel.ContainerStorage, current3 as IMember1D);
+					IDesignOptionSteelData designOptionSteelData = MemberDesignGroupTools.GetDesignOptionSteelData(this.steelCheckProject.StructModel.ContainerStorage, memberItem as IMember1D);
 					IDesignGroup me2 = null;
 					if (designOptionSteelData != null)
 					{
 						// There is no break here, so if several groups carry the same option, the
 						// last match is used.
-						foreach (KeyValuePair<int, ICheckMember> current4 in container2.GetElements())
+						foreach (KeyValuePair<int, ICheckMember> groupEntry in container2.GetElements())
 						{
-							IDesignGroup designGroup2 = current4.Value as IDesignGroup;
+							IDesignGroup designGroup2 = groupEntry.Value as IDesignGroup;
 							IDesignOptionSteelData attribute2 = (designGroup2 as IMemberAttributes).GetAttribute<IDesignOptionSteelData>();
 							if (attribute2 != null && designOptionSteelData.Id == attribute2.Id)
 							{
@@ -505,24 +505,24 @@ namespace GALVENO.UI.Services.ServiceOne
 							}
 						}
 						int num;
-						if (!dictionary.TryGetValue(designOptionSteelData.Id, out num))
+						if (!listedOptionIds.TryGetValue(designOptionSteelData.Id, out num))
 						{
-							dictionary.Add(designOptionSteelData.Id, designOptionSteelData.Id);
-							ServiceOnePresentation.DesignGroupViewModel item2 = new ServiceOnePresentation.DesignGroupViewModel(this.StructModel, designOptionSteelData, me2, this.membersInProjectList);
-							this.designGroupInProjectList.Add(item2);
+							listedOptionIds.Add(designOptionSteelData.Id, designOptionSteelData.Id);
+							ServiceOnePresentation.DesignGroupViewModel memberRow = new ServiceOnePresentation.DesignGroupViewModel(this.StructModel, designOptionSteelData, me2, this.membersInProjectList);
+							this.designGroupInProjectList.Add(memberRow);
 						}
 					}
 				}
 				break;
 			case ValueSelectionCheckType.DesignGroup:
-				foreach (IModelItem current5 in ig)
+				foreach (IModelItem groupItem in ig)
 				{
 					IDesignGroup me3 = null;
-					foreach (KeyValuePair<int, ICheckMember> current6 in container2.GetElements())
+					foreach (KeyValuePair<int, ICheckMember> checkEntry in container2.GetElements())
 					{
-						IDesignGroup designGroup3 = current6.Value as IDesignGroup;
+						IDesignGroup designGroup3 = checkEntry.Value as IDesignGroup;
 						IDesignOptionSteelData attribute3 = (designGroup3 as IMemberAttributes).GetAttribute<IDesignOptionSteelData>();
-						if (attribute3 != null && current5.Id == designGroup3.Id)
+						if (attribute3 != null && groupItem.Id == designGroup3.Id)
 						{
 							me3 = designGroup3;
 							break;
@@ -530,11 +530,11 @@ namespace GALVENO.UI.Services.ServiceOne
 					}
 					// Only groups that carry a design option attribute themselves get a row.
 					// Others are left out even if a matching group was found above.
-					IDesignOptionSteelData attribute4 = (current5 as IMemberAttributes).GetAttribute<IDesignOptionSteelData>();
+					IDesignOptionSteelData attribute4 = (groupItem as IMemberAttributes).GetAttribute<IDesignOptionSteelData>();
 					if (attribute4 != null)
 					{
-						ServiceOnePresentation.DesignGroupViewModel item3 = new ServiceOnePresentation.DesignGroupViewModel(this.StructModel, attribute4, me3, this.membersInProjectList);
-						this.designGroupInProjectList.Add(item3);
+						ServiceOnePresentation.DesignGroupViewModel groupRow = new ServiceOnePresentation.DesignGroupViewModel(this.StructModel, attribute4, me3, this.membersInProjectList);
+						this.designGroupInProjectList.Add(groupRow);
 					}
 				}
 				break;
@@ -562,12 +562,12 @@ namespace GALVENO.UI.Services.ServiceOne
 			this.listCSSInProjectViewModel.Clear();
 			if (!exNavigatorAction)
 			{
-				foreach (KeyValuePair<int, ICrossSection> current in this.StructModel.ContainerStorage.GetContainer<ICrossSection>().GetElements())
+				foreach (KeyValuePair<int, ICrossSection> sectionEntry in this.StructModel.ContainerStorage.GetContainer<ICrossSection>().GetElements())
 				{
-					if (current.Value.Components.Items[0].Material is IMatSteel)
+					if (sectionEntry.Value.Components.Items[0].Material is IMatSteel)
 					{
-						CSSInProjectViewModel item = new CSSInProjectViewModel(this.StructModel.ContainerStorage, current.Value, this.membersInProjectList);
-						this.listCSSInProjectViewModel.Add(item);
+						CSSInProjectViewModel sectionRow = new CSSInProjectViewModel(this.StructModel.ContainerStorage, sectionEntry.Value, this.membersInProjectList);
+						this.listCSSInProjectViewModel.Add(sectionRow);
 					}
 				}
 			}
@@ -575,49 +575,49 @@ namespace GALVENO.UI.Services.ServiceOne
 			{
 				// Deduplicates by section Id across begin and end sections and across all members.
 				// For example, two members that both use section 3 add it once.
-				Dictionary<int, ICrossSection> dictionary = new Dictionary<int, ICrossSection>();
+				Dictionary<int, ICrossSection> listedSections = new Dictionary<int, ICrossSection>();
 				switch (outputSelectionType)
 				{
 				case ValueSelectionCheckType.Member:
-					foreach (IModelItem current3 in ig)
+					foreach (IModelItem memberItem in ig)
 					{
-						foreach (IElement1D current4 in (current3 as IMember1D).Elements1D)
+						foreach (IElement1D memberElement in (memberItem as IMember1D).Elements1D)
 						{
 							// Whether a section counts as steel depends on the first component of
 							// the element's begin section.
-							if (!dictionary.ContainsKey(current4.CrossSectionBegin.Id) && current4.CrossSectionBegin.Components.Items[0].Material is IMatSteel)
+							if (!listedSections.ContainsKey(memberElement.CrossSectionBegin.Id) && memberElement.CrossSectionBegin.Components.Items[0].Material is IMatSteel)
 							{
-								dictionary.Add(current4.CrossSectionBegin.Id, current4.CrossSectionBegin);
-								CSSInProjectViewModel item2 = new CSSInProjectViewModel(this.StructModel.ContainerStorage, current4.CrossSectionBegin, this.membersInProjectList);
-								this.listCSSInProjectViewModel.Add(item2);
+								listedSections.Add(memberElement.CrossSectionBegin.Id, memberElement.CrossSectionBegin);
+								CSSInProjectViewModel beginSectionRow = new CSSInProjectViewModel(this.StructModel.ContainerStorage, memberElement.CrossSectionBegin, this.membersInProjectList);
+								this.listCSSInProjectViewModel.Add(beginSectionRow);
 							}
-							if (!dictionary.ContainsKey(current4.CrossSectionEnd.Id) && current4.CrossSectionBegin.Components.Items[0].Material is IMatSteel)
+							if (!listedSections.ContainsKey(memberElement.CrossSectionEnd.Id) && memberElement.CrossSectionBegin.Components.Items[0].Material is IMatSteel)
 							{
-								dictionary.Add(current4.CrossSectionEnd.Id, current4.CrossSectionEnd);
-								CSSInProjectViewModel item3 = new CSSInProjectViewModel(this.StructModel.ContainerStorage, current4.CrossSectionEnd, this.membersInProjectList);
-								this.listCSSInProjectViewModel.Add(item3);
+								listedSections.Add(memberElement.CrossSectionEnd.Id, memberElement.CrossSectionEnd);
+								CSSInProjectViewModel endSectionRow = new CSSInProjectViewModel(this.StructModel.ContainerStorage, memberElement.CrossSectionEnd, this.membersInProjectList);
+								this.listCSSInProjectViewModel.Add(endSectionRow);
 							}
 						}
 					}
 					break;
 				case ValueSelectionCheckType.DesignGroup:
-					foreach (IModelItem current5 in ig)
+					foreach (IModelItem groupItem in ig)
 					{
-						foreach (IModelItem current6 in MemberDesignGroupTools.GetMembersForDesignGroup(this.steelCheckProject.StructModel.ContainerStorage, (current5 as IDesignGroup).Id))
+						foreach (IModelItem groupMember in MemberDesignGroupTools.GetMembersForDesignGroup(this.steelCheckProject.StructModel.ContainerStorage, (groupItem as IDesignGroup).Id))
 						{
-							foreach (IElement1D current7 in (current6 as IMember1D).Elements1D)
+							foreach (IElement1D groupMemberElement in (groupMember as IMember1D).Elements1D)
 							{
-								if (!dictionary.ContainsKey(current7.CrossSectionBegin.Id) && current7.CrossSectionBegin.Components.Items[0].Material is IMatSteel)
+								if (!listedSections.ContainsKey(groupMemberElement.CrossSectionBegin.Id) && groupMemberElement.CrossSectionBegin.Components.Items[0].Material is IMatSteel)
 								{
-									dictionary.Add(current7.CrossSectionBegin.Id, current7.CrossSectionBegin);
-									CSSInProjectViewModel item4 = new CSSInProjectViewModel(this.StructModel.ContainerStorage, current7.CrossSectionBegin, this.membersInProjectList);
-									this.listCSSInProjectViewModel.Add(item4);
+									listedSections.Add(groupMemberElement.CrossSectionBegin.Id, groupMemberElement.CrossSectionBegin);
+									CSSInProjectViewModel groupBeginSectionRow = new CSSInProjectViewModel(this.StructModel.ContainerStorage, groupMemberElement.CrossSectionBegin, this.membersInProjectList);
+									this.listCSSInProjectViewModel.Add(groupBeginSectionRow);
 								}
-								if (!dictionary.ContainsKey(current7.CrossSectionEnd.Id) && current7.CrossSectionBegin.Components.Items[0].Material is IMatSteel)
+								if (!listedSections.ContainsKey(groupMemberElement.CrossSectionEnd.Id) && groupMemberElement.CrossSectionBegin.Components.Items[0].Material is IMatSteel)
 								{
-									dictionary.Add(current7.CrossSectionEnd.Id, current7.CrossSectionEnd);
-									CSSInProjectViewModel item5 = new CSSInProjectViewModel(this.StructModel.ContainerStorage, current7.CrossSectionEnd, this.membersInProjectList);
-									this.listCSSInProjectViewModel.Add(item5);
+									listedSections.Add(groupMemberElement.CrossSectionEnd.Id, groupMemberElement.CrossSectionEnd);
+									CSSInProjectViewModel groupEndSectionRow = new CSSInProjectViewModel(this.StructModel.ContainerStorage, groupMemberElement.CrossSectionEnd, this.membersInProjectList);
+									this.listCSSInProjectViewModel.Add(groupEndSectionRow);
 								}
 							}
 						}
