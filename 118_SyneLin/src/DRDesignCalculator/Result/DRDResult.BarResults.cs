@@ -82,65 +82,65 @@ namespace SyneLin.DRDesignCalculator.Result
                     IList<Tuple<int, double>> bubbleSort2 = new List<Tuple<int, double>>();
                     if (netReinforcement != null && res == ResultElement1DReader.ResultType.Stresses)
                     {
-                        Dictionary<int, IList<ResultElement1D>> dictionary = new Dictionary<int, IList<ResultElement1D>>();
-                        foreach (IFemElement1D item2 in bars)
+                        Dictionary<int, IList<ResultElement1D>> barResultsByEndNode = new Dictionary<int, IList<ResultElement1D>>();
+                        foreach (IFemElement1D stressBar in bars)
                         {
-                            IList<ResultElement1D> femBarRsFemPointList = this.ResultReader1D.ReadFemElementResults(item2);
-                            IList<ResultElement1D> list2 = new List<ResultElement1D>();
+                            IList<ResultElement1D> femBarRsFemPointList = this.ResultReader1D.ReadFemElementResults(stressBar);
+                            IList<ResultElement1D> barResults = new List<ResultElement1D>();
                             // -1 selects every result. Any other value keeps only the entry whose
                             // Id matches, and nothing is kept if none matches.
                             if (cdgId == -1)
                             {
-                                list2 = femBarRsFemPointList;
+                                barResults = femBarRsFemPointList;
                             }
                             else
                             {
-                                list2 = femBarRsFemPointList.Where((ResultElement1D x) => x.Id == cdgId).Take(1).ToList();
+                                barResults = femBarRsFemPointList.Where((ResultElement1D x) => x.Id == cdgId).Take(1).ToList();
                             }
 
-                            if (!netReinforcement.AnalysisMesh.TryGet1DElementPointIdsById(item2.EndNode, out IList<int> infos))
+                            if (!netReinforcement.AnalysisMesh.TryGet1DElementPointIdsById(stressBar.EndNode, out IList<int> infos))
                             {
                                 continue;
                             }
                             double groupTotal = 0.0;
-                            foreach (int item3 in infos)
+                            foreach (int groupPointId in infos)
                             {
                                 double scalingCoeff2;
                                 // Each point of the bar's end node uses the same diameter and
                                 // direction rule as moment, so groupTotal is the group total.
-                                if (!netReinforcement.ScalingParametersDictionary.TryGetValue(item3, out scalingCoeff2))
+                                if (!netReinforcement.ScalingParametersDictionary.TryGetValue(groupPointId, out scalingCoeff2))
                                 {
                                     scalingCoeff2 = 1.0;
                                 }
 
-                                groupTotal += netReinforcement.Geometry.Points[item3].ReinforcementDiameter * scalingCoeff2 / (netReinforcement.Geometry.Points[item3].ReinforcementDirection ? 4.0 : 3.0);
+                                groupTotal += netReinforcement.Geometry.Points[groupPointId].ReinforcementDiameter * scalingCoeff2 / (netReinforcement.Geometry.Points[groupPointId].ReinforcementDirection ? 4.0 : 3.0);
                             }
 
                             // This is the share of the whole point group that falls to this bar.
                             // Example: moment 3 and a group sum of 6 scale every value by 0.5.
                             double barShare = moment / groupTotal;
-                            for (int i = 0; i < list2.Count; i++)
+                            for (int i = 0; i < barResults.Count; i++)
                             {
-                                for (int j = 0; j < list2[i].Positions.Count; j++)
+                                for (int j = 0; j < barResults[i].Positions.Count; j++)
                                 {
                                     // The first six values are overwritten in place. With cdgId ==
-                                    // -1, list2 is the list returned by the reader, so the objects
+                                    // -1, barResults is the list returned by the reader, so the objects
                                     // it returned are changed.
                                     for (int k = 0; k < 6; k++)
                                     {
-                                        float scaledValue = list2[i].Positions[j].Values[k] * (float)barShare;
-                                        list2[i].Positions[j].Values[k] = scaledValue;
+                                        float scaledValue = barResults[i].Positions[j].Values[k] * (float)barShare;
+                                        barResults[i].Positions[j].Values[k] = scaledValue;
                                     }
                                 }
                             }
 
                             // Keys are bar end nodes, so two bars sharing an end node make Add
                             // throw.
-                            dictionary.Add(item2.EndNode, list2);
-                            double nodeDistance = GeomOperation.Distance(point, this.analysisModel.Nodes.GetPoint(item2.EndNode));
-                            bubbleSort1.Add(Tuple.Create(item2.EndNode, nodeDistance));
-                            nodeDistance = GeomOperation.Distance(point2, this.analysisModel.Nodes.GetPoint(item2.EndNode));
-                            bubbleSort2.Add(Tuple.Create(item2.EndNode, nodeDistance));
+                            barResultsByEndNode.Add(stressBar.EndNode, barResults);
+                            double nodeDistance = GeomOperation.Distance(point, this.analysisModel.Nodes.GetPoint(stressBar.EndNode));
+                            bubbleSort1.Add(Tuple.Create(stressBar.EndNode, nodeDistance));
+                            nodeDistance = GeomOperation.Distance(point2, this.analysisModel.Nodes.GetPoint(stressBar.EndNode));
+                            bubbleSort2.Add(Tuple.Create(stressBar.EndNode, nodeDistance));
                         }
 
                         // Sorting ascending by distance puts the two nearest bars at [0] and [1].
@@ -149,21 +149,21 @@ namespace SyneLin.DRDesignCalculator.Result
                         // bubbleSort2 measures from the end node, so the end position is
                         // interpolated from the bars nearest that end.
                         bubbleSort2.BubbleSort((Tuple<int, double> x) => x.Item2);
-                        if (dictionary.Count > 1)
+                        if (barResultsByEndNode.Count > 1)
                         {
                             // The load ids come from one bar's results. Each id must also exist
                             // for the two nearest bars, or First throws.
-                            foreach (ResultElement1D item4 in dictionary.First().Value.ToList())
+                            foreach (ResultElement1D loadResult in barResultsByEndNode.First().Value.ToList())
                             {
-                                ResultElement1D resultElement1D = new ResultElement1D(elementOfSectionId, item4.Id);
+                                ResultElement1D resultElement1D = new ResultElement1D(elementOfSectionId, loadResult.Id);
                                 // Position 0 belongs to the begin node and position 1 to the end
                                 // node, matching the distances in bubbleSort1 and bubbleSort2.
                                 ResultElement1DPosition pos = new ResultElement1DPosition(0f, 0);
                                 ResultElement1DPosition pos2 = new ResultElement1DPosition(1f, 1);
                                 int key = bubbleSort1[0].Item1;
                                 int key2 = bubbleSort1[1].Item1;
-                                float firstValue = dictionary[key].First((ResultElement1D x) => x.Equals(item4)).Positions[0].Values[1];
-                                float secondValue = dictionary[key2].First((ResultElement1D x) => x.Equals(item4)).Positions[0].Values[1];
+                                float firstValue = barResultsByEndNode[key].First((ResultElement1D x) => x.Equals(loadResult)).Positions[0].Values[1];
+                                float secondValue = barResultsByEndNode[key2].First((ResultElement1D x) => x.Equals(loadResult)).Positions[0].Values[1];
                                 // The value is interpolated from the nearest bar towards the
                                 // second nearest by d0/(d0+d1). Example: d0 = 1, d1 = 3, values 10
                                 // and 20 give 10 + 0.25 * 10 = 12.5, so the nearer bar dominates.
@@ -174,8 +174,8 @@ namespace SyneLin.DRDesignCalculator.Result
                                 pos.Values[0] = (float)lambda / (float)netReinforcement.ScaleFactor / (float)moment;
                                 key = bubbleSort2[0].Item1;
                                 key2 = bubbleSort2[1].Item1;
-                                firstValue = dictionary[key].First((ResultElement1D x) => x.Equals(item4)).Positions[0].Values[1];
-                                secondValue = dictionary[key2].First((ResultElement1D x) => x.Equals(item4)).Positions[0].Values[1];
+                                firstValue = barResultsByEndNode[key].First((ResultElement1D x) => x.Equals(loadResult)).Positions[0].Values[1];
+                                secondValue = barResultsByEndNode[key2].First((ResultElement1D x) => x.Equals(loadResult)).Positions[0].Values[1];
                                 lambda = firstValue + (double)bubbleSort2[0].Item2 / ((double)bubbleSort2[0].Item2 + (double)bubbleSort2[1].Item2) * (secondValue - firstValue);
                                 pos2.Values[0] = (float)lambda / (float)netReinforcement.ScaleFactor / (float)moment;
                                 resultElement1D.Positions.Add(pos);
@@ -186,38 +186,38 @@ namespace SyneLin.DRDesignCalculator.Result
                     }
                     else if (netReinforcement != null && res == ResultElement1DReader.ResultType.Strains)
                     {
-                        IDictionary<int, IList<Tuple<ResultNode, ResultNode>>> dictionary2 = new Dictionary<int, IList<Tuple<ResultNode, ResultNode>>>();
-                        foreach (IFemElement1D item5 in bars)
+                        IDictionary<int, IList<Tuple<ResultNode, ResultNode>>> nodePairsByEndNode = new Dictionary<int, IList<Tuple<ResultNode, ResultNode>>>();
+                        foreach (IFemElement1D strainBar in bars)
                         {
-                            IList<ResultNode> list3 = this.NodeResultReader.ReadNodeResults(item5.EndNode);
-                            IList<ResultNode> list4 = this.NodeResultReader.ReadNodeResults(item5.BeginNode);
-                            IList<ResultNode> list5 = new List<ResultNode>();
-                            IList<ResultNode> list6 = new List<ResultNode>();
+                            IList<ResultNode> endNodeResults = this.NodeResultReader.ReadNodeResults(strainBar.EndNode);
+                            IList<ResultNode> beginNodeResults = this.NodeResultReader.ReadNodeResults(strainBar.BeginNode);
+                            IList<ResultNode> endResults = new List<ResultNode>();
+                            IList<ResultNode> beginResults = new List<ResultNode>();
                             if (cdgId == -1)
                             {
-                                list5 = list3;
-                                list6 = list4;
+                                endResults = endNodeResults;
+                                beginResults = beginNodeResults;
                             }
                             else
                             {
-                                list5.Add(list3.FirstOrDefault((ResultNode x) => x.Mark == cdgId));
-                                list6.Add(list4.FirstOrDefault((ResultNode x) => x.Mark == cdgId));
+                                endResults.Add(endNodeResults.FirstOrDefault((ResultNode x) => x.Mark == cdgId));
+                                beginResults.Add(beginNodeResults.FirstOrDefault((ResultNode x) => x.Mark == cdgId));
                             }
 
-                            netReinforcement.AnalysisMesh.TryGet1DElementPointIdsById(item5.EndNode, out IList<int> infos2);
-                            IList<Tuple<ResultNode, ResultNode>> list7 = new List<Tuple<ResultNode, ResultNode>>();
-                            for (int l = 0; l < list5.Count; l++)
+                            netReinforcement.AnalysisMesh.TryGet1DElementPointIdsById(strainBar.EndNode, out IList<int> infos2);
+                            IList<Tuple<ResultNode, ResultNode>> nodePairs = new List<Tuple<ResultNode, ResultNode>>();
+                            for (int l = 0; l < endResults.Count; l++)
                             {
                                 // End and begin results are paired by index, so both node lists
                                 // must have the same length and order.
-                                list7.Add(Tuple.Create(list5[l], list6[l]));
+                                nodePairs.Add(Tuple.Create(endResults[l], beginResults[l]));
                             }
 
-                            dictionary2.Add(item5.EndNode, list7);
-                            double endNodeDistance = GeomOperation.Distance(point, this.analysisModel.Nodes.GetPoint(item5.EndNode));
-                            bubbleSort1.Add(Tuple.Create(item5.EndNode, endNodeDistance));
-                            endNodeDistance = GeomOperation.Distance(point2, this.analysisModel.Nodes.GetPoint(item5.EndNode));
-                            bubbleSort2.Add(Tuple.Create(item5.EndNode, endNodeDistance));
+                            nodePairsByEndNode.Add(strainBar.EndNode, nodePairs);
+                            double endNodeDistance = GeomOperation.Distance(point, this.analysisModel.Nodes.GetPoint(strainBar.EndNode));
+                            bubbleSort1.Add(Tuple.Create(strainBar.EndNode, endNodeDistance));
+                            endNodeDistance = GeomOperation.Distance(point2, this.analysisModel.Nodes.GetPoint(strainBar.EndNode));
+                            bubbleSort2.Add(Tuple.Create(strainBar.EndNode, endNodeDistance));
                         }
 
                         bubbleSort1.BubbleSort((Tuple<int, double> x) => x.Item2);
@@ -226,21 +226,21 @@ namespace SyneLin.DRDesignCalculator.Result
                         // netReinforcement.Direction unchanged.
                         Vector vector = netReinforcement.Direction;
                         vector.Normalize();
-                        if (dictionary2.Count > 1)
+                        if (nodePairsByEndNode.Count > 1)
                         {
-                            foreach (Tuple<ResultNode, ResultNode> item6 in dictionary2.First().Value.ToList())
+                            foreach (Tuple<ResultNode, ResultNode> loadPair in nodePairsByEndNode.First().Value.ToList())
                             {
-                                ResultElement1D resultElement1D2 = new ResultElement1D(elementOfSectionId, item6.Item1.Mark);
+                                ResultElement1D resultElement1D2 = new ResultElement1D(elementOfSectionId, loadPair.Item1.Mark);
                                 ResultElement1DPosition pos3 = new ResultElement1DPosition(0f, 0);
                                 ResultElement1DPosition pos4 = new ResultElement1DPosition(1f, 1);
                                 int key3 = bubbleSort1[0].Item1;
                                 int key4 = bubbleSort1[1].Item1;
-                                Tuple<ResultNode, ResultNode> tuple = dictionary2[key3].First((Tuple<ResultNode, ResultNode> x) => x.Item1.Mark == item6.Item1.Mark);
+                                Tuple<ResultNode, ResultNode> tuple = nodePairsByEndNode[key3].First((Tuple<ResultNode, ResultNode> x) => x.Item1.Mark == loadPair.Item1.Mark);
                                 // Item2 holds begin-node results, so these lookups match on the
                                 // begin-node mark, while the others match on the end-node mark.
-                                Tuple<ResultNode, ResultNode> tuple2 = dictionary2[key3].First((Tuple<ResultNode, ResultNode> x) => x.Item2.Mark == item6.Item2.Mark);
-                                Tuple<ResultNode, ResultNode> tuple3 = dictionary2[key4].First((Tuple<ResultNode, ResultNode> x) => x.Item1.Mark == item6.Item1.Mark);
-                                Tuple<ResultNode, ResultNode> tuple4 = dictionary2[key4].First((Tuple<ResultNode, ResultNode> x) => x.Item2.Mark == item6.Item2.Mark);
+                                Tuple<ResultNode, ResultNode> tuple2 = nodePairsByEndNode[key3].First((Tuple<ResultNode, ResultNode> x) => x.Item2.Mark == loadPair.Item2.Mark);
+                                Tuple<ResultNode, ResultNode> tuple3 = nodePairsByEndNode[key4].First((Tuple<ResultNode, ResultNode> x) => x.Item1.Mark == loadPair.Item1.Mark);
+                                Tuple<ResultNode, ResultNode> tuple4 = nodePairsByEndNode[key4].First((Tuple<ResultNode, ResultNode> x) => x.Item2.Mark == loadPair.Item2.Mark);
                                 float firstEndX = tuple.Item1.Values[0];
                                 float firstEndY = tuple.Item1.Values[1];
                                 float firstBeginX = tuple2.Item2.Values[0];
@@ -267,10 +267,10 @@ namespace SyneLin.DRDesignCalculator.Result
                                 pos3.Values[0] = (float)projectedDifference;
                                 key3 = bubbleSort2[0].Item1;
                                 key4 = bubbleSort2[1].Item1;
-                                tuple = dictionary2[key3].First((Tuple<ResultNode, ResultNode> x) => x.Item1.Mark == item6.Item1.Mark);
-                                tuple2 = dictionary2[key3].First((Tuple<ResultNode, ResultNode> x) => x.Item2.Mark == item6.Item2.Mark);
-                                tuple3 = dictionary2[key4].First((Tuple<ResultNode, ResultNode> x) => x.Item1.Mark == item6.Item1.Mark);
-                                tuple4 = dictionary2[key4].First((Tuple<ResultNode, ResultNode> x) => x.Item2.Mark == item6.Item2.Mark);
+                                tuple = nodePairsByEndNode[key3].First((Tuple<ResultNode, ResultNode> x) => x.Item1.Mark == loadPair.Item1.Mark);
+                                tuple2 = nodePairsByEndNode[key3].First((Tuple<ResultNode, ResultNode> x) => x.Item2.Mark == loadPair.Item2.Mark);
+                                tuple3 = nodePairsByEndNode[key4].First((Tuple<ResultNode, ResultNode> x) => x.Item1.Mark == loadPair.Item1.Mark);
+                                tuple4 = nodePairsByEndNode[key4].First((Tuple<ResultNode, ResultNode> x) => x.Item2.Mark == loadPair.Item2.Mark);
                                 firstEndX = tuple.Item1.Values[0];
                                 firstEndY = tuple.Item1.Values[1];
                                 firstBeginX = tuple2.Item2.Values[0];
