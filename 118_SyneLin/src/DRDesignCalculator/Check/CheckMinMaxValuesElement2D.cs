@@ -347,7 +347,7 @@ namespace SyneLin.DRDesignCalculator.Check
 			}
 			IDictionary<IAnalysisElemBase, int> elementIndexes = (this.drdResult as IDRDResult).GetElementIndexes();
 
-			IEnumerable<string> enumerable = value.ValueNames;
+			IEnumerable<string> valueNames = value.ValueNames;
 			Dictionary<string, IDictionary<int, CheckMinMaxValue2D>> minVal = new Dictionary<string, IDictionary<int, CheckMinMaxValue2D>>();
 			Dictionary<string, IDictionary<int, CheckMinMaxValue2D>> maxVal = new Dictionary<string, IDictionary<int, CheckMinMaxValue2D>>();
 			ResultElement2DReader.ResultType firstKey = vals.Keys.First();
@@ -372,7 +372,7 @@ namespace SyneLin.DRDesignCalculator.Check
 					// comes from the result node.
 					System.Windows.Point maximumValuePoint = (ev != Element2DValueType.AverageInElement) ? this.GetLocalPointFromResultNode(node.Index, node.IsAdditionalPoint) : this.GetLocalPointFromResultNode(resultElement.Element);
 					double total = value.GetTotal(dicRes, wall, model, calcCase);
-					foreach (string key in enumerable)
+					foreach (string key in valueNames)
 					{
 						this.SaveMinMaxTo(minVal, maxVal, key, total, value, wallIndex, maximumValuePoint, wall, resultElement.Element.Id, node.Index, node.IsAdditionalPoint);
 					}
@@ -384,75 +384,75 @@ namespace SyneLin.DRDesignCalculator.Check
 					}
 				}
 			}
-			IDictionary<CheckValue2D, IDictionary<string, IDictionary<int, IList<CheckMinMaxValue2D>>>> dictionary;
+			IDictionary<CheckValue2D, IDictionary<string, IDictionary<int, IList<CheckMinMaxValue2D>>>> valueStore;
 			switch (ev)
 			{
 
 				case Element2DValueType.InItegrationPoints:
-					dictionary = this.integrationPointValues;
+					valueStore = this.integrationPointValues;
 					break;
 				case Element2DValueType.AverageInNodes:
-					dictionary = this.averageNodeValues;
+					valueStore = this.averageNodeValues;
 					break;
 				case Element2DValueType.AverageInElement:
-					dictionary = this.averageElementValues;
+					valueStore = this.averageElementValues;
 					break;
 				default:
-					dictionary = null;
+					valueStore = null;
 					break;
 			}
-			IDictionary<string, IDictionary<int, IList<CheckMinMaxValue2D>>> dictionary2;
+			IDictionary<string, IDictionary<int, IList<CheckMinMaxValue2D>>> componentValues;
 			// Entries are cleared and refilled rather than replaced, so references held elsewhere
 			// to these dictionaries stay valid.
-			if (dictionary.TryGetValue(value, out dictionary2))
+			if (valueStore.TryGetValue(value, out componentValues))
 			{
-				dictionary2.Clear();
+				componentValues.Clear();
 			}
 			else
 			{
-				dictionary2 = new Dictionary<string, IDictionary<int, IList<CheckMinMaxValue2D>>>();
-				dictionary[value] = dictionary2;
+				componentValues = new Dictionary<string, IDictionary<int, IList<CheckMinMaxValue2D>>>();
+				valueStore[value] = componentValues;
 			}
-			foreach (string key3 in enumerable)
+			foreach (string valueName in valueNames)
 			{
-				IDictionary<int, IList<CheckMinMaxValue2D>> dictionary3;
-				if (dictionary2.TryGetValue(key3, out dictionary3))
+				IDictionary<int, IList<CheckMinMaxValue2D>> wallValues;
+				if (componentValues.TryGetValue(valueName, out wallValues))
 				{
-					dictionary3.Clear();
+					wallValues.Clear();
 				}
 				else
 				{
-					dictionary3 = new Dictionary<int, IList<CheckMinMaxValue2D>>();
-					dictionary2.Add(key3, dictionary3);
+					wallValues = new Dictionary<int, IList<CheckMinMaxValue2D>>();
+					componentValues.Add(valueName, wallValues);
 				}
-				if (minVal.ContainsKey(key3))
+				if (minVal.ContainsKey(valueName))
 				{
-					if (maxVal.ContainsKey(key3))
+					if (maxVal.ContainsKey(valueName))
 					{
-						IDictionary<int, CheckMinMaxValue2D> dictionary4 = minVal[key3];
-						IDictionary<int, CheckMinMaxValue2D> dictionary5 = maxVal[key3];
+						IDictionary<int, CheckMinMaxValue2D> minByWall = minVal[valueName];
+						IDictionary<int, CheckMinMaxValue2D> maxByWall = maxVal[valueName];
 						foreach (MemberPart2D part in parts)
 						{
-							int key5 = part.Index;
+							int partIndex = part.Index;
 							// A wall is stored only when it has both a min and a max entry.
-							if (dictionary4.ContainsKey(key5) && dictionary5.ContainsKey(key5))
+							if (minByWall.ContainsKey(partIndex) && maxByWall.ContainsKey(partIndex))
 							{
 								// Same object means one location holds both extremes. It is stored
 								// once as MinMax.
-								if (dictionary4[key5] == dictionary5[key5])
+								if (minByWall[partIndex] == maxByWall[partIndex])
 								{
-									dictionary4[key5].SetMinMaxType(MinMax.MinMax);
+									minByWall[partIndex].SetMinMaxType(MinMax.MinMax);
 
 									List<CheckMinMaxValue2D> t1 = new List<CheckMinMaxValue2D>();
-									t1.Add(dictionary4[key5]);
-									dictionary3.Add(key5, t1);
+									t1.Add(minByWall[partIndex]);
+									wallValues.Add(partIndex, t1);
 								}
 								else
 								{
 									var t2 = new List<CheckMinMaxValue2D>();
-									t2.Add(dictionary4[key5]);
-									t2.Add(dictionary5[key5]);
-									dictionary3.Add(key5, t2);
+									t2.Add(minByWall[partIndex]);
+									t2.Add(maxByWall[partIndex]);
+									wallValues.Add(partIndex, t2);
 								}
 							}
 						}
@@ -481,21 +481,21 @@ namespace SyneLin.DRDesignCalculator.Check
 			{
 				return;
 			}
-			IDictionary<int, CheckMinMaxValue2D> dictionary;
-			if (!minVal.TryGetValue(at1, out dictionary))
+			IDictionary<int, CheckMinMaxValue2D> minByWall;
+			if (!minVal.TryGetValue(at1, out minByWall))
 			{
-				dictionary = new Dictionary<int, CheckMinMaxValue2D>();
-				minVal.Add(at1, dictionary);
+				minByWall = new Dictionary<int, CheckMinMaxValue2D>();
+				minVal.Add(at1, minByWall);
 			}
 			bool isNewExtreme;
 			// isNewExtreme is true when this wall has no min yet, or when the new value is lower by more
 			// than 1e-10. A replaced min keeps living only as a max candidate, so it is re-flagged
 			// Max.
-			if (!(isNewExtreme = !dictionary.ContainsKey(atairIndex)))
+			if (!(isNewExtreme = !minByWall.ContainsKey(atairIndex)))
 			{	
-				if (dictionary[atairIndex].AbsoluteValue - absValue > 1e-10)
+				if (minByWall[atairIndex].AbsoluteValue - absValue > 1e-10)
 				{
-					dictionary[atairIndex].SetMinMaxType(MinMax.Max);
+					minByWall[atairIndex].SetMinMaxType(MinMax.Max);
 					isNewExtreme = true;
 				}
 			}
@@ -503,20 +503,20 @@ namespace SyneLin.DRDesignCalculator.Check
 			if (isNewExtreme)
 			{
 				// minCreated records that a new min was created for this point.
-				dictionary[atairIndex] = Member.GenerateNewMinMaxValue(MinMax.Min, localPoint, absValue, at1, value.Components, combinationIndex, steps, allwaysPositive, this.index);
+				minByWall[atairIndex] = Member.GenerateNewMinMaxValue(MinMax.Min, localPoint, absValue, at1, value.Components, combinationIndex, steps, allwaysPositive, this.index);
 				minCreated = true;
 			}
 
-			IDictionary<int, CheckMinMaxValue2D> dictionary2;
-			if (!maxVal.TryGetValue(at1, out dictionary2))
+			IDictionary<int, CheckMinMaxValue2D> maxByWall;
+			if (!maxVal.TryGetValue(at1, out maxByWall))
 			{
-				dictionary2 = new Dictionary<int, CheckMinMaxValue2D>();
-				maxVal.Add(at1, dictionary2);
+				maxByWall = new Dictionary<int, CheckMinMaxValue2D>();
+				maxVal.Add(at1, maxByWall);
 			}
 			// Same rule for the max. A replaced max is re-flagged Min.
-			if (!(isNewExtreme = !dictionary2.ContainsKey(atairIndex)) && absValue - dictionary2[atairIndex].AbsoluteValue > 1e-10)
+			if (!(isNewExtreme = !maxByWall.ContainsKey(atairIndex)) && absValue - maxByWall[atairIndex].AbsoluteValue > 1e-10)
 			{
-				dictionary2[atairIndex].SetMinMaxType(MinMax.Min);
+				maxByWall[atairIndex].SetMinMaxType(MinMax.Min);
 				isNewExtreme = true;
 			}
 			if (isNewExtreme)
@@ -525,11 +525,11 @@ namespace SyneLin.DRDesignCalculator.Check
 				// flagged MinMax, and line 387 relies on that identity.
 				if (minCreated)
 				{
-					dictionary[atairIndex].SetMinMaxType(MinMax.MinMax);
-					dictionary2[atairIndex] = dictionary[atairIndex];
+					minByWall[atairIndex].SetMinMaxType(MinMax.MinMax);
+					maxByWall[atairIndex] = minByWall[atairIndex];
 					return;
 				}
-				dictionary2[atairIndex] = Member.GenerateNewMinMaxValue(MinMax.Max, localPoint, absValue, at1, value.Components, combinationIndex, steps, allwaysPositive, this.index);
+				maxByWall[atairIndex] = Member.GenerateNewMinMaxValue(MinMax.Max, localPoint, absValue, at1, value.Components, combinationIndex, steps, allwaysPositive, this.index);
 			}
 		}
 
