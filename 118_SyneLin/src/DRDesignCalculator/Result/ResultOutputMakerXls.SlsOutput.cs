@@ -55,98 +55,98 @@ namespace SyneLin.DRDesignCalculator.Result
 		/// </summary>
 		private HashSet<int> CollectConstrainedNodeIds(ExcelSheet sheet, IEnumerable<MemberPart2D> parts, IEnumerable<IReinforcement2D> reinforcements, IEnumerable<Support2D> supports)
 		{
-			HashSet<int> hashSet = new HashSet<int>();
-			IEnumerator<MemberPart2D> enumerator = parts.GetEnumerator();
+			HashSet<int> constrainedNodeIds = new HashSet<int>();
+			IEnumerator<MemberPart2D> partEnumerator = parts.GetEnumerator();
 			try
 			{
-				while (enumerator.MoveNext())
+				while (partEnumerator.MoveNext())
 				{
-					MemberPart2D current = enumerator.Current;
-					if (!nonLinearResults[0].ModelMapping.MemberPartElements.TryGetValue(current.Id, out IList<IFemElement2D> value))
+					MemberPart2D part = partEnumerator.Current;
+					if (!nonLinearResults[0].ModelMapping.MemberPartElements.TryGetValue(part.Id, out IList<IFemElement2D> partElements))
 					{
 						continue;
 					}
-					foreach (IFemElement2D item in value)
+					foreach (IFemElement2D element in partElements)
 					{
-						hashSet.Add(item.Node1);
-						hashSet.Add(item.Node2);
-						hashSet.Add(item.Node3);
+						constrainedNodeIds.Add(element.Node1);
+						constrainedNodeIds.Add(element.Node2);
+						constrainedNodeIds.Add(element.Node3);
 						// A triangle has three nodes, and a quadrilateral element adds a fourth.
-						if (item.HasNode4)
+						if (element.HasNode4)
 						{
-							hashSet.Add(item.Node4);
+							constrainedNodeIds.Add(element.Node4);
 						}
 					}
 				}
 			}
 			finally
 			{
-				enumerator?.Dispose();
+				partEnumerator?.Dispose();
 			}
-			IEnumerator<IReinforcement2D> enumerator2 = reinforcements.GetEnumerator();
+			IEnumerator<IReinforcement2D> reinforcementEnumerator = reinforcements.GetEnumerator();
 			try
 			{
-				while (enumerator2.MoveNext())
+				while (reinforcementEnumerator.MoveNext())
 				{
-					IReinforcement2D current2 = enumerator2.Current;
-					if (!nonLinearResults[0].ModelMapping.ReinforcementElements.TryGetValue(current2.Id, out IList<IFemElement1D> value2))
+					IReinforcement2D reinforcement = reinforcementEnumerator.Current;
+					if (!nonLinearResults[0].ModelMapping.ReinforcementElements.TryGetValue(reinforcement.Id, out IList<IFemElement1D> reinforcementElements))
 					{
 						continue;
 					}
-					foreach (IFemElement1D item2 in value2)
+					foreach (IFemElement1D bar in reinforcementElements)
 					{
-						hashSet.Add(item2.BeginNode);
-						hashSet.Add(item2.EndNode);
+						constrainedNodeIds.Add(bar.BeginNode);
+						constrainedNodeIds.Add(bar.EndNode);
 					}
 				}
 			}
 			finally
 			{
-				enumerator2?.Dispose();
+				reinforcementEnumerator?.Dispose();
 			}
 			if (supports != null)
 			{
-				IEnumerator<Support2D> enumerator3 = supports.GetEnumerator();
+				IEnumerator<Support2D> supportEnumerator = supports.GetEnumerator();
 				try
 				{
-					while (enumerator3.MoveNext())
+					while (supportEnumerator.MoveNext())
 					{
-						Support2D current3 = enumerator3.Current;
-						if (current3 is PointSupport2D)
+						Support2D support = supportEnumerator.Current;
+						if (support is PointSupport2D)
 						{
-							PointSupport2D pointSupport2D = current3 as PointSupport2D;
+							PointSupport2D pointSupport2D = support as PointSupport2D;
 							// Only the first entry of the constraint map is read. When the map is
 							// empty, point supports add no nodes.
 							if (nonLinearResults[0].ModelMapping.PointSupportConstraints.Count <= 0)
 							{
 								continue;
 							}
-							KeyValuePair<int, IDictionary<int, ISinglePointConstraint>> keyValuePair = System.Linq.Enumerable.First(nonLinearResults[0].ModelMapping.PointSupportConstraints);
-							if (keyValuePair.Value.TryGetValue(pointSupport2D.Id, out ISinglePointConstraint value3))
+							KeyValuePair<int, IDictionary<int, ISinglePointConstraint>> pointSupportConstraints = System.Linq.Enumerable.First(nonLinearResults[0].ModelMapping.PointSupportConstraints);
+							if (pointSupportConstraints.Value.TryGetValue(pointSupport2D.Id, out ISinglePointConstraint pointConstraint))
 							{
-								hashSet.Add(value3.NodeId);
+								constrainedNodeIds.Add(pointConstraint.NodeId);
 							}
 						}
 						else
 						{
-							if (!(current3 is LineSupport2D))
+							if (!(support is LineSupport2D))
 							{
 								continue;
 							}
-							LineSupport2D lineSupport2D = current3 as LineSupport2D;
+							LineSupport2D lineSupport2D = support as LineSupport2D;
 							if (nonLinearResults[0].ModelMapping.LineSupportConstraints.Count <= 0)
 							{
 								continue;
 							}
-							KeyValuePair<int, IDictionary<int, IList<ISinglePointConstraint>>> keyValuePair2 = System.Linq.Enumerable.First(nonLinearResults[0].ModelMapping.LineSupportConstraints);
-							if (keyValuePair2.Value.TryGetValue(lineSupport2D.Id, out IList<ISinglePointConstraint> value4))
+							KeyValuePair<int, IDictionary<int, IList<ISinglePointConstraint>>> lineSupportConstraints = System.Linq.Enumerable.First(nonLinearResults[0].ModelMapping.LineSupportConstraints);
+							if (lineSupportConstraints.Value.TryGetValue(lineSupport2D.Id, out IList<ISinglePointConstraint> lineConstraints))
 							{
-								using (IEnumerator<ISinglePointConstraint> enumerator4 = value4.GetEnumerator())
+								using (IEnumerator<ISinglePointConstraint> lineConstraintEnumerator = lineConstraints.GetEnumerator())
 								{
-									while (enumerator4.MoveNext())
+									while (lineConstraintEnumerator.MoveNext())
 									{
-										ISinglePointConstraint current4 = enumerator4.Current;
-										hashSet.Add(current4.NodeId);
+										ISinglePointConstraint lineConstraint = lineConstraintEnumerator.Current;
+										constrainedNodeIds.Add(lineConstraint.NodeId);
 									}
 								}
 							}
@@ -155,7 +155,7 @@ namespace SyneLin.DRDesignCalculator.Result
 				}
 				finally
 				{
-					enumerator3?.Dispose();
+					supportEnumerator?.Dispose();
 				}
 			}
 			if (sheet != null)
@@ -166,31 +166,31 @@ namespace SyneLin.DRDesignCalculator.Result
 				sheet.Cells[1, 3].Text = ResourceStrings.GetText(2201);
 				// Row 1 holds the headers, so data rows start at row 2. Rows follow the order of
 				// the mapping's points rather than the order of the ids.
-				int num = 1;
-				using (IEnumerator<IPoint3D> enumerator5 = nonLinearResults[0].ModelMapping.Points.GetEnumerator())
+				int row = 1;
+				using (IEnumerator<IPoint3D> pointEnumerator = nonLinearResults[0].ModelMapping.Points.GetEnumerator())
 				{
-					while (enumerator5.MoveNext())
+					while (pointEnumerator.MoveNext())
 					{
-						IPoint3D current5 = enumerator5.Current;
+						IPoint3D point = pointEnumerator.Current;
 						// Points without a model id cannot be matched against the set, so they are
 						// left out.
-						if (!(current5 is IModelItem))
+						if (!(point is IModelItem))
 						{
 							continue;
 						}
-						if (hashSet.Contains((current5 as IModelItem).Id))
+						if (constrainedNodeIds.Contains((point as IModelItem).Id))
 						{
-							num++;
-							sheet.Cells[num, 1].Value = (current5 as IModelItem).Id;
-							sheet.Cells[num, 2].NumberFormat = ResourceStrings.GetText(2204);
-							sheet.Cells[num, 2].Value = current5.X;
-							sheet.Cells[num, 3].NumberFormat = ResourceStrings.GetText(2204);
-							sheet.Cells[num, 3].Value = current5.Y;
+							row++;
+							sheet.Cells[row, 1].Value = (point as IModelItem).Id;
+							sheet.Cells[row, 2].NumberFormat = ResourceStrings.GetText(2204);
+							sheet.Cells[row, 2].Value = point.X;
+							sheet.Cells[row, 3].NumberFormat = ResourceStrings.GetText(2204);
+							sheet.Cells[row, 3].Value = point.Y;
 						}
 					}
 				}
 			}
-			return hashSet;
+			return constrainedNodeIds;
 		}
 	}
 }
