@@ -30,54 +30,54 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 			int relationalMax = nodes.Max(keySelector);
 			int supportIndex = 0;
 			groupChecker.lineSupport = support as LineSupport2D;
-			LineSupport2D support3 = groupChecker.lineSupport;
-			if (support3 == null)
+			LineSupport2D lineSupport = groupChecker.lineSupport;
+			if (lineSupport == null)
 			{
 				return;
 			}
 
-			bool hasLoad = support3.HasLoadOnSupport(nonConformities);
+			bool hasLoad = lineSupport.HasLoadOnSupport(nonConformities);
 
-			IDictionary<MemberPart2D, IList<ConnectionLineSegment>> rebarDict = support3.Geometry.GetMapModel2DGroupToRebarRegion(model2D.Groups);
+			IDictionary<MemberPart2D, IList<ConnectionLineSegment>> rebarDict = lineSupport.Geometry.GetMapModel2DGroupToRebarRegion(model2D.Groups);
 			if (rebarDict == null)
 			{
 				return;
 			}
 
-			HashSet<int> hashSet = new HashSet<int>();
-			foreach (KeyValuePair<MemberPart2D, IList<ConnectionLineSegment>> keyValuePair in rebarDict)
+			HashSet<int> supportedNodeIds = new HashSet<int>();
+			foreach (KeyValuePair<MemberPart2D, IList<ConnectionLineSegment>> rebarEntry in rebarDict)
 			{
-				KeyValuePair<MemberPart2D, IList<ConnectionLineSegment>> item = keyValuePair;
+				KeyValuePair<MemberPart2D, IList<ConnectionLineSegment>> memberEntry = rebarEntry;
 				MemberEntryChecker memberEntryChecker = new MemberEntryChecker();
-				memberEntryChecker.memberPart = item.Key;
+				memberEntryChecker.memberPart = memberEntry.Key;
                 // Member parts without a meshed model entry get no supports.
-                if (!memberPartValues.TryGetValue(memberEntryChecker.memberPart, out var value))
+                if (!memberPartValues.TryGetValue(memberEntryChecker.memberPart, out var partValue))
                 {
                     continue;
                 }
 
                 // One temporary free load per member part; it is disposed after all of that part's
                 // segments are done.
-                AnalysisFreeLoad freeLoadModelComponent = new AnalysisFreeLoad(value.Model, value.MeshingLoldModelId, 2);
-				IEnumerator<ConnectionLineSegment> enumerator2 = item.Value.GetEnumerator();
+                AnalysisFreeLoad freeLoadModelComponent = new AnalysisFreeLoad(partValue.Model, partValue.MeshingLoldModelId, 2);
+				IEnumerator<ConnectionLineSegment> segmentEnumerator = memberEntry.Value.GetEnumerator();
 
                 try
                 {
-                    while (enumerator2.MoveNext())
+                    while (segmentEnumerator.MoveNext())
                     {
-                        ConnectionLineSegment currentSegmentOfMembers = enumerator2.Current;
+                        ConnectionLineSegment currentSegmentOfMembers = segmentEnumerator.Current;
                         double springLength = double.MaxValue;
                         if (currentSegmentOfMembers.TopParent == null)
                         {
-                            if (!springLengths.TryGetValue(item.Key, out springLength))
+                            if (!springLengths.TryGetValue(memberEntry.Key, out springLength))
                             {
                                 // A failed TryGetValue leaves springLength at 0, so it is reset here;
                                 // otherwise Math.Min would keep 0 and the step length would
                                 // collapse to zero.
                                 springLength = double.MaxValue;
-                                List<IPolyLine2D> list = new List<IPolyLine2D>();
-                                list.Add(item.Key.Geometry.Outline);
-                                IList<IPolyLine2D> intersectionsModel2DGroup = item.Key.Geometry.Openings;
+                                List<IPolyLine2D> edges = new List<IPolyLine2D>();
+                                edges.Add(memberEntry.Key.Geometry.Outline);
+                                IList<IPolyLine2D> intersectionsModel2DGroup = memberEntry.Key.Geometry.Openings;
                                 bool hasOpenings;
                                 if (intersectionsModel2DGroup == null)
                                 {
@@ -90,31 +90,31 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 
                                 if (hasOpenings)
                                 {
-                                    list.AddRange(item.Key.Geometry.Openings);
+                                    edges.AddRange(memberEntry.Key.Geometry.Openings);
                                 }
 
-                                List<IPolyLine2D>.Enumerator enumerator3 = list.GetEnumerator();
+                                List<IPolyLine2D>.Enumerator edgeEnumerator = edges.GetEnumerator();
 
                                 try
                                 {
-                                    while (enumerator3.MoveNext())
+                                    while (edgeEnumerator.MoveNext())
                                     {
                                         // The spring length is the smallest gap between
                                         // consecutive mesh nodes along the outline and opening
                                         // edges. If every edge has fewer than two nodes, it stays
                                         // double.MaxValue.
-                                        foreach (ISegment2D l in enumerator3.Current.Segments)
+                                        foreach (ISegment2D l in edgeEnumerator.Current.Segments)
                                         {
-                                            IList<Node> list2 = value.Mesh.GetNodesOnSegment(l);
-                                            if (list2.Count > 0)
+                                            IList<Node> edgeNodes = partValue.Mesh.GetNodesOnSegment(l);
+                                            if (edgeNodes.Count > 0)
                                             {
-                                                Node node = list2[0];
-                                                for (int i = 1; i < list2.Count; i++)
+                                                Node node = edgeNodes[0];
+                                                for (int i = 1; i < edgeNodes.Count; i++)
                                                 {
-                                                    Node node2 = list2[i];
-                                                    double val = node.DistanceTo(node2);
+                                                    Node nextNode = edgeNodes[i];
+                                                    double val = node.DistanceTo(nextNode);
                                                     springLength = Math.Min(springLength, val);
-                                                    node = node2;
+                                                    node = nextNode;
                                                 }
                                             }
                                         }
@@ -122,28 +122,28 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                                 }
                                 finally
                                 {
-                                    enumerator3.Dispose();
+                                    edgeEnumerator.Dispose();
                                 }
 
                                 // The value is cached per member part, so later segments of the
                                 // same part reuse it.
-                                springLengths[item.Key] = springLength;
+                                springLengths[memberEntry.Key] = springLength;
                             }
                         }
                         else if (!springLengths.TryGetValue(currentSegmentOfMembers.TopParent, out springLength))
                         {
                             // Reset for the same reason: the failed lookup wrote 0 into springLength.
                             springLength = double.MaxValue;
-                            IList<Node> list3 = value.Mesh.GetNodesOnSegment(currentSegmentOfMembers.TopParent);
-                            if (list3.Count > 0)
+                            IList<Node> parentNodes = partValue.Mesh.GetNodesOnSegment(currentSegmentOfMembers.TopParent);
+                            if (parentNodes.Count > 0)
                             {
-                                Node node3 = list3[0];
-                                for (int j = 1; j < list3.Count; j++)
+                                Node parentNode = parentNodes[0];
+                                for (int j = 1; j < parentNodes.Count; j++)
                                 {
-                                    Node node4 = list3[j];
-                                    double val2 = node3.DistanceTo(node4);
+                                    Node nextParentNode = parentNodes[j];
+                                    double val2 = parentNode.DistanceTo(nextParentNode);
                                     springLength = Math.Min(springLength, val2);
-                                    node3 = node4;
+                                    parentNode = nextParentNode;
                                 }
                             }
 
@@ -151,17 +151,17 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                             // only when no existing entry passes the member-entry filter.
                             if (!springLengths.Any(memberEntryChecker.entryFilter ?? (memberEntryChecker.entryFilter = memberEntryChecker.IsMemberEntryMatch)))
                             {
-                                springLengths[item.Key] = springLength;
+                                springLengths[memberEntry.Key] = springLength;
                             }
                         }
 
-                        IPolyLine2D polyLine2D = support3.Geometry.PolyLine;
+                        IPolyLine2D polyLine2D = lineSupport.Geometry.PolyLine;
                         // If the segment covers the whole support line in either direction, the
                         // support's own polyline is walked. Otherwise a straight line between the
                         // segment ends is used.
                         if ((polyLine2D.StartPoint.ToPoint2D().IsEqual(currentSegmentOfMembers.StartPoint) && polyLine2D.Segments.Last().EndPoint.ToPoint2D().IsEqual(currentSegmentOfMembers.EndPoint)) || (polyLine2D.StartPoint.ToPoint2D().IsEqual(currentSegmentOfMembers.EndPoint) && polyLine2D.Segments.Last().EndPoint.ToPoint2D().IsEqual(currentSegmentOfMembers.StartPoint)))
                         {
-                            polyLine2D = support3.Geometry.PolyLine;
+                            polyLine2D = lineSupport.Geometry.PolyLine;
                         }
                         else
                         {
@@ -172,7 +172,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 
                         double lineLength = polyLine2D.Length();
                         double stepLength = ComputeStepLength((double)2 / (double)3, springLength, lineLength, 0);
-                        double lineResistance = item.Key.Material.Strength * item.Key.Thickness;
+                        double lineResistance = memberEntry.Key.Material.Strength * memberEntry.Key.Thickness;
                         double lineLoad = lineResistance;
                         double x = lineResistance;
                         bool adhesionDirection = false;
@@ -203,7 +203,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 
                         lineLoad *= stepLength;
                         x *= stepLength;
-                        Vector normal = support3.GetNormal(model2D, out double dHMax);
+                        Vector normal = lineSupport.GetNormal(model2D, out double dHMax);
                         // Points are placed at 0, step, 2*step and so on. The tolerance keeps the
                         // end point out even after float drift, so a rail split into 5 steps gets
                         // 5 points and the far end gets none.
@@ -216,15 +216,15 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                                 // A zero-length segment maps to position 0, which avoids a
                                 // division by zero.
                                 double relativePosition = MoreMath.IsZero(segmentLength, 0.0001) ? 0.0 : dist / segmentLength;
-                                Point value2 = sgm.GetPointOnNormalizedPosition(ref seCenter, relativePosition);
-                                Point loadPoint = value2;
-                                if ((support3.GetDirection() == LoadDirection.X) & adhesionDirection)
+                                Point railPoint = sgm.GetPointOnNormalizedPosition(ref seCenter, relativePosition);
+                                Point loadPoint = railPoint;
+                                if ((lineSupport.GetDirection() == LoadDirection.X) & adhesionDirection)
                                 {
                                     Vector vector = sgm.GetVectorOnNormalizedPosition(ref seCenter, relativePosition);
-                                    Vector value3 = new Vector(vector.Y, -vector.X);
-                                    value3.Normalize();
-                                    value3 = value3 * (-1E-05 * dHMax);
-                                    loadPoint = value2 + value3;
+                                    Vector offset = new Vector(vector.Y, -vector.X);
+                                    offset.Normalize();
+                                    offset = offset * (-1E-05 * dHMax);
+                                    loadPoint = railPoint + offset;
                                 }
 
                                 Node nodeModelObject = new Node(loadPoint.X, loadPoint.Y, 0.0);
@@ -235,31 +235,31 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                                 IList<ForceInNode> nodeForcesModelObject = freeLoadModelComponent.GetNodeForcesModelObject(2, 1E-05);
                                 if (nodeForcesModelObject.Count > 0)
                                 {
-                                    IEnumerator<ForceInNode> enumerator4 = nodeForcesModelObject.GetEnumerator();
+                                    IEnumerator<ForceInNode> forceEnumerator = nodeForcesModelObject.GetEnumerator();
                                     try
                                     {
-                                        while (enumerator4.MoveNext())
+                                        while (forceEnumerator.MoveNext())
                                         {
                                             ForceInNodeFilter forceFilter = new ForceInNodeFilter();
-                                            forceFilter.forceInNode = enumerator4.Current;
-                                            // hashSet spans all member parts and segments of this
+                                            forceFilter.forceInNode = forceEnumerator.Current;
+                                            // supportedNodeIds spans all member parts and segments of this
                                             // support, so a node hit by several points or parts
                                             // gets only one support.
-                                            if (!hashSet.Contains(forceFilter.forceInNode.NodeId))
+                                            if (!supportedNodeIds.Contains(forceFilter.forceInNode.NodeId))
                                             {
                                                 // FirstOrDefault plus the "as" cast can pass null
                                                 // when no analysis node matches.
-                                                Node node5 = analysisModel.GetNodes().FirstOrDefault(forceFilter.MatchesForceInNode) as Node;
-                                                CreateOrCompleteSupport(support, node5, ind, supportIndex, null);
-                                                hashSet.Add(forceFilter.forceInNode.NodeId);
+                                                Node supportNode = analysisModel.GetNodes().FirstOrDefault(forceFilter.MatchesForceInNode) as Node;
+                                                CreateOrCompleteSupport(support, supportNode, ind, supportIndex, null);
+                                                supportedNodeIds.Add(forceFilter.forceInNode.NodeId);
                                             }
                                         }
                                     }
                                     finally
                                     {
-                                        if (enumerator4 != null)
+                                        if (forceEnumerator != null)
                                         {
-                                            enumerator4.Dispose();
+                                            forceEnumerator.Dispose();
                                         }
                                     }
                                 }
@@ -277,9 +277,9 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                 }
                 finally
                 {
-                    if (enumerator2 != null)
+                    if (segmentEnumerator != null)
                     {
-                        enumerator2.Dispose();
+                        segmentEnumerator.Dispose();
                     }
                 }
 
@@ -303,24 +303,24 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 				if (!MoreMath.IsZero(stepLength, 0.0001))
 				{
 					// Math.Round(double) rounds midpoints to even, so 2.5 gives 2 steps, not 3.
-					double value = Math.Round(lenRail / stepLength);
+					double stepCount = Math.Round(lenRail / stepLength);
 					switch (nAden)
 					{
 					case 1:
 					{
-						bool isEven = value % 2.0 == 0.0;
+						bool isEven = stepCount % 2.0 == 0.0;
 						if (isEven)
 						{
-							value += 1.0;
+							stepCount += 1.0;
 						}
 						break;
 					}
 					case 2:
 					{
-						bool isOdd = value % 2.0 != 0.0;
+						bool isOdd = stepCount % 2.0 != 0.0;
 						if (isOdd)
 						{
-							value += 1.0;
+							stepCount += 1.0;
 						}
 						break;
 					}
@@ -328,8 +328,8 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 
 					// If no mesh spacing was found, lenSpring is double.MaxValue, the ratio rounds
 					// to 0, and this clamp makes one step spanning the whole rail.
-					value = Math.Max(value, 1.0);
-                    stepLength = lenRail / value;
+					stepCount = Math.Max(stepCount, 1.0);
+                    stepLength = lenRail / stepCount;
 				}
 			}
 
