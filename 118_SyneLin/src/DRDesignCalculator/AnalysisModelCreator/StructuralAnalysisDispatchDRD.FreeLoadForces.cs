@@ -14,21 +14,21 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 		{
 			// The loop reads a copy because handled points are removed from stressPoints inside
 			// it. This keeps the indices of the copy stable.
-			List<System.Tuple<Node, Vector3D>> list = stressPoints.ToList();
-			for (int i = 0; i < list.Count; i++)
+			List<System.Tuple<Node, Vector3D>> points = stressPoints.ToList();
+			for (int i = 0; i < points.Count; i++)
 			{
-				Tuple<Node, Vector3D> tuple = list[i];
-				Vector3D vector3D = tuple.Item2;
-				double t = vector3D.Magnitude;
+				Tuple<Node, Vector3D> tuple = points[i];
+				Vector3D pointVector = tuple.Item2;
+				double t = pointVector.Magnitude;
 				double nextHalf = 0.0;
 				// Only interior points use the next point's vector. For the first and last points
 				// nextHalf stays 0.
 				if (i != 0)
 				{
-					if (i != list.Count - 1)
+					if (i != points.Count - 1)
 					{
-						vector3D = list[i + 1].Item2;
-						nextHalf = vector3D.Magnitude;
+						pointVector = points[i + 1].Item2;
+						nextHalf = pointVector.Magnitude;
 					}
 				}
 				t /= 2.0;
@@ -48,37 +48,37 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 				// The weight is 1/(t+nextHalf), so intensity times the loaded length is 1. With both
 				// halves at 2 the weight is 0.25 over a length of 4.
 				lineWeight = (nextLineWeight = 1.0 / (t + nextHalf));
-				vector3D = tuple.Item2;
-				Vector3D value = vector3D.Normalize;
+				pointVector = tuple.Item2;
+				Vector3D direction = pointVector.Normalize;
 				if (i == 0)
 				{
 					// With a single point, index 0 is also the last index, so this branch handles
 					// it.
-					freeLoad.AddIMLs(tuple.Item1 + (-value) * t, tuple.Item1 + value * t, lineWeight, lineWeight, 2);
+					freeLoad.AddIMLs(tuple.Item1 + (-direction) * t, tuple.Item1 + direction * t, lineWeight, lineWeight, 2);
 				}
-				else if (i == list.Count - 1)
+				else if (i == points.Count - 1)
 				{
-					freeLoad.AddIMLs(tuple.Item1 + (-value) * t, tuple.Item1 + value * t, lineWeight, lineWeight, 2);
+					freeLoad.AddIMLs(tuple.Item1 + (-direction) * t, tuple.Item1 + direction * t, lineWeight, lineWeight, 2);
 				}
 				else
 				{
-					vector3D = list[i + 1].Item2;
-					Vector3D vector3D2 = vector3D.Normalize;
-					freeLoad.AddIMLs(tuple.Item1 + (-value) * t, tuple.Item1, lineWeight, lineWeight, 2);
-					freeLoad.AddIMLs(tuple.Item1, tuple.Item1 + vector3D2 * nextHalf, nextLineWeight, nextLineWeight, 2);
+					pointVector = points[i + 1].Item2;
+					Vector3D nextDirection = pointVector.Normalize;
+					freeLoad.AddIMLs(tuple.Item1 + (-direction) * t, tuple.Item1, lineWeight, lineWeight, 2);
+					freeLoad.AddIMLs(tuple.Item1, tuple.Item1 + nextDirection * nextHalf, nextLineWeight, nextLineWeight, 2);
 				}
-				IList<ForceInNode> list2 = freeLoad.IntegrateDV(2, 1E-05);
-				if (list2.Count > 0)
+				IList<ForceInNode> nodeForces = freeLoad.IntegrateDV(2, 1E-05);
+				if (nodeForces.Count > 0)
 				{
 					LoadAccumulator accumulator = new LoadAccumulator();
-					list2.Any(DelegateCache.ForceSelectors.IsForceNegligible);
-					accumulator.TotalForce = list2.Sum(DelegateCache.ForceSelectors.GetForceOrZero);
+					nodeForces.Any(DelegateCache.ForceSelectors.IsForceNegligible);
+					accumulator.TotalForce = nodeForces.Sum(DelegateCache.ForceSelectors.GetForceOrZero);
 					// Scaling and attaching happen only for a total that is not near zero. Other
 					// points stay in stressPoints.
 					if (!accumulator.TotalForce.IsZero() && !accumulator.TotalForce.AlmostEqual(1E-09))
 					{
-						list2.ForEach(accumulator.ScaleForce);
-						bool nodeFound = tuple.Item1.FindClosestAnimElementNode(tuple.Item1, list2, analysisModel, null, true);
+						nodeForces.ForEach(accumulator.ScaleForce);
+						bool nodeFound = tuple.Item1.FindClosestAnimElementNode(tuple.Item1, nodeForces, analysisModel, null, true);
 						bool pointRemoved = stressPoints.Remove(tuple);
 					}
 				}
@@ -91,19 +91,19 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 		private void AssignLoadsWithBushReinforcement(AnalysisFreeLoad freeLoad, IList<System.Tuple<Node, Vector3D>> stressPoints, int maxS_id)
 		{
 			// The loop works on a copy because stressPoints is shrunk below.
-			List<System.Tuple<Node, Vector3D>> list = stressPoints.ToList();
-			for (int i = 0; i < list.Count; i++)
+			List<System.Tuple<Node, Vector3D>> points = stressPoints.ToList();
+			for (int i = 0; i < points.Count; i++)
 			{
-				Tuple<Node, Vector3D> tuple = list[i];
-				Vector3D vector3D = tuple.Item2;
-				double t = vector3D.Magnitude;
+				Tuple<Node, Vector3D> tuple = points[i];
+				Vector3D pointVector = tuple.Item2;
+				double t = pointVector.Magnitude;
 				double nextHalf = 0.0;
 				if (i != 0)
 				{
-					if (i != list.Count - 1)
+					if (i != points.Count - 1)
 					{
-						vector3D = list[i + 1].Item2;
-						nextHalf = vector3D.Magnitude;
+						pointVector = points[i + 1].Item2;
+						nextHalf = pointVector.Magnitude;
 					}
 				}
 				t /= 2.0;
@@ -119,39 +119,39 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 				double lineWeight = 1.0;
 				double nextLineWeight = 1.0;
 				lineWeight = (nextLineWeight = 1.0 / (t + nextHalf));
-				vector3D = tuple.Item2;
-				Vector3D value = vector3D.Normalize;
+				pointVector = tuple.Item2;
+				Vector3D direction = pointVector.Normalize;
 				if (i == 0)
 				{
-					freeLoad.AddIMLs(tuple.Item1 + (-value) * t, tuple.Item1 + value * t, lineWeight, lineWeight, 2);
+					freeLoad.AddIMLs(tuple.Item1 + (-direction) * t, tuple.Item1 + direction * t, lineWeight, lineWeight, 2);
 				}
-				else if (i == list.Count - 1)
+				else if (i == points.Count - 1)
 				{
-					freeLoad.AddIMLs(tuple.Item1 + (-value) * t, tuple.Item1 + value * t, lineWeight, lineWeight, 2);
+					freeLoad.AddIMLs(tuple.Item1 + (-direction) * t, tuple.Item1 + direction * t, lineWeight, lineWeight, 2);
 				}
 				else
 				{
-					vector3D = list[i + 1].Item2;
-					Vector3D vector3D2 = vector3D.Normalize;
-					freeLoad.AddIMLs(tuple.Item1 + (-value) * t, tuple.Item1, lineWeight, lineWeight, 2);
-					freeLoad.AddIMLs(tuple.Item1, tuple.Item1 + vector3D2 * nextHalf, nextLineWeight, nextLineWeight, 2);
+					pointVector = points[i + 1].Item2;
+					Vector3D nextDirection = pointVector.Normalize;
+					freeLoad.AddIMLs(tuple.Item1 + (-direction) * t, tuple.Item1, lineWeight, lineWeight, 2);
+					freeLoad.AddIMLs(tuple.Item1, tuple.Item1 + nextDirection * nextHalf, nextLineWeight, nextLineWeight, 2);
 				}
-				IList<ForceInNode> list2 = freeLoad.IntegrateDV(2, 1E-05);
-				if (list2.Count > 0)
+				IList<ForceInNode> nodeForces = freeLoad.IntegrateDV(2, 1E-05);
+				if (nodeForces.Count > 0)
 				{
 					ReinforcedLoadAccumulator accumulator = new ReinforcedLoadAccumulator();
-					bool hasForce = list2.Any(DelegateCache.ForceSelectors.IsForceSignificant);
-					accumulator.TotalForce = list2.Sum(DelegateCache.ForceSelectors.GetSignificantForce);
+					bool hasForce = nodeForces.Any(DelegateCache.ForceSelectors.IsForceSignificant);
+					accumulator.TotalForce = nodeForces.Sum(DelegateCache.ForceSelectors.GetSignificantForce);
 					if (!accumulator.TotalForce.IsZero())
 					{
 						if (!accumulator.TotalForce.AlmostEqual(1E-09))
 						{
-							list2.ForEach(accumulator.ScaleForce);
+							nodeForces.ForEach(accumulator.ScaleForce);
 							ConcreteReinforcementBushElement bushElement = new ConcreteReinforcementBushElement();
 							bushElement.DepactivateNodes(tuple.Item1.GetElementNode());
-							for (int j = 0; j < list2.Count; j++)
+							for (int j = 0; j < nodeForces.Count; j++)
 							{
-								bushElement.AddResData(list2[j].Node, list2[j].Force);
+								bushElement.AddResData(nodeForces[j].Node, nodeForces[j].Force);
 							}
 							bushElement.SetId(maxS_id);
 							bushElement.ComputeAmountOfReinforcement(bondCalculator.GetReinforcementLocation());
@@ -174,17 +174,17 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 		private IList<ForceInNode> ComputeNodalForces(AnalysisFreeLoad freeLoad, IList<System.Tuple<Node, Vector3D>> stressPoints, int stressPointId)
 		{
 			Node node = stressPoints[stressPointId].Item1;
-			Vector3D value = stressPoints[stressPointId].Item2;
-			double halfLength = value.Magnitude;
-			value = stressPoints[stressPointId].Item2;
-			Vector3D vector3D = value.Normalize;
+			Vector3D pointVector = stressPoints[stressPointId].Item2;
+			double halfLength = pointVector.Magnitude;
+			pointVector = stressPoints[stressPointId].Item2;
+			Vector3D direction = pointVector.Normalize;
 			double nextHalf = 0.0;
 			// Reading index + 1 is in range because the last index is excluded.
 			if (stressPointId != 0 && stressPointId != stressPoints.Count - 1)
 			{
 				Node node2 = stressPoints[stressPointId + 1].Item1;
-				value = stressPoints[stressPointId + 1].Item2;
-				nextHalf = value.Magnitude;
+				pointVector = stressPoints[stressPointId + 1].Item2;
+				nextHalf = pointVector.Magnitude;
 			}
 			halfLength /= 2.0;
 			nextHalf /= 2.0;
@@ -199,18 +199,18 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 			double lineWeight = 1.0 / (halfLength + nextHalf);
 			if (stressPointId == 0)
 			{
-				freeLoad.AddIMLs(node + (-vector3D) * halfLength, node + vector3D * halfLength, lineWeight, lineWeight, 2);
+				freeLoad.AddIMLs(node + (-direction) * halfLength, node + direction * halfLength, lineWeight, lineWeight, 2);
 			}
 			else if (stressPointId == stressPoints.Count - 1)
 			{
-				freeLoad.AddIMLs(node + (-vector3D) * halfLength, node + vector3D * halfLength, lineWeight, lineWeight, 2);
+				freeLoad.AddIMLs(node + (-direction) * halfLength, node + direction * halfLength, lineWeight, lineWeight, 2);
 			}
 			else
 			{
-				value = stressPoints[stressPointId + 1].Item2;
-				Vector3D vector3D2 = value.Normalize;
-				freeLoad.AddIMLs(node + (-vector3D) * halfLength, node, lineWeight, lineWeight, 2);
-				freeLoad.AddIMLs(node, node + vector3D2 * nextHalf, lineWeight, lineWeight, 2);
+				pointVector = stressPoints[stressPointId + 1].Item2;
+				Vector3D nextDirection = pointVector.Normalize;
+				freeLoad.AddIMLs(node + (-direction) * halfLength, node, lineWeight, lineWeight, 2);
+				freeLoad.AddIMLs(node, node + nextDirection * nextHalf, lineWeight, lineWeight, 2);
 			}
 			IList<ForceInNode> result = freeLoad.IntegrateDV(2, 1E-05);
 			freeLoad.DeleteDVs(2);
