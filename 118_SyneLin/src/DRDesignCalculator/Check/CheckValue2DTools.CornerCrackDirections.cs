@@ -16,51 +16,51 @@ namespace SyneLin.DRDesignCalculator.Check
 		/// </summary>
 		public static IList<Tuple<NodeKey, Point, Vector, double>> GetCornenCrackDirection(IDictionary<NodeKey, Tuple<double, Vector>> nodeAngles, IRegion2D fullRegion, IDictionary<int, Point> mappedNodes, IDictionary<int, Point> mappedPoints)
 		{
-            IList<Tuple<NodeKey, Point, Vector, double>> l = new List<Tuple<NodeKey, Point, Vector, double>>();
+            IList<Tuple<NodeKey, Point, Vector, double>> crackDirections = new List<Tuple<NodeKey, Point, Vector, double>>();
 			if (!object.ReferenceEquals(nodeAngles, null))
 			{
 				if (nodeAngles.Count <= 0)
 				{
-					return l;
+					return crackDirections;
 				}
 				Rect rect = fullRegion.Outline.BoundingBox();
 				// The diagonal of the outline's bounding box is the longest length that fits
 				// inside it, so a ray this long from a corner reaches every edge it can meet. For
 				// a 3 x 4 box the length is 5.
 				double rayLength = System.Math.Sqrt(rect.Width * rect.Width + rect.Height * rect.Height);
-				using (IEnumerator<KeyValuePair<NodeKey, Tuple<double, Vector>>> enumerator = nodeAngles.GetEnumerator())
+				using (IEnumerator<KeyValuePair<NodeKey, Tuple<double, Vector>>> angleEnumerator = nodeAngles.GetEnumerator())
 				{
-					while (enumerator.MoveNext())
+					while (angleEnumerator.MoveNext())
 					{
-						KeyValuePair<NodeKey, Tuple<double, Vector>> current = enumerator.Current;
+						KeyValuePair<NodeKey, Tuple<double, Vector>> cornerAngle = angleEnumerator.Current;
                         // IsNode chooses which map the Id is looked up in. An Id absent from that
                         // map throws KeyNotFoundException.
-                        Point point = ((current.Key.IsNode) ? mappedNodes[current.Key.Id] : mappedPoints[current.Key.Id]);
-                        Vector value = current.Value.Item2;
+                        Point point = ((cornerAngle.Key.IsNode) ? mappedNodes[cornerAngle.Key.Id] : mappedPoints[cornerAngle.Key.Id]);
+                        Vector direction = cornerAngle.Value.Item2;
 						// The direction is made unit length so that multiplying by a distance
 						// later gives a vector exactly that long.
-						value.Normalize();
-                        Vector vector = value * rayLength;
-                        Vector vector2 = (-value) * rayLength;
+						direction.Normalize();
+                        Vector forwardRay = direction * rayLength;
+                        Vector backwardRay = (-direction) * rayLength;
                         double forwardDistance = double.NaN;
                         double backwardDistance = double.NaN;
                         // Each segment is taken as the straight chord from the previous end point
-                        // to its own end point. value2 carries the previous end point, starting at
+                        // to its own end point. chordStart carries the previous end point, starting at
                         // the outline's StartPoint.
-                        Point value2 = fullRegion.Outline.StartPoint;
-                        IEnumerator<ISegment2D> enumerator2 = fullRegion.Outline.Segments.GetEnumerator();
+                        Point chordStart = fullRegion.Outline.StartPoint;
+                        IEnumerator<ISegment2D> segmentEnumerator = fullRegion.Outline.Segments.GetEnumerator();
                         try
                         {
-                            while (enumerator2.MoveNext())
+                            while (segmentEnumerator.MoveNext())
                             {
-                                ISegment2D item = enumerator2.Current;
-                                Vector value3 = item.EndPoint - value2;
+                                ISegment2D segment = segmentEnumerator.Current;
+                                Vector chord = segment.EndPoint - chordStart;
                                 // If a segment meets the forward ray, the backward ray is not
                                 // tested against that same segment.
-                                if (Geometry2D.IntersectSegments(point, vector, value2, value3, out var intersectionpoint, 0.001) == IntersectionInfo.Intersect)
+                                if (Geometry2D.IntersectSegments(point, forwardRay, chordStart, chord, out var intersectionpoint, 0.001) == IntersectionInfo.Intersect)
                                 {
-                                    Vector vector3 = intersectionpoint - point;
-                                    double outlineForwardHit = vector3.Length;
+                                    Vector forwardOffset = intersectionpoint - point;
+                                    double outlineForwardHit = forwardOffset.Length;
                                     // A crossing at the corner point itself has zero length,
                                     // because the corner lies on the boundary. It is ignored so
                                     // that it cannot become the minimum.
@@ -77,10 +77,10 @@ namespace SyneLin.DRDesignCalculator.Check
                                         }
                                     }
                                 }
-                                else if (Geometry2D.IntersectSegments(point, vector2, value2, value3, out var intersectionpoint2, 0.001) == IntersectionInfo.Intersect)
+                                else if (Geometry2D.IntersectSegments(point, backwardRay, chordStart, chord, out var intersectionpoint2, 0.001) == IntersectionInfo.Intersect)
                                 {
-                                    Vector vector4 = intersectionpoint2 - point;
-                                    double outlineBackwardHit = vector4.Length;
+                                    Vector backwardOffset = intersectionpoint2 - point;
+                                    double outlineBackwardHit = backwardOffset.Length;
                                     if (!outlineBackwardHit.IsZero(1E-09))
                                     {
                                         if (double.IsNaN(backwardDistance))
@@ -93,36 +93,36 @@ namespace SyneLin.DRDesignCalculator.Check
                                         }
                                     }
                                 }
-                                value2 = item.EndPoint;
+                                chordStart = segment.EndPoint;
                             }
                         }
                         finally
                         {
-                            if (enumerator2 != null)
+                            if (segmentEnumerator != null)
                             {
-                                enumerator2.Dispose();
+                                segmentEnumerator.Dispose();
                             }
                         }
-                        IEnumerator<IPolyLine2D> enumerator3 = fullRegion.Openings.GetEnumerator();
+                        IEnumerator<IPolyLine2D> openingEnumerator = fullRegion.Openings.GetEnumerator();
                         try
                         {
-                            while (enumerator3.MoveNext())
+                            while (openingEnumerator.MoveNext())
                             {
-                                IPolyLine2D item2 = enumerator3.Current;
+                                IPolyLine2D opening = openingEnumerator.Current;
                                 // Each opening is walked from its own start point, so the chords
                                 // never join one polyline to another.
-                                value2 = item2.StartPoint;
-                                IEnumerator<ISegment2D> enumerator4 = item2.Segments.GetEnumerator();
+                                chordStart = opening.StartPoint;
+                                IEnumerator<ISegment2D> openingSegmentEnumerator = opening.Segments.GetEnumerator();
                                 try
                                 {
-                                    while (enumerator4.MoveNext())
+                                    while (openingSegmentEnumerator.MoveNext())
                                     {
-                                        ISegment2D item3 = enumerator4.Current;
-                                        Vector value4 = item3.EndPoint - value2;
-                                        if (Geometry2D.IntersectSegments(point, vector, value2, value4, out var intersectionpoint3, 0.001) == IntersectionInfo.Intersect)
+                                        ISegment2D openingSegment = openingSegmentEnumerator.Current;
+                                        Vector openingChord = openingSegment.EndPoint - chordStart;
+                                        if (Geometry2D.IntersectSegments(point, forwardRay, chordStart, openingChord, out var intersectionpoint3, 0.001) == IntersectionInfo.Intersect)
                                         {
-                                            Vector vector5 = intersectionpoint3 - point;
-                                            double openingForwardHit = vector5.Length;
+                                            Vector openingForwardOffset = intersectionpoint3 - point;
+                                            double openingForwardHit = openingForwardOffset.Length;
                                             if (!openingForwardHit.IsZero(1E-09))
                                             {
                                                 if (double.IsNaN(forwardDistance))
@@ -135,10 +135,10 @@ namespace SyneLin.DRDesignCalculator.Check
                                                 }
                                             }
                                         }
-                                        else if (Geometry2D.IntersectSegments(point, vector2, value2, value4, out var intersectionpoint4, 0.001) == IntersectionInfo.Intersect)
+                                        else if (Geometry2D.IntersectSegments(point, backwardRay, chordStart, openingChord, out var intersectionpoint4, 0.001) == IntersectionInfo.Intersect)
                                         {
-                                            Vector vector6 = intersectionpoint4 - point;
-                                            double openingBackwardHit = vector6.Length;
+                                            Vector openingBackwardOffset = intersectionpoint4 - point;
+                                            double openingBackwardHit = openingBackwardOffset.Length;
                                             if (!openingBackwardHit.IsZero(1E-09))
                                             {
                                                 if (double.IsNaN(backwardDistance))
@@ -151,23 +151,23 @@ namespace SyneLin.DRDesignCalculator.Check
                                                 }
                                             }
                                         }
-                                        value2 = item3.EndPoint;
+                                        chordStart = openingSegment.EndPoint;
                                     }
                                 }
                                 finally
                                 {
-                                    if (enumerator4 != null)
+                                    if (openingSegmentEnumerator != null)
                                     {
-                                        enumerator4.Dispose();
+                                        openingSegmentEnumerator.Dispose();
                                     }
                                 }
                             }
                         }
                         finally
                         {
-                            if (enumerator3 != null)
+                            if (openingEnumerator != null)
                             {
-                                enumerator3.Dispose();
+                                openingEnumerator.Dispose();
                             }
                         }
                         // A corner with crossings on both sides, or on neither, adds nothing. Only
@@ -179,21 +179,21 @@ namespace SyneLin.DRDesignCalculator.Check
                             {
                                 // The forward result keeps the original direction, scaled to the
                                 // nearest crossing length.
-                                Vector vector7 = value * forwardDistance;
-                                l.Add(Tuple.Create(current.Key, point, vector7, current.Value.Item1));
+                                Vector forwardCrack = direction * forwardDistance;
+                                crackDirections.Add(Tuple.Create(cornerAngle.Key, point, forwardCrack, cornerAngle.Value.Item1));
                             }
                             if (!double.IsNaN(backwardDistance))
                             {
                                 // The backward result points opposite to the given direction,
                                 // scaled to the nearest backward crossing.
-                                Vector vector8 = (-value) * backwardDistance;
-                                l.Add(Tuple.Create(current.Key, point, vector8, current.Value.Item1));
+                                Vector backwardCrack = (-direction) * backwardDistance;
+                                crackDirections.Add(Tuple.Create(cornerAngle.Key, point, backwardCrack, cornerAngle.Value.Item1));
                             }
                         }
                     }
 				}
 			}
-			return l;
+			return crackDirections;
 		}
 	}
 }
