@@ -93,17 +93,17 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                     // them are added as well.
                     if (usePolyElements && entry.Value.Element2DPolyReinforcement != null)
                     {
-                        using (IEnumerator<IFemElement2DPoly> enumerator = entry.Value.Element2DPolyReinforcement.Elements.GetEnumerator())
+                        using (IEnumerator<IFemElement2DPoly> polyEnumerator = entry.Value.Element2DPolyReinforcement.Elements.GetEnumerator())
                         {
-                            while (enumerator.MoveNext())
+                            while (polyEnumerator.MoveNext())
                             {
-                                IFemElement2DPoly current = enumerator.Current;
+                                IFemElement2DPoly polyElement = polyEnumerator.Current;
                                 // Each element gets a new id and is tied to the shell of its part
                                 // before being added to the model and registered under that id.
-                                current.Id = bondCalculator.NextId();
-                                current.ShellId = pshell.Id;
-                                analysisModel.Element2DPolys.Add(current);
-                                bool element2DPolyCollection = bondCalculator.Register(current as AnalysisElemBase, current.Id);
+                                polyElement.Id = bondCalculator.NextId();
+                                polyElement.ShellId = pshell.Id;
+                                analysisModel.Element2DPolys.Add(polyElement);
+                                bool element2DPolyCollection = bondCalculator.Register(polyElement as AnalysisElemBase, polyElement.Id);
                             }
                         }
 
@@ -113,38 +113,38 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                     }
                     else if (entry.Value.Element2DReinforcement != null)
                     {
-                        using (IEnumerator<IFemElement2D> enumerator2 = entry.Value.Element2DReinforcement.GetEnumerator())
+                        using (IEnumerator<IFemElement2D> elementEnumerator = entry.Value.Element2DReinforcement.GetEnumerator())
                         {
-                            while (enumerator2.MoveNext())
+                            while (elementEnumerator.MoveNext())
                             {
-                                IFemElement2D current2 = enumerator2.Current;
-                                current2.Id = bondCalculator.NextId();
-                                current2.ShellId = pshell.Id;
-                                analysisModel.Element2Ds.Add(current2);
-                                bool element2DCollection = bondCalculator.Register(current2 as AnalysisElemBase, current2.Id);
+                                IFemElement2D element = elementEnumerator.Current;
+                                element.Id = bondCalculator.NextId();
+                                element.ShellId = pshell.Id;
+                                analysisModel.Element2Ds.Add(element);
+                                bool element2DCollection = bondCalculator.Register(element as AnalysisElemBase, element.Id);
                             }
                         }
 
                         analysisModel.Element2DGroups.Add(entry.Key.Id, entry.Value.Element2DReinforcement);
                         if (entry.Value.Element2DPolyReinforcement != null)
                         {
-                            List<IAnalysisElemBase> list = new List<IAnalysisElemBase>();
-                            using (IEnumerator<IFemElement2DPoly> enumerator3 = entry.Value.Element2DPolyReinforcement.Elements.GetEnumerator())
+                            List<IAnalysisElemBase> addedPolyElements = new List<IAnalysisElemBase>();
+                            using (IEnumerator<IFemElement2DPoly> addedPolyEnumerator = entry.Value.Element2DPolyReinforcement.Elements.GetEnumerator())
                             {
-                                while (enumerator3.MoveNext())
+                                while (addedPolyEnumerator.MoveNext())
                                 {
-                                    IFemElement2DPoly current3 = enumerator3.Current;
-                                    current3.Id = bondCalculator.NextId();
-                                    current3.ShellId = pshell.Id;
-                                    analysisModel.Element2DPolys.Add(current3);
-                                    bool element2DCollection2 = bondCalculator.Register(current3 as AnalysisElemBase, current3.Id);
-                                    list.Add(current3);
+                                    IFemElement2DPoly addedPolyElement = addedPolyEnumerator.Current;
+                                    addedPolyElement.Id = bondCalculator.NextId();
+                                    addedPolyElement.ShellId = pshell.Id;
+                                    analysisModel.Element2DPolys.Add(addedPolyElement);
+                                    bool element2DCollection2 = bondCalculator.Register(addedPolyElement as AnalysisElemBase, addedPolyElement.Id);
+                                    addedPolyElements.Add(addedPolyElement);
                                 }
                             }
 
                             // In the mixed case the polygonal elements are also registered with
                             // the analysis model, which the polygonal-only branch does not do.
-                            analysisModel.RegisterElements(list);
+                            analysisModel.RegisterElements(addedPolyElements);
                             analysisModel.Element2DPolyGroups.Add(entry.Key.Id, entry.Value.Element2DPolyReinforcement.Elements.ToList());
                         }
                     }
@@ -203,12 +203,12 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
         {
             // The cases are processed in list order, each one refreshing its own nonlinear result
             // calculation.
-            using (IEnumerator<DRCalcCase> enumerator = calcCases.GetEnumerator())
+            using (IEnumerator<DRCalcCase> caseEnumerator = calcCases.GetEnumerator())
             {
-                while (enumerator.MoveNext())
+                while (caseEnumerator.MoveNext())
                 {
-                    DRCalcCase current = enumerator.Current;
-                    ProcessCalcCase(current);
+                    DRCalcCase calcCase = caseEnumerator.Current;
+                    ProcessCalcCase(calcCase);
                 }
             }
         }
