@@ -67,26 +67,26 @@ namespace SyneLin.DRDesignCalculator.Result
 
 		private void UpdateMembers(IDictionary<NodeValue, IDictionary<int, IList<MinMaxValueNode>>> values, IDictionary<int, MemberPart2D> allMembers)
 		{
-			foreach (IDictionary<int, IList<MinMaxValueNode>> value2 in values.Values)
+			foreach (IDictionary<int, IList<MinMaxValueNode>> nodesByMember in values.Values)
 			{
-				foreach (IList<MinMaxValueNode> item in value2.Values)
+				foreach (IList<MinMaxValueNode> memberNodes in nodesByMember.Values)
 				{
-					foreach (MinMaxValueNode item2 in item)
+					foreach (MinMaxValueNode node in memberNodes)
 					{
-						MemberPart2D value;
-						if (!allMembers.TryGetValue(item2.TSMember.Id, out value))
+						MemberPart2D member;
+						if (!allMembers.TryGetValue(node.TSMember.Id, out member))
 						{
-							value = result.GetElements().OfType<MemberPart2D>().FirstOrDefault((MemberPart2D x) => x.Id == item2.TSMember.Id);
-							if (value != null)
+							member = result.GetElements().OfType<MemberPart2D>().FirstOrDefault((MemberPart2D x) => x.Id == node.TSMember.Id);
+							if (member != null)
 							{
-								allMembers[item2.TSMember.Id] = value;
+								allMembers[node.TSMember.Id] = member;
 							}
 						}
-						if (value != null)
+						if (member != null)
 						{
 							// Rebinds stored nodes to the part objects of the current result, for
 							// example after deserialisation.
-							item2.SetPart(value);
+							node.SetPart(member);
 						}
 					}
 				}
@@ -101,77 +101,77 @@ namespace SyneLin.DRDesignCalculator.Result
 			{
 				return null;
 			}
-			List<MinMaxValueNode> list = new List<MinMaxValueNode>();
+			List<MinMaxValueNode> extremes = new List<MinMaxValueNode>();
 			// Values are built lazily on first request. Only U is calculated, so for any other
 			// value no entry is stored and an empty list is returned.
 			if (!storage.ContainsKey(value))
 			{
 				calculateValues(value);
 			}
-			IDictionary<int, IList<MinMaxValueNode>> value2;
-			if (storage.TryGetValue(value, out value2))
+			IDictionary<int, IList<MinMaxValueNode>> nodesByMember;
+			if (storage.TryGetValue(value, out nodesByMember))
 			{
-				List<int> n = null;
+				List<int> memberIds = null;
 				if (members != null)
 				{
-					n = members.Select((MemberPart2D m) => m.Id).ToList();
+					memberIds = members.Select((MemberPart2D m) => m.Id).ToList();
 				}
-				MinMaxValueNode minMaxValueNode = null;
-				MinMaxValueNode minMaxValueNode2 = null;
+				MinMaxValueNode maxNode = null;
+				MinMaxValueNode minNode = null;
 				// A null members argument means every stored part is included.
-				foreach (KeyValuePair<int, IList<MinMaxValueNode>> item in value2.Where((KeyValuePair<int, IList<MinMaxValueNode>> kvp) => n?.Contains(kvp.Key) ?? true))
+				foreach (KeyValuePair<int, IList<MinMaxValueNode>> memberEntry in nodesByMember.Where((KeyValuePair<int, IList<MinMaxValueNode>> kvp) => memberIds?.Contains(kvp.Key) ?? true))
 				{
-					IEnumerable<MinMaxValueNode> enumerable = item.Value.Where((MinMaxValueNode node) => node.Maximum);
-					IEnumerable<MinMaxValueNode> enumerable2 = item.Value.Where((MinMaxValueNode node) => node.Minimum);
-					foreach (MinMaxValueNode item2 in enumerable)
+					IEnumerable<MinMaxValueNode> maximumNodes = memberEntry.Value.Where((MinMaxValueNode node) => node.Maximum);
+					IEnumerable<MinMaxValueNode> minimumNodes = memberEntry.Value.Where((MinMaxValueNode node) => node.Minimum);
+					foreach (MinMaxValueNode maximumNode in maximumNodes)
 					{
-						if (minMaxValueNode == null)
+						if (maxNode == null)
 						{
-							minMaxValueNode = item2;
+							maxNode = maximumNode;
 						}
-						else if (item2.Value > minMaxValueNode.Value + 1E-10)
+						else if (maximumNode.Value > maxNode.Value + 1E-10)
 						{
-							minMaxValueNode = item2;
+							maxNode = maximumNode;
 						}
 					}
-					foreach (MinMaxValueNode item3 in enumerable2)
+					foreach (MinMaxValueNode minimumNode in minimumNodes)
 					{
-						if (minMaxValueNode2 == null)
+						if (minNode == null)
 						{
-							minMaxValueNode2 = item3;
+							minNode = minimumNode;
 						}
-						else if (item3.Value < minMaxValueNode2.Value - 1E-10)
+						else if (minimumNode.Value < minNode.Value - 1E-10)
 						{
-							minMaxValueNode2 = item3;
+							minNode = minimumNode;
 						}
 					}
 				}
-				if (minMaxValueNode2 != minMaxValueNode)
+				if (minNode != maxNode)
 				{
-					if (minMaxValueNode2 != null && minMaxValueNode2.IsExtreme)
+					if (minNode != null && minNode.IsExtreme)
 					{
 						// Clone before relabelling so the node kept in nodeValues keeps its own
 						// flag.
-						minMaxValueNode2 = minMaxValueNode2.Clone();
-						minMaxValueNode2.SetMinMax(MinMax.Min);
+						minNode = minNode.Clone();
+						minNode.SetMinMax(MinMax.Min);
 					}
-					if (minMaxValueNode != null && minMaxValueNode.IsExtreme)
+					if (maxNode != null && maxNode.IsExtreme)
 					{
-						minMaxValueNode = minMaxValueNode.Clone();
-						minMaxValueNode.SetMinMax(MinMax.Max);
+						maxNode = maxNode.Clone();
+						maxNode.SetMinMax(MinMax.Max);
 					}
 				}
-				if (minMaxValueNode2 != null)
+				if (minNode != null)
 				{
-					list.Add(minMaxValueNode2);
+					extremes.Add(minNode);
 				}
 				// A node that is both minimum and maximum is returned only once.
-				if (minMaxValueNode2 != minMaxValueNode && minMaxValueNode != null)
+				if (minNode != maxNode && maxNode != null)
 				{
-					list.Add(minMaxValueNode);
+					extremes.Add(maxNode);
 				}
 			}
-			return list;
+			return extremes;
 		}
 
 		private bool CalculateValues(NodeValue value)
@@ -196,54 +196,54 @@ namespace SyneLin.DRDesignCalculator.Result
 
 		private bool FillMinMaxNodalValues(IEnumerable<MemberPart2D> members)
 		{
-			Dictionary<MemberPart2D, List<ResultNode>> dictionary = new Dictionary<MemberPart2D, List<ResultNode>>();
-			foreach (MemberPart2D item2 in members)
+			Dictionary<MemberPart2D, List<ResultNode>> nodesByMember = new Dictionary<MemberPart2D, List<ResultNode>>();
+			foreach (MemberPart2D member in members)
 			{
-				IEnumerable<ResultNode> enumerable = result.GetMemberNodes(item2, index);
-				IEnumerable<ResultNode> enumerable2 = result.GetMemberInterpolNodes(item2, index);
-				IEnumerable<ResultNode> enumerable3 = null;
-				if (enumerable != null)
+				IEnumerable<ResultNode> memberNodes = result.GetMemberNodes(member, index);
+				IEnumerable<ResultNode> interpolNodes = result.GetMemberInterpolNodes(member, index);
+				IEnumerable<ResultNode> allNodes = null;
+				if (memberNodes != null)
 				{
-					enumerable3 = enumerable;
-					if (enumerable2 != null)
+					allNodes = memberNodes;
+					if (interpolNodes != null)
 					{
-						enumerable3 = enumerable3.Concat(enumerable2);
+						allNodes = allNodes.Concat(interpolNodes);
 					}
 				}
 				else
 				{
-					enumerable3 = enumerable2;
+					allNodes = interpolNodes;
 				}
-				if (enumerable3 != null)
+				if (allNodes != null)
 				{
-					dictionary.Add(item2, enumerable3.ToList());
+					nodesByMember.Add(member, allNodes.ToList());
 				}
 			}
-			List<NodeValueSelector> list = new List<NodeValueSelector>();
-			list.Add(new NodeValueSelector
+			List<NodeValueSelector> selectors = new List<NodeValueSelector>();
+			selectors.Add(new NodeValueSelector
 			{
 				Value = NodeValue.U,
 				Selector = (ResultNode rn) => (float)new Vector(rn[0], rn[1]).Length
 			});
-			return FillMinMaxValues(members, dictionary, list);
+			return FillMinMaxValues(members, nodesByMember, selectors);
 		}
 
 		private bool FillMinMaxValues(IEnumerable<MemberPart2D> members, IDictionary<MemberPart2D, List<ResultNode>> membersWithNodes, List<NodeValueSelector> valueNodes)
 		{
 			Dictionary<NodeValue, IDictionary<int, MinMaxValueNode>> newGlobalMinimums = new Dictionary<NodeValue, IDictionary<int, MinMaxValueNode>>();
 			Dictionary<NodeValue, IDictionary<int, MinMaxValueNode>> newGlobalMaximums = new Dictionary<NodeValue, IDictionary<int, MinMaxValueNode>>();
-			foreach (KeyValuePair<MemberPart2D, List<ResultNode>> item in membersWithNodes)
+			foreach (KeyValuePair<MemberPart2D, List<ResultNode>> memberEntry in membersWithNodes)
 			{
-				MemberPart2D key = item.Key;
-				int id = key.Id;
-				List<ResultNode> value = item.Value;
-				foreach (ResultNode item2 in value)
+				MemberPart2D member = memberEntry.Key;
+				int id = member.Id;
+				List<ResultNode> nodes = memberEntry.Value;
+				foreach (ResultNode node in nodes)
 				{
-					Point point3D = default(Point);
+					Point location = default(Point);
 					bool locationFound = false;
 					foreach (NodeValueSelector valueNode in valueNodes)
 					{
-						float nodeValue = valueNode.Selector(item2);
+						float nodeValue = valueNode.Selector(node);
 						if (!newGlobalMinimums.TryGetValue(valueNode.Value, out var minimums))
 						{
 							minimums = new Dictionary<int, MinMaxValueNode>();
@@ -267,10 +267,10 @@ namespace SyneLin.DRDesignCalculator.Result
 							// selectors.
 							if (!locationFound)
 							{
-								point3D = GetLocationPointFor(item2.PositionX, item2.PositionY);
+								location = GetLocationPointFor(node.PositionX, node.PositionY);
 								locationFound = true;
 							}
-							minimums[id] = new MinMaxValueNode(key, MinMax.Min, point3D, nodeValue, valueNode.Value, item2.PositionX, item2.PositionY, index);
+							minimums[id] = new MinMaxValueNode(member, MinMax.Min, location, nodeValue, valueNode.Value, node.PositionX, node.PositionY, index);
 							minCreated = true;
 						}
 						if (!newGlobalMaximums.TryGetValue(valueNode.Value, out var maximums))
@@ -299,51 +299,51 @@ namespace SyneLin.DRDesignCalculator.Result
 							{
 								if (!locationFound)
 								{
-									point3D = GetLocationPointFor(item2.PositionX, item2.PositionY);
+									location = GetLocationPointFor(node.PositionX, node.PositionY);
 									locationFound = true;
 								}
-								maximums[id] = new MinMaxValueNode(key, MinMax.Max, point3D, nodeValue, valueNode.Value, item2.PositionX, item2.PositionY, index);
+								maximums[id] = new MinMaxValueNode(member, MinMax.Max, location, nodeValue, valueNode.Value, node.PositionX, node.PositionY, index);
 							}
 						}
 					}
 				}
 			}
-			foreach (NodeValueSelector valueNode2 in valueNodes)
+			foreach (NodeValueSelector valueSelector in valueNodes)
 			{
-				if (!nodeValues.TryGetValue(valueNode2.Value, out var value4))
+				if (!nodeValues.TryGetValue(valueSelector.Value, out var storedNodes))
 				{
-					value4 = new Dictionary<int, IList<MinMaxValueNode>>();
-					nodeValues.Add(valueNode2.Value, value4);
+					storedNodes = new Dictionary<int, IList<MinMaxValueNode>>();
+					nodeValues.Add(valueSelector.Value, storedNodes);
 				}
 				else
 				{
 					// Recalculating replaces every earlier entry for this value.
-					value4.Clear();
+					storedNodes.Clear();
 				}
-				if (newGlobalMinimums.ContainsKey(valueNode2.Value) && newGlobalMaximums.ContainsKey(valueNode2.Value))
+				if (newGlobalMinimums.ContainsKey(valueSelector.Value) && newGlobalMaximums.ContainsKey(valueSelector.Value))
 				{
-					IDictionary<int, MinMaxValueNode> dictionary = newGlobalMinimums[valueNode2.Value];
-					IDictionary<int, MinMaxValueNode> dictionary2 = newGlobalMaximums[valueNode2.Value];
-					foreach (MemberPart2D item3 in members)
+					IDictionary<int, MinMaxValueNode> partMinimums = newGlobalMinimums[valueSelector.Value];
+					IDictionary<int, MinMaxValueNode> partMaximums = newGlobalMaximums[valueSelector.Value];
+					foreach (MemberPart2D part in members)
 					{
-						int id2 = item3.Id;
-						if (!dictionary.ContainsKey(id2) || !dictionary2.ContainsKey(id2))
+						int partId = part.Id;
+						if (!partMinimums.ContainsKey(partId) || !partMaximums.ContainsKey(partId))
 						{
 							continue;
 						}
 						// Reference equality: the same object means one node is both the minimum
 						// and the maximum, so it is stored alone.
-						if (dictionary[id2] == dictionary2[id2])
+						if (partMinimums[partId] == partMaximums[partId])
 						{
-							dictionary[id2].SetMinMax(MinMax.MinMax);
-							value4[id2] = new List<MinMaxValueNode> { dictionary[id2] };
+							partMinimums[partId].SetMinMax(MinMax.MinMax);
+							storedNodes[partId] = new List<MinMaxValueNode> { partMinimums[partId] };
 						}
 						else
 						{
-							value4[id2] = new List<MinMaxValueNode>
+							storedNodes[partId] = new List<MinMaxValueNode>
 							{
-								dictionary[id2],
-								dictionary2[id2]
+								partMinimums[partId],
+								partMaximums[partId]
 							};
 						}
 					}
