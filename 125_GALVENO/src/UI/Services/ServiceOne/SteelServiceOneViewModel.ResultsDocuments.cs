@@ -757,9 +757,9 @@ namespace GALVENO.UI.Services.ServiceOne
 						if (resultsSettingsGlobal.Extreme == ResultsExtreme.TheMostFailingLoadCases || resultsSettingsGlobal.Extreme == ResultsExtreme.LoadCombinations)
 						{
 							finalCheckValues = new List<IModelItem>();
-							foreach (IExtremeItem item1 in checkValuesExtrem)
+							foreach (IExtremeItem extremeItem in checkValuesExtrem)
 							{
-								finalCheckValues.Add(item1.ModelItem);
+								finalCheckValues.Add(extremeItem.ModelItem);
 							}
 
 						}
@@ -778,9 +778,9 @@ namespace GALVENO.UI.Services.ServiceOne
 								// after the first reported member, not the item.
 								if (TypeExtremeProtocolGroup == ResultsExtreme.LoadCombinations || TypeExtremeProtocolGroup == ResultsExtreme.TheMostFailingLoadCases)
 								{
-									foreach (var item1 in finalCheckValues)
+									foreach (var firstMember in finalCheckValues)
 									{
-										titleInDoc.ChapterDescription = Resources.Member + " " + item1.Name;
+										titleInDoc.ChapterDescription = Resources.Member + " " + firstMember.Name;
 										break;
 									}
 								}
@@ -817,15 +817,15 @@ namespace GALVENO.UI.Services.ServiceOne
 									docCheck = resultsDocument;
 								}
 
-								IList<IModelItem> list1 = new List<IModelItem>();
-								list1.Add(member);
+								IList<IModelItem> memberList = new List<IModelItem>();
+								memberList.Add(member);
 								if (this.documentSettings.OverallCheckEx)
-									this.GenerateCheckDocument("Steel1993-1-1.OverallCheck.SummaryResults", docCheck, selection, list1);
+									this.GenerateCheckDocument("Steel1993-1-1.OverallCheck.SummaryResults", docCheck, selection, memberList);
 
 								this.AddCssPicture(docCheck, item, member as IMember1D);
 								this.AddDesignOptionsBlock(docCheck, item);
-								this.AddInternalForces(docCheck, typeOfDocument, selection, list1);
-								this.AddDeformation(docCheck, typeOfDocument, selection, list1);
+								this.AddInternalForces(docCheck, typeOfDocument, selection, memberList);
+								this.AddDeformation(docCheck, typeOfDocument, selection, memberList);
 								this.AddLTBRestrainsPicture(docCheck, member as IMember1D);
 								this.AddPictureBucklingLengths(docCheck, serviceProviderResults, member as IMember1D);
 								bool bucklingCheck = false;
@@ -833,20 +833,20 @@ namespace GALVENO.UI.Services.ServiceOne
 								// Stability and deflection parts appear only when the setup and
 								// member call for them. The strength part depends only on the
 								// document settings.
-								this.ExStabilityDeflectionCheck(setup, list1, ref bucklingCheck, ref deflectionCheck);
+								this.ExStabilityDeflectionCheck(setup, memberList, ref bucklingCheck, ref deflectionCheck);
 								switch (typeOfDocument)
 								{
 									case "SummaryReport":
 									case "SummaryReportAll":
 										{
 											if (documentSettings.StrengthCheckEx)
-												this.GenerateCheckDocument("Steel1993-1-1.StrengthCheck.SummaryResults", docCheck, selection, list1);
+												this.GenerateCheckDocument("Steel1993-1-1.StrengthCheck.SummaryResults", docCheck, selection, memberList);
 
 											if (documentSettings.StabilityCheckEx && bucklingCheck)
-												this.GenerateCheckDocument("Steel1993-1-1.StabilityCheck.SummaryResults", docCheck, selection, list1);
+												this.GenerateCheckDocument("Steel1993-1-1.StabilityCheck.SummaryResults", docCheck, selection, memberList);
 
 											if (documentSettings.DeflectionCheckEx && deflectionCheck)
-												this.GenerateCheckDocument("Steel1993-1-1.DeflectionCheck.SummaryResults", docCheck, selection, list1);
+												this.GenerateCheckDocument("Steel1993-1-1.DeflectionCheck.SummaryResults", docCheck, selection, memberList);
 											break;
 										}
 									case "DetailedReport":
@@ -854,19 +854,19 @@ namespace GALVENO.UI.Services.ServiceOne
 										{
 											if (documentSettings.StrengthCheckEx)
 											{
-												this.GenerateCheckDocument("Steel1993-1-1.StrengthCheck.DetailedResults", docCheck, selection, list1);
+												this.GenerateCheckDocument("Steel1993-1-1.StrengthCheck.DetailedResults", docCheck, selection, memberList);
 												this.AddPictureResults(docCheck, serviceProviderCheck, true);
 											}
 
 											if (documentSettings.StabilityCheckEx && bucklingCheck)
 											{
-												this.GenerateCheckDocument("Steel1993-1-1.StabilityCheck.DetailedResults", docCheck, selection, list1);
+												this.GenerateCheckDocument("Steel1993-1-1.StabilityCheck.DetailedResults", docCheck, selection, memberList);
 												this.AddPictureResults(docCheck, serviceProviderCheck, true);
 											}
 
 											if (documentSettings.DeflectionCheckEx && deflectionCheck)
 											{
-												this.GenerateCheckDocument("Steel1993-1-1.DeflectionCheck.DetailedResults", docCheck, selection, list1);
+												this.GenerateCheckDocument("Steel1993-1-1.DeflectionCheck.DetailedResults", docCheck, selection, memberList);
 												this.AddPictureResults(docCheck, serviceProviderCheck, true);
 											}
 											break;
