@@ -260,10 +260,10 @@ public partial class DimensionPresenter
 	private static Scene2D PresentRegionDimGrid(Region2D region, object comp, Scene2D sceneCss, DimensionPresenterSetup dimensionPresenterSetup)
 	{
 		Rect outline = region.Outline.Bounds;
-		Scene2D scene2D = new Scene2D();
+		Scene2D horizontalDims = new Scene2D();
 		if (outline.Left.IsZero() || outline.Right.IsZero() || dimensionPresenterSetup.DimLineType == CssDimLineType.OneLevel)
 		{
-			DimensionPresenterHelpers.AddDimH(outline.TopLeft, outline.TopRight, false, scene2D, dimensionPresenterSetup, comp, Math.Max(outline.Height, outline.Width));
+			DimensionPresenterHelpers.AddDimH(outline.TopLeft, outline.TopRight, false, horizontalDims, dimensionPresenterSetup, comp, Math.Max(outline.Height, outline.Width));
 		}
 		else if (dimensionPresenterSetup.DimLineType == CssDimLineType.MultiLevel)
 		{
@@ -274,7 +274,7 @@ public partial class DimensionPresenter
 				new Point(0.0, (outline.TopLeft.Y + outline.TopRight.Y) / 2.0)
 			};
 			pts[1] = new Point[2] { outline.TopLeft, outline.TopRight };
-			DimensionPresenterHelpers.AddDimMultiLevel(pts, pts[0][0], 0.0, scene2D, dimensionPresenterSetup, comp, Math.Max(outline.Height, outline.Width));
+			DimensionPresenterHelpers.AddDimMultiLevel(pts, pts[0][0], 0.0, horizontalDims, dimensionPresenterSetup, comp, Math.Max(outline.Height, outline.Width));
 		}
 		else
 		{
@@ -283,16 +283,16 @@ public partial class DimensionPresenter
 				outline.TopLeft,
 				new Point(0.0, (outline.TopLeft.Y + outline.TopRight.Y) / 2.0),
 				outline.TopRight
-			}, false, scene2D, dimensionPresenterSetup, comp, Math.Max(outline.Height, outline.Width));
+			}, false, horizontalDims, dimensionPresenterSetup, comp, Math.Max(outline.Height, outline.Width));
 		}
-		Scene2D scene2D2 = new Scene2D();
+		Scene2D verticalDims = new Scene2D();
 		if (!(region is ShapeO) && !(region is ShapeOHollow))
 		{
 			if (outline.Top.IsZero() || outline.Bottom.IsZero() || dimensionPresenterSetup.DimLineType == CssDimLineType.OneLevel)
 			{
 				// Unlike the non-grid variant, this one-level vertical dimension passes true for
 				// the flag argument.
-				DimensionPresenterHelpers.AddDimV(outline.TopLeft, outline.BottomLeft, true, scene2D2, dimensionPresenterSetup, comp, Math.Max(outline.Height, outline.Width));
+				DimensionPresenterHelpers.AddDimV(outline.TopLeft, outline.BottomLeft, true, verticalDims, dimensionPresenterSetup, comp, Math.Max(outline.Height, outline.Width));
 			}
 			else if (dimensionPresenterSetup.DimLineType == CssDimLineType.MultiLevel)
 			{
@@ -303,7 +303,7 @@ public partial class DimensionPresenter
 					new Point((outline.TopLeft.X + outline.BottomLeft.X) / 2.0, 0.0)
 				};
 				pts[1] = new Point[2] { outline.TopLeft, outline.BottomLeft };
-				DimensionPresenterHelpers.AddDimMultiLevel(pts, pts[0][0], 270.0, scene2D2, dimensionPresenterSetup, comp, Math.Max(outline.Height, outline.Width));
+				DimensionPresenterHelpers.AddDimMultiLevel(pts, pts[0][0], 270.0, verticalDims, dimensionPresenterSetup, comp, Math.Max(outline.Height, outline.Width));
 			}
 			else
 			{
@@ -312,22 +312,22 @@ public partial class DimensionPresenter
 					outline.TopLeft,
 					new Point((outline.TopLeft.X + outline.BottomLeft.X) / 2.0, 0.0),
 					outline.BottomLeft
-				}, false, scene2D2, dimensionPresenterSetup, comp, Math.Max(outline.Height, outline.Width));
+				}, false, verticalDims, dimensionPresenterSetup, comp, Math.Max(outline.Height, outline.Width));
 			}
 		}
 		Scene2D[,] rows = new Scene2D[2, 2]
 		{
-			{ scene2D, sceneCss },
-			{ null, scene2D2 }
+			{ horizontalDims, sceneCss },
+			{ null, verticalDims }
 		};
-		Scene2D scene2D3 = new Scene2D
+		Scene2D gridScene = new Scene2D
 		{
 			LayerName = "Dimension lines"
 		};
 		// The grid is inserted at the origin with a spacing of -0.001, so neighbouring cells
 		// overlap very slightly instead of leaving a gap.
-		scene2D3.AddBlockInsertGrid(rows, 0.0, default(Point), -0.001, null);
-		return scene2D3;
+		gridScene.AddBlockInsertGrid(rows, 0.0, default(Point), -0.001, null);
+		return gridScene;
 	}
 
 	private static Point GetCenterOfGravity(CI.Geometry2D.IRegion2D region)
