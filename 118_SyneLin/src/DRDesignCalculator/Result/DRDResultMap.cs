@@ -139,81 +139,81 @@ namespace SyneLin.DRDesignCalculator.Result
 				(IVertex o) => new Point(o.X, o.Y));
 			var rect = Rect.Empty;
 			var rectangles = new Dictionary<int, Rect>();
-			var value = default(IList<IFemElement2D>);
+			var wallElements = default(IList<IFemElement2D>);
 			// Each wall is first tried as quadrilateral/triangular elements with node ids resolved
 			// through GetNodes. Only if that fails is it tried as polygonal elements, whose ids
 			// are resolved through vertices.
-			foreach (var item in model2D.GetWalls().OfType<Wall2D>())
+			foreach (var wall in model2D.GetWalls().OfType<Wall2D>())
 			{
-				if (analysisModel.TryGetElementsByInstance(item, out value))
+				if (analysisModel.TryGetElementsByInstance(wall, out wallElements))
 				{
-					foreach (var item2 in value)
+					foreach (var element in wallElements)
 					{
 						var countourRect = Rect.Empty;
-						foreach (var item3 in item2.GetNodes())
+						foreach (var nodeId in element.GetNodes())
 						{
-							countourRect.Union(_cachedNodes3D[item3]);
+							countourRect.Union(_cachedNodes3D[nodeId]);
 						}
 
-						rectangles[item2.GetId()] = countourRect;
+						rectangles[element.GetId()] = countourRect;
 						rect.Union(countourRect);
 					}
 
 					continue;
 				}
 
-				var value2 = default(IList<IFemElement2DPoly>);
-				if (!analysisModel.TryGetElementsByInstance(item, out value2))
+				var wallPolyElements = default(IList<IFemElement2DPoly>);
+				if (!analysisModel.TryGetElementsByInstance(wall, out wallPolyElements))
 				{
 					continue;
 				}
 
-				foreach (var item4 in value2)
+				foreach (var polyElement in wallPolyElements)
 				{
 					var countourRect2 = Rect.Empty;
-					foreach (var item5 in item4.GetNodes())
+					foreach (var vertexId in polyElement.GetNodes())
 					{
-						countourRect2.Union(_nodesMap[item5]);
+						countourRect2.Union(_nodesMap[vertexId]);
 					}
 
-					rectangles[item4.GetId()] = countourRect2;
+					rectangles[polyElement.GetId()] = countourRect2;
 					rect.Union(countourRect2);
 				}
 			}
 
-			var dictionary = new Dictionary<int, Rect>();
+			var reinforcementRects = new Dictionary<int, Rect>();
 			foreach (var reinforcement in model2D.GetAllReinforcementsRecursive())
 			{
-				var value3 = default(IList<IFemElement1D>);
-				if (!analysisModel.TryGetElementsByInstance(reinforcement, out value3))
+				var reinforcementBars = default(IList<IFemElement1D>);
+				if (!analysisModel.TryGetElementsByInstance(reinforcement, out reinforcementBars))
 				{
 					continue;
 				}
 
-				foreach (var item6 in value3)
+				foreach (var bar in reinforcementBars)
 				{
 					// A bar or tendon element is indexed by the box spanned by its two end nodes.
 					// The box is zero-width for horizontal or vertical bars, yet still maps to at
 					// least one cell.
-					var countourRect3 = new Rect(_cachedNodes3D[item6.NodeI1], _cachedNodes3D[item6.NodeI2]);
-					dictionary[item6.GetId()] = countourRect3;
+					var countourRect3 = new Rect(_cachedNodes3D[bar.NodeI1], _cachedNodes3D[bar.NodeI2]);
+					reinforcementRects[bar.GetId()] = countourRect3;
 					rect.Union(countourRect3);
 				}
 			}
 
-			var dictionary2 = new Dictionary<int, Rect>();
+			var tendonRects = new Dictionary<int, Rect>();
 			foreach (var tendon in model2D.GetAllTendonsRecursive())
 			{
-				var value4 = default(IList<IFemElement1D>);
-				if (!analysisModel.TryGetElementsByInstance(tendon, out value4))
+				var tendonBars = default(IList<IFemElement1D>);
+				if (!analysisModel.TryGetElementsByInstance(tendon, out tendonBars))
 				{
 					continue;
 				}
 
-				foreach (var item7 in value4)
+				foreach (var tendonBar in tendonBars)
 				{
-					var countourRect4 = new Rect(_cachedNodes3D[item7.NodeI1], _cachedNodes3D[item7.NodeI2]);
-					dictionary2[item7.GetId()] = countourRect4;
+					var countourRect4 = new Rect(_cachedNodes3D[tendonBar.NodeI1], _cachedNodes3D[tendonBar.NodeI2]);
+					tendonRects[tendonBar.GetId()] = countourRect4;
 					rect.Union(countourRect4);
 				}
 			}
@@ -243,80 +243,80 @@ namespace SyneLin.DRDesignCalculator.Result
 			// An element is listed in every cell its bounding box touches, so a cell list may
 			// include elements that do not contain the query point. Callers refine the result with
 			// exact tests.
-			foreach (var item8 in rectangles)
+			foreach (var elementRect in rectangles)
 			{
-				var rect2 = item8.Value;
-				var yIndex = GetYIndex(rect2.Top);
-				rect2 = item8.Value;
-				var yIndex2 = GetYIndex(rect2.Bottom);
-				rect2 = item8.Value;
-				var xIndex = GetXIndex(rect2.Left);
-				rect2 = item8.Value;
-				var xIndex2 = GetXIndex(rect2.Right);
+				var bounds = elementRect.Value;
+				var yIndex = GetYIndex(bounds.Top);
+				bounds = elementRect.Value;
+				var yIndex2 = GetYIndex(bounds.Bottom);
+				bounds = elementRect.Value;
+				var xIndex = GetXIndex(bounds.Left);
+				bounds = elementRect.Value;
+				var xIndex2 = GetXIndex(bounds.Right);
 				for (var k = yIndex; k <= yIndex2; k++)
 				{
 					for (var l = xIndex; l <= xIndex2; l++)
 					{
-						var key = new Cell(k, l);
-						if (!_concreteElements.TryGetValue(key, out var value5))
+						var concreteCell = new Cell(k, l);
+						if (!_concreteElements.TryGetValue(concreteCell, out var cellElements))
 						{
-							value5 = new List<int>();
-							_concreteElements.Add(key, value5);
+							cellElements = new List<int>();
+							_concreteElements.Add(concreteCell, cellElements);
 						}
 
-						value5.Add(item8.Key);
+						cellElements.Add(elementRect.Key);
 					}
 				}
 			}
 
-			foreach (var item9 in dictionary)
+			foreach (var reinforcementRect in reinforcementRects)
 			{
-				var rect2 = item9.Value;
-				var yIndex3 = GetYIndex(rect2.Top);
-				rect2 = item9.Value;
-				var yIndex4 = GetYIndex(rect2.Bottom);
-				rect2 = item9.Value;
-				var xIndex3 = GetXIndex(rect2.Left);
-				rect2 = item9.Value;
-				var xIndex4 = GetXIndex(rect2.Right);
+				var bounds = reinforcementRect.Value;
+				var yIndex3 = GetYIndex(bounds.Top);
+				bounds = reinforcementRect.Value;
+				var yIndex4 = GetYIndex(bounds.Bottom);
+				bounds = reinforcementRect.Value;
+				var xIndex3 = GetXIndex(bounds.Left);
+				bounds = reinforcementRect.Value;
+				var xIndex4 = GetXIndex(bounds.Right);
 				for (var m = yIndex3; m <= yIndex4; m++)
 				{
 					for (var n = xIndex3; n <= xIndex4; n++)
 					{
-						var key2 = new Cell(m, n);
-						if (!_reinforcementElements.TryGetValue(key2, out var value6))
+						var reinforcementCell = new Cell(m, n);
+						if (!_reinforcementElements.TryGetValue(reinforcementCell, out var cellBars))
 						{
-							value6 = new List<int>();
-							_reinforcementElements.Add(key2, value6);
+							cellBars = new List<int>();
+							_reinforcementElements.Add(reinforcementCell, cellBars);
 						}
 
-						value6.Add(item9.Key);
+						cellBars.Add(reinforcementRect.Key);
 					}
 				}
 			}
 
-			foreach (var item10 in dictionary2)
+			foreach (var tendonRect in tendonRects)
 			{
-				var rect2 = item10.Value;
-				var yIndex5 = GetYIndex(rect2.Top);
-				rect2 = item10.Value;
-				var yIndex6 = GetYIndex(rect2.Bottom);
-				rect2 = item10.Value;
-				var xIndex5 = GetXIndex(rect2.Left);
-				rect2 = item10.Value;
-				var xIndex6 = GetXIndex(rect2.Right);
+				var bounds = tendonRect.Value;
+				var yIndex5 = GetYIndex(bounds.Top);
+				bounds = tendonRect.Value;
+				var yIndex6 = GetYIndex(bounds.Bottom);
+				bounds = tendonRect.Value;
+				var xIndex5 = GetXIndex(bounds.Left);
+				bounds = tendonRect.Value;
+				var xIndex6 = GetXIndex(bounds.Right);
 				for (var yCell = yIndex5; yCell <= yIndex6; yCell++)
 				{
 					for (var xCell = xIndex5; xCell <= xIndex6; xCell++)
 					{
-						var key3 = new Cell(yCell, xCell);
-						if (!_tendonElements.TryGetValue(key3, out var value7))
+						var tendonCell = new Cell(yCell, xCell);
+						if (!_tendonElements.TryGetValue(tendonCell, out var cellTendons))
 						{
-							value7 = new List<int>();
-							_tendonElements.Add(key3, value7);
+							cellTendons = new List<int>();
+							_tendonElements.Add(tendonCell, cellTendons);
 						}
 
-						value7.Add(item10.Key);
+						cellTendons.Add(tendonRect.Key);
 					}
 				}
 			}
@@ -329,49 +329,49 @@ namespace SyneLin.DRDesignCalculator.Result
 		/// </summary>
 		public IAnalysisElemBase GetConcreteElement(double x, double z)
 		{
-			var value = default(Point);
-			var value2 = default(IAnalysisModel);
+			var queryPoint = default(Point);
+			var analysisModel = default(IAnalysisModel);
 			// An off-grid coordinate yields index -1. That key simply misses the dictionary,
 			// because Fill never stores negative indices.
 			if (!_concreteElements.TryGetValue(new Cell(GetYIndex(z), GetXIndex(x)),
-				    out var value3))
+				    out var cellElementIds))
 			{
 				return null;
 			}
 
-			value = new Point(x, z);
-			if (!_refAnalysisModel.TryGetTarget(out value2))
+			queryPoint = new Point(x, z);
+			if (!_refAnalysisModel.TryGetTarget(out analysisModel))
 			{
 				return null;
 			}
 
-			foreach (var item in from o in value2.GetElements2D()
-			         where value3.Contains(o.GetId())
+			foreach (var element in from o in analysisModel.GetElements2D()
+			         where cellElementIds.Contains(o.GetId())
 			         select o)
 			{
-				var points = item.GetNodes();
+				var points = element.GetNodes();
 				var polygon2D = new Polygon2D(points.Select((int o) => _cachedNodes3D[o]));
 				polygon2D.CalculateBoundingRectangle();
 				var boundingRectangle = polygon2D.BoundingRectangle;
-				if (boundingRectangle.Contains(value) &&
-				    polygon2D.IsPointInside(ref value, _tolerance))
+				if (boundingRectangle.Contains(queryPoint) &&
+				    polygon2D.IsPointInside(ref queryPoint, _tolerance))
 				{
-					return item;
+					return element;
 				}
 			}
 
-			foreach (var item2 in from o in value2.GetElementPolyElements()
-			         where value3.Contains(o.GetId())
+			foreach (var polyElement in from o in analysisModel.GetElementPolyElements()
+			         where cellElementIds.Contains(o.GetId())
 			         select o)
 			{
-				var points = item2.GetNodes();
+				var points = polyElement.GetNodes();
 				var polygon2D = new Polygon2D(points.Select((int o) => _nodesMap[o]));
 				polygon2D.CalculateBoundingRectangle();
 				var boundingRectangle = polygon2D.BoundingRectangle;
-				if (boundingRectangle.Contains(value) &&
-				    polygon2D.IsPointInside(ref value, _tolerance))
+				if (boundingRectangle.Contains(queryPoint) &&
+				    polygon2D.IsPointInside(ref queryPoint, _tolerance))
 				{
-					return item2;
+					return polyElement;
 				}
 			}
 
@@ -397,44 +397,44 @@ namespace SyneLin.DRDesignCalculator.Result
 			var yIndex = GetYIndex(y);
 			var xIndex = GetXIndex(x);
 			var key = new Cell(yIndex, xIndex);
-			if (!dictionary.TryGetValue(key, out var value))
+			if (!dictionary.TryGetValue(key, out var cellElementIds))
 			{
 				return null;
 			}
 
-			var value2 = default(Point);
-			value2 = new Point(x, y);
-			var value3 = default(IAnalysisModel);
-			if (!_refAnalysisModel.TryGetTarget(out value3))
+			var queryPoint = default(Point);
+			queryPoint = new Point(x, y);
+			var analysisModel = default(IAnalysisModel);
+			if (!_refAnalysisModel.TryGetTarget(out analysisModel))
 			{
 				return null;
 			}
 
 			var minDistance = double.MaxValue;
 			IFemElement1D result = null;
-			foreach (var item in value3.GetElements1D().Where((IFemElement1D o) => value.Contains(o.GetId())))
+			foreach (var bar in analysisModel.GetElements1D().Where((IFemElement1D o) => cellElementIds.Contains(o.GetId())))
 			{
-				var p = _cachedNodes3D[item.NodeI1];
-				var p2 = _cachedNodes3D[item.NodeI2];
+				var p = _cachedNodes3D[bar.NodeI1];
+				var p2 = _cachedNodes3D[bar.NodeI2];
 				var vector = p2 - p;
-				var value4 = new Vector(-vector.Y, vector.X).Normalized();
+				var normal = new Vector(-vector.Y, vector.X).Normalized();
 				// The line through the query point runs perpendicular to the element. The
 				// resulting intersection is used to test whether it lies between p and p2.
-				var intersectionPoint = Vector2DEx.GetIntersectionPoint(p, vector, value2, value4);
-				var value5 = p - intersectionPoint;
-				var value6 = p2 - intersectionPoint;
-				var d = Vector.Multiply(vector, value5);
-				var d2 = Vector.Multiply(vector, value6);
+				var intersectionPoint = Vector2DEx.GetIntersectionPoint(p, vector, queryPoint, normal);
+				var toStart = p - intersectionPoint;
+				var toEnd = p2 - intersectionPoint;
+				var d = Vector.Multiply(vector, toStart);
+				var d2 = Vector.Multiply(vector, toEnd);
 				// Opposite signs of the dot products mean the end nodes lie on opposite sides of
 				// the intersection, i.e. it falls within the segment. A zero product at an exact
 				// end point fails unless the other product is also zero.
 				if (Math.Sign(d) != Math.Sign(d2))
 				{
-					var distance = Vector2DEx.DistanceSquare(ref p, ref vector, ref value2);
+					var distance = Vector2DEx.DistanceSquare(ref p, ref vector, ref queryPoint);
 					if (distance < minDistance)
 					{
 						minDistance = distance;
-						result = item;
+						result = bar;
 					}
 				}
 			}
@@ -450,22 +450,22 @@ namespace SyneLin.DRDesignCalculator.Result
 		{
 			var minDistance = double.MaxValue;
 			var nearestNode = -1;
-			var value = default(Point);
-			value = new Point(x, z);
+			var queryPoint = default(Point);
+			queryPoint = new Point(x, z);
 			var elem = element as IFemElement2D;
 			if (elem != null)
 			{
-				using (var enumerator = elem.GetNodes().GetEnumerator())
+				using (var nodeEnumerator = elem.GetNodes().GetEnumerator())
 				{
-					while (enumerator.MoveNext())
+					while (nodeEnumerator.MoveNext())
 					{
-						var current = enumerator.Current;
-						var value2 = _cachedNodes3D[current];
-						var vector = value - value2;
+						var nodeId = nodeEnumerator.Current;
+						var nodePoint = _cachedNodes3D[nodeId];
+						var vector = queryPoint - nodePoint;
 						var distance = vector.LengthSquared;
 						if (distance < minDistance)
 						{
-							nearestNode = current;
+							nearestNode = nodeId;
 							minDistance = distance;
 						}
 					}
@@ -476,20 +476,20 @@ namespace SyneLin.DRDesignCalculator.Result
 
 			if (element is IFemElement2DPoly iFemElement2DPoly)
 			{
-				using (var enumerator2 = iFemElement2DPoly.GetNodes().GetEnumerator())
+				using (var vertexEnumerator = iFemElement2DPoly.GetNodes().GetEnumerator())
 				{
-					while (enumerator2.MoveNext())
+					while (vertexEnumerator.MoveNext())
 					{
-						var current2 = enumerator2.Current;
-						var value3 = _nodesMap[current2];
-						var vector = value - value3;
+						var vertexId = vertexEnumerator.Current;
+						var vertexPoint = _nodesMap[vertexId];
+						var vector = queryPoint - vertexPoint;
 						var nodeDistance = vector.LengthSquared;
 						if (!(nodeDistance < minDistance))
 						{
 							continue;
 						}
 
-						nearestNode = current2;
+						nearestNode = vertexId;
 						minDistance = nodeDistance;
 					}
 				}
