@@ -14,56 +14,56 @@ public partial class ReinforcementEmbedmentDataProcessor
 {
 	private void FilterIntegrationPointGroups(IDictionary<int, IDictionary<int, IntegrationPoint>> pairs)
 	{
-		foreach (IDictionary<int, IntegrationPoint> value in pairs.Values)
+		foreach (IDictionary<int, IntegrationPoint> groupPoints in pairs.Values)
 		{
-			ICollection<IntegrationPoint> collection = value.Values;
-			List<IntegrationPoint> source = collection.Where((IntegrationPoint x) => x.P < 0.0).ToList();
-			if (source.Count > 0 && IsAverageWithinTolerance(source))
+			ICollection<IntegrationPoint> collection = groupPoints.Values;
+			List<IntegrationPoint> negativePoints = collection.Where((IntegrationPoint x) => x.P < 0.0).ToList();
+			if (negativePoints.Count > 0 && IsAverageWithinTolerance(negativePoints))
 			{
-				foreach (IntegrationPoint item in source)
+				foreach (IntegrationPoint negativePoint in negativePoints)
 				{
-					value.Remove(item.EnterPoint);
+					groupPoints.Remove(negativePoint.EnterPoint);
 				}
 			}
-			// Each pass re-reads value.Values, so it sees only the points that earlier passes
+			// Each pass re-reads groupPoints.Values, so it sees only the points that earlier passes
 			// left.
-			List<IntegrationPoint> list = value.Values.Where((IntegrationPoint x) => x.Ry == 0.0).ToList();
-			if (list.Count > 0 && IsAverageWithinTolerance(list))
+			List<IntegrationPoint> zeroRyPoints = groupPoints.Values.Where((IntegrationPoint x) => x.Ry == 0.0).ToList();
+			if (zeroRyPoints.Count > 0 && IsAverageWithinTolerance(zeroRyPoints))
 			{
-				foreach (IntegrationPoint item2 in list)
+				foreach (IntegrationPoint zeroRyPoint in zeroRyPoints)
 				{
-					value.Remove(item2.EnterPoint);
+					groupPoints.Remove(zeroRyPoint.EnterPoint);
 				}
 			}
-			List<IntegrationPoint> list2 = value.Values.Where((IntegrationPoint x) => x.Rz == 0.0).ToList();
-			if (list2.Count > 0 && IsAverageWithinTolerance(list2))
+			List<IntegrationPoint> zeroRzPoints = groupPoints.Values.Where((IntegrationPoint x) => x.Rz == 0.0).ToList();
+			if (zeroRzPoints.Count > 0 && IsAverageWithinTolerance(zeroRzPoints))
 			{
-				foreach (IntegrationPoint item3 in list2)
+				foreach (IntegrationPoint zeroRzPoint in zeroRzPoints)
 				{
-					value.Remove(item3.EnterPoint);
+					groupPoints.Remove(zeroRzPoint.EnterPoint);
 				}
 			}
-			List<IntegrationPoint> list3 = value.Values.Where((IntegrationPoint x) => x.P > 0.0).ToList();
-			if (list3.Count <= 0 || !IsAverageWithinTolerance(list3))
+			List<IntegrationPoint> loadedPoints = groupPoints.Values.Where((IntegrationPoint x) => x.P > 0.0).ToList();
+			if (loadedPoints.Count <= 0 || !IsAverageWithinTolerance(loadedPoints))
 			{
 				continue;
 			}
-			foreach (IntegrationPoint item4 in list3)
+			foreach (IntegrationPoint loadedPoint in loadedPoints)
 			{
-				value.Remove(item4.EnterPoint);
+				groupPoints.Remove(loadedPoint.EnterPoint);
 			}
 		}
 	}
 
-	private bool IsAverageWithinTolerance(IList<IntegrationPoint> item)
+	private bool IsAverageWithinTolerance(IList<IntegrationPoint> points)
 	{
 		double meanSum = 0.0;
-		for (int i = 0; i < item.Count; i++)
+		for (int i = 0; i < points.Count; i++)
 		{
 			// A point with an empty VecReal adds nothing to the sum but still counts in the
 			// divisor.
-			int count = item[i].VecReal.Count;
-			double shareSum = item[i].VecReal.Sum();
+			int count = points[i].VecReal.Count;
+			double shareSum = points[i].VecReal.Sum();
 			if (count > 0)
 			{
 				meanSum += shareSum / (double)count;
@@ -72,18 +72,18 @@ public partial class ReinforcementEmbedmentDataProcessor
 		// The floor of 1.0 means this can only hold when EmbedmentFactor is above 1. For example,
 		// with factor 1.5 and point means 0.4 and 1.2, the average is 0.8, it is raised to 1.0,
 		// and 1.0 < 1.5 gives true.
-		if (Math.Max(meanSum / (double)item.Count, 1.0).Less(Parameters.EmbedmentFactor, 1E-10))
+		if (Math.Max(meanSum / (double)points.Count, 1.0).Less(Parameters.EmbedmentFactor, 1E-10))
 		{
 			return !Parameters.EmbedmentFactor.IsRoughlyEqual(0.0, 1E-09);
 		}
 		return false;
 	}
 
-	private void ApplyPointWeights(IList<IntegrationPoint> item)
+	private void ApplyPointWeights(IList<IntegrationPoint> points)
 	{
-		foreach (IntegrationPoint item2 in item)
+		foreach (IntegrationPoint point in points)
 		{
-			item2.Rz = item2.Ry * Parameters.EmbedmentFactor;
+			point.Rz = point.Ry * Parameters.EmbedmentFactor;
 		}
 	}
 
@@ -136,30 +136,30 @@ public partial class ReinforcementEmbedmentDataProcessor
 	{
 		foreach (RealReinforcementElement real in ST_CreatorEquations.Reals)
 		{
-			IList<ReinfSegment> list = real.IntegrationPoints;
-			foreach (ReinfSegment item2 in list.Where((ReinfSegment x) => x.P != 0.0))
+			IList<ReinfSegment> segments = real.IntegrationPoints;
+			foreach (ReinfSegment segment in segments.Where((ReinfSegment x) => x.P != 0.0))
 			{
 				int index = 0;
 				double weightedFractions = 0.0;
 				double weightSum = 0.0;
-				Point3D origin = GetMidpoint(item2.StartPoint, item2.EndPoint);
-				while (index < item2.VecReal.Count)
+				Point3D origin = GetMidpoint(segment.StartPoint, segment.EndPoint);
+				while (index < segment.VecReal.Count)
 				{
-					ReinfSegment item = item2.VecReal[index];
-					Point3D p = GetMidpoint(item.StartPoint, item.EndPoint);
+					ReinfSegment neighbour = segment.VecReal[index];
+					Point3D p = GetMidpoint(neighbour.StartPoint, neighbour.EndPoint);
 					double distance = (origin - p).Length;
-					double perimeterWidth = (item2.Perimeter + item.Perimeter) * Parameters.PerimeterFactor / 2.0;
+					double perimeterWidth = (segment.Perimeter + neighbour.Perimeter) * Parameters.PerimeterFactor / 2.0;
 					double val = ComputeAngleTerm(distance, perimeterWidth);
 					val *= Parameters.StressFactor;
-					weightedFractions += val * (item.P / item.GetTotalP());
+					weightedFractions += val * (neighbour.P / neighbour.GetTotalP());
 					weightSum += val;
 					index++;
 				}
-				double ownFraction = item2.P / item2.GetTotalP();
+				double ownFraction = segment.P / segment.GetTotalP();
 				// Own fraction has weight 1 and each neighbour has weight val. P is overwritten in
 				// place, so neighbours visited later read the updated values.
-				double newP = (1.0 * ownFraction + weightedFractions) / (weightSum + 1.0) * item2.GetTotalP();
-				item2.P = newP;
+				double newP = (1.0 * ownFraction + weightedFractions) / (weightSum + 1.0) * segment.GetTotalP();
+				segment.P = newP;
 			}
 		}
 	}
@@ -168,23 +168,23 @@ public partial class ReinforcementEmbedmentDataProcessor
 	{
 		foreach (RealReinforcementElement real in ST_CreatorEquations.Reals)
 		{
-			IList<ReinfSegment> list = real.IntegrationPoints;
-			foreach (ReinfSegment item in list.Where((ReinfSegment x) => x.P != 0.0))
+			IList<ReinfSegment> segments = real.IntegrationPoints;
+			foreach (ReinfSegment segment in segments.Where((ReinfSegment x) => x.P != 0.0))
 			{
 				// Enumerable.Max throws on an empty VecReal, so every segment with nonzero P needs
 				// neighbours.
-				double maxWeight = Math.Max(item.Weight, item.VecReal.Max((ReinfSegment x) => x.Weight));
+				double maxWeight = Math.Max(segment.Weight, segment.VecReal.Max((ReinfSegment x) => x.Weight));
 				if (maxWeight.IsRoughlyEqual(0.0, 1E-09))
 				{
 					continue;
 				}
 				double fractionSum = 0.0;
-				fractionSum += (sd ? (item.P_InCs_1MS / item.GetTotalP()) : (item.P / item.GetTotalP()));
-				double normalisedWeightSum = item.Weight / maxWeight;
+				fractionSum += (sd ? (segment.P_InCs_1MS / segment.GetTotalP()) : (segment.P / segment.GetTotalP()));
+				double normalisedWeightSum = segment.Weight / maxWeight;
 				int i = 0;
-				while (i < item.VecReal.Count)
+				while (i < segment.VecReal.Count)
 				{
-					ReinfSegment neighbour = item.VecReal[i];
+					ReinfSegment neighbour = segment.VecReal[i];
 					fractionSum += (sd ? (neighbour.P_InCs_1MS / neighbour.GetTotalP()) : (neighbour.P / neighbour.GetTotalP()));
 					normalisedWeightSum += neighbour.Weight / maxWeight;
 					i++;
@@ -193,8 +193,8 @@ public partial class ReinforcementEmbedmentDataProcessor
 				{
 					// For example, weights 2 and 4 normalise to 0.5 and 1, and fractions 0.3 and
 					// 0.6 give 0.9 / 1.5 * 0.5 = 0.3 of the total.
-					double val = fractionSum / normalisedWeightSum * (item.Weight / maxWeight) * item.GetTotalP();
-					item.P = val;
+					double val = fractionSum / normalisedWeightSum * (segment.Weight / maxWeight) * segment.GetTotalP();
+					segment.P = val;
 				}
 			}
 		}
