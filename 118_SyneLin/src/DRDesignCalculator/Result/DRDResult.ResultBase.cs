@@ -40,7 +40,7 @@ namespace SyneLin.DRDesignCalculator.Result
             if (element == null)
                 return null;
 
-            IList<ResultElement1DBase> list = null;
+            IList<ResultElement1DBase> elementResults = null;
 
             // A 1D element id also listed as anisotropic takes its forces from the paired 2D
             // element's results, not from the 1D reader.
@@ -81,7 +81,7 @@ namespace SyneLin.DRDesignCalculator.Result
                 // for them.
                 IDictionary<int, int> nodeMemberMap = resultReader.GetComponentIndexMap();
                 IList<ResultElement2D> elementResult2D = resultReader2D.ReadElementResults(elementFem);
-                list = new List<ResultElement1DBase>();
+                elementResults = new List<ResultElement1DBase>();
                 ResultElement2DNode s, e;
                 ResultElement2D.GetSTE(elementResult2D, out s, out e);
                 IFemElement1D memFemElement1D = analysisModel.GetFemElement1Ds().FirstOrDefault(x => x.Id == femElementId);
@@ -101,21 +101,21 @@ namespace SyneLin.DRDesignCalculator.Result
                     }
                     res1D.Result.Add(start);
                     res1D.Result.Add(end);
-                    list.Add(res1D);
+                    elementResults.Add(res1D);
                 }
             }
             else
             {
-                list = resultReader.ReadElementResults(element);
+                elementResults = resultReader.ReadElementResults(element);
             }
 
             // An index of -1 returns every result. Any other index keeps only the result whose
             // first position has that id.
             if (index == -1)
-                res.AddRange(list);
+                res.AddRange(elementResults);
             else
             {
-                ResultElement1DBase r = list.FirstOrDefault(x => x.Result.FirstOrDefault()?.Id == index);
+                ResultElement1DBase r = elementResults.FirstOrDefault(x => x.Result.FirstOrDefault()?.Id == index);
                 if (r != null)
                     res.Add(r);
             }
@@ -141,9 +141,9 @@ namespace SyneLin.DRDesignCalculator.Result
 
             // Results from regular and polygon elements of the part are joined into one list. A
             // part found in neither map gives an empty list, not null.
-            if (analysisModel.MemberPartFemElements2D.TryGetValue(part.Id, out IList<IFemElement2D> list))
+            if (analysisModel.MemberPartFemElements2D.TryGetValue(part.Id, out IList<IFemElement2D> femElements))
             {
-                foreach (IFemElement2D element in list)
+                foreach (IFemElement2D element in femElements)
                 {
                         var resultElements = resultReader.ReadElementResults(element);
 
@@ -160,9 +160,9 @@ namespace SyneLin.DRDesignCalculator.Result
                 }
             }
 
-            if (analysisModel.MemberPartFemElements2DPoly.TryGetValue(part.Id, out IList<IFemElement2DPoly> list3))
+            if (analysisModel.MemberPartFemElements2DPoly.TryGetValue(part.Id, out IList<IFemElement2DPoly> polyElements))
             {
-                foreach (IFemElement2DPoly element in list3)
+                foreach (IFemElement2DPoly element in polyElements)
                 {
                         var resultElements = resultReader.ReadPolyResults(element);
 
