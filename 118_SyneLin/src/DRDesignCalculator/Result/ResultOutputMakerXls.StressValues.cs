@@ -28,7 +28,7 @@ namespace SyneLin.DRDesignCalculator.Result
 			int row = 1;
 			// Only result element ids with a value above zero are kept. Results whose id is not in
 			// this list are skipped below.
-			List<int> list = (from kvp in this.nonLinearResults.First<IDRDResultNonLinear>().ResultElements1D
+			List<int> positiveIds = (from kvp in this.nonLinearResults.First<IDRDResultNonLinear>().ResultElements1D
 			where kvp.Value > 0
 			select kvp.Value).ToList<int>();
 			IDictionary<string, Tuple<ResultElement1DReader.ResultType, int>> stressLimitationColumns = stressLimitationCheckValues.ColumnKeys;
@@ -42,12 +42,12 @@ namespace SyneLin.DRDesignCalculator.Result
 			group kvp by kvp.Value.Item1)
 			{
 				IList<Tuple<string, int>> indexesPerType = new List<Tuple<string, int>>();
-				using (IEnumerator<KeyValuePair<string, Tuple<ResultElement1DReader.ResultType, int>>> enumerator3 = groupItem.GetEnumerator())
+				using (IEnumerator<KeyValuePair<string, Tuple<ResultElement1DReader.ResultType, int>>> columnEnumerator = groupItem.GetEnumerator())
 				{
-					while (enumerator3.MoveNext())
+					while (columnEnumerator.MoveNext())
 					{
-						KeyValuePair<string, Tuple<ResultElement1DReader.ResultType, int>> kvp3 = enumerator3.Current;
-						indexesPerType.Add(Tuple.Create<string, int>(kvp3.Key, kvp3.Value.Item2));
+						KeyValuePair<string, Tuple<ResultElement1DReader.ResultType, int>> column = columnEnumerator.Current;
+						indexesPerType.Add(Tuple.Create<string, int>(column.Key, column.Value.Item2));
 					}
 				}
 				Tuple<ResultElement1DReader.ResultType, IList<Tuple<string, int>>> actualGroupItem = Tuple.Create<ResultElement1DReader.ResultType, IList<Tuple<string, int>>>(groupItem.Key, indexesPerType);
@@ -56,20 +56,20 @@ namespace SyneLin.DRDesignCalculator.Result
 			Dictionary<ResultElement1DReader.ResultType, List<Tuple<IReinforcement2D, ResultElement1D>>> columnCountStored = new Dictionary<ResultElement1DReader.ResultType, List<Tuple<IReinforcement2D, ResultElement1D>>>();
 			foreach (IReinforcement2D target in targets)
 			{
-				foreach (Tuple<ResultElement1DReader.ResultType, IList<Tuple<string, int>>> item in actualTransForm)
+				foreach (Tuple<ResultElement1DReader.ResultType, IList<Tuple<string, int>>> typeColumns in actualTransForm)
 				{
 					// Only the first nonlinear result is read, at the current increment.
-					IEnumerable<ResultElement1D> resultsPerRFI = ResultOutputMakerXls.FindResultElements1D(this.nonLinearResults.First<IDRDResultNonLinear>(), item.Item1, target, this.Increment);
-					IEnumerable<ResultElement1D> result1DResults = (resultsPerRFI != null) ? resultsPerRFI.Where((r) => r != null && list.Contains(r.Id)) : null;
+					IEnumerable<ResultElement1D> resultsPerRFI = ResultOutputMakerXls.FindResultElements1D(this.nonLinearResults.First<IDRDResultNonLinear>(), typeColumns.Item1, target, this.Increment);
+					IEnumerable<ResultElement1D> result1DResults = (resultsPerRFI != null) ? resultsPerRFI.Where((r) => r != null && positiveIds.Contains(r.Id)) : null;
 					if (result1DResults != null)
 					{
 						List<Tuple<IReinforcement2D, ResultElement1D>> matchingResult1DResults;
 						// A type's list is created only when results exist, so types without
 						// results never become keys.
-						if (!columnCountStored.TryGetValue(item.Item1, out matchingResult1DResults))
+						if (!columnCountStored.TryGetValue(typeColumns.Item1, out matchingResult1DResults))
 						{
 							matchingResult1DResults = new List<Tuple<IReinforcement2D, ResultElement1D>>();
-							columnCountStored[item.Item1] = matchingResult1DResults;
+							columnCountStored[typeColumns.Item1] = matchingResult1DResults;
 						}
 						foreach (ResultElement1D result1D in result1DResults)
 						{
