@@ -327,14 +327,14 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 						// later node takes the direction of the element that ends at it.
 						if (nodeLoop.Index == 1)
 						{
-							Vector3D vector3D = Utilities.GetVector(node, previousNode);
-							bondDirections.Add(Tuple.Create(previousNode, vector3D));
-							bondDirections.Add(Tuple.Create(node, vector3D));
+							Vector3D firstDirection = Utilities.GetVector(node, previousNode);
+							bondDirections.Add(Tuple.Create(previousNode, firstDirection));
+							bondDirections.Add(Tuple.Create(node, firstDirection));
 						}
 						if (nextNode != null)
 						{
-							Vector3D vector3D2 = Utilities.GetVector(nextNode, node);
-							bondDirections.Add(Tuple.Create(nextNode, vector3D2));
+							Vector3D nextDirection = Utilities.GetVector(nextNode, node);
+							bondDirections.Add(Tuple.Create(nextNode, nextDirection));
 						}
 						ISegment2D segment = null;
 						if (pointsBySegment.Any(nodeLoop.ListHasIndexWithPrior))
