@@ -208,30 +208,30 @@ namespace ConModeler.ConnectionPlugIn
 		private IDictionary<IOpenWeld, double> GetWeldLengths()
 		{
 			IDictionary<IWeld, IConnectedBeam> weldBeamPairs = ConModeler.ConnectionPlugIn.Service.Tools.ConnectionModelHelper.GetWeldBeamPairs(connectionModel);
-			Dictionary<IConnectedBeam, IList<IWeld>> dictionary = new Dictionary<IConnectedBeam, IList<IWeld>>();
-			foreach (IConnectedBeam item in weldBeamPairs.Values.Distinct())
+			Dictionary<IConnectedBeam, IList<IWeld>> hollowBeamWelds = new Dictionary<IConnectedBeam, IList<IWeld>>();
+			foreach (IConnectedBeam beam in weldBeamPairs.Values.Distinct())
 			{
 				// Open sections are skipped, so their welds keep their own lengths inside the
 				// checker.
-				if (item.IsHollowSection() || item.IsTube())
+				if (beam.IsHollowSection() || beam.IsTube())
 				{
-					dictionary.Add(item, weldBeamPairs.Keys.ToList().FindAll((IWeld w) => weldBeamPairs[w] == item && conItemChecks.CanCollect(w, weldBeamPairs)));
+					hollowBeamWelds.Add(beam, weldBeamPairs.Keys.ToList().FindAll((IWeld w) => weldBeamPairs[w] == beam && conItemChecks.CanCollect(w, weldBeamPairs)));
 				}
 			}
-			Dictionary<IOpenWeld, double> dictionary2 = new Dictionary<IOpenWeld, double>();
-			foreach (KeyValuePair<IConnectedBeam, IList<IWeld>> item2 in dictionary)
+			Dictionary<IOpenWeld, double> weldLengths = new Dictionary<IOpenWeld, double>();
+			foreach (KeyValuePair<IConnectedBeam, IList<IWeld>> beamWelds in hollowBeamWelds)
 			{
-				double num = item2.Value.Select((IWeld w) => GeomOperation.GetLength(w.Geometry.Line1)).Sum();
-				foreach (IWeld item3 in item2.Value)
+				double totalLength = beamWelds.Value.Select((IWeld w) => GeomOperation.GetLength(w.Geometry.Line1)).Sum();
+				foreach (IWeld weld in beamWelds.Value)
 				{
 					// If a weld's open form is already a key, its first length is kept.
-					if (!dictionary2.TryGetValue(item3.ToOpenWeld(), out var _))
+					if (!weldLengths.TryGetValue(weld.ToOpenWeld(), out var _))
 					{
-						dictionary2.Add(item3.ToOpenWeld(), num);
+						weldLengths.Add(weld.ToOpenWeld(), totalLength);
 					}
 				}
 			}
-			return dictionary2;
+			return weldLengths;
 		}
 
 		/// <summary>
@@ -245,26 +245,26 @@ namespace ConModeler.ConnectionPlugIn
 			{
 				return;
 			}
-			List<int> list = calcCasesFiltered.Keys.ToList();
+			List<int> caseIds = calcCasesFiltered.Keys.ToList();
 			// If the reference case has no result path, the whole bolt fatigue check is skipped,
 			// even when later cases have results.
-			if (list.Count <= 0 || !nasPaths.TryGetValue(list[0], out string value))
+			if (caseIds.Count <= 0 || !nasPaths.TryGetValue(caseIds[0], out string referencePath))
 			{
 				return;
 			}
 			// Reference forces must be read before the loop, while Directory still points at the
 			// reference case.
-			conItemFEM.AnalysisModel.Directory = Path.GetDirectoryName(value);
+			conItemFEM.AnalysisModel.Directory = Path.GetDirectoryName(referencePath);
 			BoltInternalForces boltMemberForces = GetBoltMemberForces(conItemFEM.AnalysisModel);
 			// Starts at 1 because index 0 is the reference. Comparing it with itself would only
 			// give a zero range.
-			for (int i = 1; i < list.Count; i++)
+			for (int i = 1; i < caseIds.Count; i++)
 			{
-				int key = list[i];
+				int key = caseIds[i];
 				string name = calcCasesFiltered[key].Name;
-				if (nasPaths.TryGetValue(key, out string value2))
+				if (nasPaths.TryGetValue(key, out string casePath))
 				{
-					conItemFEM.AnalysisModel.Directory = Path.GetDirectoryName(value2);
+					conItemFEM.AnalysisModel.Directory = Path.GetDirectoryName(casePath);
 					// A case whose solver status is not available is skipped quietly and adds no
 					// result row.
 					if (conItemFEM.AnalysisModel.SolverStatus(out ISolverStatus _))
@@ -283,13 +283,13 @@ namespace ConModeler.ConnectionPlugIn
 		/// </summary>
 		private void BoltsFat(BoltInternalForces boltForcesDif, IConnectionModel connectionModel, CheckResultsData resData, string loadCaseName, int loadCaseId)
 		{
-			foreach (IBoltGrid item in connectionModel.ConnectorGrids.Values.OfType<IBoltGrid>())
+			foreach (IBoltGrid boltGrid in connectionModel.ConnectorGrids.Values.OfType<IBoltGrid>())
 			{
-				foreach (IConnector fastener in item.Fasteners)
+				foreach (IConnector fastener in boltGrid.Fasteners)
 				{
 					// Bolts with no force difference (for example, no result element) get no
 					// fatigue row.
-					if (!boltForcesDif.BoltsForces.TryGetValue(fastener.UniqueId, out BoltInternalForcesShearPlanes value))
+					if (!boltForcesDif.BoltsForces.TryGetValue(fastener.UniqueId, out BoltInternalForcesShearPlanes shearPlaneForces))
 					{
 						continue;
 					}
@@ -301,15 +301,15 @@ namespace ConModeler.ConnectionPlugIn
 					// Tension stress range is the largest N over all shear planes divided by the
 					// tensile area. Example: 49 kN over 245 mm² gives 200 MPa. The largest value
 					// is taken with its sign, not by absolute value.
-					double num = value.Max((IInternalForce b) => b.N) / fastener.Properties.ConnectorTensileArea;
+					double normalStress = shearPlaneForces.Max((IInternalForce b) => b.N) / fastener.Properties.ConnectorTensileArea;
 					// The shear range is the resultant of Qy and Qz. Example: Qy 30 and Qz 40 give
 					// 50.
-					double val = value.Max((IInternalForce b) => Math.Sqrt(b.Qy * b.Qy + b.Qz * b.Qz));
+					double shearForce = shearPlaneForces.Max((IInternalForce b) => Math.Sqrt(b.Qy * b.Qy + b.Qz * b.Qz));
 					// A shear plane through the thread uses the tensile area; otherwise the gross
 					// shank area is used.
-					double shearArea = (item.ShearPlaneThread ? fastener.Properties.ConnectorTensileArea : fastener.Properties.ConnectorGrossArea);
-					double shearStress = val / shearArea;
-					fatigueBoltCheckResData.NormalStress = num;
+					double shearArea = (boltGrid.ShearPlaneThread ? fastener.Properties.ConnectorTensileArea : fastener.Properties.ConnectorGrossArea);
+					double shearStress = shearForce / shearArea;
+					fatigueBoltCheckResData.NormalStress = normalStress;
 					fatigueBoltCheckResData.ShearStress = shearStress;
 					double shearStressLimit = FatigueHelper.GetShearLimit(fastener.UniqueId, conItemFEM.AnalysisModel) / shearArea;
 					double tensionLimit = FatigueHelper.GetTensionLimit(fastener.UniqueId, conItemFEM.AnalysisModel);
@@ -320,11 +320,11 @@ namespace ConModeler.ConnectionPlugIn
 					fatigueBoltCheckResData.LimitCheckStatus = normalWithinLimit && shearWithinLimit;
 					// A later case replaces the stored row only when its absolute normal stress is
 					// larger. The shear stress of that replaced row is not compared on its own.
-					if (resData.FatigueBoltChecks.TryGetValue(fastener.UniqueId, out var value2))
+					if (resData.FatigueBoltChecks.TryGetValue(fastener.UniqueId, out var storedRow))
 					{
-						if (Math.Abs(value2.NormalStress) < Math.Abs(fatigueBoltCheckResData.NormalStress))
+						if (Math.Abs(storedRow.NormalStress) < Math.Abs(fatigueBoltCheckResData.NormalStress))
 						{
-							BaseCheckResData.Copy(fatigueBoltCheckResData, value2);
+							BaseCheckResData.Copy(fatigueBoltCheckResData, storedRow);
 						}
 						continue;
 					}
@@ -334,7 +334,7 @@ namespace ConModeler.ConnectionPlugIn
 					resData.FatigueBoltChecks.Add(fastener.UniqueId, fatigueBoltCheckResData);
 					// Grids of this interaction type go to PreBolts, the same split
 					// PreloadedBoltConnectorGrids uses.
-					if (item.ApplyInteractionBolt == BoltShearType.ETwoBearingOneSlipCategoryB)
+					if (boltGrid.ApplyInteractionBolt == BoltShearType.ETwoBearingOneSlipCategoryB)
 					{
 						resData.PreBolts.Add(fastener.UniqueId, new BoltCheckResData
 						{
@@ -358,11 +358,11 @@ namespace ConModeler.ConnectionPlugIn
 		/// </summary>
 		private void AnchorsFat(BoltInternalForces boltForcesDif, IConnectionModel connectionModel, CheckResultsData resData, string loadCaseName, int loadCaseId)
 		{
-			foreach (IAnchorGrid item in connectionModel.ConnectorGrids.Values.OfType<IAnchorGrid>())
+			foreach (IAnchorGrid anchorGrid in connectionModel.ConnectorGrids.Values.OfType<IAnchorGrid>())
 			{
-				foreach (IConnector fastener in item.Fasteners)
+				foreach (IConnector fastener in anchorGrid.Fasteners)
 				{
-					if (!boltForcesDif.BoltsForces.TryGetValue(fastener.UniqueId, out BoltInternalForcesShearPlanes value))
+					if (!boltForcesDif.BoltsForces.TryGetValue(fastener.UniqueId, out BoltInternalForcesShearPlanes shearPlaneForces))
 					{
 						continue;
 					}
@@ -371,11 +371,11 @@ namespace ConModeler.ConnectionPlugIn
 					fatigueBoltCheckResData.BoltAssemblyName = fastener.Properties.BoltAssemblyName;
 					fatigueBoltCheckResData.LoadCase = loadCaseName;
 					fatigueBoltCheckResData.LoadCaseId = loadCaseId;
-					double num = value.Max((IInternalForce b) => b.N) / fastener.Properties.ConnectorTensileArea;
-					double val = value.Max((IInternalForce b) => Math.Sqrt(b.Qy * b.Qy + b.Qz * b.Qz));
-					double shearArea = (item.ShearPlaneThread ? fastener.Properties.ConnectorTensileArea : fastener.Properties.ConnectorGrossArea);
-					double shearStress = val / shearArea;
-					fatigueBoltCheckResData.NormalStress = num;
+					double normalStress = shearPlaneForces.Max((IInternalForce b) => b.N) / fastener.Properties.ConnectorTensileArea;
+					double shearForce = shearPlaneForces.Max((IInternalForce b) => Math.Sqrt(b.Qy * b.Qy + b.Qz * b.Qz));
+					double shearArea = (anchorGrid.ShearPlaneThread ? fastener.Properties.ConnectorTensileArea : fastener.Properties.ConnectorGrossArea);
+					double shearStress = shearForce / shearArea;
+					fatigueBoltCheckResData.NormalStress = normalStress;
 					fatigueBoltCheckResData.ShearStress = shearStress;
 					double shearStressLimit = FatigueHelper.GetShearLimit(fastener.UniqueId, conItemFEM.AnalysisModel) / shearArea;
 					double tensionLimit = FatigueHelper.GetTensionLimit(fastener.UniqueId, conItemFEM.AnalysisModel);
@@ -383,11 +383,11 @@ namespace ConModeler.ConnectionPlugIn
 					bool normalWithinLimit = fatigueBoltCheckResData.NormalStress < normalStressLimit;
 					bool shearWithinLimit = fatigueBoltCheckResData.ShearStress < shearStressLimit;
 					fatigueBoltCheckResData.LimitCheckStatus = normalWithinLimit && shearWithinLimit;
-					if (resData.FatigueAnchorChecks.TryGetValue(fastener.UniqueId, out var value2))
+					if (resData.FatigueAnchorChecks.TryGetValue(fastener.UniqueId, out var storedRow))
 					{
-						if (Math.Abs(value2.NormalStress) < Math.Abs(fatigueBoltCheckResData.NormalStress))
+						if (Math.Abs(storedRow.NormalStress) < Math.Abs(fatigueBoltCheckResData.NormalStress))
 						{
-							BaseCheckResData.Copy(fatigueBoltCheckResData, value2);
+							BaseCheckResData.Copy(fatigueBoltCheckResData, storedRow);
 						}
 						continue;
 					}
@@ -413,32 +413,32 @@ namespace ConModeler.ConnectionPlugIn
 			{
 				return;
 			}
-			List<int> list = calcCasesFiltered.Keys.ToList();
-			if (list.Count <= 0)
+			List<int> caseIds = calcCasesFiltered.Keys.ToList();
+			if (caseIds.Count <= 0)
 			{
 				return;
 			}
 			WeldStructData weldStructData = CreateWeldStructData();
-			// value is reused as the out variable inside the loop. It is read before each use, so
+			// resultPath is reused as the out variable inside the loop. It is read before each use, so
 			// the reference path is not needed after this point.
-			if (nasPaths.TryGetValue(list[0], out string value))
+			if (nasPaths.TryGetValue(caseIds[0], out string resultPath))
 			{
-				conItemFEM.AnalysisModel.Directory = Path.GetDirectoryName(value);
-				IDictionary<int, IDictionary<int, float[]>> analysisModelWeldResultValueStresses = ReadWeldStresses(conItemFEM.AnalysisModel, connectionModel);
-				for (int i = 1; i < list.Count; i++)
+				conItemFEM.AnalysisModel.Directory = Path.GetDirectoryName(resultPath);
+				IDictionary<int, IDictionary<int, float[]>> referenceWeldStresses = ReadWeldStresses(conItemFEM.AnalysisModel, connectionModel);
+				for (int i = 1; i < caseIds.Count; i++)
 				{
-					int key = list[i];
+					int key = caseIds[i];
 					string name = calcCasesFiltered[key].Name;
-					if (nasPaths.TryGetValue(key, out value))
+					if (nasPaths.TryGetValue(key, out resultPath))
 					{
-						conItemFEM.AnalysisModel.Directory = Path.GetDirectoryName(value);
+						conItemFEM.AnalysisModel.Directory = Path.GetDirectoryName(resultPath);
 						if (conItemFEM.AnalysisModel.SolverStatus(out ISolverStatus _))
 						{
-							IDictionary<int, IDictionary<int, float[]>> analysisModelWeldResultValueStresses2 = ReadWeldStresses(conItemFEM.AnalysisModel, connectionModel);
+							IDictionary<int, IDictionary<int, float[]>> caseWeldStresses = ReadWeldStresses(conItemFEM.AnalysisModel, connectionModel);
 							IDictionary<int, IDictionary<int, float[]>> analysisModelWeldResultValueCriterions = ReadWeldCriteria(conItemFEM.AnalysisModel, connectionModel);
 							// Subtraction order is (current − reference). Swapping the arguments
 							// would flip the sign of every stress range.
-							IDictionary<int, IDictionary<int, float[]>> inCase = FatigueHelper.Subtract(analysisModelWeldResultValueStresses2, analysisModelWeldResultValueStresses);
+							IDictionary<int, IDictionary<int, float[]>> inCase = FatigueHelper.Subtract(caseWeldStresses, referenceWeldStresses);
 							IDictionary<int, IBaseCheckResData> weldCheckResults = FatigueHelper.CheckWelds(weldStructData, inCase, connectionAnalysisSetup, name, key, unitConverter);
 							FatigueHelper.CheckLimits(weldCheckResults, analysisModelWeldResultValueCriterions);
 							// Each call clears resData.FatigueWelds before regrouping. Only the
@@ -461,31 +461,31 @@ namespace ConModeler.ConnectionPlugIn
 				return;
 			}
 			FatigueHelper fatigueHelper = new FatigueHelper(conItemFEM, calcCasesFiltered);
-			List<int> list = calcCasesFiltered.Keys.ToList();
-			if (list.Count <= 0)
+			List<int> caseIds = calcCasesFiltered.Keys.ToList();
+			if (caseIds.Count <= 0)
 			{
 				return;
 			}
-			IDictionary<int, FatigueStressPlate> referenceFatigueStressNodes = fatigueHelper.FatigueStressNodes(list[0], connectionModel);
+			IDictionary<int, FatigueStressPlate> referenceFatigueStressNodes = fatigueHelper.FatigueStressNodes(caseIds[0], connectionModel);
 			// Section lines depend only on geometry and setup, so they are built once, outside the
 			// case loop.
 			IDictionary<int, IList<FatigueSectionLine>> sectionLines = fatigueHelper.SectionLinesWelds(connectionModel, connItemPersitence.ConnectionAnalysisSetup.FatigueSectionOffset);
 			IDictionary<int, IList<FatigueSectionLine>> sourceD = fatigueHelper.SectionLinesWeldsUncoiled(connectionModel, connItemPersitence.ConnectionAnalysisSetup.FatigueSectionOffset);
-			IDictionary<int, IList<FatigueSectionLine>> sectionLines2 = fatigueHelper.SectionLinesPlanes(connectionModel);
+			IDictionary<int, IList<FatigueSectionLine>> planeSectionLines = fatigueHelper.SectionLinesPlanes(connectionModel);
 			// Uncoiled weld lines are merged into the weld map. A weld id present in both maps
 			// makes Add throw.
-			foreach (KeyValuePair<int, IList<FatigueSectionLine>> item in sourceD)
+			foreach (KeyValuePair<int, IList<FatigueSectionLine>> uncoiledLines in sourceD)
 			{
-				sectionLines.Add(item);
+				sectionLines.Add(uncoiledLines);
 			}
-			for (int i = 1; i < list.Count; i++)
+			for (int i = 1; i < caseIds.Count; i++)
 			{
-				IDictionary<int, FatigueStressPlate> actualFatigueStressNodes = fatigueHelper.FatigueStressNodes(list[i], connectionModel);
+				IDictionary<int, FatigueStressPlate> actualFatigueStressNodes = fatigueHelper.FatigueStressNodes(caseIds[i], connectionModel);
 				// Stress differences are taken against the reference before section stresses are
 				// evaluated. The call's side effects on actualFatigueStressNodes are what the next
 				// steps read.
 				fatigueHelper.StressDifference(actualFatigueStressNodes, referenceFatigueStressNodes);
-				FatigueCalculationData fatigueCalculationData = new FatigueCalculationData
+				FatigueCalculationData weldCalculationData = new FatigueCalculationData
 				{
 					FatigueHelper = fatigueHelper,
 					ReferenceFatigueStressNodes = referenceFatigueStressNodes,
@@ -494,15 +494,15 @@ namespace ConModeler.ConnectionPlugIn
 				};
 				// Weld sections must be added before plate sections. The plate section ids
 				// continue after the largest weld section id.
-				SetCheckFatigueWeldSections(resData.FatigueChecks, fatigueCalculationData, list[i]);
-				FatigueCalculationData fatigueCalculationData2 = new FatigueCalculationData
+				SetCheckFatigueWeldSections(resData.FatigueChecks, weldCalculationData, caseIds[i]);
+				FatigueCalculationData planeCalculationData = new FatigueCalculationData
 				{
 					FatigueHelper = fatigueHelper,
 					ReferenceFatigueStressNodes = referenceFatigueStressNodes,
 					ActualFatigueStressNodes = actualFatigueStressNodes,
-					SectionLines = sectionLines2
+					SectionLines = planeSectionLines
 				};
-				SetCheckFatigueSections(resData.FatigueSectionsChecks, resData.FatigueChecks, fatigueCalculationData2, list[i]);
+				SetCheckFatigueSections(resData.FatigueSectionsChecks, resData.FatigueChecks, planeCalculationData, caseIds[i]);
 			}
 		}
 
@@ -515,39 +515,39 @@ namespace ConModeler.ConnectionPlugIn
 			// Ids follow on from the weld section checks so both can share one report numbering.
 			// Example: weld ids up to 12 make plate ids start at 13. With no weld checks, they
 			// start at 0.
-			int num = (fatigueChecksPrev.Any() ? (fatigueChecksPrev.Values.Max((FatigueCheckResData b) => b.Id) + 1) : 0);
+			int nextId = (fatigueChecksPrev.Any() ? (fatigueChecksPrev.Values.Max((FatigueCheckResData b) => b.Id) + 1) : 0);
 			foreach (KeyValuePair<int, IWorkPlane> workPlane in connectionModel.WorkPlanes)
 			{
-				Dictionary<int, FatigueCheckResData> dictionary = new Dictionary<int, FatigueCheckResData>();
-				if (!fatigueCalculationData.SectionLines.TryGetValue(workPlane.Value.UniqueId, out IList<FatigueSectionLine> value))
+				Dictionary<int, FatigueCheckResData> bestPerPlate = new Dictionary<int, FatigueCheckResData>();
+				if (!fatigueCalculationData.SectionLines.TryGetValue(workPlane.Value.UniqueId, out IList<FatigueSectionLine> workPlaneSections))
 				{
 					continue;
 				}
-				foreach (FatigueSectionLine item2 in value)
+				foreach (FatigueSectionLine section in workPlaneSections)
 				{
 					// The first segment's plate is the reference plate, both for the name and for
 					// the yield strength. An empty SectionLines list would throw here.
-					IPlate plate = connectionModel.AllPlates[item2.SectionLines.FirstOrDefault().Item1];
-					IDictionary<ISegment3D, FatigueStress> nominalStresses = fatigueCalculationData.FatigueHelper.NominalStress(fatigueCalculationData.ActualFatigueStressNodes, item2.SectionLines, connectionModel);
-					Tensor tensor = fatigueCalculationData.FatigueHelper.NominalStressValueUp(nominalStresses);
-					Tensor tensor2 = fatigueCalculationData.FatigueHelper.NominalStressValueDn(nominalStresses);
-					Tensor tensor3 = fatigueCalculationData.FatigueHelper.NominalStressValueUp2(nominalStresses);
-					Tensor tensor4 = fatigueCalculationData.FatigueHelper.NominalStressValueDn2(nominalStresses);
+					IPlate plate = connectionModel.AllPlates[section.SectionLines.FirstOrDefault().Item1];
+					IDictionary<ISegment3D, FatigueStress> nominalStresses = fatigueCalculationData.FatigueHelper.NominalStress(fatigueCalculationData.ActualFatigueStressNodes, section.SectionLines, connectionModel);
+					Tensor upTensor = fatigueCalculationData.FatigueHelper.NominalStressValueUp(nominalStresses);
+					Tensor downTensor = fatigueCalculationData.FatigueHelper.NominalStressValueDn(nominalStresses);
+					Tensor secondUpTensor = fatigueCalculationData.FatigueHelper.NominalStressValueUp2(nominalStresses);
+					Tensor secondDownTensor = fatigueCalculationData.FatigueHelper.NominalStressValueDn2(nominalStresses);
 					List<List<Point3D>> diagram = new List<List<Point3D>>();
-					List<int> list = new List<int>();
+					List<int> plateIds = new List<int>();
 					double sectionLength = 0.0;
-					foreach (Tuple<int, IPolyLine3D> sectionLine in item2.SectionLines)
+					foreach (Tuple<int, IPolyLine3D> sectionLine in section.SectionLines)
 					{
-						List<Point3D> item = fatigueCalculationData.FatigueHelper.SectionLineToPoints(sectionLine.Item2);
-						diagram.Add(item);
-						list.Add(sectionLine.Item1);
+						List<Point3D> sectionPoints = fatigueCalculationData.FatigueHelper.SectionLineToPoints(sectionLine.Item2);
+						diagram.Add(sectionPoints);
+						plateIds.Add(sectionLine.Item1);
 						// Length is the sum of all polyline segments that make up this section.
 						sectionLength += GeomOperation.GetLength(sectionLine.Item2);
 					}
-					FatigueCheckResData obj = new FatigueCheckResData
+					FatigueCheckResData sectionCheck = new FatigueCheckResData
 					{
-						Id = num++,
-						PlateUID = list,
+						Id = nextId++,
+						PlateUID = plateIds,
 						LoadCaseId = calcId,
 						LoadCase = calcCasesFiltered[calcId].Name,
 						PlateName = ConModeler.ConnectionPlugIn.Service.Tools.ConnectionModelHelper.GetPlateName(plate, connectionModel),
@@ -559,49 +559,49 @@ namespace ConModeler.ConnectionPlugIn
 					double plateFyAnalysisModel = FatigueHelper.GetPlateFyAnalysisModel(plate, conItemFEM.AnalysisModel);
 					// The face (up/down) with the larger absolute σy is chosen. Its tensor gives
 					// the reported stresses and the diagrams. On a tie, the down face wins.
-					if (Math.Abs(tensor.SigmaY) > Math.Abs(tensor2.SigmaY))
+					if (Math.Abs(upTensor.SigmaY) > Math.Abs(downTensor.SigmaY))
 					{
-						obj.NormalStress = tensor.SigmaY;
-						obj.ShearStress = tensor.TauXY;
-						fatigueCalculationData.FatigueHelper.NormalStressDiagramUpx(nominalStresses, obj.StressDiagram);
-						fatigueCalculationData.FatigueHelper.ShearStressDiagramUpx(nominalStresses, obj.StressDiagramTau);
-						obj.NormalStress2 = tensor3.SigmaY;
-						obj.ShearStress2 = tensor3.TauXY;
-						double upFaceEquivalentStress = VonMissesStressValue(tensor);
+						sectionCheck.NormalStress = upTensor.SigmaY;
+						sectionCheck.ShearStress = upTensor.TauXY;
+						fatigueCalculationData.FatigueHelper.NormalStressDiagramUpx(nominalStresses, sectionCheck.StressDiagram);
+						fatigueCalculationData.FatigueHelper.ShearStressDiagramUpx(nominalStresses, sectionCheck.StressDiagramTau);
+						sectionCheck.NormalStress2 = secondUpTensor.SigmaY;
+						sectionCheck.ShearStress2 = secondUpTensor.TauXY;
+						double upFaceEquivalentStress = VonMissesStressValue(upTensor);
 						// Passes when the equivalent stress range does not exceed fy. Equality
 						// passes here, unlike the strict test for bolts.
-						obj.LimitCheckStatus = upFaceEquivalentStress <= plateFyAnalysisModel;
+						sectionCheck.LimitCheckStatus = upFaceEquivalentStress <= plateFyAnalysisModel;
 					}
 					else
 					{
-						obj.NormalStress = tensor2.SigmaY;
-						obj.ShearStress = tensor2.TauXY;
-						fatigueCalculationData.FatigueHelper.NormalStressDiagramDnx(nominalStresses, obj.StressDiagram);
-						fatigueCalculationData.FatigueHelper.ShearStressDiagramDnx(nominalStresses, obj.StressDiagramTau);
-						obj.NormalStress2 = tensor4.SigmaY;
-						obj.ShearStress2 = tensor4.TauXY;
-						double downFaceEquivalentStress = VonMissesStressValue(tensor2);
-						obj.LimitCheckStatus = downFaceEquivalentStress <= plateFyAnalysisModel;
+						sectionCheck.NormalStress = downTensor.SigmaY;
+						sectionCheck.ShearStress = downTensor.TauXY;
+						fatigueCalculationData.FatigueHelper.NormalStressDiagramDnx(nominalStresses, sectionCheck.StressDiagram);
+						fatigueCalculationData.FatigueHelper.ShearStressDiagramDnx(nominalStresses, sectionCheck.StressDiagramTau);
+						sectionCheck.NormalStress2 = secondDownTensor.SigmaY;
+						sectionCheck.ShearStress2 = secondDownTensor.TauXY;
+						double downFaceEquivalentStress = VonMissesStressValue(downTensor);
+						sectionCheck.LimitCheckStatus = downFaceEquivalentStress <= plateFyAnalysisModel;
 					}
 					// The lookup key is the first plate id of the section, the same id that is
 					// added below, so sections are grouped per plate.
-					if (dictionary.TryGetValue(obj.PlateUID.FirstOrDefault(), out var value2))
+					if (bestPerPlate.TryGetValue(sectionCheck.PlateUID.FirstOrDefault(), out var storedCheck))
 					{
-						if (Math.Abs(value2.NormalStress) < Math.Abs(obj.NormalStress))
+						if (Math.Abs(storedCheck.NormalStress) < Math.Abs(sectionCheck.NormalStress))
 						{
-							FatigueCheckResData.Copy(obj, value2);
+							FatigueCheckResData.Copy(sectionCheck, storedCheck);
 						}
 					}
 					else
 					{
-						dictionary.Add(plate.UniqueId, obj);
+						bestPerPlate.Add(plate.UniqueId, sectionCheck);
 					}
 				}
 				// Only the winning section per plate is published for each work plane. Ids of the
 				// losing sections are used up and leave gaps.
-				foreach (KeyValuePair<int, FatigueCheckResData> item3 in dictionary)
+				foreach (KeyValuePair<int, FatigueCheckResData> bestCheck in bestPerPlate)
 				{
-					fatigueChecks.Add(item3.Value.Id, item3.Value);
+					fatigueChecks.Add(bestCheck.Value.Id, bestCheck.Value);
 				}
 			}
 		}
@@ -621,10 +621,10 @@ namespace ConModeler.ConnectionPlugIn
 		/// </summary>
 		private void SetCheckFatigueWeldSections(IDictionary<int, FatigueCheckResData> fatigueChecks, FatigueCalculationData fatigueCalculationData, int calcId)
 		{
-			int num = 1;
+			int nextId = 1;
 			if (fatigueChecks.Any())
 			{
-				num = fatigueChecks.Keys.Max() + 1;
+				nextId = fatigueChecks.Keys.Max() + 1;
 			}
 			foreach (KeyValuePair<int, IWeld> weld in connectionModel.Welds)
 			{
@@ -633,86 +633,86 @@ namespace ConModeler.ConnectionPlugIn
 				{
 					continue;
 				}
-				Dictionary<int, FatigueCheckResData> dictionary = new Dictionary<int, FatigueCheckResData>();
-				if (!fatigueCalculationData.SectionLines.TryGetValue(weld.Value.UniqueId, out IList<FatigueSectionLine> value))
+				Dictionary<int, FatigueCheckResData> bestPerReference = new Dictionary<int, FatigueCheckResData>();
+				if (!fatigueCalculationData.SectionLines.TryGetValue(weld.Value.UniqueId, out IList<FatigueSectionLine> weldSections))
 				{
 					continue;
 				}
-				foreach (FatigueSectionLine item in value)
+				foreach (FatigueSectionLine section in weldSections)
 				{
-					IDictionary<ISegment3D, FatigueStress> nominalStresses = fatigueCalculationData.FatigueHelper.NominalStress(fatigueCalculationData.ActualFatigueStressNodes, item.SectionLines, connectionModel);
-					Tensor tensor = fatigueCalculationData.FatigueHelper.NominalStressValueUp(nominalStresses);
-					Tensor tensor2 = fatigueCalculationData.FatigueHelper.NominalStressValueDn(nominalStresses);
-					Tensor tensor3 = fatigueCalculationData.FatigueHelper.NominalStressValueUp2(nominalStresses);
-					Tensor tensor4 = fatigueCalculationData.FatigueHelper.NominalStressValueDn2(nominalStresses);
+					IDictionary<ISegment3D, FatigueStress> nominalStresses = fatigueCalculationData.FatigueHelper.NominalStress(fatigueCalculationData.ActualFatigueStressNodes, section.SectionLines, connectionModel);
+					Tensor upTensor = fatigueCalculationData.FatigueHelper.NominalStressValueUp(nominalStresses);
+					Tensor downTensor = fatigueCalculationData.FatigueHelper.NominalStressValueDn(nominalStresses);
+					Tensor secondUpTensor = fatigueCalculationData.FatigueHelper.NominalStressValueUp2(nominalStresses);
+					Tensor secondDownTensor = fatigueCalculationData.FatigueHelper.NominalStressValueDn2(nominalStresses);
 					List<List<Point3D>> diagram = new List<List<Point3D>>();
-					List<int> list = new List<int>();
+					List<int> plateIds = new List<int>();
 					double sectionLength = 0.0;
-					foreach (Tuple<int, IPolyLine3D> sectionLine in item.SectionLines)
+					foreach (Tuple<int, IPolyLine3D> sectionLine in section.SectionLines)
 					{
-						List<Point3D> item2 = fatigueCalculationData.FatigueHelper.SectionLineToPoints(sectionLine.Item2);
-						diagram.Add(item2);
-						list.Add(sectionLine.Item1);
+						List<Point3D> sectionPoints = fatigueCalculationData.FatigueHelper.SectionLineToPoints(sectionLine.Item2);
+						diagram.Add(sectionPoints);
+						plateIds.Add(sectionLine.Item1);
 						sectionLength += GeomOperation.GetLength(sectionLine.Item2);
 					}
-					FatigueCheckResData obj = new FatigueCheckResData
+					FatigueCheckResData sectionCheck = new FatigueCheckResData
 					{
-						Id = num++,
-						PlateUID = list,
-						ReferencedUID = item.ReferencedUID,
+						Id = nextId++,
+						PlateUID = plateIds,
+						ReferencedUID = section.ReferencedUID,
 						WeldType2 = weld.Value.WeldType,
 						DesignedThickness = weld.Value.Size,
 						LoadCaseId = calcId,
 						LoadCase = calcCasesFiltered[calcId].Name,
 						Length = sectionLength,
-						PlateName = ((item.StructuralName != null) ? item.StructuralName : string.Empty),
+						PlateName = ((section.StructuralName != null) ? section.StructuralName : string.Empty),
 						SectionLine = diagram,
 						OriginId = weld.Value.UniqueId
 					};
 					// Overwrites Name and JoinedItemName with plate names. PlateName keeps the
 					// structural name set above.
-					SetPlateName(weld.Value, obj, weld.Value.WeldType == WeldTypeCode.eWS4PairAngle);
+					SetPlateName(weld.Value, sectionCheck, weld.Value.WeldType == WeldTypeCode.eWS4PairAngle);
 					// Yield strength comes from the plate of the first section segment.
-					double plateFyAnalysisModel = FatigueHelper.GetPlateFyAnalysisModel(connectionModel.AllPlates[item.SectionLines.FirstOrDefault().Item1], conItemFEM.AnalysisModel);
-					if (Math.Abs(tensor.SigmaY) > Math.Abs(tensor2.SigmaY))
+					double plateFyAnalysisModel = FatigueHelper.GetPlateFyAnalysisModel(connectionModel.AllPlates[section.SectionLines.FirstOrDefault().Item1], conItemFEM.AnalysisModel);
+					if (Math.Abs(upTensor.SigmaY) > Math.Abs(downTensor.SigmaY))
 					{
-						obj.NormalStress = tensor.SigmaY;
-						obj.ShearStress = tensor.TauXY;
-						fatigueCalculationData.FatigueHelper.NormalStressDiagramUpx(nominalStresses, obj.StressDiagram);
-						fatigueCalculationData.FatigueHelper.ShearStressDiagramUpx(nominalStresses, obj.StressDiagramTau);
-						obj.NormalStress2 = tensor3.SigmaY;
-						obj.ShearStress2 = tensor3.TauXY;
-						double upFaceEquivalentStress = VonMissesStressValue(tensor);
-						obj.LimitCheckStatus = upFaceEquivalentStress <= plateFyAnalysisModel;
+						sectionCheck.NormalStress = upTensor.SigmaY;
+						sectionCheck.ShearStress = upTensor.TauXY;
+						fatigueCalculationData.FatigueHelper.NormalStressDiagramUpx(nominalStresses, sectionCheck.StressDiagram);
+						fatigueCalculationData.FatigueHelper.ShearStressDiagramUpx(nominalStresses, sectionCheck.StressDiagramTau);
+						sectionCheck.NormalStress2 = secondUpTensor.SigmaY;
+						sectionCheck.ShearStress2 = secondUpTensor.TauXY;
+						double upFaceEquivalentStress = VonMissesStressValue(upTensor);
+						sectionCheck.LimitCheckStatus = upFaceEquivalentStress <= plateFyAnalysisModel;
 					}
 					else
 					{
-						obj.NormalStress = tensor2.SigmaY;
-						obj.ShearStress = tensor2.TauXY;
-						fatigueCalculationData.FatigueHelper.NormalStressDiagramDnx(nominalStresses, obj.StressDiagram);
-						fatigueCalculationData.FatigueHelper.ShearStressDiagramDnx(nominalStresses, obj.StressDiagramTau);
-						obj.NormalStress2 = tensor4.SigmaY;
-						obj.ShearStress2 = tensor4.TauXY;
-						double downFaceEquivalentStress = VonMissesStressValue(tensor2);
-						obj.LimitCheckStatus = downFaceEquivalentStress <= plateFyAnalysisModel;
+						sectionCheck.NormalStress = downTensor.SigmaY;
+						sectionCheck.ShearStress = downTensor.TauXY;
+						fatigueCalculationData.FatigueHelper.NormalStressDiagramDnx(nominalStresses, sectionCheck.StressDiagram);
+						fatigueCalculationData.FatigueHelper.ShearStressDiagramDnx(nominalStresses, sectionCheck.StressDiagramTau);
+						sectionCheck.NormalStress2 = secondDownTensor.SigmaY;
+						sectionCheck.ShearStress2 = secondDownTensor.TauXY;
+						double downFaceEquivalentStress = VonMissesStressValue(downTensor);
+						sectionCheck.LimitCheckStatus = downFaceEquivalentStress <= plateFyAnalysisModel;
 					}
 					// Grouped by the referenced item. Within one weld, only the section with the
 					// largest absolute normal stress is kept for each reference.
-					if (dictionary.TryGetValue(obj.ReferencedUID, out var value2))
+					if (bestPerReference.TryGetValue(sectionCheck.ReferencedUID, out var storedCheck))
 					{
-						if (Math.Abs(value2.NormalStress) < Math.Abs(obj.NormalStress))
+						if (Math.Abs(storedCheck.NormalStress) < Math.Abs(sectionCheck.NormalStress))
 						{
-							FatigueCheckResData.Copy(obj, value2);
+							FatigueCheckResData.Copy(sectionCheck, storedCheck);
 						}
 					}
 					else
 					{
-						dictionary.Add(obj.ReferencedUID, obj);
+						bestPerReference.Add(sectionCheck.ReferencedUID, sectionCheck);
 					}
 				}
-				foreach (KeyValuePair<int, FatigueCheckResData> item3 in dictionary)
+				foreach (KeyValuePair<int, FatigueCheckResData> bestCheck in bestPerReference)
 				{
-					fatigueChecks.Add(item3.Value.Id, item3.Value);
+					fatigueChecks.Add(bestCheck.Value.Id, bestCheck.Value);
 				}
 			}
 		}
@@ -752,30 +752,30 @@ namespace ConModeler.ConnectionPlugIn
 			IDictionary<int, IBaseCheckResData> boltCheckResults = connectionChecker.CheckBolts(connectorData, connectorLoadData, connectionAnalysisSetup, unitConverter);
 			AddLoadData(boltCheckResults, connectorLoadData);
 			CopyDataProperties(checkData.Bolts, boltCheckResults);
-			ConnectorData connectorData2 = new ConnectorData();
-			connectorData2.Grids = PreloadedBoltConnectorGrids(connectionModel);
-			connectorData2.BoltsLCS = connectorData.BoltsLCS;
+			ConnectorData preloadedConnectorData = new ConnectorData();
+			preloadedConnectorData.Grids = PreloadedBoltConnectorGrids(connectionModel);
+			preloadedConnectorData.BoltsLCS = connectorData.BoltsLCS;
 			// Preloaded grids reuse the bolt local systems, but their edge distances are computed
 			// again for these grids, replacing the previous ones.
-			CalculateEdgeDistances(connectorData2, connectorLoadData);
-			IDictionary<int, IBaseCheckResData> boltCheckResults2 = connectionChecker.CheckPreloadedBolts(connectorData2, connectorLoadData, connectionAnalysisSetup, unitConverter);
-			AddLoadDataPreloaded(boltCheckResults2, connectorLoadData);
-			CopyDataProperties(checkData.PreBolts, boltCheckResults2);
-			ConnectorData connectorData3 = new ConnectorData();
-			connectorData3.BoltsLCS = GetBoltsLCS(connectionModel, analysisModel);
-			connectorData3.AnchorGrids = AnchorsConnectorGrids(connectionModel);
+			CalculateEdgeDistances(preloadedConnectorData, connectorLoadData);
+			IDictionary<int, IBaseCheckResData> preloadedCheckResults = connectionChecker.CheckPreloadedBolts(preloadedConnectorData, connectorLoadData, connectionAnalysisSetup, unitConverter);
+			AddLoadDataPreloaded(preloadedCheckResults, connectorLoadData);
+			CopyDataProperties(checkData.PreBolts, preloadedCheckResults);
+			ConnectorData anchorConnectorData = new ConnectorData();
+			anchorConnectorData.BoltsLCS = GetBoltsLCS(connectionModel, analysisModel);
+			anchorConnectorData.AnchorGrids = AnchorsConnectorGrids(connectionModel);
 			// This replaces EdgeDistances with the anchor values. Bolt and preloaded checks must
 			// therefore have run before this line.
-			CalculateAnchorEdgeDistances(connectorData3, connectorLoadData);
-			IDictionary<int, IBaseCheckResData> dictionary = connectionChecker.CheckAnchors(connectorData3, connectorLoadData, connectionAnalysisSetup, unitConverter);
+			CalculateAnchorEdgeDistances(anchorConnectorData, connectorLoadData);
+			IDictionary<int, IBaseCheckResData> anchorCheckResults = connectionChecker.CheckAnchors(anchorConnectorData, connectorLoadData, connectionAnalysisSetup, unitConverter);
 			// The extra bearing and punching values are only filled in for the EN code.
 			if (checkData.CodeType == CodeType.EC3_EN)
 			{
 				IDictionary<int, BoltCheckResData> eCEN_AnchorAdditionalCheckData = GetECEN_AnchorAdditionalCheckData();
-				MapECEN_AnchorAdditionalCheckData(dictionary, eCEN_AnchorAdditionalCheckData);
+				MapECEN_AnchorAdditionalCheckData(anchorCheckResults, eCEN_AnchorAdditionalCheckData);
 			}
-			AddLoadDataAnchor(dictionary, connectorLoadData);
-			CopyDataProperties(checkData.BoltsAnchor, checkData.BoltsAnchorCompression, dictionary);
+			AddLoadDataAnchor(anchorCheckResults, connectorLoadData);
+			CopyDataProperties(checkData.BoltsAnchor, checkData.BoltsAnchorCompression, anchorCheckResults);
 		}
 
 		/// <summary>
@@ -787,11 +787,11 @@ namespace ConModeler.ConnectionPlugIn
 			CheckDispatcher checkDispatcher = new CheckDispatcher(connectionAnalysisSetup, checkData, conItemChecks, conItemFEM);
 			checkDispatcher.SetResultsProperty(conItemFEM.ResultsData, connItemPersitence.DataWs);
 			checkDispatcher.ConnectionModel = conItemModel.ConnectionModel;
-			Dictionary<int, BoltCheckResData> dictionary = new Dictionary<int, BoltCheckResData>();
+			Dictionary<int, BoltCheckResData> enAnchorResults = new Dictionary<int, BoltCheckResData>();
 			ICalculator connectionCalculator = new CalculatorEN(connectionAnalysisSetup.SteelSetup as ISteelSetupECEN, connectionAnalysisSetup);
 			ICalculatorFormulas calculatorFormulas = new CalculatorFormulasEN(connectionAnalysisSetup.SteelSetup as ISteelSetupECEN);
-			checkDispatcher.SetCheckResultsAnchors(dictionary, calcCasesFiltered, connectionCalculator, calculatorFormulas, connectionAnalysisSetup);
-			return dictionary;
+			checkDispatcher.SetCheckResultsAnchors(enAnchorResults, calcCasesFiltered, connectionCalculator, calculatorFormulas, connectionAnalysisSetup);
+			return enAnchorResults;
 		}
 
 		/// <summary>
@@ -802,16 +802,16 @@ namespace ConModeler.ConnectionPlugIn
 		{
 			foreach (KeyValuePair<int, IBaseCheckResData> anchorCheckResult in anchorCheckResults)
 			{
-				if (ECEN_AnchorageAdditionalCheckData.TryGetValue(anchorCheckResult.Key, out var value))
+				if (ECEN_AnchorageAdditionalCheckData.TryGetValue(anchorCheckResult.Key, out var enAnchorData))
 				{
-					(anchorCheckResult.Value as AnchorCheckResDataExt).BearingResistance = value.BoltBearingResistance;
-					(anchorCheckResult.Value as AnchorCheckResDataExt).BearingCoeff_AlphaB0 = value.BearingCoeff_AlphaB0;
-					(anchorCheckResult.Value as AnchorCheckResDataExt).BearingCoeff_AlphaB1 = value.BearingCoeff_AlphaB1;
-					(anchorCheckResult.Value as AnchorCheckResDataExt).BearingCoeff_K1 = value.BearingCoeff_K1;
-					(anchorCheckResult.Value as AnchorCheckResDataExt).BearingPlateFu = value.BearingPlateFu;
-					(anchorCheckResult.Value as AnchorCheckResDataExt).BearingPlateThickness = value.BearingPlateThickness;
-					(anchorCheckResult.Value as AnchorCheckResDataExt).PunchingResistance = value.BoltPunchingResistance;
-					(anchorCheckResult.Value as AnchorCheckResDataExt).ConnectorHeadDiameter = value.ConnectorHeadDiameter;
+					(anchorCheckResult.Value as AnchorCheckResDataExt).BearingResistance = enAnchorData.BoltBearingResistance;
+					(anchorCheckResult.Value as AnchorCheckResDataExt).BearingCoeff_AlphaB0 = enAnchorData.BearingCoeff_AlphaB0;
+					(anchorCheckResult.Value as AnchorCheckResDataExt).BearingCoeff_AlphaB1 = enAnchorData.BearingCoeff_AlphaB1;
+					(anchorCheckResult.Value as AnchorCheckResDataExt).BearingCoeff_K1 = enAnchorData.BearingCoeff_K1;
+					(anchorCheckResult.Value as AnchorCheckResDataExt).BearingPlateFu = enAnchorData.BearingPlateFu;
+					(anchorCheckResult.Value as AnchorCheckResDataExt).BearingPlateThickness = enAnchorData.BearingPlateThickness;
+					(anchorCheckResult.Value as AnchorCheckResDataExt).PunchingResistance = enAnchorData.BoltPunchingResistance;
+					(anchorCheckResult.Value as AnchorCheckResDataExt).ConnectorHeadDiameter = enAnchorData.ConnectorHeadDiameter;
 				}
 			}
 		}
@@ -824,10 +824,10 @@ namespace ConModeler.ConnectionPlugIn
 			connectorLoadData.EdgeDistances = new Dictionary<int, BoltBearingDistances>();
 			foreach (KeyValuePair<int, string> loadCase in connectorLoadData.LoadCases)
 			{
-				if (connectorLoadData.BoltInternalForcesLoadCases.TryGetValue(loadCase.Key, out var value))
+				if (connectorLoadData.BoltInternalForcesLoadCases.TryGetValue(loadCase.Key, out var boltForces))
 				{
-					BoltBearingDistances value2 = CheckBoltHelper.EdgeDistancesInShearDirections(connectorData.Grids, value, connectorData.BoltsLCS);
-					connectorLoadData.EdgeDistances.Add(loadCase.Key, value2);
+					BoltBearingDistances distances = CheckBoltHelper.EdgeDistancesInShearDirections(connectorData.Grids, boltForces, connectorData.BoltsLCS);
+					connectorLoadData.EdgeDistances.Add(loadCase.Key, distances);
 				}
 			}
 		}
@@ -837,10 +837,10 @@ namespace ConModeler.ConnectionPlugIn
 			connectorLoadData.EdgeDistances = new Dictionary<int, BoltBearingDistances>();
 			foreach (KeyValuePair<int, string> loadCase in connectorLoadData.LoadCases)
 			{
-				if (connectorLoadData.BoltInternalForcesLoadCases.TryGetValue(loadCase.Key, out var value))
+				if (connectorLoadData.BoltInternalForcesLoadCases.TryGetValue(loadCase.Key, out var boltForces))
 				{
-					BoltBearingDistances value2 = CheckBoltHelper.AnchorEdgeDistancesInShearDirections(connectorData.AnchorGrids, value, connectorData.BoltsLCS);
-					connectorLoadData.EdgeDistances.Add(loadCase.Key, value2);
+					BoltBearingDistances distances = CheckBoltHelper.AnchorEdgeDistancesInShearDirections(connectorData.AnchorGrids, boltForces, connectorData.BoltsLCS);
+					connectorLoadData.EdgeDistances.Add(loadCase.Key, distances);
 				}
 			}
 		}
@@ -855,43 +855,43 @@ namespace ConModeler.ConnectionPlugIn
 			checkDataWelds.Clear();
 			IList<IWeld> unsortedWelds = new List<IWeld>();
 			IDictionary<IConnectedBeam, IDictionary<int, IList<IWeld>>> sortedWelds = ConModeler.ConnectionPlugIn.Service.Tools.ConnectionModelHelper.GetSortedWelds(connectionModel, unsortedWelds);
-			IDictionary<IWeld, IList<int>> dictionary = WeldAdaptedId(connectionModel.Welds);
-			foreach (IWeld item3 in unsortedWelds)
+			IDictionary<IWeld, IList<int>> adaptedIds = WeldAdaptedId(connectionModel.Welds);
+			foreach (IWeld weld in unsortedWelds)
 			{
-				if (!dictionary.TryGetValue(item3, out IList<int> value))
+				if (!adaptedIds.TryGetValue(weld, out IList<int> weldIds))
 				{
 					continue;
 				}
-				foreach (int item4 in value)
+				foreach (int weldId in weldIds)
 				{
-					if (weldCheckResults.TryGetValue(item4, out var value2))
+					if (weldCheckResults.TryGetValue(weldId, out var checkResult))
 					{
 						WeldCheckResData weldCheckResData = new WeldCheckResData();
-						weldCheckResData.Items.Add(item3.UniqueId);
+						weldCheckResData.Items.Add(weld.UniqueId);
 						// Copies every property from the checker result except Items, which holds
 						// the weld id added just above. A missing property throws.
-						CI.Common.ReflectionTools.CopyProperties(value2, weldCheckResData, throwErrorOnMissingFields: true, new string[1]
+						CI.Common.ReflectionTools.CopyProperties(checkResult, weldCheckResData, throwErrorOnMissingFields: true, new string[1]
 						{
 							"Items"
 						});
-						SetPlateName(item3, weldCheckResData, item3.WeldType.HasFlag(WeldTypeCode.eWS4PairAngle));
+						SetPlateName(weld, weldCheckResData, weld.WeldType.HasFlag(WeldTypeCode.eWS4PairAngle));
 						// The stress unity check shown is the governing one.
 						weldCheckResData.UnityCheckStress = weldCheckResData.MaxUnityCheck;
-						EmptyUselessNames(weldCheckResData, item3, value, item4);
-						weldCheckResData.DesignedThickness = item3.Size;
-						weldCheckResData.LegSize = CheckDispatcher.LegSize(item3, item3.WeldType.HasFlag(WeldTypeCode.eWS4PairAngle));
+						EmptyUselessNames(weldCheckResData, weld, weldIds, weldId);
+						weldCheckResData.DesignedThickness = weld.Size;
+						weldCheckResData.LegSize = CheckDispatcher.LegSize(weld, weld.WeldType.HasFlag(WeldTypeCode.eWS4PairAngle));
 						if (checkData.CodeType == CodeType.DIN18800)
 						{
 							// DIN 18800 reports leg size as throat × √2. Example: throat 5 mm
 							// gives 7.07 mm. This replaces the value computed on the line above.
 							weldCheckResData.LegSize = weldCheckResData.Thickness * 2.0 / Math.Sqrt(2.0);
 						}
-						checkDataWelds.Add(item4, weldCheckResData);
+						checkDataWelds.Add(weldId, weldCheckResData);
 					}
 				}
 			}
-			GroupSortedItems(sortedWelds, dictionary, weldCheckResults, checkDataWelds, 0);
-			GroupSortedItems(sortedWelds, dictionary, weldCheckResults, checkDataWelds, 1);
+			GroupSortedItems(sortedWelds, adaptedIds, weldCheckResults, checkDataWelds, 0);
+			GroupSortedItems(sortedWelds, adaptedIds, weldCheckResults, checkDataWelds, 1);
 		}
 
 		/// <summary>
@@ -913,15 +913,15 @@ namespace ConModeler.ConnectionPlugIn
 		/// </summary>
 		private void SetPlateName(IWeld weldData, WeldCheckResData weldCheckDataTemp, bool opposite)
 		{
-			IPlate plate = weldData.ConnectedParts[0] as IPlate;
-			IPlate plate2 = weldData.ConnectedParts[1] as IPlate;
-			if (plate != null)
+			IPlate firstPlate = weldData.ConnectedParts[0] as IPlate;
+			IPlate secondPlate = weldData.ConnectedParts[1] as IPlate;
+			if (firstPlate != null)
 			{
-				weldCheckDataTemp.Name = ConModeler.ConnectionPlugIn.Service.Tools.ConnectionModelHelper.GetPlateName(plate, connectionModel);
+				weldCheckDataTemp.Name = ConModeler.ConnectionPlugIn.Service.Tools.ConnectionModelHelper.GetPlateName(firstPlate, connectionModel);
 			}
-			if (plate2 != null)
+			if (secondPlate != null)
 			{
-				weldCheckDataTemp.JoinedItemName = ConModeler.ConnectionPlugIn.Service.Tools.ConnectionModelHelper.GetPlateName(plate2, connectionModel);
+				weldCheckDataTemp.JoinedItemName = ConModeler.ConnectionPlugIn.Service.Tools.ConnectionModelHelper.GetPlateName(secondPlate, connectionModel);
 				if (opposite && weldData.WeldType.HasFlag(WeldTypeCode.eWS2TwoSides))
 				{
 					weldCheckDataTemp.Name = string.Empty;
@@ -932,15 +932,15 @@ namespace ConModeler.ConnectionPlugIn
 
 		private void SetPlateName(IWeld weldData, FatigueCheckResData checkDataTemp, bool opposite)
 		{
-			IPlate plate = weldData.ConnectedParts[0] as IPlate;
-			IPlate plate2 = weldData.ConnectedParts[1] as IPlate;
-			if (plate != null)
+			IPlate firstPlate = weldData.ConnectedParts[0] as IPlate;
+			IPlate secondPlate = weldData.ConnectedParts[1] as IPlate;
+			if (firstPlate != null)
 			{
-				checkDataTemp.Name = ConModeler.ConnectionPlugIn.Service.Tools.ConnectionModelHelper.GetPlateName(plate, connectionModel);
+				checkDataTemp.Name = ConModeler.ConnectionPlugIn.Service.Tools.ConnectionModelHelper.GetPlateName(firstPlate, connectionModel);
 			}
-			if (plate2 != null)
+			if (secondPlate != null)
 			{
-				checkDataTemp.JoinedItemName = ConModeler.ConnectionPlugIn.Service.Tools.ConnectionModelHelper.GetPlateName(plate2, connectionModel);
+				checkDataTemp.JoinedItemName = ConModeler.ConnectionPlugIn.Service.Tools.ConnectionModelHelper.GetPlateName(secondPlate, connectionModel);
 				if (opposite && weldData.WeldType.HasFlag(WeldTypeCode.eWS2TwoSides))
 				{
 					checkDataTemp.Name = string.Empty;
@@ -957,20 +957,20 @@ namespace ConModeler.ConnectionPlugIn
 		{
 			foreach (KeyValuePair<IConnectedBeam, IDictionary<int, IList<IWeld>>> sortedBeamWeld in sortedBeamWelds)
 			{
-				foreach (KeyValuePair<int, IList<IWeld>> item in sortedBeamWeld.Value)
+				foreach (KeyValuePair<int, IList<IWeld>> group in sortedBeamWeld.Value)
 				{
 					WeldCheckResData weldCheckResData = new WeldCheckResData();
-					foreach (IWeld item2 in item.Value)
+					foreach (IWeld weld in group.Value)
 					{
-						weldCheckResData.Items.Add(item2.UniqueId);
+						weldCheckResData.Items.Add(weld.UniqueId);
 						// Single-sided welds have only one id, so they add nothing to side 1.
 						// Their UniqueId is still listed in Items.
-						if (!weldAdaptedId.TryGetValue(item2, out IList<int> value) || side >= value.Count)
+						if (!weldAdaptedId.TryGetValue(weld, out IList<int> weldIds) || side >= weldIds.Count)
 						{
 							continue;
 						}
-						weldCheckResData.StructItems.Add(value[side]);
-						if (!weldCheckResults.TryGetValue(value[side], out var value2))
+						weldCheckResData.StructItems.Add(weldIds[side]);
+						if (!weldCheckResults.TryGetValue(weldIds[side], out var checkResult))
 						{
 							continue;
 						}
@@ -979,46 +979,46 @@ namespace ConModeler.ConnectionPlugIn
 						// failing weld fails the group. Otherwise the largest unity check governs.
 						if (AnalysisCheck == ConnectionHeaderData.AnalysisCheckType.eFatigue)
 						{
-							if (value2 is WeldCheckResData weldCheckResData2)
+							if (checkResult is WeldCheckResData fatigueWeldResult)
 							{
-								if (weldCheckResData.MaxEquivalentStress < weldCheckResData2.MaxEquivalentStress)
+								if (weldCheckResData.MaxEquivalentStress < fatigueWeldResult.MaxEquivalentStress)
 								{
-									SetSourceData(weldCheckResData, value2, item2, value, side, sortedBeamWeld.Key.Name);
+									SetSourceData(weldCheckResData, checkResult, weld, weldIds, side, sortedBeamWeld.Key.Name);
 								}
-								if (Math.Abs(weldCheckResData.Tauxwf) < Math.Abs(weldCheckResData2.Tauxwf))
+								if (Math.Abs(weldCheckResData.Tauxwf) < Math.Abs(fatigueWeldResult.Tauxwf))
 								{
-									weldCheckResData.Tauxwf = weldCheckResData2.Tauxwf;
-									weldCheckResData.Sigmawf = weldCheckResData2.Sigmawf;
+									weldCheckResData.Tauxwf = fatigueWeldResult.Tauxwf;
+									weldCheckResData.Sigmawf = fatigueWeldResult.Sigmawf;
 								}
-								if (!weldCheckResData2.LimitCheckStatus)
+								if (!fatigueWeldResult.LimitCheckStatus)
 								{
 									weldCheckResData.LimitCheckStatus = false;
 								}
 							}
 						}
-						else if (weldCheckResData.MaxUnityCheck < value2.MaxUnityCheck)
+						else if (weldCheckResData.MaxUnityCheck < checkResult.MaxUnityCheck)
 						{
-							SetSourceData(weldCheckResData, value2, item2, value, side, sortedBeamWeld.Key.Name);
+							SetSourceData(weldCheckResData, checkResult, weld, weldIds, side, sortedBeamWeld.Key.Name);
 						}
-						object obj = value2;
+						object obj = checkResult;
 						// Lengths of all group members are summed through a runtime-bound call, so
 						// every result type must expose Length.
 						weldCheckResData.Length += (double)(((dynamic)obj).Length);
 						// A closed weld replaces the sum with its own length, since it already
 						// covers the whole contour.
-						if (obj is IWeldCheckResData weldCheckResData3 && weldCheckResData3.IsClosedWeld)
+						if (obj is IWeldCheckResData weldResultData && weldResultData.IsClosedWeld)
 						{
-							weldCheckResData.Length = weldCheckResData3.Length;
+							weldCheckResData.Length = weldResultData.Length;
 						}
 					}
 					// The group is stored under the first weld's id for this side. A group whose
 					// first weld lacks that side is dropped, even if its other welds were added.
 					if (weldCheckResData.Items.Any())
 					{
-						IWeld key = item.Value.FirstOrDefault();
-						if (weldAdaptedId.TryGetValue(key, out IList<int> value3) && side < value3.Count)
+						IWeld firstWeld = group.Value.FirstOrDefault();
+						if (weldAdaptedId.TryGetValue(firstWeld, out IList<int> firstWeldIds) && side < firstWeldIds.Count)
 						{
-							checkDataWelds.Add(value3[side], weldCheckResData);
+							checkDataWelds.Add(firstWeldIds[side], weldCheckResData);
 						}
 					}
 				}
@@ -1056,25 +1056,25 @@ namespace ConModeler.ConnectionPlugIn
 		/// </summary>
 		private IDictionary<IWeld, IList<int>> WeldAdaptedId(IDictionary<int, IWeld> welds)
 		{
-			IDictionary<IWeld, IList<int>> dictionary = new Dictionary<IWeld, IList<int>>();
+			IDictionary<IWeld, IList<int>> adaptedIds = new Dictionary<IWeld, IList<int>>();
 			foreach (KeyValuePair<int, IWeld> weld in welds)
 			{
-				IList<int> list = new List<int>();
+				IList<int> ids = new List<int>();
 				if (weld.Value.WeldType.HasFlag(WeldTypeCode.eWS2TwoSides))
 				{
-					int properWeldPlateId = AnalysisModelCreatorOperations.GetProperWeldPlateId(weld.Value, firstPlate: false);
-					int properWeldPlateId2 = AnalysisModelCreatorOperations.GetProperWeldPlateId(weld.Value, firstPlate: true);
-					list.Add(properWeldPlateId);
-					list.Add(properWeldPlateId2);
+					int secondPlateId = AnalysisModelCreatorOperations.GetProperWeldPlateId(weld.Value, firstPlate: false);
+					int firstPlateId = AnalysisModelCreatorOperations.GetProperWeldPlateId(weld.Value, firstPlate: true);
+					ids.Add(secondPlateId);
+					ids.Add(firstPlateId);
 				}
 				else
 				{
-					int properWeldPlateId3 = AnalysisModelCreatorOperations.GetProperWeldPlateId(weld.Value, weld.Value.WeldType.HasFlag(WeldTypeCode.eWS4PairAngle));
-					list.Add(properWeldPlateId3);
+					int plateId = AnalysisModelCreatorOperations.GetProperWeldPlateId(weld.Value, weld.Value.WeldType.HasFlag(WeldTypeCode.eWS4PairAngle));
+					ids.Add(plateId);
 				}
-				dictionary.Add(weld.Value, list);
+				adaptedIds.Add(weld.Value, ids);
 			}
-			return dictionary;
+			return adaptedIds;
 		}
 
 		/// <summary>
@@ -1085,8 +1085,8 @@ namespace ConModeler.ConnectionPlugIn
 		{
 			foreach (KeyValuePair<int, BoltInternalForces> loadCase in connectorLoadData.BoltInternalForcesLoadCases)
 			{
-				int key = loadCase.Key;
-				BoltInternalForces value = loadCase.Value;
+				int caseId = loadCase.Key;
+				BoltInternalForces caseForces = loadCase.Value;
 				foreach (KeyValuePair<int, IBaseCheckResData> boltCheckResult in boltCheckResults)
 				{
 					if (!(boltCheckResult.Value is IBoltCheckResData boltCheckResData))
@@ -1097,16 +1097,16 @@ namespace ConModeler.ConnectionPlugIn
 					{
 						boltCheckResData.ForcesAllLoadCases = new Dictionary<int, float[]>();
 					}
-					if (value.BoltsForces.TryGetValue(boltCheckResult.Value.Id, out BoltInternalForcesShearPlanes value2))
+					if (caseForces.BoltsForces.TryGetValue(boltCheckResult.Value.Id, out BoltInternalForcesShearPlanes shearPlaneForces))
 					{
-						float[] value3 = new float[3]
+						float[] forces = new float[3]
 						{
-							(float)value2[0].N,
-							(float)value2[0].Qy,
-							(float)value2[0].Qz
+							(float)shearPlaneForces[0].N,
+							(float)shearPlaneForces[0].Qy,
+							(float)shearPlaneForces[0].Qz
 						};
 						// Add throws if a result object is reused for a case already stored.
-						boltCheckResData.ForcesAllLoadCases.Add(key, value3);
+						boltCheckResData.ForcesAllLoadCases.Add(caseId, forces);
 					}
 				}
 			}
@@ -1116,8 +1116,8 @@ namespace ConModeler.ConnectionPlugIn
 		{
 			foreach (KeyValuePair<int, BoltInternalForces> loadCase in connectorLoadData.BoltInternalForcesLoadCases)
 			{
-				int key = loadCase.Key;
-				BoltInternalForces value = loadCase.Value;
+				int caseId = loadCase.Key;
+				BoltInternalForces caseForces = loadCase.Value;
 				foreach (KeyValuePair<int, IBaseCheckResData> boltCheckResult in boltCheckResults)
 				{
 					if (!(boltCheckResult.Value is IAnchorCheckResData anchorCheckResData))
@@ -1128,15 +1128,15 @@ namespace ConModeler.ConnectionPlugIn
 					{
 						anchorCheckResData.ForcesAllLoadCases = new Dictionary<int, float[]>();
 					}
-					if (value.BoltsForces.TryGetValue(boltCheckResult.Value.Id, out BoltInternalForcesShearPlanes value2))
+					if (caseForces.BoltsForces.TryGetValue(boltCheckResult.Value.Id, out BoltInternalForcesShearPlanes shearPlaneForces))
 					{
-						float[] value3 = new float[3]
+						float[] forces = new float[3]
 						{
-							(float)value2[0].N,
-							(float)value2[0].Qy,
-							(float)value2[0].Qz
+							(float)shearPlaneForces[0].N,
+							(float)shearPlaneForces[0].Qy,
+							(float)shearPlaneForces[0].Qz
 						};
-						anchorCheckResData.ForcesAllLoadCases.Add(key, value3);
+						anchorCheckResData.ForcesAllLoadCases.Add(caseId, forces);
 					}
 				}
 			}
@@ -1146,8 +1146,8 @@ namespace ConModeler.ConnectionPlugIn
 		{
 			foreach (KeyValuePair<int, BoltInternalForces> loadCase in connectorLoadData.BoltInternalForcesLoadCases)
 			{
-				int key = loadCase.Key;
-				BoltInternalForces value = loadCase.Value;
+				int caseId = loadCase.Key;
+				BoltInternalForces caseForces = loadCase.Value;
 				foreach (KeyValuePair<int, IBaseCheckResData> boltCheckResult in boltCheckResults)
 				{
 					if (!(boltCheckResult.Value is IPreloadedBoltCheckResData preloadedBoltCheckResData))
@@ -1158,15 +1158,15 @@ namespace ConModeler.ConnectionPlugIn
 					{
 						preloadedBoltCheckResData.ForcesAllLoadCases = new Dictionary<int, float[]>();
 					}
-					if (value.BoltsForces.TryGetValue(boltCheckResult.Value.Id, out BoltInternalForcesShearPlanes value2))
+					if (caseForces.BoltsForces.TryGetValue(boltCheckResult.Value.Id, out BoltInternalForcesShearPlanes shearPlaneForces))
 					{
-						float[] value3 = new float[3]
+						float[] forces = new float[3]
 						{
-							(float)value2[0].N,
-							(float)value2[0].Qy,
-							(float)value2[0].Qz
+							(float)shearPlaneForces[0].N,
+							(float)shearPlaneForces[0].Qy,
+							(float)shearPlaneForces[0].Qz
 						};
-						preloadedBoltCheckResData.ForcesAllLoadCases.Add(key, value3);
+						preloadedBoltCheckResData.ForcesAllLoadCases.Add(caseId, forces);
 					}
 				}
 			}
@@ -1180,32 +1180,32 @@ namespace ConModeler.ConnectionPlugIn
 		{
 			anchor.Clear();
 			anchorCompression.Clear();
-			foreach (KeyValuePair<int, IBaseCheckResData> item in source)
+			foreach (KeyValuePair<int, IBaseCheckResData> result in source)
 			{
 				BoltCheckResData boltCheckResData = new BoltCheckResData();
-				CI.Common.ReflectionTools.CopyProperties(item.Value, boltCheckResData, throwErrorOnMissingFields: true, null);
-				foreach (PropertyDescriptor item2 in TypeDescriptor.GetProperties(boltCheckResData))
+				CI.Common.ReflectionTools.CopyProperties(result.Value, boltCheckResData, throwErrorOnMissingFields: true, null);
+				foreach (PropertyDescriptor property in TypeDescriptor.GetProperties(boltCheckResData))
 				{
 					// NaN doubles are reset to 0 so the NaN does not reach the report values.
-					if (item2.PropertyType.Equals(typeof(double)) && ((double)item2.GetValue(boltCheckResData)).Equals(double.NaN))
+					if (property.PropertyType.Equals(typeof(double)) && ((double)property.GetValue(boltCheckResData)).Equals(double.NaN))
 					{
-						item2.SetValue(boltCheckResData, 0);
+						property.SetValue(boltCheckResData, 0);
 					}
 				}
 				// The force is passed through the anchorage factory before the sign test, so the
 				// split follows the converted value.
 				boltCheckResData.BoltTensionForce = AnchorageTypeFactory.GetAxialForce(boltCheckResData.BoltTensionForce);
-				if (item.Value is IAnchorCheckResData anchorCheckResData)
+				if (result.Value is IAnchorCheckResData anchorCheckResData)
 				{
 					boltCheckResData.BoltBearingResistance = anchorCheckResData.BearingResistance;
 				}
 				if (boltCheckResData.BoltTensionForce >= 0.0)
 				{
-					anchor.Add(item.Key, boltCheckResData);
+					anchor.Add(result.Key, boltCheckResData);
 				}
 				else
 				{
-					anchorCompression.Add(item.Key, boltCheckResData);
+					anchorCompression.Add(result.Key, boltCheckResData);
 				}
 			}
 		}
@@ -1255,19 +1255,19 @@ namespace ConModeler.ConnectionPlugIn
 			foreach (KeyValuePair<int, ConnectionCalcCase> calcCasesFilter in calcCasesFiltered)
 			{
 				string name = calcCasesFilter.Value.Name;
-				int key = calcCasesFilter.Key;
+				int caseId = calcCasesFilter.Key;
 				string fileName = string.Empty;
-				if (nasPaths.TryGetValue(key, out fileName))
+				if (nasPaths.TryGetValue(caseId, out fileName))
 				{
 					analysisModel.Directory = Path.GetDirectoryName(fileName);
 					if (analysisModel.SolverStatus(out ISolverStatus _))
 					{
-						WeldResultValues value = new WeldResultValues();
+						WeldResultValues resultValues = new WeldResultValues();
 						IDictionary<int, IDictionary<int, float[]>> weldStresses = ReadWeldStresses(analysisModel, connectionModel);
 						IDictionary<int, IDictionary<int, float[]>> weldCriterias = ReadWeldCriteria(analysisModel, connectionModel);
-						SetWeldValues(value, weldStresses, weldCriterias, analysisModel);
-						weldLoadData.WeldResultValuesLoadCases.Add(key, value);
-						weldLoadData.LoadCases.Add(key, name);
+						SetWeldValues(resultValues, weldStresses, weldCriterias, analysisModel);
+						weldLoadData.WeldResultValuesLoadCases.Add(caseId, resultValues);
+						weldLoadData.LoadCases.Add(caseId, name);
 					}
 				}
 			}
@@ -1280,29 +1280,29 @@ namespace ConModeler.ConnectionPlugIn
 		/// </summary>
 		private WeldStructData CreateWeldStructData()
 		{
-			IEnumerable<IOpenWeld> enumerable = OpenWelds(connectionModel);
+			IEnumerable<IOpenWeld> welds = OpenWelds(connectionModel);
 			WeldStructData weldStructData = new WeldStructData();
 			weldStructData.ConnectionWelds = new Dictionary<int, IOpenWeld>();
-			foreach (IOpenWeld item in enumerable)
+			foreach (IOpenWeld weld in welds)
 			{
-				if (item.WeldType == WeldTypeCode.eWS6AdditionalWeld)
+				if (weld.WeldType == WeldTypeCode.eWS6AdditionalWeld)
 				{
 					continue;
 				}
-				if (!(GeomOperation.GetLength(item.Geometry.Line1) < 0.0001))
+				if (!(GeomOperation.GetLength(weld.Geometry.Line1) < 0.0001))
 				{
-					if (item.WeldType.HasFlag(WeldTypeCode.eWS2TwoSides))
+					if (weld.WeldType.HasFlag(WeldTypeCode.eWS2TwoSides))
 					{
-						int properWeldPlateId = AnalysisModelCreatorOperations.GetProperWeldPlateId(item.UniqueId, firstPlate: false);
-						int properWeldPlateId2 = AnalysisModelCreatorOperations.GetProperWeldPlateId(item.UniqueId, firstPlate: true);
-						weldStructData.ConnectionWelds.Add(properWeldPlateId, item);
-						weldStructData.ConnectionWelds.Add(properWeldPlateId2, item);
+						int secondPlateId = AnalysisModelCreatorOperations.GetProperWeldPlateId(weld.UniqueId, firstPlate: false);
+						int firstPlateId = AnalysisModelCreatorOperations.GetProperWeldPlateId(weld.UniqueId, firstPlate: true);
+						weldStructData.ConnectionWelds.Add(secondPlateId, weld);
+						weldStructData.ConnectionWelds.Add(firstPlateId, weld);
 					}
 					else
 					{
-						bool firstPlate = item.WeldType.HasFlag(WeldTypeCode.eWS4PairAngle);
-						int properWeldPlateId3 = AnalysisModelCreatorOperations.GetProperWeldPlateId(item.UniqueId, firstPlate);
-						weldStructData.ConnectionWelds.Add(properWeldPlateId3, item);
+						bool firstPlate = weld.WeldType.HasFlag(WeldTypeCode.eWS4PairAngle);
+						int plateId = AnalysisModelCreatorOperations.GetProperWeldPlateId(weld.UniqueId, firstPlate);
+						weldStructData.ConnectionWelds.Add(plateId, weld);
 					}
 				}
 			}
@@ -1324,56 +1324,56 @@ namespace ConModeler.ConnectionPlugIn
 		/// </summary>
 		private void SetWeldValues(WeldResultValues weldResultsValues, IDictionary<int, IDictionary<int, float[]>> weldStresses, IDictionary<int, IDictionary<int, float[]>> weldCriterias, IAnalysisModel analysisModel)
 		{
-			Dictionary<int, IFemElement2D> dictionary = analysisModel.FemElements2D.ToDictionary((IFemElement2D c) => c.ID, (IFemElement2D c) => c);
+			Dictionary<int, IFemElement2D> elements = analysisModel.FemElements2D.ToDictionary((IFemElement2D c) => c.ID, (IFemElement2D c) => c);
 			// Casts to AnalysisModelK2, so any other model type throws here.
-			Dictionary<int, Pshell> dictionary2 = ((AnalysisModelK2)analysisModel).Pshells.ToDictionary((Pshell c) => c.ID, (Pshell c) => c);
+			Dictionary<int, Pshell> shells = ((AnalysisModelK2)analysisModel).Pshells.ToDictionary((Pshell c) => c.ID, (Pshell c) => c);
 			weldResultsValues.WeldStresses = new Dictionary<int, WeldStressValuesElements>();
 			foreach (KeyValuePair<int, IDictionary<int, float[]>> weldStress in weldStresses)
 			{
-				int key = weldStress.Key;
+				int weldId = weldStress.Key;
 				WeldStressValuesElements weldStressValuesElements = new WeldStressValuesElements();
-				weldResultsValues.WeldStresses.Add(key, weldStressValuesElements);
-				foreach (KeyValuePair<int, float[]> item in weldStress.Value)
+				weldResultsValues.WeldStresses.Add(weldId, weldStressValuesElements);
+				foreach (KeyValuePair<int, float[]> elementStress in weldStress.Value)
 				{
-					float[] value = item.Value;
-					int key2 = item.Key;
-					if (dictionary.TryGetValue(key2, out var value2))
+					float[] stresses = elementStress.Value;
+					int elementId = elementStress.Key;
+					if (elements.TryGetValue(elementId, out var element))
 					{
 						WeldStressValuesElement weldStressValuesElement = new WeldStressValuesElement();
-						weldStressValuesElement.SigmaPerpendicular = value[1];
-						weldStressValuesElement.Taux = value[2];
-						weldStressValuesElement.Tauy = value[7];
-						weldStressValuesElement.ElementArea = value2.Area;
-						if (dictionary2.TryGetValue(value2.IdPshell, out var value3))
+						weldStressValuesElement.SigmaPerpendicular = stresses[1];
+						weldStressValuesElement.Taux = stresses[2];
+						weldStressValuesElement.Tauy = stresses[7];
+						weldStressValuesElement.ElementArea = element.Area;
+						if (shells.TryGetValue(element.IdPshell, out var shell))
 						{
-							IPoint3D point3D = analysisModel.MapedNodes[value2.IdNode0];
-							IPoint3D point3D2 = analysisModel.MapedNodes[value2.IdNode1];
-							double length = point3D.Distance(point3D2);
+							IPoint3D node0 = analysisModel.MapedNodes[element.IdNode0];
+							IPoint3D node1 = analysisModel.MapedNodes[element.IdNode1];
+							double length = node0.Distance(node1);
 							// When the shell property is found, the element area is replaced by
 							// edge length × thickness, using the distance between nodes 0 and 1.
 							// Example: 10 mm × 5 mm gives 50 mm².
-							weldStressValuesElement.ElementArea = length * value3.Thickness;
+							weldStressValuesElement.ElementArea = length * shell.Thickness;
 						}
-						weldStressValuesElements.Add(key2, weldStressValuesElement);
+						weldStressValuesElements.Add(elementId, weldStressValuesElement);
 					}
 				}
 			}
 			weldResultsValues.WeldCriteria = new Dictionary<int, WeldCriteriaValuesElements>();
 			foreach (KeyValuePair<int, IDictionary<int, float[]>> weldCriteria in weldCriterias)
 			{
-				int key3 = weldCriteria.Key;
+				int criteriaWeldId = weldCriteria.Key;
 				WeldCriteriaValuesElements weldCriteriaValuesElements = new WeldCriteriaValuesElements();
-				weldResultsValues.WeldCriteria.Add(key3, weldCriteriaValuesElements);
-				foreach (KeyValuePair<int, float[]> item2 in weldCriteria.Value)
+				weldResultsValues.WeldCriteria.Add(criteriaWeldId, weldCriteriaValuesElements);
+				foreach (KeyValuePair<int, float[]> elementCriteria in weldCriteria.Value)
 				{
-					float[] value4 = item2.Value;
-					int key4 = item2.Key;
-					if (dictionary.TryGetValue(key4, out var value5))
+					float[] criteria = elementCriteria.Value;
+					int criteriaElementId = elementCriteria.Key;
+					if (elements.TryGetValue(criteriaElementId, out var criteriaElement))
 					{
 						WeldCriteriaValuesElement weldCriteriaValuesElement = new WeldCriteriaValuesElement();
-						weldCriteriaValuesElement.EquivalentStrain = value4[0];
-						weldCriteriaValuesElement.EquivalentStress = value4[1];
-						weldCriteriaValuesElements.Add(key4, weldCriteriaValuesElement);
+						weldCriteriaValuesElement.EquivalentStrain = criteria[0];
+						weldCriteriaValuesElement.EquivalentStress = criteria[1];
+						weldCriteriaValuesElements.Add(criteriaElementId, weldCriteriaValuesElement);
 					}
 				}
 			}
@@ -1386,7 +1386,7 @@ namespace ConModeler.ConnectionPlugIn
 		/// </summary>
 		private ConnectorLoadData CreateLoadDataFondation()
 		{
-			IDictionary<IConcreteBlock, IList<IAnchorGrid>> dictionary = ConModeler.ConnectionPlugIn.Service.Tools.ConnectionModelHelper.AnchoringBlocks(connectionModel);
+			IDictionary<IConcreteBlock, IList<IAnchorGrid>> blockAnchorGrids = ConModeler.ConnectionPlugIn.Service.Tools.ConnectionModelHelper.AnchoringBlocks(connectionModel);
 			// Tolerance used when finding the contact stress regions under base plates.
 			double tolerance = 0.001;
 			ConnectorLoadData connectorLoadData = CreateLoadData();
@@ -1395,9 +1395,9 @@ namespace ConModeler.ConnectionPlugIn
 			foreach (KeyValuePair<int, ConnectionCalcCase> calcCasesFilter in calcCasesFiltered)
 			{
 				string name = calcCasesFilter.Value.Name;
-				int key = calcCasesFilter.Key;
+				int caseId = calcCasesFilter.Key;
 				string fileName = string.Empty;
-				if (nasPaths.TryGetValue(key, out fileName))
+				if (nasPaths.TryGetValue(caseId, out fileName))
 				{
 					analysisModel.Directory = Path.GetDirectoryName(fileName);
 					if (analysisModel.SolverStatus(out ISolverStatus _))
@@ -1408,32 +1408,32 @@ namespace ConModeler.ConnectionPlugIn
 						// closed at the end of each case.
 						solverK2Files.OpenFondationStressFiles(conItemFEM.AnalysisModel);
 						ConcreteBlocksStressData concreteBlocksStressData = new ConcreteBlocksStressData();
-						foreach (KeyValuePair<IConcreteBlock, IList<IAnchorGrid>> item in dictionary)
+						foreach (KeyValuePair<IConcreteBlock, IList<IAnchorGrid>> block in blockAnchorGrids)
 						{
-							IList<IPlate> list = ConModeler.ConnectionPlugIn.Service.Tools.ConnectionModelHelper.BasePlates(item.Value);
-							IDictionary<int, IList<IRegion2D>> dictionary2 = CheckDispatcher.GetContactStressBorder(solverK2Files, conItemFEM.AnalysisModel, item.Key.UniqueId, list, tolerance);
-							IDictionary<int, IList<CI.GiCL2D.Path2D>> dictionary3 = new Dictionary<int, IList<CI.GiCL2D.Path2D>>();
+							IList<IPlate> basePlates = ConModeler.ConnectionPlugIn.Service.Tools.ConnectionModelHelper.BasePlates(block.Value);
+							IDictionary<int, IList<IRegion2D>> contactRegions = CheckDispatcher.GetContactStressBorder(solverK2Files, conItemFEM.AnalysisModel, block.Key.UniqueId, basePlates, tolerance);
+							IDictionary<int, IList<CI.GiCL2D.Path2D>> contactPaths = new Dictionary<int, IList<CI.GiCL2D.Path2D>>();
 							double sourceA1_ = 0.0;
 							// A1 is the total compressed area, with the contact paths collected in
-							// dictionary3.
-							CheckDispatcher.CalculateA1(dictionary2, out sourceA1_, dictionary3);
-							Point3D crtCompressionCenter = CheckDispatcher.GetCrtCompressionCenter(list, item.Key.LCS, analysisModel);
+							// contactPaths.
+							CheckDispatcher.CalculateA1(contactRegions, out sourceA1_, contactPaths);
+							Point3D crtCompressionCenter = CheckDispatcher.GetCrtCompressionCenter(basePlates, block.Key.LCS, analysisModel);
 							CrtBlockSupportAreasCalculationWrapper crtBlockSupportAreasCalculationWrapper = new CrtBlockSupportAreasCalculationWrapper(conItemChecks.SupportingAreaCalculator());
-							CrtBlockSupportAreaResults crtBlockSupportAreaResults = crtBlockSupportAreasCalculationWrapper.Calculate(dictionary2, item.Key, crtCompressionCenter, list.FirstOrDefault(), connectionModel, connectionAnalysisSetup);
-							IList<int> list2 = list.Select((IPlate g) => g.UniqueId).ToList();
-							double num = solverK2Files.GetSummaForceFoundation(conItemFEM.AnalysisModel, list2, item.Key.UniqueId);
-							ConcreteBlockStressData value = new ConcreteBlockStressData
+							CrtBlockSupportAreaResults crtBlockSupportAreaResults = crtBlockSupportAreasCalculationWrapper.Calculate(contactRegions, block.Key, crtCompressionCenter, basePlates.FirstOrDefault(), connectionModel, connectionAnalysisSetup);
+							IList<int> basePlateIds = basePlates.Select((IPlate g) => g.UniqueId).ToList();
+							double normalForce = solverK2Files.GetSummaForceFoundation(conItemFEM.AnalysisModel, basePlateIds, block.Key.UniqueId);
+							ConcreteBlockStressData blockStress = new ConcreteBlockStressData
 							{
-								NormalForceResultant = num,
+								NormalForceResultant = normalForce,
 								StressArea = sourceA1_,
 								SupportingArea = crtBlockSupportAreaResults.SupportingArea,
 								SupportingRegions = crtBlockSupportAreaResults.SupportingRegions,
 								CompressionCenter = crtCompressionCenter
 							};
-							concreteBlocksStressData.Add(item.Key.UniqueId, value);
+							concreteBlocksStressData.Add(block.Key.UniqueId, blockStress);
 						}
-						connectorLoadData.ConcreteBlocksStressDataLoadCases.Add(key, concreteBlocksStressData);
-						connectorLoadData.LoadCases.Add(key, name);
+						connectorLoadData.ConcreteBlocksStressDataLoadCases.Add(caseId, concreteBlocksStressData);
+						connectorLoadData.LoadCases.Add(caseId, name);
 						solverK2Files.CloseFondationStressFiles();
 					}
 				}
@@ -1441,33 +1441,33 @@ namespace ConModeler.ConnectionPlugIn
 			// Base shear needs its own pass over the cases, since Directory changed in the loop
 			// above.
 			connectorLoadData.BasePlateShearDataLoadCases = new Dictionary<int, BasePlateShearData>();
-			foreach (KeyValuePair<int, ConnectionCalcCase> calcCasesFilter2 in calcCasesFiltered)
+			foreach (KeyValuePair<int, ConnectionCalcCase> shearCalcCase in calcCasesFiltered)
 			{
-				int key2 = calcCasesFilter2.Key;
-				string fileName2 = string.Empty;
-				if (nasPaths.TryGetValue(key2, out fileName2))
+				int shearCaseId = shearCalcCase.Key;
+				string shearFileName = string.Empty;
+				if (nasPaths.TryGetValue(shearCaseId, out shearFileName))
 				{
-					analysisModel.Directory = Path.GetDirectoryName(fileName2);
+					analysisModel.Directory = Path.GetDirectoryName(shearFileName);
 					if (analysisModel.SolverStatus(out ISolverStatus _))
 					{
 						BasePlateShearData basePlateShearData = new BasePlateShearData();
-						foreach (KeyValuePair<IConcreteBlock, IList<IAnchorGrid>> item2 in dictionary)
+						foreach (KeyValuePair<IConcreteBlock, IList<IAnchorGrid>> shearBlock in blockAnchorGrids)
 						{
-							IPlate plate = CheckDispatcher.BasePlateBlock(item2.Key, item2.Value);
-							if (plate != null)
+							IPlate basePlate = CheckDispatcher.BasePlateBlock(shearBlock.Key, shearBlock.Value);
+							if (basePlate != null)
 							{
-								float[] baseShearForces = GetBaseShearForces(conItemFEM.AnalysisModel, plate.UniqueId);
+								float[] baseShearForces = GetBaseShearForces(conItemFEM.AnalysisModel, basePlate.UniqueId);
 								// Only the in-plane X and Y components are kept from the six
 								// returned values.
-								Vector3D value2 = new Vector3D
+								Vector3D shearForce = new Vector3D
 								{
 									DirectionX = baseShearForces[0],
 									DirectionY = baseShearForces[1]
 								};
-								basePlateShearData.Add(item2.Key.UniqueId, value2);
+								basePlateShearData.Add(shearBlock.Key.UniqueId, shearForce);
 							}
 						}
-						connectorLoadData.BasePlateShearDataLoadCases.Add(key2, basePlateShearData);
+						connectorLoadData.BasePlateShearDataLoadCases.Add(shearCaseId, basePlateShearData);
 					}
 				}
 			}
@@ -1521,18 +1521,18 @@ namespace ConModeler.ConnectionPlugIn
 		private IDictionary<int, IMatrix44> GetBoltsLCS(IConnectionModel connectionModel, IAnalysisModel analysisModel)
 		{
 			IDictionary<int, IPoint3D> source = CheckDispatcher.BoltLocations(connectionModel.ConnectorGrids);
-			IDictionary<int, IMatrix44> dictionary = new Dictionary<int, IMatrix44>();
-			foreach (IFastenerGrid value in connectionModel.ConnectorGrids.Values)
+			IDictionary<int, IMatrix44> boltSystems = new Dictionary<int, IMatrix44>();
+			foreach (IFastenerGrid grid in connectionModel.ConnectorGrids.Values)
 			{
-				foreach (IConnector current2 in value.Fasteners)
+				foreach (IConnector fastener in grid.Fasteners)
 				{
-					int uniqueId = current2.UniqueId;
+					int uniqueId = fastener.UniqueId;
 					IPoint3D origin = source[uniqueId];
-					IMatrix44 value2 = BoltLCSSystem(uniqueId, analysisModel, origin);
-					dictionary.Add(uniqueId, value2);
+					IMatrix44 boltLCS = BoltLCSSystem(uniqueId, analysisModel, origin);
+					boltSystems.Add(uniqueId, boltLCS);
 				}
 			}
-			return dictionary;
+			return boltSystems;
 		}
 
 		/// <summary>
@@ -1542,12 +1542,12 @@ namespace ConModeler.ConnectionPlugIn
 		/// </summary>
 		private IMatrix44 BoltLCSSystem(int partUniqueId, IAnalysisModel analysisModel, IPoint3D origin)
 		{
-			if (analysisModel.MapStructuralElem1D.TryGetValue(partUniqueId, out IList<IFemElement1D> value))
+			if (analysisModel.MapStructuralElem1D.TryGetValue(partUniqueId, out IList<IFemElement1D> elements))
 			{
-				IFemElement1D femElement1D = value[0];
-				if (analysisModel.MapedNodes.TryGetValue(femElement1D.IdBeginNode, out IPoint3D value2) && analysisModel.MapedNodes.TryGetValue(femElement1D.IdEndNode, out IPoint3D value3))
+				IFemElement1D femElement1D = elements[0];
+				if (analysisModel.MapedNodes.TryGetValue(femElement1D.IdBeginNode, out IPoint3D beginNode) && analysisModel.MapedNodes.TryGetValue(femElement1D.IdEndNode, out IPoint3D endNode))
 				{
-					Vector3D zVec = value3.Subtract(value2).Normalize;
+					Vector3D zVec = endNode.Subtract(beginNode).Normalize;
 					Vector3D xVec = new Vector3D(femElement1D.DirectionX, femElement1D.DirectionY, femElement1D.DirectionZ);
 					return new Matrix44(origin, zVec, xVec);
 				}
@@ -1567,10 +1567,10 @@ namespace ConModeler.ConnectionPlugIn
 			double tolerance = -1.0;
 			BoltInternalForces boltInternalForces = new BoltInternalForces();
 			resultData.ResultsSettings.SelectionItemList.ClearUI(true);
-			IDictionary<int, IMember1D> dictionary = AnalysisModelCreatorOperations.CreateMembersFromAm(analysisModel);
-			foreach (KeyValuePair<int, IMember1D> item in dictionary)
+			IDictionary<int, IMember1D> members = AnalysisModelCreatorOperations.CreateMembersFromAm(analysisModel);
+			foreach (KeyValuePair<int, IMember1D> member in members)
 			{
-				resultData.ResultsSettings.SelectionItemList.AddItemToSelectionUI(item.Value);
+				resultData.ResultsSettings.SelectionItemList.AddItemToSelectionUI(member.Value);
 			}
 			resultData.ResultsSettings.TypeResults = TypeResults.eFemMesh;
 			IFemResultsProvider resultProvider = newSolverManager.GetResultProvider(null, TypeResults.eFemMesh);
@@ -1584,22 +1584,22 @@ namespace ConModeler.ConnectionPlugIn
 				resultProvider.ReadResultsConnection(resultData.ResultsSettings, analysisModel, newSolverManager);
 				resultData.PrepareExtremes();
 				IDictionary<int, IList<float[]>> endForces = new Dictionary<int, IList<float[]>>();
-				ResultsBeamDataCreator.BeamEndForces(analysisModel, dictionary, resultData, resultProvider, endForces);
-				foreach (KeyValuePair<int, IList<float[]>> item2 in endForces)
+				ResultsBeamDataCreator.BeamEndForces(analysisModel, members, resultData, resultProvider, endForces);
+				foreach (KeyValuePair<int, IList<float[]>> memberForces in endForces)
 				{
-					IList<float[]> value = item2.Value;
+					IList<float[]> planeForces = memberForces.Value;
 					BoltInternalForcesShearPlanes boltInternalForcesShearPlanes = new BoltInternalForcesShearPlanes();
-					for (int i = 0; i < value.Count; i++)
+					for (int i = 0; i < planeForces.Count; i++)
 					{
-						float[] array = value[i];
-						if (tolerance < array[0] && array[0] < 0.0)
+						float[] forces = planeForces[i];
+						if (tolerance < forces[0] && forces[0] < 0.0)
 						{
-							array[0] = 0f;
+							forces[0] = 0f;
 						}
-						InternalForce item = new InternalForce(array[0], array[1], array[2], array[3], array[4], array[5]);
-						boltInternalForcesShearPlanes.Add(item);
+						InternalForce internalForce = new InternalForce(forces[0], forces[1], forces[2], forces[3], forces[4], forces[5]);
+						boltInternalForcesShearPlanes.Add(internalForce);
 					}
-					boltInternalForces.BoltsForces.Add(item2.Key, boltInternalForcesShearPlanes);
+					boltInternalForces.BoltsForces.Add(memberForces.Key, boltInternalForcesShearPlanes);
 				}
 			}
 			return boltInternalForces;
@@ -1629,18 +1629,18 @@ namespace ConModeler.ConnectionPlugIn
 		{
 			IGeneralResultsReader reader = newSolverManager.GetReader(TypeResults.eAnalysisModelWeldResultValueStresses);
 			reader.ResultSettings = resultData.ResultsSettings;
-			IDictionary<int, IDictionary<int, float[]>> dictionary = new Dictionary<int, IDictionary<int, float[]>>();
-			reader.GetWeldValueStressElements(analysisModel, dictionary);
-			return dictionary;
+			IDictionary<int, IDictionary<int, float[]>> stresses = new Dictionary<int, IDictionary<int, float[]>>();
+			reader.GetWeldValueStressElements(analysisModel, stresses);
+			return stresses;
 		}
 
 		private IDictionary<int, IDictionary<int, float[]>> ReadWeldCriteria(IAnalysisModel analysisModel, IConnectionModel ConnectionModel)
 		{
 			IGeneralResultsReader reader = newSolverManager.GetReader(TypeResults.eAnalysisModelWeldResultValueCriterions);
 			reader.ResultSettings = resultData.ResultsSettings;
-			IDictionary<int, IDictionary<int, float[]>> dictionary = new Dictionary<int, IDictionary<int, float[]>>();
-			reader.GetWeldValueCriteriaElements(analysisModel, dictionary);
-			return dictionary;
+			IDictionary<int, IDictionary<int, float[]>> criteria = new Dictionary<int, IDictionary<int, float[]>>();
+			reader.GetWeldValueCriteriaElements(analysisModel, criteria);
+			return criteria;
 		}
 	}
 }
