@@ -68,10 +68,10 @@ namespace ConModeler.ConnectionPlugIn
         StrainConverter strainConverter = new StrainConverter();
         // Formatting uses the dispatcher thread's culture, so decimal separators follow the UI
         // culture, not the calling thread's.
-        string str1 = ((StraightConverter) strainConverter).Convert((object) maxUnityCheck, typeof (string), (object) null, System.Windows.Application.Current.Dispatcher.Thread.CurrentCulture).ToString();
-        string str2 = ((StraightConverter) strainConverter).Convert((object) limit, typeof (string), (object) null, System.Windows.Application.Current.Dispatcher.Thread.CurrentCulture).ToString();
-        string str3 = CheckDispatcher.Sign((IValueConverter) strainConverter);
-        unityCheckMessage = maxUnityCheck > limit ? string.Format("{0} > {1}{2}", (object) str1, (object) str2, (object) str3) : string.Format("{0} < {1}{2}", (object) str1, (object) str2, (object) str3);
+        string valueText = ((StraightConverter) strainConverter).Convert((object) maxUnityCheck, typeof (string), (object) null, System.Windows.Application.Current.Dispatcher.Thread.CurrentCulture).ToString();
+        string limitText = ((StraightConverter) strainConverter).Convert((object) limit, typeof (string), (object) null, System.Windows.Application.Current.Dispatcher.Thread.CurrentCulture).ToString();
+        string unitSign = CheckDispatcher.Sign((IValueConverter) strainConverter);
+        unityCheckMessage = maxUnityCheck > limit ? string.Format("{0} > {1}{2}", (object) valueText, (object) limitText, (object) unitSign) : string.Format("{0} < {1}{2}", (object) valueText, (object) limitText, (object) unitSign);
       }
       return unityCheckMessage;
     }
@@ -291,14 +291,14 @@ namespace ConModeler.ConnectionPlugIn
     /// </summary>
     private double MinimalValue(double p1, double p2, double p3)
     {
-      double val1 = Math.Max(p1, p2);
+      double lowest = Math.Max(p1, p2);
       if (p1 > 1.0)
-        val1 = Math.Min(val1, p1);
+        lowest = Math.Min(lowest, p1);
       if (p2 > 1.0)
-        val1 = Math.Min(val1, p2);
+        lowest = Math.Min(lowest, p2);
       if (p3 > 1.0)
-        val1 = Math.Min(val1, p3);
-      return val1;
+        lowest = Math.Min(lowest, p3);
+      return lowest;
     }
 
     /// <summary>
@@ -306,16 +306,16 @@ namespace ConModeler.ConnectionPlugIn
     /// </summary>
     private double MinimalValue(double p1, double p2, double p3, double p4)
     {
-      double val1 = Math.Max(p1, p2);
+      double lowest = Math.Max(p1, p2);
       if (p1 > 1.0)
-        val1 = Math.Min(val1, p1);
+        lowest = Math.Min(lowest, p1);
       if (p2 > 1.0)
-        val1 = Math.Min(val1, p2);
+        lowest = Math.Min(lowest, p2);
       if (p3 > 1.0)
-        val1 = Math.Min(val1, p3);
+        lowest = Math.Min(lowest, p3);
       if (p4 > 1.0)
-        val1 = Math.Min(val1, p4);
-      return val1;
+        lowest = Math.Min(lowest, p4);
+      return lowest;
     }
 
     /// <summary>
@@ -498,15 +498,15 @@ namespace ConModeler.ConnectionPlugIn
     public void SetCheckResultsWeldsElastic(Dictionary<int, WeldCheckResData> weldCheckDatas, IDictionary<int, ConnectionCalcCase> calcCasesFiltered, ICalculator connectionCalculator, IConnectionSetup connectionSetup, ICalculatorFormulas calculatorFormulas)
     {
       IDictionary<IWeld, IConnectedBeam> weldBeamPairs = ConnectionModelHelper.GetWeldBeamPairs(this.ConnectionModel);
-      IDictionary<IConnectedBeam, IDictionary<int, WeldCheckResData>> dictionary = this.CalculateWeldResistances(weldCheckDatas, weldBeamPairs, connectionCalculator, calculatorFormulas);
+      IDictionary<IConnectedBeam, IDictionary<int, WeldCheckResData>> beamWeldChecks = this.CalculateWeldResistances(weldCheckDatas, weldBeamPairs, connectionCalculator, calculatorFormulas);
       // Built once, outside the load-case loop, because it depends only on weld geometry. For each
       // analysis point id it counts the segment ends meeting there.
       IDictionary<int, double> weldForces = this.WeldForceDivider(this.conItemFEM.AnalysisModel, this.ConnectionModel);
-      foreach (KeyValuePair<int, ConnectionCalcCase> keyValuePair in (IEnumerable<KeyValuePair<int, ConnectionCalcCase>>) calcCasesFiltered)
+      foreach (KeyValuePair<int, ConnectionCalcCase> calcCase in (IEnumerable<KeyValuePair<int, ConnectionCalcCase>>) calcCasesFiltered)
       {
-        ConnectionCalcCase connectionCalcCase = keyValuePair.Value;
-        string analysisCase = keyValuePair.Value.Name;
-        int key = keyValuePair.Key;
+        ConnectionCalcCase connectionCalcCase = calcCase.Value;
+        string analysisCase = calcCase.Value.Name;
+        int key = calcCase.Key;
         string path;
         if (this.NasPaths.TryGetValue(key, out path))
         {
@@ -535,43 +535,43 @@ namespace ConModeler.ConnectionPlugIn
                     // here. They are evaluated together in the grouped pass below.
                     if (!this.conItemChecks.CanCollect(weldIn, weldBeamPairs) || !this.conItemChecks.AverageUncoiled(connectionSetup, welde.Value, weldBeamPairs))
                     {
-                      bool flag = this.conItemChecks.BeamUncoiled(welde.Value, weldBeamPairs);
+                      bool beamUncoiled = this.conItemChecks.BeamUncoiled(welde.Value, weldBeamPairs);
                       WeldCheckResData weldCheckResData;
                       if (this.WeldCheckDatasTryGetValue(weldCheckDatas, weldIn.UniqueId, out weldCheckResData))
                       {
                         Vector3D axisZ1 = ((weldIn.ConnectedParts[0] as IPlate).LCS as Matrix44).AxisZ;
                         Vector3D axisZ2 = ((weldIn.ConnectedParts[1] as IPlate).LCS as Matrix44).AxisZ;
-                        double angle1 = GeomOperation.GetAngle(axisZ1, axisZ2);
+                        double plateAngle = GeomOperation.GetAngle(axisZ1, axisZ2);
                         IPolyLine3D line1 = weldIn.Geometry.Line1;
                         // Parallel plate normals give an angle of 0. That is treated as 90 degrees
                         // so the two frames below still turn by ±45 degrees about the weld axis.
-                        if (angle1.IsEqual(0.0, 0.0001))
-                          angle1 = Math.PI / 2.0;
+                        if (plateAngle.IsEqual(0.0, 0.0001))
+                          plateAngle = Math.PI / 2.0;
                         // Welds with a near-zero line length (below 0.0001) get no frames and no
                         // results in this pass.
                         if (!(GeomOperation.GetLength(line1) < 0.0001))
                         {
                           IMatrix44 weldLcs1 = this.GetWeldLCS(line1, (weldIn.ConnectedParts[0] as IPlate).LCS);
-                          IMatrix44 matrix44_1 = (IMatrix44) new Matrix44(weldLcs1);
-                          IMatrix44 matrix44_2 = (IMatrix44) new Matrix44(weldLcs1);
-                          if (matrix44_1 != null)
+                          IMatrix44 plusFrame = (IMatrix44) new Matrix44(weldLcs1);
+                          IMatrix44 minusFrame = (IMatrix44) new Matrix44(weldLcs1);
+                          if (plusFrame != null)
                           {
                             // The two copies of the weld frame are turned by plus and minus half
                             // the angle between the plates about the weld X axis.
-                            matrix44_1.Rotate(angle1 * 0.5, matrix44_1.AxisX);
-                            matrix44_2.Rotate(-angle1 * 0.5, matrix44_2.AxisX);
-                            IDictionary<int, float[]> dictionary1;
-                            if (destWelds.TryGetValue(welde.Value.UniqueId, out dictionary1))
+                            plusFrame.Rotate(plateAngle * 0.5, plusFrame.AxisX);
+                            minusFrame.Rotate(-plateAngle * 0.5, minusFrame.AxisX);
+                            IDictionary<int, float[]> weldElementForces;
+                            if (destWelds.TryGetValue(welde.Value.UniqueId, out weldElementForces))
                             {
                               // LinearInterpolation and ForceResultant have their own handlers.
                               // Every other setting, including MaxForce and PlasticRedistribution,
                               // goes to ForceMaximumAction.
                               if (connectionSetup.WeldEvaluationData == WeldEvaluation.LinearInterpolation)
-                                this.LinearInterpolationAction(this.conItemFEM.AnalysisModel, destWelds, dictionary1, weldForces, weldLcs1, matrix44_1, matrix44_2, connectionCalculator, weldIn, flag, analysisCase, key, weldCheckResData);
+                                this.LinearInterpolationAction(this.conItemFEM.AnalysisModel, destWelds, weldElementForces, weldForces, weldLcs1, plusFrame, minusFrame, connectionCalculator, weldIn, beamUncoiled, analysisCase, key, weldCheckResData);
                               else if (connectionSetup.WeldEvaluationData == WeldEvaluation.ForceResultant)
-                                this.ForceAverageAction(this.conItemFEM.AnalysisModel, destWelds, dictionary1, weldForces, weldLcs1, matrix44_1, matrix44_2, connectionCalculator, weldIn, flag, analysisCase, key, weldCheckResData);
+                                this.ForceAverageAction(this.conItemFEM.AnalysisModel, destWelds, weldElementForces, weldForces, weldLcs1, plusFrame, minusFrame, connectionCalculator, weldIn, beamUncoiled, analysisCase, key, weldCheckResData);
                               else
-                                this.ForceMaximumAction(this.conItemFEM.AnalysisModel, destWelds, dictionary1, weldForces, weldLcs1, matrix44_1, matrix44_2, connectionCalculator, weldIn, flag, analysisCase, key, weldCheckResData);
+                                this.ForceMaximumAction(this.conItemFEM.AnalysisModel, destWelds, weldElementForces, weldForces, weldLcs1, plusFrame, minusFrame, connectionCalculator, weldIn, beamUncoiled, analysisCase, key, weldCheckResData);
                             }
                           }
                         }
@@ -585,12 +585,12 @@ namespace ConModeler.ConnectionPlugIn
             // MaxForce.
             if (connectionSetup.WeldEvaluationData != WeldEvaluation.MaxForce)
             {
-              foreach (KeyValuePair<IConnectedBeam, IDictionary<int, WeldCheckResData>> keyValuePair1 in (IEnumerable<KeyValuePair<IConnectedBeam, IDictionary<int, WeldCheckResData>>>) dictionary)
+              foreach (KeyValuePair<IConnectedBeam, IDictionary<int, WeldCheckResData>> beamWelds in (IEnumerable<KeyValuePair<IConnectedBeam, IDictionary<int, WeldCheckResData>>>) beamWeldChecks)
               {
-                foreach (KeyValuePair<int, WeldCheckResData> keyValuePair2 in (IEnumerable<KeyValuePair<int, WeldCheckResData>>) keyValuePair1.Value)
+                foreach (KeyValuePair<int, WeldCheckResData> weldEntry in (IEnumerable<KeyValuePair<int, WeldCheckResData>>) beamWelds.Value)
                 {
-                  WeldCheckResData weldData = keyValuePair2.Value;
-                  IConnectedBeam compoundPart = keyValuePair1.Key;
+                  WeldCheckResData weldData = weldEntry.Value;
+                  IConnectedBeam compoundPart = beamWelds.Key;
                   if (compoundPart.IsUncoiled || this.conItemChecks.IsColdFormed(compoundPart))
                   {
                     WeldSumaForce weldSumaForce1 = new WeldSumaForce();
@@ -599,24 +599,24 @@ namespace ConModeler.ConnectionPlugIn
                     this.CreateSumaForce(weldSumaForce2, weldData.Items, destWelds, weldForces, true);
                     // The first weld of the group supplies the geometry and plate frames for the
                     // whole group.
-                    int i1 = weldData.Items.FirstOrDefault<int>();
-                    IWeld weld = this.ConnectionModel.Welds.Values.Where<IWeld>((Func<IWeld, bool>) (dd => dd != null && dd.UniqueId == i1)).FirstOrDefault<IWeld>();
-                    IMatrix44 matrix44_1 = (IMatrix44) null;
-                    IMatrix44 matrix44_2 = (IMatrix44) null;
+                    int firstWeldId = weldData.Items.FirstOrDefault<int>();
+                    IWeld weld = this.ConnectionModel.Welds.Values.Where<IWeld>((Func<IWeld, bool>) (dd => dd != null && dd.UniqueId == firstWeldId)).FirstOrDefault<IWeld>();
+                    IMatrix44 rotatedFrame = (IMatrix44) null;
+                    IMatrix44 weldFrame = (IMatrix44) null;
                     if (weld != null)
                     {
                       IPolyLine3D line1 = weld.Geometry.Line1;
-                      matrix44_1 = this.GetWeldLCS(line1, (weld.ConnectedParts[0] as IPlate).LCS);
-                      // matrix44_2 is copied before matrix44_1 is rotated. It therefore stays the
-                      // unrotated weld frame, while only matrix44_1 is turned by half the plate
+                      rotatedFrame = this.GetWeldLCS(line1, (weld.ConnectedParts[0] as IPlate).LCS);
+                      // weldFrame is copied before rotatedFrame is rotated. It therefore stays the
+                      // unrotated weld frame, while only rotatedFrame is turned by half the plate
                       // angle.
-                      matrix44_2 = (IMatrix44) new Matrix44(matrix44_1);
+                      weldFrame = (IMatrix44) new Matrix44(rotatedFrame);
                       Vector3D axisZ1 = ((weld.ConnectedParts[0] as IPlate).LCS as Matrix44).AxisZ;
                       Vector3D axisZ2 = ((weld.ConnectedParts[1] as IPlate).LCS as Matrix44).AxisZ;
                       double angle = GeomOperation.GetAngle(axisZ1, axisZ2);
                       if (angle.IsEqual(0.0, 0.0001))
                         angle = Math.PI / 2.0;
-                      matrix44_1.Rotate(angle * 0.5, matrix44_1.AxisX);
+                      rotatedFrame.Rotate(angle * 0.5, rotatedFrame.AxisX);
                     }
                     if (this.DesignCode == CodeType.cadAISC_2010_US)
                     {
@@ -628,10 +628,10 @@ namespace ConModeler.ConnectionPlugIn
                       double weldThickness = this.GetWeldThickness(weld);
                       double weldLegSizeElastic = this.GetWeldLegSizeElastic(weld);
                       weldSumaForce1.CalcIntensity();
-                      Vector3D vector3D1 = new Vector3D(weldSumaForce1.ForcePlus.X, weldSumaForce1.ForcePlus.Y, weldSumaForce1.ForcePlus.Z);
-                      Vector3D vector3D2 = new Vector3D(weldSumaForce1.ForceMinus.X, weldSumaForce1.ForceMinus.Y, weldSumaForce1.ForceMinus.Z);
-                      bool plusSideGoverns = this.WeldResistanceForces(vector3D1, weldThickness, weldLegSizeElastic, weldSumaForce1.LengthPlus, weld.Material, connectionCalculator, weldData, matrix44_2);
-                      bool minusSideGoverns = this.WeldResistanceForces(vector3D2, weldThickness, weldLegSizeElastic, weldSumaForce1.LengthMinus, weld.Material, connectionCalculator, weldData, matrix44_2);
+                      Vector3D forcePlus = new Vector3D(weldSumaForce1.ForcePlus.X, weldSumaForce1.ForcePlus.Y, weldSumaForce1.ForcePlus.Z);
+                      Vector3D forceMinus = new Vector3D(weldSumaForce1.ForceMinus.X, weldSumaForce1.ForceMinus.Y, weldSumaForce1.ForceMinus.Z);
+                      bool plusSideGoverns = this.WeldResistanceForces(forcePlus, weldThickness, weldLegSizeElastic, weldSumaForce1.LengthPlus, weld.Material, connectionCalculator, weldData, weldFrame);
+                      bool minusSideGoverns = this.WeldResistanceForces(forceMinus, weldThickness, weldLegSizeElastic, weldSumaForce1.LengthMinus, weld.Material, connectionCalculator, weldData, weldFrame);
                       if (plusSideGoverns | minusSideGoverns)
                       {
                         weldData.DesignedThickness = weld.Size;
@@ -639,7 +639,7 @@ namespace ConModeler.ConnectionPlugIn
                         weldData.Length = weldSumaForce1.LengthPlus + weldSumaForce1.LengthMinus;
                         weldData.LoadCase = analysisCase;
                         weldData.LoadCaseId = key;
-                        this.SetWeldForces(weldData, weld, destWelds, matrix44_2, matrix44_1, weldForces, connectionCalculator, true);
+                        this.SetWeldForces(weldData, weld, destWelds, weldFrame, rotatedFrame, weldForces, connectionCalculator, true);
                       }
                     }
                     else
@@ -662,9 +662,9 @@ namespace ConModeler.ConnectionPlugIn
                         weldData.Taux = taux;
                         weldData.Tauy = tauy;
                         weldData.WeldArea = weldArea;
-                        if (matrix44_1 != null)
+                        if (rotatedFrame != null)
                         {
-                          this.SetWeldForces(weldData, weld, destWelds, matrix44_2, matrix44_1, weldForces, connectionCalculator, true);
+                          this.SetWeldForces(weldData, weld, destWelds, weldFrame, rotatedFrame, weldForces, connectionCalculator, true);
                           this.SetAverageValue(weldData, criticalValue);
                         }
                       }
