@@ -49,57 +49,57 @@ namespace SyneLin.TeklaLink
 			{
 				throw new Exception(Properties.Resources.NoPointSelected);
 			}
-			List<Beam> list = new List<Beam>();
-			ModelObjectEnumerator enumerator = null;
+			List<Beam> members = new List<Beam>();
+			ModelObjectEnumerator memberPicks = null;
 			try {
 				mLogger.LogTrace("START picking connection");
-				enumerator = picker.PickObjects(Tekla.Structures.Model.UI.Picker.PickObjectsEnum.PICK_N_PARTS, Properties.Resources.PickConnectionMembers);
+				memberPicks = picker.PickObjects(Tekla.Structures.Model.UI.Picker.PickObjectsEnum.PICK_N_PARTS, Properties.Resources.PickConnectionMembers);
 			}
 			catch (ApplicationException e) {
 				mLogger.Error("Pick beam failed: ", e, null);
 			}
 
-			if (enumerator != null) {
+			if (memberPicks != null) {
 				
-				mLogger.LogTrace(string.Format("Connection selected {0}", enumerator.GetSize()));
+				mLogger.LogTrace(string.Format("Connection selected {0}", memberPicks.GetSize()));
 				HashSet<Identifier> hashSet = new HashSet<Identifier>();
-				while (enumerator.MoveNext()) {
-					Beam beam = enumerator.Current as Beam;
+				while (memberPicks.MoveNext()) {
+					Beam beam = memberPicks.Current as Beam;
 					// The same beam can come back more than once from the pick, so identifiers are
 					// tracked and each member is added only once.
 					if (beam != null && !hashSet.Contains(beam.Identifier)) {
-						list.Add(beam);
+						members.Add(beam);
 						hashSet.Add(beam.Identifier);
 					}
 				}
 			}
 			// At least one member is required; a failed or cancelled pick leaves the list empty
 			// and ends up here.
-			if (list.Count < 1) {
+			if (members.Count < 1) {
 				throw new Exception(Properties.Resources.NoMemberSelected);
 			}
 			mLogger.LogTrace("START picking attached parts");
-			ModelObjectEnumerator enumerator2 = null;
+			ModelObjectEnumerator partPicks = null;
 			try {
-				enumerator2 = picker.PickObjects(Tekla.Structures.Model.UI.Picker.PickObjectsEnum.PICK_N_PARTS, Properties.Resources.PickAttachedParts);
+				partPicks = picker.PickObjects(Tekla.Structures.Model.UI.Picker.PickObjectsEnum.PICK_N_PARTS, Properties.Resources.PickAttachedParts);
 			}
 			catch (ApplicationException _) {
 			}
 
-			List<Part> list2 = new List<Part>();
-			if (enumerator2 != null) {
-				mLogger.LogTrace(string.Format("Part selected {0}", enumerator2.GetSize()));
-				while (enumerator2.MoveNext()) {
+			List<Part> attachedParts = new List<Part>();
+			if (partPicks != null) {
+				mLogger.LogTrace(string.Format("Part selected {0}", partPicks.GetSize()));
+				while (partPicks.MoveNext()) {
 					// Beams are taken first and skipped by the Part check with continue, so each
 					// picked object is added at most once.
-					Beam beam2 = enumerator2.Current as Beam;
-					if (beam2 != null) {
-						list2.Add(beam2);
+					Beam attachedBeam = partPicks.Current as Beam;
+					if (attachedBeam != null) {
+						attachedParts.Add(attachedBeam);
 						continue;
 					}
-					Part part = enumerator2.Current as Part;
+					Part part = partPicks.Current as Part;
 					if (part != null) {
-						list2.Add(part);
+						attachedParts.Add(part);
 					}
 				}
 			}
@@ -134,7 +134,7 @@ namespace SyneLin.TeklaLink
 			mLogger.LogTrace("Storage path selected: " + dlg.FileName);
 
 			try {
-				TeklaToIxvolixExporter.InvokeExporter(this.mDesignCode, point, list, list2, info.ModelPath, dlg.FileName);
+				TeklaToIxvolixExporter.InvokeExporter(this.mDesignCode, point, members, attachedParts, info.ModelPath, dlg.FileName);
 			}
 			catch (Exception e) {
 				mLogger.Error("Exporting to " + dlg.FileName + " failed", e, null);
