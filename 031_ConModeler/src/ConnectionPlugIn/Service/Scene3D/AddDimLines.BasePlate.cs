@@ -83,17 +83,17 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
 
 			// Block corners are the plate's local bounding box grown by the offsets, at z = 0. Box
 			// X from -0.15 to 0.15 with Left 0.1 and Right 0.05 gives block X from -0.25 to 0.2.
-			IPoint3D point3D1 = matrix.TransformToGCS(new Point3D(bb.MinimumValue.X - foundationBlokOffset.Left, bb.MinimumValue.Y - foundationBlokOffset.Bottom, 0));
-			IPoint3D point3D2 = matrix.TransformToGCS(new Point3D(bb.MaximumValue.X + foundationBlokOffset.Right, bb.MinimumValue.Y - foundationBlokOffset.Bottom, 0));
-			IPoint3D point3D3 = matrix.TransformToGCS(new Point3D(bb.MaximumValue.X + foundationBlokOffset.Right, bb.MaximumValue.Y + foundationBlokOffset.Top, 0));
-			IPoint3D point3D4 = matrix.TransformToGCS(new Point3D(bb.MinimumValue.X - foundationBlokOffset.Left, bb.MaximumValue.Y + foundationBlokOffset.Top, 0));
+			IPoint3D bottomLeft = matrix.TransformToGCS(new Point3D(bb.MinimumValue.X - foundationBlokOffset.Left, bb.MinimumValue.Y - foundationBlokOffset.Bottom, 0));
+			IPoint3D bottomRight = matrix.TransformToGCS(new Point3D(bb.MaximumValue.X + foundationBlokOffset.Right, bb.MinimumValue.Y - foundationBlokOffset.Bottom, 0));
+			IPoint3D topRight = matrix.TransformToGCS(new Point3D(bb.MaximumValue.X + foundationBlokOffset.Right, bb.MaximumValue.Y + foundationBlokOffset.Top, 0));
+			IPoint3D topLeft = matrix.TransformToGCS(new Point3D(bb.MinimumValue.X - foundationBlokOffset.Left, bb.MaximumValue.Y + foundationBlokOffset.Top, 0));
 
 			var contour = new PolyLine3D(new List<ISegment3D>
 				{
-					new LineSegment3D(point3D1, point3D2),
-					new LineSegment3D(point3D2, point3D3),
-					new LineSegment3D(point3D3, point3D4),
-					new LineSegment3D(point3D4, point3D1)
+					new LineSegment3D(bottomLeft, bottomRight),
+					new LineSegment3D(bottomRight, topRight),
+					new LineSegment3D(topRight, topLeft),
+					new LineSegment3D(topLeft, bottomLeft)
 				}
 			);
 
