@@ -494,39 +494,39 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
                 }
                 // This pair gives the overall stiffener size, measured between the opposite
                 // corners of its local bounding box.
-                IList<IPoint3D> dims1 = new List<IPoint3D>();
-                dims1.Add(plate.LCS.TransformToGCS(bb.MinimumValue));
-                dims1.Add(plate.LCS.TransformToGCS(bb.MaximumValue));
+                IList<IPoint3D> sizeLine = new List<IPoint3D>();
+                sizeLine.Add(plate.LCS.TransformToGCS(bb.MinimumValue));
+                sizeLine.Add(plate.LCS.TransformToGCS(bb.MaximumValue));
 
-                var list1 = new List<IList<IPoint3D>>();
-                list1.Add(dims1);
+                var sizeChains = new List<IList<IPoint3D>>();
+                sizeChains.Add(sizeLine);
 
-                var dim = new DimLineVM(list1);
-                dim.LCS = new Matrix44(plate.LCS.AxisX, plate.LCS.AxisY);
-                dim.OppositeSide = false;
-                dim.CollisionPoints = collisonPoints;
-                items.AddDataElement(dim);
-                cache.Add(dim);
+                var sizeDim = new DimLineVM(sizeChains);
+                sizeDim.LCS = new Matrix44(plate.LCS.AxisX, plate.LCS.AxisY);
+                sizeDim.OppositeSide = false;
+                sizeDim.CollisionPoints = collisonPoints;
+                items.AddDataElement(sizeDim);
+                cache.Add(sizeDim);
 
 
-                IList<IPoint3D> dims2 = new List<IPoint3D>();
+                IList<IPoint3D> offsetLine = new List<IPoint3D>();
                 // The chain extends past the plate by offset plus gap at each end along local Y.
                 // For example, OffsetBottom 10 and Gap 5 put the first point 15 below the box
                 // minimum. OffsetTop 8 and the same gap put the last point 13 above the maximum.
-                dims2.Add(plate.LCS.TransformToGCS(new Point3D(bb.MinimumValue.X, bb.MinimumValue.Y - stiff.OffsetBottom - stiff.Gap, bb.MinimumValue.Z)));
-                dims2.Add(plate.LCS.TransformToGCS(bb.MinimumValue));
-                dims2.Add(plate.LCS.TransformToGCS(bb.MaximumValue));
-                dims2.Add(plate.LCS.TransformToGCS(new Point3D(bb.MaximumValue.X, bb.MaximumValue.Y + stiff.OffsetTop + stiff.Gap, bb.MaximumValue.Z)));
-                var list2 = new List<IList<IPoint3D>>();
-                list2.Add(dims2);
-                var dim2 = new DimLineVM(list2);
+                offsetLine.Add(plate.LCS.TransformToGCS(new Point3D(bb.MinimumValue.X, bb.MinimumValue.Y - stiff.OffsetBottom - stiff.Gap, bb.MinimumValue.Z)));
+                offsetLine.Add(plate.LCS.TransformToGCS(bb.MinimumValue));
+                offsetLine.Add(plate.LCS.TransformToGCS(bb.MaximumValue));
+                offsetLine.Add(plate.LCS.TransformToGCS(new Point3D(bb.MaximumValue.X, bb.MaximumValue.Y + stiff.OffsetTop + stiff.Gap, bb.MaximumValue.Z)));
+                var offsetChains = new List<IList<IPoint3D>>();
+                offsetChains.Add(offsetLine);
+                var offsetDim = new DimLineVM(offsetChains);
                 // Swapping the axes relative to the size dimension lays this chain out along the
                 // other in-plane direction.
-                dim2.LCS = new Matrix44(plate.LCS.AxisY, plate.LCS.AxisX);
-                dim2.OppositeSide = false;
-                dim2.CollisionPoints = collisonPoints;
-                items.AddDataElement(dim2);
-                cache.Add(dim2);
+                offsetDim.LCS = new Matrix44(plate.LCS.AxisY, plate.LCS.AxisX);
+                offsetDim.OppositeSide = false;
+                offsetDim.CollisionPoints = collisonPoints;
+                items.AddDataElement(offsetDim);
+                cache.Add(offsetDim);
             }
 
         }
