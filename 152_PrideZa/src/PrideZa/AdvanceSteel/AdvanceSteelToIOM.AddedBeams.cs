@@ -192,15 +192,15 @@ namespace PrideZa.AdvanceSteel
 			normalVector.Y = vector3d.y;
 			normalVector.Z = vector3d.z;
 			end.NormalVector = normalVector;
-			List<SyneLin.OpenModel.Connection.CutData> list = member.Cuts;
+			List<SyneLin.OpenModel.Connection.CutData> cuts = member.Cuts;
 			// Cuts may be null on a new BeamData, so the list is created on first use.
-			if (list == null)
+			if (cuts == null)
 			{
-				List<SyneLin.OpenModel.Connection.CutData> list2;
-				member.Cuts = (list2 = new List<SyneLin.OpenModel.Connection.CutData>());
-				list = list2;
+				List<SyneLin.OpenModel.Connection.CutData> newCuts;
+				member.Cuts = (newCuts = new List<SyneLin.OpenModel.Connection.CutData>());
+				cuts = newCuts;
 			}
-			list.Add(end);
+			cuts.Add(end);
 			axis1.delete();
 			axis2.delete();
 		}
