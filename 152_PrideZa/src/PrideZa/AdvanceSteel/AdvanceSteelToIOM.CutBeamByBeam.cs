@@ -20,28 +20,28 @@ namespace PrideZa.AdvanceSteel
         /// </summary>
         public void AddCutBeamByBeam(List<BeamMultiContourNotch> beamMultiContourNotchs, long beamASId, OpenModel openModel)
         {
-            Beam beam2 = null;
+            Beam notchedBeam = null;
             BeamData beamData;
 
 
 
-            foreach (Beam item in connectionDescriptor.GetAllBeams())
+            foreach (Beam beam in connectionDescriptor.GetAllBeams())
             {
-                if (item.Handle == beamASId)
+                if (beam.Handle == beamASId)
                 {
-                    beam2 = item;
+                    notchedBeam = beam;
                     break;
                 }
             }
 
             beamData = null;
-            foreach (BeamData item5 in openModel.Connections[openModel.Connections.Count - 1].Beams)
+            foreach (BeamData connectionBeam in openModel.Connections[openModel.Connections.Count - 1].Beams)
             {
 
-                if (item5.Name == beamASId.ToString())
+                if (connectionBeam.Name == beamASId.ToString())
                 {
 
-                    beamData = item5;
+                    beamData = connectionBeam;
                     break;
                 }
             }
@@ -84,24 +84,24 @@ namespace PrideZa.AdvanceSteel
                 // through to the negative plate.
                 if (plateAsId != "")
                 {
-                    foreach (PlateData item3 in openModel.Connections[openModel.Connections.Count - 1].Plates)
+                    foreach (PlateData exportedPlate in openModel.Connections[openModel.Connections.Count - 1].Plates)
                     {
-                        if (item3.Name == plateAsId)
+                        if (exportedPlate.Name == plateAsId)
                         {
                             plateFlag = true;
                             List<CutBeamByBeamData> cutList = openModel.Connections[openModel.Connections.Count - 1].CutBeamByBeams;
-                            CutBeamByBeamData item4 = new CutBeamByBeamData();
+                            CutBeamByBeamData plateCut = new CutBeamByBeamData();
 
-                            item4.CuttingObject = new ReferenceElement(item3);
-                            item4.ModifiedObject = new ReferenceElement(beamData);
+                            plateCut.CuttingObject = new ReferenceElement(exportedPlate);
+                            plateCut.ModifiedObject = new ReferenceElement(beamData);
 
-                            item4.IsWeld = true;
-                            item4.Method = CutMethod.Surface;
-                            item4.Orientation = CutOrientation.Perpendicular;
-                            item4.DistanceComparison = DistanceComparison.Closer;
-                            item4.Offset = 0.0;
-                            item4.WeldType = WeldType.Fillet;
-                            cutList.Add(item4);
+                            plateCut.IsWeld = true;
+                            plateCut.Method = CutMethod.Surface;
+                            plateCut.Orientation = CutOrientation.Perpendicular;
+                            plateCut.DistanceComparison = DistanceComparison.Closer;
+                            plateCut.Offset = 0.0;
+                            plateCut.WeldType = WeldType.Fillet;
+                            cutList.Add(plateCut);
                         }
                     }
                 }
@@ -119,21 +119,21 @@ namespace PrideZa.AdvanceSteel
                             continue;
                         }
 
-                        foreach (ObjectId item6 in joint.Operations())
+                        foreach (ObjectId operationId in joint.Operations())
                         {
-                            foreach (Beam item7 in connectionDescriptor.GetAllBeams())
+                            foreach (Beam jointBeam in connectionDescriptor.GetAllBeams())
                             {
                                 // Only beams created by the joint's operations count, and never
                                 // the notched beam itself.
-                                if (item7.GetUniqueId().CompareCASSHandles(item6.Value) == 0 && item7.Handle != beam2.Handle)
+                                if (jointBeam.GetUniqueId().CompareCASSHandles(operationId.Value) == 0 && jointBeam.Handle != notchedBeam.Handle)
                                 {
-                                    bool flag = HasWeldBetweenBeams(item7, beam2);
-                                    List<BeamData> list3 = openModel.Connections[openModel.Connections.Count - 1].Beams;
-                                    foreach (BeamData item8 in list3)
+                                    bool hasWeld = HasWeldBetweenBeams(jointBeam, notchedBeam);
+                                    List<BeamData> connectionBeams = openModel.Connections[openModel.Connections.Count - 1].Beams;
+                                    foreach (BeamData jointBeamData in connectionBeams)
                                     {
-                                        string name2 = item8.Name;
-                                        long handle = item7.Handle;
-                                        if (!(name2 == handle.ToString()))
+                                        string beamName = jointBeamData.Name;
+                                        long handle = jointBeam.Handle;
+                                        if (!(beamName == handle.ToString()))
                                         {
                                             continue;
                                         }
@@ -141,17 +141,17 @@ namespace PrideZa.AdvanceSteel
                                         // A cut is added only when FindCutBetweenBeams returns
                                         // false. It is welded only when HasWeldBetweenBeams found
                                         // no weld between the two beams.
-                                        if (!FindCutBetweenBeams(item8, beamData, flag, openModel))
+                                        if (!FindCutBetweenBeams(jointBeamData, beamData, hasWeld, openModel))
                                         {
                                             List<CutBeamByBeamData> cutList = openModel.Connections[openModel.Connections.Count - 1].CutBeamByBeams;
-                                            CutBeamByBeamData item9 = new CutBeamByBeamData();
-                                            item9.CuttingObject = new ReferenceElement(item8);
-                                            item9.ModifiedObject = new ReferenceElement(beamData);
-                                            item9.IsWeld = !flag;
-                                            item9.Method = CutMethod.Surface;
-                                            item9.Orientation = CutOrientation.Perpendicular;
-                                            item9.DistanceComparison = DistanceComparison.Closer;
-                                            cutList.Add(item9);
+                                            CutBeamByBeamData jointCut = new CutBeamByBeamData();
+                                            jointCut.CuttingObject = new ReferenceElement(jointBeamData);
+                                            jointCut.ModifiedObject = new ReferenceElement(beamData);
+                                            jointCut.IsWeld = !hasWeld;
+                                            jointCut.Method = CutMethod.Surface;
+                                            jointCut.Orientation = CutOrientation.Perpendicular;
+                                            jointCut.DistanceComparison = DistanceComparison.Closer;
+                                            cutList.Add(jointCut);
                                         }
                                     }
                                 }
@@ -170,8 +170,8 @@ namespace PrideZa.AdvanceSteel
                 // depth of 0.04.
                 double behindBeamDepth = beamMultiContourNotch.Ogib;
                 double normalCutDepth = (beamMultiContourNotch.Depth - behindBeamDepth) * 0.001;
-                Plate item = new Plate(beamMultiContourNotch.Contour);
-                PlateData plateData = GenerateToOpenModel.PlateBuild(this, openModel, item, isPlate: true);
+                Plate notchPlate = new Plate(beamMultiContourNotch.Contour);
+                PlateData plateData = GenerateToOpenModel.PlateBuild(this, openModel, notchPlate, isPlate: true);
                 // The plate is exported as negative volume, so it only removes material from the
                 // beam.
                 plateData.IsNegativeObject = true;
@@ -196,16 +196,16 @@ namespace PrideZa.AdvanceSteel
                 // Taking the absolute value makes the thickness ignore the sign of Depth − Ogib.
                 plateData.Thickness = Math.Abs(normalCutDepth);
 
-                List<CutBeamByBeamData> cutList2 = openModel.Connections[openModel.Connections.Count - 1].CutBeamByBeams;
-                CutBeamByBeamData item11 = new CutBeamByBeamData();
-                item11.CuttingObject = new ReferenceElement(plateData);
-                item11.ModifiedObject = new ReferenceElement(beamData);
-                item11.IsWeld = false;
-                item11.Method = CutMethod.Surface;
-                item11.Orientation = CutOrientation.Perpendicular;
-                item11.DistanceComparison = DistanceComparison.Closer;
+                List<CutBeamByBeamData> notchCuts = openModel.Connections[openModel.Connections.Count - 1].CutBeamByBeams;
+                CutBeamByBeamData notchCut = new CutBeamByBeamData();
+                notchCut.CuttingObject = new ReferenceElement(plateData);
+                notchCut.ModifiedObject = new ReferenceElement(beamData);
+                notchCut.IsWeld = false;
+                notchCut.Method = CutMethod.Surface;
+                notchCut.Orientation = CutOrientation.Perpendicular;
+                notchCut.DistanceComparison = DistanceComparison.Closer;
 
-                cutList2.Add(item11);
+                notchCuts.Add(notchCut);
             }
         }
     }
