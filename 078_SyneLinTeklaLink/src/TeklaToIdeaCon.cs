@@ -88,39 +88,39 @@ namespace SyneLin.TeklaLink
 			{
 				throw new Exception(Properties.Resources.NoPointSelected);
 			}
-            List<Beam> list = new List<Beam>();
-			ModelObjectEnumerator enumerator = null;
+            List<Beam> members = new List<Beam>();
+			ModelObjectEnumerator memberPicks = null;
 			try {
                 mLogger.LogTrace("START picking connection");	
-				enumerator = picker.PickObjects(Tekla.Structures.Model.UI.Picker.PickObjectsEnum.PICK_N_PARTS, Properties.Resources.PickConnectionMembers);
+				memberPicks = picker.PickObjects(Tekla.Structures.Model.UI.Picker.PickObjectsEnum.PICK_N_PARTS, Properties.Resources.PickConnectionMembers);
 			}
 			catch (ApplicationException) { }
 
-			if (enumerator != null) {
-                mLogger.LogTrace(string.Format("Connection selected {0}", enumerator.GetSize()));
+			if (memberPicks != null) {
+                mLogger.LogTrace(string.Format("Connection selected {0}", memberPicks.GetSize()));
 
                 HashSet<Identifier> hashSet = new HashSet<Identifier>();
-				while (enumerator.MoveNext()) {
-					Beam beam = enumerator.Current as Beam;
+				while (memberPicks.MoveNext()) {
+					Beam beam = memberPicks.Current as Beam;
 					// Duplicate beams in the pick are dropped by identifier, so each member is
 					// sent to the export only once.
 					if (beam != null && !hashSet.Contains(beam.Identifier)) {
-                        list.Add(beam);
+                        members.Add(beam);
                         hashSet.Add(beam.Identifier);
 					}
 				}
 			}
-			if (list.Count < 1) {
+			if (members.Count < 1) {
 				throw new Exception(Properties.Resources.NoMemberSelected);
 			}
-            List<Part> list2 = PickParts(picker);
+            List<Part> attachedParts = PickParts(picker);
 
 			SelectedItemsInTS item = new SelectedItemsInTS()
 			{
 				DesignCode = mDesignCode,
 				Point = point,
-				Beams = list,
-				Parts = list2
+				Beams = members,
+				Parts = attachedParts
 			};
             // An empty or null path from the exporter means nothing was written, and the design
             // application is not started.
@@ -149,29 +149,29 @@ namespace SyneLin.TeklaLink
 		/// </summary>
 		internal static List<Part> PickParts(Picker picker) {
 			mLogger.LogTrace("START picking attached parts");
-			ModelObjectEnumerator enumerator = null;
+			ModelObjectEnumerator partPicks = null;
 			try {
-				enumerator = picker.PickObjects(Tekla.Structures.Model.UI.Picker.PickObjectsEnum.PICK_N_PARTS, Properties.Resources.PickAttachedParts);
+				partPicks = picker.PickObjects(Tekla.Structures.Model.UI.Picker.PickObjectsEnum.PICK_N_PARTS, Properties.Resources.PickAttachedParts);
 			}
 			catch (ApplicationException _) {
 			}
 
-			List<Part> list = new List<Part>();
-			if (enumerator != null) {
-				mLogger.LogTrace(string.Format("Part selected {0}", enumerator.GetSize()));
-				while (enumerator.MoveNext()) {
-					Beam beam = enumerator.Current as Beam;
+			List<Part> attachedParts = new List<Part>();
+			if (partPicks != null) {
+				mLogger.LogTrace(string.Format("Part selected {0}", partPicks.GetSize()));
+				while (partPicks.MoveNext()) {
+					Beam beam = partPicks.Current as Beam;
 					if (beam != null) {
-						list.Add(beam);
+						attachedParts.Add(beam);
 						continue;
 					}
-					Part part = enumerator.Current as Part;
+					Part part = partPicks.Current as Part;
 					if (part != null) {
-						list.Add(part);
+						attachedParts.Add(part);
 					}
 				}
 			}
-			return list;
+			return attachedParts;
 		}
 
 		/// <summary>
