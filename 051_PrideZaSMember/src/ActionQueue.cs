@@ -384,11 +384,10 @@ namespace PrideZa.SMember
                     int num = 0;
                     while (num < AssistantManagerDirectorySerializer.UpdateDirectory(keyValuePairs) - 1)
                     {
-                        SortedSet<double> nums1 = nums;
                         KeyValuePair<double, ResultValue> keyValuePair = StoreSiteDirectorySerializer.UpdateDirectory(keyValuePairs, num + 1);
                         double nextPosition = DirectoryLoaderDirectorySerializer.UpdateDirectory(ref keyValuePair);
                         keyValuePair = StoreSiteDirectorySerializer.UpdateDirectory(keyValuePairs, num);
-                        bool cutAdded = ConnectionTableDirectorySerializer.UpdateDirectory(nums1, (nextPosition + DirectoryLoaderDirectorySerializer.UpdateDirectory(ref keyValuePair)) / 2);
+                        bool cutAdded = ConnectionTableDirectorySerializer.UpdateDirectory(nums, (nextPosition + DirectoryLoaderDirectorySerializer.UpdateDirectory(ref keyValuePair)) / 2);
                         num++;
                     }
                     if (barTransformations != null)
@@ -548,22 +547,14 @@ namespace PrideZa.SMember
                                         }
                                         IPoint3D point3D1 = ToolbarTypeDirectorySerializer.UpdateDirectory(ControlScopeDirectorySerializer.UpdateDirectory(tuple1), point3D);
                                         Matrix44 matrix441 = EditorConverterDirectorySerializer.UpdateDirectory(ControlScopeDirectorySerializer.UpdateDirectory(tuple1));
-                                        Matrix44 matrix442 = matrix441;
                                         IPoint3D point3D2 = ProcessEditorDirectorySerializer.UpdateDirectory(ControlScopeDirectorySerializer.UpdateDirectory(tuple1));
                                         double dx = WindowResolverDirectorySerializer.UpdateDirectory(tuple2).Dx * scale;
                                         DeformationVector deformationVector1 = WindowResolverDirectorySerializer.UpdateDirectory(tuple2);
                                         double dy = deformationVector1.Dy * scale;
-                                        DeformationVector deformationVector2 = WindowResolverDirectorySerializer.UpdateDirectory(tuple2);
-                                        ActionQueueDirectorySerializer.UpdateDirectory(matrix442, OptionsStack.UpdateDirectory(MenuEventArgsDirectorySerializer.UpdateDirectory(point3D2, SymbolHelper.UpdateDirectory(dx, dy, deformationVector2.Dz * scale))));
-                                        Matrix44 matrix443 = matrix441;
-                                        DeformationVector deformationVector3 = WindowResolverDirectorySerializer.UpdateDirectory(tuple2);
-                                        ToolboxSerializer.UpdateDirectory(matrix443, deformationVector3.Rx * scale, axisX);
-                                        Matrix44 matrix444 = matrix441;
-                                        DeformationVector deformationVector4 = WindowResolverDirectorySerializer.UpdateDirectory(tuple2);
-                                        ToolboxSerializer.UpdateDirectory(matrix444, deformationVector4.Ry * scale, axisY);
-                                        Matrix44 matrix445 = matrix441;
-                                        DeformationVector deformationVector5 = WindowResolverDirectorySerializer.UpdateDirectory(tuple2);
-                                        ToolboxSerializer.UpdateDirectory(matrix445, deformationVector5.Rz * scale, axisZ);
+                                        ActionQueueDirectorySerializer.UpdateDirectory(matrix441, OptionsStack.UpdateDirectory(MenuEventArgsDirectorySerializer.UpdateDirectory(point3D2, SymbolHelper.UpdateDirectory(dx, dy, WindowResolverDirectorySerializer.UpdateDirectory(tuple2).Dz * scale))));
+                                        ToolboxSerializer.UpdateDirectory(matrix441, WindowResolverDirectorySerializer.UpdateDirectory(tuple2).Rx * scale, axisX);
+                                        ToolboxSerializer.UpdateDirectory(matrix441, WindowResolverDirectorySerializer.UpdateDirectory(tuple2).Ry * scale, axisY);
+                                        ToolboxSerializer.UpdateDirectory(matrix441, WindowResolverDirectorySerializer.UpdateDirectory(tuple2).Rz * scale, axisZ);
                                         IMatrix44 segmentTransformation = QueueLayout.UpdateDirectory(matrix441, point3D1);
                                         // Both segments meeting at the position get the same
                                         // transformation so the deformed bar stays joined there.
@@ -600,18 +591,12 @@ namespace PrideZa.SMember
                                             Vector3D vector3D3 = QueueCollection.UpdateDirectory(SelectionStackXmlFileInvoker.UpdateDirectory(ControlScopeDirectorySerializer.UpdateDirectory(tuple1)), SelectionStackXmlFileInvoker.UpdateDirectory(matrix44));
                                             Vector3D vector3D4 = QueueCollection.UpdateDirectory(GroupManagerXmlFileInvoker.UpdateDirectory(ControlScopeDirectorySerializer.UpdateDirectory(tuple1)), GroupManagerXmlFileInvoker.UpdateDirectory(matrix44));
                                             DeformationVector deformationVector6 = new DeformationVector();
-                                            DeformationVector deformationVector7 = WindowResolverDirectorySerializer.UpdateDirectory(tuple2);
-                                            float dx1 = deformationVector7.Dx - deformationVector.Dx;
-                                            DeformationVector deformationVector8 = WindowResolverDirectorySerializer.UpdateDirectory(tuple2);
-                                            float dy1 = deformationVector8.Dy - deformationVector.Dy;
-                                            DeformationVector deformationVector9 = WindowResolverDirectorySerializer.UpdateDirectory(tuple2);
-                                            float dz = deformationVector9.Dz - deformationVector.Dz;
-                                            DeformationVector deformationVector10 = WindowResolverDirectorySerializer.UpdateDirectory(tuple2);
-                                            float rx = deformationVector10.Rx - deformationVector.Rx;
-                                            DeformationVector deformationVector11 = WindowResolverDirectorySerializer.UpdateDirectory(tuple2);
-                                            float ry = deformationVector11.Ry - deformationVector.Ry;
-                                            DeformationVector deformationVector12 = WindowResolverDirectorySerializer.UpdateDirectory(tuple2);
-                                            ControlStackDirectorySerializer.UpdateDirectory(ref deformationVector6, dx1, dy1, dz, rx, ry, deformationVector12.Rz - deformationVector.Rz);
+                                            float dx1 = WindowResolverDirectorySerializer.UpdateDirectory(tuple2).Dx - deformationVector.Dx;
+                                            float dy1 = WindowResolverDirectorySerializer.UpdateDirectory(tuple2).Dy - deformationVector.Dy;
+                                            float dz = WindowResolverDirectorySerializer.UpdateDirectory(tuple2).Dz - deformationVector.Dz;
+                                            float rx = WindowResolverDirectorySerializer.UpdateDirectory(tuple2).Rx - deformationVector.Rx;
+                                            float ry = WindowResolverDirectorySerializer.UpdateDirectory(tuple2).Ry - deformationVector.Ry;
+                                            ControlStackDirectorySerializer.UpdateDirectory(ref deformationVector6, dx1, dy1, dz, rx, ry, WindowResolverDirectorySerializer.UpdateDirectory(tuple2).Rz - deformationVector.Rz);
                                             int jointIndex = previousSegment;
                                             while (jointIndex < SymbolInvokerDirectorySerializer.UpdateDirectory(segmentIndices))
                                             {
