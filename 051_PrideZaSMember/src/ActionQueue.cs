@@ -321,16 +321,16 @@ namespace PrideZa.SMember
         [DebuggerNonUserCode]
         private LongReinfResult GetLongReinfResult(FrameNLAAnalysisResults analysisResults, int rebarId)
         {
-            Dictionary<int, ConcreteResults>.Enumerator orderedEnumerator = SymbolOptionsDirectorySerializer.UpdateDirectory(StreamProvider.UpdateDirectory(analysisResults));
+            Dictionary<int, ConcreteResults>.Enumerator resultsEnumerator = SymbolOptionsDirectorySerializer.UpdateDirectory(StreamProvider.UpdateDirectory(analysisResults));
             LongReinfResult longReinfResult = null;
             try
             {
-                while (DeviceStreamDirectorySerializer.UpdateDirectory(ref orderedEnumerator))
+                while (DeviceStreamDirectorySerializer.UpdateDirectory(ref resultsEnumerator))
                 {
-                    KeyValuePair<int, ConcreteResults> keyValuePair = ControlTableDirectorySerializer.UpdateDirectory(ref orderedEnumerator);
+                    KeyValuePair<int, ConcreteResults> resultsEntry = ControlTableDirectorySerializer.UpdateDirectory(ref resultsEnumerator);
                     // The first ConcreteResults entry holding a non-null result for this id wins.
                     // Later entries are not read.
-                    if (SymbolSiteDirectorySerializer.UpdateDirectory(ResourceCollectionDirectorySerializer.UpdateDirectory(ToolboxService.UpdateDirectory(ref keyValuePair)), rebarId, ref longReinfResult))
+                    if (SymbolSiteDirectorySerializer.UpdateDirectory(ResourceCollectionDirectorySerializer.UpdateDirectory(ToolboxService.UpdateDirectory(ref resultsEntry)), rebarId, ref longReinfResult))
                     {
                         if (longReinfResult != null)
                         {
@@ -341,7 +341,7 @@ namespace PrideZa.SMember
             }
             finally
             {
-                orderedEnumerator.Dispose();
+                resultsEnumerator.Dispose();
             }
             return null;
         }
@@ -351,7 +351,7 @@ namespace PrideZa.SMember
         private Tuple<IRebarSingle, IList<IList<ResultValue>>> CreateDeformedRebar(IRebarSingle sourceRebar, LongReinfResult longReinfResult, IList<Tuple<IList<BarPosition>, int, IMatrix44>> barTransformations, IDictionary<int, Tuple<IPoint3D, DeformationVector>> nodeDeformations, double scale)
         {
             RebarSingle rebarSingle = XmlFileContextDirectorySerializer.UpdateDirectory(sourceRebar);
-            List<IList<ResultValue>> resultValues = DirectoryConverterDirectorySerializer.UpdateDirectory();
+            List<IList<ResultValue>> resultsPerGeometry = DirectoryConverterDirectorySerializer.UpdateDirectory();
             MenuDirectorySerializer.UpdateDirectory(rebarSingle, DriveInvokerDirectorySerializer.UpdateDirectory(sourceRebar));
             // The copy must have as many geometries as the result has entries. Otherwise geometry
             // indexes would not match result indexes, and the bar is dropped with null.
@@ -368,205 +368,205 @@ namespace PrideZa.SMember
             int geometryIndex = 0;
             while (geometryIndex < DriveDirectorySerializer.UpdateDirectory(BookmarkProviderDirectorySerializer.UpdateDirectory(sourceRebar)))
             {
-                List<ResultValue> resultValues1 = MemoryHelperDirectorySerializer.UpdateDirectory();
-                StoreAttributeDirectorySerializer.UpdateDirectory(resultValues, resultValues1);
+                List<ResultValue> geometryResults = MemoryHelperDirectorySerializer.UpdateDirectory();
+                StoreAttributeDirectorySerializer.UpdateDirectory(resultsPerGeometry, geometryResults);
                 IRebarGeometry rebarGeometry = ImageConverterDirectorySerializer.UpdateDirectory(DialogStreamDirectorySerializer.UpdateDirectory(rebarSingle), geometryIndex);
-                List<KeyValuePair<double, ResultValue>> keyValuePairs = Enumerable.ToList<KeyValuePair<double, ResultValue>>(Enumerable.OrderBy<KeyValuePair<double, ResultValue>, double>(StoreSetDirectorySerializer.UpdateDirectory(AssistantOptionsDirectorySerializer.UpdateDirectory(ImageLoaderDirectorySerializer.UpdateDirectory(longReinfResult), geometryIndex)), (KeyValuePair<double, ResultValue> x) => DirectoryLoaderDirectorySerializer.UpdateDirectory(ref x)));
+                List<KeyValuePair<double, ResultValue>> resultsByPosition = Enumerable.ToList<KeyValuePair<double, ResultValue>>(Enumerable.OrderBy<KeyValuePair<double, ResultValue>, double>(StoreSetDirectorySerializer.UpdateDirectory(AssistantOptionsDirectorySerializer.UpdateDirectory(ImageLoaderDirectorySerializer.UpdateDirectory(longReinfResult), geometryIndex)), (KeyValuePair<double, ResultValue> x) => DirectoryLoaderDirectorySerializer.UpdateDirectory(ref x)));
                 // A geometry without result values is left unsplit and adds an empty result list.
-                if (AssistantManagerDirectorySerializer.UpdateDirectory(keyValuePairs) != 0)
+                if (AssistantManagerDirectorySerializer.UpdateDirectory(resultsByPosition) != 0)
                 {
                     // The cut points are held in a set with a 1E-08 tolerance, so near-duplicate
                     // positions collapse. Relative positions 0 and 1 bound the bar. Midpoints
                     // between consecutive result positions split it so each piece carries one
                     // result. For example, results at 0.2 and 0.6 give cuts 0, 0.4 and 1.
-                    SortedSet<double> nums = PageResolverDirectorySerializer.UpdateDirectory(MethodResolverDirectorySerializer.UpdateDirectory(1E-08));
-                    bool flag = ConnectionTableDirectorySerializer.UpdateDirectory(nums, 0);
-                    int num = 0;
-                    while (num < AssistantManagerDirectorySerializer.UpdateDirectory(keyValuePairs) - 1)
+                    SortedSet<double> cutPositions = PageResolverDirectorySerializer.UpdateDirectory(MethodResolverDirectorySerializer.UpdateDirectory(1E-08));
+                    bool startCutAdded = ConnectionTableDirectorySerializer.UpdateDirectory(cutPositions, 0);
+                    int positionIndex = 0;
+                    while (positionIndex < AssistantManagerDirectorySerializer.UpdateDirectory(resultsByPosition) - 1)
                     {
-                        KeyValuePair<double, ResultValue> keyValuePair = StoreSiteDirectorySerializer.UpdateDirectory(keyValuePairs, num + 1);
-                        double nextPosition = DirectoryLoaderDirectorySerializer.UpdateDirectory(ref keyValuePair);
-                        keyValuePair = StoreSiteDirectorySerializer.UpdateDirectory(keyValuePairs, num);
-                        bool cutAdded = ConnectionTableDirectorySerializer.UpdateDirectory(nums, (nextPosition + DirectoryLoaderDirectorySerializer.UpdateDirectory(ref keyValuePair)) / 2);
-                        num++;
+                        KeyValuePair<double, ResultValue> positionEntry = StoreSiteDirectorySerializer.UpdateDirectory(resultsByPosition, positionIndex + 1);
+                        double nextPosition = DirectoryLoaderDirectorySerializer.UpdateDirectory(ref positionEntry);
+                        positionEntry = StoreSiteDirectorySerializer.UpdateDirectory(resultsByPosition, positionIndex);
+                        bool cutAdded = ConnectionTableDirectorySerializer.UpdateDirectory(cutPositions, (nextPosition + DirectoryLoaderDirectorySerializer.UpdateDirectory(ref positionEntry)) / 2);
+                        positionIndex++;
                     }
                     if (barTransformations != null)
                     {
-                        IEnumerator<Tuple<IList<BarPosition>, int, IMatrix44>> orderedEnumerator = PackageFactoryDirectorySerializer.UpdateDirectory(barTransformations);
+                        IEnumerator<Tuple<IList<BarPosition>, int, IMatrix44>> transformationEnumerator = PackageFactoryDirectorySerializer.UpdateDirectory(barTransformations);
                         try
                         {
-                            while (ConditionStream.UpdateDirectory(orderedEnumerator))
+                            while (ConditionStream.UpdateDirectory(transformationEnumerator))
                             {
-                                IList<BarPosition> barPositions = ViewHelperDirectorySerializer.UpdateDirectory(ActivityResolverDirectorySerializer.UpdateDirectory(orderedEnumerator));
-                                IEnumerator<BarPosition> enumerator = ToolboxContextDirectorySerializer.UpdateDirectory(Enumerable.Where<BarPosition>(barPositions, (BarPosition x) => RegistrySiteDirectorySerializer.UpdateDirectory(x) == geometryIndex));
+                                IList<BarPosition> barPositions = ViewHelperDirectorySerializer.UpdateDirectory(ActivityResolverDirectorySerializer.UpdateDirectory(transformationEnumerator));
+                                IEnumerator<BarPosition> positionEnumerator = ToolboxContextDirectorySerializer.UpdateDirectory(Enumerable.Where<BarPosition>(barPositions, (BarPosition x) => RegistrySiteDirectorySerializer.UpdateDirectory(x) == geometryIndex));
                                 try
                                 {
-                                    while (ConditionStream.UpdateDirectory(enumerator))
+                                    while (ConditionStream.UpdateDirectory(positionEnumerator))
                                     {
-                                        BarPosition barPosition3 = ActionContextDirectorySerializer.UpdateDirectory(enumerator);
+                                        BarPosition cutBarPosition = ActionContextDirectorySerializer.UpdateDirectory(positionEnumerator);
                                         // Bar positions that carry a transformation are added as
                                         // cuts as well, so each of them lands on a segment joint
                                         // that can be moved.
-                                        ConnectionTableDirectorySerializer.UpdateDirectory(nums, ClientTokenDirectorySerializer.UpdateDirectory(barPosition3));
+                                        ConnectionTableDirectorySerializer.UpdateDirectory(cutPositions, ClientTokenDirectorySerializer.UpdateDirectory(cutBarPosition));
                                     }
                                 }
                                 finally
                                 {
-                                    if (enumerator != null)
+                                    if (positionEnumerator != null)
                                     {
-                                        PageAttribute.UpdateDirectory(enumerator);
+                                        PageAttribute.UpdateDirectory(positionEnumerator);
                                     }
                                 }
                             }
                         }
                         finally
                         {
-                            if (orderedEnumerator != null)
+                            if (transformationEnumerator != null)
                             {
-                                PageAttribute.UpdateDirectory(orderedEnumerator);
+                                PageAttribute.UpdateDirectory(transformationEnumerator);
                             }
                         }
                     }
-                    ConnectionTableDirectorySerializer.UpdateDirectory(nums, 1);
+                    ConnectionTableDirectorySerializer.UpdateDirectory(cutPositions, 1);
                     double barLength = NodeAttribute.UpdateDirectory(AddinEventArgsDirectorySerializer.UpdateDirectory(rebarGeometry));
-                    IList<ISegment3D> segment3DS = MenuStackDirectorySerializer.UpdateDirectory(AddinEventArgsDirectorySerializer.UpdateDirectory(rebarGeometry), nums);
+                    IList<ISegment3D> splitSegments = MenuStackDirectorySerializer.UpdateDirectory(AddinEventArgsDirectorySerializer.UpdateDirectory(rebarGeometry), cutPositions);
                     // The geometry's segments are cleared here and refilled below with the split
-                    // segments, so segment3DS is the only copy during the loop.
+                    // segments, so splitSegments is the only copy during the loop.
                     StubServiceDirectorySerializer.UpdateDirectory(AddinEventArgsDirectorySerializer.UpdateDirectory(rebarGeometry));
                     double lengthSoFar = 0;
                     int resultIndex = 0;
-                    IDictionary<double, Tuple<int, int>> dictionaries = DomainDictionaryDirectorySerializer.UpdateDirectory(SymbolTokenDirectorySerializer.UpdateDirectory(1E-08));
-                    IDictionary<int, double> nums2 = ConfigManagerDirectorySerializer.UpdateDirectory();
+                    IDictionary<double, Tuple<int, int>> segmentsByPosition = DomainDictionaryDirectorySerializer.UpdateDirectory(SymbolTokenDirectorySerializer.UpdateDirectory(1E-08));
+                    IDictionary<int, double> segmentLengths = ConfigManagerDirectorySerializer.UpdateDirectory();
                     int segmentIndex = 0;
-                    while (segmentIndex < AspectProviderDirectorySerializer.UpdateDirectory(segment3DS))
+                    while (segmentIndex < AspectProviderDirectorySerializer.UpdateDirectory(splitSegments))
                     {
-                        ISegment3D segment3D = PackageTokenDirectorySerializer.UpdateDirectory(segment3DS, segmentIndex);
+                        ISegment3D splitSegment = PackageTokenDirectorySerializer.UpdateDirectory(splitSegments, segmentIndex);
                         // This is the relative start of segment segmentIndex, keyed to the pair (previous
                         // index, this index). The first segment yields key 0 mapped to (-1, 0).
                         double relativePosition = lengthSoFar / barLength;
-                        VectorTreeDirectorySerializer.UpdateDirectory(dictionaries, relativePosition, Tuple.Create<int, int>(segmentIndex - 1, segmentIndex));
-                        PcitureSerializer.UpdateDirectory(AddinEventArgsDirectorySerializer.UpdateDirectory(rebarGeometry), segment3D);
-                        double segmentLength = TreeNodeFactory.UpdateDirectory(segment3D);
-                        PluginSetDirectorySerializer.UpdateDirectory(nums2, segmentIndex, segmentLength);
+                        VectorTreeDirectorySerializer.UpdateDirectory(segmentsByPosition, relativePosition, Tuple.Create<int, int>(segmentIndex - 1, segmentIndex));
+                        PcitureSerializer.UpdateDirectory(AddinEventArgsDirectorySerializer.UpdateDirectory(rebarGeometry), splitSegment);
+                        double segmentLength = TreeNodeFactory.UpdateDirectory(splitSegment);
+                        PluginSetDirectorySerializer.UpdateDirectory(segmentLengths, segmentIndex, segmentLength);
                         // The segment midpoint picks its result. The scan moves forward while the
                         // distance to the next result position shrinks. Because both lists are
                         // ascending, resultIndex never moves back and the whole pass is linear.
                         relativePosition = (lengthSoFar + segmentLength / 2) / barLength;
-                        KeyValuePair<double, ResultValue> keyValuePair1 = StoreSiteDirectorySerializer.UpdateDirectory(keyValuePairs, resultIndex);
-                        double bestGap = MenuHelper.UpdateDirectory(relativePosition - DirectoryLoaderDirectorySerializer.UpdateDirectory(ref keyValuePair1));
+                        KeyValuePair<double, ResultValue> bestEntry = StoreSiteDirectorySerializer.UpdateDirectory(resultsByPosition, resultIndex);
+                        double bestGap = MenuHelper.UpdateDirectory(relativePosition - DirectoryLoaderDirectorySerializer.UpdateDirectory(ref bestEntry));
                         int candidateIndex = resultIndex + 1;
-                        while (candidateIndex < AssistantManagerDirectorySerializer.UpdateDirectory(keyValuePairs))
+                        while (candidateIndex < AssistantManagerDirectorySerializer.UpdateDirectory(resultsByPosition))
                         {
-                            KeyValuePair<double, ResultValue> keyValuePair2 = StoreSiteDirectorySerializer.UpdateDirectory(keyValuePairs, candidateIndex);
+                            KeyValuePair<double, ResultValue> candidateEntry = StoreSiteDirectorySerializer.UpdateDirectory(resultsByPosition, candidateIndex);
                             // The scan stops once the next result is not closer than the current
                             // one within 1E-10. On a tie the earlier result is kept.
-                            if (DockingPaneCollection.UpdateDirectory(MenuHelper.UpdateDirectory(relativePosition - DirectoryLoaderDirectorySerializer.UpdateDirectory(ref keyValuePair2)), bestGap, 1E-10))
+                            if (DockingPaneCollection.UpdateDirectory(MenuHelper.UpdateDirectory(relativePosition - DirectoryLoaderDirectorySerializer.UpdateDirectory(ref candidateEntry)), bestGap, 1E-10))
                             {
                                 resultIndex = candidateIndex - 1;
                                 break;
                             }
                             else
                             {
-                                keyValuePair1 = keyValuePair2;
-                                bestGap = MenuHelper.UpdateDirectory(relativePosition - DirectoryLoaderDirectorySerializer.UpdateDirectory(ref keyValuePair2));
+                                bestEntry = candidateEntry;
+                                bestGap = MenuHelper.UpdateDirectory(relativePosition - DirectoryLoaderDirectorySerializer.UpdateDirectory(ref candidateEntry));
                                 candidateIndex++;
                             }
                         }
-                        PaneSerializerDirectorySerializer.UpdateDirectory(resultValues1, AspectContextDirectorySerializer.UpdateDirectory(ref keyValuePair1));
+                        PaneSerializerDirectorySerializer.UpdateDirectory(geometryResults, AspectContextDirectorySerializer.UpdateDirectory(ref bestEntry));
                         lengthSoFar = lengthSoFar + segmentLength;
                         segmentIndex++;
                     }
                     // Relative position 1 maps to (last index, -1) so a transformation at the bar
                     // end can be found.
-                    VectorTreeDirectorySerializer.UpdateDirectory(dictionaries, 1, Tuple.Create<int, int>(AspectProviderDirectorySerializer.UpdateDirectory(segment3DS) - 1, -1));
+                    VectorTreeDirectorySerializer.UpdateDirectory(segmentsByPosition, 1, Tuple.Create<int, int>(AspectProviderDirectorySerializer.UpdateDirectory(splitSegments) - 1, -1));
                     if (barTransformations != null)
                     {
-                        IMatrix44 matrix44 = null;
-                        DeformationVector deformationVector = new DeformationVector();
+                        IMatrix44 previousMatrix = null;
+                        DeformationVector previousDeformation = new DeformationVector();
                         int previousSegment = -1;
-                        IList<Tuple<BarPosition, int, IMatrix44>> tuples = AssistantSiteDirectorySerializer.UpdateDirectory();
-                        IEnumerator<Tuple<IList<BarPosition>, int, IMatrix44>> orderedEnumerator1 = PackageFactoryDirectorySerializer.UpdateDirectory(barTransformations);
+                        IList<Tuple<BarPosition, int, IMatrix44>> positionTransformations = AssistantSiteDirectorySerializer.UpdateDirectory();
+                        IEnumerator<Tuple<IList<BarPosition>, int, IMatrix44>> barTransformationEnumerator = PackageFactoryDirectorySerializer.UpdateDirectory(barTransformations);
                         try
                         {
-                            while (ConditionStream.UpdateDirectory(orderedEnumerator1))
+                            while (ConditionStream.UpdateDirectory(barTransformationEnumerator))
                             {
-                                Tuple<IList<BarPosition>, int, IMatrix44> tuple = ActivityResolverDirectorySerializer.UpdateDirectory(orderedEnumerator1);
-                                IList<BarPosition> barPositions1 = ViewHelperDirectorySerializer.UpdateDirectory(tuple);
-                                IEnumerator<BarPosition> enumerator1 = ToolboxContextDirectorySerializer.UpdateDirectory(Enumerable.Where<BarPosition>(barPositions1, (BarPosition x) => RegistrySiteDirectorySerializer.UpdateDirectory(x) == geometryIndex));
+                                Tuple<IList<BarPosition>, int, IMatrix44> barTransformation = ActivityResolverDirectorySerializer.UpdateDirectory(barTransformationEnumerator);
+                                IList<BarPosition> transformationBarPositions = ViewHelperDirectorySerializer.UpdateDirectory(barTransformation);
+                                IEnumerator<BarPosition> geometryPositionEnumerator = ToolboxContextDirectorySerializer.UpdateDirectory(Enumerable.Where<BarPosition>(transformationBarPositions, (BarPosition x) => RegistrySiteDirectorySerializer.UpdateDirectory(x) == geometryIndex));
                                 try
                                 {
-                                    while (ConditionStream.UpdateDirectory(enumerator1))
+                                    while (ConditionStream.UpdateDirectory(geometryPositionEnumerator))
                                     {
-                                        BarPosition barPosition7 = ActionContextDirectorySerializer.UpdateDirectory(enumerator1);
-                                        StubDirectorySerializer.UpdateDirectory(tuples, Tuple.Create<BarPosition, int, IMatrix44>(barPosition7, ActivatorSetDirectorySerializer.UpdateDirectory(tuple), ResourceTypeDirectorySerializer.UpdateDirectory(tuple)));
+                                        BarPosition barPosition = ActionContextDirectorySerializer.UpdateDirectory(geometryPositionEnumerator);
+                                        StubDirectorySerializer.UpdateDirectory(positionTransformations, Tuple.Create<BarPosition, int, IMatrix44>(barPosition, ActivatorSetDirectorySerializer.UpdateDirectory(barTransformation), ResourceTypeDirectorySerializer.UpdateDirectory(barTransformation)));
                                     }
                                 }
                                 finally
                                 {
-                                    if (enumerator1 != null)
+                                    if (geometryPositionEnumerator != null)
                                     {
-                                        PageAttribute.UpdateDirectory(enumerator1);
+                                        PageAttribute.UpdateDirectory(geometryPositionEnumerator);
                                     }
                                 }
                             }
                         }
                         finally
                         {
-                            if (orderedEnumerator1 != null)
+                            if (barTransformationEnumerator != null)
                             {
-                                PageAttribute.UpdateDirectory(orderedEnumerator1);
+                                PageAttribute.UpdateDirectory(barTransformationEnumerator);
                             }
                         }
                         // Positions are processed in increasing relative position along the bar.
                         // The interpolation between consecutive positions assumes this order.
-                        IEnumerator<Tuple<BarPosition, int, IMatrix44>> orderedEnumerator2 = FileProviderDirectorySerializer.UpdateDirectory(Enumerable.OrderBy<Tuple<BarPosition, int, IMatrix44>, double>(tuples, (Tuple<BarPosition, int, IMatrix44> x) => ClientTokenDirectorySerializer.UpdateDirectory(RegistryListDirectorySerializer.UpdateDirectory(x))));
+                        IEnumerator<Tuple<BarPosition, int, IMatrix44>> sortedPositionEnumerator = FileProviderDirectorySerializer.UpdateDirectory(Enumerable.OrderBy<Tuple<BarPosition, int, IMatrix44>, double>(positionTransformations, (Tuple<BarPosition, int, IMatrix44> x) => ClientTokenDirectorySerializer.UpdateDirectory(RegistryListDirectorySerializer.UpdateDirectory(x))));
                         try
                         {
-                            while (ConditionStream.UpdateDirectory(orderedEnumerator2))
+                            while (ConditionStream.UpdateDirectory(sortedPositionEnumerator))
                             {
-                                Tuple<BarPosition, int, IMatrix44> tuple1 = MemoryLoaderDirectorySerializer.UpdateDirectory(orderedEnumerator2);
+                                Tuple<BarPosition, int, IMatrix44> positionTransformation = MemoryLoaderDirectorySerializer.UpdateDirectory(sortedPositionEnumerator);
                                 Tuple<int, int> segmentIndices = null;
                                 // Only positions that fell exactly, within 1E-08, on a cut point
-                                // inserted earlier have a key in dictionaries. Others are ignored.
-                                if (ContextScopeDirectorySerializer.UpdateDirectory(dictionaries, ClientTokenDirectorySerializer.UpdateDirectory(RegistryListDirectorySerializer.UpdateDirectory(tuple1)), ref segmentIndices))
+                                // inserted earlier have a key in segmentsByPosition. Others are ignored.
+                                if (ContextScopeDirectorySerializer.UpdateDirectory(segmentsByPosition, ClientTokenDirectorySerializer.UpdateDirectory(RegistryListDirectorySerializer.UpdateDirectory(positionTransformation)), ref segmentIndices))
                                 {
-                                    Tuple<IPoint3D, DeformationVector> tuple2 = null;
-                                    if (ActionConverterDirectorySerializer.UpdateDirectory(nodeDeformations, AssistantTokenDirectorySerializer.UpdateDirectory(tuple1), ref tuple2))
+                                    Tuple<IPoint3D, DeformationVector> nodeDeformation = null;
+                                    if (ActionConverterDirectorySerializer.UpdateDirectory(nodeDeformations, AssistantTokenDirectorySerializer.UpdateDirectory(positionTransformation), ref nodeDeformation))
                                     {
-                                        IPoint3D point3D = null;
+                                        IPoint3D segmentPoint = null;
                                         // A negative Item1 means the position is the bar start,
                                         // which has no segment before it. The point is then taken
                                         // from the following segment instead.
                                         if (SymbolInvokerDirectorySerializer.UpdateDirectory(segmentIndices) < 0)
                                         {
-                                            point3D = XmlFileLoader.UpdateDirectory(PackageTokenDirectorySerializer.UpdateDirectory(segment3DS, FunctionEventArgsDirectorySerializer.UpdateDirectory(segmentIndices)));
+                                            segmentPoint = XmlFileLoader.UpdateDirectory(PackageTokenDirectorySerializer.UpdateDirectory(splitSegments, FunctionEventArgsDirectorySerializer.UpdateDirectory(segmentIndices)));
                                         }
                                         else
                                         {
-                                            point3D = LineService.UpdateDirectory(PackageTokenDirectorySerializer.UpdateDirectory(segment3DS, SymbolInvokerDirectorySerializer.UpdateDirectory(segmentIndices)));
+                                            segmentPoint = LineService.UpdateDirectory(PackageTokenDirectorySerializer.UpdateDirectory(splitSegments, SymbolInvokerDirectorySerializer.UpdateDirectory(segmentIndices)));
                                         }
-                                        IPoint3D point3D1 = ToolbarTypeDirectorySerializer.UpdateDirectory(ControlScopeDirectorySerializer.UpdateDirectory(tuple1), point3D);
-                                        Matrix44 matrix441 = EditorConverterDirectorySerializer.UpdateDirectory(ControlScopeDirectorySerializer.UpdateDirectory(tuple1));
-                                        IPoint3D point3D2 = ProcessEditorDirectorySerializer.UpdateDirectory(ControlScopeDirectorySerializer.UpdateDirectory(tuple1));
-                                        double dx = WindowResolverDirectorySerializer.UpdateDirectory(tuple2).Dx * scale;
-                                        DeformationVector deformationVector1 = WindowResolverDirectorySerializer.UpdateDirectory(tuple2);
-                                        double dy = deformationVector1.Dy * scale;
-                                        ActionQueueDirectorySerializer.UpdateDirectory(matrix441, OptionsStack.UpdateDirectory(MenuEventArgsDirectorySerializer.UpdateDirectory(point3D2, SymbolHelper.UpdateDirectory(dx, dy, WindowResolverDirectorySerializer.UpdateDirectory(tuple2).Dz * scale))));
-                                        ToolboxSerializer.UpdateDirectory(matrix441, WindowResolverDirectorySerializer.UpdateDirectory(tuple2).Rx * scale, axisX);
-                                        ToolboxSerializer.UpdateDirectory(matrix441, WindowResolverDirectorySerializer.UpdateDirectory(tuple2).Ry * scale, axisY);
-                                        ToolboxSerializer.UpdateDirectory(matrix441, WindowResolverDirectorySerializer.UpdateDirectory(tuple2).Rz * scale, axisZ);
-                                        IMatrix44 segmentTransformation = QueueLayout.UpdateDirectory(matrix441, point3D1);
+                                        IPoint3D transformedJoint = ToolbarTypeDirectorySerializer.UpdateDirectory(ControlScopeDirectorySerializer.UpdateDirectory(positionTransformation), segmentPoint);
+                                        Matrix44 positionMatrix = EditorConverterDirectorySerializer.UpdateDirectory(ControlScopeDirectorySerializer.UpdateDirectory(positionTransformation));
+                                        IPoint3D positionOrigin = ProcessEditorDirectorySerializer.UpdateDirectory(ControlScopeDirectorySerializer.UpdateDirectory(positionTransformation));
+                                        double dx = WindowResolverDirectorySerializer.UpdateDirectory(nodeDeformation).Dx * scale;
+                                        DeformationVector jointDeformation = WindowResolverDirectorySerializer.UpdateDirectory(nodeDeformation);
+                                        double dy = jointDeformation.Dy * scale;
+                                        ActionQueueDirectorySerializer.UpdateDirectory(positionMatrix, OptionsStack.UpdateDirectory(MenuEventArgsDirectorySerializer.UpdateDirectory(positionOrigin, SymbolHelper.UpdateDirectory(dx, dy, WindowResolverDirectorySerializer.UpdateDirectory(nodeDeformation).Dz * scale))));
+                                        ToolboxSerializer.UpdateDirectory(positionMatrix, WindowResolverDirectorySerializer.UpdateDirectory(nodeDeformation).Rx * scale, axisX);
+                                        ToolboxSerializer.UpdateDirectory(positionMatrix, WindowResolverDirectorySerializer.UpdateDirectory(nodeDeformation).Ry * scale, axisY);
+                                        ToolboxSerializer.UpdateDirectory(positionMatrix, WindowResolverDirectorySerializer.UpdateDirectory(nodeDeformation).Rz * scale, axisZ);
+                                        IMatrix44 segmentTransformation = QueueLayout.UpdateDirectory(positionMatrix, transformedJoint);
                                         // Both segments meeting at the position get the same
                                         // transformation so the deformed bar stays joined there.
                                         // The index checks handle the -1 used at the bar start and
                                         // end.
-                                        if (SymbolInvokerDirectorySerializer.UpdateDirectory(segmentIndices) >= 0 && SymbolInvokerDirectorySerializer.UpdateDirectory(segmentIndices) < AspectProviderDirectorySerializer.UpdateDirectory(segment3DS))
+                                        if (SymbolInvokerDirectorySerializer.UpdateDirectory(segmentIndices) >= 0 && SymbolInvokerDirectorySerializer.UpdateDirectory(segmentIndices) < AspectProviderDirectorySerializer.UpdateDirectory(splitSegments))
                                         {
-                                            LineTableDirectorySerializer.UpdateDirectory(PackageTokenDirectorySerializer.UpdateDirectory(segment3DS, SymbolInvokerDirectorySerializer.UpdateDirectory(segmentIndices)), segmentTransformation);
+                                            LineTableDirectorySerializer.UpdateDirectory(PackageTokenDirectorySerializer.UpdateDirectory(splitSegments, SymbolInvokerDirectorySerializer.UpdateDirectory(segmentIndices)), segmentTransformation);
                                         }
-                                        if (FunctionEventArgsDirectorySerializer.UpdateDirectory(segmentIndices) >= 0 && FunctionEventArgsDirectorySerializer.UpdateDirectory(segmentIndices) < AspectProviderDirectorySerializer.UpdateDirectory(segment3DS))
+                                        if (FunctionEventArgsDirectorySerializer.UpdateDirectory(segmentIndices) >= 0 && FunctionEventArgsDirectorySerializer.UpdateDirectory(segmentIndices) < AspectProviderDirectorySerializer.UpdateDirectory(splitSegments))
                                         {
-                                            ConnectionSettingsDirectorySerializer.UpdateDirectory(PackageTokenDirectorySerializer.UpdateDirectory(segment3DS, FunctionEventArgsDirectorySerializer.UpdateDirectory(segmentIndices)), segmentTransformation);
+                                            ConnectionSettingsDirectorySerializer.UpdateDirectory(PackageTokenDirectorySerializer.UpdateDirectory(splitSegments, FunctionEventArgsDirectorySerializer.UpdateDirectory(segmentIndices)), segmentTransformation);
                                         }
                                         // Deformed positions lie between the previous position's
                                         // segment (previousSegment) and this position's segment. The segments
@@ -581,58 +581,58 @@ namespace PrideZa.SMember
                                             int lengthIndex = previousSegment;
                                             while (lengthIndex <= SymbolInvokerDirectorySerializer.UpdateDirectory(segmentIndices))
                                             {
-                                                gapLength = gapLength + SelectionLayoutDirectorySerializer.UpdateDirectory(nums2, lengthIndex);
+                                                gapLength = gapLength + SelectionLayoutDirectorySerializer.UpdateDirectory(segmentLengths, lengthIndex);
                                                 lengthIndex++;
                                             }
                                             double runningLength = 0;
-                                            IPoint3D point3D3 = ProcessEditorDirectorySerializer.UpdateDirectory(matrix44);
-                                            Vector3D vector3D1 = DeviceConverter.UpdateDirectory(ProcessEditorDirectorySerializer.UpdateDirectory(ControlScopeDirectorySerializer.UpdateDirectory(tuple1)), point3D3);
-                                            Vector3D vector3D2 = QueueCollection.UpdateDirectory(StubTreeXmlFileInvoker.UpdateDirectory(ControlScopeDirectorySerializer.UpdateDirectory(tuple1)), StubTreeXmlFileInvoker.UpdateDirectory(matrix44));
-                                            Vector3D vector3D3 = QueueCollection.UpdateDirectory(SelectionStackXmlFileInvoker.UpdateDirectory(ControlScopeDirectorySerializer.UpdateDirectory(tuple1)), SelectionStackXmlFileInvoker.UpdateDirectory(matrix44));
-                                            Vector3D vector3D4 = QueueCollection.UpdateDirectory(GroupManagerXmlFileInvoker.UpdateDirectory(ControlScopeDirectorySerializer.UpdateDirectory(tuple1)), GroupManagerXmlFileInvoker.UpdateDirectory(matrix44));
-                                            DeformationVector deformationVector6 = new DeformationVector();
-                                            float dx1 = WindowResolverDirectorySerializer.UpdateDirectory(tuple2).Dx - deformationVector.Dx;
-                                            float dy1 = WindowResolverDirectorySerializer.UpdateDirectory(tuple2).Dy - deformationVector.Dy;
-                                            float dz = WindowResolverDirectorySerializer.UpdateDirectory(tuple2).Dz - deformationVector.Dz;
-                                            float rx = WindowResolverDirectorySerializer.UpdateDirectory(tuple2).Rx - deformationVector.Rx;
-                                            float ry = WindowResolverDirectorySerializer.UpdateDirectory(tuple2).Ry - deformationVector.Ry;
-                                            ControlStackDirectorySerializer.UpdateDirectory(ref deformationVector6, dx1, dy1, dz, rx, ry, WindowResolverDirectorySerializer.UpdateDirectory(tuple2).Rz - deformationVector.Rz);
+                                            IPoint3D previousOrigin = ProcessEditorDirectorySerializer.UpdateDirectory(previousMatrix);
+                                            Vector3D originDelta = DeviceConverter.UpdateDirectory(ProcessEditorDirectorySerializer.UpdateDirectory(ControlScopeDirectorySerializer.UpdateDirectory(positionTransformation)), previousOrigin);
+                                            Vector3D firstAxisDelta = QueueCollection.UpdateDirectory(StubTreeXmlFileInvoker.UpdateDirectory(ControlScopeDirectorySerializer.UpdateDirectory(positionTransformation)), StubTreeXmlFileInvoker.UpdateDirectory(previousMatrix));
+                                            Vector3D secondAxisDelta = QueueCollection.UpdateDirectory(SelectionStackXmlFileInvoker.UpdateDirectory(ControlScopeDirectorySerializer.UpdateDirectory(positionTransformation)), SelectionStackXmlFileInvoker.UpdateDirectory(previousMatrix));
+                                            Vector3D thirdAxisDelta = QueueCollection.UpdateDirectory(GroupManagerXmlFileInvoker.UpdateDirectory(ControlScopeDirectorySerializer.UpdateDirectory(positionTransformation)), GroupManagerXmlFileInvoker.UpdateDirectory(previousMatrix));
+                                            DeformationVector deformationDifference = new DeformationVector();
+                                            float dx1 = WindowResolverDirectorySerializer.UpdateDirectory(nodeDeformation).Dx - previousDeformation.Dx;
+                                            float dy1 = WindowResolverDirectorySerializer.UpdateDirectory(nodeDeformation).Dy - previousDeformation.Dy;
+                                            float dz = WindowResolverDirectorySerializer.UpdateDirectory(nodeDeformation).Dz - previousDeformation.Dz;
+                                            float rx = WindowResolverDirectorySerializer.UpdateDirectory(nodeDeformation).Rx - previousDeformation.Rx;
+                                            float ry = WindowResolverDirectorySerializer.UpdateDirectory(nodeDeformation).Ry - previousDeformation.Ry;
+                                            ControlStackDirectorySerializer.UpdateDirectory(ref deformationDifference, dx1, dy1, dz, rx, ry, WindowResolverDirectorySerializer.UpdateDirectory(nodeDeformation).Rz - previousDeformation.Rz);
                                             int jointIndex = previousSegment;
                                             while (jointIndex < SymbolInvokerDirectorySerializer.UpdateDirectory(segmentIndices))
                                             {
-                                                runningLength = runningLength + SelectionLayoutDirectorySerializer.UpdateDirectory(nums2, jointIndex);
-                                                IPoint3D point3D4 = LineService.UpdateDirectory(PackageTokenDirectorySerializer.UpdateDirectory(segment3DS, jointIndex));
+                                                runningLength = runningLength + SelectionLayoutDirectorySerializer.UpdateDirectory(segmentLengths, jointIndex);
+                                                IPoint3D innerJoint = LineService.UpdateDirectory(PackageTokenDirectorySerializer.UpdateDirectory(splitSegments, jointIndex));
                                                 // Fraction runningLength / gapLength blends the previous
                                                 // position's matrix and deformation toward the
                                                 // current one. At fraction 0 the joint follows the
                                                 // previous position, and at fraction 1 it follows
                                                 // this one.
-                                                IPoint3D point3D5 = DeploymentLoader.UpdateDirectory(point3D3, OutlineSet.UpdateDirectory(vector3D1, runningLength / gapLength));
-                                                Matrix44 matrix449 = QueueSettingsDirectorySerializer.UpdateDirectory();
-                                                ActionQueueDirectorySerializer.UpdateDirectory(matrix449, OptionsStack.UpdateDirectory(point3D5));
-                                                MethodQueueDirectorySerializer.UpdateDirectory(matrix449, NetworkSetDirectorySerializer.UpdateDirectory(StubTreeXmlFileInvoker.UpdateDirectory(matrix44), OutlineSet.UpdateDirectory(vector3D2, runningLength / gapLength)));
-                                                ComponentAttributeDirectorySerializer.UpdateDirectory(matrix449, NetworkSetDirectorySerializer.UpdateDirectory(SelectionStackXmlFileInvoker.UpdateDirectory(matrix44), OutlineSet.UpdateDirectory(vector3D3, runningLength / gapLength)));
-                                                TemplateScopeDirectorySerializer.UpdateDirectory(matrix449, NetworkSetDirectorySerializer.UpdateDirectory(GroupManagerXmlFileInvoker.UpdateDirectory(matrix44), OutlineSet.UpdateDirectory(vector3D4, runningLength / gapLength)));
-                                                point3D1 = ViewResolver.UpdateDirectory(matrix449, point3D4);
-                                                deformationVector1 = deformationVector;
+                                                IPoint3D jointOrigin = DeploymentLoader.UpdateDirectory(previousOrigin, OutlineSet.UpdateDirectory(originDelta, runningLength / gapLength));
+                                                Matrix44 jointMatrix = QueueSettingsDirectorySerializer.UpdateDirectory();
+                                                ActionQueueDirectorySerializer.UpdateDirectory(jointMatrix, OptionsStack.UpdateDirectory(jointOrigin));
+                                                MethodQueueDirectorySerializer.UpdateDirectory(jointMatrix, NetworkSetDirectorySerializer.UpdateDirectory(StubTreeXmlFileInvoker.UpdateDirectory(previousMatrix), OutlineSet.UpdateDirectory(firstAxisDelta, runningLength / gapLength)));
+                                                ComponentAttributeDirectorySerializer.UpdateDirectory(jointMatrix, NetworkSetDirectorySerializer.UpdateDirectory(SelectionStackXmlFileInvoker.UpdateDirectory(previousMatrix), OutlineSet.UpdateDirectory(secondAxisDelta, runningLength / gapLength)));
+                                                TemplateScopeDirectorySerializer.UpdateDirectory(jointMatrix, NetworkSetDirectorySerializer.UpdateDirectory(GroupManagerXmlFileInvoker.UpdateDirectory(previousMatrix), OutlineSet.UpdateDirectory(thirdAxisDelta, runningLength / gapLength)));
+                                                transformedJoint = ViewResolver.UpdateDirectory(jointMatrix, innerJoint);
+                                                jointDeformation = previousDeformation;
                                                 // The deformation is interpolated as previous plus
                                                 // fraction times the difference computed above. It
                                                 // must use the previous position's vector, which is
-                                                // why deformationVector is only overwritten after
+                                                // why previousDeformation is only overwritten after
                                                 // this block.
-                                                ViewStreamDirectorySerializer.UpdateDirectory(ref deformationVector1, deformationVector6, (float)(runningLength / gapLength));
-                                                Matrix44 matrix4410 = PackageListDirectorySerializer.UpdateDirectory(matrix449);
-                                                ActionQueueDirectorySerializer.UpdateDirectory(matrix4410, OptionsStack.UpdateDirectory(MenuEventArgsDirectorySerializer.UpdateDirectory(AspectStackDirectorySerializer.UpdateDirectory(matrix449), SymbolHelper.UpdateDirectory(deformationVector1.Dx * scale, deformationVector1.Dy * scale, deformationVector1.Dz * scale))));
-                                                ToolboxSerializer.UpdateDirectory(matrix4410, deformationVector1.Rx * scale, axisX);
-                                                ToolboxSerializer.UpdateDirectory(matrix4410, deformationVector1.Ry * scale, axisY);
-                                                ToolboxSerializer.UpdateDirectory(matrix4410, deformationVector1.Rz * scale, axisZ);
-                                                segmentTransformation = QueueLayout.UpdateDirectory(matrix4410, point3D1);
-                                                LineTableDirectorySerializer.UpdateDirectory(PackageTokenDirectorySerializer.UpdateDirectory(segment3DS, jointIndex), segmentTransformation);
+                                                ViewStreamDirectorySerializer.UpdateDirectory(ref jointDeformation, deformationDifference, (float)(runningLength / gapLength));
+                                                Matrix44 deformedJointMatrix = PackageListDirectorySerializer.UpdateDirectory(jointMatrix);
+                                                ActionQueueDirectorySerializer.UpdateDirectory(deformedJointMatrix, OptionsStack.UpdateDirectory(MenuEventArgsDirectorySerializer.UpdateDirectory(AspectStackDirectorySerializer.UpdateDirectory(jointMatrix), SymbolHelper.UpdateDirectory(jointDeformation.Dx * scale, jointDeformation.Dy * scale, jointDeformation.Dz * scale))));
+                                                ToolboxSerializer.UpdateDirectory(deformedJointMatrix, jointDeformation.Rx * scale, axisX);
+                                                ToolboxSerializer.UpdateDirectory(deformedJointMatrix, jointDeformation.Ry * scale, axisY);
+                                                ToolboxSerializer.UpdateDirectory(deformedJointMatrix, jointDeformation.Rz * scale, axisZ);
+                                                segmentTransformation = QueueLayout.UpdateDirectory(deformedJointMatrix, transformedJoint);
+                                                LineTableDirectorySerializer.UpdateDirectory(PackageTokenDirectorySerializer.UpdateDirectory(splitSegments, jointIndex), segmentTransformation);
                                                 // Each inner joint is the end of segment jointIndex and
                                                 // the start of segment jointIndex + 1. Setting both to
                                                 // the same transformation keeps the polyline
                                                 // connected.
-                                                ConnectionSettingsDirectorySerializer.UpdateDirectory(PackageTokenDirectorySerializer.UpdateDirectory(segment3DS, jointIndex + 1), segmentTransformation);
+                                                ConnectionSettingsDirectorySerializer.UpdateDirectory(PackageTokenDirectorySerializer.UpdateDirectory(splitSegments, jointIndex + 1), segmentTransformation);
                                                 jointIndex++;
                                             }
                                         }
@@ -640,21 +640,21 @@ namespace PrideZa.SMember
                                         // bar order. The next iteration's interpolation depends on
                                         // them, so they must be updated only after the gap has
                                         // been filled.
-                                        deformationVector = WindowResolverDirectorySerializer.UpdateDirectory(tuple2);
+                                        previousDeformation = WindowResolverDirectorySerializer.UpdateDirectory(nodeDeformation);
                                         // When the position sits at the bar end, Item2 is -1 and
                                         // the segment before it is used instead. previousSegment then never
                                         // goes negative once set.
                                         previousSegment = ((FunctionEventArgsDirectorySerializer.UpdateDirectory(segmentIndices) >= 0) ? FunctionEventArgsDirectorySerializer.UpdateDirectory(segmentIndices) : SymbolInvokerDirectorySerializer.UpdateDirectory(segmentIndices));
-                                        matrix44 = ControlScopeDirectorySerializer.UpdateDirectory(tuple1);
+                                        previousMatrix = ControlScopeDirectorySerializer.UpdateDirectory(positionTransformation);
                                     }
                                 }
                             }
                         }
                         finally
                         {
-                            if (orderedEnumerator2 != null)
+                            if (sortedPositionEnumerator != null)
                             {
-                                PageAttribute.UpdateDirectory(orderedEnumerator2);
+                                PageAttribute.UpdateDirectory(sortedPositionEnumerator);
                             }
                         }
                     }
@@ -662,143 +662,143 @@ namespace PrideZa.SMember
                 int previousGeometryIndex = geometryIndex;
                 geometryIndex = previousGeometryIndex + 1;
             }
-            return Tuple.Create<IRebarSingle, IList<IList<ResultValue>>>(rebarSingle, resultValues);
+            return Tuple.Create<IRebarSingle, IList<IList<ResultValue>>>(rebarSingle, resultsPerGeometry);
         }
 
         [DebuggerStepThrough]
         [DebuggerNonUserCode]
         private IList<double> GetValues(IList<IList<ResultValue>> resultValues, CheckValueType checkValueType)
         {
-            IList<double> nums = ConnectionTreeDirectorySerializer.UpdateDirectory();
-            IEnumerator<IList<ResultValue>> orderedEnumerator = DatabaseDesignerDirectorySerializer.UpdateDirectory(resultValues);
-            float num = 0;
+            IList<double> values = ConnectionTreeDirectorySerializer.UpdateDirectory();
+            IEnumerator<IList<ResultValue>> listEnumerator = DatabaseDesignerDirectorySerializer.UpdateDirectory(resultValues);
+            float checkValue = 0;
             try
             {
-                while (ConditionStream.UpdateDirectory(orderedEnumerator))
+                while (ConditionStream.UpdateDirectory(listEnumerator))
                 {
-                    IEnumerator<ResultValue> orderedEnumerator1 = PageDirectorySerializer.UpdateDirectory(RegistryTableDirectorySerializer.UpdateDirectory(orderedEnumerator));
+                    IEnumerator<ResultValue> valueEnumerator = PageDirectorySerializer.UpdateDirectory(RegistryTableDirectorySerializer.UpdateDirectory(listEnumerator));
                     try
                     {
-                        while (ConditionStream.UpdateDirectory(orderedEnumerator1))
+                        while (ConditionStream.UpdateDirectory(valueEnumerator))
                         {
-                            // num is reused across entries, so each appended value is whatever the
-                            // call left in num.
-                            bool flag = ViewCollection.UpdateDirectory(Assistant.UpdateDirectory(EditorQueueDirectorySerializer.UpdateDirectory(orderedEnumerator1)), checkValueType, ref num);
-                            DialogCollectionDirectorySerializer.UpdateDirectory(nums, num);
+                            // checkValue is reused across entries, so each appended value is whatever the
+                            // call left in checkValue.
+                            bool converted = ViewCollection.UpdateDirectory(Assistant.UpdateDirectory(EditorQueueDirectorySerializer.UpdateDirectory(valueEnumerator)), checkValueType, ref checkValue);
+                            DialogCollectionDirectorySerializer.UpdateDirectory(values, checkValue);
                         }
                     }
                     finally
                     {
-                        if (orderedEnumerator1 != null)
+                        if (valueEnumerator != null)
                         {
-                            PageAttribute.UpdateDirectory(orderedEnumerator1);
+                            PageAttribute.UpdateDirectory(valueEnumerator);
                         }
                     }
                 }
             }
             finally
             {
-                if (orderedEnumerator != null)
+                if (listEnumerator != null)
                 {
-                    PageAttribute.UpdateDirectory(orderedEnumerator);
+                    PageAttribute.UpdateDirectory(listEnumerator);
                 }
             }
-            return nums;
+            return values;
         }
 
         [DebuggerStepThrough]
         [DebuggerNonUserCode]
         private IDictionary<int, Tuple<IPoint3D, DeformationVector>> GetNodeDeformations(IDesignMember designMember, FrameNLAAnalysisResults analysisResults, IAnalysisModel analysisModel, SolverK2Files k2Files, IDictionary<int, IList<Tuple<IList<BarPosition>, int, IMatrix44>>> barTransformations)
         {
-            IDictionary<int, Tuple<IPoint3D, DeformationVector>> valueTuples = WindowInvokerDirectorySerializer.UpdateDirectory();
-            List<IMember1D> member1Ds = Enumerable.ToList<IMember1D>(Enumerable.OfType<IMember1D>(WindowList.UpdateDirectory(designMember)));
+            IDictionary<int, Tuple<IPoint3D, DeformationVector>> nodeDeformations = WindowInvokerDirectorySerializer.UpdateDirectory();
+            List<IMember1D> members = Enumerable.ToList<IMember1D>(Enumerable.OfType<IMember1D>(WindowList.UpdateDirectory(designMember)));
             LongReinfTransformation longReinfTransformation = null;
-            IList<IFemElement1D> femElement1Ds = null;
-            TransformationBars bar = default(TransformationBars);
-            TransformationBars bar1 = default(TransformationBars);
-            IList<Tuple<IList<BarPosition>, int, IMatrix44>> tuples = null;
-            IList<Tuple<IList<BarPosition>, int, IMatrix44>> tuples1 = null;
+            IList<IFemElement1D> femElements = null;
+            TransformationBars firstNodeBars = default(TransformationBars);
+            TransformationBars secondNodeBars = default(TransformationBars);
+            IList<Tuple<IList<BarPosition>, int, IMatrix44>> firstNodeBarTransformations = null;
+            IList<Tuple<IList<BarPosition>, int, IMatrix44>> secondNodeBarTransformations = null;
             // Every end node is added once. The first element touching a node decides its point
             // and deformation, and later elements skip it.
-            for (int i = 0; i < FormTypeDirectorySerializer.UpdateDirectory(member1Ds); i++)
+            for (int i = 0; i < FormTypeDirectorySerializer.UpdateDirectory(members); i++)
             {
-                IMember1D member1D = AddinLayoutDirectorySerializer.UpdateDirectory(member1Ds, i);
-                bool flag = ActionOptionsDirectorySerializer.UpdateDirectory(SolutionTableDirectorySerializer.UpdateDirectory(analysisResults), ResourceLoader.UpdateDirectory(member1D), ref longReinfTransformation);
-                for (int j = 0; j < TextFileQueueXmlFileInvoker.UpdateDirectory(ServerType.UpdateDirectory(member1D)); j++)
+                IMember1D member = AddinLayoutDirectorySerializer.UpdateDirectory(members, i);
+                bool transformationFound = ActionOptionsDirectorySerializer.UpdateDirectory(SolutionTableDirectorySerializer.UpdateDirectory(analysisResults), ResourceLoader.UpdateDirectory(member), ref longReinfTransformation);
+                for (int j = 0; j < TextFileQueueXmlFileInvoker.UpdateDirectory(ServerType.UpdateDirectory(member)); j++)
                 {
-                    int num = ResourceLoader.UpdateDirectory(FunctionDesigner.UpdateDirectory(ServerType.UpdateDirectory(member1D), j));
-                    bool femElementsFound = ReferenceAttributeDirectorySerializer.UpdateDirectory(MenuSetXmlFileInvoker.UpdateDirectory(analysisModel), num, ref femElement1Ds);
-                    IEnumerator<IFemElement1D> orderedEnumerator = ControlHelperXmlFileInvoker.UpdateDirectory(femElement1Ds);
+                    int elementId = ResourceLoader.UpdateDirectory(FunctionDesigner.UpdateDirectory(ServerType.UpdateDirectory(member), j));
+                    bool femElementsFound = ReferenceAttributeDirectorySerializer.UpdateDirectory(MenuSetXmlFileInvoker.UpdateDirectory(analysisModel), elementId, ref femElements);
+                    IEnumerator<IFemElement1D> femElementEnumerator = ControlHelperXmlFileInvoker.UpdateDirectory(femElements);
                     try
                     {
-                        while (ConditionStream.UpdateDirectory(orderedEnumerator))
+                        while (ConditionStream.UpdateDirectory(femElementEnumerator))
                         {
-                            IFemElement1D femElement1D = DomainTypeXmlFileInvoker.UpdateDirectory(orderedEnumerator);
-                            if (!ConfigDesignerDirectorySerializer.UpdateDirectory(valueTuples, ResourceTableXmlFileInvoker.UpdateDirectory(femElement1D)))
+                            IFemElement1D femElement = DomainTypeXmlFileInvoker.UpdateDirectory(femElementEnumerator);
+                            if (!ConfigDesignerDirectorySerializer.UpdateDirectory(nodeDeformations, ResourceTableXmlFileInvoker.UpdateDirectory(femElement)))
                             {
-                                IPoint3D point3D = PageContextXmlFileInvoker.UpdateDirectory(ViewXmlFileInvoker.UpdateDirectory(analysisModel), ResourceTableXmlFileInvoker.UpdateDirectory(femElement1D));
+                                IPoint3D firstPoint = PageContextXmlFileInvoker.UpdateDirectory(ViewXmlFileInvoker.UpdateDirectory(analysisModel), ResourceTableXmlFileInvoker.UpdateDirectory(femElement));
                                 // Only deformation set 0 of the node is read.
-                                DeformationVector deformationVector = BookmarkTreeXmlFileInvoker.UpdateDirectory(LineQueueXmlFileInvoker.UpdateDirectory(k2Files, ResourceTableXmlFileInvoker.UpdateDirectory(femElement1D)), 0);
-                                BookmarkSettingsDirectorySerializer.UpdateDirectory(valueTuples, ResourceTableXmlFileInvoker.UpdateDirectory(femElement1D), Tuple.Create<IPoint3D, DeformationVector>(point3D, deformationVector));
+                                DeformationVector firstDeformation = BookmarkTreeXmlFileInvoker.UpdateDirectory(LineQueueXmlFileInvoker.UpdateDirectory(k2Files, ResourceTableXmlFileInvoker.UpdateDirectory(femElement)), 0);
+                                BookmarkSettingsDirectorySerializer.UpdateDirectory(nodeDeformations, ResourceTableXmlFileInvoker.UpdateDirectory(femElement), Tuple.Create<IPoint3D, DeformationVector>(firstPoint, firstDeformation));
                                 if (longReinfTransformation != null)
                                 {
-                                    if (OptionsDesignerDirectorySerializer.UpdateDirectory(StubScopeDirectorySerializer.UpdateDirectory(longReinfTransformation), ResourceTableXmlFileInvoker.UpdateDirectory(femElement1D), ref bar))
+                                    if (OptionsDesignerDirectorySerializer.UpdateDirectory(StubScopeDirectorySerializer.UpdateDirectory(longReinfTransformation), ResourceTableXmlFileInvoker.UpdateDirectory(femElement), ref firstNodeBars))
                                     {
-                                        IEnumerator<KeyValuePair<int, IList<BarPosition>>> orderedEnumerator1 = FunctionTokenDirectorySerializer.UpdateDirectory(OutlineDesignerDirectorySerializer.UpdateDirectory(bar));
+                                        IEnumerator<KeyValuePair<int, IList<BarPosition>>> firstNodeBarEnumerator = FunctionTokenDirectorySerializer.UpdateDirectory(OutlineDesignerDirectorySerializer.UpdateDirectory(firstNodeBars));
                                         try
                                         {
-                                            while (ConditionStream.UpdateDirectory(orderedEnumerator1))
+                                            while (ConditionStream.UpdateDirectory(firstNodeBarEnumerator))
                                             {
-                                                KeyValuePair<int, IList<BarPosition>> keyValuePair = AddinEditorDirectorySerializer.UpdateDirectory(orderedEnumerator1);
+                                                KeyValuePair<int, IList<BarPosition>> firstNodeBarPositions = AddinEditorDirectorySerializer.UpdateDirectory(firstNodeBarEnumerator);
                                                 // A list is created on first use of a rebar id.
                                                 // Transformations from every node are appended to
                                                 // it, so one bar can collect many positions.
-                                                if (!DirectoryFactoryDirectorySerializer.UpdateDirectory(barTransformations, StubLoaderDirectorySerializer.UpdateDirectory(ref keyValuePair), ref tuples))
+                                                if (!DirectoryFactoryDirectorySerializer.UpdateDirectory(barTransformations, StubLoaderDirectorySerializer.UpdateDirectory(ref firstNodeBarPositions), ref firstNodeBarTransformations))
                                                 {
-                                                    tuples = IconScopeDirectorySerializer.UpdateDirectory();
-                                                    DeploymentDesignerDirectorySerializer.UpdateDirectory(barTransformations, StubLoaderDirectorySerializer.UpdateDirectory(ref keyValuePair), tuples);
+                                                    firstNodeBarTransformations = IconScopeDirectorySerializer.UpdateDirectory();
+                                                    DeploymentDesignerDirectorySerializer.UpdateDirectory(barTransformations, StubLoaderDirectorySerializer.UpdateDirectory(ref firstNodeBarPositions), firstNodeBarTransformations);
                                                 }
-                                                AssemblyContextDirectorySerializer.UpdateDirectory(tuples, Tuple.Create<IList<BarPosition>, int, IMatrix44>(AddinStackDirectorySerializer.UpdateDirectory(ref keyValuePair), XmlFileOptionsDirectorySerializer.UpdateDirectory(bar), ContextSiteDirectorySerializer.UpdateDirectory(bar)));
+                                                AssemblyContextDirectorySerializer.UpdateDirectory(firstNodeBarTransformations, Tuple.Create<IList<BarPosition>, int, IMatrix44>(AddinStackDirectorySerializer.UpdateDirectory(ref firstNodeBarPositions), XmlFileOptionsDirectorySerializer.UpdateDirectory(firstNodeBars), ContextSiteDirectorySerializer.UpdateDirectory(firstNodeBars)));
                                             }
                                         }
                                         finally
                                         {
-                                            if (orderedEnumerator1 != null)
+                                            if (firstNodeBarEnumerator != null)
                                             {
-                                                PageAttribute.UpdateDirectory(orderedEnumerator1);
+                                                PageAttribute.UpdateDirectory(firstNodeBarEnumerator);
                                             }
                                         }
                                     }
                                 }
                             }
-                            if (!ConfigDesignerDirectorySerializer.UpdateDirectory(valueTuples, PathSetXmlFileInvoker.UpdateDirectory(femElement1D)))
+                            if (!ConfigDesignerDirectorySerializer.UpdateDirectory(nodeDeformations, PathSetXmlFileInvoker.UpdateDirectory(femElement)))
                             {
-                                IPoint3D point3D1 = PageContextXmlFileInvoker.UpdateDirectory(ViewXmlFileInvoker.UpdateDirectory(analysisModel), PathSetXmlFileInvoker.UpdateDirectory(femElement1D));
-                                DeformationVector deformationVector1 = BookmarkTreeXmlFileInvoker.UpdateDirectory(LineQueueXmlFileInvoker.UpdateDirectory(k2Files, PathSetXmlFileInvoker.UpdateDirectory(femElement1D)), 0);
-                                BookmarkSettingsDirectorySerializer.UpdateDirectory(valueTuples, PathSetXmlFileInvoker.UpdateDirectory(femElement1D), Tuple.Create<IPoint3D, DeformationVector>(point3D1, deformationVector1));
+                                IPoint3D secondPoint = PageContextXmlFileInvoker.UpdateDirectory(ViewXmlFileInvoker.UpdateDirectory(analysisModel), PathSetXmlFileInvoker.UpdateDirectory(femElement));
+                                DeformationVector secondDeformation = BookmarkTreeXmlFileInvoker.UpdateDirectory(LineQueueXmlFileInvoker.UpdateDirectory(k2Files, PathSetXmlFileInvoker.UpdateDirectory(femElement)), 0);
+                                BookmarkSettingsDirectorySerializer.UpdateDirectory(nodeDeformations, PathSetXmlFileInvoker.UpdateDirectory(femElement), Tuple.Create<IPoint3D, DeformationVector>(secondPoint, secondDeformation));
                                 if (longReinfTransformation != null)
                                 {
-                                    if (OptionsDesignerDirectorySerializer.UpdateDirectory(StubScopeDirectorySerializer.UpdateDirectory(longReinfTransformation), PathSetXmlFileInvoker.UpdateDirectory(femElement1D), ref bar1))
+                                    if (OptionsDesignerDirectorySerializer.UpdateDirectory(StubScopeDirectorySerializer.UpdateDirectory(longReinfTransformation), PathSetXmlFileInvoker.UpdateDirectory(femElement), ref secondNodeBars))
                                     {
-                                        IEnumerator<KeyValuePair<int, IList<BarPosition>>> orderedEnumerator2 = FunctionTokenDirectorySerializer.UpdateDirectory(OutlineDesignerDirectorySerializer.UpdateDirectory(bar1));
+                                        IEnumerator<KeyValuePair<int, IList<BarPosition>>> secondNodeBarEnumerator = FunctionTokenDirectorySerializer.UpdateDirectory(OutlineDesignerDirectorySerializer.UpdateDirectory(secondNodeBars));
                                         try
                                         {
-                                            while (ConditionStream.UpdateDirectory(orderedEnumerator2))
+                                            while (ConditionStream.UpdateDirectory(secondNodeBarEnumerator))
                                             {
-                                                KeyValuePair<int, IList<BarPosition>> keyValuePair1 = AddinEditorDirectorySerializer.UpdateDirectory(orderedEnumerator2);
-                                                if (!DirectoryFactoryDirectorySerializer.UpdateDirectory(barTransformations, StubLoaderDirectorySerializer.UpdateDirectory(ref keyValuePair1), ref tuples1))
+                                                KeyValuePair<int, IList<BarPosition>> secondNodeBarPositions = AddinEditorDirectorySerializer.UpdateDirectory(secondNodeBarEnumerator);
+                                                if (!DirectoryFactoryDirectorySerializer.UpdateDirectory(barTransformations, StubLoaderDirectorySerializer.UpdateDirectory(ref secondNodeBarPositions), ref secondNodeBarTransformations))
                                                 {
-                                                    tuples1 = IconScopeDirectorySerializer.UpdateDirectory();
-                                                    DeploymentDesignerDirectorySerializer.UpdateDirectory(barTransformations, StubLoaderDirectorySerializer.UpdateDirectory(ref keyValuePair1), tuples1);
+                                                    secondNodeBarTransformations = IconScopeDirectorySerializer.UpdateDirectory();
+                                                    DeploymentDesignerDirectorySerializer.UpdateDirectory(barTransformations, StubLoaderDirectorySerializer.UpdateDirectory(ref secondNodeBarPositions), secondNodeBarTransformations);
                                                 }
-                                                AssemblyContextDirectorySerializer.UpdateDirectory(tuples1, Tuple.Create<IList<BarPosition>, int, IMatrix44>(AddinStackDirectorySerializer.UpdateDirectory(ref keyValuePair1), XmlFileOptionsDirectorySerializer.UpdateDirectory(bar1), ContextSiteDirectorySerializer.UpdateDirectory(bar1)));
+                                                AssemblyContextDirectorySerializer.UpdateDirectory(secondNodeBarTransformations, Tuple.Create<IList<BarPosition>, int, IMatrix44>(AddinStackDirectorySerializer.UpdateDirectory(ref secondNodeBarPositions), XmlFileOptionsDirectorySerializer.UpdateDirectory(secondNodeBars), ContextSiteDirectorySerializer.UpdateDirectory(secondNodeBars)));
                                             }
                                         }
                                         finally
                                         {
-                                            if (orderedEnumerator2 != null)
+                                            if (secondNodeBarEnumerator != null)
                                             {
-                                                PageAttribute.UpdateDirectory(orderedEnumerator2);
+                                                PageAttribute.UpdateDirectory(secondNodeBarEnumerator);
                                             }
                                         }
                                     }
@@ -808,14 +808,14 @@ namespace PrideZa.SMember
                     }
                     finally
                     {
-                        if (orderedEnumerator != null)
+                        if (femElementEnumerator != null)
                         {
-                            PageAttribute.UpdateDirectory(orderedEnumerator);
+                            PageAttribute.UpdateDirectory(femElementEnumerator);
                         }
                     }
                 }
             }
-            return valueTuples;
+            return nodeDeformations;
         }
 
         [DebuggerStepThrough]
@@ -835,12 +835,12 @@ namespace PrideZa.SMember
             Vector3D axisZ = new Vector3D();
             FormSiteXmlFileInvoker.UpdateDirectory(ref axisZ, 0, 0, 1);
             DeformationVector deformationDelta = new DeformationVector();
-            IEnumerator<IRebarGeometry> enumerator = MethodEventArgsDirectorySerializer.UpdateDirectory(DialogStreamDirectorySerializer.UpdateDirectory(rebarStirrup));
+            IEnumerator<IRebarGeometry> geometryEnumerator = MethodEventArgsDirectorySerializer.UpdateDirectory(DialogStreamDirectorySerializer.UpdateDirectory(rebarStirrup));
             try
             {
-                while (ConditionStream.UpdateDirectory(enumerator))
+                while (ConditionStream.UpdateDirectory(geometryEnumerator))
                 {
-                    IRebarGeometry rebarGeometry = FileSetDirectorySerializer.UpdateDirectory(enumerator);
+                    IRebarGeometry rebarGeometry = FileSetDirectorySerializer.UpdateDirectory(geometryEnumerator);
                     IPoint3D startPoint = ProcessEditorDirectorySerializer.UpdateDirectory(AssemblyTableDirectorySerializer.UpdateDirectory(rebarGeometry));
                     // These are the distances to the nearest and second-nearest nodes. Infinity
                     // marks slots not yet filled.
@@ -848,13 +848,13 @@ namespace PrideZa.SMember
                     double secondDistance = Double.PositiveInfinity;
                     Tuple<IPoint3D, DeformationVector> nearest = Tuple.Create<IPoint3D, DeformationVector>(PaneTypeXmlFileInvoker.UpdateDirectory(), new DeformationVector());
                     Tuple<IPoint3D, DeformationVector> secondNearest = Tuple.Create<IPoint3D, DeformationVector>(PaneTypeXmlFileInvoker.UpdateDirectory(), new DeformationVector());
-                    IEnumerator<Tuple<IPoint3D, DeformationVector>> orderedEnumerator = SelectionTreeDirectorySerializer.UpdateDirectory(TextFileInfoDirectorySerializer.UpdateDirectory(nodeDeformations));
+                    IEnumerator<Tuple<IPoint3D, DeformationVector>> nodeEnumerator = SelectionTreeDirectorySerializer.UpdateDirectory(TextFileInfoDirectorySerializer.UpdateDirectory(nodeDeformations));
                     try
                     {
-                        while (ConditionStream.UpdateDirectory(orderedEnumerator))
+                        while (ConditionStream.UpdateDirectory(nodeEnumerator))
                         {
-                            Tuple<IPoint3D, DeformationVector> current = PageAttributeDirectorySerializer.UpdateDirectory(orderedEnumerator);
-                            double nodeDistance = ClientProviderDirectorySerializer.UpdateDirectory(startPoint, SolutionScopeDirectorySerializer.UpdateDirectory(current));
+                            Tuple<IPoint3D, DeformationVector> candidate = PageAttributeDirectorySerializer.UpdateDirectory(nodeEnumerator);
+                            double nodeDistance = ClientProviderDirectorySerializer.UpdateDirectory(startPoint, SolutionScopeDirectorySerializer.UpdateDirectory(candidate));
                             if (nodeDistance < nearestDistance)
                             {
                                 // An unfilled nearest slot is not moved down, so the second slot
@@ -864,21 +864,21 @@ namespace PrideZa.SMember
                                     secondNearest = nearest;
                                     secondDistance = nearestDistance;
                                 }
-                                nearest = current;
+                                nearest = candidate;
                                 nearestDistance = nodeDistance;
                             }
                             else if (nodeDistance < secondDistance)
                             {
-                                secondNearest = current;
+                                secondNearest = candidate;
                                 secondDistance = nodeDistance;
                             }
                         }
                     }
                     finally
                     {
-                        if (orderedEnumerator != null)
+                        if (nodeEnumerator != null)
                         {
-                            PageAttribute.UpdateDirectory(orderedEnumerator);
+                            PageAttribute.UpdateDirectory(nodeEnumerator);
                         }
                     }
                     double distanceSum = nearestDistance + secondDistance;
@@ -890,33 +890,33 @@ namespace PrideZa.SMember
                     DeformationVector nearestDeformation = WindowResolverDirectorySerializer.UpdateDirectory(nearest);
                     DeformationVector secondDeformation = WindowResolverDirectorySerializer.UpdateDirectory(secondNearest);
                     ControlStackDirectorySerializer.UpdateDirectory(ref deformationDelta, secondDeformation.Dx - nearestDeformation.Dx, secondDeformation.Dy - nearestDeformation.Dy, secondDeformation.Dz - nearestDeformation.Dz, secondDeformation.Rx - nearestDeformation.Rx, secondDeformation.Ry - nearestDeformation.Ry, secondDeformation.Rz - nearestDeformation.Rz);
-                    DeformationVector deformationVector = WindowResolverDirectorySerializer.UpdateDirectory(nearest);
+                    DeformationVector deformation = WindowResolverDirectorySerializer.UpdateDirectory(nearest);
                     // The weight is the distance to the nearest node over the sum of both
                     // distances. For distances 1 and 3 the result is nearest plus 0.25 of the
                     // difference toward the second.
-                    ViewStreamDirectorySerializer.UpdateDirectory(ref deformationVector, deformationDelta, (float)(nearestDistance / distanceSum));
-                    Matrix44 matrix44 = EditorConverterDirectorySerializer.UpdateDirectory(AssemblyTableDirectorySerializer.UpdateDirectory(rebarGeometry));
-                    ActionQueueDirectorySerializer.UpdateDirectory(matrix44, OptionsStack.UpdateDirectory(MenuEventArgsDirectorySerializer.UpdateDirectory(ProcessEditorDirectorySerializer.UpdateDirectory(AssemblyTableDirectorySerializer.UpdateDirectory(rebarGeometry)), SymbolHelper.UpdateDirectory(deformationVector.Dx * scale, deformationVector.Dy * scale, deformationVector.Dz * scale))));
-                    ToolboxSerializer.UpdateDirectory(matrix44, deformationVector.Rx * scale, axisX);
-                    ToolboxSerializer.UpdateDirectory(matrix44, deformationVector.Ry * scale, axisY);
-                    ToolboxSerializer.UpdateDirectory(matrix44, deformationVector.Rz * scale, axisZ);
+                    ViewStreamDirectorySerializer.UpdateDirectory(ref deformation, deformationDelta, (float)(nearestDistance / distanceSum));
+                    Matrix44 geometryMatrix = EditorConverterDirectorySerializer.UpdateDirectory(AssemblyTableDirectorySerializer.UpdateDirectory(rebarGeometry));
+                    ActionQueueDirectorySerializer.UpdateDirectory(geometryMatrix, OptionsStack.UpdateDirectory(MenuEventArgsDirectorySerializer.UpdateDirectory(ProcessEditorDirectorySerializer.UpdateDirectory(AssemblyTableDirectorySerializer.UpdateDirectory(rebarGeometry)), SymbolHelper.UpdateDirectory(deformation.Dx * scale, deformation.Dy * scale, deformation.Dz * scale))));
+                    ToolboxSerializer.UpdateDirectory(geometryMatrix, deformation.Rx * scale, axisX);
+                    ToolboxSerializer.UpdateDirectory(geometryMatrix, deformation.Ry * scale, axisY);
+                    ToolboxSerializer.UpdateDirectory(geometryMatrix, deformation.Rz * scale, axisZ);
                     // The cache is per geometry. A point key shared by adjacent segments is
                     // transformed once, and both segments get the same result.
-                    IDictionary<IPoint3D, IPoint3D> point3Ds = BookmarkAttributeDirectorySerializer.UpdateDirectory();
+                    IDictionary<IPoint3D, IPoint3D> transformedPoints = BookmarkAttributeDirectorySerializer.UpdateDirectory();
                     StubServiceDirectorySerializer.UpdateDirectory(AddinEventArgsDirectorySerializer.UpdateDirectory(rebarGeometry));
                     for (int i = 0; i < DialogQueueDirectorySerializer.UpdateDirectory(ActivatorProviderDirectorySerializer.UpdateDirectory(rebarGeometry)); i++)
                     {
-                        ISegment3D segment3D = DirectoryProvider.UpdateDirectory(ActivatorProviderDirectorySerializer.UpdateDirectory(rebarGeometry), i);
+                        ISegment3D segment = DirectoryProvider.UpdateDirectory(ActivatorProviderDirectorySerializer.UpdateDirectory(rebarGeometry), i);
                         // Segments are copied, so the source stirrup's geometry is left unchanged.
-                        ISegment3D segment3D1 = ControlSerializerDirectorySerializer.UpdateDirectory(segment3D, false);
-                        ConnectionSettingsDirectorySerializer.UpdateDirectory(segment3D1, ActionQueue.TransformPoint(matrix44, XmlFileLoader.UpdateDirectory(segment3D), point3Ds));
-                        LineTableDirectorySerializer.UpdateDirectory(segment3D1, ActionQueue.TransformPoint(matrix44, LineService.UpdateDirectory(segment3D), point3Ds));
-                        IArcSegment3D arcSegment3D = segment3D as IArcSegment3D;
+                        ISegment3D segmentCopy = ControlSerializerDirectorySerializer.UpdateDirectory(segment, false);
+                        ConnectionSettingsDirectorySerializer.UpdateDirectory(segmentCopy, ActionQueue.TransformPoint(geometryMatrix, XmlFileLoader.UpdateDirectory(segment), transformedPoints));
+                        LineTableDirectorySerializer.UpdateDirectory(segmentCopy, ActionQueue.TransformPoint(geometryMatrix, LineService.UpdateDirectory(segment), transformedPoints));
+                        IArcSegment3D arcSegment3D = segment as IArcSegment3D;
                         if (arcSegment3D != null)
                         {
-                            NodeEditorDirectorySerializer.UpdateDirectory(segment3D1 as IArcSegment3D, ActionQueue.TransformPoint(matrix44, ConfigLoader.UpdateDirectory(arcSegment3D), point3Ds));
+                            NodeEditorDirectorySerializer.UpdateDirectory(segmentCopy as IArcSegment3D, ActionQueue.TransformPoint(geometryMatrix, ConfigLoader.UpdateDirectory(arcSegment3D), transformedPoints));
                         }
-                        PcitureSerializer.UpdateDirectory(AddinEventArgsDirectorySerializer.UpdateDirectory(rebarGeometry), segment3D1);
+                        PcitureSerializer.UpdateDirectory(AddinEventArgsDirectorySerializer.UpdateDirectory(rebarGeometry), segmentCopy);
                     }
                     // This is cleared after the segments change, for the geometry's derived data.
                     PackageHelperDirectorySerializer.UpdateDirectory(rebarGeometry, null);
@@ -924,9 +924,9 @@ namespace PrideZa.SMember
             }
             finally
             {
-                if (enumerator != null)
+                if (geometryEnumerator != null)
                 {
-                    PageAttribute.UpdateDirectory(enumerator);
+                    PageAttribute.UpdateDirectory(geometryEnumerator);
                 }
             }
             return rebarStirrup;
@@ -936,13 +936,13 @@ namespace PrideZa.SMember
         [DebuggerNonUserCode]
         private static IPoint3D TransformPoint(IMatrix44 matrix, IPoint3D point, IDictionary<IPoint3D, IPoint3D> transformedPoints)
         {
-            IPoint3D point3D = null;
-            if (!ConfigEditorDirectorySerializer.UpdateDirectory(transformedPoints, point, ref point3D))
+            IPoint3D transformedPoint = null;
+            if (!ConfigEditorDirectorySerializer.UpdateDirectory(transformedPoints, point, ref transformedPoint))
             {
-                point3D = OptionsOptionsDirectorySerializer.UpdateDirectory(matrix, point);
-                ConnectionScopeDirectorySerializer.UpdateDirectory(transformedPoints, point, point3D);
+                transformedPoint = OptionsOptionsDirectorySerializer.UpdateDirectory(matrix, point);
+                ConnectionScopeDirectorySerializer.UpdateDirectory(transformedPoints, point, transformedPoint);
             }
-            return point3D;
+            return transformedPoint;
         }
     }
 }
