@@ -40,21 +40,21 @@ namespace PrideZa.SMember
 			{
 				// Both member groups of the substructure are placed as design members before their
 				// neighbours are processed.
-				IEnumerator<IDesignMemberInSubStructure> enumerator = PathCollection.UpdateDirectory(Enumerable.Concat<IDesignMemberInSubStructure>(StubOptions.UpdateDirectory(NodeService.UpdateDirectory(subStructure)), FormStream.UpdateDirectory(NodeService.UpdateDirectory(subStructure))));
+				IEnumerator<IDesignMemberInSubStructure> designMemberEnumerator = PathCollection.UpdateDirectory(Enumerable.Concat<IDesignMemberInSubStructure>(StubOptions.UpdateDirectory(NodeService.UpdateDirectory(subStructure)), FormStream.UpdateDirectory(NodeService.UpdateDirectory(subStructure))));
 				try
 				{
-					while (enumerator.MoveNext())
+					while (designMemberEnumerator.MoveNext())
 					{
-						IDesignMember member = ControlStream.UpdateDirectory(enumerator.Current);
+						IDesignMember member = ControlStream.UpdateDirectory(designMemberEnumerator.Current);
 						XmlFileTokenXmlFileInvoker.UpdateDirectory(target, member);
 						ConnectionHelperXmlFileInvoker.UpdateDirectory(cache, member);
 					}
 				}
 				finally
 				{
-					if (enumerator != null)
+					if (designMemberEnumerator != null)
 					{
-						enumerator.Dispose();
+						designMemberEnumerator.Dispose();
 					}
 				}
 				// With connections hidden, design members are already placed, but struts, blocks
@@ -66,12 +66,12 @@ namespace PrideZa.SMember
 				ISteelStructureModel structureModel = ViewAttributeXmlFileInvoker.UpdateDirectory(source) as ISteelStructureModel;
 				if (VectorOptions.UpdateDirectory(structureModel) != null)
 				{
-					IEnumerator<IMemberInSubstructureModel> enumerator2 = ActivityTree.UpdateDirectory(ComponentStream.UpdateDirectory(VectorOptions.UpdateDirectory(structureModel)));
+					IEnumerator<IMemberInSubstructureModel> neighbourEnumerator = ActivityTree.UpdateDirectory(ComponentStream.UpdateDirectory(VectorOptions.UpdateDirectory(structureModel)));
 					try
 					{
-						while (enumerator2.MoveNext())
+						while (neighbourEnumerator.MoveNext())
 						{
-							IMemberInSubstructureModel memberSubstructure = enumerator2.Current;
+							IMemberInSubstructureModel memberSubstructure = neighbourEnumerator.Current;
 							IList<IPointSupportNode> connectedNodes = FileHelperDirectorySerializer.UpdateDirectory(memberSubstructure, BitmapTokenDirectorySerializer.UpdateDirectory(VectorOptions.UpdateDirectory(structureModel)));
 							if (connectedNodes != null)
 							{
@@ -89,28 +89,28 @@ namespace PrideZa.SMember
 										// processed.
 										continue;
 									}
-									if (connectedBeam is ConnectedBeam connectedBeam2)
+									if (connectedBeam is ConnectedBeam beamModel)
 									{
 										// Concrete blocks are added only for a steel-type model
 										// whose neighbour's first material (index 0) is concrete.
 										// In a concrete model the blocks are not drawn.
-										if (ActionStackXmlFileInvoker.UpdateDirectory(source) != StructureModelType.Concrete && SymbolInfo.UpdateDirectory(DatabaseConverter.UpdateDirectory(CommandService.UpdateDirectory(ConfigLayout.UpdateDirectory(ResourceListDirectorySerializer.UpdateDirectory(connectedBeam2))), 0)) is IMatConcrete)
+										if (ActionStackXmlFileInvoker.UpdateDirectory(source) != StructureModelType.Concrete && SymbolInfo.UpdateDirectory(DatabaseConverter.UpdateDirectory(CommandService.UpdateDirectory(ConfigLayout.UpdateDirectory(ResourceListDirectorySerializer.UpdateDirectory(beamModel))), 0)) is IMatConcrete)
 										{
-											IEnumerator<ISolidBlock> enumerator3 = ProjectInvokerXmlFileInvoker.UpdateDirectory(DirectoryAttributeDirectorySerializer.UpdateDirectory(connectedBeam2));
+											IEnumerator<ISolidBlock> blockEnumerator = ProjectInvokerXmlFileInvoker.UpdateDirectory(DirectoryAttributeDirectorySerializer.UpdateDirectory(beamModel));
 											try
 											{
-												while (enumerator3.MoveNext())
+												while (blockEnumerator.MoveNext())
 												{
-													ISolidBlock solidBlock = enumerator3.Current;
+													ISolidBlock solidBlock = blockEnumerator.Current;
 													XmlFileTokenXmlFileInvoker.UpdateDirectory(target, solidBlock as IModelItem);
 													ConnectionHelperXmlFileInvoker.UpdateDirectory(cache, solidBlock as IModelItem);
 												}
 											}
 											finally
 											{
-												if (enumerator3 != null)
+												if (blockEnumerator != null)
 												{
-													enumerator3.Dispose();
+													blockEnumerator.Dispose();
 												}
 											}
 										}
@@ -126,35 +126,35 @@ namespace PrideZa.SMember
 											// beam's first segment. Its orientation comes from
 											// that start point and the end point of the beam's
 											// last segment.
-											Plane3D plane = StubFactoryXmlFileInvoker.UpdateDirectory(OptionsStack.UpdateDirectory(XmlFileLoader.UpdateDirectory(DatabaseProvider.UpdateDirectory(PcitureConverterDirectorySerializer.UpdateDirectory(connectedBeam2)).First<ISegment3D>())), DomainListXmlFileInvoker.UpdateDirectory(OptionsStack.UpdateDirectory(XmlFileLoader.UpdateDirectory(DatabaseProvider.UpdateDirectory(PcitureConverterDirectorySerializer.UpdateDirectory(connectedBeam2)).First<ISegment3D>())), OptionsStack.UpdateDirectory(LineService.UpdateDirectory(DatabaseProvider.UpdateDirectory(PcitureConverterDirectorySerializer.UpdateDirectory(connectedBeam2)).Last<ISegment3D>()))));
-											Tuple<IPolyLine3D, IPolyLine3D> tuple = DatabaseTreeXmlFileInvoker.UpdateDirectory(pline, plane);
+											Plane3D plane = StubFactoryXmlFileInvoker.UpdateDirectory(OptionsStack.UpdateDirectory(XmlFileLoader.UpdateDirectory(DatabaseProvider.UpdateDirectory(PcitureConverterDirectorySerializer.UpdateDirectory(beamModel)).First<ISegment3D>())), DomainListXmlFileInvoker.UpdateDirectory(OptionsStack.UpdateDirectory(XmlFileLoader.UpdateDirectory(DatabaseProvider.UpdateDirectory(PcitureConverterDirectorySerializer.UpdateDirectory(beamModel)).First<ISegment3D>())), OptionsStack.UpdateDirectory(LineService.UpdateDirectory(DatabaseProvider.UpdateDirectory(PcitureConverterDirectorySerializer.UpdateDirectory(beamModel)).Last<ISegment3D>()))));
+											Tuple<IPolyLine3D, IPolyLine3D> firstSplit = DatabaseTreeXmlFileInvoker.UpdateDirectory(pline, plane);
 											// Second cutting plane, at the end point of the last
 											// segment, built from the same two points as the first
 											// plane.
-											Plane3D plane2 = StubFactoryXmlFileInvoker.UpdateDirectory(OptionsStack.UpdateDirectory(LineService.UpdateDirectory(DatabaseProvider.UpdateDirectory(PcitureConverterDirectorySerializer.UpdateDirectory(connectedBeam2)).Last<ISegment3D>())), DomainListXmlFileInvoker.UpdateDirectory(OptionsStack.UpdateDirectory(XmlFileLoader.UpdateDirectory(DatabaseProvider.UpdateDirectory(PcitureConverterDirectorySerializer.UpdateDirectory(connectedBeam2)).First<ISegment3D>())), OptionsStack.UpdateDirectory(LineService.UpdateDirectory(DatabaseProvider.UpdateDirectory(PcitureConverterDirectorySerializer.UpdateDirectory(connectedBeam2)).Last<ISegment3D>()))));
-											Tuple<IPolyLine3D, IPolyLine3D> tuple2 = DatabaseTreeXmlFileInvoker.UpdateDirectory(pline, plane2);
-											if (tuple != null)
+											Plane3D secondPlane = StubFactoryXmlFileInvoker.UpdateDirectory(OptionsStack.UpdateDirectory(LineService.UpdateDirectory(DatabaseProvider.UpdateDirectory(PcitureConverterDirectorySerializer.UpdateDirectory(beamModel)).Last<ISegment3D>())), DomainListXmlFileInvoker.UpdateDirectory(OptionsStack.UpdateDirectory(XmlFileLoader.UpdateDirectory(DatabaseProvider.UpdateDirectory(PcitureConverterDirectorySerializer.UpdateDirectory(beamModel)).First<ISegment3D>())), OptionsStack.UpdateDirectory(LineService.UpdateDirectory(DatabaseProvider.UpdateDirectory(PcitureConverterDirectorySerializer.UpdateDirectory(beamModel)).Last<ISegment3D>()))));
+											Tuple<IPolyLine3D, IPolyLine3D> secondSplit = DatabaseTreeXmlFileInvoker.UpdateDirectory(pline, secondPlane);
+											if (firstSplit != null)
 											{
 												// Finds the relative position on pline of the end of
 												// the trimmed piece, within a 0.0001 tolerance. It
 												// stays 0.0 when the plane does not split the
 												// polyline.
-												ComponentService.UpdateDirectory(pline, LineService.UpdateDirectory(DatabaseProvider.UpdateDirectory(IconDictionaryXmlFileInvoker.UpdateDirectory(tuple)).Last<ISegment3D>()), ref firstParam, 0.0001);
+												ComponentService.UpdateDirectory(pline, LineService.UpdateDirectory(DatabaseProvider.UpdateDirectory(IconDictionaryXmlFileInvoker.UpdateDirectory(firstSplit)).Last<ISegment3D>()), ref firstParam, 0.0001);
 											}
-											if (tuple2 != null)
+											if (secondSplit != null)
 											{
-												ComponentService.UpdateDirectory(pline, LineService.UpdateDirectory(DatabaseProvider.UpdateDirectory(IconDictionaryXmlFileInvoker.UpdateDirectory(tuple2)).Last<ISegment3D>()), ref secondParam, 0.0001);
+												ComponentService.UpdateDirectory(pline, LineService.UpdateDirectory(DatabaseProvider.UpdateDirectory(IconDictionaryXmlFileInvoker.UpdateDirectory(secondSplit)).Last<ISegment3D>()), ref secondParam, 0.0001);
 											}
 											// positionParam is filled here, but only the stored
 											// beam position decides between one strut and two
 											// below.
-											ComponentService.UpdateDirectory(pline, OptionsTypeXmlFileInvoker.UpdateDirectory(PcitureConverterDirectorySerializer.UpdateDirectory(connectedBeam2), WindowLayoutDirectorySerializer.UpdateDirectory(connectedBeam2)), ref positionParam, 0.0001);
+											ComponentService.UpdateDirectory(pline, OptionsTypeXmlFileInvoker.UpdateDirectory(PcitureConverterDirectorySerializer.UpdateDirectory(beamModel), WindowLayoutDirectorySerializer.UpdateDirectory(beamModel)), ref positionParam, 0.0001);
 											// A beam position strictly inside (1e-6, 0.999999)
 											// means the neighbour passes through the connection.
 											// It is then drawn as two struts, from its start to
 											// the first cut and from the second cut to its end,
 											// leaving the connection zone empty.
-											if (WindowLayoutDirectorySerializer.UpdateDirectory(connectedBeam2) > 1E-06 && WindowLayoutDirectorySerializer.UpdateDirectory(connectedBeam2) < 0.999999)
+											if (WindowLayoutDirectorySerializer.UpdateDirectory(beamModel) > 1E-06 && WindowLayoutDirectorySerializer.UpdateDirectory(beamModel) < 0.999999)
 											{
 												StrutVM firstStrut = PackageInfoDirectorySerializer.UpdateDirectory(PcitureHelperDirectorySerializer.UpdateDirectory(pline, 0.0, firstParam));
 												ActionResolverDirectorySerializer.UpdateDirectory(firstStrut, TemplateService.UpdateDirectory(memberSubstructure));
@@ -192,9 +192,9 @@ namespace PrideZa.SMember
 					}
 					finally
 					{
-						if (enumerator2 != null)
+						if (neighbourEnumerator != null)
 						{
-							enumerator2.Dispose();
+							neighbourEnumerator.Dispose();
 						}
 					}
 					// Deformed members are drawn only for a concrete model with the relevant
@@ -264,16 +264,16 @@ namespace PrideZa.SMember
 				ILoadCase loadCase = ((IEnumerable<ILoadCase>)BuilderQueueXmlFileInvoker.UpdateDirectory(MemoryEventArgsDirectorySerializer.UpdateDirectory(ViewAttributeXmlFileInvoker.UpdateDirectory(source) as ISteelStructureModel))).FirstOrDefault((ILoadCase lc) => ResourceLoader.UpdateDirectory(lc) == PartitionFactoryDirectorySerializer.UpdateDirectory(ResourceLayoutDirectorySerializer.UpdateDirectory(setup)));
 				int resultIndex = 0;
 				double deformationScale = SolutionTreeXmlFileInvoker.UpdateDirectory(VectorProviderXmlFileInvoker.UpdateDirectory(setup));
-				List<LoadCaseCoefficient> list = QueueAttributeDirectorySerializer.UpdateDirectory();
+				List<LoadCaseCoefficient> loadCaseCoefficients = QueueAttributeDirectorySerializer.UpdateDirectory();
 				LoadCaseCoefficient loadCaseCoefficient = MethodDesignerDirectorySerializer.UpdateDirectory();
 				loadCaseCoefficient.IndexLoadCase = 0;
 				loadCaseCoefficient.Coefficient = 1f;
-				GroupLayoutDirectorySerializer.UpdateDirectory(list, loadCaseCoefficient);
+				GroupLayoutDirectorySerializer.UpdateDirectory(loadCaseCoefficients, loadCaseCoefficient);
 				if (loadCase != null)
 				{
 					ActivityConverterXmlFileInvoker.UpdateDirectory(EmulatorAttributeXmlFileInvoker.UpdateDirectory(setup), 0.0);
-					List<ResultsBeamDrawData3D> list2 = PartitionSiteXmlFileInvoker.UpdateDirectory();
-					string text = string.Empty;
+					List<ResultsBeamDrawData3D> resultBars = PartitionSiteXmlFileInvoker.UpdateDirectory();
+					string resultLocation = string.Empty;
 					bool resultsLoaded;
 					analysisType = PartitionTreeDirectorySerializer.UpdateDirectory(ResourceLayoutDirectorySerializer.UpdateDirectory(setup));
 					// The results source depends on the analysis type: Undefined,
@@ -281,68 +281,68 @@ namespace PrideZa.SMember
 					// set.
 					if (DirectoryTable.UpdateDirectory(ref analysisType) == SolverAnalysisType.Undefined)
 					{
-						resultsLoaded = AddinFactoryXmlFileInvoker.UpdateDirectory(DiskFactoryXmlFileInvoker.UpdateDirectory(femResults), ResourceLoader.UpdateDirectory(loadCase), ref text);
+						resultsLoaded = AddinFactoryXmlFileInvoker.UpdateDirectory(DiskFactoryXmlFileInvoker.UpdateDirectory(femResults), ResourceLoader.UpdateDirectory(loadCase), ref resultLocation);
 					}
 					else
 					{
 						analysisType = PartitionTreeDirectorySerializer.UpdateDirectory(ResourceLayoutDirectorySerializer.UpdateDirectory(setup));
 						if (DirectoryTable.UpdateDirectory(ref analysisType) == SolverAnalysisType.Weld_ComponentCapacities)
 						{
-							resultsLoaded = AddinFactoryXmlFileInvoker.UpdateDirectory(ToolboxHelperXmlFileInvoker.UpdateDirectory(femResults), ResourceLoader.UpdateDirectory(loadCase), ref text);
+							resultsLoaded = AddinFactoryXmlFileInvoker.UpdateDirectory(ToolboxHelperXmlFileInvoker.UpdateDirectory(femResults), ResourceLoader.UpdateDirectory(loadCase), ref resultLocation);
 						}
 						else
 						{
-							resultsLoaded = AddinFactoryXmlFileInvoker.UpdateDirectory(DirectoryListXmlFileInvoker.UpdateDirectory(femResults), ResourceLoader.UpdateDirectory(loadCase), ref text);
+							resultsLoaded = AddinFactoryXmlFileInvoker.UpdateDirectory(DirectoryListXmlFileInvoker.UpdateDirectory(femResults), ResourceLoader.UpdateDirectory(loadCase), ref resultLocation);
 						}
 					}
 					if (resultsLoaded)
 					{
-						ContextXmlFileInvoker.UpdateDirectory(analysisModel, text);
+						ContextXmlFileInvoker.UpdateDirectory(analysisModel, resultLocation);
 						// Deformations are drawn only when the solver status loads successfully
 						// and the model has at least one 1D FEM element group.
 						if (NodeLayoutXmlFileInvoker.UpdateDirectory(analysisModel, ref solverStatus) && MenuSetXmlFileInvoker.UpdateDirectory(analysisModel).Any<KeyValuePair<int, IList<IFemElement1D>>>())
 						{
 							SolverK2Files solverK2Files = PluginXmlFileInvoker.UpdateDirectory();
 							XmlFileLayoutXmlFileInvoker.UpdateDirectory(solverK2Files, analysisModel);
-							IEnumerator<IDesignMemberInSubStructure> enumerator = PathCollection.UpdateDirectory(FormStream.UpdateDirectory(NodeService.UpdateDirectory(subStructure)));
+							IEnumerator<IDesignMemberInSubStructure> designMemberEnumerator = PathCollection.UpdateDirectory(FormStream.UpdateDirectory(NodeService.UpdateDirectory(subStructure)));
 							try
 							{
-								while (enumerator.MoveNext())
+								while (designMemberEnumerator.MoveNext())
 								{
-									IDesignMemberInSubStructure item = enumerator.Current;
-									IList<IPolyLine3D> list3 = OutlineStreamDirectorySerializer.UpdateDirectory(WindowManager.UpdateDirectory(WindowList.UpdateDirectory(ControlStream.UpdateDirectory(item))));
-									IEnumerator<IModelItem> enumerator2 = TextFileDictionaryXmlFileInvoker.UpdateDirectory(WindowList.UpdateDirectory(ControlStream.UpdateDirectory(item)));
+									IDesignMemberInSubStructure designMember = designMemberEnumerator.Current;
+									IList<IPolyLine3D> outlines = OutlineStreamDirectorySerializer.UpdateDirectory(WindowManager.UpdateDirectory(WindowList.UpdateDirectory(ControlStream.UpdateDirectory(designMember))));
+									IEnumerator<IModelItem> member1DEnumerator = TextFileDictionaryXmlFileInvoker.UpdateDirectory(WindowList.UpdateDirectory(ControlStream.UpdateDirectory(designMember)));
 									try
 									{
-										while (enumerator2.MoveNext())
+										while (member1DEnumerator.MoveNext())
 										{
-											IMember1D member = (IMember1D)enumerator2.Current;
+											IMember1D member = (IMember1D)member1DEnumerator.Current;
 											IPolyLine3D outline = SelectionContextXmlFileInvoker.UpdateDirectory();
-											IEnumerator<IElement1D> enumerator3 = ConfigOptions.UpdateDirectory(ServerType.UpdateDirectory(member));
+											IEnumerator<IElement1D> elementEnumerator = ConfigOptions.UpdateDirectory(ServerType.UpdateDirectory(member));
 											try
 											{
-												while (enumerator3.MoveNext())
+												while (elementEnumerator.MoveNext())
 												{
-													IElement1D element = enumerator3.Current;
-													IEnumerator<IFemElement1D> enumerator4 = ControlHelperXmlFileInvoker.UpdateDirectory(ConfigSerializerXmlFileInvoker.UpdateDirectory(MenuSetXmlFileInvoker.UpdateDirectory(analysisModel), ResourceLoader.UpdateDirectory(element)));
+													IElement1D element = elementEnumerator.Current;
+													IEnumerator<IFemElement1D> femElementEnumerator = ControlHelperXmlFileInvoker.UpdateDirectory(ConfigSerializerXmlFileInvoker.UpdateDirectory(MenuSetXmlFileInvoker.UpdateDirectory(analysisModel), ResourceLoader.UpdateDirectory(element)));
 													try
 													{
-														while (enumerator4.MoveNext())
+														while (femElementEnumerator.MoveNext())
 														{
-															IFemElement1D femElem1d = enumerator4.Current;
+															IFemElement1D femElem1d = femElementEnumerator.Current;
 															IPoint3D startPoint = PageContextXmlFileInvoker.UpdateDirectory(ViewXmlFileInvoker.UpdateDirectory(analysisModel), ResourceTableXmlFileInvoker.UpdateDirectory(femElem1d));
 															IPoint3D endPoint = PageContextXmlFileInvoker.UpdateDirectory(ViewXmlFileInvoker.UpdateDirectory(analysisModel), PathSetXmlFileInvoker.UpdateDirectory(femElem1d));
-															IList<DeformationVector> deformations = LineQueueXmlFileInvoker.UpdateDirectory(solverK2Files, ResourceTableXmlFileInvoker.UpdateDirectory(femElem1d));
-															IList<DeformationVector> deformations2 = LineQueueXmlFileInvoker.UpdateDirectory(solverK2Files, PathSetXmlFileInvoker.UpdateDirectory(femElem1d));
+															IList<DeformationVector> startDeformations = LineQueueXmlFileInvoker.UpdateDirectory(solverK2Files, ResourceTableXmlFileInvoker.UpdateDirectory(femElem1d));
+															IList<DeformationVector> endDeformations = LineQueueXmlFileInvoker.UpdateDirectory(solverK2Files, PathSetXmlFileInvoker.UpdateDirectory(femElem1d));
 															// resultIndex 0 always takes the first stored result
 															// for each node.
-															DeformationVector deformationVector = BookmarkTreeXmlFileInvoker.UpdateDirectory(deformations, resultIndex);
-															DeformationVector deformationVector2 = BookmarkTreeXmlFileInvoker.UpdateDirectory(deformations2, resultIndex);
+															DeformationVector startDeformation = BookmarkTreeXmlFileInvoker.UpdateDirectory(startDeformations, resultIndex);
+															DeformationVector endDeformation = BookmarkTreeXmlFileInvoker.UpdateDirectory(endDeformations, resultIndex);
 															// Each node moves by its displacement times
 															// deformationScale. For example, Dx = 0.002 with a
 															// scale of 50 shifts the node by 0.1 along x.
-															IPoint3D deformedStart = DeploymentLoader.UpdateDirectory(startPoint, new Vector3D(deformationVector.Dx * deformationScale, deformationVector.Dy * deformationScale, deformationVector.Dz * deformationScale));
-															IPoint3D deformedEnd = DeploymentLoader.UpdateDirectory(endPoint, new Vector3D(deformationVector2.Dx * deformationScale, deformationVector2.Dy * deformationScale, deformationVector2.Dz * deformationScale));
+															IPoint3D deformedStart = DeploymentLoader.UpdateDirectory(startPoint, new Vector3D(startDeformation.Dx * deformationScale, startDeformation.Dy * deformationScale, startDeformation.Dz * deformationScale));
+															IPoint3D deformedEnd = DeploymentLoader.UpdateDirectory(endPoint, new Vector3D(endDeformation.Dx * deformationScale, endDeformation.Dy * deformationScale, endDeformation.Dz * deformationScale));
 															// One straight segment per FEM element joins the two
 															// displaced end nodes, so curvature inside an
 															// element is not shown.
@@ -352,37 +352,37 @@ namespace PrideZa.SMember
 													}
 													finally
 													{
-														if (enumerator4 != null)
+														if (femElementEnumerator != null)
 														{
-															enumerator4.Dispose();
+															femElementEnumerator.Dispose();
 														}
 													}
 												}
 											}
 											finally
 											{
-												if (enumerator3 != null)
+												if (elementEnumerator != null)
 												{
-													enumerator3.Dispose();
+													elementEnumerator.Dispose();
 												}
 											}
 											// One outline per 1D member is collected, even when no
 											// FEM elements were found for it.
-											LineLoaderDirectorySerializer.UpdateDirectory(list3, outline);
+											LineLoaderDirectorySerializer.UpdateDirectory(outlines, outline);
 										}
 									}
 									finally
 									{
-										if (enumerator2 != null)
+										if (member1DEnumerator != null)
 										{
-											enumerator2.Dispose();
+											member1DEnumerator.Dispose();
 										}
 									}
 									// A deformed member is added only if at least one outline was
 									// collected.
-									if (ComponentInfoDirectorySerializer.UpdateDirectory(list3) > 0)
+									if (ComponentInfoDirectorySerializer.UpdateDirectory(outlines) > 0)
 									{
-										DeformedMemberVM deformedMember = TemplateResolverDirectorySerializer.UpdateDirectory(ControlStream.UpdateDirectory(item), list3, CommandTableDirectorySerializer.UpdateDirectory(), GroupSetDirectorySerializer.UpdateDirectory());
+										DeformedMemberVM deformedMember = TemplateResolverDirectorySerializer.UpdateDirectory(ControlStream.UpdateDirectory(designMember), outlines, CommandTableDirectorySerializer.UpdateDirectory(), GroupSetDirectorySerializer.UpdateDirectory());
 										XmlFileTokenXmlFileInvoker.UpdateDirectory(target, deformedMember);
 										ConnectionHelperXmlFileInvoker.UpdateDirectory(cache, deformedMember);
 									}
@@ -390,21 +390,21 @@ namespace PrideZa.SMember
 							}
 							finally
 							{
-								if (enumerator != null)
+								if (designMemberEnumerator != null)
 								{
-									enumerator.Dispose();
+									designMemberEnumerator.Dispose();
 								}
 							}
 							// Runs after all members have been read from solverK2Files.
 							GroupSiteXmlFileInvoker.UpdateDirectory(solverK2Files);
 						}
 					}
-					List<ResultsBeamDrawData3D>.Enumerator enumerator5 = MethodFactoryXmlFileInvoker.UpdateDirectory(list2);
+					List<ResultsBeamDrawData3D>.Enumerator resultBarEnumerator = MethodFactoryXmlFileInvoker.UpdateDirectory(resultBars);
 					try
 					{
-						while (enumerator5.MoveNext())
+						while (resultBarEnumerator.MoveNext())
 						{
-							ResultsBeamDrawData3D bar = enumerator5.Current;
+							ResultsBeamDrawData3D bar = resultBarEnumerator.Current;
 							// Each bar gets a start value of 0.0 and a value taken from the setup
 							// before it is placed.
 							BookmarkFactoryXmlFileInvoker.UpdateDirectory(bar, 0.0, ConfigOptionsXmlFileInvoker.UpdateDirectory(EmulatorAttributeXmlFileInvoker.UpdateDirectory(setup)));
@@ -414,7 +414,7 @@ namespace PrideZa.SMember
 					}
 					finally
 					{
-						enumerator5.Dispose();
+						resultBarEnumerator.Dispose();
 					}
 				}
 			}
