@@ -36,9 +36,9 @@ namespace PrideZa.SMember
             {
                 List<IList<IPoint3D>> outlines = OutlineSetXmlFileInvoker.UpdateDirectory();
                 SymbolDictionaryXmlFileInvoker.UpdateDirectory(outlines, QueueCollectionXmlFileInvoker.UpdateDirectory());
-                // list and outlines are the same object, so points appended through list also land
+                // dimensionOutlines and outlines are the same object, so points appended through dimensionOutlines also land
                 // in the list passed to SymbolDictionaryXmlFileInvoker.
-                List<IList<IPoint3D>> list = outlines;
+                List<IList<IPoint3D>> dimensionOutlines = outlines;
                 IRebarSingleGroup reinforcementGroup = VectorXmlFileInvoker.UpdateDirectory(source) as IRebarSingleGroup;
                 // designMember is filled by ref and is only used when this call returns true; a
                 // group outside any design member draws nothing here.
@@ -49,34 +49,34 @@ namespace PrideZa.SMember
                     // along the whole member chain.
                     CI.Geometry3D.IPolyLine3D chainedPolyline = SelectionContextXmlFileInvoker.UpdateDirectory();
 
-                    IEnumerator<CI.DataModel.IModelItem> enumerator = TextFileDictionaryXmlFileInvoker.UpdateDirectory(WindowList.UpdateDirectory(designMember));
+                    IEnumerator<CI.DataModel.IModelItem> memberEnumerator = TextFileDictionaryXmlFileInvoker.UpdateDirectory(WindowList.UpdateDirectory(designMember));
                     try
                     {
-                        while (ConditionStream.UpdateDirectory(enumerator))
+                        while (ConditionStream.UpdateDirectory(memberEnumerator))
                         {
-                            IEnumerator<IElement1D> enumerator2 = ConfigOptions.UpdateDirectory(ServerType.UpdateDirectory(TreeNodeCollectionXmlFileInvoker.UpdateDirectory(enumerator) as IMember1D));
+                            IEnumerator<IElement1D> elementEnumerator = ConfigOptions.UpdateDirectory(ServerType.UpdateDirectory(TreeNodeCollectionXmlFileInvoker.UpdateDirectory(memberEnumerator) as IMember1D));
                             try
                             {
-                                while (ConditionStream.UpdateDirectory(enumerator2))
+                                while (ConditionStream.UpdateDirectory(elementEnumerator))
                                 {
-                                    IElement1D element = BookmarkFactory.UpdateDirectory(enumerator2);
+                                    IElement1D element = BookmarkFactory.UpdateDirectory(elementEnumerator);
                                     PcitureSerializer.UpdateDirectory(chainedPolyline, PaneStream.UpdateDirectory(element));
                                 }
                             }
                             finally
                             {
-                                if (enumerator2 != null)
+                                if (elementEnumerator != null)
                                 {
-                                    PageAttribute.UpdateDirectory(enumerator2);
+                                    PageAttribute.UpdateDirectory(elementEnumerator);
                                 }
                             }
                         }
                     }
                     finally
                     {
-                        if (enumerator != null)
+                        if (memberEnumerator != null)
                         {
-                            PageAttribute.UpdateDirectory(enumerator);
+                            PageAttribute.UpdateDirectory(memberEnumerator);
                         }
                     }
                     // barChainDivisor is a property of the chained polyline used as the divisor when a
@@ -87,36 +87,36 @@ namespace PrideZa.SMember
                     // chained polyline, parameters 0 and 1.
                     if (ResourceProviderXmlFileInvoker.UpdateDirectory(reinforcementGroup) != null && SolutionCollectionXmlFileInvoker.UpdateDirectory(ResourceProviderXmlFileInvoker.UpdateDirectory(reinforcementGroup)) > 0)
                     {
-                        IEnumerator<IRebarSingleGroupPattern> enumerator3 = ProcessHelperXmlFileInvoker.UpdateDirectory(ResourceProviderXmlFileInvoker.UpdateDirectory(reinforcementGroup));
+                        IEnumerator<IRebarSingleGroupPattern> patternEnumerator = ProcessHelperXmlFileInvoker.UpdateDirectory(ResourceProviderXmlFileInvoker.UpdateDirectory(reinforcementGroup));
                         try
                         {
-                            while (ConditionStream.UpdateDirectory(enumerator3))
+                            while (ConditionStream.UpdateDirectory(patternEnumerator))
                             {
-                                IRebarSingleGroupPattern pattern = ProjectInfoXmlFileInvoker.UpdateDirectory(enumerator3);                         
+                                IRebarSingleGroupPattern pattern = ProjectInfoXmlFileInvoker.UpdateDirectory(patternEnumerator);                         
                                 // When OutlineTable is true for the pattern, its start value is
                                 // passed through unchanged; otherwise it is divided by barChainDivisor first.
-                                IPoint3D point3D = OptionsTypeXmlFileInvoker.UpdateDirectory(chainedPolyline, OutlineTable.UpdateDirectory(pattern) ? WindowService.UpdateDirectory(pattern) : (WindowService.UpdateDirectory(pattern) / barChainDivisor));
-                                IPoint3D point3D2 = OptionsTypeXmlFileInvoker.UpdateDirectory(chainedPolyline, OutlineTable.UpdateDirectory(pattern) ? IconLoader.UpdateDirectory(pattern) : (IconLoader.UpdateDirectory(pattern) / barChainDivisor));
+                                IPoint3D patternStart = OptionsTypeXmlFileInvoker.UpdateDirectory(chainedPolyline, OutlineTable.UpdateDirectory(pattern) ? WindowService.UpdateDirectory(pattern) : (WindowService.UpdateDirectory(pattern) / barChainDivisor));
+                                IPoint3D patternEnd = OptionsTypeXmlFileInvoker.UpdateDirectory(chainedPolyline, OutlineTable.UpdateDirectory(pattern) ? IconLoader.UpdateDirectory(pattern) : (IconLoader.UpdateDirectory(pattern) / barChainDivisor));
                                 // Each pattern adds two points to the first outline, so the first
                                 // and last points taken further down span all patterns in order.
-                                AspectScopeXmlFileInvoker.UpdateDirectory(IconFactoryXmlFileInvoker.UpdateDirectory(list, 0), point3D);
-                                AspectScopeXmlFileInvoker.UpdateDirectory(IconFactoryXmlFileInvoker.UpdateDirectory(list, 0), point3D2);
+                                AspectScopeXmlFileInvoker.UpdateDirectory(IconFactoryXmlFileInvoker.UpdateDirectory(dimensionOutlines, 0), patternStart);
+                                AspectScopeXmlFileInvoker.UpdateDirectory(IconFactoryXmlFileInvoker.UpdateDirectory(dimensionOutlines, 0), patternEnd);
                             }
                         }
                         finally
                         {
-                            if (enumerator3 != null)
+                            if (patternEnumerator != null)
                             {
-                                PageAttribute.UpdateDirectory(enumerator3);
+                                PageAttribute.UpdateDirectory(patternEnumerator);
                             }
                         }
                     }
                     else
                     {
-                        IPoint3D point3D3 = OptionsTypeXmlFileInvoker.UpdateDirectory(chainedPolyline, 0d);
-                        IPoint3D point3D4 = OptionsTypeXmlFileInvoker.UpdateDirectory(chainedPolyline, 1d);
-                        AspectScopeXmlFileInvoker.UpdateDirectory(IconFactoryXmlFileInvoker.UpdateDirectory(list, 0), point3D3);
-                        AspectScopeXmlFileInvoker.UpdateDirectory(IconFactoryXmlFileInvoker.UpdateDirectory(list, 0), point3D4);
+                        IPoint3D chainStart = OptionsTypeXmlFileInvoker.UpdateDirectory(chainedPolyline, 0d);
+                        IPoint3D chainEnd = OptionsTypeXmlFileInvoker.UpdateDirectory(chainedPolyline, 1d);
+                        AspectScopeXmlFileInvoker.UpdateDirectory(IconFactoryXmlFileInvoker.UpdateDirectory(dimensionOutlines, 0), chainStart);
+                        AspectScopeXmlFileInvoker.UpdateDirectory(IconFactoryXmlFileInvoker.UpdateDirectory(dimensionOutlines, 0), chainEnd);
                     }
                 }
 
@@ -127,97 +127,97 @@ namespace PrideZa.SMember
                 {
                     if (SymbolQueueXmlFileInvoker.UpdateDirectory(StreamOptionsXmlFileInvoker.UpdateDirectory(source).GetContainer<IDesignMember>(), MenuItemResolverXmlFileInvoker.UpdateDirectory(rebarGroup), ref stirrupMember))
                     {
-                        CI.Geometry3D.IPolyLine3D chainedPolyline2 = SelectionContextXmlFileInvoker.UpdateDirectory();
-                        IEnumerator<CI.DataModel.IModelItem> enumerator = TextFileDictionaryXmlFileInvoker.UpdateDirectory(WindowList.UpdateDirectory(stirrupMember));
+                        CI.Geometry3D.IPolyLine3D stirrupPolyline = SelectionContextXmlFileInvoker.UpdateDirectory();
+                        IEnumerator<CI.DataModel.IModelItem> memberEnumerator = TextFileDictionaryXmlFileInvoker.UpdateDirectory(WindowList.UpdateDirectory(stirrupMember));
                         try
                         {
-                            while (ConditionStream.UpdateDirectory(enumerator))
+                            while (ConditionStream.UpdateDirectory(memberEnumerator))
                             {
-                                IEnumerator<IElement1D> enumerator2 = ConfigOptions.UpdateDirectory(ServerType.UpdateDirectory(TreeNodeCollectionXmlFileInvoker.UpdateDirectory(enumerator) as IMember1D));
+                                IEnumerator<IElement1D> elementEnumerator = ConfigOptions.UpdateDirectory(ServerType.UpdateDirectory(TreeNodeCollectionXmlFileInvoker.UpdateDirectory(memberEnumerator) as IMember1D));
                                 try
                                 {
-                                    while (ConditionStream.UpdateDirectory(enumerator2))
+                                    while (ConditionStream.UpdateDirectory(elementEnumerator))
                                     {
-                                        IElement1D element2 = BookmarkFactory.UpdateDirectory(enumerator2);
-                                        PcitureSerializer.UpdateDirectory(chainedPolyline2, PaneStream.UpdateDirectory(element2));
+                                        IElement1D stirrupElement = BookmarkFactory.UpdateDirectory(elementEnumerator);
+                                        PcitureSerializer.UpdateDirectory(stirrupPolyline, PaneStream.UpdateDirectory(stirrupElement));
                                     }
                                 }
                                 finally
                                 {
-                                    if (enumerator2 != null)
+                                    if (elementEnumerator != null)
                                     {
-                                        PageAttribute.UpdateDirectory(enumerator2);
+                                        PageAttribute.UpdateDirectory(elementEnumerator);
                                     }
                                 }
                             }
                         }
                         finally
                         {
-                            if (enumerator != null)
+                            if (memberEnumerator != null)
                             {
-                                PageAttribute.UpdateDirectory(enumerator);
+                                PageAttribute.UpdateDirectory(memberEnumerator);
                             }
                         }
                         // stirrupChainDivisor plays the same role for the stirrup chain as barChainDivisor does for the
                         // single-bar chain.
-                        double stirrupChainDivisor = NodeAttribute.UpdateDirectory(chainedPolyline2);
-                        IEnumerator<IRebarStirrupPattern> enumerator3 = OptionsEditorXmlFileInvoker.UpdateDirectory(ImageQueueXmlFileInvoker.UpdateDirectory(DriveSetXmlFileInvoker.UpdateDirectory(ConfigStreamXmlFileInvoker.UpdateDirectory(rebarGroup))));
+                        double stirrupChainDivisor = NodeAttribute.UpdateDirectory(stirrupPolyline);
+                        IEnumerator<IRebarStirrupPattern> patternEnumerator = OptionsEditorXmlFileInvoker.UpdateDirectory(ImageQueueXmlFileInvoker.UpdateDirectory(DriveSetXmlFileInvoker.UpdateDirectory(ConfigStreamXmlFileInvoker.UpdateDirectory(rebarGroup))));
                         try
                         {
-                            while (ConditionStream.UpdateDirectory(enumerator3))
+                            while (ConditionStream.UpdateDirectory(patternEnumerator))
                             {
-                                IRebarStirrupPattern pattern2 = VectorQueueXmlFileInvoker.UpdateDirectory(enumerator3);
-                                IPoint3D point3D5 = OptionsTypeXmlFileInvoker.UpdateDirectory(chainedPolyline2, OutlineTable.UpdateDirectory(pattern2) ? WindowService.UpdateDirectory(pattern2) : (WindowService.UpdateDirectory(pattern2) / stirrupChainDivisor));
-                                IPoint3D point3D6 = OptionsTypeXmlFileInvoker.UpdateDirectory(chainedPolyline2, OutlineTable.UpdateDirectory(pattern2) ? IconLoader.UpdateDirectory(pattern2) : (IconLoader.UpdateDirectory(pattern2) / stirrupChainDivisor));
-                                AspectScopeXmlFileInvoker.UpdateDirectory(IconFactoryXmlFileInvoker.UpdateDirectory(list, 0), point3D5);
-                                AspectScopeXmlFileInvoker.UpdateDirectory(IconFactoryXmlFileInvoker.UpdateDirectory(list, 0), point3D6);
+                                IRebarStirrupPattern stirrupPattern = VectorQueueXmlFileInvoker.UpdateDirectory(patternEnumerator);
+                                IPoint3D stirrupPatternStart = OptionsTypeXmlFileInvoker.UpdateDirectory(stirrupPolyline, OutlineTable.UpdateDirectory(stirrupPattern) ? WindowService.UpdateDirectory(stirrupPattern) : (WindowService.UpdateDirectory(stirrupPattern) / stirrupChainDivisor));
+                                IPoint3D stirrupPatternEnd = OptionsTypeXmlFileInvoker.UpdateDirectory(stirrupPolyline, OutlineTable.UpdateDirectory(stirrupPattern) ? IconLoader.UpdateDirectory(stirrupPattern) : (IconLoader.UpdateDirectory(stirrupPattern) / stirrupChainDivisor));
+                                AspectScopeXmlFileInvoker.UpdateDirectory(IconFactoryXmlFileInvoker.UpdateDirectory(dimensionOutlines, 0), stirrupPatternStart);
+                                AspectScopeXmlFileInvoker.UpdateDirectory(IconFactoryXmlFileInvoker.UpdateDirectory(dimensionOutlines, 0), stirrupPatternEnd);
                             }
                         }
                         finally
                         {
-                            if (enumerator3 != null)
+                            if (patternEnumerator != null)
                             {
-                                PageAttribute.UpdateDirectory(enumerator3);
+                                PageAttribute.UpdateDirectory(patternEnumerator);
                             }
                         }
                     }
                 }
                 // First and Last throw on an empty outline, so the first outline must hold at
                 // least one point when this line runs.
-                IPoint3D point4 = System.Linq.Enumerable.First<IPoint3D>(IconFactoryXmlFileInvoker.UpdateDirectory(list, 0));
-                IPoint3D point2 = System.Linq.Enumerable.Last<IPoint3D>(IconFactoryXmlFileInvoker.UpdateDirectory(list, 0));
-                if (point4 == null || point2 == null)
+                IPoint3D firstPoint = System.Linq.Enumerable.First<IPoint3D>(IconFactoryXmlFileInvoker.UpdateDirectory(dimensionOutlines, 0));
+                IPoint3D lastPoint = System.Linq.Enumerable.Last<IPoint3D>(IconFactoryXmlFileInvoker.UpdateDirectory(dimensionOutlines, 0));
+                if (firstPoint == null || lastPoint == null)
                 {
                     return;
                 }
-                DimLineVM dimLineVM2 = VectorSerializerXmlFileInvoker.UpdateDirectory(list);
+                DimLineVM dimensionLine = VectorSerializerXmlFileInvoker.UpdateDirectory(dimensionOutlines);
                 // direction runs from the first to the last outline point; if they coincide it is
                 // a zero vector.
-                Vector3D direction = new Vector3D(FormOptions.UpdateDirectory(point2) - FormOptions.UpdateDirectory(point4), VectorCollection.UpdateDirectory(point2) - VectorCollection.UpdateDirectory(point4), PartitionStack.UpdateDirectory(point2) - PartitionStack.UpdateDirectory(point4));
-                Vector3D vector3D = DeviceLoader.UpdateDirectory(ref direction);
+                Vector3D direction = new Vector3D(FormOptions.UpdateDirectory(lastPoint) - FormOptions.UpdateDirectory(firstPoint), VectorCollection.UpdateDirectory(lastPoint) - VectorCollection.UpdateDirectory(firstPoint), PartitionStack.UpdateDirectory(lastPoint) - PartitionStack.UpdateDirectory(firstPoint));
+                Vector3D lineDirection = DeviceLoader.UpdateDirectory(ref direction);
                 // The dimension offset is first built from the global Y axis; if the normalised
                 // result has a value under 0.99 from ContextStream, the global -X axis is used
                 // instead so a usable perpendicular is still obtained.
-                Vector3D perpendicular = BitmapLayoutXmlFileInvoker.UpdateDirectory(new Vector3D(0.0, 1.0, 0.0), vector3D);
-                Vector3D v2 = DeviceLoader.UpdateDirectory(ref perpendicular);
-                if (ContextStream.UpdateDirectory(ref v2) < 0.99)
+                Vector3D perpendicular = BitmapLayoutXmlFileInvoker.UpdateDirectory(new Vector3D(0.0, 1.0, 0.0), lineDirection);
+                Vector3D offsetAxis = DeviceLoader.UpdateDirectory(ref perpendicular);
+                if (ContextStream.UpdateDirectory(ref offsetAxis) < 0.99)
                 {
-                    perpendicular = BitmapLayoutXmlFileInvoker.UpdateDirectory(new Vector3D(-1.0, 0.0, 0.0), vector3D);
-                    v2 = DeviceLoader.UpdateDirectory(ref perpendicular);
+                    perpendicular = BitmapLayoutXmlFileInvoker.UpdateDirectory(new Vector3D(-1.0, 0.0, 0.0), lineDirection);
+                    offsetAxis = DeviceLoader.UpdateDirectory(ref perpendicular);
                 }
-                // The dimension is placed at the first point, with vector3D along the line and v2
+                // The dimension is placed at the first point, with lineDirection along the line and offsetAxis
                 // as the offset direction.
-                ProcessAttributeXmlFileInvoker.UpdateDirectory(dimLineVM2, EmulatorProviderXmlFileInvoker.UpdateDirectory(point4, vector3D, v2));
-                BitmapScopeXmlFileInvoker.UpdateDirectory(dimLineVM2, false);
-                OutlineAttributeXmlFileInvoker.UpdateDirectory(dimLineVM2, DatabaseService.UpdateDirectory());
+                ProcessAttributeXmlFileInvoker.UpdateDirectory(dimensionLine, EmulatorProviderXmlFileInvoker.UpdateDirectory(firstPoint, lineDirection, offsetAxis));
+                BitmapScopeXmlFileInvoker.UpdateDirectory(dimensionLine, false);
+                OutlineAttributeXmlFileInvoker.UpdateDirectory(dimensionLine, DatabaseService.UpdateDirectory());
                 // The fixed values 0.2, 0.5 and 1.0 are passed to three separate settings of the
                 // dimension line.
-                MenuLayoutXmlFileInvoker.UpdateDirectory(dimLineVM2, 0.2);
-                StubConverterXmlFileInvoker.UpdateDirectory(dimLineVM2, 0.5);
-                ImageStackXmlFileInvoker.UpdateDirectory(dimLineVM2, 1.0);
+                MenuLayoutXmlFileInvoker.UpdateDirectory(dimensionLine, 0.2);
+                StubConverterXmlFileInvoker.UpdateDirectory(dimensionLine, 0.5);
+                ImageStackXmlFileInvoker.UpdateDirectory(dimensionLine, 1.0);
                 // The dimension line is added to the target model and also recorded in the cache.
-                XmlFileTokenXmlFileInvoker.UpdateDirectory(target, dimLineVM2);
-                ConnectionHelperXmlFileInvoker.UpdateDirectory(cache, dimLineVM2);
+                XmlFileTokenXmlFileInvoker.UpdateDirectory(target, dimensionLine);
+                ConnectionHelperXmlFileInvoker.UpdateDirectory(cache, dimensionLine);
             }
         }
     }
