@@ -54,12 +54,12 @@ namespace PrideZa.SMember
                 ILoadCase loadCase = FormTreeXmlFileInvoker.UpdateDirectory(BuilderQueueXmlFileInvoker.UpdateDirectory(MemoryEventArgsDirectorySerializer.UpdateDirectory(ViewAttributeXmlFileInvoker.UpdateDirectory(source) as ISteelStructureModel)), (ILoadCase candidate) => ResourceLoader.UpdateDirectory(candidate) == PartitionFactoryDirectorySerializer.UpdateDirectory(ResourceLayoutDirectorySerializer.UpdateDirectory(domainTree.setup)));
                 if (loadCase != null)
                 {
-                    string text = string.Empty;
-                    // text is filled by ref with the result location for this load case and passed
+                    string resultLocation = string.Empty;
+                    // resultLocation is filled by ref with the result location for this load case and passed
                     // to the analysis model only when the lookup succeeds.
-                    if (AddinFactoryXmlFileInvoker.UpdateDirectory(ToolboxLayoutXmlFileInvoker.UpdateDirectory(femResults), ResourceLoader.UpdateDirectory(loadCase), ref text))
+                    if (AddinFactoryXmlFileInvoker.UpdateDirectory(ToolboxLayoutXmlFileInvoker.UpdateDirectory(femResults), ResourceLoader.UpdateDirectory(loadCase), ref resultLocation))
                     {
-                        ContextXmlFileInvoker.UpdateDirectory(analysisModel, text);
+                        ContextXmlFileInvoker.UpdateDirectory(analysisModel, resultLocation);
                         // The solver status must be available before results are read; otherwise
                         // no diagrams are built.
                         if (NodeLayoutXmlFileInvoker.UpdateDirectory(analysisModel, ref solverStatus))
@@ -97,93 +97,93 @@ namespace PrideZa.SMember
                             }
                             // Design members of both collections returned for the substructure are
                             // walked as one sequence.
-                            IEnumerator<IDesignMemberInSubStructure> enumerator = PathCollection.UpdateDirectory(Enumerable.Concat<IDesignMemberInSubStructure>(FormStream.UpdateDirectory(NodeService.UpdateDirectory(subStructure)), StubOptions.UpdateDirectory(NodeService.UpdateDirectory(subStructure))));
+                            IEnumerator<IDesignMemberInSubStructure> designMemberEnumerator = PathCollection.UpdateDirectory(Enumerable.Concat<IDesignMemberInSubStructure>(FormStream.UpdateDirectory(NodeService.UpdateDirectory(subStructure)), StubOptions.UpdateDirectory(NodeService.UpdateDirectory(subStructure))));
                             try
                             {
-                                while (ConditionStream.UpdateDirectory(enumerator))
+                                while (ConditionStream.UpdateDirectory(designMemberEnumerator))
                                 {
-                                    IEnumerator<CI.DataModel.IModelItem> enumerator2 = TextFileDictionaryXmlFileInvoker.UpdateDirectory(WindowList.UpdateDirectory(ControlStream.UpdateDirectory(DatabaseSettings.UpdateDirectory(enumerator))));
+                                    IEnumerator<CI.DataModel.IModelItem> memberEnumerator = TextFileDictionaryXmlFileInvoker.UpdateDirectory(WindowList.UpdateDirectory(ControlStream.UpdateDirectory(DatabaseSettings.UpdateDirectory(designMemberEnumerator))));
                                     try
                                     {
-                                        while (ConditionStream.UpdateDirectory(enumerator2))
+                                        while (ConditionStream.UpdateDirectory(memberEnumerator))
                                         {
-                                            IMember1D element = (IMember1D)TreeNodeCollectionXmlFileInvoker.UpdateDirectory(enumerator2);
-                                            // num is the length of the member's polyline and
+                                            IMember1D element = (IMember1D)TreeNodeCollectionXmlFileInvoker.UpdateDirectory(memberEnumerator);
+                                            // memberLength is the length of the member's polyline and
                                             // converts relative positions on the member into
                                             // absolute distances.
-                                            double num = NodeAttribute.UpdateDirectory(NetworkList.UpdateDirectory(element));
+                                            double memberLength = NodeAttribute.UpdateDirectory(NetworkList.UpdateDirectory(element));
                                             // One draw-data object is built per IMember1D, filled
                                             // with positions and values below, then added to the
                                             // collection.
-                                            ResultsBeamDrawData3D resultsBeamDrawData3D = ActionSettingsXmlFileInvoker.UpdateDirectory(element, analysisModel, ResourceSetXmlFileInvoker.UpdateDirectory(femResults), rp, false);
-                                                ActivityDictionaryXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D, InternalForceDirection.Global_z);
-                                                ActivityOptionsXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D, IconLoaderXmlFileInvoker.UpdateDirectory());
-                                                OutlineTableXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D, IconLoaderXmlFileInvoker.UpdateDirectory());
-                                                WindowServiceXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D, IconLoaderXmlFileInvoker.UpdateDirectory());
-                                            ResultsBeamDrawData3D resultsBeamDrawData3D2 = resultsBeamDrawData3D;
-                                            OutlineTableXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D2, IconLoaderXmlFileInvoker.UpdateDirectory());
+                                            ResultsBeamDrawData3D newDrawData = ActionSettingsXmlFileInvoker.UpdateDirectory(element, analysisModel, ResourceSetXmlFileInvoker.UpdateDirectory(femResults), rp, false);
+                                                ActivityDictionaryXmlFileInvoker.UpdateDirectory(newDrawData, InternalForceDirection.Global_z);
+                                                ActivityOptionsXmlFileInvoker.UpdateDirectory(newDrawData, IconLoaderXmlFileInvoker.UpdateDirectory());
+                                                OutlineTableXmlFileInvoker.UpdateDirectory(newDrawData, IconLoaderXmlFileInvoker.UpdateDirectory());
+                                                WindowServiceXmlFileInvoker.UpdateDirectory(newDrawData, IconLoaderXmlFileInvoker.UpdateDirectory());
+                                            ResultsBeamDrawData3D drawData = newDrawData;
+                                            OutlineTableXmlFileInvoker.UpdateDirectory(drawData, IconLoaderXmlFileInvoker.UpdateDirectory());
                                                 // double.MaxValue is passed as a limit to the draw
                                                 // data.
-                                                PaneXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D2, double.MaxValue);
-                                            IEnumerator<IElement1D> enumerator3 = ConfigOptions.UpdateDirectory(ServerType.UpdateDirectory(element));
+                                                PaneXmlFileInvoker.UpdateDirectory(drawData, double.MaxValue);
+                                            IEnumerator<IElement1D> elementEnumerator = ConfigOptions.UpdateDirectory(ServerType.UpdateDirectory(element));
                                             try
                                             {
-                                                while (ConditionStream.UpdateDirectory(enumerator3))
+                                                while (ConditionStream.UpdateDirectory(elementEnumerator))
                                                 {
-                                                    IElement1D element2 = BookmarkFactory.UpdateDirectory(enumerator3);
+                                                    IElement1D memberElement = BookmarkFactory.UpdateDirectory(elementEnumerator);
                                                     double startRel = 0.0;
                                                     // startRel and endRel receive the relative positions of
                                                     // the element's start and end points on the member
                                                     // polyline, within a tolerance of 0.0001.
-                                                    bool startFound = ComponentService.UpdateDirectory(NetworkList.UpdateDirectory(element), XmlFileLoader.UpdateDirectory(PaneStream.UpdateDirectory(element2)), ref startRel, 0.0001);
+                                                    bool startFound = ComponentService.UpdateDirectory(NetworkList.UpdateDirectory(element), XmlFileLoader.UpdateDirectory(PaneStream.UpdateDirectory(memberElement)), ref startRel, 0.0001);
                                                     double endRel = 0.0;
-                                                    bool endFound = ComponentService.UpdateDirectory(NetworkList.UpdateDirectory(element), LineService.UpdateDirectory(PaneStream.UpdateDirectory(element2)), ref endRel, 0.0001);
+                                                    bool endFound = ComponentService.UpdateDirectory(NetworkList.UpdateDirectory(element), LineService.UpdateDirectory(PaneStream.UpdateDirectory(memberElement)), ref endRel, 0.0001);
                                                     // drawPosition is the running absolute position along the
                                                     // member at which the next diagram point goes; it
                                                     // starts at the element's start.
-                                                    double drawPosition = startRel * num;
-                                                    double elementLength = TreeNodeFactory.UpdateDirectory(PaneStream.UpdateDirectory(element2));
+                                                    double drawPosition = startRel * memberLength;
+                                                    double elementLength = TreeNodeFactory.UpdateDirectory(PaneStream.UpdateDirectory(memberElement));
                                                     // The finite elements generated for this element are
                                                     // looked up by the element's id.
-                                                    IList<IFemElement1D> list = ConfigSerializerXmlFileInvoker.UpdateDirectory(MenuSetXmlFileInvoker.UpdateDirectory(analysisModel), ResourceLoader.UpdateDirectory(element2));
+                                                    IList<IFemElement1D> femElements = ConfigSerializerXmlFileInvoker.UpdateDirectory(MenuSetXmlFileInvoker.UpdateDirectory(analysisModel), ResourceLoader.UpdateDirectory(memberElement));
                                                     bool isFirstFem = true;
                                                     double spanScale = 1.0;
-                                                    IEnumerator<IFemElement1D> enumerator4 = ControlHelperXmlFileInvoker.UpdateDirectory(list);
+                                                    IEnumerator<IFemElement1D> femElementEnumerator = ControlHelperXmlFileInvoker.UpdateDirectory(femElements);
                                                     try
                                                     {
-                                                        while (ConditionStream.UpdateDirectory(enumerator4))
+                                                        while (ConditionStream.UpdateDirectory(femElementEnumerator))
                                                         {
-                                                            IFemElement1D femElement1D = DomainTypeXmlFileInvoker.UpdateDirectory(enumerator4);
+                                                            IFemElement1D femElement = DomainTypeXmlFileInvoker.UpdateDirectory(femElementEnumerator);
                                                             // Only the first finite element of each element
                                                             // needs the trimming below; isFirstFem is cleared
                                                             // afterwards.
                                                             if (isFirstFem)
                                                             {
-                                                                IPoint3D point3D = PageContextXmlFileInvoker.UpdateDirectory(ViewXmlFileInvoker.UpdateDirectory(analysisModel), ResourceTableXmlFileInvoker.UpdateDirectory(femElement1D));
-                                                                IPoint3D point3D2 = PageContextXmlFileInvoker.UpdateDirectory(ViewXmlFileInvoker.UpdateDirectory(analysisModel), PathSetXmlFileInvoker.UpdateDirectory(femElement1D));
+                                                                IPoint3D firstFemNode = PageContextXmlFileInvoker.UpdateDirectory(ViewXmlFileInvoker.UpdateDirectory(analysisModel), ResourceTableXmlFileInvoker.UpdateDirectory(femElement));
+                                                                IPoint3D secondFemNode = PageContextXmlFileInvoker.UpdateDirectory(ViewXmlFileInvoker.UpdateDirectory(analysisModel), PathSetXmlFileInvoker.UpdateDirectory(femElement));
                                                                 // A plane through the first FE node, normal to the
                                                                 // element's start-to-end direction, cuts the element
                                                                 // polyline; moving it to the second node gives a
                                                                 // second cut.
-                                                                Plane3D plane = StubFactoryXmlFileInvoker.UpdateDirectory(OptionsStack.UpdateDirectory(point3D), DomainListXmlFileInvoker.UpdateDirectory(OptionsStack.UpdateDirectory(XmlFileLoader.UpdateDirectory(PaneStream.UpdateDirectory(element2))), OptionsStack.UpdateDirectory(LineService.UpdateDirectory(PaneStream.UpdateDirectory(element2)))));
-                                                                PolyLine3D polyLine3D = SelectionContextXmlFileInvoker.UpdateDirectory();
-                                                                PartitionListXmlFileInvoker.UpdateDirectory(polyLine3D, PaneStream.UpdateDirectory(element2));
-                                                                Tuple<IPolyLine3D, IPolyLine3D> polyLine3D2 = DatabaseTreeXmlFileInvoker.UpdateDirectory(polyLine3D, plane);
-                                                                ViewInvokerXmlFileInvoker.UpdateDirectory(plane, OptionsStack.UpdateDirectory(point3D2));
-                                                                Tuple<IPolyLine3D, IPolyLine3D> polyLine3D3 = DatabaseTreeXmlFileInvoker.UpdateDirectory(polyLine3D, plane);
+                                                                Plane3D plane = StubFactoryXmlFileInvoker.UpdateDirectory(OptionsStack.UpdateDirectory(firstFemNode), DomainListXmlFileInvoker.UpdateDirectory(OptionsStack.UpdateDirectory(XmlFileLoader.UpdateDirectory(PaneStream.UpdateDirectory(memberElement))), OptionsStack.UpdateDirectory(LineService.UpdateDirectory(PaneStream.UpdateDirectory(memberElement)))));
+                                                                PolyLine3D elementPolyline = SelectionContextXmlFileInvoker.UpdateDirectory();
+                                                                PartitionListXmlFileInvoker.UpdateDirectory(elementPolyline, PaneStream.UpdateDirectory(memberElement));
+                                                                Tuple<IPolyLine3D, IPolyLine3D> firstCut = DatabaseTreeXmlFileInvoker.UpdateDirectory(elementPolyline, plane);
+                                                                ViewInvokerXmlFileInvoker.UpdateDirectory(plane, OptionsStack.UpdateDirectory(secondFemNode));
+                                                                Tuple<IPolyLine3D, IPolyLine3D> secondCut = DatabaseTreeXmlFileInvoker.UpdateDirectory(elementPolyline, plane);
                                                                 // startRel and cutEnd are reset to 0 and 1 so a missing
                                                                 // cut keeps the full element range.
                                                                 startRel = 0.0;
                                                                 double cutEnd = 1.0;
-                                                                if (polyLine3D2 != null)
+                                                                if (firstCut != null)
                                                                 {
-                                                                        IPoint3D point3D3 = LineService.UpdateDirectory(Enumerable.Last<ISegment3D>(DatabaseProvider.UpdateDirectory(IconDictionaryXmlFileInvoker.UpdateDirectory(polyLine3D2))));
-                                                                        TreeNodeType.UpdateDirectory(PaneStream.UpdateDirectory(element2), point3D3, ref startRel, 0.0001, 0.0001, false);
+                                                                        IPoint3D firstCutPoint = LineService.UpdateDirectory(Enumerable.Last<ISegment3D>(DatabaseProvider.UpdateDirectory(IconDictionaryXmlFileInvoker.UpdateDirectory(firstCut))));
+                                                                        TreeNodeType.UpdateDirectory(PaneStream.UpdateDirectory(memberElement), firstCutPoint, ref startRel, 0.0001, 0.0001, false);
                                                                 }
-                                                                if (polyLine3D3 != null)
+                                                                if (secondCut != null)
                                                                 {
-                                                                        IPoint3D point3D4 = LineService.UpdateDirectory(Enumerable.Last<ISegment3D>(DatabaseProvider.UpdateDirectory(IconDictionaryXmlFileInvoker.UpdateDirectory(polyLine3D3))));
-                                                                        TreeNodeType.UpdateDirectory(PaneStream.UpdateDirectory(element2), point3D4, ref cutEnd, 0.0001, 0.0001, false);
+                                                                        IPoint3D secondCutPoint = LineService.UpdateDirectory(Enumerable.Last<ISegment3D>(DatabaseProvider.UpdateDirectory(IconDictionaryXmlFileInvoker.UpdateDirectory(secondCut))));
+                                                                        TreeNodeType.UpdateDirectory(PaneStream.UpdateDirectory(memberElement), secondCutPoint, ref cutEnd, 0.0001, 0.0001, false);
                                                                 }
                                                                 // spanScale scales the FE element length; e.g. cuts at
                                                                 // 0.1 and 0.6 give a span of 0.5.
@@ -195,18 +195,18 @@ namespace PrideZa.SMember
                                                                 // previous point.
                                                                 if (gapLength > 0.0)
                                                                 {
-                                                                    LineSiteXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D2, drawPosition + 0.0001);
-                                                                    LineSiteXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D2, gapLength + drawPosition);
-                                                                    CommandEventArgsXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D2, 0, new double[1]);
-                                                                    CommandEventArgsXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D2, 0, new double[1]);
+                                                                    LineSiteXmlFileInvoker.UpdateDirectory(drawData, drawPosition + 0.0001);
+                                                                    LineSiteXmlFileInvoker.UpdateDirectory(drawData, gapLength + drawPosition);
+                                                                    CommandEventArgsXmlFileInvoker.UpdateDirectory(drawData, 0, new double[1]);
+                                                                    CommandEventArgsXmlFileInvoker.UpdateDirectory(drawData, 0, new double[1]);
                                                                 }
                                                                 drawPosition += startRel * elementLength;
                                                                 isFirstFem = false;
                                                             }
                                                             // femLength is the FE element's length scaled by spanScale,
                                                             // used to map each result station onto the member.
-                                                            double femLength = IconInfoXmlFileInvoker.UpdateDirectory(femElement1D) * spanScale;
-                                                            DriveInfoXmlFileInvoker.UpdateDirectory(solverResult, femElement1D, 0, ref places);
+                                                            double femLength = IconInfoXmlFileInvoker.UpdateDirectory(femElement) * spanScale;
+                                                            DriveInfoXmlFileInvoker.UpdateDirectory(solverResult, femElement, 0, ref places);
                                                             // The first station is written separately before the
                                                             // loop, and the loop then walks all stations again
                                                             // from the start.
@@ -214,30 +214,30 @@ namespace PrideZa.SMember
                                                             // Each station's position is its relative place
                                                             // times femLength, shifted by drawPosition; e.g. place 0.5, femLength
                                                             // 2.0, drawPosition 3.0 gives 4.0.
-                                                            LineSiteXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D2, PartitionDictionaryXmlFileInvoker.UpdateDirectory(firstPlace) * femLength + drawPosition);
+                                                            LineSiteXmlFileInvoker.UpdateDirectory(drawData, PartitionDictionaryXmlFileInvoker.UpdateDirectory(firstPlace) * femLength + drawPosition);
                                                             double firstValue = GetForceValue(firstPlace, StubQueueXmlFileInvoker.UpdateDirectory(ImageEventArgsXmlFileInvoker.UpdateDirectory(source)));
-                                                            CommandEventArgsXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D2, 0, new double[] { firstValue });
+                                                            CommandEventArgsXmlFileInvoker.UpdateDirectory(drawData, 0, new double[] { firstValue });
                                                             // Each plotted value is also passed to the setup
                                                             // together with its current value from
                                                             // ConfigOptionsXmlFileInvoker.
                                                             ActivityConverterXmlFileInvoker.UpdateDirectory(EmulatorAttributeXmlFileInvoker.UpdateDirectory(domainTree.setup), OutlineOptionsXmlFileInvoker.UpdateDirectory(MenuHelper.UpdateDirectory(firstValue), ConfigOptionsXmlFileInvoker.UpdateDirectory(EmulatorAttributeXmlFileInvoker.UpdateDirectory(domainTree.setup))));
-                                                            IEnumerator<Tuple<float, float[]>> enumerator5 = PaneLayoutXmlFileInvoker.UpdateDirectory(places);
+                                                            IEnumerator<Tuple<float, float[]>> placeEnumerator = PaneLayoutXmlFileInvoker.UpdateDirectory(places);
                                                             try
                                                             {
-                                                                while (ConditionStream.UpdateDirectory(enumerator5))
+                                                                while (ConditionStream.UpdateDirectory(placeEnumerator))
                                                                 {
-                                                                    Tuple<float, float[]> place = PartitionTokenXmlFileInvoker.UpdateDirectory(enumerator5);
-                                                                    LineSiteXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D2, PartitionDictionaryXmlFileInvoker.UpdateDirectory(place) * femLength + drawPosition);
+                                                                    Tuple<float, float[]> place = PartitionTokenXmlFileInvoker.UpdateDirectory(placeEnumerator);
+                                                                    LineSiteXmlFileInvoker.UpdateDirectory(drawData, PartitionDictionaryXmlFileInvoker.UpdateDirectory(place) * femLength + drawPosition);
                                                                     double placeValue = GetForceValue(place, StubQueueXmlFileInvoker.UpdateDirectory(ImageEventArgsXmlFileInvoker.UpdateDirectory(source)));
-                                                                    CommandEventArgsXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D2, 0, new double[] { placeValue });
+                                                                    CommandEventArgsXmlFileInvoker.UpdateDirectory(drawData, 0, new double[] { placeValue });
                                                                     ActivityConverterXmlFileInvoker.UpdateDirectory(EmulatorAttributeXmlFileInvoker.UpdateDirectory(domainTree.setup), OutlineOptionsXmlFileInvoker.UpdateDirectory(MenuHelper.UpdateDirectory(placeValue), ConfigOptionsXmlFileInvoker.UpdateDirectory(EmulatorAttributeXmlFileInvoker.UpdateDirectory(domainTree.setup))));
                                                                 }
                                                             }
                                                             finally
                                                             {
-                                                                if (enumerator5 != null)
+                                                                if (placeEnumerator != null)
                                                                 {
-                                                                    PageAttribute.UpdateDirectory(enumerator5);
+                                                                    PageAttribute.UpdateDirectory(placeEnumerator);
                                                                 }
                                                             }
                                                             // The next FE element continues from where this one
@@ -247,71 +247,71 @@ namespace PrideZa.SMember
                                                     }
                                                     finally
                                                     {
-                                                        if (enumerator4 != null)
+                                                        if (femElementEnumerator != null)
                                                         {
-                                                            PageAttribute.UpdateDirectory(enumerator4);
+                                                            PageAttribute.UpdateDirectory(femElementEnumerator);
                                                         }
                                                     }
                                                     double reachedPosition = drawPosition;
-                                                    double endPosition = endRel * num;
+                                                    double endPosition = endRel * memberLength;
                                                     // If the FE elements stop short of the element's
                                                     // end, a zero-valued stretch is added up to the end
                                                     // position endPosition.
                                                     if (reachedPosition < endPosition)
                                                     {
-                                                        LineSiteXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D2, reachedPosition + 0.0001);
-                                                        LineSiteXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D2, endPosition);
-                                                        CommandEventArgsXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D2, 0, new double[1]);
-                                                        CommandEventArgsXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D2, 0, new double[1]);
+                                                        LineSiteXmlFileInvoker.UpdateDirectory(drawData, reachedPosition + 0.0001);
+                                                        LineSiteXmlFileInvoker.UpdateDirectory(drawData, endPosition);
+                                                        CommandEventArgsXmlFileInvoker.UpdateDirectory(drawData, 0, new double[1]);
+                                                        CommandEventArgsXmlFileInvoker.UpdateDirectory(drawData, 0, new double[1]);
                                                     }
                                                 }
                                             }
                                             finally
                                             {
-                                                if (enumerator3 != null)
+                                                if (elementEnumerator != null)
                                                 {
-                                                    PageAttribute.UpdateDirectory(enumerator3);
+                                                    PageAttribute.UpdateDirectory(elementEnumerator);
                                                 }
                                             }
-                                            DeploymentOptionsXmlFileInvoker.UpdateDirectory(collection, resultsBeamDrawData3D2);
+                                            DeploymentOptionsXmlFileInvoker.UpdateDirectory(collection, drawData);
                                         }
                                     }
                                     finally
                                     {
-                                        if (enumerator2 != null)
+                                        if (memberEnumerator != null)
                                         {
-                                            PageAttribute.UpdateDirectory(enumerator2);
+                                            PageAttribute.UpdateDirectory(memberEnumerator);
                                         }
                                     }
                                 }
                             }
                             finally
                             {
-                                if (enumerator != null)
+                                if (designMemberEnumerator != null)
                                 {
-                                    PageAttribute.UpdateDirectory(enumerator);
+                                    PageAttribute.UpdateDirectory(designMemberEnumerator);
                                 }
                             }
                             // The solver results are passed to MenuManager after all draw data has
                             // been filled, and before the diagrams are added to the scene.
                             MenuManagerXmlFileInvoker.UpdateDirectory(solverResult);
-                            List<ResultsBeamDrawData3D>.Enumerator enumerator6 = MethodFactoryXmlFileInvoker.UpdateDirectory(collection);
+                            List<ResultsBeamDrawData3D>.Enumerator drawDataEnumerator = MethodFactoryXmlFileInvoker.UpdateDirectory(collection);
                             try
                             {
-                                while (SolutionSerializerXmlFileInvoker.UpdateDirectory(ref enumerator6))
+                                while (SolutionSerializerXmlFileInvoker.UpdateDirectory(ref drawDataEnumerator))
                                 {
-                                    ResultsBeamDrawData3D resultsBeamDrawData3D3 = ConfigLoaderXmlFileInvoker.UpdateDirectory(ref enumerator6);
+                                    ResultsBeamDrawData3D memberDiagram = ConfigLoaderXmlFileInvoker.UpdateDirectory(ref drawDataEnumerator);
                                     // The drawing is set up with 0.0 and the value read from the
                                     // setup's ConfigOptions, then added to the target and the
                                     // cache.
-                                    BookmarkFactoryXmlFileInvoker.UpdateDirectory(resultsBeamDrawData3D3, 0.0, ConfigOptionsXmlFileInvoker.UpdateDirectory(EmulatorAttributeXmlFileInvoker.UpdateDirectory(domainTree.setup)));
-                                    XmlFileTokenXmlFileInvoker.UpdateDirectory(target, resultsBeamDrawData3D3);
-                                    ConnectionHelperXmlFileInvoker.UpdateDirectory(cache, resultsBeamDrawData3D3);
+                                    BookmarkFactoryXmlFileInvoker.UpdateDirectory(memberDiagram, 0.0, ConfigOptionsXmlFileInvoker.UpdateDirectory(EmulatorAttributeXmlFileInvoker.UpdateDirectory(domainTree.setup)));
+                                    XmlFileTokenXmlFileInvoker.UpdateDirectory(target, memberDiagram);
+                                    ConnectionHelperXmlFileInvoker.UpdateDirectory(cache, memberDiagram);
                                 }
                             }
                             finally
                             {
-                                enumerator6.Dispose();
+                                drawDataEnumerator.Dispose();
                             }
                         }
                     }
