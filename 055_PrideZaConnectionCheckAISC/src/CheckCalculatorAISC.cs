@@ -27,7 +27,7 @@ namespace PrideZa.ConnectionCheckAISC
 	{
 		public IDictionary<int, IBaseCheckResData> CheckAnchors(ConnectorData connectorData, ConnectorLoadData connectorLoadData, IConnectionSetup connectionAnalysisSetup, IUnitConverterWrapper unitConverterWrapper)
 		{
-			Dictionary<int, IBaseCheckResData> dictionary = new Dictionary<int, IBaseCheckResData>();
+			Dictionary<int, IBaseCheckResData> anchorResults = new Dictionary<int, IBaseCheckResData>();
 
 			// ToDictionary throws if two anchor grids contain fasteners with the same UniqueId, so
 			// ids must be unique across all grids.
@@ -36,33 +36,33 @@ namespace PrideZa.ConnectionCheckAISC
 			// breakout setup below are skipped.
 			if (!connectors.Any())
 			{
-				return dictionary;
+				return anchorResults;
 			}
-			IDictionary<int, IList<IOpenConnectorGridPart>> dictionary2 = CalculatorUtil.ConnectedBasePlates(connectorData);
+			IDictionary<int, IList<IOpenConnectorGridPart>> basePlatesByAnchor = CalculatorUtil.ConnectedBasePlates(connectorData);
 			IDictionary<int, IOpenAnchorGrid> connectorsAnchorGrids = CalculatorUtil.AnchorGrids(connectorData.AnchorGrids);
-			IDictionary<int, CI.Geometry3D.IMatrix44> dictionary3 = CalculatorUtil.AnchorsGridsLCS(connectorData.AnchorGrids);
-			IDictionary<int, IConcreteBlock> dictionary4 = CalculatorUtil.AnchorConcreteBlocks(connectorData.AnchorGrids);
+			IDictionary<int, CI.Geometry3D.IMatrix44> anchorsLCS = CalculatorUtil.AnchorsGridsLCS(connectorData.AnchorGrids);
+			IDictionary<int, IConcreteBlock> concreteBlocksByAnchor = CalculatorUtil.AnchorConcreteBlocks(connectorData.AnchorGrids);
 			// Computed once for all grids and passed to every anchor check, so it describes the
 			// whole connection rather than a single grid.
-			bool flag = CalculatorUtil.AreBasePlatesAnchorsOfSameType(connectorData.AnchorGrids);
+			bool areBasePlatesAnchorsOfSameType = CalculatorUtil.AreBasePlatesAnchorsOfSameType(connectorData.AnchorGrids);
 			ConeBreakoutAreasCalculatorWrapper coneBreakoutAreaCalculator = new ConeBreakoutAreasCalculatorWrapper(connectorData.AnchorGrids.ToList(), connectorLoadData, connectorData.BoltsLCS, CodeType.AmericanAisc);
 			// The breakout geometry must be calculated before the load case loop, because
 			// GetAnchorGeometryData reads its results for each anchor and load case.
 			coneBreakoutAreaCalculator.ExecuteCalculations();
 			IDictionary<int, IInternalForce> connectorsIntegralForce = CalculatorUtil.GetConnectorsIntegralForce(connectorLoadData.BoltInternalForcesLoadCases, connectors.Keys.ToList());
-			foreach (KeyValuePair<int, string> loadCase3 in connectorLoadData.LoadCases)
+			foreach (KeyValuePair<int, string> loadCase in connectorLoadData.LoadCases)
 			{
 				// A missing integral force for this load case is tolerated; internalForces is then
 				// null and passed on as such.
-				connectorsIntegralForce.TryGetValue(loadCase3.Key, out var internalForces);
+				connectorsIntegralForce.TryGetValue(loadCase.Key, out var internalForces);
 				// Edge distances are required for every load case; without them the bearing
 				// distances for the anchors cannot be derived, so the whole check aborts.
-				if (!connectorLoadData.EdgeDistances.TryGetValue(loadCase3.Key, out var value3))
+				if (!connectorLoadData.EdgeDistances.TryGetValue(loadCase.Key, out var edgeDistances))
 				{
 					throw new ArgumentException();
 				}
 				// A load case without bolt forces gets no results.
-				if (!connectorLoadData.BoltInternalForcesLoadCases.TryGetValue(loadCase3.Key, out var value2))
+				if (!connectorLoadData.BoltInternalForcesLoadCases.TryGetValue(loadCase.Key, out var loadCaseForces))
 				{
 					continue;
 				}
@@ -71,99 +71,99 @@ namespace PrideZa.ConnectionCheckAISC
 				IBoltBearingDistancesCalculator codeSpecificObject = CodeSpecificFactory.CreateCodeSpecificObject<IBoltBearingDistancesCalculator>(CodeType.AmericanAisc);
 				foreach (KeyValuePair<int, IConnector> connector in connectors)
 				{
-					IConnector value4 = connector.Value;
+					IConnector anchorConnector = connector.Value;
 					// These indexers throw if an anchor is missing from the per-grid maps, so each
 					// of those maps must cover every anchor id collected above.
-					IOpenAnchorGrid anchorGrid = connectorsAnchorGrids[value4.UniqueId];
-					IConcreteBlock concreteBlock = dictionary4[value4.UniqueId];
-					AnchorType crtAnchorType = connectorsAnchorGrids[value4.UniqueId].AnchorTypeData;
-					double boltSize = connectorsAnchorGrids[value4.UniqueId].AnchorTypeDataSize;
+					IOpenAnchorGrid anchorGrid = connectorsAnchorGrids[anchorConnector.UniqueId];
+					IConcreteBlock concreteBlock = concreteBlocksByAnchor[anchorConnector.UniqueId];
+					AnchorType crtAnchorType = connectorsAnchorGrids[anchorConnector.UniqueId].AnchorTypeData;
+					double boltSize = connectorsAnchorGrids[anchorConnector.UniqueId].AnchorTypeDataSize;
 					// Only anchors that have a force entry for this load case are checked; anchors
 					// without one get no result for that case.
-					if (value2.BoltsForces.TryGetValue(value4.UniqueId, out var value5))
+					if (loadCaseForces.BoltsForces.TryGetValue(anchorConnector.UniqueId, out var anchorForces))
 					{
 
 						IBaseCheckResData resData = new AnchorCheckResDataExt();
 						AnchorCalculatorAISC anchorCalculatorAsd = new AnchorCalculatorAISC(resData as AnchorCheckResDataExt);
-						anchorCalculatorAsd.Initialize(value4, loadCase3, value5, concreteBlock, coneBreakoutAreaCalculator.GetAnchorGeometryData(value4, loadCase3.Key), 
+						anchorCalculatorAsd.Initialize(anchorConnector, loadCase, anchorForces, concreteBlock, coneBreakoutAreaCalculator.GetAnchorGeometryData(anchorConnector, loadCase.Key), 
 							crtAnchorType, boltSize,
-							internalForces, connectionAnalysisSetup, anchorGrid, flag, dictionary2[value4.UniqueId], 
-							codeSpecificObject.GetCodeSpecificBoltBearingDistances(value3, value4), connectorData.BoltsLCS);
+							internalForces, connectionAnalysisSetup, anchorGrid, areBasePlatesAnchorsOfSameType, basePlatesByAnchor[anchorConnector.UniqueId], 
+							codeSpecificObject.GetCodeSpecificBoltBearingDistances(edgeDistances, anchorConnector), connectorData.BoltsLCS);
 						anchorCalculatorAsd.ExecuteChecks();
 						// Detailing depends only on geometry, yet it runs again for every load
 						// case, and each result carries its own detailing outcome.
 						if (connectionAnalysisSetup.CheckDetailing)
 						{
-							IList<IConnector> connectorsWithCommonConnectedPlates = CalculatorUtil.GetConnectorsWithCommonConnectedPlates(value4, connectorData.AnchorGrids);
+							IList<IConnector> connectorsWithCommonConnectedPlates = CalculatorUtil.GetConnectorsWithCommonConnectedPlates(anchorConnector, connectorData.AnchorGrids);
 							// Anchors use the base plate spacing factor DistanceDiameterBetweenBP,
 							// while ordinary and preloaded bolts use DistanceDiameterBetween.
-							BoltDetailingCalculator boltDetailingCalculator = new BoltDetailingCalculator(value4, connectorsWithCommonConnectedPlates, dictionary2[value4.UniqueId], dictionary3, CodeType.AmericanAisc, connectionAnalysisSetup, connectionAnalysisSetup.DistanceDiameterBetweenBP);
+							BoltDetailingCalculator boltDetailingCalculator = new BoltDetailingCalculator(anchorConnector, connectorsWithCommonConnectedPlates, basePlatesByAnchor[anchorConnector.UniqueId], anchorsLCS, CodeType.AmericanAisc, connectionAnalysisSetup, connectionAnalysisSetup.DistanceDiameterBetweenBP);
 							boltDetailingCalculator.ExecuteChecks();
 							(resData as IAnchorCheckResData).Detailing = boltDetailingCalculator.HasDetailingCheckPassed();
 							(resData as IAnchorFormulasContext).DetailingErrorsInfo = boltDetailingCalculator.GetDetailingErrorsInfo();
 						}
 						// Results are stored per connector id across all load cases; how the case
 						// results are combined is left to UpdateCheckResults.
-						CalculatorUtil.UpdateCheckResults(dictionary, resData, value4.UniqueId);
+						CalculatorUtil.UpdateCheckResults(anchorResults, resData, anchorConnector.UniqueId);
 					}
 				}
 			}
-			return dictionary;
+			return anchorResults;
 		}
 
 		public IDictionary<int, IBaseCheckResData> CheckBolts(ConnectorData connectorData, ConnectorLoadData connectorLoadData, IConnectionSetup connectionAnalysisSetup, IUnitConverterWrapper unitConverterWrapper)
 		{
-			Dictionary<int, IBaseCheckResData> dictionary = new Dictionary<int, IBaseCheckResData>();
+			Dictionary<int, IBaseCheckResData> boltResults = new Dictionary<int, IBaseCheckResData>();
 			Dictionary<int, IConnector> connectors = connectorData.Grids.SelectMany((IOpenConnectorGrid g) => g.Fasteners).ToDictionary((IConnector c) => c.UniqueId, (IConnector c) => c);
-			IDictionary<int, IList<IOpenConnectorGridPart>> dictionary2 = CalculatorUtil.ConnectedPlates(connectorData);
+			IDictionary<int, IList<IOpenConnectorGridPart>> platesByBolt = CalculatorUtil.ConnectedPlates(connectorData);
 			IDictionary<int, IOpenConnectorGrid> connectorsGrids = CalculatorUtil.ConnectorsGrids(connectorData.Grids);
 			IDictionary<int, CI.Geometry3D.IMatrix44> connectorsGridsLCS = CalculatorUtil.ConnectorsGridsLCS(connectorData.Grids);
 			foreach (KeyValuePair<int, string> loadCase in connectorLoadData.LoadCases)
 			{
 				// Unlike the anchor check, ordinary bolts require both bolt forces and edge
 				// distances for every load case, and throw otherwise.
-				if (!connectorLoadData.BoltInternalForcesLoadCases.TryGetValue(loadCase.Key, out var value))
+				if (!connectorLoadData.BoltInternalForcesLoadCases.TryGetValue(loadCase.Key, out var loadCaseForces))
 				{
 					throw new ArgumentException();
 				}
-				if (!connectorLoadData.EdgeDistances.TryGetValue(loadCase.Key, out var value2))
+				if (!connectorLoadData.EdgeDistances.TryGetValue(loadCase.Key, out var edgeDistances))
 				{
 					throw new ArgumentException();
 				}
 				IBoltBearingDistancesCalculator codeSpecificObject = CodeSpecificFactory.CreateCodeSpecificObject<IBoltBearingDistancesCalculator>(CodeType.AmericanAisc);
 				foreach (KeyValuePair<int, IConnector> connector in connectors)
 				{
-					IConnector value3 = connector.Value;
+					IConnector boltConnector = connector.Value;
 
 					// Every bolt must have a local coordinate system, even though it is not passed
 					// to the bolt calculator here.
-					if (!connectorData.BoltsLCS.TryGetValue(value3.UniqueId, out var value4))
+					if (!connectorData.BoltsLCS.TryGetValue(boltConnector.UniqueId, out var boltLCS))
 					{
 						throw new ArgumentNullException();
 					}
 					// A bolt is skipped if it has no connected plates or no force in this load
 					// case.
-					if (dictionary2.TryGetValue(value3.UniqueId, out var value5) && value.BoltsForces.TryGetValue(value3.UniqueId, out var value6))
+					if (platesByBolt.TryGetValue(boltConnector.UniqueId, out var connectedPlates) && loadCaseForces.BoltsForces.TryGetValue(boltConnector.UniqueId, out var boltForces))
 					{
 						IBaseCheckResData resData = new BoltCheckResDataExt();
 						BoltCalculatorAISC boltCalculatorAISC = new BoltCalculatorAISC(resData as BoltCheckResDataExt);
 						// The setup cast with as yields null when the steel setup is not an AISC
 						// one, and that null is passed straight on.
-						boltCalculatorAISC.Initialize(value3, value5, loadCase, value6, connectorsGrids[value3.UniqueId], codeSpecificObject.GetCodeSpecificBoltBearingDistances(value2, value3), connectionAnalysisSetup.SteelSetup as ISteelSetupAISC);
+						boltCalculatorAISC.Initialize(boltConnector, connectedPlates, loadCase, boltForces, connectorsGrids[boltConnector.UniqueId], codeSpecificObject.GetCodeSpecificBoltBearingDistances(edgeDistances, boltConnector), connectionAnalysisSetup.SteelSetup as ISteelSetupAISC);
 						boltCalculatorAISC.ExecuteChecks();
 						if (connectionAnalysisSetup.CheckDetailing)
 						{
-							IList<IConnector> connectorsWithCommonConnectedPlates = CalculatorUtil.GetConnectorsWithCommonConnectedPlates(value3, connectorData.Grids);
-							BoltDetailingCalculator boltDetailingCalculator = new BoltDetailingCalculator(value3, connectorsWithCommonConnectedPlates, dictionary2[value3.UniqueId], connectorsGridsLCS, CodeType.AmericanAisc, connectionAnalysisSetup, connectionAnalysisSetup.DistanceDiameterBetween);
+							IList<IConnector> connectorsWithCommonConnectedPlates = CalculatorUtil.GetConnectorsWithCommonConnectedPlates(boltConnector, connectorData.Grids);
+							BoltDetailingCalculator boltDetailingCalculator = new BoltDetailingCalculator(boltConnector, connectorsWithCommonConnectedPlates, platesByBolt[boltConnector.UniqueId], connectorsGridsLCS, CodeType.AmericanAisc, connectionAnalysisSetup, connectionAnalysisSetup.DistanceDiameterBetween);
 							boltDetailingCalculator.ExecuteChecks();
 							(resData as IBoltCheckResData).Detailing = boltDetailingCalculator.HasDetailingCheckPassed();
 							(resData as IBoltFormulasContext).DetailingErrorsInfo = boltDetailingCalculator.GetDetailingErrorsInfo();
 						}
-						CalculatorUtil.UpdateCheckResults(dictionary, resData, value3.UniqueId);
+						CalculatorUtil.UpdateCheckResults(boltResults, resData, boltConnector.UniqueId);
 					}
 				}
 			}
-			return dictionary;
+			return boltResults;
 		}
 
 		public IDictionary<int, IDictionary<int, IBaseCheckResData>> CheckBoltsTemp(ConnectorData connectorData, ConnectorLoadData connectorLoadData, IConnectionSetup connectionAnalysisSetup, IUnitConverterWrapper unitConverterWrapper)
@@ -173,42 +173,42 @@ namespace PrideZa.ConnectionCheckAISC
 
 		public IDictionary<int, IBaseCheckResData> CheckPreloadedBolts(ConnectorData connectorData, ConnectorLoadData connectorLoadData, IConnectionSetup connectionAnalysisSetup, IUnitConverterWrapper unitConverterWrapper)
 		{
-			Dictionary<int, IBaseCheckResData> dictionary = new Dictionary<int, IBaseCheckResData>();
+			Dictionary<int, IBaseCheckResData> boltResults = new Dictionary<int, IBaseCheckResData>();
 			Dictionary<int, IConnector> connectors = connectorData.Grids.SelectMany((IOpenConnectorGrid g) => g.Fasteners).ToDictionary((IConnector c) => c.UniqueId, (IConnector c) => c);
-			IDictionary<int, IList<IOpenConnectorGridPart>> dictionary2 = CalculatorUtil.ConnectedPlates(connectorData);
+			IDictionary<int, IList<IOpenConnectorGridPart>> platesByBolt = CalculatorUtil.ConnectedPlates(connectorData);
 			IDictionary<int, IOpenConnectorGrid> connectorsGrids = CalculatorUtil.ConnectorsGrids(connectorData.Grids);
 			IDictionary<int, CI.Geometry3D.IMatrix44> connectorsGridsLCS = CalculatorUtil.ConnectorsGridsLCS(connectorData.Grids);
 			foreach (KeyValuePair<int, string> loadCase in connectorLoadData.LoadCases)
 			{
 				// The lookup result is not checked, so a load case missing from the bolt forces
-				// leaves value null, and it is dereferenced in the loop below.
-				connectorLoadData.BoltInternalForcesLoadCases.TryGetValue(loadCase.Key, out var value);
+				// leaves loadCaseForces null, and it is dereferenced in the loop below.
+				connectorLoadData.BoltInternalForcesLoadCases.TryGetValue(loadCase.Key, out var loadCaseForces);
 				foreach (KeyValuePair<int, IConnector> connector in connectors)
 				{
-					IConnector value2 = connector.Value;
+					IConnector boltConnector = connector.Value;
 
-					if (dictionary2.TryGetValue(value2.UniqueId, out var value3) && value.BoltsForces.TryGetValue(value2.UniqueId, out var value4))
+					if (platesByBolt.TryGetValue(boltConnector.UniqueId, out var connectedPlates) && loadCaseForces.BoltsForces.TryGetValue(boltConnector.UniqueId, out var boltForces))
 					{
 						IBaseCheckResData resData = new PreloadedBoltCheckResDataExt();
 						SlipResistantBoltCalculatorAISC slipResistantBoltCalculator = new SlipResistantBoltCalculatorAISC(resData as PreloadedBoltCheckResDataExt);
 
 						// Filler plates are given only to the slip-resistant check; they are not
 						// used in the ordinary bolt check.
-						slipResistantBoltCalculator.Initialize(value2, value3, loadCase, value4, connectorsGrids[value2.UniqueId], connectionAnalysisSetup, connectorLoadData.FillerPlates);
+						slipResistantBoltCalculator.Initialize(boltConnector, connectedPlates, loadCase, boltForces, connectorsGrids[boltConnector.UniqueId], connectionAnalysisSetup, connectorLoadData.FillerPlates);
 						slipResistantBoltCalculator.ExecuteChecks();
 						if (connectionAnalysisSetup.CheckDetailing)
 						{
-							IList<IConnector> connectorsWithCommonConnectedPlates = CalculatorUtil.GetConnectorsWithCommonConnectedPlates(value2, connectorData.Grids);
-							BoltDetailingCalculator boltDetailingCalculator = new BoltDetailingCalculator(value2, connectorsWithCommonConnectedPlates, dictionary2[value2.UniqueId], connectorsGridsLCS, CodeType.AmericanAisc, connectionAnalysisSetup, connectionAnalysisSetup.DistanceDiameterBetween);
+							IList<IConnector> connectorsWithCommonConnectedPlates = CalculatorUtil.GetConnectorsWithCommonConnectedPlates(boltConnector, connectorData.Grids);
+							BoltDetailingCalculator boltDetailingCalculator = new BoltDetailingCalculator(boltConnector, connectorsWithCommonConnectedPlates, platesByBolt[boltConnector.UniqueId], connectorsGridsLCS, CodeType.AmericanAisc, connectionAnalysisSetup, connectionAnalysisSetup.DistanceDiameterBetween);
 							boltDetailingCalculator.ExecuteChecks();
 							(resData as IPreloadedBoltCheckResData).Detailing = boltDetailingCalculator.HasDetailingCheckPassed();
 							(resData as IPreBoltFormulasContext).DetailingErrorsInfo = boltDetailingCalculator.GetDetailingErrorsInfo();
 						}
-						CalculatorUtil.UpdateCheckResults(dictionary, resData, value2.UniqueId);
+						CalculatorUtil.UpdateCheckResults(boltResults, resData, boltConnector.UniqueId);
 					}
 				}
 			}
-			return dictionary;
+			return boltResults;
 		}
 
 		public void CheckWeldsDetailing(WeldStructData weldStructData, IDictionary<int, IBaseCheckResData> weldResData, IConnectionSetup connectionAnalysisSetup, IUnitConverterWrapper unitConverterWrapper)
@@ -222,9 +222,9 @@ namespace PrideZa.ConnectionCheckAISC
 			foreach (KeyValuePair<int, IBaseCheckResData> weldResDatum in weldResData)
 			{
 				// Results for welds that are missing from ConnectionWelds are left untouched.
-				if (weldStructData.ConnectionWelds.TryGetValue(weldResDatum.Key, out var value))
+				if (weldStructData.ConnectionWelds.TryGetValue(weldResDatum.Key, out var connectionWeld))
 				{
-					WeldDetailingCalculator weldDetailingCalculator = new WeldDetailingCalculator(value, CodeType.AmericanAisc, (weldResDatum.Value as IWeldCheckResData).Length, null);
+					WeldDetailingCalculator weldDetailingCalculator = new WeldDetailingCalculator(connectionWeld, CodeType.AmericanAisc, (weldResDatum.Value as IWeldCheckResData).Length, null);
 					weldDetailingCalculator.ExecuteChecks();
 					(weldResDatum.Value as IWeldCheckResData).Detailing = weldDetailingCalculator.HasDetailingCheckPassed();
 					(weldResDatum.Value as IWeldFormulasContext).DetailingErrorsInfo = weldDetailingCalculator.GetDetailingErrorsInfo();
@@ -234,38 +234,38 @@ namespace PrideZa.ConnectionCheckAISC
 
 		public IDictionary<int, IBaseCheckResData> CheckWelds(WeldStructData weldStructData, WeldLoadData weldLoadData, IConnectionSetup connectionAnalysisSetup, IUnitConverterWrapper unitConverterWrapper)
 		{
-			IDictionary<int, IBaseCheckResData> dictionary = new Dictionary<int, IBaseCheckResData>();
-			// Butt welds are written into the dictionary before the loop, so later load-case
+			IDictionary<int, IBaseCheckResData> weldResults = new Dictionary<int, IBaseCheckResData>();
+			// Butt welds are written into weldResults before the loop, so later load-case
 			// results for the same key go through UpdateCheckResults.
-			CalculatorUtil.SetButtWelds(weldStructData, weldLoadData, dictionary);
+			CalculatorUtil.SetButtWelds(weldStructData, weldLoadData, weldResults);
 			foreach (KeyValuePair<int, string> loadCase in weldLoadData.LoadCases)
 			{
 				// A load case with no weld results is skipped, rather than failing as the bolt
 				// check does.
-				if (!weldLoadData.WeldResultValuesLoadCases.TryGetValue(loadCase.Key, out var value))
+				if (!weldLoadData.WeldResultValuesLoadCases.TryGetValue(loadCase.Key, out var loadCaseWeldResults))
 				{
 					continue;
 				}
-				foreach (KeyValuePair<int, WeldStressValuesElements> weldStress in value.WeldStresses)
+				foreach (KeyValuePair<int, WeldStressValuesElements> weldStress in loadCaseWeldResults.WeldStresses)
 				{
 					int key = weldStress.Key;
-					if (weldStructData.ConnectionWelds.TryGetValue(weldStress.Key, out var value2))
+					if (weldStructData.ConnectionWelds.TryGetValue(weldStress.Key, out var connectionWeld))
 					{
 						IBaseCheckResData resData = new WeldCheckResDataExt();
 						WeldCalculatorAISC weldCalculatorAsd = new WeldCalculatorAISC(resData as WeldCheckResDataExt);
-						weldCalculatorAsd.Initialize(value2, weldStress.Value, loadCase, connectionAnalysisSetup.BaseMetalCapacity, connectionAnalysisSetup.SteelSetup as ISteelSetupAISC);
+						weldCalculatorAsd.Initialize(connectionWeld, weldStress.Value, loadCase, connectionAnalysisSetup.BaseMetalCapacity, connectionAnalysisSetup.SteelSetup as ISteelSetupAISC);
 						weldCalculatorAsd.ExecuteChecks();
-						CalculatorUtil.UpdateCheckResults(dictionary, resData, key);
+						CalculatorUtil.UpdateCheckResults(weldResults, resData, key);
 					}
 				}
 			}
-			return dictionary;
+			return weldResults;
 		}
 
 		public IDictionary<int, IBaseCheckResData> CheckConcreteBlocks(ConnectorData connectorData, ConnectorLoadData connectorLoadData, IConnectionSetup connectionAnalysisSetup, IUnitConverterWrapper unitConverterWrapper)
 		{
-			IDictionary<int, IBaseCheckResData> dictionary = new Dictionary<int, IBaseCheckResData>();
-			IDictionary<int, IConcreteBlock> dictionary2 = CalculatorUtil.ConcreteBlocks(connectorData.AnchorGrids);
+			IDictionary<int, IBaseCheckResData> blockResults = new Dictionary<int, IBaseCheckResData>();
+			IDictionary<int, IConcreteBlock> concreteBlocks = CalculatorUtil.ConcreteBlocks(connectorData.AnchorGrids);
 			foreach (KeyValuePair<int, string> loadCase in connectorLoadData.LoadCases)
 			{
 				// Both indexers throw KeyNotFoundException when a load case has no entry. The
@@ -274,28 +274,28 @@ namespace PrideZa.ConnectionCheckAISC
 				_ = connectorLoadData.BasePlateShearDataLoadCases[loadCase.Key];
 
 
-				foreach (KeyValuePair<int, ConcreteBlockStressData> item in concreteBlocksStressData)
+				foreach (KeyValuePair<int, ConcreteBlockStressData> blockStress in concreteBlocksStressData)
 				{
 					// Stress data for a block that is not attached to any anchor grid is ignored.
-					if (!dictionary2.TryGetValue(item.Key, out var value))
+					if (!concreteBlocks.TryGetValue(blockStress.Key, out var concreteBlock))
 					{
 						continue;
 					}
 					IBaseCheckResData resData = new ConcreteBlockCheckResDataExt();
 
 					ConcreteBlockCalculatorAISC concreteBlockCalculatorAsd = new ConcreteBlockCalculatorAISC(resData as ConcreteBlockCheckResDataExt);
-					concreteBlockCalculatorAsd.Initialize(value, item.Value, loadCase, connectionAnalysisSetup.SteelSetup as ISteelSetupAISC);
+					concreteBlockCalculatorAsd.Initialize(concreteBlock, blockStress.Value, loadCase, connectionAnalysisSetup.SteelSetup as ISteelSetupAISC);
 					concreteBlockCalculatorAsd.ExecuteChecks();
-					CalculatorUtil.UpdateCheckResults(dictionary, resData, item.Key);
+					CalculatorUtil.UpdateCheckResults(blockResults, resData, blockStress.Key);
 				}
 			}
-			return dictionary;
+			return blockResults;
 		}
 
 		public IDictionary<int, IBaseCheckResData> CheckBasePlateShear(ConnectorData connectorData, ConnectorLoadData connectorLoadData, IConnectionSetup connectionAnalysisSetup, IUnitConverterWrapper unitConverterWrapper)
 		{
-			IDictionary<int, IBaseCheckResData> dictionary = new Dictionary<int, IBaseCheckResData>();
-			IDictionary<int, IConcreteBlock> dictionary2 = CalculatorUtil.ConcreteBlocks(connectorData.AnchorGrids);
+			IDictionary<int, IBaseCheckResData> shearResults = new Dictionary<int, IBaseCheckResData>();
+			IDictionary<int, IConcreteBlock> concreteBlocks = CalculatorUtil.ConcreteBlocks(connectorData.AnchorGrids);
 			foreach (KeyValuePair<int, string> loadCase in connectorLoadData.LoadCases)
 			{
 				ConcreteBlocksStressData concreteBlocksStressData = connectorLoadData.ConcreteBlocksStressDataLoadCases[loadCase.Key];
@@ -314,7 +314,7 @@ namespace PrideZa.ConnectionCheckAISC
 					// Shear is checked only when there is shear force or a shear lug, because a
 					// lug still needs its capacity evaluated when the force is zero. The concrete
 					// block must also be known.
-					if ((basePlateShearData[crtStressData.Key].Magnitude != 0.0 || anchorHasShearIron) && dictionary2.TryGetValue(crtStressData.Key, out var value) ) 
+					if ((basePlateShearData[crtStressData.Key].Magnitude != 0.0 || anchorHasShearIron) && concreteBlocks.TryGetValue(crtStressData.Key, out var concreteBlock) ) 
 					{
 
 						BasePlateShearCheckResDataExt resData = new BasePlateShearCheckResDataExt();
@@ -336,15 +336,15 @@ namespace PrideZa.ConnectionCheckAISC
 						{
 							if (openAnchorGrid.ShearIron != null)
 							{
-								ShearLugShearBreakoutAreaCalculator shearLugShearBreakoutAreaCalculator = new ShearLugShearBreakoutAreaCalculator(openAnchorGrid.ShearIron, openAnchorGrid, value);
+								ShearLugShearBreakoutAreaCalculator shearLugShearBreakoutAreaCalculator = new ShearLugShearBreakoutAreaCalculator(openAnchorGrid.ShearIron, openAnchorGrid, concreteBlock);
 								// The lookup result is not checked; if the load case is missing,
-								// value2 is null and value2.BoltsForces below is dereferenced
+								// loadCaseForces is null and loadCaseForces.BoltsForces below is dereferenced
 								// anyway.
-								connectorLoadData.BoltInternalForcesLoadCases.TryGetValue(loadCase.Key, out var value2);
+								connectorLoadData.BoltInternalForcesLoadCases.TryGetValue(loadCase.Key, out var loadCaseForces);
 								ShearIronCalculationDecoratorLRFD shearIronCalculationDecoratorLRFD = new ShearIronCalculationDecoratorLRFD(resData);
 
 								shearIronCalculationDecoratorLRFD.Initialize(
-									openAnchorGrid.ShearIron, basePlateShearData[crtStressData.Key], openAnchorGrid, value2.BoltsForces, value,
+									openAnchorGrid.ShearIron, basePlateShearData[crtStressData.Key], openAnchorGrid, loadCaseForces.BoltsForces, concreteBlock,
 									shearLugShearBreakoutAreaCalculator.GetSegmentProjectionAreas());
 
 								shearIronCalculationDecoratorLRFD.ExecuteChecks();
@@ -353,11 +353,11 @@ namespace PrideZa.ConnectionCheckAISC
 
 						// Shear results are stored under the base plate id, not the block id used
 						// to look up the stress data.
-						CalculatorUtil.UpdateCheckResults(dictionary, resData, openAnchorGrid.BasePlate.UniqueId);
+						CalculatorUtil.UpdateCheckResults(shearResults, resData, openAnchorGrid.BasePlate.UniqueId);
 					}
 				}
 			}
-			return dictionary;
+			return shearResults;
 		}
 	}
 }
