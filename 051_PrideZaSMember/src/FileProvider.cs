@@ -56,14 +56,14 @@ namespace PrideZa.SMember
                     while (ConditionStream.UpdateDirectory(memberEnumerator))
                     {
                         IMemberInSubstructureModel member = BitmapTable.UpdateDirectory(memberEnumerator);
-                        IList<IPointSupportNode> list = FileHelperDirectorySerializer.UpdateDirectory(member, BitmapTokenDirectorySerializer.UpdateDirectory(VectorOptions.UpdateDirectory(structureModel)));
+                        IList<IPointSupportNode> supportNodes = FileHelperDirectorySerializer.UpdateDirectory(member, BitmapTokenDirectorySerializer.UpdateDirectory(VectorOptions.UpdateDirectory(structureModel)));
                         // A null node list is treated the same as an empty one: the member falls
                         // through to the connected-beam symbols.
-                        if (list != null)
+                        if (supportNodes != null)
                         {
-                            if (ConditionLayoutDirectorySerializer.UpdateDirectory(list) > 0)
+                            if (ConditionLayoutDirectorySerializer.UpdateDirectory(supportNodes) > 0)
                             {
-                                IEnumerator<IPointSupportNode> nodeEnumerator = StreamQueueXmlFileInvoker.UpdateDirectory(list);
+                                IEnumerator<IPointSupportNode> nodeEnumerator = StreamQueueXmlFileInvoker.UpdateDirectory(supportNodes);
                                 try
                                 {
                                     while (ConditionStream.UpdateDirectory(nodeEnumerator))
@@ -97,8 +97,8 @@ namespace PrideZa.SMember
                         // IConnectedBeam implementation draws nothing but the loop carries on.
                         if (connectedBeam != null)
                         {
-                            Matrix44 matrix44 = PartitionDirectorySerializer.UpdateDirectory(connectedBeam) as Matrix44;
-                            IPoint3D point3D = null;
+                            Matrix44 beamMatrix = PartitionDirectorySerializer.UpdateDirectory(connectedBeam) as Matrix44;
+                            IPoint3D symbolPoint = null;
                             IList<IPoint3D> partitionPoints = AddinQueueDirectorySerializer.UpdateDirectory(PcitureConverterDirectorySerializer.UpdateDirectory(connectedBeam));
                             IBeamProperties beamProperties = MenuTableDirectorySerializer.UpdateDirectory(connectedBeam);
                             if (beamProperties != null)
@@ -114,16 +114,16 @@ namespace PrideZa.SMember
                                         // coordinates; the vector from it along the beam axis
                                         // defines the plane used to pick the symbol position from
                                         // the first partition point.
-                                        IPoint3D point3D2 = SymbolHelper.UpdateDirectory(-selA, 0.0, 0.0);
-                                        point3D2 = QueueLayout.UpdateDirectory(matrix44, point3D2);
-                                        Vector3D probePlaneVector = DeviceConverter.UpdateDirectory(point3D2, AspectStackDirectorySerializer.UpdateDirectory(matrix44));
-                                        point3D = DeploymentLoader.UpdateDirectory(ToolbarInvokerDirectorySerializer.UpdateDirectory(partitionPoints, 0), probePlaneVector);
+                                        IPoint3D probePoint = SymbolHelper.UpdateDirectory(-selA, 0.0, 0.0);
+                                        probePoint = QueueLayout.UpdateDirectory(beamMatrix, probePoint);
+                                        Vector3D probePlaneVector = DeviceConverter.UpdateDirectory(probePoint, AspectStackDirectorySerializer.UpdateDirectory(beamMatrix));
+                                        symbolPoint = DeploymentLoader.UpdateDirectory(ToolbarInvokerDirectorySerializer.UpdateDirectory(partitionPoints, 0), probePlaneVector);
                                         // Every symbol built in this method is oriented by its own
                                         // matrix built from two values of the beam's matrix, not
-                                        // by matrix44 directly.
+                                        // by beamMatrix directly.
                                         Matrix44 memberMatrix = DeploymentEditorDirectorySerializer.UpdateDirectory(SelectionStackXmlFileInvoker.UpdateDirectory(PartitionDirectorySerializer.UpdateDirectory(connectedBeam)), GroupManagerXmlFileInvoker.UpdateDirectory(PartitionDirectorySerializer.UpdateDirectory(connectedBeam)));
-                                        TemplateOptionsDirectorySerializer.UpdateDirectory(memberMatrix, point3D);
-                                        SupportVM supportPartnerPresenter = EditorInvokerDirectorySerializer.UpdateDirectory(memberMatrix, point3D);
+                                        TemplateOptionsDirectorySerializer.UpdateDirectory(memberMatrix, symbolPoint);
+                                        SupportVM supportPartnerPresenter = EditorInvokerDirectorySerializer.UpdateDirectory(memberMatrix, symbolPoint);
                                         DriveStreamDirectorySerializer.UpdateDirectory(supportPartnerPresenter, CommandScopeDirectorySerializer.UpdateDirectory(beamProperties));
                                         SupportVM support1 = supportPartnerPresenter;
                                         // Without a cross-section the symbol keeps its default
@@ -143,13 +143,13 @@ namespace PrideZa.SMember
                                     }
                                     else if (CommandScopeDirectorySerializer.UpdateDirectory(beamProperties) != BeamSegmentEndFlags.None && PageConverterDirectorySerializer.UpdateDirectory(beamProperties) > 1E-06)
                                     {
-                                        IPoint3D point3D3 = SymbolHelper.UpdateDirectory(-selA, 0.0, 0.0);
-                                        point3D3 = QueueLayout.UpdateDirectory(matrix44, point3D3);
-                                        Vector3D probePlaneVector2 = DeviceConverter.UpdateDirectory(point3D3, AspectStackDirectorySerializer.UpdateDirectory(matrix44));
-                                        point3D = DeploymentLoader.UpdateDirectory(ToolbarInvokerDirectorySerializer.UpdateDirectory(partitionPoints, 0), probePlaneVector2);
+                                        IPoint3D probePoint2 = SymbolHelper.UpdateDirectory(-selA, 0.0, 0.0);
+                                        probePoint2 = QueueLayout.UpdateDirectory(beamMatrix, probePoint2);
+                                        Vector3D probePlaneVector2 = DeviceConverter.UpdateDirectory(probePoint2, AspectStackDirectorySerializer.UpdateDirectory(beamMatrix));
+                                        symbolPoint = DeploymentLoader.UpdateDirectory(ToolbarInvokerDirectorySerializer.UpdateDirectory(partitionPoints, 0), probePlaneVector2);
                                         Matrix44 memberMatrix2 = DeploymentEditorDirectorySerializer.UpdateDirectory(SelectionStackXmlFileInvoker.UpdateDirectory(PartitionDirectorySerializer.UpdateDirectory(connectedBeam)), GroupManagerXmlFileInvoker.UpdateDirectory(PartitionDirectorySerializer.UpdateDirectory(connectedBeam)));
-                                        TemplateOptionsDirectorySerializer.UpdateDirectory(memberMatrix2, point3D);
-                                        SupportVM supportPartnerPresenter2 = EditorInvokerDirectorySerializer.UpdateDirectory(memberMatrix2, point3D);
+                                        TemplateOptionsDirectorySerializer.UpdateDirectory(memberMatrix2, symbolPoint);
+                                        SupportVM supportPartnerPresenter2 = EditorInvokerDirectorySerializer.UpdateDirectory(memberMatrix2, symbolPoint);
                                         DriveStreamDirectorySerializer.UpdateDirectory(supportPartnerPresenter2, CommandScopeDirectorySerializer.UpdateDirectory(beamProperties));
                                         SupportVM support2 = supportPartnerPresenter2;
                                         if (ResourceListDirectorySerializer.UpdateDirectory(connectedBeam) != null)
@@ -169,13 +169,13 @@ namespace PrideZa.SMember
                                         // just past the beam origin along local x, and takes the
                                         // last partition point (count - 1); an empty partition
                                         // list would make that index -1.
-                                        IPoint3D point3D4 = SymbolHelper.UpdateDirectory(selA, 0.0, 0.0);
-                                        point3D4 = QueueLayout.UpdateDirectory(matrix44, point3D4);
-                                        Vector3D probePlaneVector3 = DeviceConverter.UpdateDirectory(point3D4, AspectStackDirectorySerializer.UpdateDirectory(matrix44));
-                                        point3D = DeploymentLoader.UpdateDirectory(ToolbarInvokerDirectorySerializer.UpdateDirectory(partitionPoints, ToolbarHelperDirectorySerializer.UpdateDirectory(partitionPoints) - 1), probePlaneVector3);
+                                        IPoint3D probePoint3 = SymbolHelper.UpdateDirectory(selA, 0.0, 0.0);
+                                        probePoint3 = QueueLayout.UpdateDirectory(beamMatrix, probePoint3);
+                                        Vector3D probePlaneVector3 = DeviceConverter.UpdateDirectory(probePoint3, AspectStackDirectorySerializer.UpdateDirectory(beamMatrix));
+                                        symbolPoint = DeploymentLoader.UpdateDirectory(ToolbarInvokerDirectorySerializer.UpdateDirectory(partitionPoints, ToolbarHelperDirectorySerializer.UpdateDirectory(partitionPoints) - 1), probePlaneVector3);
                                         Matrix44 memberMatrix3 = DeploymentEditorDirectorySerializer.UpdateDirectory(SelectionStackXmlFileInvoker.UpdateDirectory(PartitionDirectorySerializer.UpdateDirectory(connectedBeam)), GroupManagerXmlFileInvoker.UpdateDirectory(PartitionDirectorySerializer.UpdateDirectory(connectedBeam)));
-                                        TemplateOptionsDirectorySerializer.UpdateDirectory(memberMatrix3, point3D);
-                                        SupportVM supportPartnerPresenter3 = EditorInvokerDirectorySerializer.UpdateDirectory(memberMatrix3, point3D);
+                                        TemplateOptionsDirectorySerializer.UpdateDirectory(memberMatrix3, symbolPoint);
+                                        SupportVM supportPartnerPresenter3 = EditorInvokerDirectorySerializer.UpdateDirectory(memberMatrix3, symbolPoint);
                                         DriveStreamDirectorySerializer.UpdateDirectory(supportPartnerPresenter3, CommandScopeDirectorySerializer.UpdateDirectory(beamProperties));
                                         SupportVM support3 = supportPartnerPresenter3;
                                         if (ResourceListDirectorySerializer.UpdateDirectory(connectedBeam) != null)
@@ -189,13 +189,13 @@ namespace PrideZa.SMember
                                     }
                                     else if (CommandScopeDirectorySerializer.UpdateDirectory(beamProperties) != BeamSegmentEndFlags.None)
                                     {
-                                        IPoint3D point3D5 = SymbolHelper.UpdateDirectory(selA, 0.0, 0.0);
-                                        point3D5 = QueueLayout.UpdateDirectory(matrix44, point3D5);
-                                        Vector3D probePlaneVector4 = DeviceConverter.UpdateDirectory(point3D5, AspectStackDirectorySerializer.UpdateDirectory(matrix44));
-                                        point3D = DeploymentLoader.UpdateDirectory(ToolbarInvokerDirectorySerializer.UpdateDirectory(partitionPoints, ToolbarHelperDirectorySerializer.UpdateDirectory(partitionPoints) - 1), probePlaneVector4);
+                                        IPoint3D probePoint4 = SymbolHelper.UpdateDirectory(selA, 0.0, 0.0);
+                                        probePoint4 = QueueLayout.UpdateDirectory(beamMatrix, probePoint4);
+                                        Vector3D probePlaneVector4 = DeviceConverter.UpdateDirectory(probePoint4, AspectStackDirectorySerializer.UpdateDirectory(beamMatrix));
+                                        symbolPoint = DeploymentLoader.UpdateDirectory(ToolbarInvokerDirectorySerializer.UpdateDirectory(partitionPoints, ToolbarHelperDirectorySerializer.UpdateDirectory(partitionPoints) - 1), probePlaneVector4);
                                         Matrix44 memberMatrix4 = DeploymentEditorDirectorySerializer.UpdateDirectory(SelectionStackXmlFileInvoker.UpdateDirectory(PartitionDirectorySerializer.UpdateDirectory(connectedBeam)), GroupManagerXmlFileInvoker.UpdateDirectory(PartitionDirectorySerializer.UpdateDirectory(connectedBeam)));
-                                        TemplateOptionsDirectorySerializer.UpdateDirectory(memberMatrix4, point3D);
-                                        SupportVM supportPartnerPresenter4 = EditorInvokerDirectorySerializer.UpdateDirectory(memberMatrix4, point3D);
+                                        TemplateOptionsDirectorySerializer.UpdateDirectory(memberMatrix4, symbolPoint);
+                                        SupportVM supportPartnerPresenter4 = EditorInvokerDirectorySerializer.UpdateDirectory(memberMatrix4, symbolPoint);
                                         DriveStreamDirectorySerializer.UpdateDirectory(supportPartnerPresenter4, CommandScopeDirectorySerializer.UpdateDirectory(beamProperties));
                                         SupportVM support4 = supportPartnerPresenter4;
                                         if (ResourceListDirectorySerializer.UpdateDirectory(connectedBeam) != null)
