@@ -118,8 +118,9 @@ namespace GALVENO.AnalysisModelPresenter.Presenter3D
 
 		public IPresenter GetActualPresenter(IMember1D dataElmt)
 		{
-			// Needs the manager built with a structural model, because StructuralModel is read
-			// here.
+			// A manager built without a structural model has no beam presenter.
+			if (StructuralModel == null)
+				return null;
 			return new Member1DPresenter(dataElmt, StructuralModel.ContainerStorage, smdSetup, analysisModel, 
 				element2DPresenterSetup);
 		}
