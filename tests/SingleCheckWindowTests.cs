@@ -87,6 +87,20 @@ namespace Tests
 			Assert.False(Present(ReinfSectScene2DPresenters.CapacityDiagramN, capacity, TypePresentResult.Extreme));
 		}
 
+		// A capacity view asked outside the resistance's chapter, for a result that is no capacity
+		// result, is not shown, and the report's setup keeps the diagram views the user chose.
+		[Fact]
+		public void CapacityViewOfAResultWithoutCapacityIsNotShown()
+		{
+			var setup = new GALVENO.UI.Services.Concrete.ReinforcedSection.SetupPresenter { ShowDiagram3D = true };
+			bool shown = new PresentationDispatcherGFRP().PresentResultInScene(ReinfSectScene2DPresenters.CapacityDiagramMyMz, null, null, null, 0.0,
+				new ResULSCheckResponseOneCombi(), null, setup, null, null, null, false, false, 0, TypePresentResult.Extreme);
+
+			Assert.False(shown);
+			Assert.True(setup.ShowDiagram3D);
+			Assert.False(setup.ShowDiagramMyMz);
+		}
+
 		private class WindowsUser : IIdeaCurrentUserInformationGetter
 		{
 			public UserInformation GetCurrentUserInformation() => new UserInformation(Environment.UserName, Environment.MachineName, null);

@@ -319,12 +319,11 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
             setupPresent.ShowDiagramNMy = requiredPresenter == ReinfSectScene2DPresenters.CapacityDiagramNMy;
             setupPresent.ShowDiagramNMz = requiredPresenter == ReinfSectScene2DPresenters.CapacityDiagramNMz;
             setupPresent.ShowDiagramMyMz = requiredPresenter == ReinfSectScene2DPresenters.CapacityDiagramMyMz;
-            // The cast is not checked; if result is not a ResULSDiagramCapacity, capacity is null
-            // and reading capacity.Diagram throws.
+            // A result that is not a ResULSDiagramCapacity (or null) builds no scene.
             ResULSDiagramCapacity capacity = result as ResULSDiagramCapacity;
             // A null scene means nothing could be built, which makes this method return false and
             // leaves the target scene untouched.
-            Scene2D diagramScene = Presenter2D.CreateCapacityDiagramScene(reinfSection, reinfSectModel, capacity.Diagram, setupPresent, lcsRotation, rcsStandalone, false);
+            Scene2D diagramScene = capacity == null ? null : Presenter2D.CreateCapacityDiagramScene(reinfSection, reinfSectModel, capacity.Diagram, setupPresent, lcsRotation, rcsStandalone, false);
             if (diagramScene != null)
             {
                 scene.InsertScene(diagramScene, 1d, 0d, default(Point), "", null, "");
