@@ -17,13 +17,13 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter {
             var v = new Point3D( vect.X * size, vect.Y * size, vect.Z * size);
             var v1 = new Point3D();
             var v2 = new Point3D();
-            // The two square axes depend on the first nonzero component of vect: X selects the XZ
-            // plane, Y the YZ plane, otherwise XY.
+            // The two square axes depend on the first nonzero component of vect: X selects the YZ
+            // plane, Y the XZ plane, otherwise XY.
             if (!(vect.X).EQL(1e-9)) {
-                v1 = new Point3D(dim, 0, 0);
+                v1 = new Point3D(0, dim, 0);
                 v2 = new Point3D(0, 0, dim);
             } else if (!(vect.Y).EQL(1e-9)) {
-                v1 = new Point3D(0, dim, 0);
+                v1 = new Point3D(dim, 0, 0);
                 v2 = new Point3D(0, 0, dim);
             } else {
                 v1 = new Point3D(dim, 0, 0);
