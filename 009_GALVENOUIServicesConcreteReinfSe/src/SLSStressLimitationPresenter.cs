@@ -367,7 +367,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
             // The check type chooses which decisive component receives the isoline. This branch
             // looks up the decisive steel component and draws a reinforcement isoline at the limit
             // stress.
-            if(ChangeableStatusWithDecorationIsolines(result.TypeOfLimitStressCheck))
+            if(ChangeableStatusWithoutDecorations(result.TypeOfLimitStressCheck))
             {
                 if(result.TotalState != null &&
                     result.TotalState.DecisiveSteelComponent != null)
@@ -406,7 +406,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
                     ISceneItem dummy_ = scene.Add(steelIsoLine);                    
                 }
             }
-            else if(ChangeableStatusWithoutDecorations(result.TypeOfLimitStressCheck))
+            else if(ChangeableStatusWithDecorationIsolines(result.TypeOfLimitStressCheck))
             {
                 if (result.TotalState != null &&
                     result.TotalState.DecisiveConcreteComponent != null)
