@@ -104,14 +104,14 @@ namespace GALVENO.Results
     {
       m_File.CloseFile();
     }
-    public int Read(T buffer, int offset)
+    public int Read(ref T buffer, int offset)
     {
       byte[] pole = new byte[m_StructSize.Size];
       m_File.Read(pole, offset, m_StructSize.Size);
       // The byte array is pinned so its address stays fixed while PtrToStructure reads it; Free
       // must follow, or the array stays pinned.
       var pinBuf = GCHandle.Alloc(pole, GCHandleType.Pinned); // pin the managed buffer in-place
-      object var_out = (T)Marshal.PtrToStructure(pinBuf.AddrOfPinnedObject(), typeof(T));
+      buffer = (T)Marshal.PtrToStructure(pinBuf.AddrOfPinnedObject(), typeof(T));
       pinBuf.Free();
       return m_StructSize.Size;
     }
