@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using CI.Common.CheckMember;
@@ -59,6 +60,26 @@ namespace Tests
 			var bill = new BillOfMaterial(model, new IModelItem[] { first, second });
 
 			Assert.Equal(new[] { "B1", "B2" }, bill.DesignMembersBOMSteel.Select(r => r.Name));
+		}
+
+		// Two design groups' summary rows hold bars of one kind (12 mm, material 1), 2 m and 3 m: the
+		// summary counts 5 m, each row keeps its own length, and a second bill view of the same rows
+		// (the report's and the service's) counts 5 m again.
+		[Fact]
+		public void SummaryOfBarsLeavesEachRowsBarsAsTheyAre()
+		{
+			var rows = new List<BOMRecord>
+			{
+				new BOMRecord { ReinfBarsList = new List<ReinfBarsLength> { new ReinfBarsLength { Diameter = 0.012, MaterialId = 1, ReinfBar = true, Length = 2, Weight = 1.8 } } },
+				new BOMRecord { ReinfBarsList = new List<ReinfBarsLength> { new ReinfBarsLength { Diameter = 0.012, MaterialId = 1, ReinfBar = true, Length = 3, Weight = 2.7 } } },
+			};
+
+			var first = new BillOfMaterialVM(new List<BOMRecord>(), rows, rows, new List<BOMRecord>());
+			var second = new BillOfMaterialVM(new List<BOMRecord>(), rows, rows, new List<BOMRecord>());
+
+			Assert.Equal(5, Assert.Single(first.SummationConcrete.ReinfBarsList).Length, 9);
+			Assert.Equal(2, rows[0].ReinfBarsList[0].Length, 9);
+			Assert.Equal(5, Assert.Single(second.SummationConcrete.ReinfBarsList).Length, 9);
 		}
 
 		private static DesignMember Member(string name, double y, ICrossSection section, params double[] elementLengths)

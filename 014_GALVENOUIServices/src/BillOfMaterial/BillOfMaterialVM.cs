@@ -327,9 +327,9 @@ namespace GALVENO.UI.Services.BillOfMaterial
 				var temp = target.FirstOrDefault(x => GALVENO.Extension.IsEqual(x.Diameter, item.Diameter, 1e-5) && x.MaterialId== item.MaterialId && x.ReinfBar == item.ReinfBar && x.Stirrup == item.Stirrup);
 				if(temp == null)
 				{
-					// The source item itself is added, not a copy, so a later merge into it also
-					// changes the Length and Weight of that row's own ReinfBarsList entry.
-					target.Add(item);
+					// A copy is added, so a later merge into it leaves the Length and Weight of
+					// that row's own ReinfBarsList entry as they are.
+					target.Add(new ReinfBarsLength { Diameter = item.Diameter, MaterialId = item.MaterialId, MaterialName = item.MaterialName, ReinfBar = item.ReinfBar, Stirrup = item.Stirrup, ReinforcementType = item.ReinforcementType, Length = item.Length, Weight = item.Weight });
 				}
 				else
 				{
