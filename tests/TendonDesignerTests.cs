@@ -205,6 +205,43 @@ namespace Tests
 			System.GC.KeepAlive(project);
 		}
 
+		// A load case whose only load is a point load on a member's line has loads to calculate:
+		// with no modeler to ask, it stays without results.
+		[Fact]
+		public void FemManagerCountsPointLoadsOnLinesAsLoads()
+		{
+			var model = new StructuralModel();
+			var pointLoadCase = new GALVENO.StructModel.Loading.LoadCase { Name = "LC1" };
+			pointLoadCase.PointLoadsOnLine.Add(new PointLoadOnLine { RelativePosition = 0.5, Fz = -10000 });
+			model.ContainerStorage.GetContainer<GALVENO.StructModel.Loading.ILoadCase>().Add(pointLoadCase);
+			var project = new TendonDesignerProject(new GALVENO.Services.Common.ServiceInputData { StructuralModel = model }, null);
+
+			project.FemCalcManager.Initalize(true);
+
+			Assert.False(project.FemCalcManager.GetHasResult(pointLoadCase));
+			Assert.False(project.FemCalcManager.IsAllCalculated);
+			System.GC.KeepAlive(project);
+		}
+
+		private class PointLoadOnLine : ElementBase, GALVENO.StructModel.Loading.IPointLoadOnLine
+		{
+			public IPolyLine3D GeometryPolyLine { get; set; }
+
+			public double RelativePosition { get; set; }
+
+			public double Fx { get; set; }
+
+			public double Fy { get; set; }
+
+			public double Fz { get; set; }
+
+			public double Mx { get; set; }
+
+			public double My { get; set; }
+
+			public double Mz { get; set; }
+		}
+
 		// Results job: with no modeler to ask (the host hands none in), the reader still stores a
 		// result for each selected member: zeros for every load case at its two ends.
 		[Fact]

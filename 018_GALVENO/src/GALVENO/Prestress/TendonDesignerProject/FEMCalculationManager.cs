@@ -145,7 +145,7 @@ namespace GALVENO.Prestress.TendonDesignerProject
 				else
 				{
 					// lc has no actions -> don't calculate it
-					if (!lc.IsSelfWeight && lc.LoadsOnLine.Count == 0 && lc.LoadsOnLine.Count == 0 && lc.LoadsOnSurface.Count == 0 && lc.LoadsInPoint.Count == 0)
+					if (!lc.IsSelfWeight && lc.LoadsOnLine.Count == 0 && lc.PointLoadsOnLine.Count == 0 && lc.LoadsOnSurface.Count == 0 && lc.LoadsInPoint.Count == 0)
 					{
 						// A prestress case with no other loads counts as calculated only when no
 						// tendon of its kind has valid geometry; otherwise the modeler is asked.

@@ -27,6 +27,10 @@ namespace GALVENO.StructModel.Loading
 
 		/// <summary>Gets or sets the loads of the case in points.</summary>
 		System.Collections.Generic.IList<ILoadInPoint> LoadsInPoint { get; set; }
+
+		/// <summary>Gets or sets the point loads of the case on lines.</summary>
+		System.Collections.Generic.IList<IPointLoadOnLine> PointLoadsOnLine { get; set; }
+
 		/// <summary>Gets the imperfections of the case (020's ConnectionReducer2 replaces an edited one by its id).</summary>
 		System.Collections.Generic.IList<IImperfection> ImperfectionCases { get; set; }
 
