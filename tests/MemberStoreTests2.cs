@@ -36,6 +36,21 @@ namespace Tests
 			Assert.Same(old, storage.Elements1D[elementId].CrossSectionBegin);
 		}
 
+		// A cross-section added with its material holds the stored material afterwards, not the copy
+		// of it that it came with.
+		[Fact]
+		public void AddedCrossSectionHoldsTheStoredMaterial()
+		{
+			var material = new GALVENO.StructModel.Libraries.Material.ECEN.MatSteelECEN { Id = 3, Name = "S 355" };
+			var section = new CrossSectionWeldedI { Id = 1, Name = "I 300", Material = new GALVENO.StructModel.Libraries.Material.ECEN.MatSteelECEN { Id = 3, Name = "S 355" } };
+			var copy = new ContainerStorageImmutable().ShallowCopy();
+
+			new AddCrossSectionReducer().Apply(new AddCrossSectionAction(section, new[] { material }), copy, new ChangeLogger());
+
+			Assert.Same(material, copy.GetContainer<GALVENO.StructModel.Libraries.Material.IMaterial>()[3]);
+			Assert.Same(material, ((CrossSectionWeldedI)copy.CrossSections[1]).Material);
+		}
+
 		// The member module's ContainerStorageService is a container singleton, disposed with the
 		// container: a store that never had a project (the app closed before one was opened) has no
 		// BIM model, and disposing then unsubscribes nothing instead of throwing.

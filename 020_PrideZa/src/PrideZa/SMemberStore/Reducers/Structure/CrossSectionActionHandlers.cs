@@ -63,10 +63,15 @@ namespace App.Actions
             // CrossSections
             if (addCrossSectionAction.CrossSection != null)
             {
-                // Each IMaterial property of the section is written back with its own value.
+                // Each IMaterial property of the section is pointed at the stored material of the same
+                // id; a material that the storage lacks stays as it is.
+                var materials = (context as ContainerStorageImmutable).GetContainer<IMaterial>();
                 foreach (var property in ReflectionTools.GetAllPublicPropertiesOfType<IMaterial>(addCrossSectionAction.CrossSection))
                 {
-                    property.Item1.SetValue(property.Item2, property.Item1.GetValue(property.Item2));
+                    if (property.Item1.GetValue(property.Item2) is IMaterial material && materials.TryGetValue(material.Id, out IMaterial storedMaterial))
+                    {
+                        property.Item1.SetValue(property.Item2, storedMaterial);
+                    }
                 }
 
                 (context as ContainerStorageImmutable).GetContainer<ICrossSection>().AddWithId(addCrossSectionAction.CrossSection, addCrossSectionAction.CrossSection.Id);
