@@ -329,14 +329,19 @@ namespace GALVENO.StructModel.Loading
             
             // Step 1: Regenerate combinations
             IContainer<IConstructionStage> conConstructionStage = conConstructionStageMy;
-            // Every stage's combination list is emptied before the loop, so only combinations
-            // created or changed below get assigned to a stage again. An unchanged combination
-            // skips the reassignment step through the CompareCombi continue.
+            // Before the loop the stages lose only the combinations that this save deletes (of
+            // the saved kind and missing from the edited list). The others keep their stage; the
+            // loop moves a created or changed one to the stage its phase names, and an unchanged
+            // one skips the reassignment step through the CompareCombi continue.
             if (conConstructionStage != null)
             {
+                List<int> listedIds = allCombiList.SelectMany(ci => ci.Items).Select(ciSub => ciSub.IdLc).ToList();
                 foreach (IConstructionStage cs in conConstructionStage)
                 {
-                    cs.Combinations.Clear();
+                    foreach (ICombiInput deleted in cs.Combinations.Where(c => !listedIds.Contains(c.Id) && (c as ICombiInputEC).ExBridgeLoadRatingType == isBLR).ToList())
+                    {
+                        cs.Combinations.Remove(deleted);
+                    }
                 }
             }
             foreach (ContainerItem ci in allCombiList)
