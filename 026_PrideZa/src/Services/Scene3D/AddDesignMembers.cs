@@ -154,10 +154,11 @@ namespace PrideZa.Services.Scene3D
                         intersection.SetShift(1.0);
                     }
                 }
-                ProcessDesignMember(designMember);
-                // Sizes start at zero here and are set later by the neighbour check.
-                double widthWithoutMargin = 0.0;
-                double heightWithoutMargin = 0.0;
+                // Both sizes start at the bigger dimension of the section at the point (zero where
+                // no section is found there); the neighbour check may shrink them later.
+                ICrossSection css = GetCrossSection(ProcessDesignMember(designMember), intersection.ShiftAlongMemberPct, true);
+                double widthWithoutMargin = css == null ? 0.0 : GetBiggerCssDimension(css);
+                double heightWithoutMargin = widthWithoutMargin;
                 list.Add(new DesignMemberDescriptor(designMember, intersection.ShiftAlongMemberPct, widthWithoutMargin, heightWithoutMargin));
             }
             return new ConnectionPointVM(cp, list);
