@@ -698,18 +698,18 @@ namespace PrideZa.Services
 
 			IDEAOpenFormatModelGenerator modelGenerator = new IDEAOpenFormatModelGenerator();
 			List<BIMItemId> items = new List<BIMItemId>();
-			// Connected items are registered as BIM nodes and the nodes list as BIM members. The
+			// Connected items are registered as BIM members and the nodes list as BIM nodes. The
 			// generator gets both in that order.
 			connectedItems.ForEach(item => items.Add(new BIMItemId
 			{
 				Id = item.Id,
-				Type = BIMItemType.Node,
+				Type = BIMItemType.Member,
 			}));
 			Logger.LogInfo(string.Format("Connected items: {0}", connectedItems.Count));
 			nodes.ForEach(node => items.Add(new BIMItemId
 			{
 				Id = node.Id,
-				Type = BIMItemType.Member,
+				Type = BIMItemType.Node,
 			}));
 			Logger.LogInfo(string.Format("Nodes: {0}", nodes.Count));
 
