@@ -40,7 +40,7 @@ namespace PrideZa.ViewModels.Ribbon
 
     public class ProjectTabViewModel : ReduxViewModelBase<State>
     {
-        private readonly IIdeaLogger ideaLogger;
+        private readonly IIdeaLogger ideaLogger = IdeaDiagnostics.GetLogger("codecheck.ribbon.projecttab");
         private readonly IBimService _bimService;
 
         private readonly IProjectService _projectService;
