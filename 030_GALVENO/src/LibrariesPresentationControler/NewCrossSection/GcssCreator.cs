@@ -74,8 +74,8 @@ namespace GALVENO.LibrariesPresentationControler.NewCrossSection
             CssWsInvoker.RunGeneralCssEditor(matFilter, model, 
                 x =>
                 {
-                    isClosed = true;
                     css = x;
+                    isClosed = true;
 
                 }, owner);
             // Polls every 100 ms until the callback marks the editor closed. The calling thread is
