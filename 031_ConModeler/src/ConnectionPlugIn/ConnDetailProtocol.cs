@@ -75,11 +75,14 @@ namespace ConModeler.ConnectionPlugIn
             if (data.Results)
             {
                 // Runs missing plastic analysis through the editor, so results exist before the
-                // model is built. With the multiconnection constructor myEditor is null, so this
-                // call throws if results are missing.
+                // model is built. With the multiconnection constructor there is no editor, so the
+                // connection item runs it itself.
                 if (this.ActualConnItem.AnalysisResultsReadyAll() == false)
                 {
-                    this.myEditor.PlasticAnalysis(new BoolParam() { Value = false });
+                    if (this.myEditor != null)
+                        this.myEditor.PlasticAnalysis(new BoolParam() { Value = false });
+                    else
+                        this.ActualConnItem.PlasticAnalysis(false, out _, this.CancellationTokenSrc.Token);
                 }
                 // Buckling analysis is attempted only when buckling results are requested,
                 // buckling is available for the item, and its results are not yet all ready.
@@ -89,7 +92,10 @@ namespace ConModeler.ConnectionPlugIn
                     {
                        if ( this.ActualConnItem.BucklingAnalysisResultsReadyAll() == false)
                        {
-                          this.myEditor.StabilityAnalysis(new BoolParam() { Value = false }, null);
+                          if (this.myEditor != null)
+                             this.myEditor.StabilityAnalysis(new BoolParam() { Value = false }, null);
+                          else
+                             this.ActualConnItem.StabilityAnalysis(false, out _, this.CancellationTokenSrc.Token);
                        }
                     }
                 }
