@@ -480,15 +480,14 @@ namespace ConModeler.ConnectionPlugIn.Service.Results
 
 		private void SetElementOrNode(eResultNodesElements valuesNodes, IResultsData resultData)
 		{
-			// Choosing Nodes sets location Elements and the other choice sets Nodes; the mapping
-			// is inverted.
+			// Choosing Nodes sets location Nodes and the other choice sets Elements.
 			if (valuesNodes == eResultNodesElements.Nodes)
 			{ // set nodes results
-				resultData.ResultsSettings.ResultsSettingsGlobal.Location = Results2DLocation.Elements;
+				resultData.ResultsSettings.ResultsSettingsGlobal.Location = Results2DLocation.Nodes;
 			}
 			else
 			{ // set elements results 
-				resultData.ResultsSettings.ResultsSettingsGlobal.Location = Results2DLocation.Nodes;
+				resultData.ResultsSettings.ResultsSettingsGlobal.Location = Results2DLocation.Elements;
 			}
 		} // end of method SetElementOrNodes
 
