@@ -244,9 +244,9 @@ namespace ConModeler.Report.HtmlReport.SNIP
 
         public override string GetAnchorSteelShearResistanceFormula()
         {
-            // The ShearCorner contact type takes the lever-arm shear formula; every other contact
+            // The LeverArm contact type takes the lever-arm shear formula; every other contact
             // type uses the plain steel shear formula.
-            if (ctx.BasePlateContactType == BasePlateContactType.ShearCorner)
+            if (ctx.BasePlateContactType == BasePlateContactType.LeverArm)
             {
                 return GetAnchorSteelShearResistanceFormulaLeverArm();
             }
