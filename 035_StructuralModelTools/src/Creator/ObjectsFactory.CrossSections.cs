@@ -157,13 +157,14 @@ namespace StructuralModelTools.Creator
             {
                 if (smCs.GetCrossSectionType() == GALVENO.StructModel.Libraries.CrossSection.CrossSectionType.Unknown)
                 {
-                    // RC_section is the default; it is replaced only when the first slice's
-                    // material is concrete, so the remaining slices' materials are not considered.
-                    smCs.SetCrossSectionType(GALVENO.StructModel.Libraries.CrossSection.CrossSectionType.RC_section);
+                    // RC_circular_part_section is the default; it is replaced by RC_section only when
+                    // the first slice's material is concrete, so the remaining slices' materials are
+                    // not considered.
+                    smCs.SetCrossSectionType(GALVENO.StructModel.Libraries.CrossSection.CrossSectionType.RC_circular_part_section);
                     var mat = smCs.GetSlices()[0].GetMaterial();
                     if (mat is GALVENO.StructModel.Libraries.Material.IMatConcrete) //RC section
                     {
-                        smCs.SetCrossSectionType(GALVENO.StructModel.Libraries.CrossSection.CrossSectionType.RC_circular_part_section);
+                        smCs.SetCrossSectionType(GALVENO.StructModel.Libraries.CrossSection.CrossSectionType.RC_section);
                     }
 
                     GALVENO.StructModel.Libraries.CrossSection.CssFactory cssFactory = new GALVENO.StructModel.Libraries.CrossSection.CssFactory(null, null);
