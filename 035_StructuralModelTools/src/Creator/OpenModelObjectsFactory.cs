@@ -642,7 +642,7 @@ namespace StructuralModelTools.Creator
                 groupItem.SerialIndex = (int)item.SerialIndex;
                 var member1dmodel = creator.CreateSMObjectById(item.CsId, refMap, false);
                 groupItem.CsId = new SyneLin.OpenModel.ReferenceElement(member1dmodel as OpenElementId);
-                var points3D = om.GetTendonAsPoly(Math.PI / 36.0);
+                var points3D = item.GetTendonAsPoly(Math.PI / 36.0);
                 SyneLin.OpenModel.Geometry3D.Polygon3D poly = new SyneLin.OpenModel.Geometry3D.Polygon3D();
                 SyneLin.OpenModel.Geometry3D.Point3D omPoint = null;
                 foreach (var point in points3D)
