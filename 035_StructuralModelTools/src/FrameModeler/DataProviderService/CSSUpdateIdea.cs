@@ -71,9 +71,9 @@ namespace FrameModeler.DataProviderService {
 
             var checkContainer = iTo.Project.GetStructuralModel().GetContainer<ICheckMember>();
 
-            // This runs before SyncMaterials, so each material is looked up in the target material
-            // list as it stands now. A source material with no same-key target material is passed
-            // on as null.
+            // Materials are synced first, so the conversion entries and sections below are resolved
+            // against a target material list that already holds the source's keys.
+            this.SyncMaterials(iFrom, iTo);
             this.SyncConversionTable(iFrom, iTo);
 
             // cross-sections whose type has changed
@@ -216,10 +216,7 @@ namespace FrameModeler.DataProviderService {
                 }
             }
 
-            // Materials are synced last, after all sections and conversion entries have already
-            // been resolved against the target material list. The change notification is raised
-            // again afterwards.
-            this.SyncMaterials(iFrom, iTo);
+            // The change notification is raised again after the removals.
             (iTo.Project.GetStructuralModel()).CrossSection2DsChanged();
         }
 
