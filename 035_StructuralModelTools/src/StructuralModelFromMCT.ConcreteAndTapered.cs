@@ -155,7 +155,7 @@ namespace StructuralModelTools
 
         /// <summary>
         /// Returns the modulus for a known grade text, or defVal if the text is null or unmatched.
-        /// Only a 6-character trimmed text can match. For example, " C30/37 " gives 30471000000.0.
+        /// Only a 6-character trimmed text can match. For example, " C30/37 " gives 31938000000.0.
         /// </summary>
         private double GetEmod(string crtGrade, double defVal)
         {
@@ -172,7 +172,7 @@ namespace StructuralModelTools
                     {
                         case '1':
                             {
-                                if (cgrade.StartsWith("C20/25", StringComparison.InvariantCultureIgnoreCase))
+                                if (cgrade.StartsWith("C12/15", StringComparison.InvariantCultureIgnoreCase))
                                 {
                                     return 25786000000.0;
                                 }
@@ -180,11 +180,11 @@ namespace StructuralModelTools
                             }
                         case '2':
                             {
-                                if (cgrade.StartsWith("C25/30", StringComparison.InvariantCultureIgnoreCase))
+                                if (cgrade.StartsWith("C16/20", StringComparison.InvariantCultureIgnoreCase))
                                 {
                                     return 27402000000.0;
                                 }
-                                if (cgrade.StartsWith("C28/35", StringComparison.InvariantCultureIgnoreCase))
+                                if (cgrade.StartsWith("C20/25", StringComparison.InvariantCultureIgnoreCase))
                                 {
                                     return 28847000000.0;
                                 }
@@ -192,11 +192,11 @@ namespace StructuralModelTools
                             }
                         case '3':
                             {
-                                if (cgrade.StartsWith("C30/37", StringComparison.InvariantCultureIgnoreCase))
+                                if (cgrade.StartsWith("C25/30", StringComparison.InvariantCultureIgnoreCase))
                                 {
                                     return 30471000000.0;
                                 }
-                                if (cgrade.StartsWith("C32/40", StringComparison.InvariantCultureIgnoreCase))
+                                if (cgrade.StartsWith("C30/37", StringComparison.InvariantCultureIgnoreCase))
                                 {
                                     return 31938000000.0;
                                 }
@@ -237,7 +237,7 @@ namespace StructuralModelTools
         }
 
         /// <summary>
-        /// Returns Fck for a known grade text. For example, "C30/37" gives 25000000.0. Null or
+        /// Returns Fck for a known grade text. For example, "C30/37" gives 30000000.0. Null or
         /// unmatched text records a ConcreteCssMatNotFound entry under matName and returns
         /// 30000000.0.
         /// </summary>
@@ -254,7 +254,7 @@ namespace StructuralModelTools
                             {
                                 case '1':
                                     {
-                                        if (cgrade.StartsWith("C20/25", StringComparison.InvariantCultureIgnoreCase))
+                                        if (cgrade.StartsWith("C12/15", StringComparison.InvariantCultureIgnoreCase))
                                         {
                                             return 12000000.0;
                                         }
@@ -262,11 +262,11 @@ namespace StructuralModelTools
                                     }
                                 case '2':
                                     {
-                                        if (cgrade.StartsWith("C25/30", StringComparison.InvariantCultureIgnoreCase))
+                                        if (cgrade.StartsWith("C16/20", StringComparison.InvariantCultureIgnoreCase))
                                         {
                                             return 16000000.0;
                                         }
-                                        if (cgrade.StartsWith("C28/35", StringComparison.InvariantCultureIgnoreCase))
+                                        if (cgrade.StartsWith("C20/25", StringComparison.InvariantCultureIgnoreCase))
                                         {
                                             return 20000000.0;
                                         }
@@ -274,11 +274,11 @@ namespace StructuralModelTools
                                     }
                                 case '3':
                                     {
-                                        if (cgrade.StartsWith("C30/37", StringComparison.InvariantCultureIgnoreCase))
+                                        if (cgrade.StartsWith("C25/30", StringComparison.InvariantCultureIgnoreCase))
                                         {
                                             return 25000000.0;
                                         }
-                                        if (cgrade.StartsWith("C32/40", StringComparison.InvariantCultureIgnoreCase))
+                                        if (cgrade.StartsWith("C30/37", StringComparison.InvariantCultureIgnoreCase))
                                         {
                                             return 30000000.0;
                                         }
