@@ -161,7 +161,7 @@ namespace StructuralModelTools
                             int num = 0;
                             bool clonedCss;
                             int uidIdea = CssIndexesOfY12.GetUidCss(this, conv, info, true, ref num, out clonedCss);
-                            structuralModel.Application().DisplayMessage(clone, uidIdea);
+                            structuralModel.GetContainer<ICrossSection>().AddWithId(clone, uidIdea);
                             // A conversion entry is stored only when GetUidCss reports a cloned
                             // section.
                             if (clonedCss == true)
