@@ -133,9 +133,9 @@ namespace StructuralModelTools
 			// The three points span the bend plane. After the transform the arc is fitted in 2D,
 			// and z is dropped.
 			IMatrix44 matrixFlatCurve = ModelTools.GetTransformMatrix(ptCurr, ptNext, ptPrev);
-			IPoint3D ptPrev2d = matrixFlatCurve.transform(ptPrev);
-			IPoint3D ptCurr2d = matrixFlatCurve.transform(ptCurr);
-			IPoint3D ptNext2d = matrixFlatCurve.transform(ptNext);
+			IPoint3D ptPrev2d = matrixFlatCurve.TransformToLCS(ptPrev);
+			IPoint3D ptCurr2d = matrixFlatCurve.TransformToLCS(ptCurr);
+			IPoint3D ptNext2d = matrixFlatCurve.TransformToLCS(ptNext);
 
 			// create curve 
 			Point2D pt_prev2d = new Point2D(ptPrev2d.x, ptPrev2d.y);
@@ -174,7 +174,7 @@ namespace StructuralModelTools
 			for (int i = 0; i < points3D.Count; i++)
 			{
 				points3DBack.Add(
-				 ModelTools.GetCopyPoint(matrixFlatCurve.transform(points3D[i])));
+				 ModelTools.GetCopyPoint(matrixFlatCurve.TransformToGCS(points3D[i])));
 			}
 
 			// interpolated lines
