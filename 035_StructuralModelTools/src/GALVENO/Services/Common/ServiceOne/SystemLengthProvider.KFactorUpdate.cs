@@ -140,6 +140,7 @@ namespace GALVENO.Services.Common.ServiceOne
                             case TypeOfInputBuckling.ManualConstant:
                             case TypeOfInputBuckling.Length:
                                 k = 1;
+                                kk = 1;
                                 break;
                         }
                         sLength = ElementOperations.GetSagLength(sl.GetSection().GetSections1D()[partPos]);
@@ -261,8 +262,7 @@ namespace GALVENO.Services.Common.ServiceOne
                         break;
                 }
                 // This final switch fills kk, kk2 and sysLength for the manual and length types.
-                // Any other type leaves them as the direction branch set them. In the Vw branch kk
-                // is assigned only here, so with ManualConstant it keeps the caller's value.
+                // Any other type leaves them as the direction branch set them.
                 switch (typeOfInputBuckling)
                 {
                     case TypeOfInputBuckling.ManualConstant:
