@@ -171,7 +171,7 @@ namespace StructuralModelTools
 					// stays a rectangle. Any other angle goes through the general polygon path.
 					if (System.Math.Abs(CMath.ConvertAngle(alpha) - Math.PI / 2) < 1e-3 || System.Math.Abs(CMath.ConvertAngle(alpha) - Math.PI) < 1e-3)
 					{
-						if (System.Math.Abs(CMath.ConvertAngle(alpha) - Math.PI / 2) < 1e-3)
+						if (System.Math.Abs(CMath.ConvertAngle(alpha) - Math.PI) < 1e-3)
 						{
 							reg = new Rectangle2D((component.Shape as Rectangle2D).Width, (component.Shape as Rectangle2D).Height, true);
 						}
