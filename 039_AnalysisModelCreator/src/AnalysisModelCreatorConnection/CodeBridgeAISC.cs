@@ -91,14 +91,13 @@ namespace AnalysisModelCreatorConnection
             double result = 0;
             if (this.IsLRFD())
             {
-                // The 1.0 factor keeps the bearing formula's coefficient visible; for example, a
-                // 20 mm core, 10 mm plate and 400 MPa fu give 80 kN nominal, 60 kN under LRFD and
-                // 40 kN otherwise.
-                result = boltData.DiameterCore * thp * 1.0 * fup * FactorHrshShear;
+                // The bearing coefficient is FactorHrshHole; for example, a 20 mm core, 10 mm plate
+                // and 400 MPa fu give 160 kN nominal, 120 kN under LRFD and 80 kN otherwise.
+                result = boltData.DiameterCore * thp * FactorHrshHole * fup * FactorHrshShear;
             }
             else
             {
-                result = boltData.DiameterCore * thp * 1.0 * fup / 2;
+                result = boltData.DiameterCore * thp * FactorHrshHole * fup / 2;
             }
 
             return result;
