@@ -229,13 +229,11 @@ namespace AnalysisModelCreator
                     default: break;
                 }
 
-                const int id = 999_000;
                 const int connectionId = 999_000;
 
                 // create spring for shear behavior
                 IPBush20 conSpring = new PBush20();
-                conSpring.SetPropertyId(analysisModel.CBush20Property.Count + 1);
-                conSpring.SetPropertyId(id);
+                conSpring.SetPropertyId(lastPropertyId++);
                 conSpring.SetConnectionPropertyId(connectionId);
                 conSpring.SetLimits(springTranslationBlockedDirection);
                 // One spring property is shared by every CBush on this line.
