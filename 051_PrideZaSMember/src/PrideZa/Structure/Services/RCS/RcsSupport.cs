@@ -110,7 +110,6 @@ namespace PrideZa.Structure.Services.RCS
 
                 case CheckResultInx.AdmStressCompressionConcrete:
                 case CheckResultInx.AdmStressCompressionRebar:
-                case CheckResultInx.CrackingWidth:
                 case CheckResultInx.SlsStressForce:
                 case CheckResultInx.SlsStressConcrete:
                 case CheckResultInx.SlsStressRebar:
@@ -120,6 +119,7 @@ namespace PrideZa.Structure.Services.RCS
                     return typeof(CheckStressLimitationEC2).GUID;
 
                 case CheckResultInx.AdmCrackingMoment:
+                case CheckResultInx.CrackingWidth:
                 case CheckResultInx.CrackingSigmaCritical:
                 case CheckResultInx.CrackingForce:
                 case CheckResultInx.CrackingStress:
