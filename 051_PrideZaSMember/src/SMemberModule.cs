@@ -142,15 +142,15 @@ namespace PrideZa.SMember
 							// SynchronizationContext.Current.Send is passed in for marshalling.
 							// Outside the dispatcher, SynchronizationContext.Current could be
 							// null.
-							app.Dispatcher.Invoke(() =>
+							await app.Dispatcher.Invoke(() =>
 							{
 								var currentResults = store.GetState().Results?.FemResults;
 								var dispatchValue = store.Dispatch(ExternalCheckActionCreator.RunCalculation(externalCheckService, analysisType, currentResults?.AnalysisModel, currentResults?.AnalysisModelFrame, currentResults?.AnalysisModelImported, null, rcsParameters, SynchronizationContext.Current.Send));
 								// The report and the exit happen only when the dispatched task
 								// completes, and they run whether that task succeeded or faulted.
-								// The outer await does not wait for this continuation, so the
-								// caller's own CloseAndExit can run first.
-								dispatchValue.ContinueWith(
+								// The outer await waits for this continuation, so the caller's
+								// own CloseAndExit cannot run before the report is written.
+								return dispatchValue.ContinueWith(
 									(t) =>
 									{
 										ServiceLocator.SetLocatorProvider(() => previousServiceLocator);
