@@ -130,6 +130,37 @@ namespace Tests
 			}
 		}
 
+		// The member app's telemetry (051's TelemetryService, which the module registers for the
+		// store): closing a project ends its session, and the next project made opens its own, which
+		// records the program's start in that project's substructure telemetry file.
+		[Fact]
+		public void ProjectMadeAfterACloseRecordsItsProgramStart()
+		{
+			string firstDir = Path.Combine(Path.GetTempPath(), "MemberAppTests-" + Guid.NewGuid().ToString("N"));
+			string secondDir = Path.Combine(Path.GetTempPath(), "MemberAppTests-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(firstDir);
+			Directory.CreateDirectory(secondDir);
+			try
+			{
+				MemberStore(firstDir, out var first, out var firstService, out _, out _, out _, out _, out _);
+				MemberStore(secondDir, out var second, out var secondService, out _, out _, out _, out int subStructureId, out _);
+				var history = new CI.Common.Store.History.StateHistory<PrideZa.SMemberStore.States.SMemberState>();
+				var store = new Redux.Store<PrideZa.SMemberStore.States.SMemberState>(PrideZa.SMemberStore.Reducers.RootReducer.Create(new SyneLin.ConnectionBuilder.MemberModelBuilder(), history, null, null, new PrideZa.SMember.Services.TelemetryService()).Invoke, new PrideZa.SMemberStore.States.SMemberState());
+				store.Dispatch(new PrideZa.SMemberStore.Actions.CreateProjectAction(firstService, first, null));
+				store.Dispatch(new PrideZa.SMemberStore.Actions.CloseProjectAction(history, null));
+				store.Dispatch(new PrideZa.SMemberStore.Actions.CreateProjectAction(secondService, second, null));
+
+				string file = Path.Combine(PrideZa.Diagnostics.TelemetryKeys.FormatPrimaryKey(second.NetworkId, subStructureId), PrideZa.Diagnostics.ProjItemsTelemetryStorage.TelemetryFileName);
+				Assert.True(File.Exists(file));
+				Assert.Contains("program_start", File.ReadAllText(file));
+			}
+			finally
+			{
+				Directory.Delete(firstDir, true);
+				Directory.Delete(secondDir, true);
+			}
+		}
+
 		// A member project as the tests make it (a substructure with a 6 m beam and a load case) and
 		// the store as the member module makes it (020's root reducer over the member model builder).
 		private static Redux.Store<PrideZa.SMemberStore.States.SMemberState> MemberStore(string projectDir, out SyneLin.IdeaProject.IdeaProject project, out PrideZa.SMember.Services.ProjectService projectService, out GALVENO.StructModel.Structure.DesignMemberInSubStructure beam, out CI.Geometry3D.PolyLine3D line, out GALVENO.StructModel.Loading.LoadingItemFactoryEC factory, out int subStructureId, out int loadCaseId)

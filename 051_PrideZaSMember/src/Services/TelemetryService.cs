@@ -31,11 +31,10 @@ namespace PrideZa.SMember.Services
         /// </summary>
         public void CloseSession()
         {
-            this.TelemetryReporter = new ProjItemTelemetryReporter(null, null);
-
             if (this.TelemetryReporter != null)
             {
                 this.TelemetryReporter.Dispose();
+                this.TelemetryReporter = null;
                 this.TelemetryDataStream = null;
             }
         }
