@@ -907,6 +907,7 @@ public abstract class DesignAndCheckTabsViewModel : ReduxViewModelBase
 				// restore it when switching to an analysis that has no results.
 				design_LastRenderingMode = state.App.DrawingSetup.RenderingMode;
 			}
+			displayConnectionLabel = drawingSetup.DisplayConnectionLabel;
 			displayMemberLabel = drawingSetup.DisplayMemberLabel;
 			displayPlateLabel = drawingSetup.DisplayPlateLabel;
 			drawBeamLcs = drawingSetup.DrawBeamLcs;
