@@ -316,8 +316,27 @@ namespace PrideZa.SMember.ViewModels.Structure.MemberOperations
                 }
 
                 // The dispatch carries a shallow copy so that the instance held in mod is not the
-                // one handed to the store.
+                // one handed to the store; the grid's values are written into it.
                 MemberOpeningData modTmp = CI.DataModel.ModelItemHelper.CreateShallowCopy(this.mod);
+                modTmp.MemberPath = this.memberPath;
+                modTmp.Shape = this.shape;
+                modTmp.PlatePath = this.platePath;
+                modTmp.PositionCode = this.positionCode;
+                modTmp.CountX = this.countX;
+                modTmp.DeltaX = this.deltaX;
+                modTmp.Param1 = this.param1;
+                modTmp.Param2 = this.param2;
+                modTmp.Param21 = this.param21;
+                modTmp.Param11 = this.param11;
+                modTmp.Param12 = this.param12;
+                modTmp.Param3 = this.param3;
+                modTmp.OffsetX = this.offsetX;
+                modTmp.OffsetY = this.offsetY;
+                modTmp.Rotation = this.rotation;
+                modTmp.OpeningStiffener = this.openingStiffener;
+                modTmp.OpeningStiffenerThickness = this.openingStiffenerThickness;
+                modTmp.OpeningStiffenerWidth = this.openingStiffenerWidth;
+                modTmp.OpeningStiffenerWeld = this.openingStiffenerWeld;
 
 				// Update reloads the fields from the copy, then recomputes row visibility and
 				// rebuilds the grid, so rows that depend on the edited value (shape, count,
