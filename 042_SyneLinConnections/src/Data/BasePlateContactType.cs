@@ -35,6 +35,11 @@ namespace SyneLin.Connections.Data
 		// A value that 101's first-commit check task names (its anchors' lever arm): appended, a new number.
 		LeverArm = 7,
 
+		// Names that 031's anchor reports give the lever-arm value (tension and compression tables, shear formula).
+		WithLeverArm = LeverArm,
+		SteelPlasticDistribution = LeverArm,
+		ShearCorner = LeverArm,
+
 		// Names that files of another version give these values (ConnEditorItem).
 		Stand_off = Gap,
 	}

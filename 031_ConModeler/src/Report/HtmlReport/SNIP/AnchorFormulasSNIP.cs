@@ -244,9 +244,9 @@ namespace ConModeler.Report.HtmlReport.SNIP
 
         public override string GetAnchorSteelShearResistanceFormula()
         {
-            // The LeverArm contact type takes the lever-arm shear formula; every other contact
+            // The ShearCorner contact type takes the lever-arm shear formula; every other contact
             // type uses the plain steel shear formula.
-            if (ctx.BasePlateContactType == BasePlateContactType.LeverArm)
+            if (ctx.BasePlateContactType == BasePlateContactType.ShearCorner)
             {
                 return GetAnchorSteelShearResistanceFormulaLeverArm();
             }

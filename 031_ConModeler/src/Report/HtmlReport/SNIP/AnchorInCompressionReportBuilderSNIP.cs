@@ -53,10 +53,10 @@ namespace ConModeler.Report.HtmlReport.SNIP
 			repTabMan.RegCol(new ColValHead("V", Explanations.an, fcSign, PropNames.BoltShearForce, ExplanationTableItem.Ved, TableType.MainTable), new ColValue(AnchorageCalculationDecorator.GetPropertyName(() => defaultResult.BoltShearForce), fc, true, @"class=""right"" "), false);
 			repTabMan.RegCol(new ColValHead("M", Explanations.an, mcSign, PropNames.BendingMoment, ExplanationTableItem.Med, TableType.MainTable), new ColValue(AnchorageCalculationDecorator.GetPropertyName(() => defaultResult.BoltMomentForce), mc, true, @"class=""right"" "), false);
 
-			// With the lever-arm contact, shear resistance is taken with a lever arm and placed in
+			// With plastic steel contact, shear resistance is taken with a lever arm and placed in
 			// design data here. The plain anchor shear column further down is then skipped, so
 			// only one steel shear resistance column is ever shown.
-			if (defaultResult.BasePlateContactType == BasePlateContactType.LeverArm)
+			if (defaultResult.BasePlateContactType == BasePlateContactType.SteelPlasticDistribution)
 			{
 				repTabMan.RegCol(new ColValHead("V", Explanations.ult_s, fcSign, PropNames.EN_AnchorShearResistance, ExplanationTableItem.EN_Vrds_LeverArm, TableType.DesignData,
 					null, codeSign, "Anchor_Shear_LeverArm"), new ColValue(AnchorageCalculationDecorator.GetPropertyName(() => defaultResult.BoltShearResistanceAnchorLeverArm), fc, false, @"class=""right"" "), false);
@@ -84,7 +84,7 @@ namespace ConModeler.Report.HtmlReport.SNIP
 					new ColValue(AnchorageCalculationDecorator.GetPropertyName(() => defaultResult.BoltAssemblyName), scc, false, @"class=""right"" "), true);
 				repTabMan.RegCol(new ColNameHead(Explanations.GapCaption, TableType.DesignData), new ColValue(AnchorageCalculationDecorator.GetPropertyName(() => defaultResult.StandOffGap), plc, false, @"class=""right"" "), false);
 				repTabMan.RegCol(new ColValHead("N", Explanations.c_ult, fcSign, PropNames.EN_AnchorCompressionResistance, ExplanationTableItem.EN_NrdComp, TableType.DesignData, null, codeSign, "StandOffCompression"), new ColValue(AnchorageCalculationDecorator.GetPropertyName(() => defaultResult.CompressionResistance), fc, false, @"class=""right"" "), false);
-				if (defaultResult.BasePlateContactType != BasePlateContactType.LeverArm)
+				if (defaultResult.BasePlateContactType != BasePlateContactType.SteelPlasticDistribution)
 					repTabMan.RegCol(new ColValHead("V", Explanations.ult_s, fcSign, PropNames.EN_AnchorShearResistance, ExplanationTableItem.EN_Vrds, TableType.DesignData,
 						null, codeSign, "Anchor_Shear"), new ColValue(AnchorageCalculationDecorator.GetPropertyName(() => defaultResult.BoltShearResistanceAnchor), fc, false, @"class=""right"" "), false);
 				repTabMan.RegCol(new ColValHead("M", Explanations.ult_s, mcSign, PropNames.EN_AnchorBendingResistance, ExplanationTableItem.EN_Mrdc, TableType.DesignData,
