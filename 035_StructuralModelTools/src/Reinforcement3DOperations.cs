@@ -133,9 +133,9 @@ namespace StructuralModelTools
 			// The three points span the bend plane. After the transform the arc is fitted in 2D,
 			// and z is dropped.
 			IMatrix44 matrixFlatCurve = ModelTools.GetTransformMatrix(ptCurr, ptNext, ptPrev);
-			IPoint3D ptPrev2d = matrixFlatCurve.TransformToLCS(ptPrev);
-			IPoint3D ptCurr2d = matrixFlatCurve.TransformToLCS(ptCurr);
-			IPoint3D ptNext2d = matrixFlatCurve.TransformToLCS(ptNext);
+			IPoint3D ptPrev2d = matrixFlatCurve.transform(ptPrev);
+			IPoint3D ptCurr2d = matrixFlatCurve.transform(ptCurr);
+			IPoint3D ptNext2d = matrixFlatCurve.transform(ptNext);
 
 			// create curve 
 			Point2D pt_prev2d = new Point2D(ptPrev2d.x, ptPrev2d.y);
@@ -169,12 +169,12 @@ namespace StructuralModelTools
 				out StepAngles
 				);
 
-			// bend back
+			// bend back, by the inverse of transform (IMatrix44.Transform is TransformToGCS)
 			List<IRebarPoint3D> points3DBack = new List<IRebarPoint3D>();
 			for (int i = 0; i < points3D.Count; i++)
 			{
 				points3DBack.Add(
-				 ModelTools.GetCopyPoint(matrixFlatCurve.TransformToGCS(points3D[i])));
+				 ModelTools.GetCopyPoint(matrixFlatCurve.TransformToLCS(points3D[i])));
 			}
 
 			// interpolated lines
