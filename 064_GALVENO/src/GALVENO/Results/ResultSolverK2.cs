@@ -166,18 +166,11 @@ namespace GALVENO.Results
             var buff = new long[3];
             writer.Read(buff, offs, 2);
             var numbers = buff[0];
-            // The header count only grows, and is set to the requested number rather than
-            // increased by one.
-            if (numbers < number)
-            {
-                buff[0] = number;
-                writer.Write(buff, offs, 2);
-            }
             offs += 8;
             offs += 8;
             var find = false;
-            // Scans only the record count read from the header before any update, so a grown count
-            // never makes the loop run past the stored records.
+            // Scans the record count read from the header, so the loop never runs past the stored
+            // records.
             for (var i = 0; i < numbers; ++i)
             {
                 writer.Read(buff, offs, 3);
@@ -202,13 +195,15 @@ namespace GALVENO.Results
                 offs += 8;
             }
             // With no match, the position has moved past every scanned record, so a new three-long
-            // record is written right after them.
+            // record is written right after them and the header count grows by one.
             if (!find)
             {
                 buff[0] = number;
                 buff[1] = currentLoadCase;
                 buff[2] = seek;
                 writer.Write(buff, offs, 3);
+                buff[0] = numbers + 1;
+                writer.Write(buff, 0, 1);
             }
             writer.Close();
         }
