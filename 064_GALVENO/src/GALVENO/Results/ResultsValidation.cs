@@ -38,9 +38,9 @@ namespace GALVENO.Results
 							for (long n = 0; n < nodes; ++n)
 							{
 								floatOffset += floatReader.Read(floatData, floatOffset, floatDataCount);
-								// The last two records of every load case are read so the stream
-								// stays aligned, but they are never checked against the limits.
-								if (n < nodes - 2)
+								// Every record of the load case, the last ones too, is checked
+								// against the limits.
+								if (n < nodes)
 								{
 									// Translation is tested before rotation, so a node over both
 									// limits is reported only as DisplacementExceeded.
