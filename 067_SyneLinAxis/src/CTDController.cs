@@ -210,34 +210,44 @@ namespace SyneLin.Axis
 			if (!analysing)
 			{ 
 				analysing = true;
-
-				string title = Resources.AxisSolver;
-				SplashWndController.ShowSplash(title, Resources.IdeaPrestressing, IntPtr.Zero);
-				string message = Resources.RunAnalysis;
-				SplashWndController.SetCurrentState(message);
-
-				// aktualizuje sa povodny model AxisVM-u
-				UpdateAxis(m_ideaExport); 
-
-				// spustenie analyzy
-				List<string> listMessage = new List<string>();
-				// A nonzero result means the analysis succeeded, and the results are then reloaded
-				// into the project's structural model.
-				if (m_ideaExport.LinearAnalysis(listMessage) != 0)
+				// A throw from the host or the analysis clears the flag and closes the splash, as a
+				// failed analysis does, and then goes on to the caller.
+				try
 				{
-					m_ideaExport.ReloadResults(project.StructuralModel, serviceInputParam.AnalysisModel);
+					string title = Resources.AxisSolver;
+					SplashWndController.ShowSplash(title, Resources.IdeaPrestressing, IntPtr.Zero);
+					string message = Resources.RunAnalysis;
+					SplashWndController.SetCurrentState(message);
+
+					// aktualizuje sa povodny model AxisVM-u
+					UpdateAxis(m_ideaExport); 
+
+					// spustenie analyzy
+					List<string> listMessage = new List<string>();
+					// A nonzero result means the analysis succeeded, and the results are then reloaded
+					// into the project's structural model.
+					if (m_ideaExport.LinearAnalysis(listMessage) != 0)
+					{
+						m_ideaExport.ReloadResults(project.StructuralModel, serviceInputParam.AnalysisModel);
+						analysing = false;
+						SplashWndController.CloseSplash();
+						return true;
+					}
 					analysing = false;
 					SplashWndController.CloseSplash();
-					return true;
-				}
-				analysing = false;
-				SplashWndController.CloseSplash();
 
-				foreach (string errorMsg in listMessage)
+					foreach (string errorMsg in listMessage)
+					{
+						// Each host message becomes one error with no item and code 0.
+						IFemCalculationError femErr = new FemCalculationError(null, 0, errorMsg);
+						errors.Add(femErr);
+					}
+				}
+				catch
 				{
-					// Each host message becomes one error with no item and code 0.
-					IFemCalculationError femErr = new FemCalculationError(null, 0, errorMsg);
-					errors.Add(femErr);
+					analysing = false;
+					SplashWndController.CloseSplash();
+					throw;
 				}
 
 			}
