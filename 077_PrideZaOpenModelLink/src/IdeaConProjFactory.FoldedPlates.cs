@@ -136,13 +136,12 @@ namespace PrideZa.OpenModelLink
                         // points still holds the last strip, whose points[2] and points[3] lie on
                         // the arc end next to Plate2.
                         RelationWeldFoldedPlates.Add(new RelationWeldFoldedPlate { EdgeInx = FindClosestEdgeIndex(foldedPlateDescriptor.Plates.Find(descriptor => descriptor.Plate.Id == bend.Plate2Id), connectionPoint, points[2], points[3]), OperationId = platesIds[bend.Plate2Id], Thickness = plateDescriptor.Plate.Thickness });
+
+                        // Lowers the edge index of this bend's Plate2 relation, just added, as its
+                        // Plate1 relation is lowered above.
+                        RelationWeldFoldedPlates[RelationWeldFoldedPlates.Count - 1].EdgeInx--;
                     }
                 }
-
-                // Lowers the edge index of whichever relation was added last. When the final bend
-                // produced strips, that is its Plate2 relation. The list must hold at least one
-                // entry here.
-                RelationWeldFoldedPlates[RelationWeldFoldedPlates.Count - 1].EdgeInx--;
             }
         }
 
