@@ -163,11 +163,11 @@ namespace SyneLin.TeklaLink
 				boltAssembly7.NominalStrength = boltAssembly7.CoreArea;
 				boltAssembly7.NutHeight = diameter + 0.001;
 				boltAssembly7.NutInscribedDiameter = 0.6 * diameter;
-				// The value assigned here is a circle area, pi times the radius squared; for 0.02
-				// it is about 0.000314, and the nut area takes the same value.
-				boltAssembly7.NutOutsideDiameter = Math.PI * Math.Pow(diameter * 0.5, 2.0);
+				// The bolt's gross area, pi times the radius squared; for 0.02 it is about
+				// 0.000314, and the tensile stress area takes the same value.
+				boltAssembly7.GrossCssArea = Math.PI * Math.Pow(diameter * 0.5, 2.0);
 				SyneLin.MprlModel.Fasteners.Perst.BoltAssembly element = boltAssembly7;
-				element.NutArea = element.NutOutsideDiameter;
+				element.TensileStressArea = element.GrossCssArea;
 				boltAssembly7.ShearPlaneDistance = 0.6 * diameter;
 				boltAssembly7.ShearPlaneWidth = 0.2 * diameter;
 				boltAssembly7.HasNutWasher = true;
