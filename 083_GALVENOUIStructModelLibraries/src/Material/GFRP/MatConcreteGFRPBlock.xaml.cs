@@ -62,14 +62,14 @@ namespace GALVENO.UI.StructModel.Libraries.Material.GFRP
                 ConcDiagramType diagramType = (DataContext as IMatConcreteGFRP).DiagramType;
                 switch (diagramType)
                 {
-                    // Parabola-rectangle keeps only the Epsc3/Epscu3 rows. Trilinear keeps only
+                    // Trilinear keeps only the Epsc3/Epscu3 rows. Parabola-rectangle keeps only
                     // Epsc2, Epscu2 and NFactor.
-                    case ConcDiagramType.CDT_PARABOLA_RECTANGLE:
+                    case ConcDiagramType.CDT_TRILINEAR:
                         collection.Remove(Epsc2);
                         collection.Remove(Epscu2);
                         collection.Remove(NFactor);
                         break;
-                    case ConcDiagramType.CDT_TRILINEAR:
+                    case ConcDiagramType.CDT_PARABOLA_RECTANGLE:
                         collection.Remove(Epsc3);
                         collection.Remove(Epscu3);
                         break;
