@@ -90,7 +90,7 @@ namespace GALVENO.UI.StructModel.Libraries.Prestress.Ec2
             {
                 sb.Append("\t\t<tr>");
                 sb.AppendFormat("\t\t\t<td>      {0} </td>", TranslationResources.StressingBedDictionary_PercentageOfRelaxation);
-                sb.AppendFormat("\t\t\t<td> {0} {1} </td>", shortTime.Convert(item.PercentageOfRelaxation, typeof(double), null, null), shortTime.Convert(item.DurationOfKeepingStress, typeof(string), "signOnly", null));
+                sb.AppendFormat("\t\t\t<td> {0} {1} </td>", coeffConverter.Convert(item.PercentageOfRelaxation, typeof(double), null, null), coeffConverter.Convert(item.PercentageOfRelaxation, typeof(string), "signOnly", null));
                 sb.Append("\t\t</tr>");
             }
             sb.Append("\t\t<tr>");
