@@ -90,9 +90,7 @@ namespace GALVENO.UI.StructModel.Libraries.Prestress.SIA
             {
                 proStressingBed.Append("\t\t<tr>");
                 proStressingBed.AppendFormat("\t\t\t<td>      {0} </td>", PrideZa.Translation.Resources.StressingBedDictionary_PercentageOfRelaxation);
-                // The unit text here comes from DurationOfKeepingStress, not from
-                // PercentageOfRelaxation.
-                proStressingBed.AppendFormat("\t\t\t<td> {0} {1} </td>", consShortConvY.Convert(stressingBedSIA.PercentageOfRelaxation, typeof(double), null, null), consShortConvY.Convert(stressingBedSIA.DurationOfKeepingStress, typeof(string), "signOnly", null));
+                proStressingBed.AppendFormat("\t\t\t<td> {0} {1} </td>", consShortConvAlfa.Convert(stressingBedSIA.PercentageOfRelaxation, typeof(double), null, null), consShortConvAlfa.Convert(stressingBedSIA.PercentageOfRelaxation, typeof(string), "signOnly", null));
                 proStressingBed.Append("\t\t</tr>");
             }
 
