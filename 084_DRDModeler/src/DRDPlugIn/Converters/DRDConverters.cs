@@ -98,6 +98,11 @@ namespace DRDModeler.DRDPlugIn.Converters
 
         #region IValueConverter Members
 
+        public StirrupDistancesStringConverter(IValueConverter unitsConverter)
+        {
+            this.unitsConverter = unitsConverter;
+        }
+
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             if (unitsConverter == null)
