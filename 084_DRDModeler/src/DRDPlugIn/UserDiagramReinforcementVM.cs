@@ -583,7 +583,7 @@ namespace DRDModeler.DRDPlugIn
         public UserDiagramReinforcementSegmentVM()
         {
             // This constructor creates an item without a model. UpdateModel writes such an item to
-            // the diagram only if it is marked as a yield point.
+            // the diagram only once it has been edited.
             this.parameters = new List<double>();
         }
 
@@ -756,9 +756,9 @@ namespace DRDModeler.DRDPlugIn
 
                 return true;
             }
-            else if (this.yieldPoint)
+            else if (this.edited)
             {
-                // A new Segment is created only for a yield point without a model. Any other item
+                // A new Segment is created for an edited item without a model. An unedited item
                 // without a model makes UpdateModel return false.
                 this.model = new Segment();
                 this.model.Type = this.type;
