@@ -107,6 +107,10 @@ namespace DRDModeler.DRDPlugIn.View.EN
                             {
                                 selValue = 6;
                             }
+                            else if (propertieString.Equals(@"isMinimum"))
+                            {
+                                selValue = 7;
+                            }
 
                             break;
                         case 10:
