@@ -123,7 +123,7 @@ namespace SyneLin.DRDesignPresenter
             #region Data Isoline Create
 
             var isolines = new List<Isoband>();
-            var legends = new List<Tuple<Scene2D, Color, String>>();
+            var legends = GetUnRenforcedZonesLegendeComponents();
             var legend = new Isoband(1);
             legend.Color = legends[0].Item2;
             legend.Value = 0;
