@@ -139,9 +139,8 @@ namespace SyneLin.DRDesignPresenter
             maxSide /= 20;
 
             double delta = Math.Max(Math.Abs(minDeformation), Math.Abs(maxDeformation));
-            // This compares delta with 1e-9 and does not test for zero, so a zero delta scales the
-            // coefficient to infinity or NaN.
-            if (!GALVENO.MathInterop.IsEqual(delta, 1e-9))
+            // Near-zero displacements (an unloaded increment) leave coeff unscaled.
+            if (delta > 1e-9)
             {
                 coeff = maxSide / delta * coeff;
             }
