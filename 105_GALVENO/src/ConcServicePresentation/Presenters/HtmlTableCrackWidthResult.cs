@@ -39,16 +39,16 @@ namespace GALVENO.ConcServicePresentation.Presenters
             var nTitle = string.Empty;
             var myTitle = string.Empty;
             var mzTitle = string.Empty;
-            // The force and moment tooltips name the combination the forces come from; both crack
-            // width combinations share the frequent wording, and every other type falls back to
-            // the quasi-permanent one.
+            // The force and moment tooltips name the combination the forces come from; the frequent
+            // combinations get the frequent wording, and the quasi-permanent crack width combination
+            // and every other type the quasi-permanent one.
             switch (resSLSCrackWidthEC2.CombiType)
             {
                 case GALVENO.Analysis.CombinationType.FREQUENT_SLS_COMBINATION:
                 case GALVENO.Analysis.CombinationType.CRACK_WIDTH_FREQUENT_SLS_COMBINATION:
-                case GALVENO.Analysis.CombinationType.CRACK_WIDTH_QUASI_PERMANENT_SLS_COMBINATION:
                     nTitle = T1.DictionaryConcreteResultsString_FrequentSLSNForce; myTitle = T1.DictionaryConcreteResultsString_FrequentSLSMyMoment; mzTitle = T1.DictionaryConcreteResultsString_FrequentSLSMzMoment;
                     break;
+                case GALVENO.Analysis.CombinationType.CRACK_WIDTH_QUASI_PERMANENT_SLS_COMBINATION:
                 default:
                     nTitle = T1.DictionaryConcreteResultsString_QuasiSLSNForce; myTitle = T1.DictionaryConcreteResultsString_QuasiSLSMyMoment; mzTitle = T1.DictionaryConcreteResultsString_QuasiSLSMzMoment;
                     break;

@@ -98,7 +98,7 @@ namespace GALVENO.Analysis
 		LCombi,
 		ACombi,
 		/// <summary>The combinations 105's EC2 crack width table names its forces' combination by: the crack width
-		/// check's own frequent and quasi-permanent ones (both shown with the frequent forces' wording).</summary>
+		/// check's own frequent and quasi-permanent ones.</summary>
 		CRACK_WIDTH_FREQUENT_SLS_COMBINATION,
 		CRACK_WIDTH_QUASI_PERMANENT_SLS_COMBINATION,
 		/// <summary>The fatigue combinations of the section check's protocol (serviceability and ultimate).</summary>
