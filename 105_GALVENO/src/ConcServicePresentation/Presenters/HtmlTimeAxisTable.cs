@@ -76,9 +76,7 @@ namespace GALVENO.ConcServicePresentation.Presenters
             var colAge = new TableColumnDefinition("Age", Resources.Age, new TimeConverter());
             var colPrestressing = new TableColumnDefinition("Prestressing", Resources.Prestressing, new BoolNameConverter(),
                 null) { ConverterParameter = "OnlyTrue" };
-            // This column's header uses the CyclicLoad resource while its data is
-            // LastConstructionStage.
-            var colLastCs = new TableColumnDefinition("LastConstructionStage", Resources.CyclicLoad, new BoolNameConverter(),
+            var colLastCs = new TableColumnDefinition("LastConstructionStage", Resources.LastConstructionStage, new BoolNameConverter(),
                 null) { ConverterParameter = "OnlyTrue" };
             var colDescription = new TableColumnDefinition("Description", Resources.Description, null);
 

@@ -2273,6 +2273,12 @@ namespace GALVENO.UI.Concrete.ServicePoint.Properties {
             }
         }
         
+        public static string LastConstructionStage {
+            get {
+                return ResourceManager.GetString("LastConstructionStage", resourceCulture);
+            }
+        }
+        
         public static string LayerOnPrevious {
             get {
                 return ResourceManager.GetString("LayerOnPrevious", resourceCulture);
