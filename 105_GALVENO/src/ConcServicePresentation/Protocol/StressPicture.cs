@@ -226,7 +226,7 @@ namespace GALVENO.ConcServicePresentation.Protocol
       // Removes stationing points shared by adjacent segments and curves.
       var convertedStationingPoints = stationingPoints.Distinct( new StationingCompare() ).ToArray();
       //stationing
-      scene.AddDimStationing( new Point( 0, deltaY * meassure - distanceFactor ), 0, convertedStationingPoints, 0, txtHeight, DimAlign.MiddleCenter, StationingPattern( UnitsEnum.Moment ) );
+      scene.AddDimStationing( new Point( 0, deltaY * meassure - distanceFactor ), 0, convertedStationingPoints, 0, txtHeight, DimAlign.MiddleCenter, StationingPattern( UnitsEnum.GL ) );
 
       string lenghtUnit = " [" + ( new GLConverter() ).Convert( 1.0, null, "signOnly", null ) + "]";
       string stationingCaption = UI.Concrete.ServicePoint.Properties.Resources.Stationing + " " + lenghtUnit;
