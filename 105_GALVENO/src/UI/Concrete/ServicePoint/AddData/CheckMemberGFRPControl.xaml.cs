@@ -47,9 +47,12 @@ namespace GALVENO.UI.Concrete.ServicePoint.AddData
             {
                 originalMemberData = (DataContext as ConcreteMemberDataVM).OriginalMemberData;
             }
+            if (!(DataContext is ConcreteMemberDataVM))
+            {
+                return;
+            }
             // The child gets two view models: its Model wraps the original member data, and its
-            // DataContext wraps the current member data, so both can be shown side by side. A data
-            // context that is not a ConcreteMemberDataVM leads to a null reference here.
+            // DataContext wraps the current member data, so both can be shown side by side.
             memberDataBinding.Source = new ConcreteMemberDataBaseGFRPVM(originalMemberData, (DataContext as ConcreteMemberDataVM).RcsModeler);
             concreteMemberDataGFRPControl1.SetBinding(ConcreteMemberDataGFRPControl.ModelProperty, memberDataBinding);
 
