@@ -37,16 +37,16 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
 		}
 
 		/// <summary>
-		/// Maps a button's checked state back to a method. An unchecked button for any other method
-		/// falls back to AllTorsionStirrups.
+		/// Maps a button's checked state back to a method. An unchecked button writes nothing, so the
+		/// button checked in its place keeps its method.
 		/// </summary>
 		public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
 		{
 			bool isChecked = (bool)value;
 			if (parameter.Equals("AllTorsionStirrups"))
 			{
-				// This parameter returns AllTorsionStirrups whether the button is checked or not.
-				return TorsionMethod.AllTorsionStirrups;
+				if (isChecked)
+						return TorsionMethod.AllTorsionStirrups;
 			}
 			else if (parameter.Equals("OriginalCss"))
 			{
@@ -63,7 +63,7 @@ namespace GALVENO.UI.Concrete.ServicePoint.Presenters.CrossSection.Reinforcement
                 if (isChecked)
                     return TorsionMethod.SelectedLongBars;
             }
-			return TorsionMethod.AllTorsionStirrups;
+			return Binding.DoNothing;
 		}
 
 		#endregion
