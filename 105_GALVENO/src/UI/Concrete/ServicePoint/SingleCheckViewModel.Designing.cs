@@ -439,11 +439,11 @@ namespace GALVENO.UI.Concrete.ServicePoint
 					if (group.Bars.Any(b => b.Id == barId))
 					{
 						var bar = group.Bars.FirstOrDefault(b => b.Id == barId);
-						var bentUpDistance = GetDefaultBentUpDistance();
 
-						if (bar != null && !double.IsNaN(bentUpDistance))
+						// 4 is the default the long layers' grid gives a bar without a mandrel diameter.
+						if (bar != null)
 						{
-							bar.BentUpDistance = bentUpDistance;
+							bar.MandrelDiameter = 4;
 							return;
 						}
 					}
