@@ -87,8 +87,7 @@ namespace GALVENO.UI.Concrete.ServicePoint
 					int i = 0;
 					foreach (ResultDiagramCapacityUltimaLimitMoments resultDiagram in result.PermanentForces)
 					{
-						// The first point of each collection is never written; its slot is used
-						// for the group name and the column header line instead.
+						// The group name and the column header line go before the first point.
 						if (i == 0)
 						{
 							string header = "Permanent";
@@ -96,7 +95,6 @@ namespace GALVENO.UI.Concrete.ServicePoint
 							string chars = "N\tMu1\tMu2\tMuy1\tMuz1\tMuy2\tMuz2";
 							file.WriteLine(chars);
 						}
-						else
 						{
 							// Values use two decimals and the current culture, so the decimal
 							// separator follows the machine settings, e.g. 1234.567 becomes
@@ -123,7 +121,6 @@ namespace GALVENO.UI.Concrete.ServicePoint
 							string chars = "N\tMu1\tMu2\tMuy1\tMuz1\tMuy2\tMuz2";
 							file.WriteLine(chars);
 						}
-						else
 						{
 							string text = string.Format("{0:0.00}\t{1:0.00}\t{2:0.00}\t{3:0.00}\t{4:0.00}\t{5:0.00}\t{6:0.00}",
 								resultDiagram.Fu.N, resultDiagram.Fu.My, resultDiagram.Fu.Mz,
