@@ -6,8 +6,6 @@ namespace PlugIn.TendonClient
     /// </summary>
     internal static class StringResources
     {
-        public static string Effective_length => nameof(Effective_length);
-
         public static string Double_number_required => nameof(Double_number_required);
 
         public static string Value_out_of_range => nameof(Value_out_of_range);

@@ -15,10 +15,10 @@ namespace PlugIn.TendonClient.Design.Wrapper
         static LTBRestraintWrapper()
         {
             myUnitPropertyTable = new Dictionary<string, int>(4);
-            myUnitPropertyTable[StringResources.Effective_length] = 1;
-            myUnitPropertyTable[StringResources.Effective_length] = 1;
-            myUnitPropertyTable[StringResources.Effective_length] = 1;
-            myUnitPropertyTable[StringResources.Effective_length] = 1;
+            myUnitPropertyTable[nameof(Distance)] = 1;
+            myUnitPropertyTable[nameof(BeginPointAbsPosition)] = 1;
+            myUnitPropertyTable[nameof(EndPointAbsPosition)] = 1;
+            myUnitPropertyTable[nameof(MemberLength)] = 1;
         }
 
         [Unity.InjectionConstructor]
