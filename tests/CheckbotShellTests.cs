@@ -65,6 +65,22 @@ namespace Tests
 			Assert.Equal(new[] { "ProjectData", "ProjectData" }, changed);
 		}
 
+		// The storage of a project's structural model (a plain container storage, as the
+		// configurator hands it on) is set in the store with its items.
+		[Fact]
+		public void SetStorageTakesThePlainStorageOfAProject()
+		{
+			var store = Store(WithProjectData("Hall A"));
+			var information = new PrideZa.ViewModels.Ribbon.InformationViewModel(store, null);
+			information.SubsribeStoreChanges();
+			var storage = new CI.DataModel.ContainerStorage();
+			storage.GetContainer<IProjectData>().Add(new ProjectData { Id = 1, ProjectName = "Hall C" });
+
+			store.Dispatch(new SetImmutableStorageAction(storage));
+
+			Assert.Equal("Hall C", information.ProjectData?.ProjectName);
+		}
+
 		// The status bar shows whether a BIM application is linked: it follows the store's link
 		// state, and without a plug-in host it names no application.
 		[Fact]

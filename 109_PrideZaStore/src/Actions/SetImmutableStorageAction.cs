@@ -9,9 +9,7 @@ namespace PrideZa.Store.Actions
 	{
 		public SetImmutableStorageAction(IContainerStorage container)
 		{
-			// If the container is not a ContainerStorageImmutable, the cast yields null and that
-			// null is passed to the constructor.
-			Storage = new ContainerStorageImmutable(container as ContainerStorageImmutable);
+			Storage = new ContainerStorageImmutable(container);
 		}
 	}
 }
