@@ -54,8 +54,8 @@ namespace SyneLin.DRDesignCalculator.Check
 					if (!string.IsNullOrEmpty(valueName))
 					{
 						// A property named valueName that exists but cannot be read zeroes the
-						// value; a missing property throws.
-						if (!checkValue.GetType().GetProperty(valueName).CanRead)
+						// value; a missing property keeps it.
+						if (checkValue.GetType().GetProperty(valueName)?.CanRead == false)
 							value = 0;
 					}
 
