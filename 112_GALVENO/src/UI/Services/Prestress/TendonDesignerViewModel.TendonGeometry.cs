@@ -444,13 +444,13 @@ namespace GALVENO.UI.Services.Prestress
             ITendonSourceGeometryPolygon poly1;
             if (projection == Projection2D.XZ)
             {
-                poly1 = (sourceGeometryVM.SourceGeometry as ITendonSourceGeometry2DPolygons).PolygonXZ;
+                poly1 = (sourceGeometryVM.SourceGeometry as ITendonSourceGeometry2DPolygons).PolygonXY;
             }
             else
             {
-                poly1 = (sourceGeometryVM.SourceGeometry as ITendonSourceGeometry2DPolygons).PolygonXY;
+                poly1 = (sourceGeometryVM.SourceGeometry as ITendonSourceGeometry2DPolygons).PolygonXZ;
             }
-            // The current X range of the edited projection is captured before the dialog, so the
+            // The current X range of the other projection is captured before the dialog, so the
             // new shape can be matched to it. Its start X is offered as the default offset.
             var startpt = poly1.Curve.StartPoint;
             var endpt = poly1.Curve.Segments.Last().EndPoint;
@@ -460,6 +460,7 @@ namespace GALVENO.UI.Services.Prestress
             window.ShowDialog();
             if (window.DialogResult == false)
                 return;
+            vd = vm.VerticalDistance;
 
             var discr = new PolyLine2DDiscretizator();
             discr.NumberOfTiles = 1;
