@@ -155,8 +155,8 @@ namespace GALVENO.UI.Services.Prestress
                             pt1 = Point.Add(pt1, new Vector(0, scale2 * verOrientation / 2.0));
                             scale1 /= 2.0;
                             scale2 /= 2.0;
-                            DrawBendingMoment(scene, settings, null, f[0].Y * verOrientation, pt0, scale1, settings.TextDepict == TextDepiction.Section, true);
-                            DrawBendingMoment(scene, settings, null, f[1].Y * verOrientation, pt1, scale2, settings.TextDepict == TextDepiction.Section, true);
+                            DrawBendingMoment(scene, settings, null, f[0].X * verOrientation, pt0, scale1, settings.TextDepict == TextDepiction.Section, true);
+                            DrawBendingMoment(scene, settings, null, f[1].X * verOrientation, pt1, scale2, settings.TextDepict == TextDepiction.Section, true);
                             string txt1;
                             string txt2;
                             switch (settings.TextDepict)
@@ -164,8 +164,8 @@ namespace GALVENO.UI.Services.Prestress
                                 case TextDepiction.Section:
                                     txt1 = converter.Convert(f[0].X, typeof(string), null, CultureInfo.CurrentUICulture) as string;
                                     txt2 = converter.Convert(f[1].X, typeof(string), null, CultureInfo.CurrentUICulture) as string;
-                                    DrawBendingMoment(scene, settings, txt1, f[0].Y * verOrientation, pt0, scale1, true, false);
-                                    DrawBendingMoment(scene, settings, txt2, f[1].Y * verOrientation, pt1, scale2, true, false);
+                                    DrawBendingMoment(scene, settings, txt1, f[0].X * verOrientation, pt0, scale1, true, false);
+                                    DrawBendingMoment(scene, settings, txt2, f[1].X * verOrientation, pt1, scale2, true, false);
                                     break;
                                 case TextDepiction.Extreme:
                                     maxM.Check(f[0].X, pt0, scale1, 0);
@@ -174,7 +174,7 @@ namespace GALVENO.UI.Services.Prestress
                                 case TextDepiction.LocalExtreme:
                                     // Local extremes are tracked per run of drawn loads; the
                                     // shared marker and the Lazy carry the state between calls.
-                                    CheckExtreme(f, ref pt0, ref pt1, scale1, scale2, extremes, ref localExtreme, 1, verOrientation, ref noExtreme);
+                                    CheckExtreme(new[] { new Vector(f[0].Y, f[0].X), new Vector(f[1].Y, f[1].X) }, ref pt0, ref pt1, scale1, scale2, extremes, ref localExtreme, 1, verOrientation, ref noExtreme);
                                     break;
                             }
                             presented = true;
