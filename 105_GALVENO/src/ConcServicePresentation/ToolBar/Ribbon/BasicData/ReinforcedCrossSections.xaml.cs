@@ -36,7 +36,8 @@ namespace GALVENO.ConcServicePresentation.ToolBar.Ribbon.BasicData
       {
         this.reinfSection.copyReinforcement.IsEnabled = !viewModel.SelectedCheckSection.ReinfSection.TwoWaySlabSection();
       }
-      // Once collapsed here the 2D button is never made visible again by this method.
+      // The group's UpdateVisibility below may show the 2D button again; a TR project's is
+      // collapsed once more after it.
       if (!Protection2D() || IsTR)
       {
         reinfSection.newCss2D.Visibility = Visibility.Collapsed;
