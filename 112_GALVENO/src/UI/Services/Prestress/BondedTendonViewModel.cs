@@ -433,10 +433,9 @@ namespace GALVENO.UI.Services.Prestress
 
             foreach (ILoadInPoint loadPt in load)
             {
-                // Only point loads placed on a line count here, matched by relative position
-                // within 0.0001. This overload does not compare the load's line with the member's
-                // geometry.
-                if (loadPt.Geometry is IPointOnLine
+                // Only point loads placed on the member's own geometry count here, matched by
+                // relative position within 0.0001, as the line loads above are.
+                if (loadPt.Geometry is IPointOnLine && ((IPointOnLine)loadPt.Geometry).PolyLine == member.Geometry
                     && ((IPointOnLine)loadPt.Geometry).RelativePositionFromStart.IsEqual(section, 0.0001))
                 {
                     lTot[0] += loadPt.Fx;

@@ -420,9 +420,9 @@ namespace GALVENO.UI.Services.Prestress
         return loads;
       foreach (var l in load)
       {
-        // A point load counts only when it lies on a line within 0.0001 of the section, which the
-        // 1e-6 shift above stays inside.
-        if (l.Geometry is IPointOnLine && (l.Geometry as IPointOnLine).RelativePositionFromStart.IsEqual(section, 0.0001))
+        // A point load counts only when it lies on this member's geometry within 0.0001 of the
+        // section, which the 1e-6 shift above stays inside.
+        if (l.Geometry is IPointOnLine && (l.Geometry as IPointOnLine).PolyLine == member.Geometry && (l.Geometry as IPointOnLine).RelativePositionFromStart.IsEqual(section, 0.0001))
         {
           loads[0] += l.Fx;
           loads[1] += l.Fy;
