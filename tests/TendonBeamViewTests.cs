@@ -15,9 +15,7 @@ namespace Tests
 		// Beam view job: the tendon designer decomposes a member into its elements along it and the
 		// edges of its section seen in the chosen projection (the second element starting where the
 		// first ends, each with its eccentricities). A round section of radius 0.25 made of
-		// two half-circle arcs shows its top and bottom (the arcs' bulge). Only the arcs' edges are
-		// checked: the section's vertices go through WPF's `new Matrix()`, the identity on .NET but a
-		// zero matrix in Mono's WindowsBase, on which the tests run.
+		// two half-circle arcs shows its top and bottom (the arcs' bulge).
 		[Fact]
 		public void RoundSectionShowsItsTopAndBottomAsEdges()
 		{
@@ -65,6 +63,26 @@ namespace Tests
 			var edges = data.Edges.Select(e => System.Math.Round(e, 9)).ToList();
 			Assert.Contains(-0.3, edges);
 			Assert.Contains(-0.2, edges);
+		}
+
+		// A half-round section (flat side down, radius 0.25) drawn turned by a quarter turn shows its
+		// curved side to the left: its edges are its flat side's ends, top and bottom, and nothing at
+		// the flat side's height.
+		[Fact]
+		public void TurnedHalfRoundSectionShowsOnlyItsTurnedEdges()
+		{
+			var outline = new PolyLine2D { StartPoint = new Point(0.25, 0) };
+			outline.Segments.Add(new CircularArcSegment2D(new Point(-0.25, 0), new Point(0, 0.25)));
+			outline.Segments.Add(new LineSegment2D(new Point(0.25, 0)));
+			var section = new CrossSection();
+			section.Components.Add(new CssComponent(new Region2D(outline), new MaterialConcrete()));
+
+			var member = new Member1D { Name = "B1", Geometry = new PolyLine3D(new[] { new LineSegment3D(new Point3D(0, 0, 0), new Point3D(6, 0, 0)) }) };
+			member.Elements1D.Add(new Element1D { CrossSectionBegin = section });
+
+			var data = MemberDecomposer.GetElements(member, Projection2D.ZY, null, true, System.Math.PI / 2.0).ElementData.Single();
+
+			Assert.Equal(new[] { -0.25, 0.25 }, data.Edges.Select(e => System.Math.Round(e, 9)));
 		}
 	}
 }

@@ -51,7 +51,7 @@ namespace GALVENO.UI.Services.Prestress
                 // remain.
                 memberPresentationData.ElementData[i].Edges.Clear();
 
-                Matrix transformMatrix = new Matrix();
+                Matrix transformMatrix = Matrix.Identity;
                 // Matrix.Rotate expects degrees, and rotation is given in radians; for example,
                 // pi/2 becomes 90.
                 transformMatrix.Rotate(rotation * 180.0 / Math.PI);
@@ -78,11 +78,13 @@ namespace GALVENO.UI.Services.Prestress
                             else if (projection == Projection2D.XY)
                                 edges.Add(endPoint.X);
 
-                            // An arc can reach beyond both of its end points, so its bounding box
-                            // extremes are added as candidate edges.
+                            // An arc can reach beyond both of its end points, so the bounding box
+                            // extremes of the arc, rotated as the other edges are, are added as
+                            // candidate edges.
                             if (segment is CircularArcSegment2D || segment is ParabolicArcSegment2D)
                             {
-                                System.Windows.Rect bounds = segment.GetBounds(prevPoint);
+                                PolyLine2D arc = PolyLine2DTransform.Transform(new PolyLine2D { StartPoint = prevPoint, Segments = { segment } }, ref transformMatrix);
+                                System.Windows.Rect bounds = arc.Segments[0].GetBounds(arc.StartPoint);
                                 if (projection == Projection2D.ZY)
                                 {
                                     edges.Add(bounds.Bottom);
